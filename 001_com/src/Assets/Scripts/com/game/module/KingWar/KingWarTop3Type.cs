@@ -1,0 +1,11 @@
+namespace Assets.Scripts.com.game.module.KingWar
+{
+	/// <summary>
+	/// rank is 0, finals is 1.
+	/// </summary>
+	public enum KingWarTop3Type
+	{
+		rank,
+		finals
+	}
+}

@@ -1,0 +1,21 @@
+using com.game.module.test;
+using UnityEngine;
+using UnityEngine.UI;
+using PCustomDataType;
+using com.game.Public.Message;
+using com.game.utils;
+using com.game.module.Map;
+using com.game.data;
+using com.game.manager;
+using Assets.Scripts.com.game.trigger;
+using strings;
+
+namespace Assets.Scripts.com.game.module.StateLevel
+{
+    /// <summary>
+    /// Declares no members; all of its behaviour comes from BaseView&lt;StateLevelView&gt;.
+    /// </summary>
+    public class StateLevelView : BaseView<StateLevelView>
+    {
+	}
+}

@@ -1,0 +1,62 @@
+using System.Reflection;
+using UnityEngine;
+using com.game.module.Role;
+using PCustomDataType = Assets.Scripts.Framework.Net.Data.PCustomDataType;
+using com.game.vo;
+using com.game.animation;
+using com.game.manager;
+using com.game.data;
+using com.game.Public.EvdevanHaiUtil;
+using Assets.Scripts.com.game.ui.item;
+using PMessage = Assets.Scripts.Framework.Net.MessageData.PMessage;
+using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
+using Assets.Scripts.com.game.utils;
+using Assets.Scripts.com.game.Public.Message;
+using Collect = com.game.module.systemFuncCollect.Collect;
+using Assets.Scripts.com.game.module.Vip;
+using Assets.Scripts.com.game.Public.HUD_NEW;
+using Assets.Scripts.com.game.consts;
+using Assets.Scripts.com.u3d.bases.display.character;
+using CombatData = Assets.Scripts.com.game.module.Scene.Data.CombatData;
+using Assets.Scripts.com.game.module.Scene.Data;
+using com.game.Public.Confirm;
+using com.game.utils;
+using Proto;
+using Com.Game.Utils;
+using com.game.module.test;
+
+namespace Assets.Scripts.com.game.module.Tips
+{
+	/// <summary>
+	/// The only open method has no C# body, so the view opens only once a Lua patch is installed on
+	/// __Hotfix0_openViewByPPower.
+	/// </summary>
+	internal class PowerTipsView : global::com.game.module.test.BaseView<PowerTipsView>
+	{
+        public PowerTipsView()
+        {
+			XLua.DelegateBridge bridge = _c__Hotfix0_ctor;
+			if (bridge != null)
+			{
+				bridge.__Gen_Delegate_Imp16(this);
+			}
+        }
+
+		/// <summary>
+		/// clickX, clickY and type are passed straight to the patch. Their defaults matter only to
+		/// callers that omit them.
+		/// </summary>
+		public void openViewByPPower(PCustomDataType.PPower power, global::Com.Game.Module.Tips.PopupRule rule, float clickX = 0, float clickY = 0, PowerTipsType type = PowerTipsType.Simple)
+		{
+			XLua.DelegateBridge bridge = __Hotfix0_openViewByPPower;
+			if (bridge != null)
+			{
+				bridge.__Gen_Delegate_Imp1241(this, power, rule, clickX, clickY, type);
+			}
+		}
+
+		private static XLua.DelegateBridge _c__Hotfix0_ctor;
+        
+		private static XLua.DelegateBridge __Hotfix0_openViewByPPower;
+	}
+}

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.IO;
+using PCustomDataType;
+
+namespace Proto
+{
+    // 时装进阶信息返回
+public class MountAdvanceInfoMsg_68_1 : BaseProto {
+	
+	public byte lvl;
+	
+	public byte star;
+	
+	public uint talent;
+	
+	public uint grow;
+	
+	public uint bless;
+	
+	public uint blessCount;
+	
+	public uint blessExpire;
+	
+	// 第一条要解锁的技能ID:本阶 第二条要解锁的技能ID:下阶
+	public List<PKeyValue> skillList;
+	
+	/// <summary>
+	/// 17409 is 68 * 256 + 1.
+	/// </summary>
+	public static int getCode() {
+		return 17409;
+	}
+	
+	/// <summary>
+	/// The list is created here so that readLoop can append to it, and it is never null after
+	/// construction.
+	/// </summary>
+	public MountAdvanceInfoMsg_68_1() {
+		this.skillList= new List<PKeyValue>();
+	}
+	
+	/// <summary>
+	/// The field order is fixed by the wire: two bytes, five uints, then the list. Moving any read
+	/// shifts every later field.
+	/// </summary>
+	public void read(MemoryStream msdata) {
+		this.lvl = proto_util.readUByte(msdata);
+		this.star = proto_util.readUByte(msdata);
+		this.talent = proto_util.readUInt(msdata);
+		this.grow = proto_util.readUInt(msdata);
+		this.bless = proto_util.readUInt(msdata);
+		this.blessCount = proto_util.readUInt(msdata);
+		this.blessExpire = proto_util.readUInt(msdata);
+		PKeyValue.readLoop(msdata, skillList);
+	}
+	
+}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Byte-backed states: canNotGet is 0, Get is 1, hadGet is 2.
+/// </summary>
+public enum StatusReward : byte
+{
+	canNotGet,
+	Get,
+	hadGet
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Com.Game.Moduel.TweenManager{
+	public class TweenManager {
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+namespace com.game.data{
+	/// <summary>
+	/// Every field is uint, so none can hold a negative value.
+	/// </summary>
+	public class SysRedCostVo {
+		public uint unikey;
+		public uint id;
+		public uint attr;
+		public uint exp;
+		public uint item;
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace com.game.data
+{
+	public class SysResourceDomainVo
+	{
+		public uint unikey;
+		/// <summary>
+		/// id and type are bytes, so both range from 0 to 255.
+		/// </summary>
+		public byte id;
+		public byte type;
+		public uint[][] goods_reward;
+		public uint[] build_exp;
+		public uint start_lvl;
+		public string name;
+	}
+}

@@ -1,0 +1,6 @@
+namespace Com.Game.Module.Copy
+{
+    internal class CopyConst
+    {
+    }
+}

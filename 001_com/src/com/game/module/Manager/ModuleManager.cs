@@ -1,0 +1,7 @@
+namespace Com.Game.Module.Manager
+{
+	/// <summary>
+	/// Parameterless notification that loading finished.
+	/// </summary>
+	public delegate void LoadFinished();
+}

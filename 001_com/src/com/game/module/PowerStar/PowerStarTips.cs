@@ -1,0 +1,71 @@
+using System.Reflection;
+using UnityEngine;
+using com.game.module.Role;
+using PCustomDataType = Assets.Scripts.Framework.Net.Data.PCustomDataType;
+using com.game.vo;
+using com.game.animation;
+using com.game.manager;
+using com.game.data;
+using com.game.Public.EvdevanHaiUtil;
+using Assets.Scripts.com.game.ui.item;
+using PMessage = Assets.Scripts.Framework.Net.MessageData.PMessage;
+using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
+using Assets.Scripts.com.game.utils;
+using Assets.Scripts.com.game.Public.Message;
+using Collect = com.game.module.systemFuncCollect.Collect;
+using Assets.Scripts.com.game.module.Vip;
+using Assets.Scripts.com.game.Public.HUD_NEW;
+using Assets.Scripts.com.game.consts;
+using Assets.Scripts.com.u3d.bases.display.character;
+using CombatData = Assets.Scripts.com.game.module.Scene.Data.CombatData;
+using Assets.Scripts.com.game.module.Scene.Data;
+using com.game.Public.Confirm;
+using com.game.utils;
+using Proto;
+using Com.Game.Utils;
+
+namespace com.game.module.PowerStar
+{
+	/// <summary>
+	/// Neither open method has a C# body. Without an installed Lua patch, calls do nothing and no
+	/// view opens.
+	/// </summary>
+	public class PowerStarTips : com.game.module.test.BaseView<com.game.module.PowerStar.PowerStarTips>
+	{
+        public PowerStarTips()
+        {
+			XLua.DelegateBridge bridge = _c__Hotfix0_ctor;
+			if (bridge != null)
+			{
+				bridge.__Gen_Delegate_Imp16(this);
+			}
+        }
+
+		/// <summary>
+		/// starId and orderId share one delegate signature, so a patch tells them apart only by
+		/// which bridge field it is installed on.
+		/// </summary>
+		public void openViewByStarID(uint starId, Com.Game.Module.Tips.PopupRule rule, float clickX = 0, float clickY = 0)
+		{
+			XLua.DelegateBridge bridge = __Hotfix0_openViewByStarID;
+			if (bridge != null)
+			{
+				bridge.__Gen_Delegate_Imp1240(this, starId, rule, clickX, clickY);
+			}
+		}
+		
+		public void openViewByOrderID(uint orderId, Com.Game.Module.Tips.PopupRule rule, float clickX = 0, float clickY = 0)
+		{
+			XLua.DelegateBridge bridge = __Hotfix0_openViewByOrderID;
+			if (bridge != null)
+			{
+				bridge.__Gen_Delegate_Imp1240(this, orderId, rule, clickX, clickY);
+			}
+		}
+
+		private static XLua.DelegateBridge _c__Hotfix0_ctor;
+        
+		private static XLua.DelegateBridge __Hotfix0_openViewByStarID;
+		private static XLua.DelegateBridge __Hotfix0_openViewByOrderID;
+	}
+}

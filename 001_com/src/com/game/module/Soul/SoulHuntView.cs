@@ -1,0 +1,17 @@
+using UnityEngine;
+using Module.Log;
+using com.game.module.test;
+using com.game.vo;
+using PCustomDataType;
+using Com.Game.Module.UI;
+
+namespace Com.Game.Module.Soul
+{
+    /// <summary>
+    /// Soul hunting window; only its singleton access is declared here.
+    /// </summary>
+    public class SoulHuntView : BaseView<SoulHuntView>
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace com.game.module.SoulStar{
+
+    public class Soul_4 : Soul_Button
+    {
+        public override void Init()
+        {
+            // Level must be set before base.Init, which uses it to fetch this size's grids and
+            // snap points.
+            level = 4;
+            base.Init();
+        }
+    }
+}

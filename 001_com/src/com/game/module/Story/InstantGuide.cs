@@ -1,0 +1,9 @@
+using Com.Game.Module.GuideHelp;
+
+namespace Com.Game.Module.Story
+{
+	/// <summary>
+	/// Parameterless notification that something closed.
+	/// </summary>
+	public delegate void ClosedCallback();
+}

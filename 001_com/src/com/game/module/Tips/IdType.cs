@@ -1,0 +1,8 @@
+namespace Com.Game.Module.Tips
+{
+	public enum IdType : byte
+	{
+		GOODSID,
+		UNIQUEID
+	}
+}

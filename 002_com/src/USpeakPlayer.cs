@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class USpeakPlayer {
+	
+	public string PlayerID;
+	
+}
