@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.Animator: keeps the parameters set on it; no state machine runs.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+
+        public bool applyRootMotion { get; set; }
+
+        public float speed { get; set; } = 1f;
+
+        public void SetInteger(string name, int value) { integers[name] = value; }
+
+        public int GetInteger(string name)
+        {
+            int v;
+            return integers.TryGetValue(name, out v) ? v : 0;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+    }
+}

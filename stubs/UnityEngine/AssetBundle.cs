@@ -1,0 +1,65 @@
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab" gives a placeholder GameObject with the child paths listed below it; anything else a blank GameObject.
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class AssetBundle : Object
+    {
+        public Object mainAsset { get; private set; }
+
+        internal static AssetBundle FromBytes(string url, byte[] bytes)
+        {
+            string name = Path.GetFileNameWithoutExtension(url.Split('?')[0]);
+            return new AssetBundle { name = name, mainAsset = AssetFromBytes(name, bytes) };
+        }
+
+        internal static Object AssetFromBytes(string name, byte[] bytes)
+        {
+            string text = null;
+            if (bytes.Length > 0 && System.Array.IndexOf(bytes, (byte)0) < 0)
+            {
+                try { text = new UTF8Encoding(false, true).GetString(bytes); }
+                catch (DecoderFallbackException) { }
+            }
+            if (text != null && text.StartsWith("#prefab")) return Placeholder(name, text);
+            if (text != null) return new TextAsset(text, bytes) { name = name };
+            GameObject blank = new GameObject(name);
+            EngineLoop.RemoveRoot(blank);
+            return blank;
+        }
+
+        static GameObject Placeholder(string name, string description)
+        {
+            string[] lines = description.Replace("\r", "").Split('\n');
+            string rootName = lines[0].Substring("#prefab".Length).Trim();
+            GameObject root = new GameObject(rootName.Length > 0 ? rootName : name);
+            for (int i = 1; i < lines.Length; i++)
+            {
+                Transform at = root.transform;
+                foreach (string part in lines[i].Trim().Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Transform next = at.Find(part);
+                    if (next == null)
+                    {
+                        next = new GameObject(part).transform;
+                        next.SetParent(at, false);
+                    }
+                    at = next;
+                }
+            }
+            EngineLoop.RemoveRoot(root);
+            return root;
+        }
+
+        public Object LoadAsset(string assetName) { return mainAsset; }
+
+        public T LoadAsset<T>(string assetName) where T : Object { return mainAsset as T; }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects && mainAsset != null) DestroyImmediate(mainAsset);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.AudioClip: a sound asset; nothing is heard.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.Input: no keyboard, mouse or touch: nothing is ever pressed.
+namespace UnityEngine
+{
+    public static class Input
+    {
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+        public static Vector3 acceleration { get { return Vector3.zero; } }
+
+        public static int touchCount { get { return 0; } }
+
+        public static bool GetKey(KeyCode key) { return false; }
+
+        public static bool GetKeyDown(KeyCode key) { return false; }
+
+        public static bool GetKeyUp(KeyCode key) { return false; }
+
+        public static bool GetMouseButton(int button) { return false; }
+
+        public static bool GetMouseButtonDown(int button) { return false; }
+
+        public static bool GetMouseButtonUp(int button) { return false; }
+
+        public static float GetAxis(string axisName) { return 0f; }
+    }
+}

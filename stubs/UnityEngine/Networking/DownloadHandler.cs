@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.Networking.DownloadHandler: holds what a UnityWebRequest received.
+using System.Text;
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public byte[] data { get; internal set; }
+
+        public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
+    }
+}
