@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Xml.Serialization;
 using System;
-using LoginSetting;
 using System.Security.Cryptography;
 using com.game.start;
 

@@ -1,0 +1,4 @@
+/// <summary>
+/// Called by ClientUpdate.ClientStart once the client update is over (AppStart.appStart).
+/// </summary>
+public delegate void UpdateFinish();
