@@ -423,14 +423,6 @@ namespace com.game.module.SkillViewNew
         Refine = 3 //精炼
     }
 }
-namespace com.game.module.SoulStar
-{
-
-    public interface ISoulStarSubView
-    {
-        void updateView(Object data = null);
-    }
-}
 namespace com.game.module.StateLevel
 {
 

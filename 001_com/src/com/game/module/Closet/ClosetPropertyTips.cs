@@ -1,4 +1,4 @@
-using Hotfix;
+using XLua;
 using com.game.module.test;
 using UnityEngine;
 

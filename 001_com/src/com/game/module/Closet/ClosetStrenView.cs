@@ -1,5 +1,5 @@
 using System;
-using Hotfix;
+using XLua;
 using UnityEngine;
 using com.game.manager;
 using com.game.module.test;
@@ -18,7 +18,6 @@ using PCustomDataType;
 using com.game.module.Mall;
 using com.game.module.StormDay;
 using com.game.consts;
-using Assets.Hotfix.Attribute;
 using com.game.module.fight;
 using com.game.Public.Confirm;
 using com.game.sound;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Hotfix;
+using XLua;
 using UnityEngine;
 using com.game.data;
 using com.game.manager;

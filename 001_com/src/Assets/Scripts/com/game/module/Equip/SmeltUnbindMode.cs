@@ -1,3 +1,4 @@
+using XLua;
 using com.game.data;
 using com.game.module.test;
 using com.game.vo;

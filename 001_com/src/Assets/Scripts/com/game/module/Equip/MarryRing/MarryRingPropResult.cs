@@ -1,3 +1,4 @@
+using XLua;
 using com.game;
 using com.game.module.test;
 

@@ -1,3 +1,4 @@
+using XLua;
 using com.game.module.test;
 using UnityEngine;
  using com.game;

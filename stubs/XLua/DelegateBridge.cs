@@ -1,0 +1,140 @@
+// Stand-in for xLua's DelegateBridge: the hotfix entry points the game's scripts call. No Lua runs here, so the
+// game's __Hotfix fields stay null and these are never reached; each one takes its callers' arguments as object
+// (one entry point is called with different types at different sites) and returns dynamic, which converts to
+// whatever its caller returns.
+using System;
+
+namespace XLua
+{
+    public class DelegateBridge
+    {
+        static Exception NoLua() => new NotSupportedException("no Lua runs under the stand-in");
+
+        public void InvokeSessionStart() => throw NoLua();
+        public void InParam<T>(T p) => throw NoLua();
+        public void Invoke(int nRet) => throw NoLua();
+        public void InvokeSessionEnd() => throw NoLua();
+
+        public dynamic __Gen_Delegate_Imp8() => throw NoLua();
+        public dynamic __Gen_Delegate_Imp15(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp16(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp18() => throw NoLua();
+        public dynamic __Gen_Delegate_Imp29(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp31(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp32(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp33(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp34(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp35(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp39(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp42(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp44(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp54(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp56(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp57(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp72(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp99(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp102(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp113(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp116(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp135(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp147(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp168(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp171(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp183(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp184(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp197(object p0, object p1, object p2, object p3, object p4) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp375(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp381(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp416(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp520(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp552(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp615(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp641(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp720(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp764(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp816(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp896(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp995(object p0, object p1, object p2, object p3, object p4) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp996(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp997(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1057(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1058(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1059(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1075(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1078(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1123(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1124(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1125(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1238(object p0, object p1, object p2, object p3, object p4, object p5, object p6) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1240(object p0, object p1, object p2, object p3, object p4) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1241(object p0, object p1, object p2, object p3, object p4, object p5) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1367(object p0, object p1, object p2, object p3, object p4) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1380(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1381(object p0, object p1, object p2, object p3, object p4) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1563(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1567() => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1569(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1572(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1573(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1576(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1579(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1581(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1583(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1588(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1589(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1590(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1591(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1592(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1593(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1594(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1595(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1596(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1597(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1598(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1599(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1607(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1608(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1625(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1626(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1631(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1632(object p0, object p1, object p2, object p3, object p4, object p5, object p6) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1633(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1634(object p0, object p1, object p2, object p3) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1635(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1655(object p0, object p1, object p2) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1827(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1828(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1829(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1830(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1831(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1832(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1833(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1834(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1835(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1908(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1910(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1911(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1912(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1913(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1914(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1915(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1918(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1919(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1920(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1921(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1922(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1931(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1935(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1936(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1937(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1938(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1939(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1940(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp1942(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp2044(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp2062(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp2072(object p0) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp2074(object p0, object p1) => throw NoLua();
+        public dynamic __Gen_Delegate_Imp2076(object p0) => throw NoLua();
+    }
+}
