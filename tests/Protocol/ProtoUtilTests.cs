@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Proto;
 using Xunit;
 
 namespace Tests.Protocol

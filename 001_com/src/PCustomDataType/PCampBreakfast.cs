@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using Proto;
-using ProtoTable;
 using System;
 using UnityEngine;
 using XLua;

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Proto;
-using ProtoTable;
 
 namespace PCustomDataType
 {

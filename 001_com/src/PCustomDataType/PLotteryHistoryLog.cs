@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using XLua;
 using Proto;
-using ProtoTable;
 
 namespace PCustomDataType
 {

@@ -1,6 +1,5 @@
 using System;
 using Proto;
-using Google.Protobuf;
 using System.Collections.Generic;
 using System.IO;
 using XLua;

@@ -1,7 +1,6 @@
 namespace PCustomDataType
 {
 	using Proto;
-	using ProtoBuf;
 	using System;
 	using System.Collections.Generic;
 	using System.IO;

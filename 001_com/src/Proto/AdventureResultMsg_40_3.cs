@@ -1,7 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using Pomelo.DotNetClient;
 using UnityEngine;
 using XLua;
 

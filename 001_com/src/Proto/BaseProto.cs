@@ -12,6 +12,10 @@ namespace Proto
     {
         protected Dictionary<string, object> exData;
 
+        public static int getCode() { return 0; }
+
+        public virtual void read(System.IO.MemoryStream msdata) { }
+
         public void SetExData(string key, object val)
         {
             // The dictionary is created on the first write, so messages that never use extra data

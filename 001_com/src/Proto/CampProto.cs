@@ -7,7 +7,7 @@ namespace Proto
     public class CampLastResultMsg_115_9 : BaseProto
     {
         public byte winCamp;
-        public List<Proto.PCustomDataType.PCampRole> list = new List<PCustomDataType.PCampRole>();
+        public List<PCustomDataType.PCampRole> list = new List<PCustomDataType.PCampRole>();
         /// <summary>
         /// The code is the module number times 256 plus the sub id, so 115 * 256 + 9 = 29449; the
         /// class name suffix and this value must change together.
@@ -27,7 +27,7 @@ namespace Proto
             this.winCamp = proto_util.readUByte( msdata );
             // The list is read last because readLoop consumes a count and then that many records;
             // anything after it in the stream would need the loop to finish first.
-            Proto.PCustomDataType.PCampRole.readLoop( msdata, list );
+            PCustomDataType.PCampRole.readLoop( msdata, list );
         }
         
     }
@@ -58,7 +58,7 @@ namespace Proto
     //阵营玩法
     public class CampRankMsg_115_4 : BaseProto
     {
-        public List<Proto.PCustomDataType.PCampRole> list = new List<PCustomDataType.PCampRole>();
+        public List<PCustomDataType.PCampRole> list = new List<PCustomDataType.PCampRole>();
         public static  int getCode()
         {
             // 29444 = 115 * 256 + 4.
@@ -69,7 +69,7 @@ namespace Proto
         {
             // Appends to the existing list rather than replacing it, so reusing one instance for a
             // second read keeps the old entries unless the list is cleared first.
-            Proto.PCustomDataType.PCampRole.readLoop( msdata, list );
+            PCustomDataType.PCampRole.readLoop( msdata, list );
         }
         
     }
@@ -80,7 +80,7 @@ namespace Proto
     //阵营玩法
     public class CampScoreInfoMsg_115_6 : BaseProto
     {
-        public List<Proto.PCustomDataType.PKeyValue> list = new List<PCustomDataType.PKeyValue>();
+        public List<PCustomDataType.PKeyValue> list = new List<PCustomDataType.PKeyValue>();
         public static  int getCode()
         {
             // 29446 = 115 * 256 + 6.
@@ -89,7 +89,7 @@ namespace Proto
         
         public  void read( MemoryStream msdata )
         {
-            Proto.PCustomDataType.PKeyValue.readLoop( msdata, list );
+            PCustomDataType.PKeyValue.readLoop( msdata, list );
         }
         
     }
@@ -265,7 +265,7 @@ namespace Proto
     {
         public ushort pos;
         public uint num;
-        public List<Proto.PCustomDataType.PGuildSiegeCommitRank> list = new List<PCustomDataType.PGuildSiegeCommitRank>();
+        public List<PCustomDataType.PGuildSiegeCommitRank> list = new List<PCustomDataType.PGuildSiegeCommitRank>();
         public static  int getCode()
         {
             return 29698;
@@ -277,7 +277,7 @@ namespace Proto
             // count is taken from the wrong bytes.
             this.pos = proto_util.readUShort( msdata );
             this.num = proto_util.readUInt( msdata );
-            Proto.PCustomDataType.PGuildSiegeCommitRank.readLoop( msdata, list );
+            PCustomDataType.PGuildSiegeCommitRank.readLoop( msdata, list );
         }
         
     }
@@ -382,7 +382,7 @@ namespace Proto
         public uint flagMap;
         public byte flagX;
         public byte flagY;
-        public List<Proto.PCustomDataType.PGuildSiegeSiegeInfo> list = new List<PCustomDataType.PGuildSiegeSiegeInfo>();
+        public List<PCustomDataType.PGuildSiegeSiegeInfo> list = new List<PCustomDataType.PGuildSiegeSiegeInfo>();
         public static  int getCode()
         {
             return 29703;
@@ -398,7 +398,7 @@ namespace Proto
             // Flag coordinates are single bytes, so each axis only spans 0 to 255.
             this.flagX = proto_util.readUByte( msdata );
             this.flagY = proto_util.readUByte( msdata );
-            Proto.PCustomDataType.PGuildSiegeSiegeInfo.readLoop( msdata, list );
+            PCustomDataType.PGuildSiegeSiegeInfo.readLoop( msdata, list );
         }
         
     }
@@ -528,7 +528,7 @@ namespace Proto
     {
         public ushort page;
         public ushort pageSum;
-        public List<Proto.PCustomDataType.PMuseFan> list = new List<PCustomDataType.PMuseFan>();
+        public List<PCustomDataType.PMuseFan> list = new List<PCustomDataType.PMuseFan>();
         public static  int getCode()
         {
             return 29967;
@@ -540,7 +540,7 @@ namespace Proto
             // 65535.
             this.page = proto_util.readUShort( msdata );
             this.pageSum = proto_util.readUShort( msdata );
-            Proto.PCustomDataType.PMuseFan.readLoop( msdata, list );
+            PCustomDataType.PMuseFan.readLoop( msdata, list );
         }
         
     }
@@ -592,7 +592,7 @@ namespace Proto
     //爱豆管理
     public class MuseGiftLogMsg_117_14 : BaseProto
     {
-        public List<Proto.PCustomDataType.PMuseGiftLog> list = new List<PCustomDataType.PMuseGiftLog>();
+        public List<PCustomDataType.PMuseGiftLog> list = new List<PCustomDataType.PMuseGiftLog>();
         public static  int getCode()
         {
             return 29966;
@@ -600,7 +600,7 @@ namespace Proto
         
         public  void read( MemoryStream msdata )
         {
-            Proto.PCustomDataType.PMuseGiftLog.readLoop( msdata, list );
+            PCustomDataType.PMuseGiftLog.readLoop( msdata, list );
         }
         
     }
@@ -638,7 +638,7 @@ namespace Proto
         public uint hot;
         public uint hotSum;
         public uint hotWeek;
-        public List<Proto.PCustomDataType.PMuseFan> knightList = new List<PCustomDataType.PMuseFan>();
+        public List<PCustomDataType.PMuseFan> knightList = new List<PCustomDataType.PMuseFan>();
         public static  int getCode()
         {
             // 29954 = 117 * 256 + 2.
@@ -659,7 +659,7 @@ namespace Proto
             this.hotWeek = proto_util.readUInt( msdata );
             // The knight list reuses the fan record layout and must be read last, after all the
             // scalar fields.
-            Proto.PCustomDataType.PMuseFan.readLoop( msdata, knightList );
+            PCustomDataType.PMuseFan.readLoop( msdata, knightList );
         }
         
     }

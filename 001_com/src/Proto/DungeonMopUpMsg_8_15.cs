@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
-using Messenger;
 
 namespace Proto
 {

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using proto_util = Proto_Util;
 
 namespace Proto{
 /// <summary>

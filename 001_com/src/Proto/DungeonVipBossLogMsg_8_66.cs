@@ -1,7 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
 using System;
-using proto_util = Proto_Util;
 
 namespace Proto{
 

@@ -1,6 +1,4 @@
 using System.IO;
-using namespace_proto;
-using namespace_enum;
 using XLua;
 namespace Proto
 {

@@ -1,7 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using namespace_proto;
-using namespace_enum;
 using XLua;
 namespace Proto
 {

@@ -3,7 +3,6 @@ namespace Proto {
 	using System.Net.Sockets;
 	using System.Collections.Generic;
 	using PCustomDataType;
-	using proto_enum;
 	
 	//////////////////////////////以下是S2C的消息数据结构定义//////////////////////////
 	

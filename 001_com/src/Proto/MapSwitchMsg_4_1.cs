@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using Pomelo.DotNetClient;
 using UnityEngine;
 using XLua;
 

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net.Sockets;
-using Pomelo.DotNetClient;
 using UnityEngine;
 using XLua;
 

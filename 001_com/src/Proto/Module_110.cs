@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using StringBuilder = System.Text.StringBuilder;
-using PNetwork;
-using ISocket = PNetwork.ISocket;
 namespace Proto
 {
     /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using StringBuilder = System.Text.StringBuilder;
-using PNetwork;
-using ISocket = PNetwork.ISocket;
 namespace Proto
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.IO;
-using proto_util = Proto_Util;
 
 namespace Proto{
 /// <summary>

@@ -1,6 +1,4 @@
 using System.IO;
-using ProtoBuf;
-using ProtoBuf.Meta;
 using PCustomDataType;
 using Proto;
 namespace Proto {

@@ -1,7 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using ProtoBuf;
-using ProtoBuf.Meta;
 using PCustomDataType;
 using Proto;
 namespace Proto {

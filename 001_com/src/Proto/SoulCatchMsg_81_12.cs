@@ -1,6 +1,5 @@
 using System.IO;
 using System;
-using proto_util = Proto_Util;
 
 namespace Proto{
 /// <summary>

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using Framework.Core;
 using UnityEngine;
 namespace Proto
 {

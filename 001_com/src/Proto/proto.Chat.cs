@@ -1,7 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using click;
-using namespace_msg_id;
 using XLua;
 
 namespace Proto 

@@ -1,8 +1,5 @@
 using com.net.interfaces;
-using com.u3d.bases.net.sparisoket;
-using SocketFactory = com.u3d.bases.net.sparisoket.SocketFactory;
 using com.game.module.test;
-using Assets.Scripts.com.game.net;
 using XLua;
 namespace com.game
 {

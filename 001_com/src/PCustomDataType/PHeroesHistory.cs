@@ -1,0 +1,42 @@
+namespace PCustomDataType
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using Proto;
+    /// <summary>
+    /// Its fields and their order appear nowhere in the code (the messages only hand it to readLoop),
+    /// so it holds none: a list of it is read as its count alone.
+    /// </summary>
+    [Serializable]
+    public class PHeroesHistory : BaseProto
+    {
+        public void read(MemoryStream msdata)
+        {
+        }
+
+        public void write(MemoryStream msdata)
+        {
+        }
+
+        public static void readLoop(MemoryStream msdata, List<PHeroesHistory> p)
+        {
+            int count = proto_util.readShort(msdata);
+            for (int i = 0; i < count; i++)
+            {
+                PHeroesHistory v = new PHeroesHistory();
+                v.read(msdata);
+                p.Add(v);
+            }
+        }
+
+        public static void writeLoop(MemoryStream msdata, List<PHeroesHistory> p)
+        {
+            proto_util.writeShort(msdata, (short) p.Count);
+            foreach (PHeroesHistory v in p)
+            {
+                v.write(msdata);
+            }
+        }
+    }
+}

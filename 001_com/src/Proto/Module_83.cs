@@ -1,0 +1,46 @@
+namespace Proto
+{
+using System;
+using System.Collections.Generic;
+using System.IO;
+using PCustomDataType;
+
+/// <summary>
+/// Builds outgoing messages for module 83: each writes the module and sub bytes, then its
+/// arguments in order, as the callers pass them.
+/// </summary>
+public class Module_83
+{
+    public static MemoryStream write_83_1()
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 83);
+        proto_util.writeUByte(_ms, 1);
+        return _ms;
+    }
+
+    public static MemoryStream write_83_2()
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 83);
+        proto_util.writeUByte(_ms, 2);
+        return _ms;
+    }
+
+    public static MemoryStream write_83_3()
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 83);
+        proto_util.writeUByte(_ms, 3);
+        return _ms;
+    }
+
+    public static MemoryStream write_83_4(Byte type)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 83);
+        proto_util.writeUByte(_ms, 4);
+        proto_util.writeUByte(_ms, type);
+        return _ms;
+    }
+}}
