@@ -1,4 +1,3 @@
-using com.game.Tables;
 using UnityEngine;
 
 namespace com.game.data

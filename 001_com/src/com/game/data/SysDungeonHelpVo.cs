@@ -1,5 +1,4 @@
 using System;
-using DataConfig;
 using XLua;
 
 namespace com.game.data

@@ -1,4 +1,3 @@
-using DataConfig;
 using XLua;
 
 namespace com.game.data

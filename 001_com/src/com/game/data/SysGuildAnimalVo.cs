@@ -1,5 +1,4 @@
 using XLua;
-using DataConfig;
 
 namespace com.game.data
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using XLua;
-using DataConfig;
 
 namespace com.game.data
 {

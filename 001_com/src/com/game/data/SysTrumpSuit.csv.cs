@@ -1,4 +1,3 @@
-using SeltevexCommon;
 using UnityEngine;
 using XLua;
 

@@ -1,5 +1,4 @@
 using System;
-using SeltevexCommon;
 using UnityEngine;
 using XLua;
 

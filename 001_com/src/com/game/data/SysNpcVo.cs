@@ -1,0 +1,26 @@
+namespace com.game.data
+{
+    public class SysNpcVo
+    {
+        public uint unikey;
+        public string name;
+        public int npcId;
+        public uint mapid;
+        public int halfImgAtlas;
+        public string halfImgSprite;
+        public int model;
+        public int print;
+        public bool is_job;
+        public byte model_url;
+        public int[] change;
+        public int towards;
+        public bool function_show;
+        public string function;
+        public int enter_num;
+        public int title;
+        public uint model_ratio;
+        public bool map_show;
+        public string fixspeak;
+        public string function_name;
+    }
+}

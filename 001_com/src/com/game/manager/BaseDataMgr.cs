@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Assets.Scripts.com.game.utils.Tile;
+using com.game.data;
+
+namespace com.game.manager
+{
+    /// <summary>
+    /// Holds the config tables that SysDataRead.Read parses from the table file, by table name (the Vo
+    /// class name), each a dictionary of rows by unikey.
+    /// </summary>
+    public class BaseDataMgr
+    {
+        public static BaseDataMgr instance = new BaseDataMgr();
+
+        public bool inited;
+        private Dictionary<string, Dictionary<uint, object>> tables = new Dictionary<string, Dictionary<uint, object>>();
+
+        /// <summary>Parses the table file's bytes; called once before AppFacde.Init.</summary>
+        public void LoadData(byte[] bytes)
+        {
+            tables = SysDataRead.Read(bytes);
+            inited = true;
+        }
+
+        public void LoadData(string path)
+        {
+            LoadData(File.ReadAllBytes(path));
+        }
+
+        /// <summary>A table's rows by unikey, or null while the table is not loaded.</summary>
+        public Dictionary<uint, object> GetDicByType(string type)
+        {
+            Dictionary<uint, object> dic;
+            return tables.TryGetValue(type, out dic) ? dic : null;
+        }
+
+        public Dictionary<uint, object> GetDicByType<T>()
+        {
+            return GetDicByType(typeof(T).Name);
+        }
+
+        public object GetDataById(string type, uint id)
+        {
+            Dictionary<uint, object> dic = GetDicByType(type);
+            object vo;
+            return dic != null && dic.TryGetValue(id, out vo) ? vo : null;
+        }
+
+        public T GetDataByTypeAndId<T>(string type, uint id) where T : class
+        {
+            return GetDataById(type, id) as T;
+        }
+
+        public T GetDataById<T>(uint id) where T : class
+        {
+            return GetDataByTypeAndId<T>(typeof(T).Name, id);
+        }
+
+        public T GetDataById<T>(int id) where T : class
+        {
+            return GetDataById<T>((uint) id);
+        }
+
+        public List<object> GetDataListByType(string type)
+        {
+            Dictionary<uint, object> dic = GetDicByType(type);
+            return dic == null ? new List<object>() : new List<object>(dic.Values);
+        }
+
+        public List<T> GetDataListByType<T>()
+        {
+            return GetDataListByType(typeof(T).Name).ConvertAll(vo => (T) vo);
+        }
+
+        private T Find<T>(Predicate<T> match)
+        {
+            return GetDataListByType<T>().Find(match);
+        }
+
+        public SysMapVo GetMapVo(uint id) { return GetDataById<SysMapVo>(id); }
+        public SysEquipVo getEquipVo(uint id) { return GetDataById<SysEquipVo>(id); }
+        public SysItemVo getGoodsVo(uint id) { return GetDataById<SysItemVo>(id); }
+        public SysSkillBaseVo GetSysSkillBaseVo(uint id) { return GetDataById<SysSkillBaseVo>(id); }
+        public SysSkillActionVo GetSysSkillActionVo(uint id) { return GetDataById<SysSkillActionVo>(id); }
+        public SysNpcVo GetNpcVoById(uint id) { return GetDataById<SysNpcVo>(id); }
+        public SysMonsterVo getSysMonsterVo(uint id) { return GetDataById<SysMonsterVo>(id); }
+        public SysTask GetSysTaskVo(uint id) { return GetDataById<SysTask>(id); }
+        public SysDungeonTreeVo GetSysDungeonTree(uint id) { return GetDataById<SysDungeonTreeVo>(id); }
+        public SysPriceVo GetSysPriceVos(uint id) { return GetDataById<SysPriceVo>(id); }
+        public SysTrumpVo GetSysTrump(uint id) { return GetDataById<SysTrumpVo>(id); }
+        public SysTrumpAdvance GetSysTrumpAdvance(uint id) { return GetDataById<SysTrumpAdvance>(id); }
+        public SysDancerAdvanceVo GetSysDancerAdvance(uint id) { return GetDataById<SysDancerAdvanceVo>(id); }
+        public SysErrorCodeVo GetErrorCodeVo(uint id) { return GetDataById<SysErrorCodeVo>(id); }
+        public SysMonsterAiVo getMonsterAiVo(uint id) { return GetDataById<SysMonsterAiVo>(id); }
+        public SysColorVo getColorVo(uint id) { return GetDataById<SysColorVo>(id); }
+        public SysAdventure GetAdventure(uint id) { return GetDataById<SysAdventure>(id); }
+        public MapDataVo GetMapDataVo(uint id) { return GetDataById<MapDataVo>(id); }
+        public Dictionary<uint, object> GetSysOpenFunction() { return GetDicByType<SysFunctionOpen>(); }
+        public List<SysThroughVo> GetTowerList() { return GetDataListByType<SysThroughVo>(); }
+        public List<SysGuideVo> GetGuideVoList() { return GetDataListByType<SysGuideVo>(); }
+        public List<SysDailyGoalVo> GetDailyGoalVoList() { return GetDataListByType<SysDailyGoalVo>(); }
+
+        /// <summary>The medicine row of a medicine type.</summary>
+        public SysMedicineVo getMedicineVoList(uint type) { return Find<SysMedicineVo>(o => o.type == type); }
+
+        /// <summary>The first level of a buff when no level is given.</summary>
+        public SysBuffVo GetSysBuffVo(uint id) { return Find<SysBuffVo>(o => o.id == id); }
+        public SysBuffVo GetSysBuffVo(uint id, uint lvl) { return Find<SysBuffVo>(o => o.id == id && o.lvl == lvl); }
+
+        /// <summary>The tower floor played on a map.</summary>
+        public SysThroughVo GetTower(uint mapId) { return Find<SysThroughVo>(o => o.map_id == mapId); }
+        public SysThroughVo GetTowerID(uint mapId) { return GetTower(mapId); }
+
+        public SysVipDroitVo GetGrowFreeTime(uint vip, uint type) { return Find<SysVipDroitVo>(o => o.vip == vip && o.type == type); }
+        public SysVipInfoVo GetVIPInfoVo(uint vip) { return Find<SysVipInfoVo>(o => o.vip == vip); }
+
+        /// <summary>The lowest VIP level whose privilege of this type has a value, or 0 when none has.</summary>
+        public int GetVIPLowestGrade(int type)
+        {
+            int lowest = int.MaxValue;
+            foreach (SysVipDroitVo vo in GetDataListByType<SysVipDroitVo>())
+                if (vo.type == type && !string.IsNullOrEmpty(vo.value) && vo.value != "0" && vo.vip < lowest)
+                    lowest = vo.vip;
+            return lowest == int.MaxValue ? 0 : lowest;
+        }
+
+        public SysPurify GetSysPurifyVoByStar(uint star) { return Find<SysPurify>(o => o.star == star); }
+
+        public int GetPurifyMaxLv()
+        {
+            int max = 0;
+            foreach (SysPurify vo in GetDataListByType<SysPurify>())
+                max = Math.Max(max, vo.star);
+            return max;
+        }
+
+        public List<SysGiftVo> GetGiftListByID(uint id, object unused = null)
+        {
+            return GetDataListByType<SysGiftVo>().FindAll(o => o.id == id);
+        }
+
+        public SysChouJiangReward GetSysChoujiangVo(int type, int lvl) { return Find<SysChouJiangReward>(o => o.type == type && o.lvl == lvl); }
+
+        /// <summary>The levels of a draw type, lowest first.</summary>
+        public uint[] GetSysChoujiangLevel(int type)
+        {
+            List<uint> levels = new List<uint>();
+            foreach (SysChouJiangReward vo in GetDataListByType<SysChouJiangReward>())
+                if (vo.type == type)
+                    levels.Add((uint) vo.lvl);
+            levels.Sort();
+            return levels.ToArray();
+        }
+
+        public SysRoleBaseInfoVo GetSysRoleBaseInfo(uint job) { return Find<SysRoleBaseInfoVo>(o => o.JobId == job); }
+        public SysMagicLoopVo GetSysMagicLoopVo(uint loopId, uint pointId) { return Find<SysMagicLoopVo>(o => o.id == loopId && o.node == pointId); }
+        public SysContractVo GetContractVO(int type, int lvl) { return Find<SysContractVo>(o => o.type == type && o.lvl == lvl); }
+
+        /// <summary>The contract rows by type, each list in table order.</summary>
+        public Dictionary<uint, List<SysContractVo>> GetContractDic()
+        {
+            Dictionary<uint, List<SysContractVo>> dic = new Dictionary<uint, List<SysContractVo>>();
+            foreach (SysContractVo vo in GetDataListByType<SysContractVo>())
+            {
+                if (!dic.ContainsKey(vo.type))
+                    dic[vo.type] = new List<SysContractVo>();
+                dic[vo.type].Add(vo);
+            }
+            return dic;
+        }
+
+                public SysDungeonRewardVo GetSysDungeonReward(uint mapId) { return Find<SysDungeonRewardVo>(o => o.map_id == mapId); }
+        public SysStoresVo GetStoreVo(byte type, uint lvl) { return Find<SysStoresVo>(o => o.type == type && o.lvl == lvl); }
+        public List<SysTitleVo> GetTitleListByType(int type) { return GetDataListByType<SysTitleVo>().FindAll(o => o.type == type); }
+
+        /// <summary>
+        /// Item id to the item its formula makes from it: the first id in each item's formula is the
+        /// material, the item itself the product.
+        /// </summary>
+        public Dictionary<uint, uint> getCompositeRelations()
+        {
+            Dictionary<uint, uint> relations = new Dictionary<uint, uint>();
+            foreach (SysItemVo vo in GetDataListByType<SysItemVo>())
+            {
+                string[] parts = (vo.formula ?? string.Empty).Split(new[] { '[', ']', ',' }, StringSplitOptions.RemoveEmptyEntries);
+                uint material;
+                if (parts.Length > 0 && uint.TryParse(parts[0], out material))
+                    relations[material] = (uint) vo.id;
+            }
+            return relations;
+        }
+
+        /// <summary>The monster ids placed in a map's data (element type 2), each once when distinct.</summary>
+        public uint[] GetMapMonList(uint mapId, bool distinct)
+        {
+            List<uint> ids = new List<uint>();
+            SysMapVo map = GetMapVo(mapId);
+            uint resource;
+            MapDataVo data = map != null && uint.TryParse(map.resource, out resource) ? GetMapDataVo(resource) : null;
+            if (data != null)
+                foreach (MapElementVo vo in data.elements)
+                    if (vo.itemType == 2 && !(distinct && ids.Contains((uint) vo.id)))
+                        ids.Add((uint) vo.id);
+            return ids.ToArray();
+        }
+    }
+}
