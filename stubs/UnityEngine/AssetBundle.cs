@@ -1,6 +1,7 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab" gives a placeholder GameObject with the child paths listed below it; anything else a blank GameObject.
-using System.Collections.Generic;
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types]"; anything else a blank GameObject.
+using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -18,7 +19,7 @@ namespace UnityEngine
         internal static Object AssetFromBytes(string name, byte[] bytes)
         {
             string text = null;
-            if (bytes.Length > 0 && System.Array.IndexOf(bytes, (byte)0) < 0)
+            if (bytes.Length > 0 && Array.IndexOf(bytes, (byte)0) < 0)
             {
                 try { text = new UTF8Encoding(false, true).GetString(bytes); }
                 catch (DecoderFallbackException) { }
@@ -37,9 +38,12 @@ namespace UnityEngine
             GameObject root = new GameObject(rootName.Length > 0 ? rootName : name);
             for (int i = 1; i < lines.Length; i++)
             {
+                string[] words = lines[i].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0) continue;
                 Transform at = root.transform;
-                foreach (string part in lines[i].Trim().Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries))
+                foreach (string part in words[0].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    if (part == ".") continue;
                     Transform next = at.Find(part);
                     if (next == null)
                     {
@@ -48,9 +52,20 @@ namespace UnityEngine
                     }
                     at = next;
                 }
+                for (int w = 1; w < words.Length; w++) at.gameObject.AddComponent(ComponentType(words[w]));
             }
             EngineLoop.RemoveRoot(root);
             return root;
+        }
+
+        static Type ComponentType(string typeName)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(typeName);
+                if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
+            }
+            throw new ArgumentException("placeholder names an unknown component type: " + typeName);
         }
 
         public Object LoadAsset(string assetName) { return mainAsset; }

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The engine's part of the start: sets the stand-in's folders, creates the first GameObject,
+/// adds com.game.start.AppStart and runs frames until a frame or time limit, then exits.
+/// Like the Android activity, it answers AppStart with the channel that has no SDK ("900000").
+/// </summary>
+public static class Program
+{
+    const string Usage =
+        "usage: dotnet run --project player -- [--data DIR] [--run DIR] [--frames N] [--seconds S]\n" +
+        "                                      [--debug 0|1] [--screen] [--screen-every N]\n" +
+        "  --data DIR        folder holding StreamingAssets/ and Resources/ (default: data beside player/)\n" +
+        "  --run DIR         the run's folder: persistent data and PlayerPrefs (default: the current folder)\n" +
+        "  --frames N        stop after N frames (default 300)\n" +
+        "  --seconds S       stop after S seconds (default none)\n" +
+        "  --debug 0|1       sets AppStart.debug (0 = the code's debug path; default: as shipped)\n" +
+        "  --screen          print the screen (the active GameObject tree with label texts) at the end\n" +
+        "  --screen-every N  print the screen every N frames";
+
+    public static int Main(string[] args)
+    {
+        string data = Path.Combine(AppContext.BaseDirectory, "../../../../data");
+        string run = ".";
+        int frames = 300, screenEvery = 0;
+        double seconds = 0;
+        string debug = null;
+        bool screen = false;
+        for (int i = 0; i < args.Length; i++)
+        {
+            string value = i + 1 < args.Length ? args[i + 1] : null;
+            switch (args[i])
+            {
+                case "--data": data = value; i++; break;
+                case "--run": run = value; i++; break;
+                case "--frames": frames = int.Parse(value); i++; break;
+                case "--seconds": seconds = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture); i++; break;
+                case "--debug": debug = value; i++; break;
+                case "--screen": screen = true; break;
+                case "--screen-every": screenEvery = int.Parse(value); i++; break;
+                default: Console.Error.WriteLine(Usage); return 2;
+            }
+        }
+
+        run = Path.GetFullPath(run);
+        data = Path.GetFullPath(data);
+        Directory.CreateDirectory(run);
+        Directory.SetCurrentDirectory(run);
+        Application.persistentDataPath = Path.Combine(run, "persistent");
+        Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+        UnityEngine.Resources.folder = Path.Combine(data, "Resources");
+        PlayerPrefs.filePath = Path.Combine(run, "PlayerPrefs.txt");
+        Directory.CreateDirectory(Application.persistentDataPath);
+
+        Type appStartType = Type.GetType("com.game.start.AppStart, Assembly-CSharp");
+        if (appStartType == null)
+        {
+            Console.Error.WriteLine("com.game.start.AppStart is not in this build of Assembly-CSharp (see Excluded.props).");
+            return 1;
+        }
+        if (debug != null)
+        {
+            appStartType.GetField("debug", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, int.Parse(debug));
+        }
+        bool isDebug = (bool)appStartType.GetMethod("IsDebug").Invoke(null, null);
+
+        GameObject go = new GameObject("AppStart");
+        Component appStart = go.AddComponent(appStartType);
+
+        DateTime end = seconds > 0 ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.MaxValue;
+        for (int frame = 1; frame <= frames && DateTime.UtcNow < end && !Application.quitRequested; frame++)
+        {
+            EngineLoop.Frame();
+            if (frame == 1 && !isDebug)
+            {
+                // What the platform does once AppStart has asked it for the channel.
+                appStartType.GetMethod("SetSDKType").Invoke(appStart, new object[] { "900000" });
+            }
+            if (screenEvery > 0 && frame % screenEvery == 0)
+            {
+                Console.WriteLine("---- screen at frame " + frame + " ----");
+                Console.Write(EngineLoop.Dump());
+            }
+        }
+        if (screen)
+        {
+            Console.WriteLine("---- screen at frame " + Time.frameCount + " ----");
+            Console.Write(EngineLoop.Dump());
+        }
+        return 0;
+    }
+}
