@@ -26,16 +26,14 @@ namespace UnityEngine
             }
             if (text != null && text.StartsWith("#prefab")) return Placeholder(name, text);
             if (text != null) return new TextAsset(text, bytes) { name = name };
-            GameObject blank = new GameObject(name);
-            EngineLoop.RemoveRoot(blank);
-            return blank;
+            return AsAsset(new GameObject(name));
         }
 
         static GameObject Placeholder(string name, string description)
         {
             string[] lines = description.Replace("\r", "").Split('\n');
             string rootName = lines[0].Substring("#prefab".Length).Trim();
-            GameObject root = new GameObject(rootName.Length > 0 ? rootName : name);
+            GameObject root = AsAsset(new GameObject(rootName.Length > 0 ? rootName : name));
             for (int i = 1; i < lines.Length; i++)
             {
                 string[] words = lines[i].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -54,8 +52,14 @@ namespace UnityEngine
                 }
                 for (int w = 1; w < words.Length; w++) at.gameObject.AddComponent(ComponentType(words[w]));
             }
-            EngineLoop.RemoveRoot(root);
             return root;
+        }
+
+        static GameObject AsAsset(GameObject go)
+        {
+            go.isAsset = true;
+            EngineLoop.RemoveRoot(go);
+            return go;
         }
 
         static Type ComponentType(string typeName)

@@ -10,6 +10,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
         bool dying;
+        internal bool isAsset;
 
         public GameObject() : this("New Game Object") { }
 
@@ -42,7 +43,7 @@ namespace UnityEngine
             {
                 if (destroyed || !active) return false;
                 Transform p = transform.parent;
-                return p == null || p.gameObject.activeInHierarchy;
+                return p == null ? !isAsset : p.gameObject.activeInHierarchy;
             }
         }
 
