@@ -400,11 +400,11 @@ public class ClientUpdate  {
         AppStart.StepLog(null, 8004);
 
         XMLNode root = default(XMLNode);
-        string[] serverValues = getVersionString(serverversionAsset.text, out root);
-        if (serverValues != null && serverValues.Length == 2)
+        string[] serverXmlValues = getVersionString(serverversionAsset.text, out root);
+        if (serverXmlValues != null && serverXmlValues.Length == 2)
         {
-            serverApkVersion = serverValues[0].Trim();
-            serverAssetVersion = serverValues[1].Trim();
+            serverApkVersion = serverXmlValues[0].Trim();
+            serverAssetVersion = serverXmlValues[1].Trim();
         }
         else
         {

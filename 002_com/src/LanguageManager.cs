@@ -42,7 +42,7 @@ public class LanguageManager
     }
 
 
-    public static string GetWord(string key , string[] param)
+    public static string GetWord(string key , params string[] param)
     {
     
         string s;

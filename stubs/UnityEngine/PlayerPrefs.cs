@@ -54,7 +54,7 @@ namespace UnityEngine
             foreach (KeyValuePair<string, string> kv in Values) sb.Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value)).Append('\n');
             string dir = Path.GetDirectoryName(Path.GetFullPath(filePath));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(filePath, sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(filePath, sb.ToString(), new UTF8Encoding(false));
         }
 
         static void Set(string key, string value)
