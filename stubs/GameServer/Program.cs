@@ -61,7 +61,7 @@ namespace GameServer
                         break;
                     string cmd = frame[6] + "_" + frame[7];
                     Log(who + " sent " + cmd + " (" + (frame[6] * 256 + frame[7]) + ") body [" +
-                        BitConverter.ToString(frame, 8).Replace('-', ' ') + "]");
+                        Hex(frame, 8) + "]");
                     SendAll(ns, script, cmd, ref seq);
                 }
             }
@@ -87,8 +87,13 @@ namespace GameServer
                 message.CopyTo(packet, 8);
                 ns.Write(packet, 0, packet.Length);
                 Log("  server sends " + message[0] + "_" + message[1] + " body [" +
-                    BitConverter.ToString(message, 2).Replace('-', ' ') + "]");
+                    Hex(message, 2) + "]");
             }
+        }
+
+        private static string Hex(byte[] bytes, int start)
+        {
+            return start >= bytes.Length ? "" : BitConverter.ToString(bytes, start).Replace('-', ' ');
         }
 
         private static bool ReadFully(NetworkStream ns, byte[] buffer)
