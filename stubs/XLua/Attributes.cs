@@ -21,6 +21,11 @@ namespace XLua
 
     public class DoNotGenAttribute : Attribute { }
 
+    // Hotfix injection markers on message methods (Proto, PCustomDataType): markers only.
+    public class InjectAttribute : Attribute { }
+
+    public class LuaHotFixAttribute : Attribute { }
+
     public class MonoPInvokeCallbackAttribute : Attribute
     {
         public MonoPInvokeCallbackAttribute(Type type) { }

@@ -9,7 +9,7 @@ namespace PCustomDataType
     /// small values as u8, the equipment and star-soul parts as lists.
     /// </summary>
     [Serializable]
-    public class PGoods : BaseProto
+    public partial class PGoods : BaseProto
     {
         public uint id;
         public uint goodsId;
