@@ -87,4 +87,24 @@ public class Module_3
         PKeyValue64.writeLoop(_ms, list);
         return _ms;
     }
+
+    /// <summary>The other role's info (answer 3_3); layout of this client's own.</summary>
+    public static MemoryStream write_3_3(UInt64 roleId)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeULong(_ms, roleId);
+        return _ms;
+    }
+
+    /// <summary>The online-hook state, 1 on, 0 off (answer 3_65); layout of this client's own.</summary>
+    public static MemoryStream write_3_65(Byte state)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeUByte(_ms, 65);
+        proto_util.writeUByte(_ms, state);
+        return _ms;
+    }
 }}

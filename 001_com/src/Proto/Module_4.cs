@@ -28,4 +28,30 @@ public class Module_4
         proto_util.writeUInt(_ms, instance);
         return _ms;
     }
+
+    /// <summary>
+    /// Asks for a map switch (answer 4_1): the map, isTransfer as the caller gives it, the point
+    /// x, y and the npc asking for it; layout of this client's own.
+    /// </summary>
+    public static MemoryStream write_4_1(UInt32 mapid, Boolean isTransfer, UInt16 x, UInt16 y, UInt64 npcId)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 4);
+        proto_util.writeUByte(_ms, 1);
+        proto_util.writeUInt(_ms, mapid);
+        proto_util.writeBool(_ms, isTransfer);
+        proto_util.writeUShort(_ms, x);
+        proto_util.writeUShort(_ms, y);
+        proto_util.writeULong(_ms, npcId);
+        return _ms;
+    }
+
+    /// <summary>The scene of the switched map is loaded; no fields, layout of this client's own.</summary>
+    public static MemoryStream write_4_3()
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 4);
+        proto_util.writeUByte(_ms, 3);
+        return _ms;
+    }
 }}

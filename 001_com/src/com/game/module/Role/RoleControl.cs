@@ -1,0 +1,72 @@
+using com.game.module.test;
+using com.game.Public.Message;
+using com.game.vo;
+using com.net.interfaces;
+using PCustomDataType;
+using Proto;
+
+namespace Com.Game.Module.Role
+{
+    /// <summary>
+    /// Module 3 role data: the player's own role (3_1) into MeVo, another role's info (3_3),
+    /// the online-hook answer (3_65), and the equipment slots (14_2) into RoleMode.
+    /// </summary>
+    public class RoleControl : BaseControl<RoleControl>
+    {
+        protected override void NetListener()
+        {
+            AppNet.main.addCMD(769, new NetMsgCallback(ReceiveRoleInfo));
+            AppNet.main.addCMD(771, new NetMsgCallback(ReceiveOtherInfo));
+            AppNet.main.addCMD(833, new NetMsgCallback(ReceiveOnlineHook));
+            AppNet.main.addCMD(3586, new NetMsgCallback(ReceiveEquipPos));
+        }
+
+        public void RequestOtherInfo(ulong roleId)
+        {
+            AppNet.gameNet.send(Module_3.write_3_3(roleId));
+        }
+
+        private void ReceiveRoleInfo(INetData data)
+        {
+            RoleInfoMsg_3_1 msg = new RoleInfoMsg_3_1();
+            msg.read(data.GetMemoryStream());
+            PRoleAttr role = msg.role;
+            MeVo.instance.Id = role.id;
+            MeVo.instance.Name = role.name;
+            MeVo.instance.Level = role.level;
+            MeVo.instance.job = role.job;
+            Singleton<RoleMode>.Instance.DataUpdate(Singleton<RoleMode>.Instance.UPDATE_ROLE_ATTR);
+        }
+
+        private void ReceiveOtherInfo(INetData data)
+        {
+            RoleInfoOtherMsg_3_3 msg = new RoleInfoOtherMsg_3_3();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            Singleton<RoleMode>.Instance.SetOtherInfo(msg.role, msg.goodsList, msg.equipList);
+        }
+
+        private void ReceiveOnlineHook(INetData data)
+        {
+            RoleOnlineHookMsg_3_65 msg = new RoleOnlineHookMsg_3_65();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            Singleton<RoleMode>.Instance.DataUpdate(Singleton<RoleMode>.Instance.UPDATE_ONLINE_HOOK);
+        }
+
+        private void ReceiveEquipPos(INetData data)
+        {
+            SmeltGetEquipInfoMsg_14_2 msg = new SmeltGetEquipInfoMsg_14_2();
+            msg.read(data.GetMemoryStream());
+            Singleton<RoleMode>.Instance.SetEquipPos(msg.info);
+        }
+    }
+}

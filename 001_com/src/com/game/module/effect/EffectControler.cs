@@ -1,0 +1,25 @@
+using UnityEngine;
+
+namespace com.game.module.effect
+{
+    /// <summary>
+    /// Sits on every effect object EffectMgr creates; Clear takes the effect off the screen.
+    /// </summary>
+    public class EffectControler : MonoBehaviour
+    {
+        /// <summary>
+        /// destroy true removes the object for good; false only hides it.
+        /// </summary>
+        public void Clear(bool destroy = false)
+        {
+            if (destroy)
+            {
+                Object.Destroy(gameObject);
+            }
+            else
+            {
+                gameObject.SetActive(false);
+            }
+        }
+    }
+}
