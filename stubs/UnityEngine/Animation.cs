@@ -8,11 +8,7 @@ namespace UnityEngine
     {
         readonly List<AnimationState> states = new List<AnimationState>();
 
-        public AnimationClip clip { get; set; }
-
         public AnimationCullingType cullingType { get; set; }
-
-        public bool isPlaying { get { return states.Exists(s => s.playing); } }
 
         public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 
@@ -32,8 +28,6 @@ namespace UnityEngine
 
         public int GetClipCount() { return states.Count; }
 
-        public bool Play() { return clip != null && Play(clip.name); }
-
         public bool Play(string animation)
         {
             AnimationState s = this[animation];
@@ -42,8 +36,6 @@ namespace UnityEngine
             s.playing = true;
             return true;
         }
-
-        public void CrossFade(string animation) { Play(animation); }
 
         public bool IsPlaying(string name)
         {
@@ -54,12 +46,6 @@ namespace UnityEngine
         public void Stop()
         {
             foreach (AnimationState s in states) s.playing = false;
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) s.playing = false;
         }
     }
 }

@@ -7,6 +7,5 @@ namespace UnityEngine
         public string functionName;
         public int intParameter;
         public string stringParameter;
-        public float floatParameter;
     }
 }

@@ -18,9 +18,5 @@ namespace UnityEngine
         public float length { get { return clip == null ? 0f : clip.length; } }
 
         public float speed { get; set; } = 1f;
-
-        public float time { get; set; }
-
-        public bool enabled { get { return playing; } set { playing = value; } }
     }
 }

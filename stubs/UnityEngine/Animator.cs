@@ -9,15 +9,7 @@ namespace UnityEngine
 
         public bool applyRootMotion { get; set; }
 
-        public float speed { get; set; } = 1f;
-
         public void SetInteger(string name, int value) { integers[name] = value; }
-
-        public int GetInteger(string name)
-        {
-            int v;
-            return integers.TryGetValue(name, out v) ? v : 0;
-        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }

@@ -6,9 +6,5 @@ namespace UnityEngine
         public float length { get; set; }
 
         public bool loop { get; set; }
-
-        public float normalizedTime { get; set; }
-
-        public bool IsName(string name) { return false; }
     }
 }

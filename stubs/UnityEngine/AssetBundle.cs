@@ -72,10 +72,6 @@ namespace UnityEngine
             throw new ArgumentException("placeholder names an unknown component type: " + typeName);
         }
 
-        public Object LoadAsset(string assetName) { return mainAsset; }
-
-        public T LoadAsset<T>(string assetName) where T : Object { return mainAsset as T; }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects && mainAsset != null) DestroyImmediate(mainAsset);

@@ -7,8 +7,9 @@ namespace UnityEngine
         {
             get
             {
-                foreach (Camera c in Object.FindObjectsOfType(typeof(Camera)))
-                    if (c.CompareTag("MainCamera") && c.isActiveAndEnabled) return c;
+                foreach (GameObject root in EngineLoop.Roots())
+                    foreach (Camera c in root.GetComponentsInChildren<Camera>(false))
+                        if (c.tag == "MainCamera" && c.enabled) return c;
                 return null;
             }
         }

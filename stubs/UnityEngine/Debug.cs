@@ -22,14 +22,6 @@ namespace UnityEngine
 
         public static void LogError(object message) { Write("ERROR: ", message); }
 
-        public static void LogError(object message, Object context) { Write("ERROR: ", message); }
-
         public static void LogException(Exception exception) { Write("EXCEPTION: ", exception); }
-
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-
-        public static void LogErrorFormat(string format, params object[] args) { Write("ERROR: ", string.Format(format, args)); }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

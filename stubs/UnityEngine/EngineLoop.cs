@@ -1,7 +1,6 @@
 // Stand-in runtime (no Unity type of this name): the engine's frame loop. Awake/OnEnable on add, Start, Update, coroutines, LateUpdate, Invoke, Destroy; prints the tree ("screen").
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading;

@@ -12,7 +12,5 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) { return false; }
 
         public static void Box(Rect position, string text) { }
-
-        public static void Label(Rect position, string text) { }
     }
 }

@@ -7,13 +7,9 @@ namespace UnityEngine
 
         public static Vector3 acceleration { get { return Vector3.zero; } }
 
-        public static int touchCount { get { return 0; } }
-
         public static bool GetKey(KeyCode key) { return false; }
 
         public static bool GetKeyDown(KeyCode key) { return false; }
-
-        public static bool GetKeyUp(KeyCode key) { return false; }
 
         public static bool GetMouseButton(int button) { return false; }
 

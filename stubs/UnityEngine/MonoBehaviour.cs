@@ -88,13 +88,9 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { EngineLoop.Schedule(this, methodName, time, -1f); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.Schedule(this, methodName, time, repeatRate); }
-
         public void CancelInvoke() { EngineLoop.Cancel(this, null); }
 
         public void CancelInvoke(string methodName) { EngineLoop.Cancel(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return EngineLoop.IsScheduled(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
 

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Object: base of everything the engine owns; name, Destroy, Instantiate (copies the tree), the "alive" test.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,8 +12,6 @@ namespace UnityEngine
         string objectName;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-
-        public int GetInstanceID() { return id; }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -97,26 +94,6 @@ namespace UnityEngine
             if (go != null) return go.transform;
             Component c = o as Component;
             return c != null ? c.transform : null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = new List<Object>();
-            foreach (GameObject go in EngineLoop.Roots())
-            {
-                if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
-                foreach (Component c in go.GetComponentsInChildren(typeof(Component), true))
-                    if (type.IsInstanceOfType(c)) found.Add(c);
-            }
-            return found.ToArray();
         }
     }
 }

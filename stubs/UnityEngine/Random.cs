@@ -5,11 +5,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random rng = new System.Random();
-
-        public static int seed { set { rng = new System.Random(value); } }
-
-        public static float value { get { return (float)rng.NextDouble(); } }
+        static readonly System.Random rng = new System.Random();
 
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
@@ -21,15 +17,6 @@ namespace UnityEngine
             {
                 double z = rng.NextDouble() * 2 - 1, a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(1 - z * z);
                 return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), (float)z);
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(rng.NextDouble());
-                return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)));
             }
         }
     }

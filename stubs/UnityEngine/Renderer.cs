@@ -13,10 +13,6 @@ namespace UnityEngine
             set { list = new[] { value }; }
         }
 
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-
         public Material[] materials { get { return list; } set { list = value ?? new Material[0]; } }
-
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
     }
 }

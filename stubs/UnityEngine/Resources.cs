@@ -19,14 +19,6 @@ namespace UnityEngine
             return File.Exists(file) ? AssetBundle.AssetFromBytes(Path.GetFileName(file), File.ReadAllBytes(file)) : null;
         }
 
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            Object o = Load(path);
-            return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
-        }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(true); }
 
         public static void UnloadAsset(Object assetToUnload) { }

@@ -11,7 +11,5 @@ namespace UnityEngine
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
 
         public static string deviceModel { get { return "PC"; } }
-
-        public static string deviceName { get { return Environment.MachineName; } }
     }
 }

@@ -16,7 +16,5 @@ namespace UnityEngine
             image = data;
             return data != null && data.Length > 0;
         }
-
-        public byte[] EncodeToPNG() { return image; }
     }
 }

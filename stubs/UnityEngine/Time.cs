@@ -12,22 +12,17 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime { get; private set; }
-
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
 
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
-        public static float unscaledTime { get { return lastRealTime; } }
-
         internal static void NextFrame()
         {
             float now = realtimeSinceStartup;
-            unscaledDeltaTime = now - lastRealTime;
+            deltaTime = (now - lastRealTime) * timeScale;
             lastRealTime = now;
-            deltaTime = unscaledDeltaTime * timeScale;
             time += deltaTime;
             frameCount++;
         }

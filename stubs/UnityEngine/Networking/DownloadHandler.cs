@@ -6,7 +6,5 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public byte[] data { get; internal set; }
-
-        public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
     }
 }

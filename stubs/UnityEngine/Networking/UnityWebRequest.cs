@@ -26,8 +26,6 @@ namespace UnityEngine.Networking
             return new AsyncOperation(fetch.ContinueWith(t => { if (handler != null) handler.data = t.Result.data; }));
         }
 
-        public AsyncOperation SendWebRequest() { return Send(); }
-
         public bool isDone { get { return fetch != null && fetch.IsCompleted; } }
 
         public string error { get { return isDone ? fetch.Result.error : null; } }
@@ -35,8 +33,6 @@ namespace UnityEngine.Networking
         public long responseCode { get { return isDone ? fetch.Result.responseCode : 0; } }
 
         public float downloadProgress { get { return isDone ? 1f : 0f; } }
-
-        public ulong downloadedBytes { get { return isDone ? (ulong)fetch.Result.data.Length : 0; } }
 
         public void Dispose() { }
     }
