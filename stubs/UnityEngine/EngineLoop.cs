@@ -136,7 +136,7 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b.destroyed);
         }
 
-        /// <summary>The stand-in's screen: the active GameObject tree, one line a node, with the text of every component that has a string `text` property.</summary>
+        /// <summary>The stand-in's screen: the active GameObject tree, one line a node, with the text of every component that has a public string `text` (property or field).</summary>
         public static string Dump()
         {
             StringBuilder sb = new StringBuilder();
@@ -145,14 +145,20 @@ namespace UnityEngine
             return sb.ToString();
         }
 
+        static string TextOf(Component c)
+        {
+            PropertyInfo p = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
+            if (p != null && p.PropertyType == typeof(string) && p.CanRead) return (string)p.GetValue(c, null);
+            FieldInfo f = c.GetType().GetField("text", BindingFlags.Instance | BindingFlags.Public);
+            return f != null && f.FieldType == typeof(string) ? (string)f.GetValue(c) : null;
+        }
+
         static void DumpNode(StringBuilder sb, Transform t, int depth)
         {
             sb.Append(new string(' ', depth * 2)).Append(t.name);
             foreach (Component c in t.gameObject.components)
             {
-                PropertyInfo p = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
-                if (p == null || p.PropertyType != typeof(string) || !p.CanRead) continue;
-                string text = p.GetValue(c, null) as string;
+                string text = TextOf(c);
                 if (!string.IsNullOrEmpty(text)) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
             }
             sb.Append('\n');
