@@ -17,7 +17,7 @@ using Ixlarel.Assets.SubAssetMgr;
 using Proto;
 using XLua;
 
-[Hotfix(HotfixFlag.Stateless)]
+[XLua.Hotfix(HotfixFlag.Stateless)]
 public class GodStoneView:BaseView<GodStoneView>
 {
 	private UISlider slider;

@@ -30,7 +30,7 @@ using PGoods = Proto.PCustomDataType.PGoods;
 /*
     汉：翻译到是：坐骑进阶 作用是：显示坐骑 
  */
-     [Hotfix(HotfixFlag.Stateless)]
+     [XLua.Hotfix(HotfixFlag.Stateless)]
      internal class MountAdvanceView : BaseView<MountAdvanceView>
     {
         //坐骑进阶界面

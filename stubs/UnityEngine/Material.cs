@@ -12,5 +12,7 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
 
         public Color color { get; set; } = Color.white;
+
+        public int renderQueue { get; set; }
     }
 }

@@ -1,0 +1,29 @@
+// Stand-in for NGUI's UICenterOnChild: springs its scroll view so that a child comes to the panel's centre.
+using UnityEngine;
+
+public class UICenterOnChild : MonoBehaviour
+{
+    public delegate void OnCenterFinish();
+
+    public GameObject centeredObject;
+    public OnCenterFinish onCenterFinish;
+
+    public void CenterOn(Transform target)
+    {
+        if (target == null) return;
+        centeredObject = target.gameObject;
+        UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+        UIPanel panel = scrollView == null ? null : scrollView.panel;
+        if (panel == null)
+        {
+            if (onCenterFinish != null) onCenterFinish();
+            return;
+        }
+        Vector3 center = new Vector3(panel.clipRange.x, panel.clipRange.y);
+        Vector3 offset = panel.transform.InverseTransformPoint(target.position) - center;
+        if (!scrollView.canMoveHorizontally) offset.x = 0f;
+        if (!scrollView.canMoveVertically) offset.y = 0f;
+        offset.z = 0f;
+        SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, 8f).onFinished = () => { if (onCenterFinish != null) onCenterFinish(); };
+    }
+}
