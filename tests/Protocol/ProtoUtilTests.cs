@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using PCustomDataType;
 using Proto;
 using Xunit;
 
@@ -22,6 +23,31 @@ namespace Tests.Protocol
             proto_util.readLoopUInt(ms, list);
             Assert.Equal(new uint[] { 7, 8 }, list);
             Assert.Throws<EndOfStreamException>(() => proto_util.readUByte(ms));
+        }
+
+        [Fact]
+        public void SignedLongUtf8AndRecordListsReadBackAsWritten()
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeInt(ms, -2);
+            proto_util.writeULong(ms, 0x0102030405060708);
+            proto_util.writeString(ms, "é中");
+            PKeyString.writeLoop(ms, new List<PKeyString> { new PKeyString { key = 300, val = "x" } });
+            proto_util.writeLoopString(ms, new List<string>());
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFE, 1, 2, 3, 4, 5, 6, 7, 8, 0, 5, 0xC3, 0xA9, 0xE4, 0xB8, 0xAD,
+                0, 1, 0, 0, 1, 0x2C, 0, 1, (byte) 'x', 0, 0 }, ms.ToArray());
+            ms.Position = 0;
+            Assert.Equal(-2, proto_util.readInt(ms));
+            Assert.Equal(0x0102030405060708UL, proto_util.readULong(ms));
+            Assert.Equal("é中", proto_util.readString(ms));
+            List<PKeyString> records = new List<PKeyString>();
+            PKeyString.readLoop(ms, records);
+            Assert.Equal(300u, records[0].key);
+            Assert.Equal("x", records[0].val);
+            List<string> none = new List<string>();
+            proto_util.readLoopString(ms, none);
+            Assert.Empty(none);
+            Assert.Equal(ms.Length, ms.Position);
         }
     }
 }
