@@ -10,18 +10,15 @@ namespace PCustomDataType
     [Serializable]
     public class PMailBasicInfo : BaseProto
     {
-        public uint id;
         public byte sort;
 
         public void read(MemoryStream msdata)
         {
-            id = proto_util.readUInt(msdata);
             sort = proto_util.readUByte(msdata);
         }
 
         public void write(MemoryStream msdata)
         {
-            proto_util.writeUInt(msdata, id);
             proto_util.writeUByte(msdata, sort);
         }
 
