@@ -84,7 +84,7 @@ namespace com.game.manager
         public SysItemVo getGoodsVo(uint id) { return GetDataById<SysItemVo>(id); }
         public SysSkillBaseVo GetSysSkillBaseVo(uint id) { return GetDataById<SysSkillBaseVo>(id); }
         public SysSkillActionVo GetSysSkillActionVo(uint id) { return GetDataById<SysSkillActionVo>(id); }
-        public SysNpcVo GetNpcVoById(uint id) { return GetDataById<SysNpcVo>(id); }
+        public SysNpcVo GetNpcVoById(ulong id) { return GetDataById<SysNpcVo>((uint) id); }
         public SysMonsterVo getSysMonsterVo(uint id) { return GetDataById<SysMonsterVo>(id); }
         public SysTask GetSysTaskVo(uint id) { return GetDataById<SysTask>(id); }
         public SysDungeonTreeVo GetSysDungeonTree(uint id) { return GetDataById<SysDungeonTreeVo>(id); }
