@@ -14,7 +14,7 @@ using com.game.module.test;
 using Net.TcpSocket.MD;
 using MyCompany.Common;
 using com.game.module.InvestPlan;
-using com.game.Main;
+using static com.game.Main;
 
 [XLua.Hotfix(XLua.HotfixFlag.Stateless)]
 public class DifferentManager

@@ -23,7 +23,7 @@ using com.game.module.Activity;
 using com.game.consts;
 using com.game.utils;
 using com.game.manager;
-using com.game.Main;
+using static com.game.Main;
 
 namespace Com.Game.Module.Activity
 {

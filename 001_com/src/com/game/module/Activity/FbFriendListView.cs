@@ -5,7 +5,7 @@ using System.IO;
 using com.game.Public.Message;
 using com.game.utils;
 using UnityEngine;
-using com.game.Main;
+using static com.game.Main;
 
 namespace Com.Game.Module.Activity
 {

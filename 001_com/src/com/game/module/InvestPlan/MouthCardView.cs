@@ -17,7 +17,7 @@ using com.game.module.login;
 using Assets.Plugins.SDKManager;
 using Com.Game.Module.ZeroGift;
 using Com.Game.Module.Mainui;
-using com.game.Main;
+using static com.game.Main;
 
 namespace com.game.module.InvestPlan
 {

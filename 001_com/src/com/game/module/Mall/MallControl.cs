@@ -22,7 +22,7 @@ using com.u3d.bases.display.controler;
 using com.game.utils;
 using com.game.Public.LocalVar;
 using com.game.module.TreasureBag;
-using com.game.Main;
+using static com.game.Main;
 using LitJson;
 
 namespace com.game.module.Mall

@@ -17,7 +17,7 @@ using com.game.Public.LocalVar;
 using Assets.Plugins.SDKManager;
 using Assets.Scripts.com.game.module.Mall;
 using Com.Game.Module.Closet;
-using com.game.Main;
+using static com.game.Main;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.module.VIP;
 using Assets.Scripts.com.game.module.Tips;

@@ -12,7 +12,7 @@ using com.game.data;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.consts;
-using com.game.Main;
+using static com.game.Main;
 using ProtoBuf;
 using Proto;
 using OSPUtils;

@@ -15,7 +15,7 @@ using com.game.Public.Confirm;
 using LitJson;
 using UnityEngine;
 using com.game.consts;
-using com.game.Main;
+using static com.game.Main;
 using com.game.LogAgent;
 using com.game.module.api;
 using com.game.module.login;

@@ -5,7 +5,7 @@ using System.IO;
 using Assets.Scripts.com.game.module.Friend;
 using com.game.AssetBundles;
 using com.game.consts;
-using com.game.Main;
+using static com.game.Main;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.module.test;

@@ -19,7 +19,7 @@ using com.game.data;
 using com.game.manager;
 using com.game.utils;
 using com.game.consts;
-using com.game.Main;
+using static com.game.Main;
 using Com.Game.Module.Manager;
 using com.game.module.marry;
 using com.game.module.RoleReborn;

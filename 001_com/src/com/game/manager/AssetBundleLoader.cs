@@ -1,0 +1,6 @@
+namespace com.game.manager
+{
+    public class AssetBundleLoader
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace com.game.module.test
+{
+    /// <summary>
+    /// A part of a window built on an object of it (Go): Show builds it once (init) and shows it
+    /// (handleAfterShow), Hide runs handleBeforeHide and hides it.
+    /// </summary>
+    public class BaseSubView<T> : Singleton<T> where T : new()
+    {
+        public GameObject Go;
+
+        public void Show(GameObject go)
+        {
+            if (this.Go == null)
+            {
+                this.Go = go;
+                this.init();
+            }
+            this.Go.SetActive(true);
+            this.handleAfterShow();
+        }
+
+        public void Hide()
+        {
+            this.handleBeforeHide();
+            this.Go.SetActive(false);
+        }
+
+        protected virtual void init()
+        {
+        }
+
+        protected virtual void handleAfterShow()
+        {
+        }
+
+        protected virtual void handleBeforeHide()
+        {
+        }
+    }
+}

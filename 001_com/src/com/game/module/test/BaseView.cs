@@ -1,0 +1,278 @@
+using com.game.manager;
+using UnityEngine;
+
+namespace com.game.module.test
+{
+    /// <summary>
+    /// A window of the game, one instance a type (Singleton). OpenView loads url once (the prefab
+    /// goes under ViewTree by viewType), runs Init once, then on every open RegisterUpdateHandler
+    /// and HandleAfterOpenView; CloseView runs HandleBeforeCloseView and CancelUpdateHandler,
+    /// hides the object and, when isDestroy, destroys it. ViewManager lists the open views.
+    /// </summary>
+    public class BaseView<T> : Singleton<T>, IView where T : new()
+    {
+        private bool loading;
+        private bool opened;
+
+        public virtual GameObject gameObject { get; set; }
+
+        public virtual Transform transform
+        {
+            get { return this.gameObject == null ? null : this.gameObject.transform; }
+        }
+
+        public virtual string url
+        {
+            get { return null; }
+        }
+
+        public virtual ViewLayer layerType
+        {
+            get { return ViewLayer.MiddleLayer; }
+        }
+
+        public virtual ViewType viewType
+        {
+            get { return ViewType.NormalView; }
+        }
+
+        public virtual int panelID
+        {
+            get { return 0; }
+        }
+
+        public virtual bool isDestroy
+        {
+            get { return false; }
+        }
+
+        public virtual bool IsFullUI
+        {
+            get { return false; }
+        }
+
+        public virtual bool IsCloseCantrol
+        {
+            get { return true; }
+        }
+
+        public virtual bool IsShowMoney
+        {
+            get { return false; }
+        }
+
+        public virtual bool waiting
+        {
+            get { return false; }
+        }
+
+        public virtual ShowTweenType isShowTween
+        {
+            get { return ShowTweenType.NONE; }
+        }
+
+        public virtual bool IsAdaptive
+        {
+            get { return false; }
+        }
+
+        public virtual bool isFastestAssetBundleLoad
+        {
+            get { return false; }
+        }
+
+        public virtual bool MoneyViewChangePosition
+        {
+            get { return false; }
+        }
+
+        protected virtual bool FirstOpen
+        {
+            get { return false; }
+        }
+
+        public bool IsOpened
+        {
+            get { return this.opened; }
+        }
+
+        public virtual void OpenView()
+        {
+            this.opened = true;
+            ViewManager.Register(this);
+            if (this.gameObject != null)
+            {
+                this.AfterOpen();
+            }
+            else if (!this.loading)
+            {
+                this.loading = true;
+                AssetManager.Instance.LoadAsset<GameObject>(this.url, this.LoadViewCallBack);
+            }
+        }
+
+        private void LoadViewCallBack(GameObject prefab)
+        {
+            this.loading = false;
+            GameObject parent = this.viewType == ViewType.CityView ? ViewTree.city : this.viewType == ViewType.BattleView ? ViewTree.battle : ViewTree.go;
+            this.gameObject = (GameObject) Object.Instantiate(prefab);
+            this.gameObject.transform.SetParent((parent ?? ViewTree.go).transform, false);
+            this.Init();
+            if (this.opened)
+            {
+                this.AfterOpen();
+            }
+            else
+            {
+                this.gameObject.SetActive(false);
+            }
+        }
+
+        private void AfterOpen()
+        {
+            this.gameObject.SetActive(true);
+            this.RegisterUpdateHandler();
+            this.HandleAfterOpenView();
+            if (this.IsAdaptive)
+            {
+                this.SelfAdaptive();
+            }
+            this.AddOpenTween();
+            if (this.showTween != null)
+            {
+                this.showTween.PlayForward();
+            }
+            ViewManager.resetAllDepth();
+        }
+
+        protected TweenPlay showTween;
+        private float clickX;
+        private float clickY;
+
+        /// <summary>Where the player clicked (world position): an adaptive view opens beside it.</summary>
+        public void SetClickWorldPos(float x, float y)
+        {
+            this.clickX = x;
+            this.clickY = y;
+        }
+
+        public virtual float GetPanelWidth()
+        {
+            return 0f;
+        }
+
+        public virtual float GetPanelHeight()
+        {
+            return 0f;
+        }
+
+        /// <summary>Puts the view at the click, half its size off it, so that it stays next to what was clicked.</summary>
+        public virtual void SelfAdaptive()
+        {
+            float x = this.clickX > 0f ? this.clickX - this.GetPanelWidth() / 2f : this.clickX + this.GetPanelWidth() / 2f;
+            this.transform.position = new Vector3(x, this.clickY, this.transform.position.z);
+        }
+
+        protected virtual void AddOpenTween()
+        {
+        }
+
+        /// <summary>The side menu of a battle view: folds the container in or out, the arrow turning.</summary>
+        public virtual void FunctionMenuSwitch(GameObject container, ref bool isOpen, Button btnLeft)
+        {
+            isOpen = !isOpen;
+            btnLeft.transform.Rotate(new Vector3(0f, 0f, 180f));
+            container.SetActive(isOpen);
+        }
+
+        public virtual void CloseView()
+        {
+            if (!this.opened)
+            {
+                return;
+            }
+            this.opened = false;
+            ViewManager.UnRegister(this);
+            if (this.gameObject == null)
+            {
+                return;
+            }
+            this.HandleBeforeCloseView();
+            this.CancelUpdateHandler();
+            this.gameObject.SetActive(false);
+            if (this.isDestroy)
+            {
+                this.Destroy();
+            }
+        }
+
+        protected virtual void Init()
+        {
+        }
+
+        protected virtual void HandleAfterOpenView()
+        {
+        }
+
+        protected virtual void HandleBeforeCloseView()
+        {
+        }
+
+        public virtual void RegisterUpdateHandler()
+        {
+        }
+
+        public virtual void CancelUpdateHandler()
+        {
+        }
+
+        public virtual void DataUpdated(object sender, int code)
+        {
+        }
+
+        public virtual void Update()
+        {
+        }
+
+        public virtual void OnReConnect()
+        {
+        }
+
+        /// <summary>Drops the view's own state; the next open starts from it.</summary>
+        public override void Clear()
+        {
+        }
+
+        /// <summary>Destroys the loaded object and lets its asset go: the next open loads and inits again.</summary>
+        public virtual void Destroy()
+        {
+            this.DestoryHelp();
+        }
+
+        public virtual void DestoryHelp()
+        {
+            if (this.gameObject != null)
+            {
+                Object.Destroy(this.gameObject);
+                this.gameObject = null;
+                AssetManager.Instance.realReaseUrl(this.url);
+            }
+        }
+
+        public T1 FindInChild<T1>(string path = null) where T1 : Component
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return this.gameObject.GetComponent<T1>();
+            }
+            Transform child = this.transform.Find(path);
+            return child == null ? null : child.GetComponent<T1>();
+        }
+
+        public GameObject FindChild(string path)
+        {
+            Transform child = this.transform.Find(path);
+            return child == null ? null : child.gameObject;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.game.module.test
+{
+    public interface IPlay
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.game.vo
+{
+    public class MonsterVo : BaseRoleVo
+    {
+    }
+}

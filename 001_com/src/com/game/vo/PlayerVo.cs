@@ -1,0 +1,6 @@
+namespace com.game.vo
+{
+    public class PlayerVo : BaseRoleVo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.u3d.bases.task
+{
+    public class Task
+    {
+    }
+}
