@@ -7,6 +7,10 @@ namespace Com.Game.Module.Copy
 	{
 		Common,
 		Elite,
-		Hard
+		Hard,
+		VIP,
+		TEAM,
+		Story = Common,
+		ELITE = Elite
 	}
 }
