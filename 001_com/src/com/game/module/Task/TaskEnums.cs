@@ -17,4 +17,16 @@ namespace com.game.module.Task
         StatuOnce = 1,
         StatuAll = 2
     }
+
+    /// <summary>
+    /// TaskModel's update codes as TaskView reads them: the whole list (UpdateAllTask), a task
+    /// given up (UpdateGiveUp), a task's stars (UpdateTaskStarInfo), the free refreshes (updateTaskTimes).
+    /// </summary>
+    public enum TaskEvent
+    {
+        TaskDataUpdate = 10,
+        TaskRefrush = 13,
+        ShowTaskDetails = 14,
+        DailyTaskInfo = 16
+    }
 }
