@@ -147,6 +147,12 @@ namespace UnityEngine
             return null;
         }
 
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour) ((MonoBehaviour)c).CallByName(methodName, value);
+        }
+
         internal override void DestroyNow()
         {
             if (destroyed || dying) return;
