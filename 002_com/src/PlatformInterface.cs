@@ -22,6 +22,10 @@ public enum PLATFORM_DEAL_TYPE
     QDFREECARD,              //直接给牌友赠送房卡
     SAVE_TO_AKEY_ACCOUNT,//arg1用户账号，arg2用户密码，arg3用户姓名（可为空），arg4用户身份证号（可为空）,本地注册的账号，在登陆界面出来后，检查，如果有账户，默认选中为A账户
     GET_AKEY_ACCOUNT,   //得到最近一次保存的账号，arg1用户账号，arg2用户密码，arg3用户姓名，arg4用户身份证号，在游戏内本地账户注册界面加载的时候调用，加载上次保存的账号
+    PDT_TOTAL_ENTERGAME,
+    PDT_WEBTOTAL,
+    PDT_TOTAL_CREATEROLE,
+    PDT_LEVEL_CHANGE,
 }
 
 public class PlatformInterface : MonoBehaviour

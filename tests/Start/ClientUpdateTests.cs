@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using com.game.start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+    /// <summary>
+    /// The client update as the start runs it: AppStart on a GameObject, the engine stand-in's
+    /// frames, the platform's SetSDKType("900000"), an update server on loopback.
+    /// </summary>
+    [Collection("Engine")]
+    public class ClientUpdateTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
+        private readonly HttpListener server = new HttpListener();
+        private readonly Dictionary<string, byte[]> served = new Dictionary<string, byte[]>();
+        private readonly List<string> log = new List<string>();
+
+        public ClientUpdateTests()
+        {
+            string data = Path.Combine(AppContext.BaseDirectory, "../../../../data");
+            string streaming = Path.Combine(root, "StreamingAssets");
+            foreach (string file in Directory.GetFiles(Path.Combine(data, "StreamingAssets"), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(streaming, Path.GetRelativePath(Path.Combine(data, "StreamingAssets"), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            File.WriteAllText(Path.Combine(streaming, "info.txt"), "1.0.0\nhttp://127.0.0.1:" + port + "\n");
+            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            server.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+
+            Application.streamingAssetsPath = streaming;
+            Application.persistentDataPath = Path.Combine(root, "persistent");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            typeof(ClientUpdate).GetField("persistentDataPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Application.persistentDataPath);
+            UnityEngine.Resources.folder = Path.Combine(data, "Resources");
+            PlayerPrefs.filePath = Path.Combine(root, "PlayerPrefs.txt");
+            Application.RegisterLogCallback((text, trace, type) => { lock (log) log.Add(text); });
+        }
+
+        private void Serve()
+        {
+            while (server.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = server.GetContext(); } catch (HttpListenerException) { return; }
+                byte[] body;
+                lock (served) served.TryGetValue(ctx.Request.Url.AbsolutePath, out body);
+                ctx.Response.StatusCode = body == null ? 404 : 200;
+                body = body ?? new byte[0];
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+        }
+
+        private void ServeUpdate(string assetVersion, string fileText)
+        {
+            byte[] file = Encoding.UTF8.GetBytes(fileText);
+            string xml = "<root assetVersion=\"" + assetVersion + "\" pkg_url=\"\" dir=\"res\" announce=\"\">" +
+                "<version id=\"1.1.0.0\"></version>" +
+                "<version id=\"1.2.0.0\"><item name=\"Design/notice.txt\" md5=\"m1\" size=\"" + file.Length + "\"/></version></root>";
+            lock (served)
+            {
+                served["/update_900000.xml"] = Encoding.UTF8.GetBytes(xml);
+                served["/res/Design/notice.txt"] = file;
+            }
+        }
+
+        /// <summary>Runs the start until AppStart.appStart's loadMain has read the code bundle.</summary>
+        private void RunStart()
+        {
+            GameObject go = new GameObject("AppStart");
+            AppStart appStart = go.AddComponent<AppStart>();
+            for (int frame = 1; frame < 600 && !Logged("txt size:"); frame++)
+            {
+                EngineLoop.Frame();
+                if (frame == 1)
+                {
+                    appStart.SetSDKType("900000");
+                }
+            }
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+
+        private bool Logged(string start)
+        {
+            lock (log) return log.Exists(line => line.StartsWith(start));
+        }
+
+        private string Persistent(string name)
+        {
+            string path = Path.Combine(Application.persistentDataPath, name);
+            return File.Exists(path) ? File.ReadAllText(path) : null;
+        }
+
+        [Fact]
+        public void NewerServerAssetsAreDownloadedThenAppStartGoesOn()
+        {
+            ServeUpdate("v1.2", "notice v2");
+            RunStart();
+            Assert.Equal("notice v2", Persistent("Design/notice.txt"));
+            Assert.Equal("apk-version:1\r\nassetVersion:2", Persistent("LocalVersion.txt"));
+            Assert.Equal("m1", PlayerPrefs.GetString("md5_Design/notice.txt"));
+            Assert.True(ClientUpdate.updateFinish);
+            Assert.True(Logged("txt size:"), "appStart was not called back");
+        }
+
+        [Fact]
+        public void ServerAssetsNotNewerDownloadNothing()
+        {
+            ServeUpdate("v1.1", "notice v2");
+            RunStart();
+            Assert.Null(Persistent("Design/notice.txt"));
+            Assert.Equal("apk-version:1\r\nassetVersion:1", Persistent("LocalVersion.txt"));
+            Assert.True(Logged("txt size:"), "appStart was not called back");
+        }
+
+        public void Dispose()
+        {
+            server.Close();
+            Application.RegisterLogCallback(null);
+            Directory.Delete(root, true);
+        }
+    }
+}
