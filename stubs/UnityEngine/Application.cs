@@ -13,9 +13,9 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return true; } }
 
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
-        public static string dataPath { get; set; } = Path.GetFullPath(".");
+        public static string dataPath { get { return Path.GetFullPath("."); } }
 
         public static string persistentDataPath { get; set; } = Path.GetFullPath("persistent");
 

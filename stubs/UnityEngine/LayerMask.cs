@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.LayerMask: layer names and numbers (Unity's built-in layers; any other name gets the next free number and keeps it).
-
 namespace UnityEngine
 {
     public struct LayerMask
@@ -14,12 +13,6 @@ namespace UnityEngine
             names[4] = "Water";
             names[5] = "UI";
         }
-
-        public int value;
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 
         public static int NameToLayer(string layerName)
         {
