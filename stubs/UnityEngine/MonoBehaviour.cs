@@ -12,17 +12,23 @@ namespace UnityEngine
         internal bool started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         internal static MethodInfo FindMethod(Type type, string methodName)
         {
-            string key = type.FullName + ":" + methodName;
+            Dictionary<string, MethodInfo> byName;
+            if (!methods.TryGetValue(type, out byName)) methods[type] = byName = new Dictionary<string, MethodInfo>();
             MethodInfo m;
-            if (methods.TryGetValue(key, out m)) return m;
+            if (byName.TryGetValue(methodName, out m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (candidate.Name == methodName && candidate.GetParameters().Length <= 1 && !candidate.IsGenericMethodDefinition) { m = candidate; break; }
-            methods[key] = m;
+                {
+                    if (candidate.Name != methodName || candidate.IsGenericMethodDefinition) continue;
+                    int count = candidate.GetParameters().Length;
+                    if (count == 0) { m = candidate; break; }
+                    if (count == 1 && m == null) m = candidate;
+                }
+            byName[methodName] = m;
             return m;
         }
 
