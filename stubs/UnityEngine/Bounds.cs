@@ -18,5 +18,12 @@ namespace UnityEngine
         public Vector3 min { get { return center - extents; } }
 
         public Vector3 max { get { return center + extents; } }
+
+        public void Encapsulate(Vector3 point)
+        {
+            Vector3 lo = Vector3.Min(min, point), hi = Vector3.Max(max, point);
+            center = (lo + hi) * 0.5f;
+            extents = (hi - lo) * 0.5f;
+        }
     }
 }

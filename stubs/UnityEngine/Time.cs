@@ -12,6 +12,8 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
+        public static float unscaledDeltaTime { get; private set; }
+
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
@@ -21,7 +23,8 @@ namespace UnityEngine
         internal static void NextFrame()
         {
             float now = realtimeSinceStartup;
-            deltaTime = (now - lastRealTime) * timeScale;
+            unscaledDeltaTime = now - lastRealTime;
+            deltaTime = unscaledDeltaTime * timeScale;
             lastRealTime = now;
             time += deltaTime;
             frameCount++;
