@@ -1,26 +1,15 @@
 using UnityEngine;
-using Assets.Scripts.Common.UI;
-using Assets.Scripts.FrameWork.Guide.Controller;
-using Assets.Scripts.FrameWork.Tutorial.Controller;
-using Assets.Scripts.FrameWork.Tutorial.View;
-using Assets.Scripts.FrameWork.UI;
-using Assets.Scripts.FrameWork.UI.Tweener;
-using com.game.announceLetter;
 using com.game.consts;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.UI;
-using com.game.Scene;
 using com.game.start;
 using com.game.utils;
 using com.game.cmd;
 using com.net;
 using com.game.manager;
 using Com.Game;
-using Com.Game.Module.Utils;
 using Proto;
-using Com.Game.Manager;
 
 /// <summary>
 /// Singleton login panel built from an instantiated asset; holds references into one view instance,

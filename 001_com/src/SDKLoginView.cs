@@ -1,33 +1,18 @@
 using System;
 using UnityEngine;
-using AssetLoader;
 using Assets.Plugins.SDKManager;
-using Assets.Scripts.Common.UI;
-using Assets.Scripts.FrameWork.Guide.Controller;
-using Assets.Scripts.FrameWork.Tutorial.Controller;
-using Assets.Scripts.FrameWork.Tutorial.View;
-using Assets.Scripts.FrameWork.UI;
-using Assets.Scripts.FrameWork.UI.Tweener;
-using com.game.announceLetter;
-using com.game.basic;
 using com.game.consts;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.UI;
-using com.game.Scene;
 using com.game.start;
 using com.game.utils;
 using com.game.cmd;
 using com.net;
 using com.game.manager;
-using com.u3d.bases.loader;
 using Com.Game;
-using Com.Game.Module.Utils;
 using Proto;
-using Com.Game.Manager;
 using UnityEngine.SceneManagement;
-using com.u3d.bases.display.move;
 
 /// <summary>
 /// Singleton platform login panel; the button pressed is passed to the delegate as "qq", "wx" or
