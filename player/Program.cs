@@ -14,7 +14,7 @@ public static class Program
         "usage: dotnet run --project player -- [--data DIR] [--run DIR] [--frames N] [--seconds S]\n" +
         "                                      [--debug 0|1] [--screen] [--screen-every N]\n" +
         "  --data DIR        folder holding StreamingAssets/ and Resources/ (default: data beside player/)\n" +
-        "  --run DIR         the run's folder: persistent data and PlayerPrefs (default: the current folder)\n" +
+        "  --run DIR         the run's folder: persistent data and PlayerPrefs (default: run)\n" +
         "  --frames N        stop after N frames (default 300)\n" +
         "  --seconds S       stop after S seconds (default none)\n" +
         "  --debug 0|1       sets AppStart.debug (0 = the code's debug path; default: as shipped)\n" +
@@ -24,7 +24,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string data = Path.Combine(AppContext.BaseDirectory, "../../../../data");
-        string run = ".";
+        string run = "run";
         int frames = 300, screenEvery = 0;
         double seconds = 0;
         string debug = null;
