@@ -11,6 +11,8 @@ public class Button : UIWidgetContainer
     // Each button as it wakes, so a style can be put on it.
     public static event InitViewDelegate OnInitView;
 
+    // Called on each click as onClick is.
+    public VoidDelegate clickDelegate;
     public UILabel label;
     public UISprite background;
     public UISprite highLight;
@@ -22,14 +24,22 @@ public class Button : UIWidgetContainer
 
     protected override bool NotifiesClickStatic { get { return !NotNotifyClickStatic; } }
 
-    protected virtual void Awake()
+    protected virtual void Awake() { InitView(); }
+
+    // Finds the label and background among the children and lets OnInitView style the button.
+    public void InitView()
     {
         if (label == null) label = GetComponentInChildren<UILabel>(true);
         if (background == null) background = GetComponent<UISprite>() ?? this.FindInChild<UISprite>("background");
         if (OnInitView != null) OnInitView(this);
     }
 
-    protected override void OnClick() { if (isEnabled) base.OnClick(); }
+    protected override void OnClick()
+    {
+        if (!isEnabled) return;
+        base.OnClick();
+        if (enabled && clickDelegate != null) clickDelegate(gameObject);
+    }
 
     protected override void OnPress(bool isPressed) { if (isEnabled) base.OnPress(isPressed); }
 

@@ -5,7 +5,7 @@ public class UILabel : UIWidget
 {
     public enum Effect { None, Shadow, Outline, Outline8 }
 
-    public string text = "";
+    public string text { get; set; } = "";
     public Color effectColor = Color.black;
     public Effect effectStyle;
     public int fontSize = 16;

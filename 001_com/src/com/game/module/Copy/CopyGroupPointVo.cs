@@ -5,7 +5,6 @@ using Com.Game.Utils;
 using com.game.vo;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 
 

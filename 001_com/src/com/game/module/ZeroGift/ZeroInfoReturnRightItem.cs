@@ -5,8 +5,6 @@ using com.game.data;
 using com.game.Public.Message;
 using PCustomDataType;
 using Proto;
-using Google.ProtocolBuffers.Collections;
-using Google.ProtocolBuffers;
 using com.game.module.test;
 
 /**
