@@ -11,7 +11,6 @@ using com.game.module.ScrambleBattle;
 using com.game.data;
 using com.game.module.test;
 using com.game.consts;
-using com.game.basic;
 using System.Globalization;
 using com.game.Public.Confirm;
 using com.game.Public.Revive;

@@ -7,7 +7,6 @@ using System.IO;
 using Proto;
 
 using XLua;
-using Assets.Scripts.com.game.module.core;
 [Hotfix(HotfixFlag.Stateless)]
 [RequireComponent(typeof(ActionEventController))]
 public class ActionMgr : MonoBehaviour

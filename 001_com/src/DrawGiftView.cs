@@ -16,7 +16,6 @@ using Com.Game.Module.Guide;
 using com.game.module.General;
 using vp_Utility;
 using com.game.spell;
-using com.game.basic;
 using com.game.utils;
 using com.game.vo;
 using com.game;

@@ -10,7 +10,6 @@ using com.game.consts;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.UI;
 using com.game.Scene;
 using com.game.start;
 using com.game.utils;
@@ -20,7 +19,6 @@ using com.game.manager;
 using Com.Game;
 using Com.Game.Module.Utils;
 using Proto;
-using Com.Game.Manager;
 
 /// <summary>
 /// Singleton login panel built from an instantiated asset; holds references into one view instance,

@@ -1,12 +1,10 @@
 using com.game;
 using com.game.consts;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.map;
 using com.game.module.test;
 using com.game.vo;
 using System.Collections.Generic;
-using Com.Game.Manager;
 using Com.Game.Module.Role;
 using UnityEngine;
 using XLua;

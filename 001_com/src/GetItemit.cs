@@ -1,5 +1,4 @@
 using com.game.vo;
-using Com.Game.Manager;
 using UnityEngine;
 using XLua;
 

@@ -3,7 +3,6 @@ using com.game.consts;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
-using com.game.module.core;
 using com.game.module.test;
 using Com.Game.Module.ClimbTower;
 using Com.Game.Module.Dungeon;

@@ -1,4 +1,3 @@
-using Assets.Scripts.com.game.module.core;
 using Assets.Scripts.com.game.module.map;
 using UnityEngine;
 using System;

@@ -6,7 +6,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module;
 using com.game.module.AddAdvantageShop;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.grow;
 using com.game.module.Mall;

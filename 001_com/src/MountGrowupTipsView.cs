@@ -2,7 +2,6 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.Public.Message;
 using Com.Game.Module.UI;
-using Com.Game.Module.Test;
 using Com.Game.Module.Guide;
 using Com.Game.Module.View;
 using Com.Game.Module.Mount;
@@ -10,7 +9,6 @@ using Com.Game.Module.Dancer;
 using Com.Game.Module.Avata;
 using Com.Game.Module.Trump;
 using Com.Game.Module.Role;
-using Com.Game.Manager;
 using com.game.consts;
 using com.game.module.Horse;
 using com.game.manager;
@@ -21,7 +19,6 @@ using com.game.vo;
 using Assets.Scripts.com.game.common;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Assets.Scripts.com.game.manager;
 using Com.Game;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role.Goods;
 using Assets.Scripts.com.game.module.Alchemy.Wing;

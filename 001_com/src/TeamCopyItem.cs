@@ -10,7 +10,6 @@ using com.game.utils;
 using com.game.manager;
 using com.game.data;
 using com.u3d.bases.consts;
-using com.u3d.bases.loader;
 using PCustomDataType;
 using XLua;
 

@@ -5,7 +5,6 @@ using Assets.Scripts.com.game.module.SilkRoad;
 using Com.Game.Module.Waiting;
 using com.game.consts;
 using com.game.listener;
-using com.game.Manager;
 using com.game.module.NpcDialog;
 using com.game.module.Player;
 using com.game.module.Task;

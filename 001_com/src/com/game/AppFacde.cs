@@ -17,8 +17,6 @@ using Com.Game.Module.Arena;
 using Com.Game.Module.Boss;
 using Com.Game.Module.GoldBox;
 using Com.Game.Module.GoldHit;
-using Com.Game.Module.LuckWand;
-using Com.Game.Module.Treasure;
 using Com.Game.Module.Activity;
 using Com.Game.Module.Guild;
 using Assets.Scripts.com.game.module.VIP;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.effect;
-using com.bases.utils;
 using com.game.consts;
 using Assets.Scripts.com.game.utils.Tile;
 using com.game.module.test;
@@ -13,7 +12,6 @@ using com.game.module.map;
 using com.game.utils;
 using com.game.data;
 using com.game.manager;
-using com.game.widget;
 
 using XLua;
 using com.game.vo;

@@ -1,4 +1,3 @@
-using com.game.module.ab;
 using UnityEngine;
 
 namespace com.game.Public

@@ -1,5 +1,4 @@
 using Com.Game.Attri;
-using Com.Game.Manager;
 using UnityEngine;
 namespace Com.Game.Speech
 {

@@ -24,7 +24,6 @@ using com.game.Public.Money;
 using com.game.module.tip;
 using com.game.module.main;
 using Assets.Scripts.com.game.utils.Tile;
-using Com.Game.Manager;
 using Com.Game.Sound;
 using com.game.consts;
 using proto.common;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.game.module.map;
-using com.game.module.hud;
 
 namespace com.game.consts
 {

@@ -1,18 +1,11 @@
 using com.game;
 using com.game.manager;
 using UnityEngine;
-using com.game.module.core;
 using com.game.consts;
 using com.game.Public.Confirm;
-using Assets.Scripts.Game.test;
-using Ixlarel.Assets.SubAssetMgr;
 using com.game.data;
 using com.game.vo;
-using com.game.open;
-using com.game.Pay;
 using com.game.module.test;
-using Net.TcpSocket.MD;
-using MyCompany.Common;
 using com.game.module.InvestPlan;
 using static com.game.Main;
 

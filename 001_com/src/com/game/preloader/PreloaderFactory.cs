@@ -1,18 +1,11 @@
-using com.game.module.account;
-using com.game.module.core;
 using com.game.module.fight;
 using com.game.sound;
 using com.game.utils;
 using com.game.vo;
-using game.protocol;
 using UnityEngine;
 using XLua;
 using static com.game.Message;
 using com.game.data;
-using com.game.module.AI;
-using com.game.module.matchRoom;
-using Match.protocol;
-using com.game.module.battle.data;
 using com.game.module.test;
 
 namespace com.game.preloader

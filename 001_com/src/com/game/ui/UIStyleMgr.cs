@@ -1,11 +1,6 @@
 using System;
 using UnityEngine;
-using Assets.Scripts.Game.UI;
 using com.game.consts;
-using Assets.Scripts.UI;
-using Assets.Scripts.Game.Radar;
-using Assets.Scripts.Game.Tools;
-using Assets.Scripts.Game;
 using com.game;
 using Random = UnityEngine.Random;
 using com.game.sound;

@@ -5,19 +5,15 @@ using com.game.data;
 using Assets.Scripts.com.game.consts;
 using UnityEngine;
 using com.game.manager;
-using AppDto;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.vo;
 using com.u3d.bases.display;
 using com.game.module.fight.arpg;
 using com.u3d.bases.display.character;
-using com.u3d.bases.display.action;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.Public.core;
-using com.game.module.hud;
 using com.game.utils;
-using Assets.Scripts.com.game.game.resource;
 using PCustomDataType;
 
 namespace com.game.vo

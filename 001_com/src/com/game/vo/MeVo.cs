@@ -1,6 +1,138 @@
+using System.Collections.Generic;
+using com.game.consts;
+using com.game.data;
+
 namespace com.game.vo
 {
+    /// <summary>
+    /// The hero: the player's own role, with its wallet (gold, diamonds and the other moneys),
+    /// experience, account and equipment sets. DataUpdate(code) tells the role's own handlers and
+    /// every DataUpdated listener.
+    /// </summary>
     public class MeVo : PlayerVo
     {
+        public static MeVo instance = new MeVo();
+
+        public static readonly int DataHpMpUpdate = 101;
+        public static readonly int DataMyPetHpUpdate = 102;
+        public static readonly int DataLoveStatusUpdata = 103;
+        public static readonly int DataMyPetSummon = 104;
+
+        public event MeDataUpateHandler DataUpdated;
+        public event DataUpateHandlerWithParam DataUpdatedWithParam;
+
+        public string accountName = string.Empty;
+        public uint serverId;
+        public uint qqZoneId;
+        public uint regTime;
+        public byte nation;
+        public string custom_icon = string.Empty;
+        public bool MyHeadIconPass;
+        public bool isShowSq;
+        public ushort photoFrameID;
+        public byte chatBeautify;
+        public bool showWelcome;
+
+        public ulong gold;
+        public ulong diamond;
+        public ulong bindingDiamond;
+        public ulong magicCrystal;
+        public ulong livenessCoin;
+        public ulong arenaCoin;
+        public uint expedition;
+        public ulong ctdCoin;
+        public uint consumeDiam;
+        public uint DiamNeedForVigour;
+        public uint charm;
+        public uint refinePoint;
+
+        public ulong exp;
+        public ulong expFull;
+        public int Evil;
+        public int pkMode = 1;
+        public int Collect;
+        public int monWave;
+        public SysRedCostVo RedCostVo;
+
+        public bool loveOnline;
+        public uint loveTime;
+        public byte loveFaithLvl;
+        public bool IsMarryCruise;
+        public FollowLovePlayer FollowLove;
+
+        public byte EquipSet;
+        public List<byte> EquipSetList = new List<byte>();
+        public bool TeamFollowState;
+        private bool titleActive = true;
+
+        public bool IsSingleDog
+        {
+            get { return this.loveState == LoveState.SingleDog; }
+        }
+
+        public bool IsMarry
+        {
+            get { return this.loveId != 0 && this.loveState != LoveState.SingleDog && this.loveState != LoveState.Single; }
+        }
+
+        public bool IsRedName
+        {
+            get { return this.Evil >= 200; }
+        }
+
+        /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
+        public string DiamStr
+        {
+            get { return (this.gold / 10000) + "w"; }
+        }
+
+        public new void DataUpdate(int code = 0)
+        {
+            base.DataUpdate(code);
+            if (this.DataUpdated != null)
+            {
+                this.DataUpdated(this, code);
+            }
+        }
+
+        public ulong GetMoneyByType(StoreShopConst.MoneyType type)
+        {
+            switch (type)
+            {
+                case StoreShopConst.MoneyType.Diamond:
+                    return this.diamond;
+                case StoreShopConst.MoneyType.Gold:
+                    return this.gold;
+                case StoreShopConst.MoneyType.ARENA:
+                    return this.arenaCoin;
+                case StoreShopConst.MoneyType.EXPEDITION:
+                    return this.expedition;
+                case StoreShopConst.MoneyType.Liveness:
+                    return this.livenessCoin;
+                case StoreShopConst.MoneyType.CTD:
+                    return this.ctdCoin;
+                case StoreShopConst.MoneyType.Diam_Bind:
+                    return this.bindingDiamond;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>True while the hero follows the team leader; asked with cancel, it stops following.</summary>
+        public bool CheckTeamFollowState(bool cancel = false)
+        {
+            bool following = this.TeamFollowState;
+            if (cancel)
+            {
+                this.TeamFollowState = false;
+            }
+            return following;
+        }
+
+        public void SetTitleActive(bool visible)
+        {
+            this.titleActive = visible;
+            this.UpdateTitleInfo();
+        }
     }
 }

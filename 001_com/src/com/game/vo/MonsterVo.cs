@@ -1,6 +1,63 @@
+using System.Collections.Generic;
+using com.game.data;
+using com.u3d.bases.display;
+
 namespace com.game.vo
 {
+    /// <summary>
+    /// A monster of the scene: its table row (MonsterVO), whether it plays by itself (NoAi), and
+    /// whom it hates, first come first (HatredValues).
+    /// </summary>
     public class MonsterVo : BaseRoleVo
     {
+        public static readonly int MONSTER_DATA_HP_UPDATE = 201;
+
+        /// <summary>The monster table's AI kinds (SysMonsterVo.type), as MonsterType numbers them.</summary>
+        public enum Monster_Ai_Type
+        {
+            MONSTER_AI_TYPE_2 = 2,
+            MONSTER_AI_TYPE_5 = 5,
+            MONSTER_AI_TYPE_6 = 6,
+            MONSTER_AI_TYPE_9 = 9
+        }
+
+        public enum MON_TYPE
+        {
+            BOSS = 11
+        }
+
+        public SysMonsterVo MonsterVO;
+        public uint monsterId;
+        public int lvl;
+        public bool NoAi;
+        public bool isProtectTaskNpc;
+        public bool isRobot;
+        public List<Hatred> HatredValues = new List<Hatred>();
+
+        public bool isHaveHatred
+        {
+            get { return this.HatredValues.Count > 0; }
+        }
+
+        public static uint long2int(ulong id)
+        {
+            return (uint) id;
+        }
+
+        /// <summary>The one that hit the monster goes last in its hatred list, once.</summary>
+        public void AddHatred(BaseDisplay enemy)
+        {
+            if (enemy == null || this.HatredValues.Exists(h => h.id == enemy.GetVo().Id))
+            {
+                return;
+            }
+            this.HatredValues.Add(new Hatred { type = enemy.Type, id = enemy.GetVo().Id });
+        }
+
+        /// <summary>A monster of the player's own guild (guild boss, guild events) is no enemy of his.</summary>
+        public bool isMyGuildMonster(PlayerVo player)
+        {
+            return this.guildId != 0 && this.guildId == player.guildId;
+        }
     }
 }

@@ -3,13 +3,11 @@ using com.game.data;
 using com.game.module.map;
 using com.game.module.test;
 using com.game.manager;
-using com.game.module.Core;
 using com.game.module.fight.arpg;
 using com.game.module.fight.vo;
 using com.game.Public.Message;
 using com.u3d.bases.display;
 using com.u3d.bases.display.vo;
-using Config;
 using UnityEngine;
 
 namespace com.game.vo

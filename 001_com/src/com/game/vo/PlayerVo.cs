@@ -1,6 +1,70 @@
+using System.Collections.Generic;
+using com.game.data;
+using PCustomDataType;
+
 namespace com.game.vo
 {
+    /// <summary>
+    /// A player of the scene (the hero is MeVo): besides the role's attributes, its social side
+    /// (guild, camp, love, titles), the fight spirit it wears and the trumps (lingBaoList) and
+    /// companions (guard, dancer, spellbook) that follow it.
+    /// </summary>
     public class PlayerVo : BaseRoleVo
     {
+        public static readonly int DATA_TITLE_UPDATE = 2;
+
+        public byte vip;
+        public int sex;
+        public byte campGroup;
+        public byte fightCamp;
+        public ulong fightPoint;
+        public bool isMachine;
+        public ulong followMasterId;
+        public SysRoleBaseInfoVo SysRoleBaseInfo;
+        public string guildName = string.Empty;
+        public byte guildPosition;
+        public ulong loveId;
+        public string loveName = string.Empty;
+        public LoveState loveState;
+        public byte nameColorChange;
+        public int stageLevel;
+        public uint medalID;
+        public int FameTitleId;
+        public byte AchieveLvl;
+        public List<uint> titleList = new List<uint>();
+        public PWorkFightSpirit FightSpirit;
+        public PWorkFightSpirit NeedCreateFightSpirit;
+        public bool isHaveFightSpirit;
+        public GuardVo guardVO;
+        public DancerVo dancerVo;
+        public SpellbookVo spellbookVo;
+        public List<TrumpVo> lingBaoList = new List<TrumpVo>();
+        public List<List<TrumpVo>> groupTrumpList = new List<List<TrumpVo>>();
+
+        public bool HasLingBao
+        {
+            get { return this.lingBaoList.Count > 0; }
+        }
+
+        public TrumpVo GetLingBaoVO(uint id)
+        {
+            return this.lingBaoList.Find(trump => trump.Id == id);
+        }
+
+        public void AddLingBaoVO(TrumpVo trump)
+        {
+            this.lingBaoList.Add(trump);
+        }
+
+        public void ClearLingBaoList()
+        {
+            this.lingBaoList.Clear();
+        }
+
+        /// <summary>The achievement or fame level changed: the title over the head follows.</summary>
+        public void UpdateTitleInfo()
+        {
+            this.DataUpdate(DATA_TITLE_UPDATE);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.game.manager;
 using com.game.module;
-using com.game.module.ab;
 using com.game.Public;
 
 namespace com.game.Public.Rules

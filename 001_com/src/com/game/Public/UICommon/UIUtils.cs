@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using com.game.consts;
 using com.game;
-using Data.ClientData;
 
 namespace com.game.Public.UICommon
 {

@@ -1,7 +1,6 @@
 using com.game.data;
 using com.game.manager;
 using com.game.Message;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public;
 using Com.Game.Module.Manager;

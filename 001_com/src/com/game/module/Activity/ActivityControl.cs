@@ -10,11 +10,9 @@ using com.game.Public.Message;
 using com.game.Public.Confirm;
 using Assets.Scripts.com.game.module.main;
 using Assets.Scripts.com.game.module.core.teach.mono;
-using com.game.Manager;
 using Com.Game.Module.CommonNewItemsAlert;
 using com.game.Public;
 using Com.Game.Module.Waiting;
-using com.game.module.core;
 using Assets.Scripts.Com.Game.Module.ZhongShenBi;
 
 namespace Com.Game.Module.Activity

@@ -5,7 +5,6 @@ using com.game.vo;
 using com.game.module.test;
 using com.game.module.MainUI;
 using com.game.module.GM;
-using com.game.module.core;
 using Proto;
 using com.game.module.effect;
 using com.game.module.CommonAlert;

@@ -8,7 +8,6 @@ using UnityEngine;
 using com.game.module.Fight;
 using Com.Game.Module.Lineup;
 using Com.Game.Utils;
-using Com.Game.Module.HUD;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Arena;
 using com.game.Public.Message;

@@ -26,7 +26,6 @@ namespace Com.Game.Module.Boss
     using com.u3d.bases.display;
     using com.u3d.bases.display.character;
     using com.u3d.bases.display.controler;
-    using com.u3d.bases.loader;
     using Proto;
     using System;
     using System.Collections.Generic;

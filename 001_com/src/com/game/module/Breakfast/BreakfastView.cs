@@ -1,7 +1,6 @@
 namespace Com.Game.Module.Breakfast
 {
     using Com.Game.Module.Backpack;
-    using Com.Game.Module.HUD;
     using Com.Game.Module.Lottery;
     using Com.Game.Module.Map;
     using Com.Game.Module.Lottery.view;

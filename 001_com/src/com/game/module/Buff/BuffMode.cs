@@ -14,7 +14,6 @@ using com.game.Public.Hud;
 using com.game.utils;
 using com.game.vo;
 using com.game.module.battle;
-using com.game.module.core;
 using com.game.module.training;
 using com.game.module.map;
 using com.game.module.main;

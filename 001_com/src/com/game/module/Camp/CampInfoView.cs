@@ -4,7 +4,6 @@ using Proto;
 using Net;
 using UnityEngine;
 using com.u3d.bases.debug;
-using com.game.basic;
 using com.game.data;
 using com.game.manager;
 using com.game.vo;

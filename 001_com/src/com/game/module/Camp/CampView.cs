@@ -3,7 +3,6 @@ using UnityEngine;
 using Com.Game.Module.GemRefine;
 using Com.Game.Utils;
 using Com.Game.Data;
-using Com.Game.Manager;
 using com.game.module.test;
 
 namespace Com.Game.Module.Camp

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.game;
 using com.game.vo;
-using Assets.Scripts.com.game.module.core;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.manager;

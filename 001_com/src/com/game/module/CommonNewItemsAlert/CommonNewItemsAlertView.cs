@@ -1,10 +1,8 @@
 using com.game.Public.Confirm;
 using com.game.utils;
-using com.game.Utils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.module.effect;

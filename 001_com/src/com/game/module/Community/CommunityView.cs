@@ -8,7 +8,6 @@ using com.game.module.takePhoto;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.utils;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Utils;
@@ -16,17 +15,14 @@ using Proto;
 using UnityEngine;
 
 using MessageManager = com.game.Public.Message.MessageManager;
-using com.game.Manager;
 using com.game.Public.JSONClass;
 using com.game.Public.AudioManager;
 using com.game.Public.Largess;
 using Aliyun.OSS;
 using com.game.vo;
-using com.game.Utils;
 using Com.Game.Data;
 using com.game.module.guild;
 using Com.Game.Module.MainUi;
-using com.game.Utils;
 using Com.Game.Module.Chat;
 
 namespace com.game.module.Community

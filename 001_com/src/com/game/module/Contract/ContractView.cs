@@ -1,5 +1,4 @@
 using com.game.manager;
-using com.game.module.core;
 using Com.Game.Module.Embattle;
 using Com.Game.Module.Role;
 using Com.Game.Module.Waiting;

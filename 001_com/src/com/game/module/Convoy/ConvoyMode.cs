@@ -5,7 +5,6 @@ using com.game.module.SystemData;
 using com.u3d.bases.display.character;
 using com.game.vo;
 using com.game.utils;
-using com.game.module.core;
 using com.game.data;
 using com.game.manager;
 using com.game.protocol;

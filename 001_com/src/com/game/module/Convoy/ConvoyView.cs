@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using com.game.manager;
 using com.u3d.bases.display;
 using com.game.data;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.module.effect;
 using com.game.cmd;

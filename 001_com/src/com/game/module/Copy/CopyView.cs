@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using UnityEngine;
 using Qarth;
 using DG.Tweening;
-using com.game.module.core;
 using com.game.Public.Confirm;
 using com.game.data;
 using Com.Game.Module.Copy;

@@ -14,7 +14,6 @@ namespace Com.Game.Module.Copy
     using com.game.module.Team;
     using com.game.module.test;
     using com.game.Public.Message;
-    using com.game.Utils;
     using com.game.vo;
     using System;
     using System.Collections.Generic;

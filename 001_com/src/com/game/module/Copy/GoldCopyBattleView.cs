@@ -6,7 +6,6 @@ namespace Com.Game.Module.Copy
     using com.game.module.battle;
     using com.game.module.main;
     using com.game.module.test;
-    using com.game.Utils;
     using com.game.vo;
     using System.Collections.Generic;
     using UnityEngine;

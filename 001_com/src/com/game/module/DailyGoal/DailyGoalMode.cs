@@ -10,7 +10,6 @@ namespace com.game.module.DailyGoal
 	using System;
 	using com.game.utils;
 	using com.game.module.test;
-	using com.game.module.core;
 	using com.game.Public.AssetGetWays;
 	using Object = UnityEngine.Object;
 	using com.game.module.SystemData;

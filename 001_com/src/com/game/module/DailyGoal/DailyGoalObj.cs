@@ -8,7 +8,6 @@ using com.game.module.Effect;
 using com.game.Public.UICommon;
 using com.game.consts;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.Mall;
 using com.game.module.test;
 using com.game.utils;

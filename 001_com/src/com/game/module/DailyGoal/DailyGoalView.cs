@@ -1,5 +1,4 @@
 using Com.Game.Utils;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.utils;
 using UnityEngine;

@@ -8,7 +8,6 @@ using Proto;
 using PCustomDataType;
 using com.game.vo;
 using Assets.Scripts.com.game.consts;
-using com.game.module.core;
 using com.game.utils;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game.consts;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.game.data;
 using com.game.manager;
 using Com.Game.Module.HUD.View;
-using com.game.module.core;
 using com.game.module.test;
 using Com.Game.Module.View;
 using com.game.utils;

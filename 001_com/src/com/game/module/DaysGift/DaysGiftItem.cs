@@ -1,6 +1,5 @@
 using Com.Game.Module.RechargeCards;
 using com.game.Public.Message;
-using com.game.module.core;
 using com.game.module.Mall;
 using com.game.module.test;
 using Proto;

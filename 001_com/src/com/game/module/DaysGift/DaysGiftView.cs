@@ -1,5 +1,4 @@
 using com.game.AppMgr.manager;
-using com.game.module.core;
 using com.game.module.General;
 using com.game.Public.Confirm;
 using com.game.Public.Message;

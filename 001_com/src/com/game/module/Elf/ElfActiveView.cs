@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.game;
-using Com.Game.Module.Test;
 using com.game.module.test;
 using com.game.data;
 using com;

@@ -5,8 +5,6 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.UI;
-using com.game.Utils;
 using com.game.vo;
 using Com.Game.Module.Manager;
 using System.Collections.Generic;

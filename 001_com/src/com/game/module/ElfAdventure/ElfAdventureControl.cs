@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using com.game.module.test;
-using com.game.module.core;
 using com.net;
 using com.net.interfaces;
 using UnityEngine;

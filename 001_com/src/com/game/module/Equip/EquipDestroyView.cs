@@ -13,7 +13,6 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.test;
 using Com.Proto;
-using Com.Game.Manager;
 using Com.Game.Module.Tips;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Com.Game.Utils;
-using Com.Game.Manager;
 using PCustomDataType;
 using com.game.Public.Confirm;
 using Com.Game.Module.Role;

@@ -17,11 +17,9 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Role;
 
-using Com.Game.Manager;
 using com.game.module.test;
 
 using UnityEngine;
-using com.game.module.core;
 using com.game.manager;
 using com.game.UI;
 using com.StatisticAnalysis;

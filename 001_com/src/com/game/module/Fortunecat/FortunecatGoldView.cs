@@ -5,7 +5,6 @@ namespace com.game.module.Fortunecat
     using com.game.extendFuction;
     using com.game.manager;
     using com.game.module.Barrage;
-    using com.game.module.core;
     using com.game.module.effect;
     using com.game.module.Mall;
     using com.game.module.Money;

@@ -2,7 +2,6 @@ using Com.Game.Data;
 using UnityEngine;
 using Proto;
 using Com.Game.Module.Lottery;
-using Com.Game.Manager;
 using Com.Game.Utils;
 using Com.Game.Module;
 using com.game.module.test;

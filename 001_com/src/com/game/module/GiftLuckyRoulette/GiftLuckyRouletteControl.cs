@@ -5,7 +5,6 @@ using com.game.Public.Message;
 using Com.Game.Module.Waiting;
 using com.net;
 using com.net.interfaces;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.TurnPlate;
 using Com.Game.Module.CommonNewItemsAlert;

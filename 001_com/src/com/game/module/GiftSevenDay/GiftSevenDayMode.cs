@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.core;
 using com.game.module.Experience;
 using com.game.module.test;
 using Com.Game.Module.TopList;

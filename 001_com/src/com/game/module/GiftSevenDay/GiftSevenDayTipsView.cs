@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.data;
-using com.game.module.core;
-using com.game.module.manager;
 using com.game.module.test;
 using com.game.vo;
 

@@ -20,7 +20,6 @@ using com.game.utils;
 using Com.Game.Module.Goods;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Module.Test;
 using Com.Game.Module.Trump;
 using Com.Game.Vip;
 using Proto;

@@ -16,10 +16,8 @@ using Com.Game.Public;
 using Com.Game.Module.Tips;
 using Com.Game.Module.Waiting;
 using Com.Game.Module.Scene;
-using Com.Game.Manager;
 using Com.Game.Module.Chat;
 using Com.Game.Module.Lobby;
-using Com.Game.Module.HUD;
 
 namespace Com.Game.Module.Guild
 {

@@ -1,7 +1,6 @@
 using Vectrosity;
 using System;
 using UnityEngine;
-using Com.Game.Manager;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Manager;
 using Com.Game.Module.NewCopy;
@@ -14,7 +13,6 @@ using com.game.data.handler;
 using com.game.dataMgr;
 using com.game.manager;
 using com.game.module.test;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.guide;
 using com.game.utils;

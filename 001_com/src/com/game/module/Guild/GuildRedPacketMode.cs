@@ -19,7 +19,6 @@ using com.game.module.Chat;
 using Com.Game.Module.Public;
 using Assets.Scripts.com.game.module.RedPacket;
 using Com.Game.Module.Lobby;
-using Com.Game.Manager;
 using Assets.Scripts.com.game.module.Guild;
 using Com.Game.Module.Link;
 using com.game.Public.Message;

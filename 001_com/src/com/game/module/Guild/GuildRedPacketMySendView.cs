@@ -1,6 +1,5 @@
 using Vectrosity;
 using UnityEngine;
-using Com.Game.Manager;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Manager;
 using Com.Game.Module.NewCopy;
@@ -13,7 +12,6 @@ using com.game.data.handler;
 using com.game.dataMgr;
 using com.game.manager;
 using com.game.module.test;
-using com.game.module.core;
 using com.game.utils;
 using Proto;
 using PCustomDataType;

@@ -7,7 +7,6 @@ using Com.Game.Utils;
 using com.game.manager;
 using com.game.module.map;
 using com.game.data;
-using com.game.module.core;
 using Com.Game.Data;
 
 

@@ -5,7 +5,6 @@ using com.game.module;
 using com.game.module.test;
 using com.game.manager;
 using com.game.data;
-using com.game.module.core;
 using com.game.Public.Message;
 
 namespace Com.Game.Module.Guild

@@ -1,9 +1,7 @@
 using System;
 using com.game.module.test;
 using UnityEngine;
-using Com.Game.Manager;
 using Com.Game.Module.GiftExchange;
-using com.game.module.core;
 using Com.Game.Module.Waiting;
 using PCustomDataType;
 using com.game.module.manual;

@@ -16,7 +16,6 @@ using UnityEngine;
 using com.game.manager;
 using com.game.module.SystemData;
 using com.game.module.test;
-using com.game.module.core;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 

@@ -10,7 +10,6 @@ using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Vo;
 using com.game.protocol;
 using Proto;
 using PCustomDataType;

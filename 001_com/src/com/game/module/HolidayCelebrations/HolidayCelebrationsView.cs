@@ -12,7 +12,6 @@ using com.game.module.Tavern;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Vo;
 using Com.Game.Module.Exchange;
 using Proto;
 using System;

@@ -6,7 +6,6 @@ using com.game.module.Role;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.test;
-using com.game.module.core;
 using PCustomDataType;
 using Com.Game.Module.Role;
 using Com.Game.Module.SystemSetting;

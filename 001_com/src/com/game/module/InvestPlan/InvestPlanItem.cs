@@ -1,8 +1,6 @@
 using com.game.module.test;
-using com.game.Public.UI;
 using com.game.Public.Message;
 using UnityEngine;
-using com.game.Utils;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Waiting;

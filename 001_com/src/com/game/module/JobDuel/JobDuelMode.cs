@@ -8,7 +8,6 @@ using com.game.Public.Confirm;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
-using com.u3d.bases.loader;
 using Module.Log;
 using PCustomDataType;
 using Proto;

@@ -1,5 +1,4 @@
 using com.game;
-using com.game.module.core;
 using com.game.module.SystemData;
 using com.game.Public.Message;
 using com.net.interfaces;

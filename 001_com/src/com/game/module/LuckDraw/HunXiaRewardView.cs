@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.basic;
 using com.game.consts;
 using com.game.Message;
 using com.game.module.effect;

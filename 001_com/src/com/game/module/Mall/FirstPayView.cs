@@ -5,7 +5,6 @@ using UnityEngine;
 using Com.Game.Module.Trump;
 using com.game.data;
 using com.game.manager;
-using com.game.Manager;
 using com.game.module.test;
 using com.game.module.effect;
 using Com.Game.Module.Tips;

@@ -9,7 +9,6 @@ using UnityEngine;
 using com.game.spive;
 using com.game.consts;
 using com.game.Public.Confirm;
-using com.game.Manager;
 using Assets.Scripts.com.game.module.Mall;
 using Com.Game.Module.Waiting;
 using Assets.Scripts.com.game.module.VIP;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.com.game.manager;
 using Assets.Scripts.com.game.module.Base;
 using Assets.Scripts.com.game.module.GuideOpenFunc;
 using Assets.Scripts.com.game.module.Role.Goods;
@@ -15,7 +14,6 @@ using com.game.module.Vip;
 using com.game.vo;
 using Com.Game.Module.Role;
 using com.game.module.Mall;
-using com.game.module.hud;
 using com.game.utils;
 using LitJson;
 using PCustomDataType;

@@ -13,7 +13,6 @@ using com.game;
 using com.game.data;
 using com.game.module.battle;
 using com.game.module.Chat;
-using com.game.module.core;
 using com.game.module.main;
 using com.game.module.SystemData;
 using com.game.utils;

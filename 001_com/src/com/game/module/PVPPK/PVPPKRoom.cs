@@ -2,7 +2,6 @@ namespace com.game.module.PVPPK
 {
     using com.game.module.test;
     using com.game.vo;
-    using Com.Game.Manager;
     using Com.Game.Module.Role;
     using PCustomDataType;
     using System;

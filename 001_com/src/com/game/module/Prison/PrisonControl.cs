@@ -3,7 +3,6 @@ namespace com.game.module.Prison
     using com.net.interfaces;
     using com.net;
     using com.protobuf;
-    using com.u3d.bases.loader;
     using System.IO;
     using com.game;
     using com.game.module.test;

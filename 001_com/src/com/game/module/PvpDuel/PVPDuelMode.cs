@@ -3,7 +3,6 @@ using Com.Game.Module.Scene;
 using Com.Game.Module.UI;
 using com.game;
 using com.game.Public.Message;
-using com.game.module.core;
 using com.game.module.Experience;
 using com.game.module.login.rolecreate;
 using com.game.module.test;

@@ -7,7 +7,6 @@ using Com.Game.Module.PvpDuel;
 using Com.Game.Module.Role;
 using UnityEngine;
 using com.game.module.test;
-using com.game.module.hud;
 using com.game.consts;
 using com.game.vo;
 using com.game.Public.UICommon;

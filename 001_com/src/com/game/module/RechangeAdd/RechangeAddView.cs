@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Game.Data;
-using Com.Game.Manager;
 using com.game.module.effect;
 using com.game.module.Mall;
 using com.game.module.SystemData;

@@ -10,7 +10,6 @@ namespace com.game.module.ResourceDomain
     using com.game;
     using com.game.manager;
     using System.Collections.Generic;
-    using com.game.module.core;
     using Proto;
     using System.Linq;
     using com.game.module.test;

@@ -13,8 +13,6 @@ namespace com.game.module.ResourceFight
     using com.game.manager;
     using com.game.data;
     using Proto;
-    using com.game.module.core;
-    using com.game.Public.UI;
     using UnityEngine;
 
     /// <summary>

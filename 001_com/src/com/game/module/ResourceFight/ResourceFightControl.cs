@@ -14,7 +14,6 @@ namespace com.game.module.ResourceFight
     using com.game;
     using com.game.manager;
     using Proto;
-    using com.game.module.core;
     using com.game.vo;
     using System.IO;
 

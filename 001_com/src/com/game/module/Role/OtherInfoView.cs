@@ -6,7 +6,6 @@ using Com.Game.Module.Prototype.Conf;
 using Com.Game.Module.Role.Conf;
 using com.game.consts;
 using com.game.data;
-using com.game.module.core;
 using com.game.module.fight.vo;
 using com.game.module.map;
 using com.game.module.test;

@@ -3,7 +3,6 @@ using Assets.Scripts.com.game.module.StateLevel;
 using com.game.data;
 using com.game.manager;
 using com.game.module.Community;
-using com.game.module.core;
 using com.game.module.main;
 using com.game.module.test;
 using com.game.Public.Message;

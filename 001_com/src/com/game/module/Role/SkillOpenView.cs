@@ -10,7 +10,6 @@ using com.game.data;
 using com.game.Public.Confirm;
 using com.game.module.main;
 using com.game.module.ShenBing;
-using com.game.Utils;
 
 
 namespace Com.Game.Module.Role

@@ -7,7 +7,6 @@ using com.game.manager;
 using com.game.Public.Events;
 using com.game.Public.Message;
 using com.u3d.bases.display.character;
-using com.u3d.bases.loader;
 using Module.Log;
 using Module.LuaMvc;
 using com.game.utils;

@@ -1,6 +1,5 @@
 using Com.Game.Core;
 using Com.Game.Module;
-using com.game.module.core;
 using UnityEngine;
 using com.game.vo;
 using com.game.sound;
@@ -19,7 +18,6 @@ using com.game.module.FightPointModule;
 using FastBuf;
 using com.game.Public.Confirm;
 using com.game.cfg;
-using com.game.basic;
 using com.game.module.general;
 using com.game.utils;
 using Com.Game.Module.DynamicActivity;

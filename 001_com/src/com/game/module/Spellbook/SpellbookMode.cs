@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.Artifact;
 using com.game.module.role;
-using com.game.module.core;
 using Proto;
 using PCustomDataType;
 using game.main;

@@ -18,7 +18,6 @@ using com.game.Public.CountDown;
 using Proto;
 using PCustomDataType;
 using com.game.data;
-using Com.Game.Manager;
 using com.game.module.StormDay;
 using com.game.module.SystemData;
 using com.game.module.Mall;

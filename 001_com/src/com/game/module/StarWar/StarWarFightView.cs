@@ -2,7 +2,6 @@ using com.game.autoroad;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
-using com.game.module.core;
 using com.game.module.main;
 using com.game.module.Team;
 using com.game.module.test;

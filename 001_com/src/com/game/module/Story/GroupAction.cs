@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.game.module.core;
 using com.game.module.test;
 
 namespace Com.Game.Module.Story

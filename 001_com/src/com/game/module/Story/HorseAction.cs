@@ -1,7 +1,6 @@
 using UnityEngine;
 using XUPorterJSON;
 using Com.Game.Module.Effect;
-using Com.Game.Module.Test;
 using com.game;
 using com.game.module.test;
 using com.game.vo;

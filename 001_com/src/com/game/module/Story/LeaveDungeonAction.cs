@@ -1,5 +1,4 @@
 using Com.Game.Module.Copy;
-using com.game.module.core;
 using com.game.module.loading;
 using com.game.module.test;
 

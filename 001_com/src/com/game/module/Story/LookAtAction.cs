@@ -1,6 +1,5 @@
 using com.game;
 using com.game.Public.Message;
-using com.game.Utils;
 using com.game.vo;
 using System;
 using UnityEngine;

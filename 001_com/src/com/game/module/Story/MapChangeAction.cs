@@ -1,5 +1,4 @@
 using System;
-using com.game.module.core;
 using com.game.module.loading;
 using com.game.module.map;
 using com.game.module.test;

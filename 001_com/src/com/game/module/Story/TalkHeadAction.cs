@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.game;
-using com.game.module.hud;
 using com.game.module.map;
 using com.game.module.test;
 using Com.Game.Module.Chat;

@@ -9,7 +9,6 @@ using Proto;
 using com.game.AppNet;
 using com.net;
 using SoyEngine;
-using com.game.module.core;
 using System;
 using com.game;
 using com.game.sound;

@@ -11,7 +11,6 @@ using Com.Game.Module.ClimbTower;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Role;
 using com.game.AI;
-using com.game.basic;
 using com.game.manager;
 using com.game.module.main;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.game.basic;
 using com.game.module.RoleReborn;
 using com.game.module.test;
 using Com.Game.Module.Manager;

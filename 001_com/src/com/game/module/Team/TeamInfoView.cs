@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.com.game.manager;
 using com.game;
 using com.game.chat;
 using Com.Game.Module.TeamCopy;
@@ -11,7 +10,6 @@ using Com.Game.Utils;
 using com.game.data;
 using com.game.manager;
 using com.game.module.Chat;
-using com.game.module.core;
 using com.game.module.Equip;
 using com.game.module.RoleReborn;
 using com.game.module.test;

@@ -15,7 +15,6 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.map;
 using Com.Game.Module.TeamDungeon;
-using Com.Game.Manager;
 using com.game.Public;
 using com.game.Public.Rules;
 using Com.Game.Module.Panel;

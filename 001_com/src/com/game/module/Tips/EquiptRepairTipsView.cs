@@ -7,7 +7,6 @@ using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;
-using FastBuf;
 using PCustomDataType;
 using UnityEngine;
 using XLua;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using XLua;
-using XLua.Cast;
 
 namespace com.game.module.Tips
 {

@@ -6,11 +6,7 @@ using com.game.module.test;
 using Com.Game.Module.Trump;
 using com.game.vo;
 using PCustomDataType;
-using com.game.module.bag;
-using Assets.Scripts.Game.Module.Trump;
-using Assets.Scripts.com.game.module.Mounts;
 using Assets.Scripts.com.game.module.Alchemy;
-using Assets.Scripts.com.game.module.TipLibrary;
 
 namespace Com.Game.Module.Tips
 {

@@ -11,8 +11,6 @@ using com.game.Public.Confirm;
 using com.game.module.Guild;
 using com.game.vo;
 using com.game.Public.Misc;
-using com.game.Utils;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public;
 

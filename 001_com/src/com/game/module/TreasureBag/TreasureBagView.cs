@@ -4,7 +4,6 @@ using com.game.Public.LocalTips;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Module.HUD;
 using Com.Game.Module.VIP;
 using com.game.manager;
 using com.game.module.Mall;

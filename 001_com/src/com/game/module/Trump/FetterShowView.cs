@@ -3,7 +3,6 @@ using Com.Game.Utils;
 using Com.Game.Data;
 using Proto;
 using com.game.module.test;
-using Com.Game.Manager;
 using Com.Game.Message;
 using ProtoBuf;
 

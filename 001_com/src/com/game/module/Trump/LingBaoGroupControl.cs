@@ -6,7 +6,6 @@ using com.game.Public.Message;
 using UnityEngine;
 using System.Collections.Generic;
 using Com.Game.Module.Trump;
-using Com.Game.Manager;
 using Com.Game.Module.SystemData;
 using com.game.utils;
 using com.game.vo;

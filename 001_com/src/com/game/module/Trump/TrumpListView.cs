@@ -2,9 +2,7 @@ using Assets.Scripts.Common.UI;
 using Assets.Scripts.com.game.component.ObjectPool;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.Com.Game.Module.Trump.TrumpGrid;
-using Com.Game.Module.Test;
 using UnityEngine;
-using Com.Game.Module.HUD;
 using Com.Game.Module.View;
 using com.game.manager;
 using com.game.module.test;
@@ -42,7 +40,6 @@ using Com.Game.Module.UI;
 using Com.Open.PlatformSDK;
 using com.game.open;
 using com.u3d.bases.consts;
-using com.u3d.bases.loader;
 using Com.Game.Message;
 
 namespace Com.Game.Module.Trump

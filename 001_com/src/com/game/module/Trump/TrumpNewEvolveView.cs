@@ -6,7 +6,6 @@ using Com.Game.Module.Manager;
 using com.game.module.Shop;
 using com.game.consts;
 using com.game.data;
-using com.game.module.core;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.notify;

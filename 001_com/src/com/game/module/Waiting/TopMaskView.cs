@@ -1,6 +1,4 @@
 using com.game.module.test;
-using com.game.module.Waiting;
-using com.u3d.bases.loader;
 using UnityEngine;
 
 namespace Com.Game.Module.Waiting

@@ -14,7 +14,6 @@ using Com.Game.Module.RealmBattle.data;
 using UnityEngine;
 using com.game.protocol;
 using com.game.module.ZiFu;
-using Com.Game.Manager;
 using com.game.data;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Guild;

@@ -8,7 +8,6 @@ using UnityEngine;
 using envelope_proto;
 using Com.Game;
 using Com.Game.Module.Role;
-using Com.Game.Manager;
 
 namespace com.game.module.battle
 {

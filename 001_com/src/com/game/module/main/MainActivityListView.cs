@@ -18,7 +18,6 @@ using com.game.module.DailyGoal;
 using com.game.module.npc;
 using com.game.Public.Confirm;
 using com.game.module.LoadBar;
-using com.game.Manager;
 using Com.Game.Module.TopList;
 using Com.Game.Module.Arena;
 using com.game.module.Backpack;

@@ -6,7 +6,6 @@ using com.game.vo;
 using UnityEngine;
 using com.game.AppMap;
 using com.game.module.SystemData;
-using com.u3d.bases.loader;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.ctrldata;
 using com.u3d.bases.display.vo;

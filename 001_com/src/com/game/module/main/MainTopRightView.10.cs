@@ -18,7 +18,6 @@ using com.game.module.effect;
 using com.game.module.fight.vo;
 using com.game.module.Chapter;
 using com.game.module.Training;
-using com.game.Public.UI;
 using DG.Tweening;
 using com.game.module.map;
 using Com.Game.Module.Activity;

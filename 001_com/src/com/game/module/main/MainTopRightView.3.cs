@@ -46,7 +46,6 @@ using Com.Game.Module.Effect;
 using Com.Game.Module.Boss;
 using com.game.module.Holy;
 using Com.Game.Module.Conveyment;
-using Com.Game.Manager;
 using com.game.consts;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.Module.GuideEffect;

@@ -3,7 +3,6 @@ using com.game.basic.Ctrl;
 using com.game.consts;
 using com.game.data;
 using com.game.module.Arena;
-using com.game.module.core;
 using com.game.module.Guide;
 using com.game.module.map;
 using com.game.module.Mall;

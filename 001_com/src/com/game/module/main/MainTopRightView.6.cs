@@ -11,7 +11,6 @@ using Com.Game.Module.TopList;
 using com.game.module.LoginAward;
 using com.game.module.Alert;
 using com.game.vo;
-using Com.Game.Manager;
 using Assets.Scripts.com.game.module.Role.Fame;
 using Com.Game.Module.ZeroGift;
 using Com.Game.Module.Copy;

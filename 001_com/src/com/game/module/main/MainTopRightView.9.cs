@@ -6,11 +6,9 @@ using com.game.module.map;
 using Com.Game.Module.Fashion;
 using com.game.module.Guide;
 using com.game.module.test;
-using com.game.module.utils;
 using Com.Game.Module.Welfare;
 using Com.Game.Module.VipPrivilege;
 using UnityEngine;
-using Com.Game.Manager;
 using Proto;
 using com.u3d.bases.debug;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using com.game.audio;
 using com.game.module.test;
-using com.game.module.utils;
 using com.game.Public.Message;
 using com.game.manager;
 using Com.Game.Module.Lobby;

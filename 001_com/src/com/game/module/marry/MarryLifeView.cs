@@ -11,7 +11,6 @@ using com.game.Public.Confirm;
 using com.game.vo;
 
 using com.game.manager;
-using com.game.Public.UI;
 using com.game.utils;
 using com.game.data;
 using com.game.module.effect;

@@ -5,7 +5,6 @@ using com.game.common;
 using com.game.Data;
 using com.game.data;
 using com.game.Public.Confirm;
-using Com.Game.Module.HUD;
 using com.game.module.login;
 using com.game.Public.Message;
 using Proto;

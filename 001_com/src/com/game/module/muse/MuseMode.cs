@@ -5,14 +5,12 @@ using com.game.AppNet;
 using com.game.module.test;
 using Proto;
 using PCustomDataType;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.data;
 using System.IO;
 using com.game.manager;
 using com.game.sound;
 using com.game.Public.AssetManage;
-using com.game.module.manager;
 using com.game.vo;
 
 namespace com.game.module.muse

@@ -1,9 +1,6 @@
-using com.game.cfg.proto;
 using com.game.data;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.utils;
-using game.protocol;
 using UnityEngine;
 using UnityEngine.UI;
 

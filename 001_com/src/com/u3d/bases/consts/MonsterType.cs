@@ -1,4 +1,3 @@
-using com.game.module.core;
 using UnityEngine;
 
 namespace com.u3d.bases.consts

@@ -1,7 +1,6 @@
 using Com.Game.Module.SystemSetting;
 using com.game;
 using com.game.data;
-using com.game.Enum;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.module.fight.vo;

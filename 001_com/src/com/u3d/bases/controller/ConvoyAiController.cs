@@ -1,6 +1,5 @@
 using com.game;
 using com.game.autoroad;
-using com.game.Enum;
 using com.game.Public.Message;
 using com.game.start;
 using com.game.utils;

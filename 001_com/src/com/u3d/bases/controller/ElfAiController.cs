@@ -4,7 +4,6 @@ using com.u3d.bases.display.controler;
 using UnityEngine;
 using com.game.module.map;
 using com.game.manager;
-using Com.Game.Module.Home;
 using com.game.module.test;
 using com.game.module.effect;
 using com.game;

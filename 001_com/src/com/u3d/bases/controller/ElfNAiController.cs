@@ -5,12 +5,8 @@ using com.u3d.bases.display.controler;
 using UnityEngine;
 using com.game.module.map;
 using com.game.manager;
-using Com.Game.Module.Home;
 using com.game.module.test;
-using com.game.npcai.npc;
-using Com.Game.Conf;
 using com.u3d.bases.display;
-using Com.Game.Module.Offline;
 using System;
 using com.game.module.battle;
 

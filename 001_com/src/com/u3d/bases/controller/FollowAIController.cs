@@ -4,9 +4,7 @@ using com.game.autoroad;
 using com.game.module.effect;
 using com.game.vo;
 using com.u3d.bases.display;
-using Framework.Management;
 using PCustomDataType;
-using u3d.tools.Ai;
 using UnityEngine;
 
 namespace com.u3d.bases.controller

@@ -1,7 +1,6 @@
 using com.game.data;
 using com.game.vo;
 using com.u3d.bases.display.controler;
-using u3d.tools.Ai;
 using UnityEngine;
 
 namespace com.u3d.bases.controller

@@ -18,7 +18,6 @@ using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
 using Com.Game.Module.Buff;
 using Com.Game.Module.GuardShengZong;
 using PCustomDataType;

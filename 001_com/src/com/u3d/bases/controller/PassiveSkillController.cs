@@ -3,29 +3,21 @@ using com.game;
 using com.game.data;
 using com.game.Public.Hud;
 using com.game.Public.Message;
-using com.game.Public.UI;
 using com.game.vo;
 using UnityEngine;
 using com.game.Public.core;
 using com.game.module.fight.arpg;
-using com.Protocol;
-using Com.Game.Protocol;
 using Com.Game.Module.Role;
 using System;
-using com.game.Public.LocalServer;
 using com.game.module.fight.vo;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Buff;
 using com.game.utils;
 using com.game.manager;
-using com.game.basic;
 using com.game.module.test;
 using com.u3d.bases.controller.passiveSkill;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display;
-using game.main;
-using com.net.module;
-using Com.Game.Module.Effect;
 
 namespace com.u3d.bases.controller
 {

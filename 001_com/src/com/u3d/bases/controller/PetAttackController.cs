@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.Command;
-using com.game.Command.Request;
 using com.game.module.test;
 using com.game.vo;
 using com.game.module.effect;
 using com.game.utils;
-using LuaFramework;
 using Com.Game.Module.Buff;
 using Com.Game.Module.Arena;
 using com.game.module.fight.vo;

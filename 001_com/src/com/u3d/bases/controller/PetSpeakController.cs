@@ -1,11 +1,8 @@
 using com.game;
-using com.game.Command;
-using com.game.Command.Request;
 using com.game.module.test;
 using com.game.vo;
 using com.game.module.effect;
 using com.game.utils;
-using LuaFramework;
 
 
 namespace com.u3d.bases.controller

@@ -9,9 +9,7 @@ using com.game.Public.Message;
 using com.u3d.bases.debug;
 using com.u3d.bases.display;
 using com.game.module.effect;
-using LuaFramework;
 using Com.Game.Module.Buff;
-using com.game.module.SceneRoleEvent;
 using com.game.manager;
 
 namespace com.u3d.bases.controller

@@ -1,9 +1,6 @@
-using com.game.Command;
-using com.game.Command.Request;
 using com.game.module.test;
 using com.game.vo;
 using com.game.utils;
-using LuaFramework;
 using com.game;
 using com.game.module.map;
 using Com.Game.Module.TeamCopy;

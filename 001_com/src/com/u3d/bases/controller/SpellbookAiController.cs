@@ -2,9 +2,6 @@ using com.game;
 using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.display.controler;
-using com.u3d.bases.display.move;
-using com.u3d.bases.loader;
-using com.u3d.bases.render;
 using UnityEngine;
 
 namespace com.u3d.bases.controller

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using com.game.module.core;
 using System.Diagnostics;
-using com.u3d.bases.loader;
 using com.game.vo;
 using UnityEngine;
 using System;

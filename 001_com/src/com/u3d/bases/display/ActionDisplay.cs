@@ -1,11 +1,8 @@
 using UnityEngine;
-using com.u3d.bases.display.behaviour;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.controller;
-using com.game.module.core;
 using com.game.vo;
 
-using com.u3d.bases.loader;
 using System;
 using com.game.manager;
 using Com.Game.Module.Role;

@@ -1,8 +1,179 @@
+using com.u3d.bases.display.controler;
+using com.u3d.bases.display.vo;
+using com.game.manager;
+using com.game.vo;
 using UnityEngine;
 
 namespace com.u3d.bases.display
 {
+    /// <summary>
+    /// A thing of the scene: its data (Vo), its root object (GoBase, placed at Vo.X/Vo.Y), the
+    /// model loaded from Vo.ClothUrl under it (GoCloth), and the controller the kinds of display
+    /// add to the root (AddScript). SetVo builds it; once the model is in, addOthersAfterLoadModel,
+    /// the weapon (Vo.weaponUrl), CreatedModeSucced and Vo.ModelLoadCallBack follow.
+    /// </summary>
     public class BaseDisplay
     {
+        public DisplayVo Vo;
+        public BaseControler Controller;
+        public GameObject GoBase;
+        public GameObject GoCloth;
+        public GameObject GoWeapon;
+        public int Type;
+        public int CurDire;
+        public bool isCreatedModeSucced;
+        public bool isSpirit;
+        public bool isSpiritWeapon;
+        protected string _modelUrl;
+        protected string _modelMUrl;
+
+        public virtual string Key
+        {
+            get { return this.Vo == null ? null : this.Vo.Key; }
+        }
+
+        protected virtual string SortingLayer
+        {
+            get { return "Default"; }
+        }
+
+        public DisplayVo GetVo()
+        {
+            return this.Vo;
+        }
+
+        public T GetMeVoByType<T>() where T : DisplayVo
+        {
+            return this.Vo as T;
+        }
+
+        public T GetMeByType<T>() where T : BaseDisplay
+        {
+            return this as T;
+        }
+
+        public virtual void SetVo(DisplayVo vo, bool reset = true)
+        {
+            this.Vo = vo;
+            if (this.GoBase == null || reset)
+            {
+                this.GoBase = new GameObject(vo.Key ?? vo.Name ?? "display");
+            }
+            this.Pos(vo.X, vo.Y);
+            if (!string.IsNullOrEmpty(vo.ClothUrl))
+            {
+                this.CreateMode(vo.ClothUrl);
+            }
+        }
+
+        protected virtual void CreateMode(string url)
+        {
+            this._modelUrl = url;
+            this._modelMUrl = this.Vo.Mapping;
+            BatchLoader.LoadUnit(this._modelUrl, this._modelMUrl, this.LoadModelCallBack);
+        }
+
+        protected void LoadModelCallBack(GameObject model)
+        {
+            if (model == null || this.GoBase == null)
+            {
+                return;
+            }
+            this.GoCloth = model;
+            this.GoCloth.transform.SetParent(this.GoBase.transform, false);
+            this.AddScript(this.GoBase);
+            this.addOthersAfterLoadModel();
+            if (!string.IsNullOrEmpty(this.Vo.weaponUrl))
+            {
+                this.CreateWeapon(this.Vo.weaponUrl, this.Vo.weaponEffectUrl);
+            }
+            this.isCreatedModeSucced = true;
+            this.CreatedModeSucced();
+            if (this.Vo.ModelLoadCallBack != null)
+            {
+                this.Vo.ModelLoadCallBack(this);
+            }
+        }
+
+        protected virtual void AddScript(GameObject go)
+        {
+        }
+
+        protected virtual void addOthersAfterLoadModel()
+        {
+        }
+
+        protected virtual void CreatedModeSucced()
+        {
+        }
+
+        /// <summary>Loads the weapon model and hangs it under the model.</summary>
+        public virtual void CreateWeapon(string url, string effectUrl)
+        {
+            AssetManager.Instance.LoadAsset<GameObject>(url, delegate (GameObject weapon)
+            {
+                if (weapon == null || this.GoCloth == null)
+                {
+                    return;
+                }
+                if (this.GoWeapon != null)
+                {
+                    Object.Destroy(this.GoWeapon);
+                }
+                this.GoWeapon = (GameObject) Object.Instantiate(weapon);
+                this.GoWeapon.transform.SetParent(this.GoCloth.transform, false);
+            });
+        }
+
+        public void Pos(float x, float y)
+        {
+            this.Pos(x, y, 0f);
+        }
+
+        public void Pos(float x, float y, float z)
+        {
+            this.Vo.X = x;
+            this.Vo.Y = y;
+            if (this.GoBase != null)
+            {
+                this.GoBase.transform.position = new Vector3(x, y, z);
+            }
+        }
+
+        /// <summary>Turns the display to one of the eight directions (Directions).</summary>
+        public virtual void ChangeDire(int dire)
+        {
+            this.CurDire = dire;
+            if (this.GoCloth != null)
+            {
+                this.GoCloth.transform.localRotation = Quaternion.Euler(0f, dire * 45f, 0f);
+            }
+        }
+
+        public void ChangeAngle(float angle)
+        {
+            if (this.GoCloth != null)
+            {
+                this.GoCloth.transform.localRotation = Quaternion.Euler(0f, angle, 0f);
+            }
+        }
+
+        /// <summary>Hides a display that the current scene should not show; the kinds of display decide.</summary>
+        public virtual void CheckHide()
+        {
+        }
+
+        public virtual void Dispose()
+        {
+            if (this.GoBase != null)
+            {
+                Object.Destroy(this.GoBase);
+            }
+            this.GoBase = null;
+            this.GoCloth = null;
+            this.GoWeapon = null;
+            this.Controller = null;
+            this.isCreatedModeSucced = false;
+        }
     }
 }

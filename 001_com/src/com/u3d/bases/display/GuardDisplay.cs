@@ -1,8 +1,6 @@
 namespace com.u3d.bases.display
 {
     using com.game;
-    using com.game.module.core;
-    using com.game.module.hud;
     using com.game.module.map;
     using com.game.vo;
     using com.u3d.bases.controller;

@@ -21,7 +21,6 @@ using com.game.Public.Message;
 using Com.Game.Language;
 
 using com.game.Public.Rules;
-using com.game.basic;
 using XLua;
 
 namespace game.module.Alchemy.Reborn

@@ -10,11 +10,9 @@ using Com.Game.Module.Waiting;
 using Com.Game.Module.Bag;
 using Com.Game.Module.Role;
 using Com.Game.Language;
-using com.game.basic;
 using com.game.data;
 using com.game.vo;
 using com.game.manager;
-using Com.Game.Manager;
 using com.game.module.Constellation;
 using XLua;
 

@@ -15,7 +15,6 @@ namespace com.game.module.Alchemy.Gem
 	using com.game.data;
 	using com.game.manager;
 	using com.game.module.Contract;
-	using com.game.module.core;
 	using com.game.module.test;
 	using com.game.module.tips;
 	using com.game.utils;

@@ -10,7 +10,6 @@ using com.game.Tools;
 using com.game.data;
 using com.game.module.test;
 using Assets.Scripts.com.game.module.Role.Goods;
-using com.u3d.bases.loader;
 
 namespace com.game.module.Alchemy.Medicine
 {

@@ -2,7 +2,6 @@ using com.game;
 using com.game.consts;
 using com.game.Controller;
 using com.game.module.battle;
-using com.game.module.core;
 using com.game.module.Copy;
 using com.game.module.General;
 using com.game.module.Role;

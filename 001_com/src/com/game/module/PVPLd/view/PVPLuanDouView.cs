@@ -1,6 +1,5 @@
 using System;
 using com.game.data;
-using com.game.Public.UI;
 using com.game.module.test;
 using com.game.manager;
 using com.game.module.effect;

@@ -17,7 +17,6 @@ using Marlin.scene.Object.Entity.Common;
 using com.game.Public.Message;
 using Marlin.Animation;
 using com.game.sound;
-using com.game.basic;
 using com.game.module.Equip;
 using com.game.module.AtlasManager;
 using com.game.module.Pet;

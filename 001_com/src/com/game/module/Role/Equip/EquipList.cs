@@ -6,7 +6,6 @@ namespace Com.Game.Module.Role.Equip
     using com.game.consts;
     using com.game.data;
     using com.game.manager;
-    using com.game.module.core;
     using com.game.module.Demon;
     using com.game.module.effect;
     using com.game.module.fight.arpg;

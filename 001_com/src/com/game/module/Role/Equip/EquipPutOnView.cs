@@ -8,8 +8,6 @@ using Com.Game.Module.Role;
 using com.game.manager;
 using com.game.module.Role.Equip;
 using com.game.module.map;
-using Com.Game.Manager;
-using com.game.module.core;
 using com.game.vo;
 using com.game.utils;
 using Com.Game.Module.Equip;

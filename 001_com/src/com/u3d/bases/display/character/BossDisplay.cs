@@ -1,6 +1,5 @@
 using com.u3d.bases.controller;
 using com.u3d.bases.display.controler;
-using Spine;
 
 namespace com.u3d.bases.display.character
 {

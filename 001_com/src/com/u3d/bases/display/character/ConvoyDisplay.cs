@@ -1,11 +1,9 @@
 using System.Collections;
-using com.game.module.hud;
 using com.game.Public.Message;
 using com.game.vo;
 using com.u3d.bases.controller;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.vo;
-using com.u3d.bases.loader;
 using UnityEngine;
 
 namespace com.u3d.bases.display.character

@@ -3,8 +3,6 @@ namespace com.u3d.bases.display.character
     using com.game;
     using com.game.consts;
     using com.game.data;
-    using com.game.module.core;
-    using com.game.module.hud;
     using com.game.module.map;
     using com.game.module.test;
     using com.game.vo;

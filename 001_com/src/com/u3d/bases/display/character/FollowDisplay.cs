@@ -2,8 +2,6 @@ namespace com.u3d.bases.display.character
 {
     using com.game;
     using com.game.data;
-    using com.game.module.core;
-    using com.game.module.hud;
     using com.game.module.map;
     using Com.Game.Module.Role;
     using com.game.vo;

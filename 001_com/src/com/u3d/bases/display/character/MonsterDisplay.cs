@@ -12,7 +12,6 @@ namespace com.u3d.bases.display.character
     using com.u3d.bases.controller;
     using com.u3d.bases.display.controler;
     using com.u3d.bases.display.vo;
-    using com.u3d.bases.loader;
     using System;
     using System.Collections;
     using UnityEngine;

@@ -12,7 +12,6 @@ using com.game.module.map;
 using com.game.module.test;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Role;
-using Com.Game.Module.Spellbook;
 using Assets.Scripts.com.game.utils;
 using com.game.utils;
 using com.game.vo;
@@ -25,22 +24,14 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 using Com.Game.Module.Manager;
-using com.game.module.hud;
 using com.game.Public.Hud;
-using com.game.AI;
-using Assets.Scripts.com.game.module.Dancer;
-using com.game.module.fightshow;
-using com.game.vo.scene;
 using Assets.Scripts.com.game.module.Love;
 using com.game.module.main;
-using com.game.module.utils;
 using com.game.module.fight.arpg;
 using Com.Game;
 using com.game.module.FightAwake;
 using Com.Game.Module.Dancer;
-using com.game.module.guild;
 using com.game.module.siege;
-using com.game.module.SysBook;
 
 namespace com.u3d.bases.display.character
 {

@@ -3,7 +3,6 @@ using com.game.vo;
 using com.u3d.bases.debug;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
-using com.u3d.bases.loader;
 using XLua;
 
 namespace com.u3d.bases.display.character

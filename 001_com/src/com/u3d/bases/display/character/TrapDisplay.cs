@@ -6,14 +6,9 @@ using com.game.module.effect;
 using com.game.utils;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.vo;
-using com.u3d.bases.loader;
 using com.u3d.bases.controller;
-using com.game.module.hud;
 using com.u3d.bases.debug;
-using com.u3d.bases.utils;
-using GameStateManagement;
 using UnityEngine;
-using com.game.module.combatVideo;
 using XLua;
 using com.game.data;
 

@@ -1,5 +1,4 @@
 using com.game.data;
-using com.game.module.hud;
 using com.game.utils;
 using com.net;
 using UnityEngine;

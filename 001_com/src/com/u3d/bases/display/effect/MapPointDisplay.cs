@@ -1,7 +1,6 @@
 using System.Collections;
 using com.game.data;
 using com.game.manager;
-using com.game.module.hud;
 using com.u3d.bases.controller;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using com.game;
 using com.game.utils;
 using com.game.module.test;
 using com.game.module.Team;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.module.Hero;
 using Com.Game.Module.Role;

@@ -20,7 +20,6 @@ using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Goods;
 using com.u3d.bases.debug;
 using com.game.Public.Message;
-using com.game.Public.HUD;
 using Com.Game.Module.Lottery;
 using com.game.module.unLock;
 using com.game.Public;

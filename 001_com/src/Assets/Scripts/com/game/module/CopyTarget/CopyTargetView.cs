@@ -2,7 +2,6 @@ using com.game.module.effect;
 using UnityEngine;
 using com.game.Public.Confirm;
 using com.game.vo;
-using com.game.module.core;
 using com.game.module.test;
 
 namespace Assets.Scripts.com.game.module.CopyTarget

@@ -8,7 +8,6 @@ using com.game.data;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.vo;

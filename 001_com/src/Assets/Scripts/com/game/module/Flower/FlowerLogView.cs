@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game.data;
-using com.game.module.core;
 using com.game.Public.Message;
 using PCustomDataType;
 using Proto;

@@ -8,7 +8,6 @@ using com.game.autoroad;
 using com.game.vo;
 using com.u3d.bases.display.controler;
 using System.Diagnostics;
-using com.game.module.core;
 using Com.Game.Module.Role;
 using com.game.module.Camp;
 using com.game.module.RuneScreen;

@@ -7,7 +7,6 @@ using con.game.module;
 using Proto;
 using UnityEngine;
 using Com.Game.Module.Identify;
-using Com.Game.Manager;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Role;
 using com.game.module.test;

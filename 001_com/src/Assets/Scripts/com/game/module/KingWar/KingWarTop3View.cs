@@ -4,7 +4,6 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.vo;
 using Com.Game.Module.Chat;
-using com.game.module.hud;
 using Com.Game.Module.Role;
 using com.u3d.bases.display.character;
 using PCustomDataType;

@@ -6,7 +6,6 @@ using com.u3d.bases.display.character;
 using com.game.vo;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.utils;
 using com.game.autoroad;
 using com.game.Public.core;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using com.game.manager;
-using com.game.module.core;
 using com.game.data;
 using com.game.utils;
 using com.game.consts;

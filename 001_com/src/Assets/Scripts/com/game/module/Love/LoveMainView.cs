@@ -14,7 +14,6 @@ using Com.Game.Module.Friend;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Bag;
-using com.game.module.core;
 using Com.Game.Module.Missions;
 using GameTeaching;
 using Common.ExtendComponent;

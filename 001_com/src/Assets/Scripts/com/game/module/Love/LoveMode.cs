@@ -18,7 +18,6 @@ using com.game.module.Title;
 using com.game.module.UI;
 using com.game.Public.Confirm;
 using com.game.Public.Face;
-using com.game.Public.HUD;
 using com.game.Public.Message;
 using com.game.Public.MsgTip;
 using com.game.Public.Trane;

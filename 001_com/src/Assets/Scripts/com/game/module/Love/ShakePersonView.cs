@@ -2,7 +2,6 @@ using Assets.Scripts.com.game.module.Mail;
 using com.game.Define;
 using com.game.module.Love;
 using com.game.module.test;
-using com.game.module.utils;
 using com.game.Public.Confirm;
 using com.game.Public.UICommon;
 using com.game.qchatSystem;

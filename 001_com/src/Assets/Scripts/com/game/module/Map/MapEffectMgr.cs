@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.game;
 using com.game.data;
 using com.game.data.orm;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.fight.arpg;
 using com.game.module.fight.vo;

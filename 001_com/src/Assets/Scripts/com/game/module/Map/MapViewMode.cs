@@ -5,7 +5,6 @@ using com.game.module;
 using com.game;
 using com.game.manager;
 using Com.Game.Module.Map;
-using Com.Game.Manager;
 using Com.Game.Data;
 using com.game.cmd;
 using com.game.module.Map;

@@ -13,7 +13,6 @@ using com.game.module.main;
 using com.game.Public;
 using Assets.Scripts.com.game.module.WaBao;
 using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
 using PCustomDataType;
 using Scripts.UI;
 using System;

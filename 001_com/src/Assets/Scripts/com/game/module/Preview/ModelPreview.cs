@@ -14,7 +14,6 @@ namespace Assets.Scripts.com.game.module.Preview
   using global::com.game.data.producter;
   using Com.Game.Module.Waiting;
   using Assets.Scripts.com.game.module.Preview;
-  using team;
   using global::com.u3d.bases.display.character;
   using global::com.u3d.bases.display;
   using global::com.game.manager;

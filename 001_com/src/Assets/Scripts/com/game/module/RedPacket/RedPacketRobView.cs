@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using com.game.vo;
 using com.game.module.test;
-using Com.Game.Manager;
 using com.game.manager;
 using com.game.module.Pk;
 using com.game.module.RedPacket;

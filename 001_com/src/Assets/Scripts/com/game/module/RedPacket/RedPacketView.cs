@@ -8,7 +8,6 @@ using Proto;
 using Com.Game.Module.Guild;
 using com.game.vo;
 using Com.Game.Module.Role;
-using com.game.module.core;
 using Com.Game.Module.Chat;
 using com.u3d.bases.display.character;
 

@@ -14,7 +14,6 @@ using com.game.vo;
 using com.u3d.bases.consts;
 using Assets.Scripts.com.game.module.FastBuy;
 using com.game.module.Chat;
-using com.game.Public.UI;
 using com.game.module.enchant;
 using Assets.Scripts.com.game.module.SilkRoad;
 using com.game.module.Task;

@@ -8,7 +8,6 @@ using com.game.manager;
 using com.game.data;
 using com.game.Public.Message;
 using com.game.consts;
-using com.game.module.Core;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.module.SoulStar;
 using com.game.module.cultivation;

@@ -2,11 +2,8 @@ using Assets.Scripts.com.game.consts;
 using com.game;
 using com.game.data;
 using com.game.manager;
-using com.game.module.ui;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Tips;
-using com.game.rank.module;
 using com.game.module.test;
 using UnityEngine;
 

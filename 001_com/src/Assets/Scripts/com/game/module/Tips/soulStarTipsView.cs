@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Module.Log;
 
 using PCustomDataType;
 using com.game.module.test;
 using com.game.data;
 using com.game.manager;
 using com.game.Public.Message;
-using com.game.module.TimeRestrict;
 using com.game.module.SoulStar;
 using com.game.vo;
 using com.game.utils;

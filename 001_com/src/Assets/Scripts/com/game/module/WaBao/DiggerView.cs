@@ -6,7 +6,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using com.u3d.bases.display;
-using com.u3d.bases.loader;
 using Com.Game.Module.Manager;
 using PCustomDataType;
 using UnityEngine;

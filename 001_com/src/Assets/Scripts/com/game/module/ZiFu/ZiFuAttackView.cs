@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using Proto;
 using UnityEngine;
-using com.game.module.core;
 using com.game.data;
 using Com.Game;
 using Com.Game.Utils;

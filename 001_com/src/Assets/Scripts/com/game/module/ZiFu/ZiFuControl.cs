@@ -3,7 +3,6 @@ using com.game;
 using com.game.module.effect;
 using com.game.module.map;
 using com.game.Public.Message;
-using com.game.Public.Utility;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;

@@ -3,7 +3,6 @@ using com.game.module.test;
 using Proto;
 using PCustomDataType;
 
-using com.game.module.core;
 using com.game.vo;
 
 namespace Assets.Scripts.com.game.module.ZiFu

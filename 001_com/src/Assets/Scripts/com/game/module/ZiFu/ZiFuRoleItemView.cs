@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.com.game.module.Trump;
 using com.game.module.test;
-using Com.Game.Manager;
 using Com.Game.Module.Effect;
 using Com.Game.Module.Label;
 using Com.Game.Module.Manager;

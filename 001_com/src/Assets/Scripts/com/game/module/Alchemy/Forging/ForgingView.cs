@@ -17,7 +17,6 @@ using com.game.start;
 using com.evbebex;
 using com.game.module.Bag;
 using com.game.sound;
-using com.game.module.core;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Role;
 

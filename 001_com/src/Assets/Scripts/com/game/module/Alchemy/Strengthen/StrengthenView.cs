@@ -10,7 +10,6 @@ using Com.Game.Module.Task;
 using com.game.module.Notice;
 using Com.Game.Data;
 using com.game.module.Mall;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
 using Com.Game.Module.Guid;

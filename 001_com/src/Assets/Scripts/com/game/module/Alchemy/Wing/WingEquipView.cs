@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using com.game.module.Effect;
-using Com.Game.Module.HUD;
 using com.game.vo;
 using Proto;
 using PCustomDataType;
@@ -27,7 +26,6 @@ using Com.Game.Module.Elf;
 using System.Collections.Generic;
 using com.game.consts;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.game.module.core;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game.module.General;
 using Com.Game.Module.General;

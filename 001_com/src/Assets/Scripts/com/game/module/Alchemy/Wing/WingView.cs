@@ -8,7 +8,6 @@ using com.game.module;
 using com.game.module.Alchemy;
 using com.game.module.Alchemy.Weapons;
 using com.game.module.Closet;
-using com.game.module.Core;
 using com.game.module.Cross1v1;
 using com.game.module.effect;
 using com.game.module.Guild;

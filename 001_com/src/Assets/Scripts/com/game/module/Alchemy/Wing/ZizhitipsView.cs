@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.game.module.Effect;
-using Com.Game.Module.HUD;
 using com.game.vo;
 using Proto;
 using UnityEngine.Assertions;
@@ -15,7 +14,6 @@ using com.game.manager;
 using com.game.utils;
 using Com.Game.Module.Role;
 using Com.Game.Module.Pet;
-using Assets.Scripts.com.game.module.core;
 using com.game.module.test;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Offline;

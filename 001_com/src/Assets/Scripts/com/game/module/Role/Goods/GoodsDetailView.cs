@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Com.Game.Module.Chat;
 using Com.Game.Module.Closet;
-using Com.Game.Module.HUD;
 using Com.Game.Module.Role;
 using Com.Game.Module.Role.CompoundGoodsView;
 using Com.Game.Module.Trump;
