@@ -20,14 +20,12 @@ namespace UnityEngine
 
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
-        public static float unscaledTime { get { return lastRealTime; } }
-
         internal static void NextFrame()
         {
             float now = realtimeSinceStartup;
             unscaledDeltaTime = now - lastRealTime;
-            lastRealTime = now;
             deltaTime = unscaledDeltaTime * timeScale;
+            lastRealTime = now;
             time += deltaTime;
             frameCount++;
         }
