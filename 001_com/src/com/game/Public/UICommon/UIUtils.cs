@@ -282,6 +282,11 @@ namespace com.game.Public.UICommon
         /// <summary>
         /// 物品外框颜色
         /// </summary>
+        public static string getItemFrameNameByColor(BagItemColorType color)
+        {
+            return getItemFrameNameByColor((int)color);
+        }
+
         public static string getItemFrameNameByColor(int color)
         {
             switch (color)

@@ -16,7 +16,7 @@ namespace com.game.module.Alchemy.Medicine
     /// One crystal row in the left list. It shows the sprite and label of the crystal's own stat
     /// and hides the other stats.
     /// </summary>
-    public class MedicineLeftItem
+    public class MedicineCrystalLeftItem
     {
 
         private GameObject medicineItem;

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.com.game.module.Identify
+{
+    /// <summary>Quality colours of goods as the tables number them (1 white ... 4 purple).</summary>
+    public enum GoodsColorType
+    {
+        goods_color_purple = 4,
+    }
+}
