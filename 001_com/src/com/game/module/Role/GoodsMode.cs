@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PCustomDataType;
 using Proto;
+using com.game;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
@@ -127,7 +128,7 @@ namespace Com.Game.Module.Role
             CountGoods();
             if (newEquips.Count > 0)
             {
-                Singleton<GoodsControl>.Instance.Sen_5_33(EQUIP_BAG_REPOS, newEquips);
+                AppNet.gameNet.send(Module_5.write_5_33(EQUIP_BAG_REPOS, newEquips));
             }
             UpdateEquipReMind();
             DataUpdate(UPDATE_GOODS);
@@ -385,9 +386,10 @@ namespace Com.Game.Module.Role
             return false;
         }
 
+        /// <summary>Repairs all worn pieces (5_30 with id 0, type 1, as GoodsControl.FixAllEquip).</summary>
         public void CheckDurable()
         {
-            Singleton<GoodsControl>.Instance.FixAllEquip();
+            AppNet.gameNet.send(Module_5.write_5_30(0, GoodsConst.REPOS_EQUIP, 1));
         }
 
         public void OnFix()

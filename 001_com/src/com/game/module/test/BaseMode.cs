@@ -20,7 +20,7 @@ namespace com.game.module.test
             get { return AppNet.gameNet; }
         }
 
-        protected void DataUpdate(int code, object param = null)
+        public void DataUpdate(int code, object param = null)
         {
             if (this.dataUpdated != null)
             {
@@ -28,7 +28,7 @@ namespace com.game.module.test
             }
         }
 
-        protected void DataUpdateWithParam(int code, object param = null)
+        public void DataUpdateWithParam(int code, object param = null)
         {
             if (this.dataUpdatedWithParam != null)
             {
