@@ -55,17 +55,6 @@ namespace UnityEngine
             components.Add(c);
         }
 
-        /// <summary>Calls the method of that name on every behaviour of this object, with the value where it takes one.</summary>
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in components.ToArray())
-            {
-                MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (m == null) continue;
-                m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { value });
-            }
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType)
