@@ -40,32 +40,33 @@ namespace UnityEngine
             MonoBehaviour b = c as MonoBehaviour;
             if (b == null) return;
             behaviours.Add(b);
-            if (b.gameObject.activeInHierarchy) Wake(b);
+            Refresh(b);
         }
 
-        static void Wake(MonoBehaviour b)
+        /// <summary>Awake once the object is active in the hierarchy; OnEnable/OnDisable as the behaviour turns live or not.</summary>
+        static void Refresh(MonoBehaviour b)
         {
-            if (b.awoken || b.destroyed) return;
-            b.awoken = true;
-            b.CallByName("Awake", null);
-            if (b.enabled && !b.destroyed) b.CallByName("OnEnable", null);
+            if (b.destroyed) return;
+            if (!b.awoken && b.gameObject.activeInHierarchy)
+            {
+                b.awoken = true;
+                b.CallByName("Awake", null);
+            }
+            bool live = b.awoken && b.isActiveAndEnabled;
+            if (live == b.live || b.destroyed) return;
+            b.live = live;
+            b.CallByName(live ? "OnEnable" : "OnDisable", null);
         }
 
         internal static void WakeTree(GameObject go)
         {
-            if (!go.activeInHierarchy) return;
-            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(false))
-            {
-                if (!b.awoken) Wake(b);
-                else if (b.enabled) b.CallByName("OnEnable", null);
-            }
+            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true)) Refresh(b);
         }
 
         internal static void EnabledChanged(Behaviour b)
         {
             MonoBehaviour m = b as MonoBehaviour;
-            if (m == null || !m.awoken || !m.gameObject.activeInHierarchy) return;
-            m.CallByName(m.enabled ? "OnEnable" : "OnDisable", null);
+            if (m != null) Refresh(m);
         }
 
         internal static void DestroyAtEndOfFrame(Object obj) { endOfFrame.Add(obj); }

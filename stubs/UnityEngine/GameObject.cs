@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             if (active == value) return;
             active = value;
-            if (value) EngineLoop.WakeTree(this);
+            EngineLoop.WakeTree(this);
         }
 
         void Attach(Component c)

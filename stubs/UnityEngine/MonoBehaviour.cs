@@ -9,6 +9,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken;
+        internal bool live;
         internal bool started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
@@ -104,6 +105,7 @@ namespace UnityEngine
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneComponent();
             copy.awoken = false;
+            copy.live = false;
             copy.started = false;
             typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, new List<Coroutine>());
             return copy;
@@ -112,11 +114,12 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (awoken)
+            if (live)
             {
-                if (enabled) CallByName("OnDisable", null);
-                CallByName("OnDestroy", null);
+                live = false;
+                CallByName("OnDisable", null);
             }
+            if (awoken) CallByName("OnDestroy", null);
             StopAllCoroutines();
             EngineLoop.Cancel(this, null);
             base.DestroyNow();
