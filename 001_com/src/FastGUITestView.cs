@@ -1,7 +1,5 @@
 using UnityEngine;
 using Aliyun.OSS;
-using Aliyun.OSS.Common;
-using Aliyun.OSS.Util;
 using com.game.module.test;
 using XLua;
 

@@ -13,7 +13,6 @@ using com.game.Public.Message;
 using com.game.Public.Confirm;
 using com.game.module.Mall;
 using com.game.manager;
-using DG.Tweening;
 
 
 namespace com.game.module.Fortunecat

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PCustomDataType;
 using com.game.module.test;
-using DG.Tweening;
 using com.game.data;
 using com.game.module.Mall;
 using com.game.vo;

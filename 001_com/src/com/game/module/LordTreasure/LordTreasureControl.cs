@@ -5,9 +5,6 @@ using com.game.Public.Message;
 using com.net;
 using com.net.interfaces;
 
-using Google.ProtocolBuffers;
-using Google.ProtocolBuffers.Collections;
-using Google.ProtocolBuffers.Descriptors;
 using Proto;
 using PCustomDataType;
 using System;

@@ -4,7 +4,6 @@ using com.game.manager;
 using com.game.vo;
 using com.net;
 using com.net.interfaces;
-using Google.ProtocolBuffers;
 using Proto;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 using com.game.Public.UICommon;
 using Com.Game.Module.Role;
 
