@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using com.game.consts;
 using com.game;
-using Data.ClientData;
 
 namespace com.game.Public.UICommon
 {
@@ -282,6 +281,11 @@ namespace com.game.Public.UICommon
         /// <summary>
         /// 物品外框颜色
         /// </summary>
+        public static string getItemFrameNameByColor(BagItemColorType color)
+        {
+            return getItemFrameNameByColor((int)color);
+        }
+
         public static string getItemFrameNameByColor(int color)
         {
             switch (color)
