@@ -1,0 +1,7 @@
+namespace com.game
+{
+    public partial class AppNet
+    {
+        public static Main main;
+    }
+}
