@@ -69,7 +69,7 @@ namespace com.game.manager
             return dic == null ? new List<object>() : new List<object>(dic.Values);
         }
 
-        public List<T> GetDataListByType<T>()
+        public List<T> GetDataListByType<T>(object unused = null)
         {
             return GetDataListByType(typeof(T).Name).ConvertAll(vo => (T) vo);
         }
@@ -79,42 +79,43 @@ namespace com.game.manager
             return GetDataListByType<T>().Find(match);
         }
 
-        public SysMapVo GetMapVo(uint id) { return GetDataById<SysMapVo>(id); }
-        public SysEquipVo getEquipVo(uint id) { return GetDataById<SysEquipVo>(id); }
-        public SysItemVo getGoodsVo(uint id) { return GetDataById<SysItemVo>(id); }
-        public SysSkillBaseVo GetSysSkillBaseVo(uint id) { return GetDataById<SysSkillBaseVo>(id); }
-        public SysSkillActionVo GetSysSkillActionVo(uint id) { return GetDataById<SysSkillActionVo>(id); }
+        public SysMapVo GetMapVo(long id) { return GetDataById<SysMapVo>((uint) id); }
+        public SysEquipVo getEquipVo(long id) { return GetDataById<SysEquipVo>((uint) id); }
+        public SysItemVo getGoodsVo(long id) { return GetDataById<SysItemVo>((uint) id); }
+        public SysSkillBaseVo GetSysSkillBaseVo(long id) { return GetDataById<SysSkillBaseVo>((uint) id); }
+        public SysSkillActionVo GetSysSkillActionVo(long id) { return GetDataById<SysSkillActionVo>((uint) id); }
+        public SysNpcVo GetNpcVoById(long id) { return GetDataById<SysNpcVo>((uint) id); }
         public SysNpcVo GetNpcVoById(ulong id) { return GetDataById<SysNpcVo>((uint) id); }
-        public SysMonsterVo getSysMonsterVo(uint id) { return GetDataById<SysMonsterVo>(id); }
-        public SysTask GetSysTaskVo(uint id) { return GetDataById<SysTask>(id); }
-        public SysDungeonTreeVo GetSysDungeonTree(uint id) { return GetDataById<SysDungeonTreeVo>(id); }
-        public SysPriceVo GetSysPriceVos(uint id) { return GetDataById<SysPriceVo>(id); }
-        public SysTrumpVo GetSysTrump(uint id) { return GetDataById<SysTrumpVo>(id); }
-        public SysTrumpAdvance GetSysTrumpAdvance(uint id) { return GetDataById<SysTrumpAdvance>(id); }
-        public SysDancerAdvanceVo GetSysDancerAdvance(uint id) { return GetDataById<SysDancerAdvanceVo>(id); }
-        public SysErrorCodeVo GetErrorCodeVo(uint id) { return GetDataById<SysErrorCodeVo>(id); }
-        public SysMonsterAiVo getMonsterAiVo(uint id) { return GetDataById<SysMonsterAiVo>(id); }
-        public SysColorVo getColorVo(uint id) { return GetDataById<SysColorVo>(id); }
-        public SysAdventure GetAdventure(uint id) { return GetDataById<SysAdventure>(id); }
-        public MapDataVo GetMapDataVo(uint id) { return GetDataById<MapDataVo>(id); }
+        public SysMonsterVo getSysMonsterVo(long id) { return GetDataById<SysMonsterVo>((uint) id); }
+        public SysTask GetSysTaskVo(long id) { return GetDataById<SysTask>((uint) id); }
+        public SysDungeonTreeVo GetSysDungeonTree(long id) { return GetDataById<SysDungeonTreeVo>((uint) id); }
+        public SysPriceVo GetSysPriceVos(long id) { return GetDataById<SysPriceVo>((uint) id); }
+        public SysTrumpVo GetSysTrump(long id) { return GetDataById<SysTrumpVo>((uint) id); }
+        public SysTrumpAdvance GetSysTrumpAdvance(long id) { return GetDataById<SysTrumpAdvance>((uint) id); }
+        public SysDancerAdvanceVo GetSysDancerAdvance(long id) { return GetDataById<SysDancerAdvanceVo>((uint) id); }
+        public SysErrorCodeVo GetErrorCodeVo(long id) { return GetDataById<SysErrorCodeVo>((uint) id); }
+        public SysMonsterAiVo getMonsterAiVo(long id) { return GetDataById<SysMonsterAiVo>((uint) id); }
+        public SysColorVo getColorVo(long id) { return GetDataById<SysColorVo>((uint) id); }
+        public SysAdventure GetAdventure(long id) { return GetDataById<SysAdventure>((uint) id); }
+        public MapDataVo GetMapDataVo(long id) { return GetDataById<MapDataVo>((uint) id); }
         public Dictionary<uint, object> GetSysOpenFunction() { return GetDicByType<SysFunctionOpen>(); }
         public List<SysThroughVo> GetTowerList() { return GetDataListByType<SysThroughVo>(); }
         public List<SysGuideVo> GetGuideVoList() { return GetDataListByType<SysGuideVo>(); }
         public List<SysDailyGoalVo> GetDailyGoalVoList() { return GetDataListByType<SysDailyGoalVo>(); }
 
         /// <summary>The medicine row of a medicine type.</summary>
-        public SysMedicineVo getMedicineVoList(uint type) { return Find<SysMedicineVo>(o => o.type == type); }
+        public SysMedicineVo getMedicineVoList(long type) { return Find<SysMedicineVo>(o => o.type == type); }
 
         /// <summary>The first level of a buff when no level is given.</summary>
-        public SysBuffVo GetSysBuffVo(uint id) { return Find<SysBuffVo>(o => o.id == id); }
-        public SysBuffVo GetSysBuffVo(uint id, uint lvl) { return Find<SysBuffVo>(o => o.id == id && o.lvl == lvl); }
+        public SysBuffVo GetSysBuffVo(long id) { return Find<SysBuffVo>(o => o.id == id); }
+        public SysBuffVo GetSysBuffVo(long id, long lvl) { return Find<SysBuffVo>(o => o.id == id && o.lvl == lvl); }
 
         /// <summary>The tower floor played on a map.</summary>
-        public SysThroughVo GetTower(uint mapId) { return Find<SysThroughVo>(o => o.map_id == mapId); }
-        public SysThroughVo GetTowerID(uint mapId) { return GetTower(mapId); }
+        public SysThroughVo GetTower(long mapId) { return Find<SysThroughVo>(o => o.map_id == mapId); }
+        public SysThroughVo GetTowerID(long mapId) { return GetTower(mapId); }
 
-        public SysVipDroitVo GetGrowFreeTime(uint vip, uint type) { return Find<SysVipDroitVo>(o => o.vip == vip && o.type == type); }
-        public SysVipInfoVo GetVIPInfoVo(uint vip) { return Find<SysVipInfoVo>(o => o.vip == vip); }
+        public SysVipDroitVo GetGrowFreeTime(long vip, long type) { return Find<SysVipDroitVo>(o => o.vip == vip && o.type == type); }
+        public SysVipInfoVo GetVIPInfoVo(long vip) { return Find<SysVipInfoVo>(o => o.vip == vip); }
 
         /// <summary>The lowest VIP level whose privilege of this type has a value, or 0 when none has.</summary>
         public int GetVIPLowestGrade(int type)
@@ -126,7 +127,7 @@ namespace com.game.manager
             return lowest == int.MaxValue ? 0 : lowest;
         }
 
-        public SysPurify GetSysPurifyVoByStar(uint star) { return Find<SysPurify>(o => o.star == star); }
+        public SysPurify GetSysPurifyVoByStar(long star) { return Find<SysPurify>(o => o.star == star); }
 
         public int GetPurifyMaxLv()
         {
@@ -136,7 +137,7 @@ namespace com.game.manager
             return max;
         }
 
-        public List<SysGiftVo> GetGiftListByID(uint id, object unused = null)
+        public List<SysGiftVo> GetGiftListByID(long id, object unused = null)
         {
             return GetDataListByType<SysGiftVo>().FindAll(o => o.id == id);
         }
@@ -154,8 +155,8 @@ namespace com.game.manager
             return levels.ToArray();
         }
 
-        public SysRoleBaseInfoVo GetSysRoleBaseInfo(uint job) { return Find<SysRoleBaseInfoVo>(o => o.JobId == job); }
-        public SysMagicLoopVo GetSysMagicLoopVo(uint loopId, uint pointId) { return Find<SysMagicLoopVo>(o => o.id == loopId && o.node == pointId); }
+        public SysRoleBaseInfoVo GetSysRoleBaseInfo(long job) { return Find<SysRoleBaseInfoVo>(o => o.JobId == job); }
+        public SysMagicLoopVo GetSysMagicLoopVo(long loopId, long pointId) { return Find<SysMagicLoopVo>(o => o.id == loopId && o.node == pointId); }
         public SysContractVo GetContractVO(int type, int lvl) { return Find<SysContractVo>(o => o.type == type && o.lvl == lvl); }
 
         /// <summary>The contract rows by type, each list in table order.</summary>
@@ -171,8 +172,8 @@ namespace com.game.manager
             return dic;
         }
 
-                public SysDungeonRewardVo GetSysDungeonReward(uint mapId) { return Find<SysDungeonRewardVo>(o => o.map_id == mapId); }
-        public SysStoresVo GetStoreVo(byte type, uint lvl) { return Find<SysStoresVo>(o => o.type == type && o.lvl == lvl); }
+                public SysDungeonRewardVo GetSysDungeonReward(long mapId) { return Find<SysDungeonRewardVo>(o => o.map_id == mapId); }
+        public SysStoresVo GetStoreVo(long type, long lvl) { return Find<SysStoresVo>(o => o.type == type && o.lvl == lvl); }
         public List<SysTitleVo> GetTitleListByType(int type) { return GetDataListByType<SysTitleVo>().FindAll(o => o.type == type); }
 
         /// <summary>
@@ -193,7 +194,7 @@ namespace com.game.manager
         }
 
         /// <summary>The monster ids placed in a map's data (element type 2), each once when distinct.</summary>
-        public uint[] GetMapMonList(uint mapId, bool distinct)
+        public uint[] GetMapMonList(long mapId, bool distinct)
         {
             List<uint> ids = new List<uint>();
             SysMapVo map = GetMapVo(mapId);
