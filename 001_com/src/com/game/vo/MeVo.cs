@@ -58,7 +58,7 @@ namespace com.game.vo
         public uint loveTime;
         public byte loveFaithLvl;
         public bool IsMarryCruise;
-        public FollowLovePlayer FollowLove;
+        internal FollowLovePlayer FollowLove;
 
         public byte EquipSet;
         public List<byte> EquipSetList = new List<byte>();

@@ -16,7 +16,6 @@ using com.u3d.bases.display.character;
 using com.u3d.bases.display.effect;
 using com.u3d.bases.display.vo;
 using com.game.module.map;
-using PCustomDataType = Com.Game.Protocol.PCustomDataType;
 using Assets.Scripts.com.game.utils.Tile;
 
 
