@@ -1,5 +1,3 @@
-using Com.Game.Attri;
-using Com.Game.Manager;
 using UnityEngine;
 namespace Com.Game.Speech
 {

@@ -1,5 +1,4 @@
 using com.game.data;
-using com.game.module.copyevaluation;
 using com.game.vo;
 using com.game.utils;
 using com.u3d.bases.display;

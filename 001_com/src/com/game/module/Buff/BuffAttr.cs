@@ -3,7 +3,6 @@ namespace Com.Game.Module.Buff
     using com.game;
     using com.game.data;
     using com.game.manager;
-    using com.game.module.notice;
     using com.game.module.test;
     using com.game.vo;
     using Assets.Scripts.com.game.module.StateLevel;

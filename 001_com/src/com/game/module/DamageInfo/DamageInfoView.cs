@@ -2,26 +2,18 @@ using com.game.data;
 using System;
 using UnityEngine;
 using XLua;
-using Shared;
 using com.game.module.test;
-using com.game.module.arpg;
-using com.game.module.Main;
 using com.game.manager;
-using GameMain.CommonData;
 using Com.Game.Utils;
 using Com.Game.Module.Waiting;
 using com.game.vo;
-using Com.Game.Events;
-using Com.Game.Module.UI;
 using com.game.utils;
 using com.game.module.fight.arpg;
 using Com.Game.Module.Arena;
 using Com.Game.Module.Manager;
 using Com.Game;
 using com.game.Public.Confirm;
-using com.game.module.General;
 using com.game.consts;
-using behaviac;
 
 namespace com.game.module.DamageInfo
 {

@@ -7,7 +7,6 @@ using com.game.data;
 using com.u3d.bases.controller;
 using PCustomDataType;
 using Com.Game.Module.Role;
-using Com.Game.Artifice;
 namespace Com.Game.Module.Role
 {
     /// <summary>

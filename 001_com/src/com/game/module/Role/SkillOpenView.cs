@@ -4,13 +4,11 @@ using com.game.Public.Message;
 using com.game.manager;
 using Com.Game.Module.Manager;
 using com.game.module.test;
-using Module.Log;
 using com.game.vo;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.module.main;
 using com.game.module.ShenBing;
-using com.game.Utils;
 
 
 namespace Com.Game.Module.Role

@@ -3,15 +3,9 @@ using com.game.Public.Message;
 using com.game.manager;
 using com.game.module.test;
 using com.game.module.NpcDialog;
-using com.game.module.SysMap;
 using com.game.module.map;
-using com.game.module.Target;
-using com.game.module.TargetHead.HpView;
 using com.game.vo;
 using UnityEngine;
-using Com.Game.Module.Team;
-using firstpass.game;
-using com.game.Public.Console;
 
 
 namespace  com.game.module.battle

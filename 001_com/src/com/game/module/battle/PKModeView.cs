@@ -5,10 +5,8 @@ using com.game.module.map;
 using com.u3d.bases.display.character;
 using com.game.module.test;
 using UnityEngine;
-using envelope_proto;
 using Com.Game;
 using Com.Game.Module.Role;
-using Com.Game.Manager;
 
 namespace com.game.module.battle
 {

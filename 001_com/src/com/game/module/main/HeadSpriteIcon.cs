@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Com.Game.Module.Role;
 using Com.Game.Module.Manager;
-using com.game.AppNet;
 using com.game.manager;
 using com.game.module.test;
 using com.game.vo;

@@ -14,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.com.game.consts;
 using Com.Game.Module.Halidom;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.SystemData;
 using com.game.data;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Com.Game.Module.Role;
-using Com.Game.Module.View;
 using Com.Game.Module.Manager;
 using com.game.manager;
 using com.game.vo;

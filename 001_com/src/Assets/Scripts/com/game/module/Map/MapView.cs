@@ -1,6 +1,5 @@
 using com.game;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.vo;
@@ -9,8 +8,6 @@ using Com.Game.Module.SystemSetting;
 using com.game.Public.Confirm;
 using com.u3d.bases.debug;
 using UnityEngine;
-using com.game.module.ScenarioCopy;
-using com.game.module.ActivityShow;
 using Assets.Scripts.com.game.module.SystemSetting;
 
 namespace Assets.Scripts.com.game.module.Map

@@ -8,23 +8,17 @@ using com.game.module.map;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
-using com.game.module.create.career;
 using com.game.module.main;
 using com.game.Public;
 using Assets.Scripts.com.game.module.WaBao;
 using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
 using PCustomDataType;
-using Scripts.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Assets.Scripts.com.game.module.Services;
 using Assets.Scripts.com.game.utils.Tile;
-using Assets.Scripts.com.game.utils.OSS;
 using com.u3d.bases.consts;
-using com.game.local;
 
 #endregion
 

@@ -16,8 +16,6 @@ namespace Assets.Scripts.com.game.module.Map
 
 {
     using Assets.Scripts.com.game;
-    using com.za.u3d;
-    using vp_Utility;
 
     class SubWorldMapView : BaseView<SubWorldMapView>
     {

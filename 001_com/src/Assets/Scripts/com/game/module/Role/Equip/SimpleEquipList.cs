@@ -7,7 +7,6 @@ using UnityEngine;
 using com.game.manager;
 using com.game.data;
 using com.game.module.Bag;
-using com.game.Public.UICommon.ItemUtils;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using com.game.Public.UICommon;

@@ -3,7 +3,6 @@ using com.game.module.map;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
-using Com.Game.Module.pk;
 using com.net;
 using com.net.interfaces;
 using Proto;

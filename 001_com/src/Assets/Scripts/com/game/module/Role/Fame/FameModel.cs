@@ -2,7 +2,6 @@ using UnityEngine;
 using XLua;
 using com.game.consts;
 using com.game.module.test;
-using Module.Log;
 using com.game.data;
 using com.game.manager;
 using com.game;
