@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.LayerMask: layer names and numbers (Unity's built-in layers; any other name gets the next free number and keeps it).
-
 namespace UnityEngine
 {
     public struct LayerMask
@@ -15,12 +14,6 @@ namespace UnityEngine
             names[5] = "UI";
         }
 
-        public int value;
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
-
         public static int NameToLayer(string layerName)
         {
             int free = -1;
@@ -35,16 +28,5 @@ namespace UnityEngine
         }
 
         public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] ?? "" : ""; }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0) mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 }

@@ -1,3 +1,4 @@
+using Com.Game.Attri;
 using UnityEngine;
 namespace Com.Game.Speech
 {

@@ -3,15 +3,15 @@ using UnityEngine;
 namespace com.game.module.fight.vo
 {
     /// <summary>
-    /// One entry of an attack controller's action list: what to play ("attack", "death",
-    /// "injured", ...), for which skill, and where a hit sends the one it hits.
+    /// One action handed to a display's controllers: its kind ("attack", "injured", "death"...),
+    /// the skill it comes from, its target and where a hit pushes the target to.
     /// </summary>
     public class ActionVo
     {
         public string ActionType;
         public uint SkillId;
-        // A follow-up hit of a combo.
-        public bool isFollow;
+        public GameObject Target;
         public Vector3 HurtDestination;
+        public bool isFollow;
     }
 }
