@@ -7,16 +7,13 @@ using com.game.Public.Message;
 using Com.Game.Module.Trump;
 using Com.Game.Module.Dancer;
 using com.game.module.test;
-using com.game.module.UI;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
-using com.game.x3loader;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game.module.GuardSprite;
 using com.game.consts;
 using com.game.module.ShenBing;
 using com.game.module.Spellbook;
 using Com.Game.Module.Role;
-using com.game.Public.LanguageTool;
 using XLua;
 
 [Hotfix(HotfixFlag.Stateless)]

@@ -9,7 +9,6 @@ using Com.Game.Module.Role;
 using UnityEngine;
 using com.game.consts;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.game.module.Buy;
 using XLua;
 
 [Hotfix(HotfixFlag.Stateless)]

@@ -5,9 +5,8 @@ using System.Linq;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
-using Com.Game.Module.Mail;
+using com.game.module.Mail;
 using Com.Game.Module.Role;
-using com.game.protocol;
 using UnityEngine;
 using XLua;
 

@@ -11,7 +11,6 @@ using Assets.Scripts.com.game.module.Equip;
 using Assets.Scripts.com.game.module.Identify;
 using Assets.Scripts.com.game.module.MagicCrystalExchange;
 using Assets.Scripts.com.game.module.Role.Equip;
-using Com.Game.Data;
 using Com.Game.Module.Chat;
 using Com.Game.Module.Equip;
 using Com.Game.Module.Role;
@@ -21,14 +20,12 @@ using com.game.Public.core;
 using com.game.Public.Message;
 using com.game.consts;
 using com.game.data;
-using com.game.Public.NGUIExtension;
 using com.game.manager;
 using com.game.module.Guide;
 using com.game.module.marry;
 using com.game.module.SystemData;
 using com.game.data;
 using com.game.module.test;
-using com.game.networkRoute;
 using com.game.utils;
 using com.game.vo;
 using com.net.interfaces;
@@ -37,7 +34,6 @@ using Proto;
 using UnityEngine;
 using XLua;
 using com.net;
-using Assets.Scripts.com.net.constants;
 
 [Hotfix]
 public class EquiptTipsView : BaseView<EquiptTipsView>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game.data;
-using com.game.module.Player;
 using com.game.Public.Message;
 using UnityEngine;
 using com.game.module;
@@ -10,10 +9,8 @@ using com.game.consts;
 using com.game.manager;
 using Com.Game.Module.Lottery;
 using com.game.module.test;
-using com.game.module.UI;
 using com.game.vo;
 using com.game.utils;
-using Ixlarel.Assets.SubAssetMgr;
 using Proto;
 using XLua;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using Proto;
 using Com.Game.Module.Manager;
-using Com.Game.Manager;
-using Com.Game.Module.Role.Goods;
-using Com.Game.Message;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
 using Assets.Scripts.com.game.module.Role.Goods;

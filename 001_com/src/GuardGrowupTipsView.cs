@@ -2,7 +2,6 @@ using Assets.Scripts.com.game.consts;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;

@@ -1,7 +1,6 @@
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.Scene;
 using com.game.module.test;
 using Com.Game.Module.Role;
 using System.Collections.Generic;

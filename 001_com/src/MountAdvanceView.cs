@@ -5,10 +5,7 @@ using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module;
-using com.game.module.AddAdvantageShop;
-using com.game.module.core;
 using com.game.module.effect;
-using com.game.module.grow;
 using com.game.module.Mall;
 using com.game.module.test;
 using com.game.Public.Confirm;
@@ -21,11 +18,9 @@ using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.Box;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Waiting;
 using XLua;
-using PGoods = Proto.PCustomDataType.PGoods;
 
 /*
     汉：翻译到是：坐骑进阶 作用是：显示坐骑 

@@ -7,7 +7,6 @@ using com.game.utils;
 using com.game.vo;
 using Com.Game.Module.Mount;
 using Com.Game.Module.Role;
-using Com.Game.Module.Wind;
 using Proto;
 using System;
 using System.Collections.Generic;

@@ -8,12 +8,10 @@ using com.game.module.Mount;
 using com.game.module.test;
 using com.game.vo;
 using Com.Game.Module.Mount;
-using Com.Game.Module.Wind;
 using com.game.consts;
 using com.game.manager;
 using com.game.Public.Message;
 using com.game.data;
-using LuaInterface;
 using XLua;
 
 /// <summary>

@@ -4,25 +4,17 @@ using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Love;
 using Com.Game.Module.Role;
 using com.game;
-using com.game.MapMissInfo;
 using UnityEngine;
 using XLua;
-using com.game.constant;
 using com.game.consts;
 using com.game.data;
-using com.game.locale;
 using com.game.manager;
 using com.game.module.test;
 using com.game.Public.LocalVar;
-using com.game.uimgr;
 using com.game.utils;
-using com.game.utils.ary;
 using com.game.vo;
-using MsgCommonData;
 using PCustomDataType;
 using com.u3d.bases.display.vo;
-using com.game.AppCache;
-using com.game.module.Notices;
 using Com.Game.Module.Activity;
 
 [Hotfix(HotfixFlag.Stateless)]

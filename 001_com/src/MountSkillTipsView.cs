@@ -1,12 +1,7 @@
 using UnityEngine;
 using com.game.module.test;
 using com.game.Public.Message;
-using Com.Game.Module.UI;
-using Com.Game.Module.Avata;
-using Com.Game.Module.Test;
-using Com.Game.Module.View;
 using Com.Game.Module.Role;
-using Com.Game.Manager;
 using com.game.consts;
 using com.game.manager;
 using com.game.data;
@@ -14,10 +9,8 @@ using com.game.utils;
 using com.game.Public;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Mount;
-using com.game.module.Horse;
 using Com.Game.Module.Dancer;
 using com.game.module.Tips;
-using Assets.Scripts.com.game.manager;
 using Assets.Scripts.com.game.module.Role.Goods;
 
 /// <summary>

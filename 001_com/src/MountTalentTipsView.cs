@@ -2,7 +2,6 @@ using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Dancer;
 using Com.Game.Module.Role;
-using Com.Game.Module.Spellbook;
 using Com.Game.Module.Trump;
 using com.game.consts;
 using com.game.data;

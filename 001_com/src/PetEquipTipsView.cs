@@ -3,30 +3,18 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using com.game.module.Role;
-using PCustomDataType = Assets.Scripts.Framework.Net.Data.PCustomDataType;
 using com.game.vo;
-using com.game.animation;
 using com.game.manager;
 using com.game.data;
-using com.game.Public.EvdevanHaiUtil;
-using Assets.Scripts.com.game.ui.item;
-using PMessage = Assets.Scripts.Framework.Net.MessageData.PMessage;
 using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
 using Assets.Scripts.com.game.utils;
-using Assets.Scripts.com.game.Public.Message;
-using Collect = com.game.module.systemFuncCollect.Collect;
-using Assets.Scripts.com.game.module.Vip;
-using Assets.Scripts.com.game.Public.HUD_NEW;
+using Assets.Scripts.com.game.module.VIP;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.u3d.bases.display.character;
-using CombatData = Assets.Scripts.com.game.module.Scene.Data.CombatData;
-using Assets.Scripts.com.game.module.Scene.Data;
 using com.game.Public.Confirm;
 using com.game.utils;
 using Proto;
 using Com.Game.Utils;
 using Com.Game.Module.Trump;
-using com.game.module.WorldCup;
 
 /// <summary>
 /// Marked for xLua hotfixing. Every member first reads its static DelegateBridge field, and when a

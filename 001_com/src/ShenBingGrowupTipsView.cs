@@ -1,32 +1,13 @@
 using System.Reflection;
 using UnityEngine;
 using com.game.module.Role;
-using PCustomDataType = Assets.Scripts.Framework.Net.Data.PCustomDataType;
-using com.game.module.core;
 using com.game.vo;
-using com.game.animation;
-using Com.Game.Module.HUD;
 using com.game.manager;
 using com.game.data;
-using com.game.Public.EvdevanHaiUtil;
-using Assets.Scripts.com.game.ui.item;
-using Assets.Scripts.Framework.Net.MessageData;
-using Assets.Scripts.Framework.Net.Protocol;
-using PMessage = Assets.Scripts.Framework.Net.MessageData.PMessage;
 using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
-using Assets.Scripts.Framework.Libraries.Bases.ipcChannel;
 using Assets.Scripts.com.game.utils;
-using Assets.Scripts.com.game.Public.Message;
-using Collect = com.game.module.systemFuncCollect.Collect;
-using Assets.Scripts.com.game.module.Vip;
-using Assets.Scripts.Framework.Libraries.Bases.protobuf;
-using Assets.Scripts.com.game.module.core.Msg;
-using Assets.Scripts.com.game.protoMessage;
-using Assets.Scripts.com.game.Public.HUD_NEW;
+using Assets.Scripts.com.game.module.VIP;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.u3d.bases.display.character;
-using CombatData = Assets.Scripts.com.game.module.Scene.Data.CombatData;
-using Assets.Scripts.com.game.module.Scene.Data;
 using com.game.Public.Confirm;
 
 /// <summary>

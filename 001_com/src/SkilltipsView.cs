@@ -1,10 +1,7 @@
 using UnityEngine;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
-using Com.Game.Module.Role.Goods;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Com.Game.Message;
 using Assets.Scripts.com.game.consts;
 using Proto;
 using com.game.data;

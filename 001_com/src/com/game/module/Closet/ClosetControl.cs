@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Com.Game.Module.Waiting;
-using com.game.AppNet;
+using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.effect;
@@ -11,7 +11,6 @@ using com.game.utils;
 using com.game.vo;
 using com.net;
 using com.net.interfaces;
-using DataBase;
 using Proto;
 using PCustomDataType;
 using UnityEngine;

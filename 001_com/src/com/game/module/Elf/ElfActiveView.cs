@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.game;
-using Com.Game.Module.Test;
 using com.game.module.test;
 using com.game.data;
 using com;
-using Com.Game.module.Camera;
 using com.game.manager;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;

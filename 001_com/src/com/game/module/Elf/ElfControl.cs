@@ -1,4 +1,4 @@
-using com.game.AppNet;
+using com.game;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;

@@ -5,11 +5,7 @@ using com.game.manager;
 using com.game.module.test;
 using com.net;
 using UnityEngine;
-using Com.Game.Module.Pvp;
-using pbuffer;
-using Com.Game.Module.Effect;
-using Com.Game.Module.Module.HeroTrain;
-using Com.Game.Module.Recruit;
+using com.game.module.effect;
 using Com.Game.Utils;
 
 namespace Com.Game.Module.Elf

@@ -4,7 +4,6 @@ using Com.Game.Module.Trump;
 using com.game.module.test;
 using com.game.Public.Message;
 using System;
-using com.game.module.core;
 using com.game.Public.Confirm;
 using com.game.manager;
 

@@ -4,8 +4,6 @@ using com.game.Public.Message;
 using System.Collections.Generic;
 using Assets.Scripts.com.game.consts;
 using com.game.manager;
-using com.game.module.core;
-using com.game.module.Manager;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.Rules;

@@ -3,7 +3,6 @@ using UnityEngine;
 using com.game;
 using com.game.Public.Message;
 using com.game.manager;
-using com.fun.proxy;
 using Com.Game;
 
 namespace Com.Game.Module.Elf

@@ -3,17 +3,13 @@ using Com.Game;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
 using com.game.data;
-using com.fun.net;
-using com.game.protocol;
 using com.game.manager;
 using com.game.cmd;
 using com.game.vo;
 using com.game;
 using PCustomDataType;
 using com.game.Public.UICommon;
-using Com.Game.Module.Hero;
-using Com.Game.Module.Team;
-using Com.Game.Module.GuildCrisis;
+using com.game.module.Team;
 
 namespace Com.Game.Module.Elf
 {

@@ -2,7 +2,6 @@ using com.game;
 using com.game.manager;
 using com.game.data;
 using com.game.module.test;
-using MuGame.Assets.Script.Common.Common;
 using System.Collections.Generic;
 using UnityEngine;
 using Com.Game.Module.Manager;

@@ -10,7 +10,6 @@ using Com.Game.Module.Camp;
 using Assets.Scripts.com.game.module.Flower;
 using Assets.Scripts.com.game.consts;
 using com.game.module.Achievement;
-using MuGame.Assets.Script.Common.Common;
 using com.game.consts;
 using com.game.Public.Rules;
 

@@ -4,10 +4,8 @@ using System.Linq;
 using com.game.module.test;
 using com.game.data;
 using UnityEngine;
-using Com.Game.Module.Elf.Data;
 using Com.Game.Utils;
 using Com.Game.Module.Elf;
-using Com.Game.Module.General;
 
 namespace Com.Game.Module.Elf
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using com.game.module.test;
-using com.game.module.core;
 using com.net;
 using com.net.interfaces;
 using UnityEngine;
@@ -10,7 +9,7 @@ using Proto;
 using com.game.Public.Message;
 using Com.Game.Module.Waiting;
 using Com.Game.Utils;
-using com.game.module.Login;
+using com.game.module.login;
 namespace com.game.module.ElfAdventure
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
-using Com.Game.Module.Wing;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
@@ -12,8 +11,6 @@ using com.game.vo;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.test;
-using Com.Proto;
-using Com.Game.Manager;
 using Com.Game.Module.Tips;
 using UnityEngine;
 

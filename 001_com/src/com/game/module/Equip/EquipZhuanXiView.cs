@@ -9,7 +9,6 @@ namespace Com.Game.Module.Equip
 	using com.game.manager;
 	using com.game.consts;
 	using com.game.data;
-	using com.game.module.core;
 	using Assets.Scripts.com.game.module.Role.Goods;
 	using Com.Game.Module.Role;
 	using Com.Game.Module.Tips;

@@ -1,6 +1,4 @@
 using Assets.Scripts.com.game.module.Role.Goods;
-using Com.Game.Module.Hall;
-using Com.Game.Module.Lang;
 using Com.Game.Module.Tips;
 using com.game;
 using com.game.consts;

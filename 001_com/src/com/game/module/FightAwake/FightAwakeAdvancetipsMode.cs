@@ -5,7 +5,6 @@ using Proto;
 using Com.Game.Module.Mount;
 using com.game.consts;
 using System.Collections.Generic;
-using com.game.module.SystemMsg;
 using com.game.module.test;
 using Assets.Scripts.com.game.consts;
 using com.game.utils;

@@ -3,7 +3,6 @@ using com.net.interfaces;
 using Com.Game.Module.Waiting;
 using Proto;
 using com.game.Public.Message;
-using com.game.module.SystemMsg;
 using com.game.consts;
 using com.game.module.effect;
 using com.game.utils;

@@ -1,7 +1,5 @@
 using com.game.data;
 using com.game.manager;
-using com.game.module.Dungeons.DetectionAgency;
-using com.game.module.Gift;
 using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.vo;

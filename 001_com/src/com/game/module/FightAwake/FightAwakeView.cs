@@ -1,4 +1,3 @@
-using Assets.Scripts.com.game.ctr.NewMall.UserControl;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game.consts;
 using com.game.data;
@@ -12,17 +11,14 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Network;
 using Proto;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using Assets.Scripts.Assets.Scripts.GameSystem.PublicSystem.Tool;
 
 namespace com.game.module.FightAwake
 {
-    using Assets.Scripts.com.game.module.Wing;
     using com.game.module.Mall;
     using com.game.vo;
 

@@ -3,7 +3,6 @@ namespace com.game.module.FightAwake
     using com.game.consts;
     using com.game.data;
     using com.game.manager;
-    using com.game.module.core;
     using com.game.module.test;
     using UnityEngine;
 

@@ -8,8 +8,6 @@ using com.game.data;
 using com.game.Public.Message;
 using com.game.Public.UICommon;
 using com.game.utils;
-using Com.Game.Module.Role.Equipment;
-using com.game.module.skill;
 using Assets.Scripts.com.game.module.Role.Goods;
 
 using com.u3d.bases.consts;
@@ -17,14 +15,11 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Role;
 
-using Com.Game.Manager;
 using com.game.module.test;
 
 using UnityEngine;
-using com.game.module.core;
 using com.game.manager;
-using com.game.UI;
-using com.StatisticAnalysis;
+using com.game.ui;
 
 /// <summary>
 /// Des:器灵界面

@@ -1,14 +1,13 @@
-using Com.Game.Data;
+using com.game.data;
 using UnityEngine;
 using Proto;
 using Com.Game.Module.Lottery;
-using Com.Game.Manager;
+using com.game.manager;
 using Com.Game.Utils;
 using Com.Game.Module;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.net.interfaces;
-using UniRx;
 using Com.Game.Module.Chat;
 
 namespace Com.Game.Module.GemRefine

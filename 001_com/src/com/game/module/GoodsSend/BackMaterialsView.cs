@@ -5,7 +5,6 @@ using com.game.vo;
 using PCustomDataType;
 using com.game.utils;
 using com.game.module.test;
-using com.game.module.test.Mgr;
 using com.game.module.SystemData;
 using Com.Game.Module.Role;
 using Com.Game.Module.Closet;

@@ -1,7 +1,6 @@
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
-using UltimateFighter;
 
 namespace Com.Game.Module.GuardShengZong
 {

@@ -16,8 +16,6 @@ using com.game.Public.Rules;
 using com.game.consts;
 using com.game.utils;
 using com.game.vo;
-using com.game.data.excel;
-using Com.Game.Module.Role.character;
 
 namespace Com.Game.Module.GuardShengZong
 {

@@ -9,7 +9,6 @@ using PCustomDataType = com.game.Public.Message.PCustomDataType;
 using com.game.data;
 using com.game.manager;
 using com.game.Public.Message;
-using com.game.module.view;
 using com.game.module;
 using com.game.module.test;
 using com.game.Public.UICommon;

@@ -9,7 +9,6 @@ using com.game.utils;
 using com.game.data;
 using Com.Game.Module.Manager;
 using PCustomDataType;
-using Com.Game.Module.Test;
 using com.game.Public.UICommon;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.module;
@@ -19,7 +18,6 @@ using com.game.module.Mall;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game.manager;
 using com.game.module.effect;
-using Com.Game.Manager;
 
 namespace Com.Game.Module.Mount
 {

@@ -2,7 +2,6 @@ namespace com.game.module.PowerStar
 {
     using com.game;
     using com.game.Public.Message;
-    using com.game.Public.SDKManager;
     using com.net;
     using com.net.interfaces;
     using com.u3d.bases.debug;

@@ -5,7 +5,6 @@ namespace com.game.module.PowerStar
     using com.game.data;
     using com.game.manager;
     using com.game.module.test;
-    using com.game.Public.SDKManager;
     using com.net;
     using Proto;
     using System.Collections.Generic;

@@ -6,11 +6,9 @@ namespace com.game.module.PowerStar
     using com.game.manager;
     using com.game.module.test;
     using com.game.Public.Message;
-    using com.game.Public.SDKManager;
     using com.game.utils;
-    using com.show;
     using com.u3d.bases.display;
-    using Com.Game.Module.Bag;
+    using com.game.module.Bag;
 
     /// <summary>
     /// View for the star-hitting mini-game.

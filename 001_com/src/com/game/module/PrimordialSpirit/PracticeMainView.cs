@@ -1,9 +1,7 @@
 namespace com.game.module.PrimordialSpirit
 {
-    using Com.Game.Module.Alchemy.Medicine;
     using com.game;
     using com.game.module.Alchemy.Medicine;
-    using Com.Game.Module.Contract;
     using com.game.module.Contract;
     using com.game.module.test;
     using com.game.Public.Rules;

@@ -6,7 +6,6 @@ namespace com.game.module.PrimordialSpirit
     using com.net.interfaces;
     using com.game.Public.Message;
     using Com.Game.Module.Waiting;
-    using com.game.Message;
 
     /// <summary>
     /// Control for this module; it registers no commands.

@@ -6,7 +6,6 @@ using Com.Game.Module.Role;
 using com.game.manager;
 using com.game.data;
 using com.game.vo;
-using com.game.module.core;
 using System.Linq;
 using com.game.consts;
 using Assets.Scripts.com.game.consts;

@@ -3,7 +3,6 @@ using UnityEngine;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
-using com.game.module.core;
 
 namespace com.game.module.RoleReborn
 {

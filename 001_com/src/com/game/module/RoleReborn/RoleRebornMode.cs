@@ -4,7 +4,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.vo;
 using com.game.utils;
-using com.game.module.DemonPalace;
 using com.game.consts;
 
 namespace com.game.module.RoleReborn

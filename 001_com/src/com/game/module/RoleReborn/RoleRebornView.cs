@@ -3,7 +3,6 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.utils;
 using Proto;
-using Scripts.Game.Controller;
 using com.game.Public.Message;
 using UnityEngine;
 using com.game.vo;

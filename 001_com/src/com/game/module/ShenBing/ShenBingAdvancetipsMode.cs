@@ -13,10 +13,8 @@ using com.game.consts;
 using com.game.cmd;
 using com.net;
 using com.u3d.bases.display;
-using LuaInterface;
 using com.game.module.test;
 using com.game.vo;
-using Com.Game.Language;
 
 namespace com.game.module.ShenBing
 {

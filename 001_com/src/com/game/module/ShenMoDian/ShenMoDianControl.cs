@@ -1,6 +1,5 @@
 using Com.Game.Module;
 using Com.Game.Module.Copy;
-using Com.Game.Module.Map;
 using Com.Game.Module.Waiting;
 using com.game;
 using com.game.Public.Confirm;

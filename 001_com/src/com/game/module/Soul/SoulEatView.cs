@@ -1,13 +1,10 @@
 using UnityEngine;
-using Module.Log;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;
-using Com.Game.Module.UI;
 using com.game.manager;
 using com.game.data;
 using com.game.consts;
-using AppDto;
 using com.game.Public.Message;
 
 namespace Com.Game.Module.Soul

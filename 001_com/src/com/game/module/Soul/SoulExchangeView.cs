@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 using com.game.module.test;
 
 namespace Com.Game.Module.Soul

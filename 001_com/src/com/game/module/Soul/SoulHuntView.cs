@@ -1,9 +1,7 @@
 using UnityEngine;
-using Module.Log;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;
-using Com.Game.Module.UI;
 
 namespace Com.Game.Module.Soul
 {

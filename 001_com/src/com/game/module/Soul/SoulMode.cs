@@ -1,11 +1,9 @@
-using Assets.Script.com.game.module.soul;
 using Assets.Scripts.com.game.consts;
 using Com.Game.Utils;
 using Com.Game.Module.Role;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.gm;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;

@@ -5,22 +5,17 @@ using com.game.consts;
 using com.game.data;
 using com.game.manager;
 using com.game.module;
-using com.game.module.animation;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.Public.Rules;
-using com.game.Utils;
 using com.game.utils;
 using com.game.vo;
 using UnityEngine;
-using com.game.config;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.module.Tips;
 using Assets.Scripts.com.game.module.Role.Equip;
 using Assets.Scripts.com.game.consts;
-using com.game.module.manager;
 
 namespace Com.Game.Module.Soul
 {

@@ -1,12 +1,7 @@
-using console;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.Artifact;
-using com.game.module.role;
-using com.game.module.core;
 using Proto;
 using PCustomDataType;
-using game.main;
 using com.game.module.test;
 using com.game.Public.Message;
 using System.Net.Mime;

@@ -3,7 +3,6 @@ using Com.Game.Module.Role;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
-using com.game.module.Tip;
 using com.game.module.Role;
 using com.game.vo;
 using System;

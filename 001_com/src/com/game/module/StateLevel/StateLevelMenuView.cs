@@ -1,5 +1,5 @@
 using Assets.Scripts.com.game.module.StateLevel;
-using com.game.module.guardSprite;
+using com.game.module.GuardSprite;
 using com.game.module.PrimordialSpirit;
 using com.game.module.test;
 using System.Collections.Generic;

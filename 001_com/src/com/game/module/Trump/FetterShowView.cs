@@ -1,11 +1,9 @@
 using UnityEngine;
 using Com.Game.Utils;
-using Com.Game.Data;
+using com.game.data;
 using Proto;
 using com.game.module.test;
-using Com.Game.Manager;
-using Com.Game.Message;
-using ProtoBuf;
+using com.game.manager;
 
 namespace com.game.module.Trump
 {

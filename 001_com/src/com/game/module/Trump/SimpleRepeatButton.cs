@@ -1,4 +1,3 @@
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;

@@ -1,4 +1,3 @@
-using com.game.Public.Attribute;
 using com.game.consts;
 
 namespace Com.Game.Module.Trump

@@ -6,7 +6,6 @@ using com.game.utils;
 using com.game.consts;
 using com.game.data;
 using com.game.vo;
-using com.game.Message;
 using Proto;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;

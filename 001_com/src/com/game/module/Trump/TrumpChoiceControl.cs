@@ -1,8 +1,4 @@
 using com.game.module.test;
-using Com.Game.Module.Dragon;
-using Com.Game.Module.Huodong;
-using Com.Game.Module.Item;
-using Com.Game.Module.Loader;
 using Com.Game.Module.Lottery;
 using Com.Game.Module.Manager;
 using Proto;

@@ -15,7 +15,6 @@ using com.game.Public.core;
 using com.game.data;
 using com.game.module.effect;
 using com.game.module.RoleReborn;
-using Com.Game.Module.Test;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;

@@ -9,8 +9,6 @@ using com.game.data;
 using com.game.consts;
 using com.game.manager;
 using com.game.module.test;
-using Com.Game.Module.Hall;
-using Com.Game.Module.BackPack;
 
 namespace Com.Game.Module.Trump
 {

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using component;
 using Com.Game.Module.Manager;
-using com.game.module.Shop;
 using com.game.consts;
 using com.game.data;
-using com.game.module.core;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.module.notify;
 using com.game.utils;
 using com.net;
 using com.game.module.Mall;

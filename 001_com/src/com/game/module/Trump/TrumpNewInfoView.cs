@@ -11,7 +11,6 @@ using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using UnityEngine;
-using com.game.utils.qvs;
 using com.game.Public.Rules;
 
 namespace Com.Game.Module.Trump

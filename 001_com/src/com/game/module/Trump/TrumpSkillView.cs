@@ -8,7 +8,6 @@ using com.game.module.test;
 using com.game.Public.Rules;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Manager;
 using Com.Game.Module.Role;
 using UnityEngine;
 

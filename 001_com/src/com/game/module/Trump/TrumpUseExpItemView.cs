@@ -1,7 +1,7 @@
 namespace Com.Game.Module.Trump
 {
-    using Com.Game.Manager;
-    using Com.Game.Vo;
+    using com.game.manager;
+    using com.game.vo;
     using com.game.data;
     using System.Runtime.CompilerServices;
     using UnityEngine;

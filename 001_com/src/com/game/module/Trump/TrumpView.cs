@@ -1,7 +1,5 @@
 namespace Com.Game.Module.Trump
 {
-    using Com.Game.Guide;
-    using com.game.battle;
     using com.game.Public.Message;
     using com.game.consts;
     using com.game.data;

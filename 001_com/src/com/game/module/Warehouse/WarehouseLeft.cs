@@ -1,7 +1,6 @@
 namespace com.game.module.Warehouse
 {
     using System.Collections.Generic;
-    using Multimedia;
     using UnityEngine;
     using com.game.module.Bag;
     using com.game.module.test;

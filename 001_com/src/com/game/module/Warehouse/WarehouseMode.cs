@@ -2,7 +2,6 @@ namespace com.game.module.Warehouse
 {
     using System.Collections.Generic;
     using System.IO;
-    using Com.Game.Module.NewYearActivity;
     using com.game.manager;
     using com.game.data;
     using com.game.Public.Confirm;

@@ -3,7 +3,6 @@ namespace com.game.module.Warehouse
     using System.Collections.Generic;
     using Com.Game.Module.Role;
     using Com.Game.Module.Tips;
-    using Multimedia;
     using UnityEngine;
     using com.game.module.Bag;
     using com.game.module.test;

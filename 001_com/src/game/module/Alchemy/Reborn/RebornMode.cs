@@ -15,13 +15,10 @@ using Com.Game.Module.Waiting;
 
 using Proto;
 using com.game.vo;
-using Com.Game.Module.Voice;
 
 using com.game.Public.Message;
-using Com.Game.Language;
 
 using com.game.Public.Rules;
-using com.game.basic;
 using XLua;
 
 namespace game.module.Alchemy.Reborn

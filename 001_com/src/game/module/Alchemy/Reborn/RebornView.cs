@@ -7,14 +7,11 @@ using com.game.consts;
 using Com.Game.Module.Tips;
 using com.game.Public.Rules;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Bag;
+using com.game.module.Bag;
 using Com.Game.Module.Role;
-using Com.Game.Language;
-using com.game.basic;
 using com.game.data;
 using com.game.vo;
 using com.game.manager;
-using Com.Game.Manager;
 using com.game.module.Constellation;
 using XLua;
 

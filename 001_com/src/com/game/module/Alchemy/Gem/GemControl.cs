@@ -6,7 +6,6 @@ using System.IO;
 using com.u3d.bases.debug;
 using com.game.module.test;
 using com.game.vo;
-using com.game.module.fight.vo;
 using com.game.manager;
 using com.game.Public.Message;
 using Proto;

@@ -3,9 +3,7 @@ namespace com.game.module.Alchemy.Gem
 	using Assets.Scripts.com.game.consts;
     using Assets.Scripts.com.game.module.Alchemy;
     using Assets.Scripts.com.game.module.Alchemy.Polish;
-    using Assets.Scripts.com.game.module.Alchemy.Recast;
     using Assets.Scripts.com.game.module.Role.Equip;
-    using Assets.Scripts.com.game.module.Role.Formation;
     using Assets.Scripts.com.game.module.Role.Goods;
     using com.game;
 	using com.game.Public.Confirm;
@@ -15,9 +13,8 @@ namespace com.game.module.Alchemy.Gem
 	using com.game.data;
 	using com.game.manager;
 	using com.game.module.Contract;
-	using com.game.module.core;
 	using com.game.module.test;
-	using com.game.module.tips;
+	using com.game.module.Tips;
 	using com.game.utils;
 	using com.game.vo;
 	using Com.Game;

@@ -1,12 +1,9 @@
 using UnityEngine;
-using com.game.Public.Utility;
-using com.game.module.Arena;
+using Com.Game.Module.Arena;
 using com.game.Public.Message;
 using com.game.manager;
 using com.game.data;
 using com.game.utils;
-using AppDto;
-using com.u3d.bases.loader;
 using com.game.vo;
 using com.game.module.test;
 

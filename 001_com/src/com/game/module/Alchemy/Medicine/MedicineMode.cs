@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game.data;
-using com.game.datas;
 using com.game.manager;
 using com.game.Public.Message;
 using com.game.module.Role;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.game.Public.Utility;
-using com.game.Tools;
 using Com.Game.Module.Role;
 
 using com.game.module.test;

@@ -5,12 +5,10 @@ using Com.Game.Module.Role;
 using UnityEngine;
 using com.game.manager;
 using com.game.Public.Message;
-using Com.Game.Module.Task;
-using com.game.Tools;
+using com.game.module.Task;
 using com.game.data;
 using com.game.module.test;
 using Assets.Scripts.com.game.module.Role.Goods;
-using com.u3d.bases.loader;
 
 namespace com.game.module.Alchemy.Medicine
 {

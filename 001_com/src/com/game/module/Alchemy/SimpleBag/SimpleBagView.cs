@@ -5,15 +5,11 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using com.game.module.Constellation;
-using Com.Game.Config;
-using Com.Game.Data;
-using Com.Game.Equip;
 using Com.Game.Module.Equip;
 using Com.Game.Module.Role;
 using Com.Game.Utils;
 using UnityEngine;
 using Com.Game.Module.Tips;
-using DataAccessLayer;
 using PCustomDataType;
 using XLua;
 

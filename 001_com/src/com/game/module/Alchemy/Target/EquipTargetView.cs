@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
 using Assets.Scripts.com.game.module.Alchemy.Strengthen;
-using Assets.Scripts.com.game.module.MilitaryRank;
 using com.game.module.test;
 
 

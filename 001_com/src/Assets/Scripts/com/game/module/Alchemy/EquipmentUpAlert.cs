@@ -1,6 +1,4 @@
 using com.game.module.test;
-using Phantom;
-using Phantom.Event;
 
 namespace Assets.Scripts.com.game.module.Alchemy
 {

@@ -2,12 +2,10 @@ using XLua;
 using com.game.data;
 using com.game.module.test;
 using com.game.vo;
-using col;
 using UnityEngine;
 using com.game.manager;
 using com.game.Public.Message;
 using Com.Game.Module.Role;
-using Com.Game.Module.ItemTooltip;
 
 namespace Assets.Scripts.com.game.module.Equip
 {

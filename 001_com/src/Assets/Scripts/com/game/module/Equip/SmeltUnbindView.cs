@@ -7,7 +7,6 @@ using com.game.vo;
 using com.game.data;
 using com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Com.Game.Vip;
 using Com.Game.Module.Role;
 
 namespace Assets.Scripts.com.game.module.Equip

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Game.Module.Sys;
 using Com.Game.Module.Waiting;
-using con.game.module;
 using Proto;
 using UnityEngine;
-using Com.Game.Module.Identify;
-using Com.Game.Manager;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Role;
 using com.game.module.test;

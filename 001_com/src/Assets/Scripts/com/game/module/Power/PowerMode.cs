@@ -1,13 +1,11 @@
 namespace Assets.Scripts.com.game.module.Power
 {
     using global::com.game;
-    using global::com.game.AppThread;
     using global::com.game.consts;
     using global::com.game.data;
     using global::com.game.manager;
     using global::com.game.module.test;
     using global::com.game.Public.Message;
-    using global::com.game.Public.SDKManager;
     using global::com.game.utils;
     using global::com.game.vo;
     using global::com.net;

@@ -5,13 +5,9 @@ namespace Assets.Scripts.com.game.module.Power
     using global::com.game.manager;
     using global::com.game.module.test;
     using global::com.game.Public.Message;
-    using global::com.game.Public.SDKManager;
     using global::com.game.utils;
     using global::com.u3d.bases.debug;
     using Com.Game.Module;
-    using Com.Game.Module.Backpack;
-    using Com.Game.Module.Lang;
-    using Com.Game.Module.Player;
     using Com.Game.Utils;
     using global::com.net;
     using global::com.net.interfaces;

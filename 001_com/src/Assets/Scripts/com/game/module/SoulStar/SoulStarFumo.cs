@@ -6,7 +6,6 @@
   using com.game.data;
   using com.game.manager;
   using com.game.module;
-  using com.game.module.core;
   using com.game.module.Mall;
   using com.game.module.SoulStar;
   using com.game.module.test;

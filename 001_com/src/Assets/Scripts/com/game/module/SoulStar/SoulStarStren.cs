@@ -8,14 +8,11 @@ using com.game.manager;
 using com.game.data;
 using com.game.Public.Message;
 using com.game.consts;
-using com.game.module.Core;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.module.SoulStar;
-using com.game.module.cultivation;
 using com.game.utils;
 using com.game.vo;
 
-using Module.Log;
 using com.game.Public.Rules;
 
 namespace Assets.Scripts.com.game.module.SoulStar {

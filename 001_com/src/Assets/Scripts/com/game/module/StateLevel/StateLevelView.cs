@@ -7,8 +7,6 @@ using com.game.utils;
 using com.game.module.Map;
 using com.game.data;
 using com.game.manager;
-using Assets.Scripts.com.game.trigger;
-using strings;
 
 namespace Assets.Scripts.com.game.module.StateLevel
 {

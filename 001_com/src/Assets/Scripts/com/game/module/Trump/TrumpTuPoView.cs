@@ -1,7 +1,6 @@
 namespace Assets.Scripts.com.game.module.Trump
 {
     using Assets.Scripts.com.game.module.Role.Goods;
-    using Assets.Scripts.com.game.view.itemCell;
     using Com.Game.Module.Role;
     using global::com.game.consts;
     using global::com.game.data;

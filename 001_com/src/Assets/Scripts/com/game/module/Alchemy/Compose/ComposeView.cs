@@ -6,7 +6,6 @@ using com.game.module.Alchemy.SimpleBag;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
-using Com.Game.Module.Alchemy.Equip.Wing;
 using Com.Game.Module.CommonNewItemsAlert;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;

@@ -7,7 +7,6 @@ using com.game.module.test;
 using Proto;
 using delege = com.game.module.test.DataUpateHandler;
 using com.game.vo;
-using com.game.module.fight.vo;
 using com.game.manager;
 using com.game.Public.Message;
 

@@ -7,22 +7,15 @@ using com.game.consts;
 using com.game.utils;
 using com.game.vo;
 using com.game.data;
-using com.game.module.fight.vo;
 using com.game.Public.Message;
-using Phantom;
-using Phantom.Event;
-using AppDefine;
 using com.u3d.bases.controller;
 using com.game.start;
-using com.evbebex;
 using com.game.module.Bag;
 using com.game.sound;
-using com.game.module.core;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Role;
 
 using deleg = com.game.module.test.DataUpateHandler;
-using callBackDelegate = com.u3d.bases.controller_view.Callback;
 using com.game.module.Alchemy.SimpleBag;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Forging

@@ -4,7 +4,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using com.game.vo;
-using com.game.data.model;
 using PCustomDataType;
 using Com.Game.Module.Role;
 using com.game.utils;

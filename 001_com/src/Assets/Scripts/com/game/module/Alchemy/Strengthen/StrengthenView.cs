@@ -6,35 +6,19 @@ using com.game.data;
 using com.game.vo;
 using com.game.utils;
 using com.game.consts;
-using Com.Game.Module.Task;
-using com.game.module.Notice;
-using Com.Game.Data;
+using com.game.module.Task;
 using com.game.module.Mall;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
-using Com.Game.Module.Guid;
 using Com.Game.Module.Role;
 using System.Collections.Generic;
-using Com.Game.Module.Horse;
 using Com.Game.Module.Lottery;
-using Com.Game.Event;
-using Assets.Scripts.com.game.module.DropSource;
-using Assets.Scripts.com.game.module.Manager;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Assets.Scripts.com.game.module.Role.Equip;
 using PCustomDataType;
 using Assets.Scripts.com.game.module.Task;
-using com.game.client;
-using Assets.Scripts.Framework.Framework.Core.UI;
-using Assets.Scripts.com.game.module.Alchemy.Equip;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Hint;
 using com.game.Public.Rules;
-using com.game.module.Helpers;
-using com.game.module.Tutorial;
-using Com.Game.Module.Challenge;
-using Com.Game.Module.Orange;
 
 
 namespace Assets.Scripts.com.game.module.Alchemy.Strengthen

@@ -3,32 +3,17 @@ using com.game.module.Alchemy.Wing;
 using com.net.interfaces;
 using System.IO;
 using Proto;
-using Assets.Scripts.com.game.module.Alchemy.Wing.WingConfig;
-using Assets.Scripts.com.game.module.core.baseclass;
-using Assets.Scripts.com.game.module.Alchemy.Wing.WingUITools;
 using UnityEngine;
-using com.game.module.core;
 using com.game.manager;
 using com.game.module.fight.arpg;
-using Assets.Scripts.Framework.Logic.GameEventsRpc;
 using com.game.Public.Message;
-using com.game.module.Forge;
 using com.game.vo;
 using com.game.Public.Confirm;
 using com.game;
-using Assets.SDK_Scripts;
-using com.game.Public.Prompt;
-using com.game.module.backGround;
-using Assets.Script.com.game.module.zhenqinyuan;
 using com.game.consts;
-using Assets.Scripts.com.game.module.core;
 using com.game.module.effect;
-using Assets.Scripts.com.game.effect;
-using Assets.Scripts.com.game.module.Alchemy.Wing.UIManager;
 using com.game.data;
-using Assets.Scripts.com.game.module.Alchemy.Wing.UIModulesScripts;
 using UnityEngine.UI;
-using Assets.Scripts.com.game.ui.component;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Wing
 {

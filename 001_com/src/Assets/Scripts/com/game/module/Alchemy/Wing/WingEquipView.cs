@@ -1,13 +1,11 @@
 using System.Collections;
 using UnityEngine;
-using com.game.module.Effect;
-using Com.Game.Module.HUD;
+using com.game.module.effect;
 using com.game.vo;
 using Proto;
 using PCustomDataType;
 using UnityEngine.Assertions;
 using com.game.data;
-using Assets.Scripts.com.game.module.Role.State;
 using com.game.module.Guide;
 using com.game.Public.Confirm;
 using com.game.manager;
@@ -18,20 +16,13 @@ using com.game.module.test;
 using Com.Game.Module.Dancer;
 using com.game.module.Spellbook;
 using Com.Game.Module.Trump;
-using com.game.module.Appellation;
-using Com.Game.Module.Dropping;
-using Com.Game.Module.Offline;
 using com.game.module.ShenBing;
 using Com.Game.Module.Equip;
 using Com.Game.Module.Elf;
 using System.Collections.Generic;
 using com.game.consts;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.game.module.core;
 using Assets.Scripts.com.game.module.Role.Goods;
-using com.game.module.General;
-using Com.Game.Module.General;
-using com.game.Public.LinkTrigger;
 using com.game.module.main;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Wing

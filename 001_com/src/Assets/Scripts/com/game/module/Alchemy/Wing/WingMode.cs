@@ -1,5 +1,3 @@
-using Assets.Scripts.com.game.module.Alchemy.Wing.WingConfig;
-using Assets.Scripts.com.game.module.Alchemy.Wing.WingUITools;
 using com.game.data;
 using com.game.manager;
 using com.game.Public.Confirm;
@@ -10,7 +8,6 @@ using System;
 using System.Collections.Generic;
 namespace Assets.Scripts.com.game.module.Alchemy.Wing
 {
-    using Assets.Scripts.com.game.module.core.baseclass;
     using global::com.game.module.test;
     using global::com.game.consts;
     using Assets.Scripts.com.game.consts;

@@ -1,12 +1,10 @@
 using System;
 using UnityEngine;
-using com.game.module.Effect;
-using Com.Game.Module.HUD;
+using com.game.module.effect;
 using com.game.vo;
 using Proto;
 using UnityEngine.Assertions;
 using com.game.data;
-using Assets.Scripts.com.game.module.Role.State;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.consts;
@@ -14,11 +12,8 @@ using com.game.consts;
 using com.game.manager;
 using com.game.utils;
 using Com.Game.Module.Role;
-using Com.Game.Module.Pet;
-using Assets.Scripts.com.game.module.core;
 using com.game.module.test;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Com.Game.Module.Offline;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Wing
 {
