@@ -1,4 +1,5 @@
 using Assets.Scripts.com.game.consts;
+using com.game.module.fight.vo;
 using Assets.Scripts.com.game.module.Role.Goods;
 using com.game;
 using com.game.consts;

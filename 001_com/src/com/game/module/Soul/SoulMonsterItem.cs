@@ -1,4 +1,5 @@
 using com.game.core;
+using com.game.module.fight.vo;
 using Com.Game.Module;
 using UnityEngine;
 using com.game.vo;

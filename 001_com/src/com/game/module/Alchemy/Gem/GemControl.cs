@@ -1,4 +1,5 @@
 using System;
+using com.game.module.fight.vo;
 using com.game;
 using com.net;
 using com.net.interfaces;

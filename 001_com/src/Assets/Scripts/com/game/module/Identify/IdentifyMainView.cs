@@ -1,4 +1,5 @@
 using System.Collections;
+using com.game.module.fight.vo;
 using com.game;
 using com.game.consts;
 using com.game.data;

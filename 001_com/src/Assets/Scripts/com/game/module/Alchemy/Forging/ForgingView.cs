@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.game.module.fight.vo;
 using UnityEngine;
 using com.game.manager;
 using com.game.module.test;
