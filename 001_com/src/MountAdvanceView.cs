@@ -1,3 +1,4 @@
+using PCustomDataType;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;

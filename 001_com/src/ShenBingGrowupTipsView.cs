@@ -4,7 +4,6 @@ using com.game.module.Role;
 using com.game.vo;
 using com.game.manager;
 using com.game.data;
-using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
 using Assets.Scripts.com.game.utils;
 using Assets.Scripts.com.game.module.VIP;
 using Assets.Scripts.com.game.consts;

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using Com.Game.Module.Manager;
 
-using PCustomDataType = com.game.Public.Message.PCustomDataType;
 using com.game.data;
 using com.game.manager;
 using com.game.Public.Message;

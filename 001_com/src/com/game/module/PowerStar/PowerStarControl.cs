@@ -1,6 +1,7 @@
 namespace com.game.module.PowerStar
 {
     using com.game;
+    using com.game.module.test;
     using com.game.Public.Message;
     using com.net;
     using com.net.interfaces;

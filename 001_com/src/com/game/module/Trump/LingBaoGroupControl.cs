@@ -1,5 +1,6 @@
 using System.IO;
 using Proto;
+using com.net.interfaces;
 using com.game;
 using com.game.module.test;
 using com.game.Public.Message;

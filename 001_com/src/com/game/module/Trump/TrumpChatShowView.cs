@@ -6,7 +6,6 @@ using UnityEngine;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Manager;
-using PCustomDataType = PCustomDataType;
 using com.game.manager;
 using Proto;
 

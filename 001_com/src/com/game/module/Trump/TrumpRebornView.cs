@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using PCustomDataType = com.game.module.test.PCustomDataType;
 using Assets.Scripts.com.game.consts;
 using System.Collections.Generic;
 using com.game.module.test;

@@ -4,7 +4,6 @@ using Assets.Scripts.com.game.consts;
 using com.game.consts;
 using com.game.module.test;
 using com.game.vo;
-using PCustomDataType = com.game.module.test.PCustomDataType;
 using com.game.Public.Message;
 using com.game.data;
 using com.game.manager;

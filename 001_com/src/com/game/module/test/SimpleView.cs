@@ -202,6 +202,11 @@ namespace com.game.module.test
         {
         }
 
+        /// <summary>Releases running work on teardown; a panel with none has nothing to release.</summary>
+        public virtual void destroy()
+        {
+        }
+
         public virtual void Clear()
         {
             this.OnRemove();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using PCustomDataType;
 using com.game.Public.Message;
 using com.game.utils;
-using com.game.module.Map;
+using com.game.module.map;
 using com.game.data;
 using com.game.manager;
 

@@ -1,5 +1,4 @@
 using com.game.module.test;
-using com.game.module.Alchemy.Wing;
 using com.net.interfaces;
 using System.IO;
 using Proto;

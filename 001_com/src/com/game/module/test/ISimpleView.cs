@@ -1,0 +1,7 @@
+namespace com.game.module.test
+{
+    /// <summary>A sub-panel built into a view's tree (SimpleView).</summary>
+    public interface ISimpleView
+    {
+    }
+}
