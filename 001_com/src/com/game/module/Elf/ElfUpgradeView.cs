@@ -5,6 +5,7 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
+using com.game.utils;
 using com.game.vo;
 using Com.Game.Module.Manager;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System.IO;
+using com.game.module.fight.vo;
 using com.game;
 using com.net;
 using com.net.interfaces;
@@ -7,7 +8,6 @@ using com.game.module.test;
 using Proto;
 using delege = com.game.module.test.DataUpateHandler;
 using com.game.vo;
-using com.game.module.fight.vo;
 using com.game.manager;
 using com.game.Public.Message;
 
