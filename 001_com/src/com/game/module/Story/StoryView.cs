@@ -1,0 +1,39 @@
+using com.game.module.test;
+using UnityEngine;
+
+namespace Com.Game.Module.Story
+{
+    /// <summary>
+    /// The story's screen: the aside and subtitle windows and the two emotion sprites that the
+    /// story actions fill while a story plays.
+    /// </summary>
+    public class StoryView : BaseView<StoryView>
+    {
+        public GameObject AsideWindow;
+        public UILabel AsideText;
+        public GameObject SubtitleWindow;
+        public UILabel SubtitleText;
+        public UISprite LeftEmotionSprite;
+        public UISprite RightEmotionSprite;
+
+        public override string url
+        {
+            get { return "UI/Story/StoryView.assetbundle"; }
+        }
+
+        public override ViewLayer layerType
+        {
+            get { return ViewLayer.TopLayer; }
+        }
+
+        protected override void Init()
+        {
+            AsideWindow = FindChild("aside");
+            AsideText = FindInChild<UILabel>("aside/text");
+            SubtitleWindow = FindChild("subtitle");
+            SubtitleText = FindInChild<UILabel>("subtitle/text");
+            LeftEmotionSprite = FindInChild<UISprite>("emotion/left");
+            RightEmotionSprite = FindInChild<UISprite>("emotion/right");
+        }
+    }
+}
