@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.game;
 using com.game.module.test;
 using PCustomDataType;
 using Proto;

@@ -1,4 +1,5 @@
 using System.IO;
+using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
@@ -39,7 +40,7 @@ namespace Com.Game.Module.ClimbTower
         public bool isCheck;
         public string nextName = string.Empty;
         public int nextLevel;
-        public int nextNeedFight;
+        public uint nextNeedFight;
 
         public byte ResetTimes
         {
@@ -76,7 +77,7 @@ namespace Com.Game.Module.ClimbTower
             if (next != null)
             {
                 nextName = GetFullName(next);
-                nextNeedFight = next.rec_ability;
+                nextNeedFight = (uint)next.rec_ability;
                 SysMapVo map = BaseDataMgr.instance.GetMapVo((uint)next.map_id);
                 nextLevel = map != null ? map.lvl : 0;
             }

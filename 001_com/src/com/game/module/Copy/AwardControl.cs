@@ -1,3 +1,4 @@
+using com.game;
 using com.game.module.test;
 using com.game.vo;
 using com.net.interfaces;

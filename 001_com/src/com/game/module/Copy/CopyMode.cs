@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
