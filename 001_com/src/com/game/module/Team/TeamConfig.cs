@@ -8,4 +8,11 @@ namespace com.game.module.Team
             LEADER = 1
         }
     }
+
+    /// <summary>TeamMode's update codes (UPDATE_TEAM_APPLY_LIST, UPDATE_BE_INVITE) for the lists the apply and invite views show.</summary>
+    public enum ControlType
+    {
+        TeamApplyList = 3,
+        InviteList = 7
+    }
 }
