@@ -5,6 +5,10 @@ using System.Collections.Generic;
 namespace Proto {
 //////////////////////////////////////proto_8_1//////////////////////////////////////////
 public class Module_8  {
+	/// <summary>Codes of the unlimited challenge's replies (8 * 256 + 64, + 67).</summary>
+	public const int SDungeonUnlimitChallengeMsg_8_64 = 2112;
+	public const int SDungeonUnlimitChallengeBuyTimeMsg_8_67 = 2115;
+
 	/// <summary>
 	/// Every request in this class starts with the same two bytes: module 8, then the command
 	/// number. The receiver routes on this pair, so both must come first and in this order. This
