@@ -4,7 +4,6 @@ using com.game;
 using com.game.module.test;
 using com.game.data;
 using com;
-using Com.Game.module.Camera;
 using com.game.manager;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
