@@ -52,7 +52,7 @@ namespace com.u3d.bases.display.controler
 		public GameObject SilentEffect;
 		private float _vertigoTime = -1;	//眩晕持续时间
 		private float _silentTime = -1;		//沉默持续时间
-		private com.u3d.bases.controller.ActionMgr _actionMgr;
+		private ActionMgr _actionMgr;
 
 		public bool bStiff = false; //是否进入僵直状态
 		public float StiffEndTime = 0;//僵直结束时间
@@ -78,7 +78,7 @@ namespace com.u3d.bases.display.controler
 			{
 				if (_actionMgr == null)
 				{
-					ActionMgr[] comps = GetComponentsInChildren<com.u3d.bases.controller.ActionMgr>(true);
+					ActionMgr[] comps = GetComponentsInChildren<ActionMgr>(true);
 					if (comps != null && comps.Length > 0)
 					{
 						_actionMgr = comps[0];
