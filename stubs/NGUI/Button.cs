@@ -16,6 +16,7 @@ public class Button : UIWidgetContainer
     public UILabel label;
     public UISprite background;
     public UISprite highLight;
+    public GameObject disable;
     public ButtonType buttonType;
     public bool isEnabled = true;
     public bool NotNotifyClickStatic;
@@ -26,11 +27,12 @@ public class Button : UIWidgetContainer
 
     protected virtual void Awake() { InitView(); }
 
-    // Finds the label and background among the children and lets OnInitView style the button.
+    // Finds the label, background and disable parts among the children and lets OnInitView style the button.
     public void InitView()
     {
         if (label == null) label = GetComponentInChildren<UILabel>(true);
         if (background == null) background = GetComponent<UISprite>() ?? this.FindInChild<UISprite>("background");
+        if (disable == null) disable = this.FindChild("disable");
         if (OnInitView != null) OnInitView(this);
     }
 
