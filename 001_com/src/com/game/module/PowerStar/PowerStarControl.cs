@@ -1,8 +1,8 @@
 namespace com.game.module.PowerStar
 {
     using com.game;
+    using com.game.module.test;
     using com.game.Public.Message;
-    using com.game.Public.SDKManager;
     using com.net;
     using com.net.interfaces;
     using com.u3d.bases.debug;

@@ -7,7 +7,6 @@ using com.game.data;
 using com.u3d.bases.display.character;
 using com.game.vo;
 using com.game;
-using Com.Game.Module.Home;
 using com.u3d.bases.display;
 using com.net.interfaces;
 using Proto;
