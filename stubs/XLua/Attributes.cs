@@ -1,4 +1,4 @@
-// Stand-in for xLua's marking attributes (Hotfix, LuaCallCSharp, CSharpCallLua, GCOptimize, DoNotGen, DoNotToLua, MonoPInvokeCallback): markers only, no code is generated from them.
+// Stand-in for xLua's marking attributes (Hotfix, LuaCallCSharp, CSharpCallLua, GCOptimize, DoNotGen, MonoPInvokeCallback): markers only, no code is generated from them.
 using System;
 
 namespace XLua
@@ -20,8 +20,6 @@ namespace XLua
     public class GCOptimizeAttribute : Attribute { }
 
     public class DoNotGenAttribute : Attribute { }
-
-    public class DoNotToLuaAttribute : Attribute { }
 
     // Hotfix injection markers on message methods (Proto, PCustomDataType): markers only.
     public class InjectAttribute : Attribute { }
