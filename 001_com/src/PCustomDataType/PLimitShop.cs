@@ -11,18 +11,18 @@ namespace PCustomDataType
     public class PLimitShop : BaseProto
     {
         public uint time;
-        public List<PLimitGoods> list = new List<PLimitGoods>();
+        public List<PLimitShopItem> list = new List<PLimitShopItem>();
 
         public void read(MemoryStream msdata)
         {
             time = proto_util.readUInt(msdata);
-            PLimitGoods.readLoop(msdata, list);
+            PLimitShopItem.readLoop(msdata, list);
         }
 
         public void write(MemoryStream msdata)
         {
             proto_util.writeUInt(msdata, time);
-            PLimitGoods.writeLoop(msdata, list);
+            PLimitShopItem.writeLoop(msdata, list);
         }
 
         public static void readLoop(MemoryStream msdata, List<PLimitShop> p)
