@@ -1,9 +1,6 @@
 using UnityEngine;
 using com.game.module.test;
 using com.game.Public.Message;
-using Com.Game.Module.UI;
-using Com.Game.Module.Avata;
-using Com.Game.Module.View;
 using Com.Game.Module.Role;
 using com.game.consts;
 using com.game.manager;
@@ -12,7 +9,6 @@ using com.game.utils;
 using com.game.Public;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Mount;
-using com.game.module.Horse;
 using Com.Game.Module.Dancer;
 using com.game.module.Tips;
 using Assets.Scripts.com.game.module.Role.Goods;

@@ -9,7 +9,7 @@ using Proto;
 using com.game.Public.Message;
 using Com.Game.Module.Waiting;
 using Com.Game.Utils;
-using com.game.module.Login;
+using com.game.module.login;
 namespace com.game.module.ElfAdventure
 {
     /// <summary>

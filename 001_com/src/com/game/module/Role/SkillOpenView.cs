@@ -4,7 +4,6 @@ using com.game.Public.Message;
 using com.game.manager;
 using Com.Game.Module.Manager;
 using com.game.module.test;
-using Module.Log;
 using com.game.vo;
 using com.game.data;
 using com.game.Public.Confirm;

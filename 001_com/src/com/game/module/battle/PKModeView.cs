@@ -5,7 +5,6 @@ using com.game.module.map;
 using com.u3d.bases.display.character;
 using com.game.module.test;
 using UnityEngine;
-using envelope_proto;
 using Com.Game;
 using Com.Game.Module.Role;
 

@@ -1,4 +1,5 @@
 using System;
+using com.game.module.fight.vo;
 using com.game;
 using com.net;
 using com.net.interfaces;
@@ -6,7 +7,6 @@ using System.IO;
 using com.u3d.bases.debug;
 using com.game.module.test;
 using com.game.vo;
-using com.game.module.fight.vo;
 using com.game.manager;
 using com.game.Public.Message;
 using Proto;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.game.Tools;
 using Com.Game.Module.Role;
 
 using com.game.module.test;

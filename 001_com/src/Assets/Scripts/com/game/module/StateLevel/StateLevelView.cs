@@ -4,11 +4,9 @@ using UnityEngine.UI;
 using PCustomDataType;
 using com.game.Public.Message;
 using com.game.utils;
-using com.game.module.Map;
+using com.game.module.map;
 using com.game.data;
 using com.game.manager;
-using Assets.Scripts.com.game.trigger;
-using strings;
 
 namespace Assets.Scripts.com.game.module.StateLevel
 {
