@@ -160,14 +160,14 @@ namespace com.game.manager
         public SysContractVo GetContractVO(int type, int lvl) { return Find<SysContractVo>(o => o.type == type && o.lvl == lvl); }
 
         /// <summary>The contract rows by type, each list in table order.</summary>
-        public Dictionary<uint, List<SysContractVo>> GetContractDic()
+        public Dictionary<ContractType, List<SysContractVo>> GetContractDic()
         {
-            Dictionary<uint, List<SysContractVo>> dic = new Dictionary<uint, List<SysContractVo>>();
+            Dictionary<ContractType, List<SysContractVo>> dic = new Dictionary<ContractType, List<SysContractVo>>();
             foreach (SysContractVo vo in GetDataListByType<SysContractVo>())
             {
-                if (!dic.ContainsKey(vo.type))
-                    dic[vo.type] = new List<SysContractVo>();
-                dic[vo.type].Add(vo);
+                if (!dic.ContainsKey((ContractType) vo.type))
+                    dic[(ContractType) vo.type] = new List<SysContractVo>();
+                dic[(ContractType) vo.type].Add(vo);
             }
             return dic;
         }
@@ -185,12 +185,19 @@ namespace com.game.manager
             Dictionary<uint, uint> relations = new Dictionary<uint, uint>();
             foreach (SysItemVo vo in GetDataListByType<SysItemVo>())
             {
-                string[] parts = (vo.formula ?? string.Empty).Split(new[] { '[', ']', ',' }, StringSplitOptions.RemoveEmptyEntries);
                 uint material;
-                if (parts.Length > 0 && uint.TryParse(parts[0], out material))
+                if (FirstNumber(vo.formula, out material))
                     relations[material] = (uint) vo.id;
             }
             return relations;
+        }
+
+        /// <summary>The first number of a list string such as "[[10001,2]]".</summary>
+        private static bool FirstNumber(string list, out uint number)
+        {
+            string[] parts = (list ?? string.Empty).Split(new[] { '[', ']', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            number = 0;
+            return parts.Length > 0 && uint.TryParse(parts[0], out number);
         }
 
         /// <summary>The monster ids placed in a map's data (element type 2), each once when distinct.</summary>
@@ -199,7 +206,7 @@ namespace com.game.manager
             List<uint> ids = new List<uint>();
             SysMapVo map = GetMapVo(mapId);
             uint resource;
-            MapDataVo data = map != null && uint.TryParse(map.resource, out resource) ? GetMapDataVo(resource) : null;
+            MapDataVo data = map != null && FirstNumber(map.resource, out resource) ? GetMapDataVo(resource) : null;
             if (data != null)
                 foreach (MapElementVo vo in data.elements)
                     if (vo.itemType == 2 && !(distinct && ids.Contains((uint) vo.id)))
