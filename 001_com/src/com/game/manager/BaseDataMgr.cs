@@ -172,7 +172,7 @@ namespace com.game.manager
             return dic;
         }
 
-                public SysDungeonRewardVo GetSysDungeonReward(long mapId) { return Find<SysDungeonRewardVo>(o => o.map_id == mapId); }
+        public SysDungeonRewardVo GetSysDungeonReward(long mapId) { return Find<SysDungeonRewardVo>(o => o.map_id == mapId); }
         public SysStoresVo GetStoreVo(long type, long lvl) { return Find<SysStoresVo>(o => o.type == type && o.lvl == lvl); }
         public List<SysTitleVo> GetTitleListByType(int type) { return GetDataListByType<SysTitleVo>().FindAll(o => o.type == type); }
 
