@@ -8,8 +8,6 @@ using Com.Game.Module.SystemSetting;
 using com.game.Public.Confirm;
 using com.u3d.bases.debug;
 using UnityEngine;
-using com.game.module.ScenarioCopy;
-using com.game.module.ActivityShow;
 using Assets.Scripts.com.game.module.SystemSetting;
 
 namespace Assets.Scripts.com.game.module.Map
