@@ -10,5 +10,10 @@ namespace com.game
         {
             Singleton<LoginView>.Instance.OpenView();
         }
+
+        partial void LoginConnected()
+        {
+            Singleton<LoginControl>.Instance.SendLogin();
+        }
     }
 }

@@ -105,6 +105,9 @@ namespace com.game
         /// <summary>Opens the login view, in Main.Login.cs: in the build once LoginView compiles.</summary>
         partial void OpenLoginView();
 
+        /// <summary>Sends the account once the socket is connected, in Main.Login.cs.</summary>
+        partial void LoginConnected();
+
         /// <summary>Keeps every callback: several controllers may listen to one command.</summary>
         public void addCMD(uint cmd, NetMsgCallback callback)
         {
@@ -128,6 +131,10 @@ namespace com.game
             Debug.Log("socket: " + status);
             this._connected = AppNet.gameNet.connected();
             this.lastReceiveAt = Time.time;
+            if (status == "connected")
+            {
+                this.LoginConnected();
+            }
         }
 
         private void Update()
