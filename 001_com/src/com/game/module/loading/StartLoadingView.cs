@@ -9,8 +9,6 @@ namespace com.game.module.loading
     /// </summary>
     public class StartLoadingView : BaseView<StartLoadingView>
     {
-        private UISlider progress;
-
         public override string url
         {
             get { return "UI/Loading/StartLoadingView.assetbundle"; }
@@ -19,19 +17,6 @@ namespace com.game.module.loading
         public override bool waiting
         {
             get { return false; }
-        }
-
-        protected override void Init()
-        {
-            progress = FindInChild<UISlider>("progress");
-        }
-
-        public void SetProgress(float value)
-        {
-            if (progress != null)
-            {
-                progress.value = value;
-            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
 using com.game.module.rolecreate;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -19,7 +20,7 @@ namespace com.game.module.login
     {
         public delegate void RequestCommonAuthCallback(string result);
 
-        // Set where roles other than the player's must not roam on their own.
+        // Read by PlayerDisplay's meditation effect; nothing in this client sets it.
         public bool NeedRandomRun;
 
         private float heartSendTime = -1f;
@@ -195,17 +196,17 @@ namespace com.game.module.login
         }
 
         /// <summary>
-        /// POSTs the keys with their values as a form. An answer later than timeout seconds (0: no
-        /// limit), like a failed request, gives an empty text.
+        /// POSTs the keys with their values as a form (url-encoded). An answer later than timeout
+        /// seconds (0: no limit), like a failed request, gives an empty text.
         /// </summary>
         public static IEnumerator HttpRequestPost(string url, List<string> keys, List<string> values, RequestCommonAuthCallback callback = null, float timeout = 0f)
         {
-            WWWForm form = new WWWForm();
+            StringBuilder form = new StringBuilder();
             for (int i = 0; i < keys.Count; i++)
             {
-                form.AddField(keys[i], values[i]);
+                form.Append(i == 0 ? string.Empty : "&").Append(WWW.EscapeURL(keys[i])).Append('=').Append(WWW.EscapeURL(values[i]));
             }
-            WWW www = new WWW(url, form);
+            WWW www = new WWW(url, Encoding.UTF8.GetBytes(form.ToString()));
             float start = Time.realtimeSinceStartup;
             while (!www.isDone && (timeout <= 0f || Time.realtimeSinceStartup - start < timeout))
             {

@@ -1,11 +1,9 @@
-using System.Collections;
 using com.game.module.loading;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
 using com.net.interfaces;
 using Proto;
-using UnityEngine;
 using UnityEngine.SceneManagement;
 
 namespace com.game.module.map
@@ -42,18 +40,8 @@ namespace com.game.module.map
             {
                 Singleton<StartLoadingView>.Instance.OpenView();
             }
-            CoroutineManager.StartCoroutine(LoadScene(msg.mapid), true);
-        }
-
-        // The scene of a map is named by its id.
-        private IEnumerator LoadScene(uint mapId)
-        {
-            AsyncOperation operation = SceneManager.LoadSceneAsync(mapId.ToString());
-            while (!operation.isDone)
-            {
-                Singleton<StartLoadingView>.Instance.SetProgress(operation.progress);
-                yield return null;
-            }
+            // The scene of a map is named by its id.
+            SceneManager.LoadScene(msg.mapid.ToString());
             SceneLoaded();
         }
 

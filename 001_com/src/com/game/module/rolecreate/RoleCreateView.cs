@@ -2,7 +2,6 @@ using com.game.module.login;
 using com.game.module.login.rolecreate;
 using com.game.module.test;
 using com.game.Public.Message;
-using com.game.utils;
 using UnityEngine;
 
 namespace com.game.module.rolecreate
@@ -68,7 +67,7 @@ namespace com.game.module.rolecreate
         private void CreateOnClick(GameObject go)
         {
             string name = Singleton<RoleRandomNameMode>.Instance.CheckName(nameInput.value);
-            if (StringUtils.isEmpty(name))
+            if (string.IsNullOrEmpty(name))
             {
                 MessageManager.Show(LanguageManager.GetWord("ChangeNameView_100"), MessageManager.ShowType.NORMAL);
                 return;
