@@ -1,4 +1,3 @@
-using Com.Game.Attri;
 using UnityEngine;
 namespace Com.Game.Speech
 {

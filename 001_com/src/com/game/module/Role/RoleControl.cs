@@ -1,6 +1,8 @@
+using com.game;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
+using com.net;
 using com.net.interfaces;
 using PCustomDataType;
 using Proto;

@@ -1,3 +1,4 @@
+using com.game;
 using System.Collections.Generic;
 using com.game.module.test;
 using PCustomDataType;

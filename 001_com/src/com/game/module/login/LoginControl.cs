@@ -5,6 +5,7 @@ using com.game.module.rolecreate;
 using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.Public.Message;
+using com.net;
 using com.net.interfaces;
 using Proto;
 using UnityEngine;

@@ -2,6 +2,7 @@ using com.game.module.loading;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
+using com.net;
 using com.net.interfaces;
 using Proto;
 using UnityEngine.SceneManagement;

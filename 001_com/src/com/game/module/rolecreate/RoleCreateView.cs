@@ -17,6 +17,7 @@ namespace com.game.module.rolecreate
         private RoleCreateJobInfo jobInfo;
         private int job = 1;
         private int sex = 1;
+        private System.Action afterOpen;
 
         public override string url
         {
@@ -47,10 +48,30 @@ namespace com.game.module.rolecreate
             }
         }
 
+        /// <summary>
+        /// reset true starts again from the first job and sex; opened runs once the view is open.
+        /// </summary>
+        public void OpenView(bool reset, System.Action opened)
+        {
+            if (reset)
+            {
+                job = 1;
+                sex = 1;
+            }
+            afterOpen = opened;
+            OpenView();
+        }
+
         protected override void HandleAfterOpenView()
         {
             SelectJob(job);
             Singleton<RoleRandomNameMode>.Instance.LoadRandomNameData(delegate { RandomOnClick(null); });
+            if (afterOpen != null)
+            {
+                System.Action opened = afterOpen;
+                afterOpen = null;
+                opened();
+            }
         }
 
         private void SelectJob(int value)
