@@ -6,7 +6,6 @@ using UnityEngine;
 using com.game.manager;
 using com.u3d.bases.debug;
 using com.game.data;
-using U3D_Loger;
 using com.u3d.bases.display;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.character;
@@ -15,18 +14,12 @@ using com.game.module.fight.vo;
 using com.game.vo;
 using com.net;
 using com.net.debug;
-using com.game.module.FilterNews;
 using com.game.utils;
-using com.game.Public.LocalDataBase;
 using com.game.Public.Confirm;
 using com.game.module.test;
-using com.game.Public.Money;
-using com.game.module.tip;
 using com.game.module.main;
 using Assets.Scripts.com.game.utils.Tile;
-using Com.Game.Sound;
 using com.game.consts;
-using proto.common;
 using Com.Game.Module.Copy;
 
 namespace com.game.autoroad

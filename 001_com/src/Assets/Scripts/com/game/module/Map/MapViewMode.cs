@@ -1,14 +1,9 @@
-using Assets.Scripts.Framework.Attribute;
 using UnityEngine;
 using com.game.module.test;
 using com.game.module;
 using com.game;
 using com.game.manager;
-using Com.Game.Module.Map;
-using Com.Game.Data;
 using com.game.cmd;
-using com.game.module.Map;
-using Assets.Scripts.Framework.Utils;
 
 namespace Assets.Scripts.com.game.module.Map
 {
