@@ -10,8 +10,9 @@ using Proto;
 namespace Com.Game.Module.Role
 {
     /// <summary>
-    /// Module 3 role data: the player's own role (3_1) into MeVo, another role's info (3_3),
-    /// the online-hook answer (3_65), and the equipment slots (14_2) into RoleMode.
+    /// Module 3 role data: the player's own role (3_1) and level-ups (3_11) into MeVo, another
+    /// role's info (3_3), the online-hook answer (3_65), and the equipment slots (14_2) into
+    /// RoleMode.
     /// </summary>
     public class RoleControl : BaseControl<RoleControl>
     {
@@ -19,6 +20,7 @@ namespace Com.Game.Module.Role
         {
             AppNet.main.addCMD(769, new NetMsgCallback(ReceiveRoleInfo));
             AppNet.main.addCMD(771, new NetMsgCallback(ReceiveOtherInfo));
+            AppNet.main.addCMD(779, new NetMsgCallback(ReceiveUpgrade));
             AppNet.main.addCMD(833, new NetMsgCallback(ReceiveOnlineHook));
             AppNet.main.addCMD(3586, new NetMsgCallback(ReceiveEquipPos));
         }
@@ -38,6 +40,20 @@ namespace Com.Game.Module.Role
             MeVo.instance.Level = role.level;
             MeVo.instance.job = role.job;
             Singleton<RoleMode>.Instance.DataUpdate(Singleton<RoleMode>.Instance.UPDATE_ROLE_ATTR);
+        }
+
+        // A level-up: the new level with the experience in it and the experience it needs.
+        private void ReceiveUpgrade(INetData data)
+        {
+            RoleUpgradeMsg_3_11 msg = new RoleUpgradeMsg_3_11();
+            msg.read(data.GetMemoryStream());
+            RoleMode mode = Singleton<RoleMode>.Instance;
+            mode.oldLevel = MeVo.instance.Level;
+            mode.newLevel = msg.lvl;
+            MeVo.instance.Level = msg.lvl;
+            MeVo.instance.exp = msg.exp;
+            MeVo.instance.expFull = msg.expFull;
+            mode.DataUpdate(mode.PLAYER_UPGRADE_INFO);
         }
 
         private void ReceiveOtherInfo(INetData data)

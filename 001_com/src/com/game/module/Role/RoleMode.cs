@@ -7,8 +7,8 @@ using Proto;
 namespace Com.Game.Module.Role
 {
     /// <summary>
-    /// The player's role data beside MeVo: the equipment slots, the online-hook state, and the
-    /// last other role looked at. RoleControl fills it from the server's replies.
+    /// The player's role data beside MeVo: the equipment slots, the online-hook state, the last
+    /// level-up, and the last other role looked at. RoleControl fills it from the server's replies.
     /// </summary>
     public class RoleMode : BaseMode<RoleMode>
     {
@@ -16,6 +16,11 @@ namespace Com.Game.Module.Role
         public readonly int UPDATE_EQUIP = 2;
         public readonly int UPDATE_OTHER_INFO = 3;
         public readonly int UPDATE_ONLINE_HOOK = 4;
+        public readonly int PLAYER_UPGRADE_INFO = 5;
+
+        // The levels before and after the last level-up (3_11).
+        public int oldLevel;
+        public int newLevel;
 
         public List<PEquipPos> equipPos = new List<PEquipPos>();
 
