@@ -18,6 +18,9 @@ namespace Com.Game.Module.Role
 
         public List<PEquipPos> equipPos = new List<PEquipPos>();
 
+        // The pieces worn (goods of repos 2).
+        public List<PGoods> equipList = new List<PGoods>();
+
         // The other role of the last 3_3 answer, its goods and its equipment slots.
         public List<PRoleAttr> otherAttr = new List<PRoleAttr>();
         public List<PGoods> otherList = new List<PGoods>();

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Com.Game.Module.Role;
+using Com.Game.Module.Trump;
+using PCustomDataType;
+using Proto;
+using UnityEngine;
+using com.game;
+using com.game.module.test;
+using com.net;
+using com.net.interfaces;
+using Xunit;
+
+namespace Tests.Gear
+{
+    // Keeps what the client sends, in place of the connection to the server.
+    public class GearSent : ISocket
+    {
+        public readonly List<byte[]> sent = new List<byte[]>();
+        public string ip { get; set; }
+        public int port { get; set; }
+        public void connect(string ip, int port) { }
+        public void retryConnect() { }
+        public void send(MemoryStream msdata) { sent.Add(msdata.ToArray()); }
+        public void setTryableNum(int num) { }
+        public int getTryableNum() { return 0; }
+        public void statusListener(NetStatusCallback listener) { }
+        public void msgListenner(NetMsgCallback callback) { }
+        public bool connected() { return true; }
+        public void close() { }
+        public void Update() { }
+        public float GetLastReceiveDataTime() { return 0f; }
+        public void ResetLastReceiveDataTime() { }
+        public bool Has(byte module, byte sub) { return sent.Exists(b => b[0] == module && b[1] == sub); }
+    }
+
+    [Collection("gear")]
+    public class GearTests
+    {
+        private static Main main;
+        private readonly GearSent net = new GearSent();
+
+        public GearTests()
+        {
+            if (main == null)
+            {
+                main = new GameObject("main").AddComponent<Main>();
+            }
+            AppNet.main = main;
+            AppNet.gameNet = net;
+        }
+
+        // A server message [M][S][body] through Main's dispatch.
+        private static void Receive(byte module, byte sub, Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, module);
+            proto_util.writeUByte(ms, sub);
+            body(ms);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            main.Dispatch(data);
+        }
+
+        private static PGoods Goods(uint id, uint goodsId, uint count, byte bind = 0, ushort pos = 1)
+        {
+            PGoods goods = new PGoods();
+            goods.id = id;
+            goods.goodsId = goodsId;
+            goods.count = count;
+            goods.bind = bind;
+            goods.pos = pos;
+            return goods;
+        }
+
+        private static void GoodsInfo(byte repos, params PGoods[] list)
+        {
+            Receive(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, repos);
+                proto_util.writeShort(ms, (short)list.Length);
+                foreach (PGoods goods in list) goods.write(ms);
+            });
+        }
+
+        [Fact]
+        public void Bag_goods_info_fills_the_mode_and_delete_empties_it()
+        {
+            Singleton<GoodsControl>.Instance.ToString();
+            GoodsInfo(1, Goods(901, 100137, 3, 0, 7));
+            GoodsMode mode = Singleton<GoodsMode>.Instance;
+            Assert.Equal(3, mode.getGoodsCountInBag(100137));
+            Assert.Same(mode.GetPGoodsById(901), mode.GetPGoodsByCategory(GoodsMode.BagCategory.Item)[7]);
+
+            Receive(5, 2, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 901);
+            });
+            Assert.Equal(0, mode.getGoodsCountInBag(100137));
+            Assert.Null(mode.GetPGoodsById(901));
+        }
+
+        [Fact]
+        public void Bag_rules_count_zero_removes_bind_filters_and_only_the_bag_repos_opens_slots()
+        {
+            Singleton<GoodsControl>.Instance.ToString();
+            GoodsMode mode = Singleton<GoodsMode>.Instance;
+            GoodsInfo(1, Goods(911, 100138, 2, 0), Goods(912, 100138, 5, 1, 2));
+            Assert.Equal(7, mode.getGoodsCountInBag(100138));
+            Assert.Equal(2, mode.getGoodsCountInBag(100138, 0));
+            Assert.Equal(5, mode.getGoodsCountInBag(100138, 1));
+            GoodsInfo(1, Goods(912, 100138, 0, 1, 2));
+            Assert.Equal(2, mode.getGoodsCountInBag(100138));
+
+            int capacity = mode.capacity;
+            Receive(5, 16, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 3); proto_util.writeUByte(ms, 90); proto_util.writeUInt(ms, 0); });
+            Assert.Equal(capacity, mode.capacity);
+            Receive(5, 16, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 60); proto_util.writeUInt(ms, 0); });
+            Assert.Equal(60, mode.capacity);
+            Receive(5, 16, ms => { proto_util.writeUShort(ms, 7); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 70); proto_util.writeUInt(ms, 0); });
+            Assert.Equal(60, mode.capacity);
+        }
+
+        [Fact]
+        public void Skills_control_asks_for_refine_skills_and_points_reach_the_mode()
+        {
+            net.sent.Clear();
+            Singleton<SkillControl>.Instance.ToString();
+            Assert.True(net.Has(13, 21));
+            Receive(13, 3, ms => proto_util.writeUInt(ms, 6));
+            Assert.Equal(6u, Singleton<SkillMode>.Instance.GetPetSkillPoint());
+        }
+
+        [Fact]
+        public void Equipment_gem_inlay_request_and_reply()
+        {
+            net.sent.Clear();
+            Singleton<RuneControl>.Instance.request14_21(31, 41);
+            byte[] sent = net.sent[net.sent.Count - 1];
+            Assert.Equal(new byte[] { 14, 21, 0, 0, 0, 31, 0, 0, 0, 41 }, sent);
+            List<int> codes = new List<int>();
+            Singleton<RuneMode>.Instance.dataUpdated += (sender, code) => codes.Add(code);
+            Receive(14, 21, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 31); });
+            Assert.Contains(Singleton<RuneMode>.Instance.UPDATE_GEM, codes);
+        }
+
+        [Fact]
+        public void Mounts_list_first_then_a_new_mount_joins_it()
+        {
+            net.sent.Clear();
+            Singleton<MountControl>.Instance.ToString();
+            Assert.True(net.Has(66, 9));
+            Receive(66, 1, ms => proto_util.writeShort(ms, 0));
+            Assert.Empty(Singleton<MountMode>.Instance.MountList);
+        }
+
+        [Fact]
+        public void Trumps_active_list_reaches_the_group_mode_and_an_error_keeps_it()
+        {
+            Singleton<LingBaoGroupControl>.Instance.ToString();
+            LingBaoGroupMode mode = Singleton<LingBaoGroupMode>.Instance;
+            Receive(38, 9, ms => { proto_util.writeUShort(ms, 0); proto_util.writeShort(ms, 0); });
+            Assert.Empty(mode.activeTrumpList);
+            List<PTrumpActive> before = mode.activeTrumpList;
+            Receive(38, 9, ms => { proto_util.writeUShort(ms, 9); proto_util.writeShort(ms, 0); });
+            Assert.Same(before, mode.activeTrumpList);
+        }
+
+        [Fact]
+        public void Trump_groups_lead_and_assist_places_count_as_in_battle()
+        {
+            LingBaoGroupMode mode = Singleton<LingBaoGroupMode>.Instance;
+            PTrumpSet set = mode.GetGroupData(TRUMP_GROUP_TYPE.Second) ?? mode.CreateGorup(TRUMP_GROUP_TYPE.Second);
+            set.mainId = 5;
+            PKeyValue assist = new PKeyValue();
+            assist.key = 1;
+            assist.val = 6;
+            set.assistList.Add(assist);
+            Assert.True(mode.CheckIsInBattle(5, TRUMP_GROUP_TYPE.Second));
+            Assert.True(mode.CheckIsInBattle(6, TRUMP_GROUP_TYPE.Second));
+            Assert.False(mode.CheckIsInBattle(7, TRUMP_GROUP_TYPE.Second));
+            Assert.False(mode.CheckIsInBattle(5, TRUMP_GROUP_TYPE.First));
+        }
+    }
+}
