@@ -101,27 +101,34 @@ namespace Com.Game.Module.Role
 
         #region 5_1 / 5_2
 
-        /// <summary>Count 0 removes the goods; anything else replaces it by instance id.</summary>
+        /// <summary>Count 0 removes the goods; anything else replaces it by instance id and keeps its place.</summary>
         public void UpdateGoodsInfo(List<PGoods> list)
         {
             List<uint> newEquips = new List<uint>();
             foreach (PGoods goods in list)
             {
-                Remove(goods.id);
-                if (goods.count == 0) continue;
+                if (goods.count == 0)
+                {
+                    Remove(goods.id);
+                    continue;
+                }
+                bool known = AllDic.ContainsKey(goods.id);
                 AllDic[goods.id] = goods;
                 if (GoodsConst.IsEquip(goods.goodsId))
                 {
                     EquipDic[goods.id] = goods;
-                    equipOrder.Add(goods.id);
-                    newEquips.Add(goods.id);
+                    if (!known)
+                    {
+                        equipOrder.Add(goods.id);
+                        newEquips.Add(goods.id);
+                    }
                 }
                 else
                 {
                     SysItemVo vo = BaseDataMgr.instance.getGoodsVo(goods.goodsId);
                     int type = vo == null ? 0 : vo.type;
-                    if (type == (int)GoodsType.Gem) { GemDic[goods.id] = goods; gemOrder.Add(goods.id); }
-                    else if (type == (int)GoodsType.Debris) { DebrisDic[goods.id] = goods; debrisOrder.Add(goods.id); }
+                    if (type == (int)GoodsType.Gem) { GemDic[goods.id] = goods; if (!known) gemOrder.Add(goods.id); }
+                    else if (type == (int)GoodsType.Debris) { DebrisDic[goods.id] = goods; if (!known) debrisOrder.Add(goods.id); }
                     else GoodsDic[goods.id] = goods;
                 }
             }
@@ -198,6 +205,11 @@ namespace Com.Game.Module.Role
             return count;
         }
 
+        public int getGoodsCountInBag(int goodsId, int bind = -1)
+        {
+            return getGoodsCountInBag((uint)goodsId, bind);
+        }
+
         public PGoods GetPGoodsById(uint id)
         {
             PGoods goods;
@@ -239,7 +251,7 @@ namespace Com.Game.Module.Role
         }
 
         /// <summary>Bag equipment of one kind for one slot; colour and grade narrow it when given.</summary>
-        public List<PGoods> GetEquipListByTypePos(GoodsConst.EquipType type, byte pos, byte color = 0, int grade = 0)
+        public List<PGoods> GetEquipListByTypePos(GoodsConst.EquipType type, int pos, int color = 0, int grade = 0)
         {
             return Find(EquipDic, g =>
             {
