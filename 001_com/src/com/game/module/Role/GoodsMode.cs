@@ -87,7 +87,7 @@ namespace Com.Game.Module.Role
         }
 
         /// <summary>A fragment in the bag can be combined.</summary>
-        public bool ShowTips
+        public override bool ShowTips
         {
             get
             {
