@@ -198,7 +198,7 @@ internal class DoubleMountView : BaseView<DoubleMountView>
         {
             RoleModel = new RoleDisplay();
             RoleModel.IsCheckShowMount = false;
-            RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new ModelControl(LoadRoleCallBack), 1, true, 0,false);
+            RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new Com.Game.Module.Role.ModelControl(LoadRoleCallBack), 1, true, 0,false);
         }
     }
 

@@ -1009,7 +1009,7 @@ using XLua;
             {
                 this.RoleModel = new RoleDisplay();
                 this.RoleModel.IsCheckShowMount = false;
-                this.RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new ModelControl(this.LoadRoleCallBack), 1, true, 0, false);
+                this.RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new Com.Game.Module.Role.ModelControl(this.LoadRoleCallBack), 1, true, 0, false);
             }
             if(RoleModel.GetVo()!=null)
             {

@@ -53,10 +53,10 @@ internal class MountAdvancetipsMode : AdvancetipsMode
         // current one.
         var dataVo = BaseDataMgr.instance.GetDataById<SysMountAdvance>(m_CurMountInfo.lvl + 1u);
         RoleDisplay RoleModel = new RoleDisplay();
-        ModelControl callBack = null;
+        Com.Game.Module.Role.ModelControl callBack = null;
         // The callback is built before CreateRole is called so the load can invoke it; the
         // caller's callback runs before the model is positioned.
-        callBack = new ModelControl((o) =>
+        callBack = new Com.Game.Module.Role.ModelControl((o) =>
         {
             modelLoadCallBack((com.u3d.bases.display.BaseDisplay)RoleModel);
             if (RoleModel.GoBase)

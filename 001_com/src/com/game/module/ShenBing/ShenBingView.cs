@@ -1158,7 +1158,7 @@ namespace com.game.module.ShenBing
                 RoleModel = new Com.Game.Module.Role.RoleDisplay();
                 RoleModel.CreateRole(MeVo.instance.job, MeVo.instance.WeaponId, MeVo.instance.WeaponStar,
                     MeVo.instance.fashionId, MeVo.instance.FashionStar, 0, MeVo.instance.WingStar,
-                    new ModelControl(LoadRoleCallBack), 1, true);
+                    new Com.Game.Module.Role.ModelControl(LoadRoleCallBack), 1, true);
             }
         }
 

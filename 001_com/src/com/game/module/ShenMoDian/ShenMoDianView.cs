@@ -362,7 +362,7 @@ namespace com.game.module.ShenMoDian {
 						role = null;
 					}
 					role = new RoleDisplay();
-					role.CreateRole(pChallengeGodRole.robot.job, pChallengeGodRole.robot.weapon, pChallengeGodRole.robot.weaponStar, pChallengeGodRole.robot.fashion, 0, pChallengeGodRole.robot.wing, 0, new ModelControl(OnModelLoadComplete), 1, true, 0u, false);
+					role.CreateRole(pChallengeGodRole.robot.job, pChallengeGodRole.robot.weapon, pChallengeGodRole.robot.weaponStar, pChallengeGodRole.robot.fashion, 0, pChallengeGodRole.robot.wing, 0, new Com.Game.Module.Role.ModelControl(OnModelLoadComplete), 1, true, 0u, false);
 					btn_pk.isEnabled = true;
 				} else {
 					bar_hp.SetActive(false);

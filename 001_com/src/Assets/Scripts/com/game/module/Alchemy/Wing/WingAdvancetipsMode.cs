@@ -55,8 +55,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
         public void LoadMode(Action<BaseDisplay> modelLoadCallBack)
         {
             RoleDisplay RoleModel = new RoleDisplay();
-            ModelControl modelControl = null;
-            modelControl = new ModelControl((go) =>
+            Com.Game.Module.Role.ModelControl modelControl = null;
+            modelControl = new Com.Game.Module.Role.ModelControl((go) =>
             {
                 modelLoadCallBack(RoleModel);
                 // Placement is skipped when the loaded model has no root object.
