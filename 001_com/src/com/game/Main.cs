@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Plugins.SDKManager;
 using com.game.module.test;
-using com.game.Public.core;
 using com.game.start;
 using com.net;
 using com.net.interfaces;
@@ -46,8 +45,7 @@ namespace com.game
         {
             AppNet.main = this;
             MySDKManager = SDKManager.InitSDKComponent(this.gameObject);
-            DZLog.Init();
-            GameConfig.initMoneyMode();
+            this.InitLogAndMoney();
             if (AppStart.IsDebug())
             {
                 // ClientUpdate.ClientStart does this on the other path.
@@ -99,6 +97,12 @@ namespace com.game
             tables.Dispose();
         }
 
+        /// <summary>DZLog.Init() and GameConfig.initMoneyMode(), in Main.Log.cs: in the build once DZLog and GameConfig compile.</summary>
+        partial void InitLogAndMoney();
+
+        /// <summary>DZLog.UploadLog(), in Main.Log.cs.</summary>
+        partial void UploadLog();
+
         /// <summary>AppFacde.instance.Init(), in Main.AppFacde.cs: in the build once AppFacde compiles.</summary>
         partial void InitControls();
 
@@ -144,8 +148,7 @@ namespace com.game
                 this.fpsTime = Time.time;
                 this.fpsFrames = 0;
             }
-            DZLog.UploadLog();
-            com.game.module.Hotfix.MyXLua.Tick();
+            this.UploadLog();
             foreach (IView view in ViewManager.openViewList.ToArray())
             {
                 view.Update();
@@ -210,23 +213,18 @@ namespace com.game
         {
         }
 
+        /// <summary>The host has no clipboard.</summary>
         public void CopyToClickboard(string text)
         {
-            GUIUtility.systemCopyBuffer = text;
         }
 
+        /// <summary>The SDK login panel, in Main.SDKLogin.cs: in the build once SDKLoginView compiles.</summary>
         public void ShowSDKLoginView(bool show)
         {
-            if (!show)
-            {
-                SDKLoginView.Instance.closeView();
-                return;
-            }
-            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(SDKLoginView.Instance.url, delegate (GameObject prefab)
-            {
-                SDKLoginView.Instance.openView(prefab, null);
-            });
+            this.ShowSDKLogin(show);
         }
+
+        partial void ShowSDKLogin(bool show);
 
         /// <summary>Voice capture: the host has no microphone.</summary>
         public void Recognizer()

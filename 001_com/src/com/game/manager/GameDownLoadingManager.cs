@@ -8,7 +8,6 @@ using Assets.Scripts.com.game.module.DownloadGift;
 using com.game.data;
 using com.game.module.map;
 using com.game.start;
-using vp_Timer = com.u3d.bases.timer.vp_Timer;
 
 
 namespace com.game.manager

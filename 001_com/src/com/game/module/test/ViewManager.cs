@@ -53,15 +53,21 @@ namespace com.game.module.test
             hasOpen = openViewList.Exists(view => view.IsCloseCantrol && view.layerType >= ViewLayer.MiddleLayer && view.layerType <= ViewLayer.TopLayer);
         }
 
-        /// <summary>Puts the open views in opening order under their parents: the last opened is drawn on top.</summary>
+        /// <summary>Puts the open views' panels in opening order, each view's panels above those of the views opened before it.</summary>
         public static void resetAllDepth()
         {
+            int depth = 0;
             foreach (IView view in openViewList)
             {
-                if (view.gameObject != null)
+                if (view.gameObject == null)
                 {
-                    view.transform.SetAsLastSibling();
+                    continue;
                 }
+                foreach (UIPanel panel in view.gameObject.GetComponentsInChildren<UIPanel>(true))
+                {
+                    panel.depth = depth + panel.depth % 100;
+                }
+                depth += 100;
             }
         }
 

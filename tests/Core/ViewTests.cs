@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using com.game.module;
+using com.game.module.test;
+using Com.Game.Module.Waiting;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Core
+{
+    [Collection("Engine")]
+    public class ViewTests
+    {
+        [Fact]
+        public void AViewOpensUnderTheViewTreeAndClosesThroughViewManager()
+        {
+            Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "../../../../data/StreamingAssets");
+            ViewTree.go = new GameObject("viewtree");
+            WaitingView view = Singleton<WaitingView>.Instance;
+            view.OpenView(true, null);
+            for (int frame = 0; frame < 100 && view.gameObject == null; frame++)
+            {
+                EngineLoop.Frame();
+            }
+            Assert.True(view.IsOpened);
+            Assert.Same(ViewTree.go.transform, view.transform.parent);
+            Assert.True(view.gameObject.activeSelf);
+            Assert.Contains(view, ViewManager.openViewList);
+
+            view.CloseView();
+            Assert.False(view.IsOpened);
+            Assert.False(view.gameObject.activeSelf);
+            Assert.DoesNotContain(view, ViewManager.openViewList);
+        }
+    }
+}
