@@ -1,29 +1,23 @@
 using System.Collections.Generic;
 using Com.Game;
-using Com.Game.Data;
 using com.game.consts;
 using com.game.data;
 using com.game.module.test;
 using com.game.module.Mall;
 using com.game.module.effect;
 using UnityEngine;
-using Com.Game.Module.Effect;
 using PCustomDataType;
 using com.game.vo;
 using com.game.Public.Confirm;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Assets.Scripts.com.game.utils;
-using Assets.Scripts.com.game.module.Temp;
 using Com.Game.Utils;
 using Com.Game.Module.Dancer;
 using com.game.module.StormDay;
-using Com.Game.Module.Temp;
 using Com.Game.Module.Role;
-using com.game.module.General;
 using com.game.manager;
 using Proto;
-using Com.Game.Module.View;
 using com.game.module.SystemData;
 using com.game.utils;
 using Com.Game.Module.Manager;
@@ -1164,7 +1158,7 @@ namespace com.game.module.ShenBing
                 RoleModel = new Com.Game.Module.Role.RoleDisplay();
                 RoleModel.CreateRole(MeVo.instance.job, MeVo.instance.WeaponId, MeVo.instance.WeaponStar,
                     MeVo.instance.fashionId, MeVo.instance.FashionStar, 0, MeVo.instance.WingStar,
-                    new ModelControl(LoadRoleCallBack), 1, true);
+                    new Com.Game.Module.Role.ModelControl(LoadRoleCallBack), 1, true);
             }
         }
 
