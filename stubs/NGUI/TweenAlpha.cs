@@ -16,9 +16,6 @@ public class TweenAlpha : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
 
-    // Starts the tween as it is set up.
-    public void Begin() { Replay(); }
-
     public static TweenAlpha Begin(GameObject go, float duration, float alpha) { return Begin(go, duration, go.AddMissingComponent<TweenAlpha>().value, alpha); }
 
     public static TweenAlpha Begin(GameObject go, float duration, float from, float to)

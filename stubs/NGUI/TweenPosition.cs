@@ -12,9 +12,6 @@ public class TweenPosition : UITweener
 
     public override void SetStartToCurrentValue() { from = value; }
 
-    // Starts the tween as it is set up.
-    public void Begin() { Replay(); }
-
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
         TweenPosition comp = Begin<TweenPosition>(go, duration);

@@ -96,6 +96,9 @@ public abstract class UITweener : MonoBehaviour
         enabled = true;
     }
 
+    // Starts the tween as it is set up.
+    public void Begin() { Replay(); }
+
     public void AddOnFinished(EventDelegate.Callback callback) { EventDelegate.Add(onFinished, callback); }
 
     public void AddOnFinished(EventDelegate.Callback callback, bool oneShot) { EventDelegate.Add(onFinished, callback, oneShot); }
