@@ -7,6 +7,15 @@ namespace Proto
     /// </summary>
     public class Module_37
     {
+        // The server-to-client ids AchievementControl registers.
+        public const uint STOC_37_1 = 9473;
+        public const uint STOC_37_2 = 9474;
+        public const uint STOC_37_3 = 9475;
+        public const uint STOC_37_4 = 9476;
+        public const uint STOC_37_10 = 9482;
+        public const uint STOC_37_11 = 9483;
+        public const uint STOC_37_12 = 9484;
+
         public Module_37()
         {
             XLua.DelegateBridge dlg = _c__Hotfix0_ctor;

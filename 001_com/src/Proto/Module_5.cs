@@ -11,6 +11,8 @@ using PCustomDataType;
 /// </summary>
 public class Module_5
 {
+    public const uint __5_27 = 5 * 256 + 27;
+
 
     public static MemoryStream write_5_1(Byte repos)
     {

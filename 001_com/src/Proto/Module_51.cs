@@ -7,6 +7,15 @@ namespace Proto
 	/// </summary>
 	public class Module_51
 	{
+		public const uint MSG_WING_INFO_1 = 51 * 256 + 1;
+		public const uint MSG_WING_ADVANCE_2 = 51 * 256 + 2;
+		public const uint MSG_WING_TALENT_3 = 51 * 256 + 3;
+		public const uint MSG_WING_GROW_4 = 51 * 256 + 4;
+		public const uint MSG_WING_SKILL_UPDATE_6 = 51 * 256 + 6;
+		public const uint MSG_WING_SKILL_ZF_7 = 51 * 256 + 7;
+		public const uint MSG_WING_GET_ADVANCE_REWARD_8 = 51 * 256 + 8;
+		public const uint MSG_WING_CHANGE_FIGURE_9 = 51 * 256 + 9;
+
 		//-----
 		//请求自动购买常用队伍称号  tOk_51_1:开始或取消自动购买的信息
 

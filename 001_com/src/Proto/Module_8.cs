@@ -8,6 +8,8 @@ public class Module_8  {
 	/// <summary>Codes of the unlimited challenge's replies (8 * 256 + 64, + 67).</summary>
 	public const int SDungeonUnlimitChallengeMsg_8_64 = 2112;
 	public const int SDungeonUnlimitChallengeBuyTimeMsg_8_67 = 2115;
+	public const uint __8_56 = 8 * 256 + 56;
+	public const uint __8_57 = 8 * 256 + 57;
 
 	/// <summary>
 	/// Every request in this class starts with the same two bytes: module 8, then the command

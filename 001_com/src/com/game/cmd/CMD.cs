@@ -1630,6 +1630,39 @@ namespace com.game.cmd {
         public const uint CMD_130_8 = 33288;
         public const uint CMD_130_9 = 33289;
         public const uint CMD_130_10 = 33290;
+        // The names MallControl registers with: the same ids.
+        public const uint GAMEMSGID_15_1 = CMD_15_1;
+        public const uint GAMEMSGID_15_2 = CMD_15_2;
+        public const uint GAMEMSGID_15_3 = CMD_15_3;
+        public const uint GAMEMSGID_15_4 = CMD_15_4;
+        public const uint GAMEMSGID_15_5 = CMD_15_5;
+        public const uint GAMEMSGID_15_10 = CMD_15_10;
+        public const uint GAMEMSGID_15_11 = CMD_15_11;
+        public const uint GAMEMSGID_29_9 = CMD_29_9;
+        public const uint GAMEMSGID_29_10 = CMD_29_10;
+        public const uint GAMEMSGID_29_76 = CMD_29_76;
+        public const uint GAMEMSGID_29_77 = CMD_29_77;
+        public const uint GAMEMSGID_45_1 = CMD_45_1;
+        public const uint GAMEMSGID_45_3 = CMD_45_3;
+        public const uint GAMEMSGID_45_5 = CMD_45_5;
+        public const uint GAMEMSGID_45_6 = CMD_45_6;
+        public const uint GAMEMSGID_45_7 = CMD_45_7;
+        public const uint GAMEMSGID_45_30 = CMD_45_30;
+        public const uint GAMEMSGID_45_31 = CMD_45_31;
+        public const uint GAMEMSGID_45_32 = CMD_45_32;
+        // The names FortunecatControl registers with: the same ids.
+        public class Module29
+        {
+            public const uint GIFT_LUCKYCAT_INFO = CMD_29_120;
+            public const uint GIFT_DRAW_LUCKYCAT = CMD_29_121;
+            public const uint GIFT_LUCKYCAT_NEW = CMD_29_122;
+        }
+        public class Module79
+        {
+            public const uint DIVINE_GOLDROULETTE_INFO = CMD_79_5;
+            public const uint DIVINE_DRAW_GOLDROULETTE = CMD_79_6;
+            public const uint DIVINE_NEW_GOLDROULETTEMSG = CMD_79_7;
+        }
         /// <summary>
         /// Runtime hot-patch hook for the constructor. While this static field is null,
         /// constructing CMD does nothing beyond the default. Because the field is static, one
