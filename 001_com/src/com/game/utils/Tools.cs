@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace com.game.utils
+{
+    /// <summary>
+    /// Small helpers on the object tree of views.
+    /// </summary>
+    public static class Tools
+    {
+        // The object at path ("a/b") under go, or null.
+        public static GameObject find(GameObject go, string path)
+        {
+            Transform child = go.transform.Find(path);
+            return child == null ? null : child.gameObject;
+        }
+
+        // Moves t to x on its parent's x axis; y and z stay.
+        public static void SetLocalPos(Transform t, float x)
+        {
+            Vector3 pos = t.localPosition;
+            pos.x = x;
+            t.localPosition = pos;
+        }
+
+        public static int getActiveChildCount(GameObject go)
+        {
+            int count = 0;
+            for (int i = 0; i < go.transform.childCount; i++)
+            {
+                if (go.transform.GetChild(i).gameObject.activeSelf)
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+    }
+}
