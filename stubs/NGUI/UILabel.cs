@@ -13,7 +13,7 @@ public class UILabel : UIWidget
     public int maxLineCount;
     public bool supportEncoding = true;
     public bool IsGray;
-    public Font trueTypeFont;
+    public Font trueTypeFont = new Font();
 
     public string processedText { get { return text; } }
 

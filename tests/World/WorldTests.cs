@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using com.game.module.test;
 using com.game;
 using com.game.module.login;
 using com.game.module.map;
@@ -49,6 +50,15 @@ namespace Tests.World
             }
             AppNet.main = main;
             AppNet.gameNet = net;
+            // The views and the server list of the data folder.
+            string data = Path.Combine(AppContext.BaseDirectory, "../../../../data");
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(data, "StreamingAssets"));
+            PlayerPrefs.filePath = Path.GetTempFileName();
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
         }
 
         // A server message [M][S][body] through Main's dispatch.
@@ -114,6 +124,44 @@ namespace Tests.World
             Assert.Equal(Module_1.write_1_14("Tester", 2, 1).ToArray(), net.Last);
             Receive(1, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeULong(ms, 1001); });
             Assert.Equal(Module_1.write_1_15(1001).ToArray(), net.Last);
+        }
+
+        // The login view built from its placeholder, its server taken from the data folder's list.
+        private static LoginView OpenLoginView()
+        {
+            LoginView view = Singleton<LoginView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 30 && view.Info == null; i++)
+            {
+                EngineLoop.Frame();
+            }
+            return view;
+        }
+
+        private static void ClickLogin(LoginView view, string name)
+        {
+            view.FindInChild<UIInput>("denglu/inp_account").value = name;
+            view.FindInChild<Button>("denglu/btn_daanniu2").onClick(null);
+        }
+
+        [Fact]
+        public void TheLoginButtonRefusesAnEmptyNameAndClosedServersOutsideTestMode()
+        {
+            LoginView view = OpenLoginView();
+            Assert.Equal("127.0.0.1", view.Info.IP);
+            ClickLogin(view, "");
+            Assert.Null(net.ip);
+            view.Info.State = ServerInfo.SERVER_STATE_CLOSE;
+            ClickLogin(view, "tester");
+            view.Info.State = ServerInfo.SERVER_STATE_PREPARE_OPEN;
+            ClickLogin(view, "tester");
+            Assert.Null(net.ip);
+            ServerListInfo.IsTest = true;
+            ClickLogin(view, "tester");
+            ServerListInfo.IsTest = false;
+            Assert.Equal("127.0.0.1", net.ip);
+            Assert.Equal(7001, net.port);
+            Assert.Equal("tester", LoginMode.Instance.userName);
         }
 
         [Fact]
