@@ -1,6 +1,5 @@
 using System.Linq;
 using com.game.data;
-using com.game.module.DailyDungeon;
 using com.game.module.DungeonEnter;
 using com.game.module.fight.vo;
 using com.game.module.fight;

@@ -5,7 +5,6 @@ using com.game.manager;
 using com.game.module.battle;
 using com.game.module.test;
 using Com.Game.Module.ClimbTower;
-using Com.Game.Module.Dungeon;
 using com.game.vo;
 using UnityEngine;
 using XLua;

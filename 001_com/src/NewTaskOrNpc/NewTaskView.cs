@@ -1,19 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.com.game.module.NpcTalk;
 using Assets.Scripts.com.game.module.SilkRoad;
 using Com.Game.Module.Waiting;
 using com.game.consts;
-using com.game.listener;
 using com.game.module.NpcDialog;
-using com.game.module.Player;
 using com.game.module.Task;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
 using UnityEngine;
-using vp_Utility;
-using Com.Game.Module.SelectChoose;
 using com.game.Public.Message;
 using XLua;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.test;
-using com.test;
-using combat;
 
 namespace com.game.module.Achievement
 {

@@ -1,10 +1,8 @@
 using com.game.data;
 using com.game.manager;
-using com.game.Message;
 using com.game.module.test;
 using com.game.Public;
 using Com.Game.Module.Manager;
-using strange.extensions.mediation.impl;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,7 +4,6 @@ using UnityEngine;
 namespace Com.Game.Module.Adventure
 {
     using Com.Game.Module.Copy;
-    using com.game.module.fight.test3;
     using com.game.module.map;
     using com.game.module.SystemData;
     using com.game.module.test;
@@ -17,7 +16,6 @@ namespace Com.Game.Module.Adventure
     using System;
     using System.Runtime.CompilerServices;
     using Com.Game.Module.Waiting;
-    using com.game.module.test.Fight;
     using com.game.module.effect;
     using com.u3d.bases.display.character;
     using Com.Game.Module.Role;

@@ -5,13 +5,10 @@ namespace Com.Game.Module.Adventure
     using Com.Game.Module.Copy;
     using Com.Game.Module.Manager;
     using Com.Game.Module.Role;
-    using Com.Game.Module.Spine;
     using com.game.manager;
     using com.game.module.battle;
-    using com.game.module.fight.test3;
     using com.game.module.fight.vo;
     using com.game.module.main;
-    using com.game.module.map.test;
     using com.game.module.SystemData;
     using com.game.module.test;
     using com.game.Public.Message;

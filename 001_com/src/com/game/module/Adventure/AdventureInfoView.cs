@@ -6,20 +6,15 @@ using com.game.manager;
 using com.game.module.Experience;
 using Com.Game.Module.Role;
 using Com.Game.Module.Manager;
-using Com.Proto;
-using Com.Game.Data;
 using Com.Game.Module.Trump;
 using com.game.vo;
 using com.game.data;
-using Com.Game.Vo.healthyData;
 using com.game.Public.Message;
-using Com.Game.Module.Lobby;
 using Com.Game.Module.Arena;
 using com.game.utils;
 using Com.Game.Utils;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Snake;
 
 namespace Com.Game.Module.Adventure
 {

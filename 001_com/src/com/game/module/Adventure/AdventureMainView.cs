@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Game.Data;
 using com.game;
 using com.game.consts;
 using com.game.data;

@@ -1,4 +1,4 @@
-using Com.Game.Public.Confirm;
+using com.game.Public.Confirm;
 using Com.Game.Module.SummonBoss;
 using Com.Game.Module.Manager;
 using Assets.Scripts.com.game.module.SummonBoss;
@@ -18,7 +18,6 @@ using com.game.consts;
 using com.game.module.effect;
 using UnityEngine;
 using com.u3d.bases.controller;
-using com.game.environment;
 
 /// <summary>
 ///

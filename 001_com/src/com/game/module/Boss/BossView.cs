@@ -5,14 +5,12 @@ using com.game.Public.Rules;
 using com.game.cmd;
 using com.game.vo;
 using UnityEngine;
-using com.game.module.Fight;
-using Com.Game.Module.Lineup;
+using com.game.module.fight;
 using Com.Game.Utils;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Arena;
 using com.game.Public.Message;
 using com.game.module.Experience;
-using Com.Game.Datas;
 using Com.Game.Module.Guild;
 
 namespace Com.Game.Module.Boss

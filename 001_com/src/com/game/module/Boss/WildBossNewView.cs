@@ -3,7 +3,6 @@ namespace Com.Game.Module.Boss
     using com.game;
     using com.game.autoroad;
     using com.game.consts;
-    using com.game.Controller;
     using com.game.data;
     using com.game.manager;
     using com.game.Public.Confirm;
@@ -13,7 +12,6 @@ namespace Com.Game.Module.Boss
     using com.game.module.Experience;
     using com.game.module.main;
     using com.game.module.map;
-    using com.game.module.Manager;
     using com.game.module.RoleReborn;
     using com.game.module.test;
     using com.game.module.WildBoss;

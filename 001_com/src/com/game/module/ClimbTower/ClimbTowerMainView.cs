@@ -15,7 +15,6 @@ namespace Com.Game.Module.ClimbTower
     using com.game.module.PrimordialSpirit;
     using com.game.utils;
     using com.game.vo;
-    using Com.Game.VIP;
     using System;
     using System.Reflection;
     using UnityEngine;

@@ -4,7 +4,6 @@ using Assets.Scripts.com.game.module.DungeonEnter;
 using com.game;
 using com.game.data;
 using com.game.manager;
-using com.game.module.ladder;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;

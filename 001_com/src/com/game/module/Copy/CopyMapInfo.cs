@@ -4,7 +4,7 @@ using Com.Game.Utils;
 using com.game.Public.Message;
 using com.game.data;
 using com.game.manager;
-using Com.Game.Module.Task;
+using com.game.module.Task;
 using com.game.vo;
 
 namespace Com.Game.Module.Copy

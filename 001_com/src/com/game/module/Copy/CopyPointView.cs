@@ -8,7 +8,6 @@ using com.game.module.fight.vo;
 using com.game.utils;
 using Com.Game.Module.Manager;
 using com.game.manager;
-using com.game.proto.function;
 using com.game.sound;
 using com.net.debug;
 using com.game.Public.LocalVar;

@@ -1,14 +1,8 @@
-using Com.Game.Message;
 using com.game;
-using Com.Game.Module.Font;
 using com.game.manager;
-using Com.Game.Module.Formation;
-using GameFramework;
 using com.game.module.test;
 using UnityEngine.UI;
 using UnityEngine;
-using Qarth;
-using DG.Tweening;
 using com.game.Public.Confirm;
 using com.game.data;
 using Com.Game.Module.Copy;

@@ -1,10 +1,9 @@
 using com.game;
-using com.game.config;
 using com.game.data;
 using Com.Game.Utils;
 using com.game.vo;
 using com.game.manager;
-using Com.Game.Module.Task;
+using com.game.module.Task;
 
 namespace Com.Game.Module.Copy
 {

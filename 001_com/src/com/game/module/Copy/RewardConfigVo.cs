@@ -1,23 +1,13 @@
 using System;
-using Com.Game.Message;
 using com.game;
-using com.game.config;
 using com.game.data;
 using com.game.Public.Message;
 using com.game.vo;
-using Com.Game.Module.Font;
 using Com.Game.Utils;
 using com.game.manager;
-using Com.Game.Phantom;
-using Com.Game.Module.Formation;
-using Com.Game.Module.Cheats;
 using com.u3d.bases.display.character;
-using Qarth;
-using DG.Tweening;
-using Com.Game.Data;
 using com.game.module.effect;
-using Com.Game.Module.Fight;
-using GameFramework;
+using com.game.module.fight;
 
 namespace Com.Game.Module.Copy
 {

@@ -1,9 +1,6 @@
-using Com.Game.Message;
 using com.game;
-using Com.Game.Module.Font;
 using Com.Game.Utils;
 using com.game.vo;
-using DG.Tweening;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine;

@@ -15,7 +15,6 @@ namespace com.game.module.DailyGoal
 	using com.game.module.InvestPlan;
 	using com.game.module.test;
 	using com.game;
-	using Net.Share;
 
 	public class DailyGoalControl : BaseControl<DailyGoalControl>
     {

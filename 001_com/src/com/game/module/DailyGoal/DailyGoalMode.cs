@@ -10,13 +10,8 @@ namespace com.game.module.DailyGoal
 	using System;
 	using com.game.utils;
 	using com.game.module.test;
-	using com.game.Public.AssetGetWays;
 	using Object = UnityEngine.Object;
 	using com.game.module.SystemData;
-	using lorviDor.Xml;
-	using lorviDor.Debug;
-	using com.game.module.userTitles;
-	using com.game.module.userTitle;
 	using Com.Game.Module.Waiting;
 	using com.game.Public.LevelUpEffect;
 	using Com.Game.Module.CommonNewItemsAlert;

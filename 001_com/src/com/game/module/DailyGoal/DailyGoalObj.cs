@@ -4,7 +4,7 @@ using UnityEngine;
 using XLua;
 using PCustomDataType;
 using Com.Game;
-using com.game.module.Effect;
+using com.game.module.effect;
 using com.game.Public.UICommon;
 using com.game.consts;
 using com.game.manager;
@@ -13,7 +13,6 @@ using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
 using Assets.Scripts.com.game.consts;
-using behaviac;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Waiting;
 

@@ -8,9 +8,8 @@ using Com.Game.Module.Manager;
 using com.game.vo;
 using com.game.manager;
 using com.game.data;
-using com.game.module.Effect;
+using com.game.module.effect;
 using com.game.Public.UICommon;
-using behaviac;
 using com.game.consts;
 
 namespace com.game.module.DailyGoal

@@ -8,21 +8,16 @@ using com.game.consts;
 using com.game;
 using com.game.module.Team;
 using com.game.utils;
-using Com.Game.Module.Dungeon;
 using Proto;
-using com.game.module.Huodong;
-using com.game.module.Activities;
 using com.net;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.AppNet;
 using com.game.module.Arena;
 using com.net.debug;
-using vp_Utility;
-using com.game.module.Turing;
-using Com.Game.Module.Turing;
+using com.game.module;
+using com.game.module;
 using PCustomDataType;
-using com.game.manager.AttrNames;
 
 //每日副本通用界面
 namespace com.game.module.DungeonEnter

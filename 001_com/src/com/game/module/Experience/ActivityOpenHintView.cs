@@ -2,11 +2,9 @@ using UnityEngine;
 using com.game.module.StarMaze;
 using com.game.vo;
 using com.game.utils;
-using Assets.Scripts.com.game.module.ActivityOpen;
+using Assets.Scripts.com.game.module;
 using com.game.module.test;
 using com.game.data;
-using com.game.module.Desert;
-using com.game.module.HorseRace;
 using Assets.Scripts.com.game.module.Map;
 using com.game.Public.Message;
 

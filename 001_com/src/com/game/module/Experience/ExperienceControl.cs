@@ -2,15 +2,10 @@ using Proto;
 using System.IO;
 using com.game;
 using com.game.module.test;
-using Net.Event;
 using com.net;
 using com.net.interfaces;
-using Assets.Scripts.com.game.module.ActivityLimitTime;
-using Assets.Scripts.com.game.module.Activity;
-using Assets.Scripts.com.game.Public.Model;
 using com.game.Public.Message;
 using UnityEngine;
-using Net;
 
 namespace com.game.module.Experience
 {

@@ -5,7 +5,6 @@ using Assets.Scripts.com.game.consts;
 using XLua;
 using com.game.vo;
 using com.game.utils;
-using com.game.snap;
 using com.game;
 using com.net;
 using com.net.interfaces;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Game.Data;
-using Com.Game.Module.RechargeWnd;
+using com.game.data;
 using Com.Game.Module.Role;
 using com.game.module.test;
 using com.game.module.SystemData;

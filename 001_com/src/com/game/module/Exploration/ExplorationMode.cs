@@ -1,4 +1,3 @@
-using Com.Game.Config;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
@@ -10,19 +9,11 @@ using Proto;
 using com.net;
 using com.game.AppNet;
 using com.game.module.SystemData;
-using com.game.module.Daily;
-using Com.Game.Module.SystemData;
-using Com.Game.Module.test;
+using com.game.module;
 using com.game.Public.Confirm;
-using Com.Game.Module.Guide;
+using com.game.module.Guide;
 using Com.Game.Module.CommonNewItemsAlert;
-using Com.Game.Module.Dropping;
 using com.game.module.Task;
-using Assets.Scripts.com.game.module.Char;
-using Com.Game.Utility;
-using Com.Game.module.test;
-using Com.Game.Data;
-using Com.Game.Wnd;
 using com.game.module.test;
 
 namespace Com.Game.Module.Exploration

@@ -7,11 +7,7 @@ using com.game.Public.Message;
 using com.game.data;
 using Com.Game.Module.Exploration;
 using System.Collections.Generic;
-using Com.Game.Module.CommonView;
-using Com.Game.Module.Map;
-using Com.Game.Event;
-using Com.Game.Data;
-using Com.Game.Module.RechargeWnd;
+using com.game.module.map;
 using Com.Game.Module.CommonNewItemsAlert;
 
 namespace Com.Game.Module.Exploration

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Module.Log;
 using com.game.manager;
 using com.game.module.test;
 using Assets.Scripts.com.game.consts;

@@ -1,12 +1,10 @@
 using UnityEngine;
 using Assets.Scripts.com.game.module.VIP;
-using Assets.Scripts.Com.Game.Module.Pay;
 using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
 using com.game.module.main;
-using com.game.module.test.Drag;
 using com.game.module.test;
 using com.game.module.SystemData;
 using com.game.utils;

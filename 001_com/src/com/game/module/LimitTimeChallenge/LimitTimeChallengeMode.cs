@@ -1,6 +1,3 @@
-using Com.Game.Module.Alchemist;
-using Com.Game.Module.PartenrDungeon;
-using Com.Game.Module.GuardFarm;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;

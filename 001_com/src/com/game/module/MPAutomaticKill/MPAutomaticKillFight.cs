@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Com.Game.Module.BattleStageHUD;
 using com.game;
 using com.game.module.map;
 using com.game.module.test;

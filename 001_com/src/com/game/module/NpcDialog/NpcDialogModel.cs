@@ -1,7 +1,6 @@
-using Assets.Scripts.com.game.module.Science;
+using Assets.Scripts.com.game.module;
 using com.game.data;
-using com.game.module.Player;
-using com.game.module.Science;
+using com.game.module;
 using com.game.module.Task;
 using com.game.module.test;
 using com.game.sound;

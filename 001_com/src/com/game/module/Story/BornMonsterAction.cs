@@ -1,5 +1,4 @@
 using Com.Game.Module.Copy;
-using com.game.module.monster;
 using com.game.module.test;
 
 namespace Com.Game.Module.Story

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XUPorterJSON;
 using System;
 using com.game.manager;
 using com.game.module.test;

@@ -3,7 +3,6 @@ using Com.Game.Module.UI;
 using UnityEngine;
 using com.game;
 using com.game.module.test;
-using com.u3d.bases.effect;
 using com.u3d.bases.display;
 
 namespace Com.Game.Module.Story

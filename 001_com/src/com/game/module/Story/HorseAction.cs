@@ -1,5 +1,4 @@
 using UnityEngine;
-using XUPorterJSON;
 using Com.Game.Module.Effect;
 using com.game;
 using com.game.module.test;

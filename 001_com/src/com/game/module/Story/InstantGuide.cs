@@ -1,4 +1,3 @@
-using Com.Game.Module.GuideHelp;
 
 namespace Com.Game.Module.Story
 {

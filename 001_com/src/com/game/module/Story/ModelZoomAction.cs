@@ -1,10 +1,8 @@
 using UnityEngine;
-using XUPorterJSON;
 using System;
 using com.game;
 using com.game.module.test;
 using com.u3d.bases.display.character;
-using com.u3d.bases.entity;
 
 namespace Com.Game.Module.Story
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
-using XUPorterJSON;
 using com.game.module.test;
 using com.game.module.effect;
 using com.u3d.bases.debug;
-using Com.Game.Public.EffectCameraManage;
 
 namespace Com.Game.Module.Story
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XUPorterJSON;
 using System;
 using com.game.sound;
 using com.game.manager;

@@ -1,4 +1,3 @@
-using PQSdk;
 
 namespace Com.Game.Module.Story
 {

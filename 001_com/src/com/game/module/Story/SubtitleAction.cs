@@ -1,5 +1,4 @@
 using UnityEngine;
-using XUPorterJSON;
 using System;
 using Com.Game.Module.Chat;
 using com.game.module.test;

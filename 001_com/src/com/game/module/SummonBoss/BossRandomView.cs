@@ -9,7 +9,6 @@ using com.game.manager;
 using Com.Game.Module.Manager;
 using com.net.interfaces;
 using Com.Game.Module.Boss;
-using com.game.module.room;
 using Com.Game.Module.Waiting;
 using com.game.Public.Message;
 using com.game.Public.Confirm;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.Framework.UIWidget;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;

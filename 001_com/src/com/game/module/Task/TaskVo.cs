@@ -1,7 +1,6 @@
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
-using com.game.utils;
 using com.game.vo;
 using PCustomDataType;
 
@@ -57,7 +56,11 @@ namespace com.game.module.Task
             get
             {
                 SysTask sys = SysTaskVo;
-                return (sys == null || sys.level == "[]") ? 1 : StringUtils.GetStringToInt(sys.level)[0];
+                if (sys == null || sys.level == "[]")
+                {
+                    return 1;
+                }
+                return int.Parse(sys.level.Trim('[', ']').Split(',')[0]);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.chat;
 using Com.Game.Module.TeamCopy;
 using Com.Game.Module.TeamDungeon;
 using Com.Game.Module.Manager;
@@ -10,7 +9,7 @@ using Com.Game.Utils;
 using com.game.data;
 using com.game.manager;
 using com.game.module.Chat;
-using com.game.module.Equip;
+using Com.Game.Module.Equip;
 using com.game.module.RoleReborn;
 using com.game.module.test;
 using com.game.vo;

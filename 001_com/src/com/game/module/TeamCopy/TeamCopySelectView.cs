@@ -11,7 +11,6 @@ namespace Com.Game.Module.TeamCopy {
     using Com.Game.Module.Manager;
     using com.game.data;
     using com.game.manager;
-    using Com.Game.Main;
     using XLua;
 
     /// <summary>

@@ -6,8 +6,6 @@ namespace Com.Game.Module.TeamCopy {
     using com.game.vo;
     using UnityEngine;
     using Proto;
-    using Com.Game.Module.Room.View;
-    using Com.Game.Module.PK;
     using com.game.module.map;
     using com.game.module.battle;
     using com.game.module.fight.arpg;
@@ -15,10 +13,7 @@ namespace Com.Game.Module.TeamCopy {
     using com.game.data;
     using com.game.utils;
     using Com.Game.Utils;
-    using Com.Game.Module.TaskModel;
-	using Com.Game.Run.Task.ChangeMap;
 	using Com.Game.Module;
-	using Com.Game.Config;
     using XLua;
 
     /// <summary>

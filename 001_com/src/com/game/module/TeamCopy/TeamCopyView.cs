@@ -17,7 +17,6 @@ using com.game.module.map;
 using Com.Game.Module.TeamDungeon;
 using com.game.Public;
 using com.game.Public.Rules;
-using Com.Game.Module.Panel;
 
 namespace Com.Game.Module.TeamCopy
 {

@@ -7,14 +7,12 @@ using com.game.module.WildBoss;
 using System;
 using com.net.interfaces;
 using PCustomDataType;
-using com.game.AppEvents;
 using Assets.Scripts.com.game.utils.Tile;
 using System.IO;
 using com.game.utils;
 using Proto;
 using com.game.manager;
 using com.game.Public.Message;
-using com.game.vo.main;
 using com.u3d.bases.display.effect;
 
 namespace com.game.module.WildBoss

@@ -1,9 +1,7 @@
 using UnityEngine;
 using com.game.vo;
 using com.game.module.test;
-using com.game.module.bag.item;
-using com.game.module.bag;
-using com.game.module.bag.data;
+using com.game.module.Bag;
 using com.game.manager;
 using com.game.data;
 using com.game.module.map;

@@ -11,7 +11,6 @@ using com.game.module.Convoy;
 using Assets.Scripts.com.game.module.WaBao;
 using Object = UnityEngine.Object;
 using PCustomDataType;
-using com.game.MapFight;
 using com.game.module.SystemData;
 using com.game.module.Experience;
 

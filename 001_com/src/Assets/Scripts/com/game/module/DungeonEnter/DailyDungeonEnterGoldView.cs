@@ -12,7 +12,6 @@ using com.game.module.test;
 using com.game.module.map;
 using com.game.vo;
 using UnityEngine;
-using Com.Game.Module.UiEffect;
 using com.game.Public.Confirm;
 using Com.Game.Module.UI;
 using com.game.module.Experience;

@@ -12,7 +12,6 @@ using com.game.module.Experience;
 using com.game.Public.Rules;
 using com.game.consts;
 using com.game.Public.Message;
-using Game.UI.Animation;
 using UnityEngine.SceneManagement;
 using Com.Game.Module.Manager;
 using com.game.Public.Confirm;

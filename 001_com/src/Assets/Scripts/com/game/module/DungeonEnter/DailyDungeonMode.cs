@@ -3,7 +3,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using Com.Game.Module.Role;
-using Com.Game.Protocal;
 using System;
 using System.Collections.Generic;
 
