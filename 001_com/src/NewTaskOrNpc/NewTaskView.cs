@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using com.game.data;
 using Assets.Scripts.com.game.module.SilkRoad;
 using Com.Game.Module.Waiting;
 using com.game.consts;

@@ -7,6 +7,13 @@ namespace Proto
     /// </summary>
     public class Module_37
     {
+        public const int STOC_37_1 = 9473;
+        public const int STOC_37_2 = 9474;
+        public const int STOC_37_3 = 9475;
+        public const int STOC_37_4 = 9476;
+        public const int STOC_37_10 = 9482;
+        public const int STOC_37_11 = 9483;
+        public const int STOC_37_12 = 9484;
         public Module_37()
         {
             XLua.DelegateBridge dlg = _c__Hotfix0_ctor;

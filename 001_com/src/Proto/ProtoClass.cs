@@ -429,6 +429,7 @@ namespace Proto
 	// msgID:12557
 	public class TeamDungeonActivityStateMsg_49_13 : BaseProto
 	{
+	    public const int TYPE = 12557;
 		public byte state;
 
 		public TeamDungeonActivityStateMsg_49_13(){
@@ -494,6 +495,7 @@ namespace Proto
 	// msgID:12547
 	public class TeamDungeonCancelMatchMsg_49_3 : BaseProto
 	{
+	    public const int TYPE = 12547;
 		public ushort code;
 
 		public TeamDungeonCancelMatchMsg_49_3(){
@@ -560,6 +562,7 @@ namespace Proto
 	// msgID:12565
 	public class TeamDungeonDamageRankMsg_49_21 : BaseProto
 	{
+	    public const int TYPE = 12565;
 		public TeamDungeonDamageRankMsg_49_21(){
 		}
 
@@ -609,6 +612,7 @@ namespace Proto
 	// msgID:12566
 	public class TeamDungeonEnterMapMsg_49_22 : BaseProto
 	{
+	    public const int TYPE = 12566;
 		public ushort code;
 
 		public TeamDungeonEnterMapMsg_49_22(){

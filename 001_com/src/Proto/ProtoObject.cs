@@ -5,6 +5,7 @@ namespace Proto
 {
     public class TeamDungeonFirstKillerMsg_49_11 : BaseProto
     {
+        public const int TYPE = 12555;
         public UInt32 mapId;
         public UInt32 unixtime;
         public List<PCustomDataType.PFirstKiller> killerList;
@@ -38,6 +39,7 @@ namespace Proto
 	}
     public class TeamDungeonGradeInfoMsg_49_14 : BaseProto
     {
+        public const int TYPE = 12558;
         public List<PCustomDataType.PMemberGrade> list;
         public TeamDungeonGradeInfoMsg_49_14()
         {
@@ -53,6 +55,7 @@ namespace Proto
 	}
     public class TeamDungeonHalfwayEnterMapMsg_49_29 : BaseProto
     {
+        public const int TYPE = 12573;
         public UInt16 code;
         public static int getCode()
         {
@@ -64,6 +67,7 @@ namespace Proto
 	}
     public class TeamDungeonInfoMsg_49_1 : BaseProto
     {
+        public const int TYPE = 12545;
         public Byte sumUseTimes;
         public Byte maxTimes;
         public List<PCustomDataType.PTeamDungeon> dungeonList;
@@ -147,6 +151,7 @@ namespace Proto
 	}
     public class TeamDungeonMatchMsg_49_2 : BaseProto
     {
+        public const int TYPE = 12546;
         public Byte type;
         public UInt32 mapId;
         public UInt16 code;
@@ -162,6 +167,7 @@ namespace Proto
 	}
     public class TeamDungeonMemberDamageMsg_49_7 : BaseProto
     {
+        public const int TYPE = 12551;
         public List<PCustomDataType.PMemberDamage> list;
         public TeamDungeonMemberDamageMsg_49_7()
         {
@@ -177,6 +183,7 @@ namespace Proto
 	}
     public class TeamDungeonMirrorMsg_49_19 : BaseProto
     {
+        public const int TYPE = 12563;
         public List<PCustomDataType.PRobot> list;
         public TeamDungeonMirrorMsg_49_19()
         {
@@ -199,6 +206,7 @@ namespace Proto
 	}
     public class TeamDungeonNotifyEnterMapMsg_49_28 : BaseProto
     {
+        public const int TYPE = 12572;
         public UInt32 mapId;
         public static int getCode()
         {
@@ -210,6 +218,7 @@ namespace Proto
 	}
     public class TeamDungeonPraiseInfoMsg_49_16 : BaseProto
     {
+        public const int TYPE = 12560;
         public UInt32 num;
         public static int getCode()
         {
@@ -221,6 +230,7 @@ namespace Proto
 	}
     public class TeamDungeonPraiseMemberMsg_49_15 : BaseProto
     {
+        public const int TYPE = 12559;
         public UInt16 code;
         public UInt64 roleId;
         public static int getCode()
@@ -237,6 +247,7 @@ namespace Proto
 	}
     public class TeamDungeonQuitFlagMsg_49_30 : BaseProto
     {
+        public const int TYPE = 12574;
         public Byte flag;
         public static int getCode()
         {
@@ -259,6 +270,7 @@ namespace Proto
 	}
     public class TeamDungeonRecvPraiseMsg_49_17 : BaseProto
     {
+        public const int TYPE = 12561;
         public UInt64 roleId;
         public string name;
         public TeamDungeonRecvPraiseMsg_49_17()
@@ -276,6 +288,7 @@ namespace Proto
 	}
     public class TeamDungeonResultMsg_49_20 : BaseProto
     {
+        public const int TYPE = 12564;
         public static int getCode()
         {
 			return 12564;
@@ -299,6 +312,7 @@ namespace Proto
 	}
     public class TeamDungeonTaskCountMsg_49_27 : BaseProto
     {
+        public const int TYPE = 12571;
         public UInt32 n;
         public UInt32 sum;
         public static int getCode()

@@ -1,7 +1,7 @@
 #region using
 
 using System.Collections.Generic;
-using com.game.AppNet;
+using com.game;
 using com.game.module.Achievement;
 using com.game.module.map;
 using com.game.module.test;

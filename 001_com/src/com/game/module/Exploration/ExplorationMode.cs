@@ -7,7 +7,7 @@ using com.game.vo;
 using System.IO;
 using Proto;
 using com.net;
-using com.game.AppNet;
+using com.game;
 using com.game.module.SystemData;
 using com.game.module;
 using com.game.Public.Confirm;

@@ -984,7 +984,7 @@ namespace com.game.module.Task
             AppNet.gameNet.send(msdata);
         }
 
-        public void CommitTask(uint taskId, uint npcId)
+        public void CommitTask(uint taskId, uint npcId = 0)
         {
             MemoryStream msdata = Module_6.write_6_4(taskId, npcId);
             AppNet.gameNet.send(msdata);

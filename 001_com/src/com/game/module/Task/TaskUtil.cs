@@ -1253,7 +1253,7 @@ namespace com.game.module.Task
         /// With fewer than five fields, only "n" and "t" can be resolved, through the map's
         /// resource data; any other kind returns with nothing done.
         /// </summary>
-        public static void FlayTo(string[] items, bool justShow, TaskVo taskVo = null)
+        public static void FlayTo(string[] items, bool justShow = false, TaskVo taskVo = null)
         {
             ushort x = 0;
             ushort y = 0;
