@@ -1,8 +1,8 @@
 namespace Assets.Scripts.com.game.module.SummonBoss
 {
-    using com.game.data;
-    using com.game.manager;
-    using com.game.module.test;
+    using global::com.game.data;
+    using global::com.game.manager;
+    using global::com.game.module.test;
     using Com.Game.Module.SummonBoss;
     using System;
     using System.Collections.Generic;
