@@ -92,6 +92,7 @@ namespace Tests.Dungeon
             Assert.True(main.CanCommit);
             Assert.Equal(10101, main.TargetNpcId);
             Assert.Equal(10002u, Singleton<TaskModel>.Instance.NextMainTaskId);
+            Assert.Equal(TaskStatu.StatuUnAccept, Singleton<TaskModel>.Instance.GetTaskVoById(800000).Statu);
 
             Singleton<TaskModel>.Instance.GetTaskInfo();
             Assert.Equal("6_1", socket.sent[socket.sent.Count - 1]);
@@ -210,10 +211,9 @@ namespace Tests.Dungeon
             return typeof(Singleton<>).MakeGenericType(mode).GetProperty("Instance").GetValue(null);
         }
 
-        static void MyTeam(uint teamId, byte myPos, byte otherPos)
+        static void MyTeam(uint teamId, byte myPos)
         {
             PTeam team = new PTeam { teamId = teamId, mapId = 10001 };
-            team.list.Add(new PTeamMember { pos = otherPos, id = 5, name = "Friend" });
             team.list.Add(new PTeamMember { pos = myPos, id = com.game.vo.MeVo.instance.Id, name = "Me" });
             Receive(50, 2, ms => team.write(ms));
         }
@@ -223,11 +223,11 @@ namespace Tests.Dungeon
         {
             Singleton<com.game.module.Team.TeamControl>.Instance.ToString();
             object mode = TeamMode();
-            MyTeam(7, 1, 2);
+            MyTeam(7, 1);
             PTeam mine = (PTeam)mode.GetType().GetProperty("MyTeamInfo").GetValue(mode);
             Assert.Equal(7u, mine.teamId);
             Assert.True((bool)mode.GetType().GetMethod("IsLeader").Invoke(mode, null));
-            MyTeam(7, 2, 1);
+            MyTeam(7, 2);
             Assert.False((bool)mode.GetType().GetMethod("IsLeader").Invoke(mode, null));
 
             Singleton<com.game.module.Team.TeamControl>.Instance.GetTeamList(10001);
