@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Plugins.SDKManager;
 using com.game.module.test;
-using com.game.Public.core;
 using com.game.start;
 using com.net;
 using com.net.interfaces;
@@ -46,8 +45,7 @@ namespace com.game
         {
             AppNet.main = this;
             MySDKManager = SDKManager.InitSDKComponent(this.gameObject);
-            DZLog.Init();
-            GameConfig.initMoneyMode();
+            this.InitLogAndMoney();
             if (AppStart.IsDebug())
             {
                 // ClientUpdate.ClientStart does this on the other path.
@@ -99,11 +97,20 @@ namespace com.game
             tables.Dispose();
         }
 
+        /// <summary>DZLog.Init() and GameConfig.initMoneyMode(), in Main.Log.cs: in the build once DZLog and GameConfig compile.</summary>
+        partial void InitLogAndMoney();
+
+        /// <summary>DZLog.UploadLog(), in Main.Log.cs.</summary>
+        partial void UploadLog();
+
         /// <summary>AppFacde.instance.Init(), in Main.AppFacde.cs: in the build once AppFacde compiles.</summary>
         partial void InitControls();
 
         /// <summary>Opens the login view, in Main.Login.cs: in the build once LoginView compiles.</summary>
         partial void OpenLoginView();
+
+        /// <summary>Sends the account once the socket is connected, in Main.Login.cs.</summary>
+        partial void LoginConnected();
 
         /// <summary>Keeps every callback: several controllers may listen to one command.</summary>
         public void addCMD(uint cmd, NetMsgCallback callback)
@@ -128,6 +135,10 @@ namespace com.game
             Debug.Log("socket: " + status);
             this._connected = AppNet.gameNet.connected();
             this.lastReceiveAt = Time.time;
+            if (status == "connected")
+            {
+                this.LoginConnected();
+            }
         }
 
         private void Update()
@@ -144,8 +155,7 @@ namespace com.game
                 this.fpsTime = Time.time;
                 this.fpsFrames = 0;
             }
-            DZLog.UploadLog();
-            com.game.module.Hotfix.MyXLua.Tick();
+            this.UploadLog();
             foreach (IView view in ViewManager.openViewList.ToArray())
             {
                 view.Update();
@@ -210,23 +220,18 @@ namespace com.game
         {
         }
 
+        /// <summary>The host has no clipboard.</summary>
         public void CopyToClickboard(string text)
         {
-            GUIUtility.systemCopyBuffer = text;
         }
 
+        /// <summary>The SDK login panel, in Main.SDKLogin.cs: in the build once SDKLoginView compiles.</summary>
         public void ShowSDKLoginView(bool show)
         {
-            if (!show)
-            {
-                SDKLoginView.Instance.closeView();
-                return;
-            }
-            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(SDKLoginView.Instance.url, delegate (GameObject prefab)
-            {
-                SDKLoginView.Instance.openView(prefab, null);
-            });
+            this.ShowSDKLogin(show);
         }
+
+        partial void ShowSDKLogin(bool show);
 
         /// <summary>Voice capture: the host has no microphone.</summary>
         public void Recognizer()

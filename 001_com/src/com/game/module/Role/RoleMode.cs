@@ -1,3 +1,4 @@
+using com.game;
 using System.Collections.Generic;
 using com.game.module.test;
 using PCustomDataType;
@@ -6,8 +7,8 @@ using Proto;
 namespace Com.Game.Module.Role
 {
     /// <summary>
-    /// The player's role data beside MeVo: the equipment slots, the online-hook state, and the
-    /// last other role looked at. RoleControl fills it from the server's replies.
+    /// The player's role data beside MeVo: the equipment slots, the online-hook state, the last
+    /// level-up, and the last other role looked at. RoleControl fills it from the server's replies.
     /// </summary>
     public class RoleMode : BaseMode<RoleMode>
     {
@@ -15,8 +16,16 @@ namespace Com.Game.Module.Role
         public readonly int UPDATE_EQUIP = 2;
         public readonly int UPDATE_OTHER_INFO = 3;
         public readonly int UPDATE_ONLINE_HOOK = 4;
+        public readonly int PLAYER_UPGRADE_INFO = 5;
+
+        // The levels before and after the last level-up (3_11).
+        public int oldLevel;
+        public int newLevel;
 
         public List<PEquipPos> equipPos = new List<PEquipPos>();
+
+        // The pieces worn (goods of repos 2).
+        public List<PGoods> equipList = new List<PGoods>();
 
         // The other role of the last 3_3 answer, its goods and its equipment slots.
         public List<PRoleAttr> otherAttr = new List<PRoleAttr>();

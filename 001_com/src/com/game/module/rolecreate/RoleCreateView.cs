@@ -2,7 +2,6 @@ using com.game.module.login;
 using com.game.module.login.rolecreate;
 using com.game.module.test;
 using com.game.Public.Message;
-using com.game.utils;
 using UnityEngine;
 
 namespace com.game.module.rolecreate
@@ -18,6 +17,7 @@ namespace com.game.module.rolecreate
         private RoleCreateJobInfo jobInfo;
         private int job = 1;
         private int sex = 1;
+        private System.Action afterOpen;
 
         public override string url
         {
@@ -48,10 +48,30 @@ namespace com.game.module.rolecreate
             }
         }
 
+        /// <summary>
+        /// reset true starts again from the first job and sex; opened runs once the view is open.
+        /// </summary>
+        public void OpenView(bool reset, System.Action opened)
+        {
+            if (reset)
+            {
+                job = 1;
+                sex = 1;
+            }
+            afterOpen = opened;
+            OpenView();
+        }
+
         protected override void HandleAfterOpenView()
         {
             SelectJob(job);
             Singleton<RoleRandomNameMode>.Instance.LoadRandomNameData(delegate { RandomOnClick(null); });
+            if (afterOpen != null)
+            {
+                System.Action opened = afterOpen;
+                afterOpen = null;
+                opened();
+            }
         }
 
         private void SelectJob(int value)
@@ -68,7 +88,7 @@ namespace com.game.module.rolecreate
         private void CreateOnClick(GameObject go)
         {
             string name = Singleton<RoleRandomNameMode>.Instance.CheckName(nameInput.value);
-            if (StringUtils.isEmpty(name))
+            if (string.IsNullOrEmpty(name))
             {
                 MessageManager.Show(LanguageManager.GetWord("ChangeNameView_100"), MessageManager.ShowType.NORMAL);
                 return;
