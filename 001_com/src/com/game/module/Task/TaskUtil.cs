@@ -10,7 +10,6 @@ using Com.Game.Module.Boss;
 using Com.Game.Module.ClimbTower;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Role;
-using com.game.AI;
 using com.game.manager;
 using com.game.module.main;
 using UnityEngine;
@@ -20,47 +19,30 @@ using com.u3d.bases.debug;
 using com.u3d.bases.display.character;
 using com.u3d.bases.controller;
 using com.u3d.bases.display.controler;
-using com.u3d.bases.display.skill;
-using com.game.vo.attribute;
-using Com.Game.Module.Vip;
 using com.game.sound;
 using com.game.module.NpcDialog;
 using com.game.module.Guide;
 using com.game.consts;
-using com.game.SplitBagPackage;
 using Com.Game.Module.Role;
-using Com.Game.Module.Role.check;
-using ThinkingAnalytics;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.utils.Tile;
 using Com.Game.Module.Story;
 using System.Timers;
-using Com.Game.Module.Plot;
-using com.u3d.bases.effect;
 using com.u3d.bases.display.effect;
-using com.u3d.bases.physics;
-using com.u3d.bases.collider;
 using com.game.module.test;
 using CoroutineTask = com.game.module.test.CoroutineTask;
 using Assets.Scripts.com.game.module.Alchemy.Strengthen;
 using Assets.Scripts.com.game.module.SilkRoad;
 using Assets.Scripts.com.game.module.Shop;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Assets.Scripts.com.game.module.WelfareNotice;
-using Com.Game.Module.Campaign;
 using Assets.Scripts.com.game.module.Alchemy;
-using Com.Game.Module.VIPNotice;
 using System.Text.RegularExpressions;
 using com.game.module.Task;
-using Com.Game.Module.CampTask;
-using Com.Game.Module.AppStore;
-using Com.Game.Module.Mail;
+using com.game.module;
+using com.game.module.Mail;
 using com.game.module.Experience;
 using Com.Game.Module.CommonNewItemsAlert;
 using com.game.module.Chapter;
-using Com.ThinkingAnalytics.Wrapper;
-using Com.Game.Module.RedDot;
-using Com.Game.Module.Beast;
 using com.game.module.map;
 using com.game.module.effect;
 using com.game.module.Mall;
@@ -1271,7 +1253,7 @@ namespace com.game.module.Task
         /// With fewer than five fields, only "n" and "t" can be resolved, through the map's
         /// resource data; any other kind returns with nothing done.
         /// </summary>
-        public static void FlayTo(string[] items, bool justShow, TaskVo taskVo = null)
+        public static void FlayTo(string[] items, bool justShow = false, TaskVo taskVo = null)
         {
             ushort x = 0;
             ushort y = 0;
