@@ -1,15 +1,246 @@
+using System.Collections.Generic;
+using com.game;
+using com.game.data;
+using com.game.manager;
+using com.game.vo;
+using com.u3d.bases.display;
+using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
+using Proto;
 using UnityEngine;
 
 namespace com.u3d.bases.controller
 {
-    /// <summary>The skills of a display: the controller that uses them; Init readies them once the display is built.</summary>
+    /// <summary>
+    /// The skills of one fighter: the learned list (from its vo), their cooldowns and mana costs by
+    /// place in the list, the enemies in reach, and the use of a skill, which the player's own
+    /// fighter reports to the server (13_11).
+    /// </summary>
     public class SkillController : MonoBehaviour
     {
+        /// <summary>World units to the tile units the server counts in (as TrumpTalentSkillController).</summary>
+        private const float TILE_SCALE = 1.6070609f;
+
         public ActionControler MeController;
+        public List<uint> LearnedSkillList = new List<uint>();
+        public float[] LeftCdTimes = new float[0];
+        public float[] LeftCdTimeRadio = new float[0];
+        public float[] TotalCdTimes = new float[0];
+        public float[] TotalCdTimeRadio = new float[0];
+        public int[] SkillMpCost = new int[0];
+        public List<SkillWarnData> WarnSkillData = new List<SkillWarnData>();
+        /// <summary>The learned skill with the shortest cooldown.</summary>
+        public int MinCDIndex;
+        public bool SkillCanMove = true;
+        public float moveAngle;
+        public ActionDisplay LockEnemy;
+        private SysSkillBaseVo currentSkill;
+
+        public static uint MinFollowId
+        {
+            get { return TrumpTalentSkillController.GetMinFollowId(); }
+        }
+
+        /// <summary>A skill that only gives a buff and does no damage.</summary>
+        public static bool IsBuffSkill(SysSkillBaseVo vo)
+        {
+            return vo != null && vo.buff_id != null && vo.buff_id.Length > 0 && vo.damage_times == 0;
+        }
 
         public void Init()
         {
+            BaseRoleVo vo = MeController == null ? null : MeController.GetMeVo();
+            LearnedSkillList = vo == null || vo.skills == null ? new List<uint>() : new List<uint>(vo.skills);
+            int count = LearnedSkillList.Count;
+            LeftCdTimes = new float[count];
+            LeftCdTimeRadio = new float[count];
+            SkillMpCost = new int[count];
+            WarnSkillData = new List<SkillWarnData>();
+            for (int i = 0; i < count; i++)
+            {
+                SysSkillBaseVo skill = BaseDataMgr.instance.GetSysSkillBaseVo(LearnedSkillList[i]);
+                SkillMpCost[i] = skill == null ? 0 : skill.need_value;
+                WarnSkillData.Add(skill == null || skill.warn_time <= 0 ? null : new SkillWarnData
+                {
+                    effectId = skill.warn_eff.ToString(),
+                    warnTime = skill.warn_time * 0.001f,
+                    scaleX = skill.cover_width * 0.001f,
+                    scaleZ = skill.cover_height * 0.001f,
+                });
+            }
+            InitTotalCdTime();
+            ResetData();
+        }
+
+        public void InitTotalCdTime()
+        {
+            int count = LearnedSkillList.Count;
+            TotalCdTimes = new float[count];
+            TotalCdTimeRadio = new float[count];
+            MinCDIndex = 0;
+            for (int i = 0; i < count; i++)
+            {
+                SysSkillBaseVo skill = BaseDataMgr.instance.GetSysSkillBaseVo(LearnedSkillList[i]);
+                TotalCdTimes[i] = skill == null ? 0f : skill.cd * 0.001f;
+                TotalCdTimeRadio[i] = 1f;
+                if (TotalCdTimes[i] < TotalCdTimes[MinCDIndex]) MinCDIndex = i;
+            }
+        }
+
+        public void ResetData()
+        {
+            for (int i = 0; i < LeftCdTimes.Length; i++)
+            {
+                LeftCdTimes[i] = 0f;
+                LeftCdTimeRadio[i] = 0f;
+            }
+            currentSkill = null;
+            SkillCanMove = true;
+            LockEnemy = null;
+        }
+
+        private void Update()
+        {
+            for (int i = 0; i < LeftCdTimes.Length; i++)
+            {
+                if (LeftCdTimes[i] <= 0f) continue;
+                LeftCdTimes[i] = Mathf.Max(0f, LeftCdTimes[i] - Time.deltaTime);
+                LeftCdTimeRadio[i] = i < TotalCdTimes.Length && TotalCdTimes[i] > 0f ? LeftCdTimes[i] / TotalCdTimes[i] : 0f;
+            }
+        }
+
+        public bool IsSkillCdReady(int index)
+        {
+            return index >= 0 && index < LearnedSkillList.Count && index < LeftCdTimes.Length && LeftCdTimes[index] <= 0f;
+        }
+
+        /// <summary>Uses the learned skill at this place; the skill id, or 0 when it is cooling down.</summary>
+        public int RequestUseSkill(int index)
+        {
+            if (!IsSkillCdReady(index))
+            {
+                return 0;
+            }
+            SysSkillBaseVo skill = BaseDataMgr.instance.GetSysSkillBaseVo(LearnedSkillList[index]);
+            if (skill == null)
+            {
+                return 0;
+            }
+            currentSkill = skill;
+            SkillCanMove = skill.can_move;
+            LeftCdTimes[index] = index < TotalCdTimes.Length ? TotalCdTimes[index] : 0f;
+            LeftCdTimeRadio[index] = LeftCdTimes[index] > 0f ? 1f : 0f;
+            BaseRoleVo vo = MeController == null ? null : MeController.GetMeVo();
+            if (vo != null && vo == MeVo.instance && AppNet.gameNet != null)
+            {
+                Vector3 pos = transform.position;
+                Vector3 target = LockEnemy != null && LockEnemy.GoBase != null ? LockEnemy.GoBase.transform.position : pos;
+                AppNet.gameNet.send(Module_13.write_13_11(vo.Id, 1, 0, (uint)skill.id,
+                    (ushort)(pos.x * TILE_SCALE), (ushort)(pos.z * TILE_SCALE), (ushort)moveAngle,
+                    (ushort)(target.x * TILE_SCALE), (ushort)(target.z * TILE_SCALE), (ulong)(Time.time * 1000f)));
+            }
+            return skill.id;
+        }
+
+        public void UseSkillById(uint skillId)
+        {
+            RequestUseSkill(LearnedSkillList.IndexOf(skillId));
+        }
+
+        /// <summary>A trump has one skill, the first of its list.</summary>
+        public void RequestUseTrumpSkill(bool isAuto)
+        {
+            RequestUseSkill(0);
+        }
+
+        public void CheckBreak()
+        {
+            if (currentSkill != null && currentSkill.can_break)
+            {
+                currentSkill = null;
+                SkillCanMove = true;
+            }
+        }
+
+        public bool CanExeCheckDamage()
+        {
+            return currentSkill != null;
+        }
+
+        /// <summary>The attack frame of the current skill ends it; the fighter may move again.</summary>
+        public void CheckDamage(int attNum)
+        {
+            if (currentSkill != null && attNum >= currentSkill.damage_times)
+            {
+                currentSkill = null;
+                SkillCanMove = true;
+            }
+        }
+
+        /// <summary>A linked hit lands when its target is still alive.</summary>
+        public bool CheckDamage(Damage damage, int index, bool isBullet, bool hasShowAttackedSound)
+        {
+            return damage != null && IsAlive(damage.LockEnemy);
+        }
+
+        public void ShowEffect()
+        {
+        }
+
+        public void ShowSkillEffect(SysSkillActionVo actionVo, SysSkillBaseVo skillVo)
+        {
+            currentSkill = skillVo;
+        }
+
+        /// <summary>Monsters fight the player's side; the player's side fights the monsters.</summary>
+        public IList<ActionDisplay> GetEnemyDisplay(SysSkillBaseVo skillVo = null, bool onlyLocked = false)
+        {
+            List<ActionDisplay> list = new List<ActionDisplay>();
+            if (onlyLocked && IsAlive(LockEnemy))
+            {
+                list.Add(LockEnemy);
+                return list;
+            }
+            BaseDisplay me = MeController == null ? null : MeController.Me;
+            if (me is MonsterDisplay)
+            {
+                if (IsAlive(AppMap.Instance.me)) list.Add(AppMap.Instance.me);
+                foreach (PetDisplay pet in AppMap.Instance.petList)
+                {
+                    if (IsAlive(pet)) list.Add(pet);
+                }
+            }
+            else
+            {
+                foreach (MonsterDisplay monster in AppMap.Instance.monsterList)
+                {
+                    if (IsAlive(monster)) list.Add(monster);
+                }
+            }
+            return list;
+        }
+
+        public ActionDisplay FindNearestEnemy(int distance, SysSkillBaseVo skillVo)
+        {
+            ActionDisplay nearest = null;
+            float best = float.MaxValue;
+            foreach (ActionDisplay enemy in GetEnemyDisplay(skillVo))
+            {
+                float d = Vector3.Distance(transform.position, enemy.GoBase.transform.position);
+                if (d < best)
+                {
+                    best = d;
+                    nearest = enemy;
+                }
+            }
+            return nearest;
+        }
+
+        private static bool IsAlive(ActionDisplay display)
+        {
+            if (display == null || display.GoBase == null) return false;
+            BaseRoleVo vo = display.GetVo() as BaseRoleVo;
+            return vo != null && !vo.isDie;
         }
     }
 }
