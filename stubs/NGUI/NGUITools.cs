@@ -77,7 +77,7 @@ public static class NGUITools
         return n;
     }
 
-    public static void RemoveComponent<T>(GameObject go) where T : Component
+    public static void RemoveComponent<T>(this GameObject go) where T : Component
     {
         T c = go.GetComponent<T>();
         if (c != null) Object.Destroy(c);

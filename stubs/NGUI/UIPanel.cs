@@ -15,6 +15,8 @@ public class UIPanel : UIRect
 
     public Vector4 clipRange { get { return new Vector4(baseClipRegion.x + clipOffset.x, baseClipRegion.y + clipOffset.y, baseClipRegion.z, baseClipRegion.w); } }
 
+    public float height { get { return baseClipRegion.w; } }
+
     public Vector4 finalClipRegion { get { return clipRange; } }
 
     public Vector2 GetViewSize() { return new Vector2(baseClipRegion.z, baseClipRegion.w); }

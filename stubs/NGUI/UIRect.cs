@@ -8,4 +8,10 @@ public abstract class UIRect : MonoBehaviour
     public Transform cachedTransform { get { return transform; } }
 
     public GameObject cachedGameObject { get { return gameObject; } }
+
+    // The nearest UIRect above this one.
+    public UIRect parent { get { return transform.parent == null ? null : NGUITools.FindInParents<UIRect>(transform.parent.gameObject); } }
+
+    // Nothing to bring up to date: nothing is drawn.
+    public void Update() { }
 }

@@ -101,6 +101,8 @@ public abstract class UITweener : MonoBehaviour
 
     public void AddOnFinished(EventDelegate.Callback callback) { EventDelegate.Add(onFinished, callback); }
 
+    public void AddOnFinished(EventDelegate ev) { EventDelegate.Add(onFinished, ev); }
+
     public void AddOnFinished(EventDelegate.Callback callback, bool oneShot) { EventDelegate.Add(onFinished, callback, oneShot); }
 
     // A swing of the given amplitude that dies out as value goes from 0 to 1.
