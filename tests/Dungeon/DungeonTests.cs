@@ -1,33 +1,28 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using com.game;
 using com.game.manager;
-using com.game.module.Task;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
 using Com.Game.Module.Boss;
-using Com.Game.Module.ClimbTower;
-using Com.Game.Module.Copy;
+using Com.Game.Module.LevelingPlace;
 using PCustomDataType;
 using Proto;
 using UnityEngine;
 using Xunit;
+using static Tests.Dungeon.Net;
 
 namespace Tests.Dungeon
 {
     /// <summary>
-    /// Tasks, dungeons, bosses and teams: each server message goes through Main's dispatch to the
-    /// job's own controller and mode, as the running program joins them; requests go to a socket
-    /// that keeps what was sent.
+    /// The way in for DUNGEON's tests: one Main that the jobs' controllers register with, the
+    /// shipped table file, and a game socket that keeps each request's module and command.
     /// </summary>
-    [Collection("Main")]
-    public class DungeonTests
+    static class Net
     {
-        /// <summary>The game socket of the tests: keeps each request's module and command.</summary>
-        class SentSocket : ISocket
+        public class SentSocket : ISocket
         {
             public readonly List<string> sent = new List<string>();
             public string ip { get; set; }
@@ -46,25 +41,23 @@ namespace Tests.Dungeon
             public void ResetLastReceiveDataTime() { }
         }
 
-        static readonly SentSocket socket = new SentSocket();
+        public static readonly SentSocket Socket = new SentSocket();
+        private static Main main;
 
-        static DungeonTests()
+        /// <summary>Points AppNet at this Main and socket; controllers made after it register with it.</summary>
+        public static void Setup([CallerFilePath] string here = "")
         {
-            BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
-            if (AppNet.main == null)
+            if (main == null)
             {
-                AppNet.main = new GameObject("Main").AddComponent<Main>();
+                BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(here), "../../data/StreamingAssets/Design/SysData.bytes"));
+                main = new GameObject("Main").AddComponent<Main>();
             }
-            AppNet.gameNet = socket;
+            AppNet.main = main;
+            AppNet.gameNet = Socket;
         }
 
-        static string Data(string name, [CallerFilePath] string here = "")
-        {
-            return Path.Combine(Path.GetDirectoryName(here), name);
-        }
-
-        /// <summary>A server message M_S as the socket hands it on: [M][S] then the body.</summary>
-        static void Receive(byte module, byte command, System.Action<MemoryStream> body)
+        /// <summary>A server message M_S as the socket hands it on ([M][S] then the body), through Main's dispatch.</summary>
+        public static void Receive(byte module, byte command, System.Action<MemoryStream> body)
         {
             MemoryStream ms = new MemoryStream();
             ms.WriteByte(module);
@@ -72,166 +65,51 @@ namespace Tests.Dungeon
             body(ms);
             NetData data = new NetData((int)ms.Length);
             ms.ToArray().CopyTo(data.GetBuffer(), 0);
-            AppNet.main.Dispatch(data);
+            main.Dispatch(data);
         }
+    }
 
+    [Collection("Engine")]
+    public class DungeonTests
+    {
         [Fact]
-        public void TaskInfoFillsTheTaskListAndTheNavigatorAsksForIt()
+        public void LevelingPlaceInfoFillsItsModeAndTheSceneEntryAsksForIt()
         {
-            Singleton<TaskControl>.Instance.ToString();
-            Receive(6, 1, ms =>
+            Setup();
+            Singleton<LevelingPlaceControl>.Instance.requestLevelingPlace();
+            Assert.Equal("8_62", Socket.sent[Socket.sent.Count - 1]);
+
+            Receive(8, 62, ms =>
             {
-                proto_util.writeUShort(ms, 0);
-                proto_util.writeUInt(ms, 10002);
-                PTaskDoing.writeLoop(ms, new List<PTaskDoing> { new PTaskDoing { taskId = 10001, state = 1 } });
-                proto_util.writeShort(ms, 0);          // visible
+                proto_util.writeUShort(ms, 600);
+                PKeyValue.writeLoop(ms, new List<PKeyValue> { new PKeyValue { key = 100001, val = 3 } });
             });
-            TaskVo main = Singleton<TaskModel>.Instance.GetTaskVoById(10001);
-            Assert.NotNull(main);
-            Assert.Equal(TaskType.Main, main.type);
-            Assert.True(main.CanCommit);
-            Assert.Equal(10101, main.TargetNpcId);
-            Assert.Equal(10002u, Singleton<TaskModel>.Instance.NextMainTaskId);
-            Assert.Equal(TaskStatu.StatuUnAccept, Singleton<TaskModel>.Instance.GetTaskVoById(800000).Statu);
-
-            Singleton<TaskModel>.Instance.GetTaskInfo();
-            Assert.Equal("6_1", socket.sent[socket.sent.Count - 1]);
+            DungeonTrainDungeonMsg_8_62 info = Singleton<LevelingPlaceMode>.Instance.Levelmsg;
+            Assert.Equal((ushort)600, info.time);
+            Assert.Equal(3u, info.reward[0].val);
+            Assert.Equal(600 + com.game.module.SystemData.ServerTime.Instance.Timestamp, LevelingPlaceMode.EndTimestamp);
         }
 
-        static void TowerInfo(uint mapId, uint maxId, byte resetTime, ushort price)
+        [Fact]
+        public void BossHomeStatesAreTheLastFloorAskedFor()
         {
-            Receive(8, 20, ms =>
+            Setup();
+            System.Type control = typeof(BossMode).Assembly.GetType("Com.Game.Module.Boss.BossHomeControl");
+            object boss = typeof(Singleton<>).MakeGenericType(control).GetProperty("Instance").GetValue(null);
+            control.GetMethod("RequestBossStates").Invoke(boss, new object[] { (byte)2 });
+            Assert.Equal("127_1", Socket.sent[Socket.sent.Count - 1]);
+
+            System.Action<uint, byte> floor = (bossId, state) => Receive(127, 1, ms =>
             {
-                proto_util.writeUInt(ms, mapId);
-                proto_util.writeUShort(ms, 2);
-                proto_util.writeUInt(ms, maxId);
-                proto_util.writeUInt(ms, 30);
-                proto_util.writeUByte(ms, resetTime);
-                proto_util.writeUShort(ms, price);
-                proto_util.writeULong(ms, 900);
-                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                PBossHome.writeLoop(ms, new List<PBossHome> { new PBossHome { bossId = bossId, state = state } });
             });
-        }
-
-        [Fact]
-        public void TowerInfoFillsTheTowerAndItsViewAsksForIt()
-        {
-            Singleton<ClimbTowerControl>.Instance.ToString();
-            TowerInfo(10003, 10005, 2, 50);
-            ClimbTowerMode tower = Singleton<ClimbTowerMode>.Instance;
-            Assert.Equal(10003u, tower.MapId);
-            Assert.Equal(10005u, tower.MaxId);
-            Assert.Equal(2, tower.CurStage);
-            Assert.Equal(30u, tower.SpiritPointCanUse);
-            Assert.Equal((byte)2, tower.ResetTimes);
-            Assert.Equal((ushort)50, tower.Price);
-            Assert.Equal(900ul, tower.Hp);
-            Assert.True(tower.IsBoxOpen);
-
-            Singleton<ClimbTowerView>.Instance.OpenView(true);
-            Assert.Contains("8_20", socket.sent);
-        }
-
-        [Fact]
-        public void ATowerResetIsTakenOnlyWithoutAnErrorCode()
-        {
-            Singleton<ClimbTowerControl>.Instance.ToString();
-            TowerInfo(10003, 10005, 2, 50);
-            System.Action<ushort, byte> reset = (code, times) => Receive(8, 22, ms =>
-            {
-                proto_util.writeUShort(ms, code);
-                proto_util.writeUInt(ms, 10001);
-                proto_util.writeUByte(ms, times);
-                proto_util.writeUShort(ms, 80);
-            });
-            reset(4, 0);
-            Assert.Equal((byte)2, Singleton<ClimbTowerMode>.Instance.ResetTimes);
-            Assert.Equal((ushort)50, Singleton<ClimbTowerMode>.Instance.Price);
-            reset(0, 1);
-            Assert.Equal((byte)1, Singleton<ClimbTowerMode>.Instance.ResetTimes);
-            Assert.Equal((ushort)80, Singleton<ClimbTowerMode>.Instance.Price);
-            Assert.Equal(10001u, Singleton<ClimbTowerMode>.Instance.LastMapId);
-        }
-
-        static void BossInfo(byte bossState, ushort restTimes)
-        {
-            Receive(22, 1, ms =>
-            {
-                proto_util.writeUInt(ms, 120);
-                proto_util.writeUByte(ms, bossState);
-                proto_util.writeUShort(ms, 3);
-                proto_util.writeUShort(ms, restTimes);
-                proto_util.writeUInt(ms, 100000);
-                proto_util.writeUInt(ms, 20);
-                proto_util.writeString(ms, "20:00-20:30");
-            });
-        }
-
-        [Fact]
-        public void BossInfoFillsTheWorldBossAndItsViewAsksForIt()
-        {
-            Singleton<BossControl>.Instance.ToString();
-            BossInfo(2, 5);
-            BossMode boss = Singleton<BossMode>.Instance;
-            Assert.Equal((ushort)5, boss.RestTimes);
-            Assert.Equal((ushort)3, boss.GuwuCount);
-            Assert.Equal(20u, boss.GuwuCost);
-            Assert.Equal("20:00-20:30", boss.ActivityTime);
-            Assert.False(boss.isDie);
-            Assert.Equal(0u, boss.RestTimeLeft);
-
-            boss.GetInfo();
-            Assert.Equal("22_1", socket.sent[socket.sent.Count - 1]);
-        }
-
-        [Fact]
-        public void BossStateSaysDeadOrWaitingAndABoostCountsOnlyWithoutAnErrorCode()
-        {
-            Singleton<BossControl>.Instance.ToString();
-            BossInfo(1, 5);
-            Assert.True(Singleton<BossMode>.Instance.isDie);
-            BossInfo(0, 5);
-            Assert.False(Singleton<BossMode>.Instance.isDie);
-            Assert.Equal(120u, Singleton<BossMode>.Instance.RestTimeLeft);
-
-            System.Action<ushort, ushort> boost = (code, count) => Receive(22, 4, ms =>
-            {
-                proto_util.writeUShort(ms, code);
-                proto_util.writeUShort(ms, count);
-            });
-            boost(2, 9);
-            Assert.Equal((ushort)3, Singleton<BossMode>.Instance.GuwuCount);
-            boost(0, 4);
-            Assert.Equal((ushort)4, Singleton<BossMode>.Instance.GuwuCount);
-        }
-
-        static object TeamMode()
-        {
-            System.Type mode = typeof(com.game.module.Team.TeamControl).Assembly.GetType("com.game.module.Team.TeamMode");
-            return typeof(Singleton<>).MakeGenericType(mode).GetProperty("Instance").GetValue(null);
-        }
-
-        static void MyTeam(uint teamId, byte myPos)
-        {
-            PTeam team = new PTeam { teamId = teamId, mapId = 10001 };
-            team.list.Add(new PTeamMember { pos = myPos, id = com.game.vo.MeVo.instance.Id, name = "Me" });
-            Receive(50, 2, ms => team.write(ms));
-        }
-
-        [Fact]
-        public void TeamInfoFillsMyTeamWhoseLeaderHoldsPlaceOneAndTheTeamViewAsksForTeams()
-        {
-            Singleton<com.game.module.Team.TeamControl>.Instance.ToString();
-            object mode = TeamMode();
-            MyTeam(7, 1);
-            PTeam mine = (PTeam)mode.GetType().GetProperty("MyTeamInfo").GetValue(mode);
-            Assert.Equal(7u, mine.teamId);
-            Assert.True((bool)mode.GetType().GetMethod("IsLeader").Invoke(mode, null));
-            MyTeam(7, 2);
-            Assert.False((bool)mode.GetType().GetMethod("IsLeader").Invoke(mode, null));
-
-            Singleton<com.game.module.Team.TeamControl>.Instance.GetTeamList(10001);
-            Assert.Equal("50_15", socket.sent[socket.sent.Count - 1]);
+            floor(501, 1);
+            floor(502, 2);
+            System.Type modeType = typeof(BossMode).Assembly.GetType("Com.Game.Module.Boss.BossHomeMode");
+            object mode = typeof(Singleton<>).MakeGenericType(modeType).GetProperty("Instance").GetValue(null);
+            Dictionary<uint, uint> states = (Dictionary<uint, uint>)modeType.GetField("bossStateDic").GetValue(mode);
+            Assert.Equal(new Dictionary<uint, uint> { { 502, 2 } }, states);
         }
     }
 }
