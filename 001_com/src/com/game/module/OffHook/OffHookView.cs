@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.com.game.module.Base;
-using Assets.Scripts.com.game.module.GuideOpenFunc;
 using Assets.Scripts.com.game.module.Role.Goods;
-using Assets.Scripts.com.game.module.Role.Goods.View;
-using Assets.Scripts.com.game.module.Vip;
+using Assets.Scripts.com.game.module.VIP;
 using com.game;
 using com.game.Public.Message;
 using com.game.data;

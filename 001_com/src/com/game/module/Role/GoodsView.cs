@@ -9,7 +9,6 @@ namespace Com.Game.Module.Role
     using com.game.data;
     using com.game.Public.core;
     using com.game.Public.Message;
-    using com.game.Public.Model;
     using com.game.manager;
     using com.game.module.Alchemy.SimpleBag;
     using com.game.module.Bag;

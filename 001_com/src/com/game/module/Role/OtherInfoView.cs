@@ -1,9 +1,5 @@
 using Com.Game.Module.Copy;
-using Com.Game.Module.HonorShow;
 using Com.Game.Module.Intergrate.Shenbing;
-using Com.Game.Module.Prototype;
-using Com.Game.Module.Prototype.Conf;
-using Com.Game.Module.Role.Conf;
 using com.game.consts;
 using com.game.data;
 using com.game.module.fight.vo;
@@ -11,14 +7,11 @@ using com.game.module.map;
 using com.game.module.test;
 using com.game.sound;
 using com.game.Public.Message;
-using com.game.Public.Utils;
 using com.game.utils;
 using UnityEngine;
 using com.game.vo;
 using TableColumnName = Com.Game.Module.Role.Conf.TableColumnName;
 using Com.Game.Module.TeamCopy;
-using Com.Game.Module.UI;
-using Com.Game.Module.Prototype.Data;
 
 namespace Com.Game.Module.Role
 {

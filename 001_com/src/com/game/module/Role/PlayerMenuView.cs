@@ -1,5 +1,4 @@
-using com.game.module.Battle;
-using com.game.module.room;
+using com.game.module.battle;
 using com.game.module.test;
 using com.game.vo;
 using UnityEngine;

@@ -7,7 +7,6 @@ using UnityEngine;
 using com.game.AppMap;
 using com.game.module.SystemData;
 using com.u3d.bases.display.character;
-using com.u3d.bases.display.ctrldata;
 using com.u3d.bases.display.vo;
 using com.u3d.bases.display.controler;
 

@@ -1,16 +1,12 @@
 namespace com.game.module.main
 {
     using com.game.Public.Confirm;
-    using com.game.arpg.pet;
-    using com.game.insight.ui;
     using com.game.module.test;
-    using com.game.Public.HostPlayer;
     using com.game.Public.Message;
     using com.game.start;
     using Com.Game.Module.Boss;
     using Com.Game.Module.Copy;
     using com.game.module.Convoy;
-    using Com.Game.Module.Herald;
     using Com.Game.Module.TeamCopy;
     using UnityEngine;
     using Assets.Scripts.com.game.module.Convoy;

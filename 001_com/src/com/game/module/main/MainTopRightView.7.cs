@@ -1,14 +1,10 @@
 namespace com.game.module.main
 {
 	using Aliyun.OSS;
-	using Assets.Scripts.com.game.module.FirstPay;
 	using Assets.Scripts.com.game.module.GodnessLight;
-	using Assets.Scripts.com.game.module.GoldContest;
 	using Assets.Scripts.com.game.module.GuildRift;
 	using Assets.Scripts.com.game.module.KingWar;
-	using Assets.Scripts.com.game.module.OperatingDay;
 	using Assets.Scripts.com.game.module.RedTower;
-	using Assets.Scripts.com.game.module.Treasury;
 	using com.game.Public.Confirm;
 	using com.game.Public.LocalVar;
 	using com.game.Public.Message;
@@ -18,15 +14,13 @@ namespace com.game.module.main
 	using com.game.vo;
 	using com.game.module.Convoy;
 	using com.game.module.effect;
-	using com.game.module.EliteBoss;
 	using com.game.module.Experience;
-	using com.game.module.Fight;
+	using com.game.module.fight;
 	using com.game.module.Fortunecat;
 	using com.game.module.GiftSevenDay;
 	using com.game.module.giftlottery;
 	using com.game.module.GuildBattle;
 	using com.game.module.GuildSlay;
-	using com.game.module.HappySpring;
 	using com.game.module.InvestPlan;
 	using com.game.module.JobDuel;
 	using com.game.module.loading;
@@ -34,9 +28,7 @@ namespace com.game.module.main
 	using com.game.module.LoginAward;
 	using com.game.module.map;
 	using com.game.module.marry;
-	using com.game.module.Mbp;
 	using com.game.module.Party;
-	using com.game.module.Player;
 	using com.game.module.PVPLd;
 	using com.game.module.Quiz;
 	using com.game.module.ResourceFight;
@@ -44,33 +36,25 @@ namespace com.game.module.main
 	using com.game.module.StarMaze;
 	using com.game.module.StarWar;
 	using Com.Game.Module.TeamCopy;
-	using com.game.module.TopList;
+	using Com.Game.Module.TopList;
 	using com.game.module.TreasureBag;
 	using com.game.module.TwelveHolyWar;
 	using com.game.module.WildBoss;
 	using com.game.utils;
-	using Com.Game.Extern;
 	using Com.Game.Module.Activity;
-	using Com.Game.Module.ActiveThing;
 	using Com.Game.Module.Boss;
-	using Com.Game.Module.BossChallenge;
 	using Com.Game.Module.Chat;
 	using Com.Game.Module.Camp;
 	using com.game.module.CrossTeamDuel;
-	using Com.Game.Module.Dungeon;
-	using Com.Game.Module.FriendSystem;
-	using Com.Game.Module.Gang;
 	using Com.Game.Module.Guild;
 	using Com.Game.Module.GoodsLimitsShop;
-	using Com.Game.Module.Home;
 	using Com.Game.Module.LimitTimeChallenge;
 	using Com.Game.Module.LordTreasure;
 	using Com.Game.Module.PvpDuel;
 	using Com.Game.Module.RechangeAdd;
 	using Com.Game.Module.SummonBoss;
-	using Com.Game.Module.Task;
+	using com.game.module.Task;
 	using Com.Game.Module.TopList;
-	using Com.Game.Module.WelFare;
 	using com.game.module.BraveDuel;
 	using com.game.module.GodTree;
 	using com.game.module.Mall;
@@ -79,8 +63,6 @@ namespace com.game.module.main
 	using com.game.module.SystemData;
 using com.game.module.test;
 	using com.game.module.siege;
-	using com.game.module.WorldBoss;
-	using com.game.module.climb;
 	using com.game.precinct.manager;
 
 	using System;

@@ -5,7 +5,6 @@ using com.game.module.GitCornucopia;
 using com.game.module.GodTree;
 using com.game.module.Guide;
 using com.game.module.GuildBattle;
-using com.game.module.operate;
 using Assets.Scripts.com.game.module.RedTower;
 using com.game.module.RoleReborn;
 using com.game.module.SystemData;
@@ -24,24 +23,21 @@ using System.Collections.Generic;
 using Com.Game.Module.Activity;
 using Com.Game.Module.Camp;
 using Com.Game.Module.DaysGift;
-using Com.Game.Module.Devil;
 using Com.Game.Module.GoodsLimitsShop;
 using Com.Game.Module.GoodsSend;
 using Com.Game.Module.Guild;
 using Com.Game.Module.LimitTimeChallenge;
 using Com.Game.Module.Role;
 using Com.Game.Module.SummonBoss;
-using Com.Game.Module.TodayTarget;
 using Com.Game.Module.TopList;
 using com.game.module.giftlottery;
 using com.game.module.siege;
 using UnityEngine;
-using Assets.Scripts.com.game.module.HeroBreed;
 using Assets.Scripts.com.game.module.Divination;
 using Assets.Scripts.com.game.module.GuildRift;
 using Assets.Scripts.com.game.module.GodnessLight;
 using Assets.Scripts.com.game.module.Role.Fame;
-using Com.Game.Module.Login;
+using com.game.module.login;
 
 namespace com.game.module.main
 {

@@ -3,29 +3,22 @@ namespace com.game.module.main
     using com.game;
     using com.game.data;
     using com.game.Public.Confirm;
-    using com.game.Public.RedPoint;
     using com.game.manager;
     using com.game.module.fight.vo;
-    using com.game.module.p10k;
-    using com.game.module.Huodong.HuoDongMode;
     using com.game.module.test;
-    using com.game.module.user;
     using com.game.module.Mall.MallMode;
     using com.game.module.Activity;
     using com.game.module.Mall;
     using com.game.module.Role;
-    using com.game.module.Welfare;
     using com.game.Public.Message;
     using com.game.sound;
     using com.game.utils;
     using com.game.vo;
     using System.Collections.Generic;
     using UnityEngine;
-    using com.game.module.VipGift;
     using com.u3d.bases.display;
     using com.u3d.bases.display.character;
-    using com.game.module.Halidom;
-    using com.game.module.HundredGuildWar;
+    using Com.Game.Module.Halidom;
     using XLua;
 
     [Hotfix]

@@ -5,7 +5,7 @@ using com.game.manager;
 using com.game.module.test;
 using UnityEngine;
 using com.game.module.Chat;
-using com.game.module.Map;
+using com.game.module.map;
 
 namespace com.game.module.main
 {

@@ -6,8 +6,6 @@ using Com.Game.Module.Buff;
 using com.game.manager;
 using com.game.utils;
 using com.game.vo;
-using com.game.debug;
-using com.ootii.Messages;
 
 namespace com.game.module.main
 {
