@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using com.net;
 using Com.Game.Module.Map;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.game.module.map;
 using Proto;
 using com.game.module.Activities;

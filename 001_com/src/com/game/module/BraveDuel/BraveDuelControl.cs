@@ -1,6 +1,6 @@
 using UnityEngine;
 using Proto;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.module.test;

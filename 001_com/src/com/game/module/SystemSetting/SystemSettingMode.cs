@@ -6,7 +6,7 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using Test;
 using Proto;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.net;
 using SoyEngine;
 using System;

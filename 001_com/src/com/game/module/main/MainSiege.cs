@@ -4,7 +4,7 @@ using com.game.module.siege;
 using com.game.module.test;
 using com.game.vo;
 using UnityEngine;
-using com.game.AppMap;
+using static com.game.AppMap;
 using com.game.module.SystemData;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;

@@ -10,7 +10,7 @@ namespace com.game.module.main
     using com.game.module.Activity;
     using com.game.module.Mall;
     using com.game.module.Role;
-    using com.game.Public.Message;
+    using static com.game.Public.Message;
     using com.game.sound;
     using com.game.utils;
     using com.game.vo;

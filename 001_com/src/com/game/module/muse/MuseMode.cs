@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.game.module.test;
 using Proto;
 using PCustomDataType;

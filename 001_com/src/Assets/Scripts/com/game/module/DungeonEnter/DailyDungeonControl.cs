@@ -3,7 +3,7 @@ using com.net;
 using com.net.interfaces;
 using com.game.module.map;
 using Proto;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.game.manager;
 using System.IO;
 using com.game.data;
