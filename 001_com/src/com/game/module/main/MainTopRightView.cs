@@ -6,11 +6,11 @@ namespace com.game.module.main
     using com.game.manager;
     using com.game.module.fight.vo;
     using com.game.module.test;
-    using com.game.module.Mall.MallMode;
+    using static com.game.module.Mall.MallMode;
     using com.game.module.Activity;
     using com.game.module.Mall;
     using com.game.module.Role;
-    using static com.game.Public.Message;
+    using com.game.Public.Message;
     using com.game.sound;
     using com.game.utils;
     using com.game.vo;
