@@ -9,6 +9,12 @@ namespace com.game.utils
     /// </summary>
     public class StringUtils
     {
+        /// <summary>An URL with its XML entities (&amp;lt; &amp;amp; ...) turned back into characters, as ClientUpdate does.</summary>
+        public static string GetDecodeUrl(string url)
+        {
+            return ClientUpdate.GetDecodeUrl(url);
+        }
+
         public static bool isEmpty(string text)
         {
             return string.IsNullOrEmpty(text);
