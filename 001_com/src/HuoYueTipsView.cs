@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using XLua;
-using XLua.Cast;
 
 /// <summary>
 /// Every member first checks its static hotfix bridge; when a Lua patch is registered the patch

@@ -18,6 +18,11 @@ public class UIWidgetContainer : MonoBehaviour
     public GuideDelegate guideBeforeClickDelegate;
     public GuideDelegate guideAfterClickDelegate;
 
+    // The child at path (subclasses call these through base.).
+    public GameObject FindChild(string path) { return gameObject.FindChild(path); }
+
+    public T FindInChild<T>(string path = null) { return gameObject.FindInChild<T>(path); }
+
     protected virtual bool NotifiesClickStatic { get { return true; } }
 
     protected virtual void OnClick()
