@@ -9,6 +9,12 @@ namespace com.game.utils
     /// </summary>
     public class StringUtils
     {
+        /// <summary>The XML entities of an address put back (ClientUpdate's own).</summary>
+        public static string GetDecodeUrl(string url)
+        {
+            return ClientUpdate.GetDecodeUrl(url);
+        }
+
         public static bool isEmpty(string text)
         {
             return string.IsNullOrEmpty(text);

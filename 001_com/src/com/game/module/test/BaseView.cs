@@ -146,6 +146,9 @@ namespace com.game.module.test
         }
 
         protected TweenPlay showTween;
+
+        /// <summary>How a tip view places itself (set by the tips before they open).</summary>
+        protected Com.Game.Module.Tips.PopupRule popupRule;
         private float clickX;
         private float clickY;
 
