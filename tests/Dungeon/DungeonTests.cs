@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using com.game;
+using com.game.manager;
+using com.game.module.test;
+using com.net;
+using com.net.interfaces;
+using Com.Game.Module.Boss;
+using Com.Game.Module.LevelingPlace;
+using PCustomDataType;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Tests.Dungeon.Net;
+
+namespace Tests.Dungeon
+{
+    /// <summary>
+    /// The way in for DUNGEON's tests: one Main that the jobs' controllers register with, the
+    /// shipped table file, and a game socket that keeps each request's module and command.
+    /// </summary>
+    static class Net
+    {
+        public class SentSocket : ISocket
+        {
+            public readonly List<string> sent = new List<string>();
+            public string ip { get; set; }
+            public int port { get; set; }
+            public void connect(string ip, int port) { }
+            public void retryConnect() { }
+            public void send(MemoryStream msdata) { byte[] b = msdata.ToArray(); sent.Add(b[0] + "_" + b[1]); }
+            public void setTryableNum(int num) { }
+            public int getTryableNum() { return 0; }
+            public void statusListener(NetStatusCallback listener) { }
+            public void msgListenner(NetMsgCallback callback) { }
+            public bool connected() { return true; }
+            public void close() { }
+            public void Update() { }
+            public float GetLastReceiveDataTime() { return 0f; }
+            public void ResetLastReceiveDataTime() { }
+        }
+
+        public static readonly SentSocket Socket = new SentSocket();
+        private static Main main;
+
+        /// <summary>Points AppNet at this Main and socket; controllers made after it register with it.</summary>
+        public static void Setup([CallerFilePath] string here = "")
+        {
+            if (main == null)
+            {
+                BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(here), "../../data/StreamingAssets/Design/SysData.bytes"));
+                main = new GameObject("Main").AddComponent<Main>();
+            }
+            AppNet.main = main;
+            AppNet.gameNet = Socket;
+        }
+
+        /// <summary>A server message M_S as the socket hands it on ([M][S] then the body), through Main's dispatch.</summary>
+        public static void Receive(byte module, byte command, System.Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            ms.WriteByte(module);
+            ms.WriteByte(command);
+            body(ms);
+            NetData data = new NetData((int)ms.Length);
+            ms.ToArray().CopyTo(data.GetBuffer(), 0);
+            main.Dispatch(data);
+        }
+    }
+
+    [Collection("Engine")]
+    public class DungeonTests
+    {
+        [Fact]
+        public void LevelingPlaceInfoFillsItsModeAndTheSceneEntryAsksForIt()
+        {
+            Setup();
+            Singleton<LevelingPlaceControl>.Instance.requestLevelingPlace();
+            Assert.Equal("8_62", Socket.sent[Socket.sent.Count - 1]);
+
+            Receive(8, 62, ms =>
+            {
+                proto_util.writeUShort(ms, 600);
+                PKeyValue.writeLoop(ms, new List<PKeyValue> { new PKeyValue { key = 100001, val = 3 } });
+            });
+            DungeonTrainDungeonMsg_8_62 info = Singleton<LevelingPlaceMode>.Instance.Levelmsg;
+            Assert.Equal((ushort)600, info.time);
+            Assert.Equal(3u, info.reward[0].val);
+            Assert.Equal(600 + com.game.module.SystemData.ServerTime.Instance.Timestamp, LevelingPlaceMode.EndTimestamp);
+        }
+
+        [Fact]
+        public void BossHomeStatesAreTheLastFloorAskedFor()
+        {
+            Setup();
+            System.Type control = typeof(BossMode).Assembly.GetType("Com.Game.Module.Boss.BossHomeControl");
+            object boss = typeof(Singleton<>).MakeGenericType(control).GetProperty("Instance").GetValue(null);
+            control.GetMethod("RequestBossStates").Invoke(boss, new object[] { (byte)2 });
+            Assert.Equal("127_1", Socket.sent[Socket.sent.Count - 1]);
+
+            System.Action<uint, byte> floor = (bossId, state) => Receive(127, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2);
+                PBossHome.writeLoop(ms, new List<PBossHome> { new PBossHome { bossId = bossId, state = state } });
+            });
+            floor(501, 1);
+            floor(502, 2);
+            System.Type modeType = typeof(BossMode).Assembly.GetType("Com.Game.Module.Boss.BossHomeMode");
+            object mode = typeof(Singleton<>).MakeGenericType(modeType).GetProperty("Instance").GetValue(null);
+            Dictionary<uint, uint> states = (Dictionary<uint, uint>)modeType.GetField("bossStateDic").GetValue(mode);
+            Assert.Equal(new Dictionary<uint, uint> { { 502, 2 } }, states);
+        }
+    }
+}
