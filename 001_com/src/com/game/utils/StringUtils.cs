@@ -9,7 +9,7 @@ namespace com.game.utils
     /// </summary>
     public class StringUtils
     {
-        /// <summary>An URL with its XML entities (&amp;lt; &amp;amp; ...) turned back into characters, as ClientUpdate does.</summary>
+        /// <summary>The XML entities of an address put back (ClientUpdate's own).</summary>
         public static string GetDecodeUrl(string url)
         {
             return ClientUpdate.GetDecodeUrl(url);
