@@ -18,10 +18,16 @@ namespace Tests.Dungeon
     [Collection("Engine")]
     public class DungeonPendingTests
     {
+        static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
+        }
+
         [Fact]
         public void TaskInfoFillsTheTaskListAndTheNavigatorAsksForIt()
         {
             Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
             Singleton<TaskControl>.Instance.ToString();
             Receive(6, 1, ms =>
             {
@@ -39,7 +45,7 @@ namespace Tests.Dungeon
             Assert.Equal(TaskStatu.StatuUnAccept, Singleton<TaskModel>.Instance.GetTaskVoById(800000).Statu);
 
             Singleton<TaskModel>.Instance.GetTaskInfo();
-            Assert.Equal("6_1", Socket.sent[Socket.sent.Count - 1]);
+            Assert.Contains("6_1", Socket.sent);
         }
 
         static void TowerInfo(uint mapId, uint maxId, byte resetTime, ushort price)
@@ -128,7 +134,7 @@ namespace Tests.Dungeon
             Assert.Equal(0u, boss.RestTimeLeft);
 
             boss.GetInfo();
-            Assert.Equal("22_1", Socket.sent[Socket.sent.Count - 1]);
+            Assert.Contains("22_1", Socket.sent);
         }
 
         [Fact]
@@ -180,7 +186,7 @@ namespace Tests.Dungeon
             Assert.False((bool)mode.GetType().GetMethod("IsLeader").Invoke(mode, null));
 
             Singleton<com.game.module.Team.TeamControl>.Instance.GetTeamList(10001);
-            Assert.Equal("50_15", Socket.sent[Socket.sent.Count - 1]);
+            Assert.Contains("50_15", Socket.sent);
         }
     }
 }

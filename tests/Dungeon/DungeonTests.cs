@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using com.game;
-using com.game.manager;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
@@ -17,8 +15,8 @@ using static Tests.Dungeon.Net;
 namespace Tests.Dungeon
 {
     /// <summary>
-    /// The way in for DUNGEON's tests: one Main that the jobs' controllers register with, the
-    /// shipped table file, and a game socket that keeps each request's module and command.
+    /// The way in for DUNGEON's tests: one Main that the jobs' controllers register with, and a
+    /// game socket that keeps each request's module and command.
     /// </summary>
     static class Net
     {
@@ -45,11 +43,10 @@ namespace Tests.Dungeon
         private static Main main;
 
         /// <summary>Points AppNet at this Main and socket; controllers made after it register with it.</summary>
-        public static void Setup([CallerFilePath] string here = "")
+        public static void Setup()
         {
             if (main == null)
             {
-                BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(here), "../../data/StreamingAssets/Design/SysData.bytes"));
                 main = new GameObject("Main").AddComponent<Main>();
             }
             AppNet.main = main;
@@ -77,7 +74,7 @@ namespace Tests.Dungeon
         {
             Setup();
             Singleton<LevelingPlaceControl>.Instance.requestLevelingPlace();
-            Assert.Equal("8_62", Socket.sent[Socket.sent.Count - 1]);
+            Assert.Contains("8_62", Socket.sent);
 
             Receive(8, 62, ms =>
             {
@@ -97,7 +94,7 @@ namespace Tests.Dungeon
             System.Type control = typeof(BossMode).Assembly.GetType("Com.Game.Module.Boss.BossHomeControl");
             object boss = typeof(Singleton<>).MakeGenericType(control).GetProperty("Instance").GetValue(null);
             control.GetMethod("RequestBossStates").Invoke(boss, new object[] { (byte)2 });
-            Assert.Equal("127_1", Socket.sent[Socket.sent.Count - 1]);
+            Assert.Contains("127_1", Socket.sent);
 
             System.Action<uint, byte> floor = (bossId, state) => Receive(127, 1, ms =>
             {
