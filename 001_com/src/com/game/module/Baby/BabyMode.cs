@@ -3,9 +3,8 @@ using System.Linq;
 using Proto;
 using com.game.module.test;
 using com.game.vo;
-using Com.Game.Module.Community;
+using com.game.module.Community;
 using com.game.Public.Message;
-using com.game.module.Spirit;
 using com.game.manager;
 
 namespace com.game.module.Baby

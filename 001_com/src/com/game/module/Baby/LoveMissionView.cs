@@ -9,7 +9,6 @@ using com.game.utils;
 using com.game.data;
 using PCustomDataType;
 using com.game.consts;
-using Com.Game.Module.Home;
 using com.game.module.Community;
 using com.game.Public.Message;
 

@@ -1,12 +1,11 @@
 using UnityEngine;
 using Proto;
-using com.game.AppNet;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.module.test;
 
 using com.u3d.bases.display.character;
-using com.game.module.Effect;
+using com.game.module.effect;
 using Com.Game.Module.Copy;
 using com.game;
 using Com.Game.Module.PvpDuel;

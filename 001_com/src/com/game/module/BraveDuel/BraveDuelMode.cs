@@ -6,9 +6,7 @@ using com.u3d.bases.display.character;
 using Proto;
 using com.game.Public.Message;
 using OpenLevelEnum = OpenLevelLimitManager.OpenLevelEnum;
-using com.game.module.DungeonHall;
 using PCustomDataType;
-using com.game.module.Compass;
 
 namespace com.game.module.BraveDuel
 {

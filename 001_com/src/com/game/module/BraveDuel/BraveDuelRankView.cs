@@ -5,8 +5,6 @@ using com.game.manager;
 using com.game.data;
 using com.game.Public.Message;
 using PCustomDataType;
-using com.game.Public.LocalConfig;
-using com.game.module.DungeonHall;
 
 namespace com.game.module.BraveDuel
 {

@@ -4,8 +4,6 @@ using com.game.Public.Message;
 using PCustomDataType;
 using OpenLevelEnum = OpenLevelLimitManager.OpenLevelEnum;
 using com.game.manager;
-using com.game.huangye;
-using com.game.module.Shenqi;
 using com.game.utils;
 
 namespace com.game.module.BraveDuel

@@ -5,7 +5,6 @@ using com.game.module.test;
 using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
-using com.u3d.bases.ui;
 using Com.Game.Module.Elf;
 using PCustomDataType;
 using System;

@@ -1,5 +1,4 @@
 using Proto;
-using Net;
 using com.game;
 using com.game.vo;
 using com.u3d.bases.controller;
@@ -12,9 +11,6 @@ using com.u3d.bases.display.character;
 using com.game.sound;
 using com.game.utils;
 using com.game.module.map;
-using com.game.mainGame;
-using com.game.manager.id;
-using com.game.module.Menu;
 using com.game.Public.Message;
 
 namespace Com.Game.Module.Camp

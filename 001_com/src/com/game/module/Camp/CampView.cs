@@ -2,7 +2,7 @@ using Proto;
 using UnityEngine;
 using Com.Game.Module.GemRefine;
 using Com.Game.Utils;
-using Com.Game.Data;
+using com.game.data;
 using com.game.module.test;
 
 namespace Com.Game.Module.Camp

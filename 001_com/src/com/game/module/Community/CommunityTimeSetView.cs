@@ -1,6 +1,5 @@
 using com.game;
 using com.game.module.test;
-using com.game.Public.LuaHotFix;
 using com.game.vo;
 using System;
 using UnityEngine;

@@ -4,7 +4,6 @@ using com.game.module.main;
 using com.game.module.RoleReborn;
 using com.game.module.Role;
 using com.game.module.test;
-using com.game.module.takePhoto;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.utils;
@@ -15,14 +14,9 @@ using Proto;
 using UnityEngine;
 
 using MessageManager = com.game.Public.Message.MessageManager;
-using com.game.Public.JSONClass;
-using com.game.Public.AudioManager;
-using com.game.Public.Largess;
 using Aliyun.OSS;
 using com.game.vo;
-using Com.Game.Data;
-using com.game.module.guild;
-using Com.Game.Module.MainUi;
+using com.game.data;
 using Com.Game.Module.Chat;
 
 namespace com.game.module.Community

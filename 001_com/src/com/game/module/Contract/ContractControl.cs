@@ -11,7 +11,6 @@ namespace com.game.module.Contract
     using PCustomDataType;
     using com.net.interfaces;
     using com.net;
-    using GameStateManage;
 
     public class ContractControl : BaseControl<ContractControl>
     {

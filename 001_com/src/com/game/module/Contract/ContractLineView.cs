@@ -1,10 +1,8 @@
 using UnityEngine;
 using com.game.module.test;
 using com.game.data;
-using Assets.Scripts.com.game.module.Dungeon;
 using com.game.manager;
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.game.module.TempActivity;
 using com.game.vo;
 using com.game.Public.Message;
 using Com.Game.Module.Manager;

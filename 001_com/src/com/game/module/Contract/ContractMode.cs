@@ -4,7 +4,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.Public.Message;
 using com.game.module.test;
-using com.game.module.grow;
 using Com.Game.Module.Role;
 
 namespace com.game.module.Contract

@@ -7,12 +7,9 @@ using Com.Game.Module.Role;
 
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.com.game.module.Guide;
-using Assets.Scripts.com.game.Public.Event;
 using Assets.Scripts.com.game.consts;
 
 using UnityEngine;
-using Battle.Scripts.command;
 using com.game.module.Contract;
 using Com.Game.Module.Tips;
 using com.game.Public.Message;

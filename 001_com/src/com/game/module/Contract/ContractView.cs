@@ -1,5 +1,4 @@
 using com.game.manager;
-using Com.Game.Module.Embattle;
 using Com.Game.Module.Role;
 using Com.Game.Module.Waiting;
 using com.game.vo;

@@ -4,7 +4,6 @@ namespace Com.Game.Module.Guild
     using com.game.autoroad;
     using com.game.consts;
     using com.game.data;
-    using com.game.data.type;
     using com.game.module.GuildSlay;
     using com.game.module.map;
     using com.game.module.RoleReborn;

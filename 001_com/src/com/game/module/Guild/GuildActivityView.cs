@@ -1,6 +1,4 @@
-using Assets.Scripts.com.game.module.Guild;
 using com.game;
-using com.game.chat;
 using com.game.Public.Message;
 using com.net.interfaces;
 using com.u3d.bases.debug;
@@ -12,13 +10,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.u3d.bases.consts;
-using Com.Game.Module.Public;
 using com.game.sound;
-using com.game.Public.Render;
 using com.game.utils;
-using lotusFrame;
 using UnityEngine.UI;
-using Com.Game.Module.Lobby;
 using PCustomDataType;
 
 namespace Com.Game.Module.Guild

@@ -2,7 +2,6 @@ namespace Com.Game.Module.Guild
 {
     using Assets.Scripts.com.game.consts;
     using com.game.data;
-    using com.game.data.type;
     using com.game.module.test;
     using com.game.Public.Confirm;
     using com.game.Public.Message;

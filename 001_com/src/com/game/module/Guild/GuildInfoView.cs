@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.game;
 using com.game.Public.Confirm;
-using com.game.Public.LocalizeModule;
 using com.game.Public.Message;
 using com.game.consts;
 using com.game.data;
@@ -12,12 +11,10 @@ using com.game.vo;
 using Proto;
 using UnityEngine;
 using Assets.Scripts.com.game.module.Tips;
-using Com.Game.Public;
+using com.game.Public;
 using Com.Game.Module.Tips;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Scene;
 using Com.Game.Module.Chat;
-using Com.Game.Module.Lobby;
 
 namespace Com.Game.Module.Guild
 {

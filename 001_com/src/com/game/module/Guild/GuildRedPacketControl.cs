@@ -15,11 +15,7 @@ using Assets.Scripts.com.game.module.RedPacket;
 using com.game.manager;
 using com.game.data;
 using com.game.sound;
-using lotusFrame;
 using com.game.module.Chat;
-using Assets.Scripts.com.game.module.Guild;
-using Com.Game.Module.Link;
-using Assets.Scripts.com.game.module.link;
 
 namespace Com.Game.Module.Guild
 {

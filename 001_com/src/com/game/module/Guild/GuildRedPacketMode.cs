@@ -16,13 +16,8 @@ using com.game.data;
 using Com.Game.Module.Waiting;
 using Proto;
 using com.game.module.Chat;
-using Com.Game.Module.Public;
 using Assets.Scripts.com.game.module.RedPacket;
-using Com.Game.Module.Lobby;
-using Assets.Scripts.com.game.module.Guild;
-using Com.Game.Module.Link;
 using com.game.Public.Message;
-using com.game.module.DateTimeControl;
 using com.game.vo;
 
 namespace Com.Game.Module.Guild

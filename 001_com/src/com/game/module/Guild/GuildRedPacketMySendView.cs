@@ -1,15 +1,11 @@
-using Vectrosity;
 using UnityEngine;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Manager;
-using Com.Game.Module.NewCopy;
 using System.Collections.Generic;
 using com.game;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.data.handler;
-using com.game.dataMgr;
 using com.game.manager;
 using com.game.module.test;
 using com.game.utils;

@@ -8,7 +8,7 @@ using com.game.module.test;
 using Proto;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.data;
-using Com.Game.Module.Effect;
+using com.game.module.effect;
 using com.game;
 using com.game.manager;
 using com.game.sound;

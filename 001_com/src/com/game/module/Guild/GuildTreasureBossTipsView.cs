@@ -7,7 +7,7 @@ using Com.Game.Utils;
 using com.game.manager;
 using com.game.module.map;
 using com.game.data;
-using Com.Game.Data;
+using com.game.data;
 
 
 

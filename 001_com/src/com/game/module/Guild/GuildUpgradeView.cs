@@ -2,13 +2,11 @@ using com.game.module.test;
 using UnityEngine;
 using Com.Game.Module.Waiting;
 using Proto;
-using DG.Tweening;
 using com.game.vo;
 using com.game.Public.Message;
 using com.game.manager;
 using com.game.data;
 using com.game.sound;
-using com.game.module.manual;
 
 namespace Com.Game.Module.Guild
 {

@@ -1,10 +1,8 @@
 using System;
 using com.game.module.test;
 using UnityEngine;
-using Com.Game.Module.GiftExchange;
 using Com.Game.Module.Waiting;
 using PCustomDataType;
-using com.game.module.manual;
 using com.game.Public.LocalVar;
 using com.game.module.GuildSlay;
 using com.game.vo;

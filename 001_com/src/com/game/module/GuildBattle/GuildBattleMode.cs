@@ -1,11 +1,9 @@
 using com.game.module.test;
 using com.game.module.map;
 using Proto;
-using ProtoBuf;
 using PCustomDataType;
 using System;
 using System.Collections.Generic;
-using UI.Act_Introduce;
 using UnityEngine;
 
 namespace com.game.module.GuildBattle

@@ -1,5 +1,4 @@
 using com.game.module.test;
-using com.game.Public.Messager;
 using com.game.vo;
 using com.u3d.bases.debug;
 using PCustomDataType;

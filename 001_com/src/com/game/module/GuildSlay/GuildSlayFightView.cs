@@ -10,7 +10,6 @@ using com.game.Public.Hud;
 using com.game.Public.Rules;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Wallet;
 using Proto;
 using UnityEngine;
 using com.game.manager;

@@ -2,7 +2,7 @@ namespace com.game.module.JobDuel
 {
     using Com.Game.Module.Role;
     using com.game;
-    using com.game.module.Fight;
+    using com.game.module.fight;
     using com.game.module.RoleReborn;
     using com.game.module.test;
     using com.game.utils;

@@ -1,4 +1,4 @@
-using Com.Game.Module.Effect;
+using com.game.module.effect;
 using Com.Game.Utils;
 using com.game.Public.Confirm;
 using com.game.module.map;
@@ -15,9 +15,8 @@ using com.game.ui;
 using UnityEngine;
 using com.game.module.copy;
 using com.game;
-using SdkProtocol;
 using Proto;
-using com.game.module.Manager;
+using Com.Game.Module.Manager;
 
 namespace com.game.module.JobDuel
 {

@@ -1,14 +1,11 @@
 using com.game.data;
-using com.game.extui;
 using com.game.manager;
 using com.game.module.login.rolecreate;
-using com.game.module.stalladvertise;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
-using Module.Log;
 using PCustomDataType;
 using Proto;
 using System;

@@ -1,5 +1,4 @@
 using com.game.Public.Message;
-using PB;
 using System;
 using com.game.vo;
 using com.game.module.test;

@@ -3,7 +3,6 @@ using com.game.module.test;
 using com.net.interfaces;
 using com.game.Public.Message;
 using XLua;
-using com.game.AppNet;
 using System.IO;
 using Com.Game.Module.Waiting;
 using com.net;

@@ -1,12 +1,11 @@
 using Com.Game.Module.Role;
 using com.game.Public.Confirm;
 using Com.Game.Module.Copy;
-using com.game.module.guildbattle;
+using com.game.module.GuildBattle;
 using com.game.module.GuildBattle;
 using com.game.module.map;
-using com.game.module.task;
+using com.game.module.Task;
 using com.game.module.test;
-using com.net.module;
 using Proto;
 using UnityEngine;
 using com.game;
@@ -17,8 +16,6 @@ using com.game.module.main;
 using com.game.module.SystemData;
 using com.game.utils;
 using com.game.vo;
-using com.game.module.test2;
-using LuaInterface;
 
 namespace com.game.module.PVPLd
 {

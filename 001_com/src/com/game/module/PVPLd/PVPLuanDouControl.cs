@@ -5,7 +5,6 @@ using com.game.module.test;
 using com.game.utils;
 using Proto;
 using com.game.module.SystemData;
-using Module_11_ALL;
 using Com.Game.Module.CommonNewItemsAlert;
 using com.game.data;
 using com.game.manager;

@@ -2,7 +2,6 @@ namespace com.game.module.Prison
 {
     using com.net.interfaces;
     using com.net;
-    using com.protobuf;
     using System.IO;
     using com.game;
     using com.game.module.test;

@@ -1,7 +1,6 @@
 using com.game.consts;
 using com.game.module.test;
 using com.game.vo;
-using Games.GlobeDefine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

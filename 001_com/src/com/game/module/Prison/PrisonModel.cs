@@ -1,5 +1,5 @@
 using com.game.module.test;
-using Com.Game.Module.Prison;
+using com.game.module.Prison;
 using UnityEngine;
 
 namespace com.game.module.Prison

@@ -2,7 +2,6 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;
-using com.u3d.bases.timer;
 using System;
 using UnityEngine;
 

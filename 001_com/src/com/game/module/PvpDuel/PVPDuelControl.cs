@@ -9,9 +9,6 @@ using Com.Game.Module.PvpDuel;
 using Com.Game.Module.Waiting;
 using Proto;
 using UnityEngine;
-using com.u3d.bases.timer;
-using com.game.module.Action;
-using PetAIData;
 using Com.Game.Module.Copy;
 
 namespace Com.Game.Module.PvpDuel

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Com.Game.Module.Scene;
-using Com.Game.Module.UI;
 using com.game;
 using com.game.Public.Message;
 using com.game.module.Experience;

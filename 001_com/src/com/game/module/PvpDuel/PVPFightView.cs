@@ -6,7 +6,6 @@ using com.game.module.test;
 using com.game.Public;
 using com.game.module.Role;
 using com.game.ui;
-using com.game.Public.Message.MsgCenter;
 using com.game.module.map;
 using com.game.module.main;
 using com.game.vo;

@@ -3,11 +3,9 @@ using Proto;
 using PCustomDataType;
 using System;
 using UnityEngine;
-using Module.Log;
 using com.game.Public;
 using com.game.manager;
 using com.game.module.SystemData;
-using com.game.protocol;
 using com.game.utils;
 
 namespace Com.Game.Module.PvpDuel

@@ -1,4 +1,3 @@
-using UIExtend;
 using XLua;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using com.game.autoroad;
-using com.game.common3;
-using com.game.common.log;
-using com.game.Const;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;

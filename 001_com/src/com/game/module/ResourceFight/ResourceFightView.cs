@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.game.Public.Confirm;
 using Com.Game.Module.Tips;
-using com.game.message.definition;
 using com.game.Public.Message;
 using com.game.data;
 using com.game.module.Experience;

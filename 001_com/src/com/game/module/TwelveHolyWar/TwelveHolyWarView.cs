@@ -6,7 +6,6 @@ namespace com.game.module.TwelveHolyWar
 {
 	using System;
 	using System.Collections.Generic;
-	using Cross;
 	using Public;
 	using Public.Rules;
 	using data;
@@ -17,7 +16,6 @@ namespace com.game.module.TwelveHolyWar
 	using Public.Message;
 	using PCustomDataType;
 	using Proto;
-	using Skill;
 	using SystemData;
 	using sound;
 	using utils;

@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
-using com.game.audio;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.manager;
-using Com.Game.Module.Lobby;
 using com.game.data;
 using com.game.sound;
 using com.game.Public.Confirm;
-using behavior;
 using com.u3d.bases.display.character;
 using com.game.module.main;
 using com.u3d.bases.display;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.main;
-using behavior;
 using com.game.module.test;
 using com.game.module.RoleReborn;
 

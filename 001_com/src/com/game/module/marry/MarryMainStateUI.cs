@@ -4,7 +4,6 @@ using UnityEngine;
 using com.game.Public.Message;
 using com.game.data;
 using com.game.manager;
-using com.game.map;
 using com.game.module.map;
 using com.game.utils;
 using com.game.vo;

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using Com.Game.Module;
 using com.game.cmd;
-using com.game.common;
-using com.game.Data;
+using com.game.data;
 using com.game.data;
 using com.game.Public.Confirm;
 using com.game.module.login;

@@ -1,9 +1,6 @@
 using com.game.manager;
 using com.game.module.test;
 using com.game.consts;
-using com.game.startUp;
-using com.game.trump.controller;
-using com.game.trump.data;
 using com.game.data;
 using com.game.utils;
 using com.game.vo;

@@ -3,11 +3,9 @@ using UnityEngine;
 
 using com.game;
 using com.game.module.test;
-using Com.Game.Module.Notify;
 using Com.Game.Module.Role;
 using com.game.data;
 using com.game.manager;
-using Scripts.UI.MarryCopyUI;
 
 namespace com.game.module.marry
 {

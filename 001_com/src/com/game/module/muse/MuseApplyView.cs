@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.game.module.main;
 using com.game.module.test;
-using Com.Game.Module.Muse;
+using com.game.module.muse;
 using com.game.vo;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

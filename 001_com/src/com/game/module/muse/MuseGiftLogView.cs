@@ -7,8 +7,6 @@ using com.game.utils;
 using PCustomDataType;
 using LitJson;
 using com.game.vo;
-using ProtoBuf;
-using com.game.vo.global;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.module.test;

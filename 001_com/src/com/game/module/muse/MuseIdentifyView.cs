@@ -1,6 +1,5 @@
 using com.game.module.main;
 using com.game.module.test;
-using com.game.module.takePhoto;
 using UnityEngine;
 
 namespace com.game.module.muse

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.game.AppNet;
 using com.game.module.test;
 using Proto;
 using PCustomDataType;
@@ -10,7 +9,6 @@ using com.game.data;
 using System.IO;
 using com.game.manager;
 using com.game.sound;
-using com.game.Public.AssetManage;
 using com.game.vo;
 
 namespace com.game.module.muse

@@ -4,7 +4,6 @@ using com.game.Public.Confirm;
 using com.game.module.test;
 using System.Collections.Generic;
 using UnityEngine;
-using vp_Utility;
 
 namespace com.game.module.muse
 {

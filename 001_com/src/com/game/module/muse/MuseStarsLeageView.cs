@@ -7,7 +7,6 @@ using com.game.module.test;
 using PCustomDataType;
 using System.Collections.Generic;
 using UnityEngine;
-using vp_Utility;
 
 
 namespace com.game.module.muse

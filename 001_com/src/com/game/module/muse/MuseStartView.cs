@@ -1,7 +1,6 @@
 using com.game.manager;
 using com.game.module.test;
 using UnityEngine;
-using vp_Utility;
 
 namespace com.game.module.muse
 { 

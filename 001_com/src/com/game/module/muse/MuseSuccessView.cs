@@ -12,7 +12,6 @@ using com.game.module.main;
 using com.game.module.Community;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Main;
-using Com.Game.Utility;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.module.Role.Goods;
 using PCustomDataType;

@@ -7,7 +7,6 @@ using com.game.module.test;
 using com.game.module.main;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Main;
-using Com.Game.Utility;
 using PCustomDataType;
 
 namespace com.game.module.muse

@@ -1,9 +1,7 @@
-using Com.Game.Module.Home;
 using com.game.Public.Confirm;
 using com.game.Public.Rules;
 using com.game.data;
 using com.game.manager;
-using com.game.module.HomeNew;
 using com.game.module.login;
 using com.game.module.map;
 using com.game.module.test;

@@ -1,9 +1,6 @@
 using com.game;
 using com.game.consts;
-using com.game.Controller;
 using com.game.module.battle;
-using com.game.module.Copy;
-using com.game.module.General;
 using com.game.module.Role;
 using com.game.module.SummonBoss;
 using com.game.module.test;

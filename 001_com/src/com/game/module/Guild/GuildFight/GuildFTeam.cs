@@ -1,5 +1,5 @@
 using System;
-using Com.Game.Data;
+using com.game.data;
 using Com.Game.Module.Manager;
 using com.game.Public.Message;
 using com.game.vo;

@@ -8,12 +8,9 @@ using Random = UnityEngine.Random;
 using UnityEngine;
 using com.net;
 using System.Collections.Generic;
-using com.game.protocol;
 using com.u3d.bases.debug;
-using Lua;
 using com.game.utils;
 using com.game.Public.UICommon;
-using game.main;
 
 namespace com.game.module.PVPLd.view
 {

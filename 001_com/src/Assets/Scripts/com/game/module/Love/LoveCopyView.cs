@@ -1,8 +1,7 @@
 using Com.Game;
 using com.game.data;
 using com.game.module.Experience;
-using com.game.module.Friend;
-using com.game.module.load;
+using Com.Game.Module.Friend;
 using com.game.module.main;
 using com.game.module.test;
 using com.game.Public.Confirm;

@@ -13,10 +13,7 @@ using com.game.module.Love;
 using Com.Game.Module.Friend;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Module.Bag;
-using Com.Game.Module.Missions;
-using GameTeaching;
-using Common.ExtendComponent;
+using com.game.module.Bag;
 using com.game.module.Baby;
 using com.game.utils;
 

@@ -5,8 +5,7 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.vo;
 using Com.Game.Module.Role;
-using Com.Game.Module.Notify;
-using com.game.module.Login;
+using com.game.module.login;
 
 namespace Assets.Scripts.com.game.module.Love
 {

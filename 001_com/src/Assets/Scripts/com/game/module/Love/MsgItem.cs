@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.game.Public.Message;
 using PCustomDataType;
-using Assets.Scripts.com.game.module.Core.mgr;
 using com.game.Public.Confirm;
 using com.game.manager;
 using com.game.vo;

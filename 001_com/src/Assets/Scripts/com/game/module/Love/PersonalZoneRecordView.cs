@@ -5,12 +5,7 @@ using com.game.utils;
 using Com.Game.Module.Role;
 using UnityEngine;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Map;
-using Com.Game.Module.SmallGame;
-using Com.Game.Module.EliteInstance;
-using Com.Game.Module.AutoChat;
-using Com.Game.Module.Government;
-using com.u3d.bases.npc;
+using com.game.module.map;
 
 
 namespace Assets.Scripts.com.game.module.Love

@@ -1,20 +1,16 @@
-using Assets.Scripts.com.game.module.Mail;
-using com.game.Define;
 using com.game.module.Love;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.UICommon;
-using com.game.qchatSystem;
 using com.game.utils;
 using com.game.cmd;
 using com.game.vo;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.Friend;
+using Com.Game.Module.Friend;
 using com.game.module.RoleReborn;
 using com.game.manager;
 using Com.Game.Module.Friend;
-using Com.Game.Module.Select;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 

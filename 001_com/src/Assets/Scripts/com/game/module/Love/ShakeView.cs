@@ -1,9 +1,7 @@
 using Assets.Scripts.com.game;
-using com.game.module.GmCommand;
 using com.game.module.Love;
 using com.game.module.test;
 using com.game.utils;
-using com.u9.share;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Com.Game.Module;
-using Com.Game.Module.ZiFu;
 using com.game.module.test;
 using System;
 using System.Collections.Generic;

@@ -3,12 +3,10 @@ using Com.Game.Module.Guild;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
-using com.game.msg;
 using com.game.Public.Confirm;
 using Com.Game.Utils;
 using com.game.vo;
 using UnityEngine;
-using com.game.protocol;
 using com.game.module.RoleReborn;
 
 namespace Assets.Scripts.com.game.module.ZiFu

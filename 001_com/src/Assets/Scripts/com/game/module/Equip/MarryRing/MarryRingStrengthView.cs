@@ -3,10 +3,8 @@ using com.game.module.test;
 using UnityEngine;
  using com.game;
 using com.game.module.Role;
-using Com.Game.Module.ItemTooltip;
 using com.game.Public.Message;
 using Proto;
-using Com.Game.Module.Skill;
 using com.game.data;
 using com.game.vo;
 
