@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.IO;
+using com.game;
+using com.game.module.Mail;
+using com.game.module.test;
+using com.net;
+using com.net.interfaces;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Social
+{
+    /// <summary>
+    /// Chat, mail, friends, guild and PvP: each server message goes through Main's dispatch to the
+    /// job's own controller and mode; requests go to a socket that keeps what was sent.
+    /// </summary>
+    [Collection("Main")]
+    public class SocialTests
+    {
+        /// <summary>The game socket of the tests: keeps each request's module and command.</summary>
+        class SentSocket : ISocket
+        {
+            public readonly List<string> sent = new List<string>();
+            public string ip { get; set; }
+            public int port { get; set; }
+            public void connect(string ip, int port) { }
+            public void retryConnect() { }
+            public void send(MemoryStream msdata) { byte[] b = msdata.ToArray(); sent.Add(b[0] + "_" + b[1]); }
+            public void setTryableNum(int num) { }
+            public int getTryableNum() { return 0; }
+            public void statusListener(NetStatusCallback listener) { }
+            public void msgListenner(NetMsgCallback callback) { }
+            public bool connected() { return true; }
+            public void close() { }
+            public void Update() { }
+            public float GetLastReceiveDataTime() { return 0f; }
+            public void ResetLastReceiveDataTime() { }
+        }
+
+        readonly SentSocket socket = new SentSocket();
+
+        public SocialTests()
+        {
+            if (AppNet.main == null)
+            {
+                AppNet.main = new GameObject("Main").AddComponent<Main>();
+            }
+            AppNet.gameNet = socket;
+        }
+
+        /// <summary>A server message M_S as the socket hands it on: [M][S] then the body.</summary>
+        static void Receive(byte module, byte command, System.Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            ms.WriteByte(module);
+            ms.WriteByte(command);
+            body(ms);
+            NetData data = new NetData((int)ms.Length);
+            ms.ToArray().CopyTo(data.GetBuffer(), 0);
+            AppNet.main.Dispatch(data);
+        }
+
+        [Fact]
+        public void MailNoticesReachTheModeAndTheFirstEntryAsksForThem()
+        {
+            Assert.NotNull(Singleton<MailControl>.Instance);
+            MailMode mode = Singleton<MailMode>.Instance;
+            mode.GetGongGaoInfo();
+            Assert.Equal(new[] { "12_9" }, socket.sent);
+
+            Receive(12, 9, ms =>
+            {
+                proto_util.writeShort(ms, 2);
+                proto_util.writeUInt(ms, 7);
+                proto_util.writeString(ms, "maintenance");
+                proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 8);
+                proto_util.writeString(ms, "new server");
+                proto_util.writeString(ms, "");
+            });
+            Assert.Equal(new[] { "maintenance", "new server" }, mode.NoticeList.ConvertAll(n => n.title));
+            Assert.True(mode.IsOpenFirstGongGao);
+        }
+
+        [Fact]
+        public void TheMailBoxSortsMailsFromFlowersBySort()
+        {
+            Assert.NotNull(Singleton<MailControl>.Instance);
+            Receive(12, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeShort(ms, 3);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 1);
+            });
+            MailBoxListVo box = Singleton<MailMode>.Instance.MailBox;
+            Assert.Equal(3u, box.TotalCount);
+            Assert.Equal(2, box.ListMail.Count);
+            Assert.Single(box.ListGuild);
+            box.Clear(1);
+            Assert.Empty(box.ListMail);
+            Assert.Single(box.MailList);
+        }
+    }
+}
