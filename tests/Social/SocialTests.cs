@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using com.game;
 using com.game.module.Mail;
+using com.game.module.PVPPK;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
@@ -103,6 +104,48 @@ namespace Tests.Social
             box.Clear(1);
             Assert.Empty(box.ListMail);
             Assert.Single(box.MailList);
+        }
+    
+
+        static void Player(MemoryStream ms, ulong id, string name)
+        {
+            proto_util.writeULong(ms, id);
+            proto_util.writeString(ms, name);
+            proto_util.writeUShort(ms, 60);
+            proto_util.writeUByte(ms, 1);
+            proto_util.writeUInt(ms, 0);
+            proto_util.writeUInt(ms, 0);
+            proto_util.writeUInt(ms, 0);
+            proto_util.writeULong(ms, 12000);
+            proto_util.writeUInt(ms, 3);
+        }
+
+        [Fact]
+        public void ADuelRoomFillsFromItsInfoAndEmptiesWhenKickedOut()
+        {
+            Singleton<PVPPKControl>.Instance.ReqJoinRoom(5);
+            Assert.Equal(new[] { "82_4" }, socket.sent);
+
+            Receive(82, 2, ms =>
+            {
+                proto_util.writeUInt(ms, 5);
+                proto_util.writeShort(ms, 2);
+                Player(ms, 101, "owner");
+                Player(ms, 202, "guest");
+            });
+            PVPPKMode mode = Singleton<PVPPKMode>.Instance;
+            Assert.Equal(5u, mode.roomID);
+            Assert.Equal(101ul, mode.RoomOwnerID);
+            Assert.Equal(2, mode.myRoomInfo.Count);
+            Assert.True(mode.ShowTips);
+
+            Receive(82, 6, ms => proto_util.writeUShort(ms, 1));
+            Assert.Equal(5u, mode.roomID);
+
+            Receive(82, 8, ms => { });
+            Assert.Equal(0u, mode.roomID);
+            Assert.Empty(mode.myRoomInfo);
+            Assert.False(mode.ShowTips);
         }
     }
 }
