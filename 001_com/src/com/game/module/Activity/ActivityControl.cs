@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.Controller;
 using com.game.module.test;
 using com.net.interfaces;
 using Proto;
@@ -9,11 +8,9 @@ using PCustomDataType;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
 using Assets.Scripts.com.game.module.main;
-using Assets.Scripts.com.game.module.core.teach.mono;
 using Com.Game.Module.CommonNewItemsAlert;
 using com.game.Public;
 using Com.Game.Module.Waiting;
-using Assets.Scripts.Com.Game.Module.ZhongShenBi;
 
 namespace Com.Game.Module.Activity
 {

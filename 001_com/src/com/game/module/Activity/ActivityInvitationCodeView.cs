@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.game.module.test;
 using System;
-using Com.Game.Env;
 
 namespace Com.Game.Module.Activity
 {

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Message;
 using com.game;
 using com.game.data;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
 using Com.Game.Module.Waiting;
-using com.proto;
 using PCustomDataType;
 using UnityEngine;
 

@@ -2,10 +2,7 @@ using UnityEngine;
 using com.game.module.test;
 using PCustomDataType;
 using Com.Game.Module;
-using proto;
-using Com.Game.Data;
 using com.game.data;
-using Com.Game.Module.Topup;
 using com.game.utils;
 
 namespace Com.Game.Module.Activity

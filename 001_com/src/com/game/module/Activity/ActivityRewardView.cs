@@ -1,9 +1,9 @@
-using Com.Game.Data;
 using PCustomDataType;
 using System.Collections.Generic;
 using com.game.data;
 using com.game.manager;
 using UnityEngine;
+using com.game.module.test;
 
 namespace Com.Game.Module.Activity
 {

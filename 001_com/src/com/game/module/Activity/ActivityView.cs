@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.game.vo;
 using com.game.module.test;
-using com.game.module.MainUI;
-using com.game.module.GM;
 using Proto;
 using com.game.module.effect;
-using com.game.module.CommonAlert;
 using com.game.module.Bag;
-using com.game.module.LocalCache;
 using LitJson;
 using UnityEngine.EventSystems;
 using Com.Game.Module.Waiting;
@@ -23,6 +19,7 @@ using com.game.consts;
 using com.game.utils;
 using com.game.manager;
 using static com.game.Main;
+using XLua;
 
 namespace Com.Game.Module.Activity
 {
@@ -38,7 +35,7 @@ namespace Com.Game.Module.Activity
     //facebook邀请:名字"right_fbinvite",对应:ActivityRewardView
     public class ActivityView : BaseView<ActivityView>
     {
-        [HotFix]
+        [Hotfix]
         public enum ActivityType
         {
             LOGIN,
@@ -1071,7 +1068,7 @@ namespace Com.Game.Module.Activity
             }
         }
 
-        [HotFix]
+        [Hotfix]
         public override void OpenView()
         {
             base.OpenView();
@@ -1087,7 +1084,7 @@ namespace Com.Game.Module.Activity
             }
         }
 
-        [HotFix]//重载聚焦到某个页面请求
+        [Hotfix]//重载聚焦到某个页面请求
         public void OpenView(ActivityType type)
         {
             base.OpenView();
@@ -1096,7 +1093,7 @@ namespace Com.Game.Module.Activity
             defType = type;
         }
 
-        [HotFix]
+        [Hotfix]
         void MoveToNextCanGet(ActivityRewardView view)
         {
             UIPanel scrollViewPan = view.view.GetComponent<UIPanel>();

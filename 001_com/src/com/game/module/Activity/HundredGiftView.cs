@@ -1,7 +1,5 @@
-using Com.Game.Message;
 using com.game.module.test;
 using Com.Game.Module.Role;
-using Com.Game.Module.Sound;
 using com.game.utils;
 using PCustomDataType;
 using UnityEngine;

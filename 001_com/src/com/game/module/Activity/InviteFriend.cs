@@ -2,8 +2,6 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.data;
 using com.game.manager;
-using proto;
-using Com.Game.Data;
 using Com.Game.Utils;
 using PCustomDataType;
 

@@ -1,15 +1,10 @@
 namespace Com.Game.Module.Breakfast
 {
-    using Com.Game.Module.Backpack;
     using Com.Game.Module.Lottery;
     using com.game.module.test;
     using com.game;
-    using Com.Game.Module.Lottery.view;
     using com.game.manager;
     using com.game.Public.Message;
-    using com.game.upgrade;
-    using Com.Game.Module.Notification;
-    using Com.Game.Module.Store;
     using Proto;
     using System.IO;
     using com.net;

@@ -1,9 +1,6 @@
 namespace Com.Game.Module.Breakfast
 {
-    using Com.Game.Module.Backpack;
     using Com.Game.Module.Lottery;
-    using Com.Game.Module.Lottery.view;
-    using Com.Game.Module.Notification;
     using com.game.module.test;
     using Proto;
     using System.Runtime.CompilerServices;

@@ -1,9 +1,6 @@
 namespace Com.Game.Module.Breakfast
 {
-    using Com.Game.Module.Backpack;
     using Com.Game.Module.Lottery;
-    using Com.Game.Module.Map;
-    using Com.Game.Module.Lottery.view;
     using com.game.module.test;
     using com.game.vo;
     using Assets.Scripts.com.game.module.StateLevel;
@@ -12,8 +9,6 @@ namespace Com.Game.Module.Breakfast
     using com.game.manager;
     using com.game.Public.Message;
     using com.game.utils;
-    using Com.Game.Module.Notification;
-    using DG.Tweening;
     using Proto;
     using System.Runtime.CompilerServices;
     using UnityEngine;

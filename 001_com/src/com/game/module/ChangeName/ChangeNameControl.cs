@@ -10,7 +10,6 @@ using com.game.utils;
 using com.game.vo;
 using com.net;
 using com.net.interfaces;
-using com.net.MsgType;
 using com.u3d.bases.debug;
 using com.u3d.bases.display.character;
 using Proto;
@@ -18,7 +17,6 @@ using System;
 using UnityEngine;
 using System.IO;
 using Com.Game.Module.Chat;
-using com.game.module.Loot;
 using Com.Game.Module.Waiting;
 
 namespace com.game.module.ChangeName

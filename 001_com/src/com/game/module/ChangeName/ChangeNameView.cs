@@ -4,9 +4,7 @@ using com.game.module.test;
 using com.game.utils;
 using com.game.Public.Message;
 using com.game.module.main;
-using com.game.module.Loot;
 using Com.Game.Utils;
-using com.game.module.match;
 using com.game.Public.Confirm;
 using Com.Game.Module.Chat;
 

@@ -13,14 +13,9 @@ using com.game.Public.Confirm;
 using com.game.start;
 using com.game.vo;
 using com.game.Public.Rules;
-using com.game.module.Arenas;
 using Com.Game.Module.Role;
-using com.game.module.VIP;
 using com.game.module.Experience;
-using com.game.Public.Hint;
 using com.game.utils;
-using com.game.module.MainCityUI;
-using com.game.mode.SafeZone;
 using Assets.Scripts.com.game.module.Convoy;
 using Assets.Scripts.com.game.module.VIP;
 namespace com.game.module.Convoy

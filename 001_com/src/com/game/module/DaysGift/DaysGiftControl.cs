@@ -2,7 +2,6 @@ using com.game.module.test;
 using com.game;
 using com.net;
 using com.net.interfaces;
-using com.game.module.Notice;
 using com.game.utils;
 using Com.Game.Module.Activity;
 using com.game.manager;

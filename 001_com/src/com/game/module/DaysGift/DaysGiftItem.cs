@@ -1,4 +1,3 @@
-using Com.Game.Module.RechargeCards;
 using com.game.Public.Message;
 using com.game.module.Mall;
 using com.game.module.test;
@@ -6,7 +5,6 @@ using Proto;
 using PCustomDataType;
 using UnityEngine;
 using com.game.vo;
-using GameLoader.Utils;
 using com.game.manager;
 
 namespace Com.Game.Module.DaysGift

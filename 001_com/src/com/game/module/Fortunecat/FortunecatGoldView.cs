@@ -2,12 +2,9 @@ namespace com.game.module.Fortunecat
 {
     using com.game.consts;
     using com.game.data;
-    using com.game.extendFuction;
     using com.game.manager;
-    using com.game.module.Barrage;
     using com.game.module.effect;
     using com.game.module.Mall;
-    using com.game.module.Money;
     using com.game.module.SystemData;
     using com.game.module.test;
     using com.game.Public.Confirm;
@@ -20,7 +17,6 @@ namespace com.game.module.Fortunecat
     using Com.Game.Module.Manager;
     using com.game.manager;
     using com.game.module.effect;
-    using com.game.module.Miss;
     using System;
     using System.Collections;
     using System.Collections.Generic;

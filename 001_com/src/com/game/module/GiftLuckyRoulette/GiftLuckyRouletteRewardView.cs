@@ -4,7 +4,6 @@ using com.game.manager;
 using com.game.module.effect;
 using com.game.module.test;
 using com.game.module.TurnPlate;
-using com.game.PMessage;
 using com.game.sound;
 using com.game.utils;
 using Com.Game.Module.Tips;
@@ -13,7 +12,6 @@ using PCustomDataType;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using serverProxy;
 using System.Collections;
 
 namespace com.game.module.GiftLuckyRoulette

@@ -9,7 +9,6 @@ using System;
 using com.game.manager;
 using com.game.module.test;
 using com.game.utils;
-using com.game.module.Unity;
 using com.game.module.effect;
 using System.Collections.Generic;
 using UnityEngine;

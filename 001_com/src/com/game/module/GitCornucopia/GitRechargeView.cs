@@ -6,7 +6,6 @@ using Proto;
 using com.game;
 using com.game.data;
 using com.game.module.test;
-using MessageID;
 using com.game.utils;
 using com.game.module.effect;
 using com.game.module.Mall;

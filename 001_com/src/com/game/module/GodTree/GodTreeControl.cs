@@ -1,10 +1,8 @@
 using Proto;
 using System.IO;
 using com.game.Public.Message;
-using com.game.Public.MsgBox;
 using com.game.module.test;
 using com.net.interfaces;
-using MessageID;
 
 namespace com.game.module.GodTree
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.module.OpenLimit;
 using com.game.module.test;
 using com.game.vo;
 using Proto;

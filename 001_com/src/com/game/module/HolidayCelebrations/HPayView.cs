@@ -9,7 +9,6 @@ using PCustomDataType;
 using UnityEngine;
 using Com.Game.Module.CommonNewItemsAlert;
 using com.game.module.Mall;
-using com.game.module.Map;
 
 namespace com.game.module.HolidayCelebrations
 {

@@ -6,7 +6,6 @@ using PCustomDataType;
 using com.game.vo;
 using com.game.Public.Message;
 using com.game.data;
-using Holiday;
 using com.game.module.DailyGoal;
 using com.game.manager;
 using com.game.module.test;

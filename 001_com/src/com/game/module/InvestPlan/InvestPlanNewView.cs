@@ -12,15 +12,9 @@ using com.game.module.main;
 using com.game.manager;
 using com.game.module.Mall;
 using com.game.vo;
-using com.game.module.Buckle.TimeLimitOption;
-using com.game.module.Recharge;
 using com.game.utils;
 using com.game.Public.Confirm;
 using PCustomDataType;
-using PCounter;
-using PCustomDataType2;
-using PappyFarmSoul;
-using com.game.module.Vip;
 
 namespace com.game.module.InvestPlan
 {

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using com.game.data;
 using com.game.Public.Message;
-using com.game.module.grade;
 using com.game.consts;
 using com.game.vo;
 using com.game.utils;
 using com.game.manager;
 using com.game.module.test;
 using com.game.module.Mall;
-using com.game.Public.SOC;
 using PCustomDataType;
-using com.net.MessageProcessor;
 using UnityEngine;
 
 namespace com.game.module.InvestPlan

@@ -16,7 +16,6 @@ using UnityEngine;
 using com.game.module.login;
 using Assets.Plugins.SDKManager;
 using Com.Game.Module.ZeroGift;
-using Com.Game.Module.Mainui;
 using static com.game.Main;
 
 namespace com.game.module.InvestPlan

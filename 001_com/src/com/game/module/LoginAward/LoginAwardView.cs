@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Module.UI;
 using UnityEngine;
 using com.game.Public.UICommon;
 using Com.Game.Module.Manager;
@@ -15,7 +14,6 @@ using com.game.module.effect;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.game.module.fight.vo;
-using com.game.module.General;
 using Com.Game.Module.Trump;
 using Com.Game.Module.Tips;
 

@@ -6,9 +6,6 @@ using com.net.interfaces;
 using UnityEngine;
 
 using Proto;
-using Google.ProtocolBuffers;
-using Google.ProtocolBuffers.Collections;
-using Google.ProtocolBuffers.Descriptors;
 using com.game.vo;
 using com.game.module.test;
 using System;

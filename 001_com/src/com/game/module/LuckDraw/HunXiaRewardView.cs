@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.consts;
-using com.game.Message;
 using com.game.module.effect;
 using com.game.module.GetTrumpEffectView;
 using com.game.module.main;
@@ -15,7 +14,6 @@ using Com.Game.Module.Role;
 using PCustomDataType;
 using Com.Game.Module.Trump;
 using Com.Game.Module.Tips;
-using Com.Game.Module.Entrust;
 
 namespace Com.Game.Module.LuckDraw
 {

@@ -14,7 +14,7 @@ using Com.Game.Module.Trump;
 using UnityEngine;
 using com.game.manager;
 using com.game.module.test;
-using PCustomDataType = com.game.Public.Message.PCustomDataType;
+using PCustomDataType;
 using Assets.Scripts.com.game.module.LuckDraw;
 
 namespace Com.Game.Module.LuckDraw {

@@ -2,9 +2,7 @@ using UnityEngine;
 using com.game.consts;
 using com.game.Public.Message;
 using com.game.module.test;
-using com.game.module.ActivitysView;
 using com.game.module.Store;
-using lq.utility;
 
 
 namespace com.game.module.Mall

@@ -10,7 +10,6 @@ using com.game.module.effect;
 using Com.Game.Module.Tips;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.utils;
-using Assets.Scripts.UI.Common;
 using com.game.Public.Message;
 using com.game.module.login;
 using com.game.vo;
@@ -19,8 +18,6 @@ using com.game.module.Guild;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Proto;
-using ProtoBuf;
-using Google.ProtocolBuffers;
 using Com.Game.Module.Waiting;
 
 namespace com.game.module.Mall

@@ -6,7 +6,6 @@ using com.game;
 using com.game.Public.Message;
 using Proto;
 using UnityEngine;
-using com.game.spive;
 using com.game.consts;
 using com.game.Public.Confirm;
 using Assets.Scripts.com.game.module.Mall;

@@ -4,7 +4,6 @@ namespace com.game.module.Mall {
     using Com.Game.Module.RechangeAdd;
     using com.game.consts;
     using com.game.data;
-    using com.game.Public.LocalData;
     using com.game.utils;
     using com.game.Public.Message;
     using com.game.module.test;

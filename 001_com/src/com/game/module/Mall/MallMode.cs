@@ -8,7 +8,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using LitJson;
-using com.game.module.Base;
 using com.game.module.test;
 using com.game.manager;
 using com.game.start;

@@ -4,7 +4,6 @@ using com.game.consts;
 using com.game.Public.Message;
 using com.game.data;
 using com.game.manager;
-using com.game.module.Preview;
 using Com.Game.Module.Role;
 using com.game.module.siege;
 using com.game.module.test;

@@ -5,10 +5,8 @@ using com.game.Public.Message;
 using com.game.module.test;
 using UnityEngine;
 using com.game.vo;
-using SolnoLia.Net;
 using com.game.module.Guide;
 using com.game.consts;
-using com.game.module.api;
 using com.game.manager;
 using com.game.utils;
 using com.game.module.effect;
@@ -16,7 +14,7 @@ using com.game.module.SystemData;
 using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.Waiting;
 using Com.Game.Module.Manager;
-using Com.Game.Public;
+using com.game.Public;
 
 namespace com.game.module.Mall
 {

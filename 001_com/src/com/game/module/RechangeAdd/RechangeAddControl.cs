@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using Proto;
-using Module;
 using com.game;
 using PCustomDataType;
 using com.game.module.test;

@@ -1,4 +1,3 @@
-using Module;
 using com.game;
 using UnityEngine;
 using System.Collections.Generic;
@@ -9,8 +8,6 @@ using System;
 using com.game.manager;
 using com.game.data;
 using com.game.vo;
-using com.game.module.bag.vo;
-using com.game.data.bean;
 namespace Com.Game.Module.RechangeAdd
 {
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Data;
 using com.game.module.effect;
 using com.game.module.Mall;
 using com.game.module.SystemData;
@@ -16,13 +15,11 @@ using com.game.module;
 using com.game.module.main;
 using com.game.module.map;
 using com.game.module.test;
-using com.game.Public.LanguageExplain;
 using com.game.Public.Message;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using UnityEngine;
 using PCustomDataType;
-using Color2 = com.game.module.core.piping.Color2;
 using Com.Game;
 
 

@@ -9,7 +9,6 @@ using com.game.utils;
 using com.game.vo;
 using int32 = System.Int32;
 using uint32 = System.UInt32;
-using ProtMessage;
 using com.game.Public.Message;
 using com.u3d.bases.display.character;
 

@@ -1,19 +1,13 @@
 using UnityEngine;
 using com.game.module.test;
-using DG.Tweening;
 using com.game.data;
 using com.game.utils;
 using com.game.vo;
-using com.game.animation;
 using com.game.consts;
 using com.game.Public.Message;
-using com.game.module.General;
-using Games.Chat;
-using com.game.module.Notice;
 using PCustomDataType;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using com.game.Public.LogUnit;
 using System;
 
 namespace com.game.module.Store

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Game.Mode.HeadBar;
 using PCustomDataType;
 using Proto;
 using UnityEngine;

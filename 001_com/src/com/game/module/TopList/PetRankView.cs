@@ -14,6 +14,7 @@ using com.game.manager;
 using com.game.utils;
 using com.u3d.bases.display.character;
 using UnityEngine;
+using com.u3d.bases.display;
 
 namespace Com.Game.Module.TopList
 {

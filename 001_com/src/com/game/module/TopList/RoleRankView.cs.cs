@@ -5,7 +5,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.game.vo;
 using com.game.manager;
-using com.game.module.offer;
 using com.game.consts;
 using com.game.utils;
 using PCustomDataType;
@@ -14,7 +13,6 @@ using Com.Game.Module.Waiting;
 using Proto;
 using com.game.data;
 using com.game.Public.UICommon;
-using com.game.module.arena;
 using com.game.module.RoleReborn;
 namespace Com.Game.Module.TopList
 {

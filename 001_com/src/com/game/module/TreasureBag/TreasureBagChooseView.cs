@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using Proto;
 using PCustomDataType;
-using Mosframe;
 using UnityEngine;
 using System.Linq;
-using Config;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
 using com.game.module.Guild;
 using com.game.vo;
-using com.game.Public.Misc;
 using com.game.module.test;
 using com.game.Public;
 

@@ -1,10 +1,8 @@
 using com.game.data;
 using com.game.Public.Confirm;
-using com.game.Public.LocalTips;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Module.VIP;
 using com.game.manager;
 using com.game.module.Mall;
 using com.game.module.SystemData;
@@ -12,7 +10,6 @@ using com.game.module.test;
 using PCustomDataType;
 using Proto;
 using UnityEngine;
-using ProtoBuf;
 
 namespace com.game.module.TreasureBag
 {

@@ -2,7 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using Com.Game.Data;
 using com.game.data;
 using com.game.module;
 using com.game.module.test;

@@ -11,7 +11,6 @@ using com.game.module.test;
 using com.game.module.main;
 using com.game.Public.Confirm;
 using com.game.Public.Rules;
-using com.game.Public.Tips;
 using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.display;
@@ -22,7 +21,7 @@ using Assets.Scripts.com.game.module.Tips;
 using com.game.module.Mall;
 using com.game.module.SystemData;
 using Com.Game.Module.Trump;
-using Com.Scripts.com.game.Public.Updater;
+using PCustomDataType;
 namespace com.game.module.giftlottery
 {
 	/// <summary>

@@ -5,7 +5,6 @@ using com.game.manager;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;
-using com.net.error;
 using System;
 using UnityEngine;
 

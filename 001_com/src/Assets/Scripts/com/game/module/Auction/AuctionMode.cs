@@ -1,17 +1,15 @@
 using System.Collections.Generic;
-using Assets.Scripts.Framework.Events;
 using com.game.data;
 using com.game.manager;
-using com.game.module.Arena;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;
 using System;
 using com.game.Public.Confirm;
 using System.Linq;
-using Assets.Scripts.com.game.module.Pve;
 using Com.Game.Module.Role;
 using com.game.module.test;
+using UnityEngine;
 
 namespace Assets.Scripts.com.game.module.Auction
 {

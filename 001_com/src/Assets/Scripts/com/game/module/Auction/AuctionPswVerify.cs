@@ -6,7 +6,6 @@ using System;
 using com.game.manager;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.module.Auction;
-using Captain;
 
 namespace Assets.Scripts.com.game.module.Auction
 {

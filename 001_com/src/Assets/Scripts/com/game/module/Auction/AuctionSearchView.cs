@@ -9,7 +9,6 @@ using com.game.data;
 using com.game.consts;
 using com.game.manager;
 using Assets.Scripts.com.game.module.Auction;
-using Captain;
 
 namespace Assets.Scripts.com.game.module.Auction
 {

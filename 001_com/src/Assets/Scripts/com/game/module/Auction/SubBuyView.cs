@@ -6,7 +6,6 @@ using com.game.utils;
 using com.game.module.test;
 using com.game.module.Team;
 using com.game.Public.Message;
-using com.game.module.Hero;
 using Com.Game.Module.Role;
 using com.game.Public.Confirm;
 using com.game.vo;
@@ -14,7 +13,6 @@ using com.game.module.effect;
 using Com.Game.Utils;
 using com.game.module.Mall;
 using Com.Game.Module.Waiting;
-using com.game.Public.Color;
 using com.game.Public.Rules;
 
 namespace Assets.Scripts.com.game.module.Auction

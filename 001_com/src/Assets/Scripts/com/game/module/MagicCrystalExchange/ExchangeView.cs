@@ -4,12 +4,9 @@ using com.game.module.test;
 using com.game.module.main;
 using com.game.Public.Message;
 using Com.Game.Module.Manager;
-using com.net.error;
 using com.game.data;
 using com.game.vo;
 using Com.Game.Module.Role;
-using com.game.Public.LostBox;
-using com.game.Public.Tips;
 
 namespace Assets.Scripts.com.game.module.MagicCrystalExchange
 {

@@ -1,4 +1,3 @@
-using Com.Game.Protocol;
 using Com.Game.Module.Role;
 using com.game.data;
 using com.game.manager;

@@ -5,7 +5,6 @@ using com.game.module.test;
 using com.net.interfaces;
 using com.game.Public.Confirm;
 using UnityEngine;
-using com.game.module.utility;
 using PCustomDataType;
 using Proto;
 
@@ -20,21 +19,21 @@ namespace Assets.Scripts.com.game.module.RedPacket
         int timeTemp = 0;
         protected override void NetListener()
         {
-            // Each 0x54xx command from the server goes to the handler with the matching suffix.
-            // 0x540a to 0x540c map to Fun_54_10 to Fun_54_12.
-            AppNet.main.addCMD(0x5400, Fun_54_0);
-            AppNet.main.addCMD(0x5401, Fun_54_1);
-            AppNet.main.addCMD(0x5402, Fun_54_2);
-            AppNet.main.addCMD(0x5403, Fun_54_3);
-            AppNet.main.addCMD(0x5404, Fun_54_4);
-            AppNet.main.addCMD(0x5405, Fun_54_5);
-            AppNet.main.addCMD(0x5406, Fun_54_6);
-            AppNet.main.addCMD(0x5407, Fun_54_7);
-            AppNet.main.addCMD(0x5408, Fun_54_8);
-            AppNet.main.addCMD(0x5409, Fun_54_9);
-            AppNet.main.addCMD(0x540a, Fun_54_10);
-            AppNet.main.addCMD(0x540b, Fun_54_11);
-            AppNet.main.addCMD(0x540c, Fun_54_12);
+            // Each 0x36xx command from the server goes to the handler with the matching suffix.
+            // 0x360a to 0x360c map to Fun_54_10 to Fun_54_12.
+            AppNet.main.addCMD(0x3600, Fun_54_0);
+            AppNet.main.addCMD(0x3601, Fun_54_1);
+            AppNet.main.addCMD(0x3602, Fun_54_2);
+            AppNet.main.addCMD(0x3603, Fun_54_3);
+            AppNet.main.addCMD(0x3604, Fun_54_4);
+            AppNet.main.addCMD(0x3605, Fun_54_5);
+            AppNet.main.addCMD(0x3606, Fun_54_6);
+            AppNet.main.addCMD(0x3607, Fun_54_7);
+            AppNet.main.addCMD(0x3608, Fun_54_8);
+            AppNet.main.addCMD(0x3609, Fun_54_9);
+            AppNet.main.addCMD(0x360a, Fun_54_10);
+            AppNet.main.addCMD(0x360b, Fun_54_11);
+            AppNet.main.addCMD(0x360c, Fun_54_12);
         }
 
         private void Fun_54_0(INetData data)

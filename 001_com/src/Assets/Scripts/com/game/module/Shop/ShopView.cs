@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Com.Game.Module.Role;
 
 using com.game.module.test;
-using com.Net;
 using UnityEngine;
 using com.game.Public.Message;
 using com.game.utils;
@@ -14,7 +13,6 @@ using com.game.vo;
 using com.u3d.bases.consts;
 using Assets.Scripts.com.game.module.FastBuy;
 using com.game.module.Chat;
-using com.game.module.enchant;
 using Assets.Scripts.com.game.module.SilkRoad;
 using com.game.module.Task;
 

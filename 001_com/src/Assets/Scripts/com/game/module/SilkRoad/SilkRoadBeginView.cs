@@ -1,7 +1,6 @@
 using com.game.module.test;
 using com.game.Public.Rules;
 using com.game.vo;
-using com.evdevan.Api;
 using System.Collections.Generic;
 using UnityEngine;
 namespace Assets.Scripts.com.game.module.SilkRoad

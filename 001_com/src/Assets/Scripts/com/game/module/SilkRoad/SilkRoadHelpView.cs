@@ -4,7 +4,6 @@ using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.vo;
-using com.evdevan.Api;
 using System.Collections.Generic;
 using UnityEngine;
 namespace Assets.Scripts.com.game.module.SilkRoad

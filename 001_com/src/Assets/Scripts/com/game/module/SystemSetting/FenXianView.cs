@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.game.module.test;
-using com.game.module.SystemSetting;
-using com.game.collction.Bundle;
 using com.game.manager;
 using com.game.Public.Message;
 using Com.Game.Module.SystemSetting;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using com.game.manager;
-using com.game.module.MainPlayer;
 using com.game.module.Role;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;
 using UnityEngine;
-using Module.Log;
-using Module.Pattern;
 using com.game.module.effect;
 using com.game;
 using com.game.module.Mall;

@@ -4,14 +4,11 @@ using com.game.module.effect;
 using com.game.module.test;
 using com.game.vo;
 using UnityEngine;
-using Assets.Scripts.com.game.module.test;
 using com.game.module.Task;
 using com.game.module.Guide;
 using com.game.sound;
 using com.game.cmd;
 using com.game.data;
-using com.game.audio;
-using com.game.module.other;
 using com.game.utils;
 
 namespace Assets.Scripts.com.game.module.VIP

@@ -8,7 +8,6 @@ using Com.Game.Module.CommonNewItemsAlert;
 using Com.Game.Module.Role;
 using Proto;
 using UnityEngine;
-using Com.Game.Module.Mail;
 using com.game.module.test;
 using com.game.module.map;
 using com.u3d.bases.display.controler;
