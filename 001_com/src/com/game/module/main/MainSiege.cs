@@ -4,10 +4,9 @@ using com.game.module.siege;
 using com.game.module.test;
 using com.game.vo;
 using UnityEngine;
-using com.game.AppMap;
+using static com.game.AppMap;
 using com.game.module.SystemData;
 using com.u3d.bases.display.character;
-using com.u3d.bases.display.ctrldata;
 using com.u3d.bases.display.vo;
 using com.u3d.bases.display.controler;
 
