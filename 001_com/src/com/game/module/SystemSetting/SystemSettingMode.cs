@@ -5,10 +5,7 @@ using System.IO;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using Proto;
-<<<<<<< HEAD
-=======
 using static com.game.AppNet;
->>>>>>> main
 using com.net;
 using System;
 using com.game;
