@@ -95,7 +95,7 @@ public static class NGUITools
 
     public static void SetButtonEnabled(Button button, bool enabled) { if (button != null) button.isEnabled = enabled; }
 
-    public static void SetSpriteGray(UISprite sprite, bool gray) { if (sprite != null) sprite.IsGray = gray; }
+    public static void SetSpriteGray(this UISprite sprite, bool gray) { if (sprite != null) sprite.IsGray = gray; }
 
     public static Camera FindCameraForLayer(int layer) { return Camera.main; }
 
