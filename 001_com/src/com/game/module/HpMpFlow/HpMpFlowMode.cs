@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.game.module.test;
-using com.game.module.SystemPromt;
 
 namespace com.game.module.HpMpFlow
 {

@@ -7,7 +7,6 @@ using com.game.Public.Message;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
-using com.game.module.Vip;
 using com.game.vo;
 using Com.Game.Module.Role;
 using com.game.module.Mall;

@@ -1,5 +1,4 @@
 using Com.Game.Module.Copy;
-using Com.Game.Module.Intergrate.Shenbing;
 using com.game.consts;
 using com.game.data;
 using com.game.module.fight.vo;
@@ -10,7 +9,6 @@ using com.game.Public.Message;
 using com.game.utils;
 using UnityEngine;
 using com.game.vo;
-using TableColumnName = Com.Game.Module.Role.Conf.TableColumnName;
 using Com.Game.Module.TeamCopy;
 
 namespace Com.Game.Module.Role

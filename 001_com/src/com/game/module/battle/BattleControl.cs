@@ -1,10 +1,8 @@
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
-using com.game.protocol.Battle;
 using com.game.sound;
 using com.game.vo;
 using UnityEngine;
-using com.game.module.ZiFu;
 using com.game.data;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Guild;

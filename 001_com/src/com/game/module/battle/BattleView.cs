@@ -49,6 +49,7 @@ using Com.Game.Module.Story;
 using Com.Game.Module.TeamCopy;
 using Com.Game.Speech;
 using UnityEngine;
+using ClosedCallback = Com.Game.Module.Story.ClosedCallback;
 
 namespace com.game.module.battle
 {

@@ -25,7 +25,6 @@ using com.game.consts;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Map;
 using com.game.module.GuildBattle;
-using Com.Game.Module.Role.Task;
 using com.game.module.fight;
 using com.game.module.fight.vo;
 using Com.Game.Module.GoodsLimitsShop;

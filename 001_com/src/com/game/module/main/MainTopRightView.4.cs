@@ -22,7 +22,6 @@ using Com.Game;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Halidom;
 using Com.Game.Module.LordTreasure;
-using com.game.module.Divination;
 using com.game.module.TwelveHolyWar;
 using Com.Game.Module.Lottery;
 using com.game.module.test;

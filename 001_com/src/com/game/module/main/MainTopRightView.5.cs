@@ -7,7 +7,6 @@ using com.game.module.map;
 using com.game.module.Mall;
 using com.game.module.Store;
 using com.game.module.TurnPlate;
-using com.game.module.Vip;
 using com.game.utils;
 using com.game.vo;
 using Com.Game.Module.Activity;

@@ -63,7 +63,6 @@ namespace com.game.module.main
 	using com.game.module.SystemData;
 using com.game.module.test;
 	using com.game.module.siege;
-	using com.game.precinct.manager;
 
 	using System;
 	using System.Collections.Generic;

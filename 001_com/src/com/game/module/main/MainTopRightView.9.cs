@@ -20,7 +20,6 @@ using com.game.vo;
 using com.game.data;
 using com.game.module.fight;
 using Com.Game.Module.Activity;
-using Com.Game.Module.Auction;
 using com.game.module.GodTree;
 using com.game.utils;
 using com.game.module.giftlottery;

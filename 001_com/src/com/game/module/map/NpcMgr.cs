@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
-using com.game.vo.map;
 using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.debug;

@@ -5,7 +5,6 @@ using com.game.utils;
 using Assets.Scripts.com.game.module.Identify;
 using com.game.module.Bag;
 using com.game.data;
-using @switch;
 using com.game.module.map;
 using com.game.Public.Message;
 using com.game.sound;

@@ -11,7 +11,6 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.sound;
 using com.game.vo;
-using com.net.interative.map;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
