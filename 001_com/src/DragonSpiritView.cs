@@ -133,7 +133,7 @@ public class DragonSpiritView : BaseView<DragonSpiritView>
         btn_dragonSpiritTipsClose.onClick = go => dragonSpiritTips.SetActive(false);
 
         btn_rules = this.FindInChild<Button>("btn_rules");
-        btn_rules.onClick = go => RulesView.instance.ShowWindow(panelID, (ClosedCallback)null);
+        btn_rules.onClick = go => RulesView.instance.ShowWindow(panelID);
 
         btn_suosou = this.FindInChild<Button>("btn_suosou");
         btn_suosou.onClick = go => dragonSpiritTips.SetActive(true);

@@ -540,7 +540,7 @@ using XLua;
         }
         private void WingAttr()
         {
-            Proto.PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs(this.CurMountInfo.lvl)[this.CurMountInfo.star - 1];
+            PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs(this.CurMountInfo.lvl)[this.CurMountInfo.star - 1];
             for (int i = 0; i < attrList.Length; i++)
             {
                 if (i < this.attrnames.Count)
@@ -1217,7 +1217,7 @@ using XLua;
         }
         private void WingLSAttr(SysMountAdvance lsWing)
         {
-            Proto.PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs((uint)lsWing.level)[0];
+            PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs((uint)lsWing.level)[0];
             for (int i = 0; i < attrList.Length; i++)
             {
                 float value = (float)attrList[i].val;

@@ -1,5 +1,5 @@
 /// <summary>
-/// Implicit values 0 to 4, in the order declared.
+/// Implicit values 0 to 6, in the order declared.
 /// </summary>
 public enum SimpleBagState
 {
@@ -7,5 +7,7 @@ public enum SimpleBagState
 	BAG_BODY,
 	BAG_STAR_BODY,
 	BAG_BODY_GEM,
-	BAG_BODY_DRAGON
+	BAG_BODY_DRAGON,
+	Identify,
+	AgainRecast
 }

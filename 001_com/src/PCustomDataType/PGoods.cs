@@ -26,7 +26,7 @@ namespace PCustomDataType
         public uint praise;
         public uint auctionTime;
         public List<PEquip> equip = new List<PEquip>();
-        public List<PEquipStarSoul> starSoul = new List<PEquipStarSoul>();
+        public List<PStarSoul> starSoul = new List<PStarSoul>();
 
         public void read(MemoryStream msdata)
         {
@@ -45,7 +45,7 @@ namespace PCustomDataType
             praise = proto_util.readUInt(msdata);
             auctionTime = proto_util.readUInt(msdata);
             PEquip.readLoop(msdata, equip);
-            PEquipStarSoul.readLoop(msdata, starSoul);
+            PStarSoul.readLoop(msdata, starSoul);
         }
 
         public void write(MemoryStream msdata)
@@ -65,7 +65,7 @@ namespace PCustomDataType
             proto_util.writeUInt(msdata, praise);
             proto_util.writeUInt(msdata, auctionTime);
             PEquip.writeLoop(msdata, equip);
-            PEquipStarSoul.writeLoop(msdata, starSoul);
+            PStarSoul.writeLoop(msdata, starSoul);
         }
 
         public static void readLoop(MemoryStream msdata, List<PGoods> p)

@@ -7,7 +7,7 @@ namespace com.game.utils
     /// Reads the lists the config tables keep in strings ("[1,2,3]", "[[1,2],[3,4]]", nested a
     /// level deeper per job) and formats numbers for labels.
     /// </summary>
-    public class StringUtils
+    public static class StringUtils
     {
         /// <summary>The XML entities of an address put back (ClientUpdate's own).</summary>
         public static string GetDecodeUrl(string url)
@@ -58,7 +58,7 @@ namespace com.game.utils
             return items.ToArray();
         }
 
-        public static int[] GetArrayStringToInt(string text)
+        public static int[] GetArrayStringToInt(this string text)
         {
             return Array.ConvertAll(Items(text), int.Parse);
         }
@@ -116,7 +116,7 @@ namespace com.game.utils
         }
 
         /// <summary>Drops what stands between the first start mark and the first end mark after it, both included.</summary>
-        public static string removeMiddleString(string text, char start, char end)
+        public static string removeMiddleString(this string text, char start, char end)
         {
             int a = text.IndexOf(start);
             int b = a < 0 ? -1 : text.IndexOf(end, a + 1);

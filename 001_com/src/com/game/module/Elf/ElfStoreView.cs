@@ -1,3 +1,4 @@
+using Com.Game.Module.Tips;
 using Assets.Scripts.com.game.consts;
 using com.game.module.fight.vo;
 using Assets.Scripts.com.game.module.Role.Goods;

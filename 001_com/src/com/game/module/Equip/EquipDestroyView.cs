@@ -1,3 +1,4 @@
+using Assets.Scripts.com.game.module.Alchemy.Wing;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Proto;
 using PCustomDataType;
 using Assets.Scripts.com.game.module.Role.Goods;
 using Com.Game.Module.Tips;

@@ -1,3 +1,4 @@
+using Com.Game.Module.Trump;
 namespace Com.Game.Module.GuardShengZong
 {
 	using System.Collections.Generic;

@@ -480,7 +480,7 @@ namespace com.game.module.Identify
         public int MaxClolrNum; //最大颜色数
         public byte index;
 
-        public EquipAppraiseArray(List<PCustomDataType.PEquipAppraise> list, byte index)
+        public EquipAppraiseArray(List<PCustomDataType.PEquipAppraise> list, byte index = 0)
         {
             this.list = new List<PCustomDataType.PEquipAppraise>();
             // The count starts at 1, and every entry whose color equals the running maximum adds

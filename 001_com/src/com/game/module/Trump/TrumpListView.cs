@@ -1,3 +1,4 @@
+using PCustomDataType;
 using Assets.Scripts.com.game.consts;
 using UnityEngine;
 using com.game.manager;
@@ -217,7 +218,7 @@ namespace Com.Game.Module.Trump
 
         void OnRuleTip(GameObject go)
         {
-            com.game.Public.Rules.RulesView.instance.ShowWindow(com.game.Public.Rules.RulesView.RuleType.ShenQi);
+            com.game.Public.Rules.RulesView.instance.ShowWindow(Singleton<TrumpView>.Instance.panelID);
         }
 
         void OnViewAssistProperty(GameObject go)

@@ -1,3 +1,4 @@
+using Com.Game.Module.Main;
 using System.Collections.Generic;
 using com.game.Public.Message;
 using com.game.consts;

@@ -1,3 +1,4 @@
+using Com.Game.Module.Main;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.consts;

@@ -1,3 +1,4 @@
+using Com.Game.Module.Main;
 namespace Com.Game.Module.Trump
 {
     using com.game.Public.Message;

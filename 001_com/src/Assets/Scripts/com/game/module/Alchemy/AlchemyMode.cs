@@ -250,7 +250,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
 
         private bool CheckEquiptRefineShowQiPao(PEquipPos equipPos)
         {
-            var nextLevel = equipPos.refine + 1;
+            var nextLevel = equipPos.refine + 1u;
             if (equipPos.refine < maxRefineLv)
             {
                 // Every 12 stars form one grade. At a multiple of 12, a grade step is still due
@@ -307,7 +307,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
         //精炼炼成检查装备部位是否能选择
         public bool CheckEquiptRefineShowTip(PEquipPos equipPos)
         {
-            var nextLevel = equipPos.refine + 1;
+            var nextLevel = equipPos.refine + 1u;
             if (equipPos.refine < maxRefineLv)
             {
                 // This is the grade step. The level requirement comes from the next star, while

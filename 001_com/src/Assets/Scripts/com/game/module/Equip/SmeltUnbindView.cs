@@ -114,7 +114,7 @@ public class SmeltUnbindView : BaseView<SmeltUnbindView>
         // Shows owned/required, e.g. "[FF0001]0/1" in red with no stone, "[09C600]3/1" in green
         // otherwise.
         lab_count.text = (itemCount >= 1 ? "[09C600]" : "[FF0001]") + itemCount + "/" + 1;
-        item.setGoods(100019u, 0, bind:true);
+        item.setGoods(100019u, 0);
         item.updateGoodsSprite(true);
     }
     [Hotfix]

@@ -1,8 +1,5 @@
-namespace Assets.Scripts.com.game.module.Identify
+/// <summary>Quality colours of goods as the tables number them (1 white ... 4 purple).</summary>
+public enum GoodsColorType
 {
-    /// <summary>Quality colours of goods as the tables number them (1 white ... 4 purple).</summary>
-    public enum GoodsColorType
-    {
-        goods_color_purple = 4,
-    }
+    goods_color_purple = 4,
 }

@@ -354,12 +354,12 @@ namespace Assets.Scripts.com.game.module.Identify
 
             // isGoldEnough decides alone whether to stop, with no message here.
             if (identifyViewType == IdentifyViewType.first
-    && !Singleton<IdentifyMode>.Instance.GetGoldCost(curEquip, IdentifyViewType.first).isGoldEnough())
+    && !GoodsConst.isGoldEnough(Singleton<IdentifyMode>.Instance.GetGoldCost(curEquip, IdentifyViewType.first)))
             {
                 return;
             }
 
-            if (identifyViewType == IdentifyViewType.again && !Singleton<IdentifyMode>.Instance.GetGoldCost(curEquip, identifyViewType).isGoldEnough())
+            if (identifyViewType == IdentifyViewType.again && !GoodsConst.isGoldEnough(Singleton<IdentifyMode>.Instance.GetGoldCost(curEquip, identifyViewType)))
             {
                 return;
             }

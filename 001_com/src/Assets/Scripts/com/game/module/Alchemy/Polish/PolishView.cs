@@ -280,23 +280,23 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
         private void UpdateItem()
         {
             spr_PolishGold.initContainer();
-            spr_PolishGold.setGoods(900003u, 0, true, ItemContainer.SHOW_TYPE.SHOW_NUMBER);
+            spr_PolishGold.setGoods(900003u, 0, true);
             spr_PolishGold.updateGoodsSprite(true);
 
             spr_PolishItem.initContainer();
-            spr_PolishItem.setGoods(100012, 0, true, ItemContainer.SHOW_TYPE.SHOW_NUMBER);
+            spr_PolishItem.setGoods(100012, 0, true);
             spr_PolishItem.updateGoodsSprite(true);
 
             spr_PolishLock.initContainer();
-            spr_PolishLock.setGoods(100013, 0, true, ItemContainer.SHOW_TYPE.SHOW_NUMBER);
+            spr_PolishLock.setGoods(100013, 0, true);
             spr_PolishLock.updateGoodsSprite(true);
 
             spr_PolishTpGold.initContainer();
-            spr_PolishTpGold.setGoods(900003u, 0, true, ItemContainer.SHOW_TYPE.SHOW_NUMBER);
+            spr_PolishTpGold.setGoods(900003u, 0, true);
             spr_PolishTpGold.updateGoodsSprite(true);
 
             spr_PolishTpItem.initContainer();
-            spr_PolishTpItem.setGoods(100016, 0, true, ItemContainer.SHOW_TYPE.SHOW_NUMBER);
+            spr_PolishTpItem.setGoods(100016, 0, true);
             spr_PolishTpItem.updateGoodsSprite(true);
         }
 
@@ -1014,10 +1014,10 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
             bool isExit = false;
             byte max = 0;
             //普通洗炼
-            foreach (var vo in curSelectEquipPos.polishAttrs)
+            foreach (var po in curSelectEquipPos.polishAttrs)
             {
-                max = vo.slot > max ? vo.slot : max;
-                if (vo.slot == num)
+                max = po.slot > max ? po.slot : max;
+                if (po.slot == num)
                 {
                     isExit = true;
                     m_CurSlot = (byte)num;

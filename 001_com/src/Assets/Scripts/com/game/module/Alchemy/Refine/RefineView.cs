@@ -262,7 +262,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
             }
 
             //判断金币是否足够
-            if (!GoodsConst.isGoldEnough(Singleton<RefineMode>.Instance.GetCostMoney(curEquipPos.refine + 1), null))
+            if (!GoodsConst.isGoldEnough(Singleton<RefineMode>.Instance.GetCostMoney(curEquipPos.refine + 1u), null))
             {
                 return false;
             }
@@ -327,7 +327,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
         /// 发请求洗炼
         private void requestRefine()
         {
-            Singleton<RefineControl>.Instance.Request14_3(curEquip.pos, Singleton<RefineMode>.Instance.AutoBuyItem, ckbAutoMyjz.value);
+            Singleton<RefineControl>.Instance.Request14_3((byte)curEquip.pos, Singleton<RefineMode>.Instance.AutoBuyItem, ckbAutoMyjz.value);
             // The waiting overlay is only shown for a single manual refine, so automatic refining
             // is not interrupted by it.
             if(!isDoingAuto)
@@ -393,7 +393,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
         /// </summary>
         private bool AutoCheckEquipRefine(PEquipPos equipPos)
         {
-            uint nowStar = equipPos.refine + 1;
+            uint nowStar = equipPos.refine + 1u;
             if (equipPos.refine < maxRefineLv)
             {
                 // Breakthrough point: refine is a multiple of 12 and refineGrade has not yet
@@ -499,7 +499,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
             }
 
             //材料类型
-            needCosts = Singleton<RefineMode>.Instance.GetItemCost(curEquipPos.refine + 1);
+            needCosts = Singleton<RefineMode>.Instance.GetItemCost(curEquipPos.refine + 1u);
 
             string name;
             Color color;

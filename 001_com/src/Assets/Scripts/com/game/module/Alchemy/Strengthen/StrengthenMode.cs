@@ -35,7 +35,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
     {
         SysEquipVo vo = BaseDataMgr.instance.getEquipVo(pGoods.goodsId);
         // A missing slot counts as level 0, which gives a bonus of 0.
-        uint strenLvl = equipPos == null ? 0 : equipPos.stren;
+        uint strenLvl = equipPos == null ? 0u : equipPos.stren;
         if (strenLvl == 0)
         {
             return 0;
@@ -55,7 +55,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
     public int GetNextStrenProperty(PGoods pGoods, PEquipPos equipPos)
     {
         SysEquipVo vo = BaseDataMgr.instance.getEquipVo(pGoods.goodsId);
-        uint strenLvl = equipPos == null ? 0 : equipPos.stren;
+        uint strenLvl = equipPos == null ? 0u : equipPos.stren;
         // The next level is looked up even past the table's end; getStrenIncrement then yields 0.
         strenLvl++;
         int baseAttr = getStrenValue(vo);
@@ -140,7 +140,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
         SysEquipVo vo = BaseDataMgr.instance.getEquipVo(pGoods.goodsId);
         int baseAttr = getStrenValue(vo);
 
-        uint strenLvl = equipPos == null ? 0 : equipPos.stren;
+        uint strenLvl = equipPos == null ? 0u : equipPos.stren;
         int bak = 0;
         // At level 0 the current value is the base stat itself, so the gain is the level-1
         // increment minus the base stat.

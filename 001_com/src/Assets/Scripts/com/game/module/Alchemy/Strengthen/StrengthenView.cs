@@ -186,7 +186,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                 return;
             }
             // The auto-buy preference is sent as 1 or 0.
-            Singleton<StrengthenControl>.Instance.requestUpgrade(curSelectEquip.pos, (byte)(Singleton<StrengthenMode>.Instance.AutoBuyItem?1:0));
+            Singleton<StrengthenControl>.Instance.requestUpgrade((byte)curSelectEquip.pos, (byte)(Singleton<StrengthenMode>.Instance.AutoBuyItem?1:0));
         }
 
         private void onBtnStop(GameObject go)
@@ -464,7 +464,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
             equipIcon.SetBind(pGoods.bind);
             equipIcon.setEquipEffect(equipPos);
             equipIcon.setEquipPos(equipPos);
-            equipIcon.SetElement((int)pEquip.elemType);
+            equipIcon.SetElement((byte)pEquip.elemType);
             equipIcon.updateGoodsSprite(false);
 
             // The next-level icon works on a deep copy, so raising stren by one for the preview
@@ -475,7 +475,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
             nextEquipIcon.GoodsInfo = pGoods;
             nextEquipIcon.SetBind(pGoods.bind);
             nextEquipIcon.setEquipEffect(nextPos);
-            nextEquipIcon.SetElement((int)pEquip.elemType);
+            nextEquipIcon.SetElement((byte)pEquip.elemType);
             nextEquipIcon.updateGoodsSprite(false);
 
             string text = GoodsConst.GetEquipPropertyName((uint)vo.id, true) + "：";
@@ -645,12 +645,12 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
             {
                Singleton<MallMode>.Instance.ShowAutoBuyView(id, "stren_Item", true, delegate()
                {
-                   Singleton<StrengthenControl>.Instance.startStren(curSelectEquip.pos, 10, Singleton<StrengthenMode>.Instance.AutoBuyItem);
+                   Singleton<StrengthenControl>.Instance.startStren((byte)curSelectEquip.pos, 10, Singleton<StrengthenMode>.Instance.AutoBuyItem);
                }, null);
             }
             else
             {
-                Singleton<StrengthenControl>.Instance.startStren(curSelectEquip.pos, 10, Singleton<StrengthenMode>.Instance.AutoBuyItem);
+                Singleton<StrengthenControl>.Instance.startStren((byte)curSelectEquip.pos, 10, Singleton<StrengthenMode>.Instance.AutoBuyItem);
             }
         }
 
@@ -712,7 +712,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                     Singleton<MallMode>.Instance.ShowAutoBuyView(goodsId, "stren_Item", true, delegate()
                     {
                         IsGuideClose = true;
-                        Singleton<StrengthenControl>.Instance.startStren(curSelectEquip.pos, n, Singleton<StrengthenMode>.Instance.AutoBuyItem);
+                        Singleton<StrengthenControl>.Instance.startStren((byte)curSelectEquip.pos, n, Singleton<StrengthenMode>.Instance.AutoBuyItem);
                         // n > 1 covers both ten-times and auto presses, so the waiting indicator
                         // anchors on the auto button. A single strengthen anchors on btnCer.
                         Singleton<WaitingView>.Instance.DelayOpenView(n > 1 ? btnAuto : btnCer);
@@ -725,7 +725,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                 else
                 {
                     IsGuideClose = true;
-                    Singleton<StrengthenControl>.Instance.startStren(curSelectEquip.pos, n, Singleton<StrengthenMode>.Instance.AutoBuyItem);
+                    Singleton<StrengthenControl>.Instance.startStren((byte)curSelectEquip.pos, n, Singleton<StrengthenMode>.Instance.AutoBuyItem);
                     Singleton<WaitingView>.Instance.DelayOpenView(n > 1 ? btnAuto : btnCer);
                 }
             }
