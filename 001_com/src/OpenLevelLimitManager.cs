@@ -10,6 +10,12 @@ using XLua;
 [Hotfix(HotfixFlag.Stateless)]
 public class OpenLevelLimitManager : MonoBehaviour
 {
+    /// <summary>Guide-limit ids of the functions that check their open level here (UIGuideConst ids).</summary>
+    public enum OpenLevelEnum : uint
+    {
+        BraveDuelLevelEnum = 276,
+    }
+
     /// <summary>
     /// Returns true when the player is below the row's required level, and shows an error naming
     /// that level. A missing or mismatched row means no limit.

@@ -2,6 +2,7 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.Public.Message;
 using PCustomDataType;
+using Proto;
 using OpenLevelEnum = OpenLevelLimitManager.OpenLevelEnum;
 using com.game.manager;
 using com.game.utils;

@@ -1,5 +1,6 @@
 using Aliyun.OSS;
 using static com.game.Main;
+using com.game.module.takePhoto;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;

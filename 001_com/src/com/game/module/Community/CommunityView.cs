@@ -4,6 +4,7 @@ using com.game.module.main;
 using com.game.module.RoleReborn;
 using com.game.module.Role;
 using com.game.module.test;
+using com.game.module.takePhoto;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.utils;

@@ -9,7 +9,6 @@ namespace com.game.module.JobDuel
 	using com.game.data;
 	using com.game.utils;
 	using UnityEngine;
-	using PCustomDataType = msg.PCustomDataType;
 
 	class JobDuelBetView : BaseView<JobDuelBetView>
     {

@@ -9,7 +9,6 @@ using com.game.ui;
 using com.game.module.map;
 using com.game.module.main;
 using com.game.vo;
-using Node = com.game.module.test.Node;
 using com.game.module.battle;
 using Com.Game.Module.Role;
 using Com.Game.Module.Manager;

@@ -8,7 +8,6 @@ using com.game.module.login;
 using com.game.Public.Message;
 using Proto;
 using UnityEngine;
-using Notice = Com.Game.Module.Notice.Notice;
 using com.game.module.test;
 using com.game.module.SystemData;
 using com.game.module.copy;

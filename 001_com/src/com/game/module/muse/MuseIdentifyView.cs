@@ -1,5 +1,6 @@
 using com.game.module.main;
 using com.game.module.test;
+using com.game.module.takePhoto;
 using UnityEngine;
 
 namespace com.game.module.muse

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PCustomDataType;
+using Proto;
 using com.game.manager;
 using com.game;
 using com.game.data;

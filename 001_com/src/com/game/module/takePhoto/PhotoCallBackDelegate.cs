@@ -1,0 +1,5 @@
+namespace com.game.module.takePhoto
+{
+    /// <summary>Told the local path of the picture the player picked.</summary>
+    public delegate void PhotoCallBackDelegate(string url);
+}
