@@ -15,6 +15,7 @@ using com.game.module.map;
 using com.game.Public.core;
 using com.game.utils;
 using PCustomDataType;
+using com.game.module.hud;
 
 namespace com.game.vo
 {
