@@ -7,6 +7,9 @@ namespace PCustomDataType
     /// <summary>The lookups the views call on a goods item.</summary>
     public partial class PGoods
     {
+        /// <summary>The equipment set a worn piece belongs to; the goods message carries none, so 0.</summary>
+        public byte set;
+
         /// <summary>The repository (bag, equipped, gems...) that holds this item.</summary>
         public byte GetGoodsRepos()
         {

@@ -46,6 +46,16 @@ public class Module_3
         return _ms;
     }
 
+    // Revive: how (RoleReviveMsg_3_20 answers).
+    public static MemoryStream write_3_20(Byte type)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeUByte(_ms, 20);
+        proto_util.writeUByte(_ms, type);
+        return _ms;
+    }
+
     public static MemoryStream write_3_54()
     {
         MemoryStream _ms = new MemoryStream();

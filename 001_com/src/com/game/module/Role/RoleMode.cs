@@ -1,4 +1,7 @@
 using com.game;
+using System.IO;
+using com.game.module.login;
+using UnityEngine;
 using System.Collections.Generic;
 using com.game.module.test;
 using PCustomDataType;
@@ -10,13 +13,51 @@ namespace Com.Game.Module.Role
     /// The player's role data beside MeVo: the equipment slots, the online-hook state, the last
     /// level-up, and the last other role looked at. RoleControl fills it from the server's replies.
     /// </summary>
-    public class RoleMode : BaseMode<RoleMode>
+    public partial class RoleMode : BaseMode<RoleMode>
     {
         public readonly int UPDATE_ROLE_ATTR = 1;
         public readonly int UPDATE_EQUIP = 2;
         public readonly int UPDATE_OTHER_INFO = 3;
         public readonly int UPDATE_ONLINE_HOOK = 4;
         public readonly int PLAYER_UPGRADE_INFO = 5;
+        public readonly int UPDATE_FORTUNE = 6;
+        public readonly int UPDATE_OTHER_EQUIP = 7;
+        public readonly int UPDATE_TITLE_LIST = 8;
+        public readonly int UPDATE_TITLE = 9;
+        public readonly int Update_AVATAR_UPLOAD = 10;
+        public readonly int UPDATE_AVATAR_IMAGE = 11;
+        public readonly int UPDATE_AVATAR_DELETE = 12;
+
+        // Where a vigour purchase was asked from.
+        public enum BuyVigourFrom
+        {
+            DEFAULT
+        }
+
+        // While false (a story or a forced move), the player's own input does not steer the role.
+        public static bool AllowControlSelf = true;
+
+        // The world level and the experience bonus (in 1/10000) of a role below it.
+        public uint WorldLv;
+        public uint WorldLvExpAddPercent;
+
+        // The titles owned, and the time-limited ones with their end (key: title id).
+        public List<uint> titleList = new List<uint>();
+        public List<PKeyValue> titleTimeInfo = new List<PKeyValue>();
+
+        // The experience of the online hook so far.
+        public uint exp;
+
+        // Whether the head's red dot of the expressions shows.
+        public bool ShowBQTips;
+
+        // The worn pieces of each element, of the player and of the other role looked at.
+        public int IceEquipNum;
+        public int FireEquipNum;
+        public int ThunderEquipNum;
+        public int OtherIceEquipNum;
+        public int OtherFireEquipNum;
+        public int OtherThunderEquipNum;
 
         // The levels before and after the last level-up (3_11).
         public int oldLevel;
@@ -60,6 +101,48 @@ namespace Com.Game.Module.Role
             otherList = goods;
             otherEquipPos = equip;
             DataUpdate(UPDATE_OTHER_INFO);
+        }
+
+        // The sprite of a job's head in the head atlas.
+        public string GetPlayerHeadSpriteName(int job)
+        {
+            return "head_" + job;
+        }
+
+        // The local file of a downloaded avatar or picture.
+        public string GetAvatarImageFilePath(string fileName)
+        {
+            return Path.Combine(Application.persistentDataPath, "avatar", fileName);
+        }
+
+        // The local file of a picture that has been downloaded, or empty.
+        public string HeadIconCheck(string fileName)
+        {
+            string path = GetAvatarImageFilePath(fileName);
+            return File.Exists(path) ? path : string.Empty;
+        }
+
+        // A server's name from the server list, else its number.
+        public string GetServerName(uint serverId)
+        {
+            ServerInfo info = Singleton<SelectServerMode>.Instance.GetServerInfoByServerId((int)serverId);
+            return info != null ? info.Name : serverId.ToString();
+        }
+
+        // The account binding of one channel's SDK: this client binds nothing.
+        public bool TwCheckNeedBind()
+        {
+            return false;
+        }
+
+        public void TwBindUser(string tips)
+        {
+        }
+
+        // Asks to come back to life; type says how (RoleReviveMsg_3_20 answers).
+        public void ReLife(byte type = 0)
+        {
+            AppNet.gameNet.send(Module_3.write_3_20(type));
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using com.game.vo;
 using com.net;
 using com.net.interfaces;
 using Proto;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 
 namespace com.game.module.map
@@ -19,6 +20,9 @@ namespace com.game.module.map
         // Each story trigger plays once until its story re-arms it.
         public static bool CanPlayMonsterHpChangeStory = true;
         public static bool CanPlayHeroHpChangeStory = true;
+
+        // The scene's cameras, made with the first scene.
+        public MyCamera MyCamera { get; private set; }
 
         protected override void NetListener()
         {
@@ -52,6 +56,10 @@ namespace com.game.module.map
             AppNet.gameNet.send(Module_4.write_4_3());
             MapMode mode = Singleton<MapMode>.Instance;
             bool first = mode.IsFirstInToScene;
+            if (MyCamera == null)
+            {
+                MyCamera = new GameObject("MyCamera").AddComponent<MyCamera>();
+            }
             mode.IsFirstInToScene = false;
             mode.IsChangingScene = false;
             IntoScene(first);

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using com.game.vo;
+using PCustomDataType;
+
+namespace Com.Game.Module.Role
+{
+    /// <summary>
+    /// The lookups of RoleMode that read the player's MeVo: the worn pieces by set, position and
+    /// id, and the world-level experience bonus.
+    /// </summary>
+    public partial class RoleMode
+    {
+        // The worn pieces of an equipment set; 0 is the set worn now.
+        public List<PGoods> GetCurEquipSetList(int set = 0)
+        {
+            byte cur = set == 0 ? MeVo.instance.EquipSet : (byte)set;
+            return equipList.FindAll(delegate(PGoods g) { return g.set == cur; });
+        }
+
+        public List<PGoods> getCommonEquipList()
+        {
+            return GetCurEquipSetList();
+        }
+
+        public PGoods getEquipByPos(uint pos, int set)
+        {
+            return equipList.Find(delegate(PGoods g) { return g.pos == pos && g.set == set; });
+        }
+
+        public PGoods getEquipById(ulong id)
+        {
+            return equipList.Find(delegate(PGoods g) { return g.id == id; });
+        }
+
+        // Experience with the world-level bonus of a role below the world level.
+        public uint GetWorldExpAdd(uint exp)
+        {
+            if (MeVo.instance.Level >= WorldLv)
+            {
+                return exp;
+            }
+            return (uint)(exp * (10000UL + WorldLvExpAddPercent) / 10000);
+        }
+    }
+}
