@@ -105,6 +105,8 @@ public abstract class UITweener : MonoBehaviour
 
     public void AddOnFinished(EventDelegate.Callback callback, bool oneShot) { EventDelegate.Add(onFinished, callback, oneShot); }
 
+    public void AddOnFinished(EventDelegate ev, bool oneShot) { EventDelegate.Add(onFinished, ev.callback, oneShot); }
+
     // A swing of the given amplitude that dies out as value goes from 0 to 1.
     protected static float Punch(float amplitude, float value) { return amplitude * Mathf.Sin(value * Mathf.PI * 4f) * (1f - value); }
 

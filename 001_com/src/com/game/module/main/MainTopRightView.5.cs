@@ -39,7 +39,7 @@ namespace com.game.module.main
         /// 逻辑加在这
         /// </summary>
         /// <param name="rePosition">是否刷新排序</param>
-        public void modifyButtonList(bool top, Button btn, bool isRemove, bool rePosition = true)
+        public void modifyButtonList(bool top, Button btn, bool isRemove = false, bool rePosition = true)
         {
             if (buttonIdDic.ContainsKey(btn))
             {
@@ -97,7 +97,7 @@ namespace com.game.module.main
         /// 2.是否满足进度需求
         /// </summary>
         /// <param name="flyBtn">飞出按钮，如果有飞出按钮，则检查时该按钮是显示的</param>
-        public void UpdateButtonOpenStatus(bool top, Button flyBtn = null, bool rePosition = true)
+        public void UpdateButtonOpenStatus(bool top = true, Button flyBtn = null, bool rePosition = true)
         {
             if (gameObject == null) return;
             // The opened list is rebuilt only when re-laying out, so the layout always works from

@@ -272,6 +272,12 @@ namespace com.game.module.test
             return child == null ? null : child.GetComponent<T1>();
         }
 
+        public T1 FindInChild<T1>(GameObject go, string path) where T1 : Component
+        {
+            Transform child = go.transform.Find(path);
+            return child == null ? null : child.GetComponent<T1>();
+        }
+
         public GameObject FindChild(string path)
         {
             Transform child = this.transform.Find(path);
