@@ -1,9 +1,14 @@
+using System.Collections.Generic;
+using com.game.data;
+using com.game.manager;
 using com.game.module.loading;
+using com.game.module.Mall;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
 using com.net;
 using com.net.interfaces;
+using Com.Game.Module.Waiting;
 using Proto;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,9 +29,88 @@ namespace com.game.module.map
         // The scene's cameras, made with the first scene.
         public MyCamera MyCamera { get; private set; }
 
+        // A pay screen put up by ShowPay is open; its close button clears this.
+        public bool showingPay;
+
+        // Whether a trump may change the player's body now.
+        public bool CanChangeBody = true;
+
+        // The server time the online reward's counting started at.
+        public uint loginTime;
+
+        // The maps whose arrival story has played this session.
+        private readonly HashSet<uint> storyMaps = new HashSet<uint>();
+
+        public static bool isCityMap
+        {
+            get { return MapParser.Instance.IsCityMap; }
+        }
+
+        public SysMapVo CurMapVo
+        {
+            get { return MapParser.Instance.MapVo; }
+        }
+
+        // A copy of another map (its row names a mirror map).
+        public static bool IsMirrorCopy(uint mapId)
+        {
+            SysMapVo vo = BaseDataMgr.instance.GetMapVo(mapId);
+            return vo != null && vo.mirror_mapid != 0;
+        }
+
+        // Flies to the point x, y of mapId (0, 0: the map's entry); needRandom moves the point a
+        // little, so that several players flying there do not stand on each other.
+        public void FlyToMap(uint mapId, ushort x, ushort y, bool needRandom)
+        {
+            FlyToMap2(mapId, x, y, needRandom);
+        }
+
+        // The same; waiting shows the waiting view until the new scene is entered.
+        public void FlyToMap2(uint mapId, ushort x, ushort y, bool needRandom, bool waiting = false)
+        {
+            if (needRandom && (x != 0 || y != 0))
+            {
+                x = (ushort)Mathf.Max(0, x + Random.Range(-2, 3));
+                y = (ushort)Mathf.Max(0, y + Random.Range(-2, 3));
+            }
+            EventDelegate.Callback callback = null;
+            if (waiting)
+            {
+                WaitingView.Instance.OpenView();
+                callback = WaitingView.Instance.CloseView;
+            }
+            Singleton<MapMode>.Instance.changeScene(mapId, true, x, y, 0, callback);
+        }
+
+        // After a failed or poor copy: the first-charge offer, unless a pay screen is up.
+        public void ShowPay(string reason)
+        {
+            if (showingPay)
+            {
+                return;
+            }
+            showingPay = true;
+            Singleton<InitalChargeView>.Instance.OpenView();
+        }
+
+        // The welcome screen greets the player once, in the city.
+        public bool IsShowWelcomeView()
+        {
+            return !MeVo.instance.showWelcome && MapParser.Instance.IsCityMap;
+        }
+
+        // A copy's arrival story plays once a session.
+        public bool CanPlayCopyStory(uint mapId)
+        {
+            return storyMaps.Add(mapId);
+        }
+
         protected override void NetListener()
         {
             AppNet.main.addCMD(1025, new NetMsgCallback(ReceiveMapSwitch));
+            AppNet.main.addCMD(1026, new NetMsgCallback(ReceiveSight));
+            AppNet.main.addCMD(1043, new NetMsgCallback(ReceiveNextPhase));
+            AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
         }
 
         private void ReceiveMapSwitch(INetData data)
@@ -48,6 +132,28 @@ namespace com.game.module.map
             // The scene of a map is named by its id.
             SceneManager.LoadScene(msg.mapid.ToString());
             SceneLoaded();
+        }
+
+        // 4_2: the player's place on the map entered, with the map's phase.
+        private void ReceiveSight(INetData data)
+        {
+            MapSightMsg_4_2 msg = new MapSightMsg_4_2();
+            msg.read(data.GetMemoryStream());
+            MapMode.CUR_MAP_PHASE = msg.phase;
+        }
+
+        private void ReceiveNextPhase(INetData data)
+        {
+            MapSwitchNextPhaseMsg_4_19 msg = new MapSwitchNextPhaseMsg_4_19();
+            msg.read(data.GetMemoryStream());
+            MapMode.CUR_MAP_PHASE = msg.nextPhase;
+        }
+
+        private void ReceiveEnemyLocal(INetData data)
+        {
+            MapWhereIsTheEnemyMsg_4_50 msg = new MapWhereIsTheEnemyMsg_4_50();
+            msg.read(data.GetMemoryStream());
+            Singleton<MapMode>.Instance.m_EnemyLocal = msg;
         }
 
         private void SceneLoaded()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using com.game.module.test;
 using Proto;
 
@@ -12,6 +13,45 @@ namespace com.game.module.map
         // A story is playing: input and AI wait for it.
         public static bool InStory;
         public static bool DisableInput;
+
+        // A story moves the player: traps do not fire.
+        public static bool InStoryMove;
+
+        // The monsters' AI waits while a reward draw is shown.
+        public static bool AIPause;
+
+        // The copy's phase is cleared: the player may go on to the next one (drops fly to him).
+        public static bool CanGoToNextPhase;
+
+        // The phase of the current map (MapSightMsg_4_2, MapSwitchNextPhaseMsg_4_19).
+        public static int CUR_MAP_PHASE;
+
+        // The copy's time: its length (999999: no limit) and the server time it ends at.
+        public static uint expire;
+        public static int EndTimestamp;
+
+        public const int PET_OPERATION_MODE_FOLLOW = 1;
+
+        // How the player's pet moves: 1 it follows him.
+        public int MyPetOperationMode = PET_OPERATION_MODE_FOLLOW;
+
+        // Whether the head of the monster fought shows (0: only the boss bar).
+        public byte isShowHead;
+
+        // The revives left on this map.
+        public int reviveNum;
+
+        // The damage bonus of the inspire items used on this map.
+        public uint hurtAdd;
+
+        // A new role is led to its main task after the scene loads.
+        public bool NeedGuideMainTask;
+
+        // The monster waves still to come on a guided map.
+        public List<uint> waitMonList = new List<uint>();
+
+        // Where the nearest enemy is (MapWhereIsTheEnemyMsg_4_50).
+        public MapWhereIsTheEnemyMsg_4_50 m_EnemyLocal;
 
         // True until the first scene has been entered.
         public bool IsFirstInToScene = true;
