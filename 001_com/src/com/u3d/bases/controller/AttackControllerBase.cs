@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.game.module.fight.vo;
 using com.u3d.bases.display.controler;
+using com.u3d.bases.display;
 using UnityEngine;
 
 namespace com.u3d.bases.controller
@@ -13,6 +14,12 @@ namespace com.u3d.bases.controller
     {
         public ActionControler MeController;
         public List<ActionVo> AttackList = new List<ActionVo>();
+        /// <summary>The action being played, taken from the head of AttackList.</summary>
+        protected ActionVo CurVo;
+        protected const int StateNone = StateManager.STATE_ACT_NONE;
+        protected const int StateIdle = ActionState.IDLE;
+        protected const int StateRun = ActionState.RUN;
+        protected const int StateHitFly = ActionState.HITFLY;
 
         public virtual void AddAttackList(ActionVo vo, bool isPush = false)
         {
@@ -23,6 +30,36 @@ namespace com.u3d.bases.controller
             else
             {
                 this.AttackList.Add(vo);
+            }
+        }
+
+        /// <summary>
+        /// Plays the head of AttackList once the display stands, runs or is between actions: a
+        /// death (taken at once, whatever the state) empties the queue, an attack uses the normal
+        /// attack (skill 0).
+        /// </summary>
+        protected void PlayNext()
+        {
+            if (this.AttackList.Count == 0 || this.MeController == null || this.MeController.ACTControler == null)
+            {
+                return;
+            }
+            int state = this.MeController.ACTControler.State;
+            if (this.AttackList[0].ActionType != "death" && state != StateNone && state != StateIdle && state != StateRun)
+            {
+                return;
+            }
+            this.CurVo = this.AttackList[0];
+            this.AttackList.RemoveAt(0);
+            switch (this.CurVo.ActionType)
+            {
+                case "death":
+                    this.AttackList.Clear();
+                    this.MeController.DoDeath();
+                    break;
+                case "attack":
+                    this.MeController.SkillController.RequestUseSkill(0);
+                    break;
             }
         }
     }

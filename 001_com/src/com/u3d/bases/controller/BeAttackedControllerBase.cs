@@ -17,6 +17,7 @@ namespace com.u3d.bases.controller
 	[Hotfix]
 	public class BeAttackedControllerBase : MonoBehaviour
 	{
+		protected const int StateHitFly = ActionState.HITFLY;
 		public ActionControler meController;
 
 		private void Start()

@@ -9,6 +9,7 @@ namespace com.u3d.bases.controller
 	public class DeathController : MonoBehaviour
 	{
 		public ActionControler MeController;
+		protected const int StateIdle = ActionState.IDLE, StateDeath = ActionState.DEATH;
 
 		protected BaseRoleVo MeBaseRoleVo;
 

@@ -55,6 +55,7 @@ namespace com.u3d.bases.display
         public virtual void SetVo(DisplayVo vo, bool reset = true)
         {
             this.Vo = vo;
+            this.Type = vo.Type;
             if (this.GoBase == null || reset)
             {
                 this.GoBase = new GameObject(vo.Key ?? vo.Name ?? "display");

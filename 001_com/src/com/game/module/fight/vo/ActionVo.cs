@@ -12,6 +12,8 @@ namespace com.game.module.fight.vo
         public uint SkillId;
         public GameObject Target;
         public Vector3 HurtDestination;
+        public Vector3 RunDestination;
+        public Vector3 TargetPoint;
         public bool isFollow;
     }
 }
