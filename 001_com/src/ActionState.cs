@@ -12,6 +12,7 @@ public class ActionState {
     public const int IDLE = 0;
 	//奔跑
 	public const int RUN = 1;
+	public const int STAND = IDLE, WALK = RUN;
 
 	//翻滚
     public const int ROLL = 2;

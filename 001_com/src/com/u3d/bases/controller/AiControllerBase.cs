@@ -1,3 +1,5 @@
+using com.game.module.Task;
+using com.game.vo;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 
@@ -15,6 +17,15 @@ namespace com.u3d.bases.controller
         protected bool isHalfAi;
         public bool HasUseSkill;
         public float HasUseSkillTime;
+        /// <summary>The data of the display whose AI this is, as the kinds of AI set it.</summary>
+        protected BaseRoleVo BaseRoleVo;
+        /// <summary>The monster a task sends the hero's automatic play after (null: none).</summary>
+        public TaskMonsterVo TaskMonster;
+
+        public void SetTaskMonster(TaskMonsterVo vo)
+        {
+            this.TaskMonster = vo;
+        }
 
         public virtual void SetAi(bool value)
         {

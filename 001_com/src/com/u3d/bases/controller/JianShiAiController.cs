@@ -1,3 +1,4 @@
+using com.game.vo;
 using com.u3d.bases.display;
 using UnityEngine;
 
@@ -10,6 +11,15 @@ namespace com.u3d.bases.controller
     public class JianShiAiController : AiControllerBase
     {
         public bool IsShouDong;
+        /// <summary>Whether the fighter may use its skills on its own.</summary>
+        protected bool _canUseSkill = true;
+        /// <summary>Whether this frame's play found something to do; a follower with none goes back to its master.</summary>
+        protected bool updateIsEnd;
+
+        protected PlayerVo _mePlayerVo
+        {
+            get { return this.MeController == null ? null : this.MeController.GetMeVo() as PlayerVo; }
+        }
 
         public virtual void Init()
         {
@@ -22,6 +32,7 @@ namespace com.u3d.bases.controller
 
         protected virtual void Update()
         {
+            this.updateIsEnd = false;
             this.UpdateOther();
         }
 

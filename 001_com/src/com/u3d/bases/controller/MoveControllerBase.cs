@@ -13,14 +13,35 @@ namespace com.u3d.bases.controller
         public bool IsFloating;
         public float FloatHeight = 1f;
 
+        /// <summary>How fast a dead monster rises, in units a second.</summary>
+        public float FloatSpeed = 2f;
+        private float _floated;
+        private FloatEndCallback _floatEnd;
+
         public void DeathFloating(FloatEndCallback callback)
         {
             this.IsFloating = true;
-            this.transform.position += new Vector3(0f, this.FloatHeight, 0f);
-            this.IsFloating = false;
-            if (callback != null)
+            this._floated = 0f;
+            this._floatEnd = callback;
+        }
+
+        /// <summary>Raises a floating display a little each frame until it is FloatHeight up, then calls back.</summary>
+        protected void Update()
+        {
+            if (!this.IsFloating)
             {
-                callback(this.FloatHeight);
+                return;
+            }
+            float step = Mathf.Min(this.FloatSpeed * Time.deltaTime, this.FloatHeight - this._floated);
+            this.transform.position += new Vector3(0f, step, 0f);
+            this._floated += step;
+            if (this._floated >= this.FloatHeight)
+            {
+                this.IsFloating = false;
+                if (this._floatEnd != null)
+                {
+                    this._floatEnd(this.FloatHeight);
+                }
             }
         }
 

@@ -40,6 +40,31 @@ namespace com.u3d.bases.display
         public UILabel SpeakLabel;
 
         public vp_Timer.Handle handler = new vp_Timer.Handle();
+        /// <summary>Still playing its entrance; it does not speak meanwhile.</summary>
+        public bool IsBorning;
+
+        /// <summary>Shows or hides the model (withHud: its name and hp bar too); the display stays on the map.</summary>
+        public void setVisible(bool visible, bool withHud)
+        {
+            if (GoCloth != null)
+            {
+                GoCloth.SetActive(visible);
+            }
+            if (withHud && Controller != null)
+            {
+                if (Controller.GoName != null) Controller.GoName.SetActive(visible);
+                if (Controller.GoHealth != null) Controller.GoHealth.SetActive(visible);
+            }
+        }
+
+        /// <summary>Puts the model back where it stands on its root (off a mount or a jump).</summary>
+        public void SetStandClothGoPosition()
+        {
+            if (GoCloth != null)
+            {
+                GoCloth.transform.localPosition = Vector3.zero;
+            }
+        }
 
         public void InitSpeakView(GameObject speakView)
         {

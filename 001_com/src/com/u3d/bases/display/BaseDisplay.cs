@@ -26,6 +26,22 @@ namespace com.u3d.bases.display
         public bool isSpiritWeapon;
         protected string _modelUrl;
         protected string _modelMUrl;
+        /// <summary>Whether the display is on the map (AppMap clears it when it takes the display off).</summary>
+        public bool IsUsing = true;
+        /// <summary>Whether the display's object is enabled (its controller tells it).</summary>
+        public bool Enable = true;
+        /// <summary>Hidden from enemies' search and from view.</summary>
+        public bool NoBeFind;
+        /// <summary>A drop that only the hero's own pick up, not the automatic one, takes; or that no one may take.</summary>
+        public bool cannotAutoPick;
+        public bool cannotPick;
+        public bool IsShowWingEffect = true;
+        public GameObject GoMount;
+        public GameObject _footShadowGameObject;
+        public SpriteRenderer _footShadowSpriteRender;
+        public float _footShadowScaleX = 1f;
+        public float _footShadowScaleY = 1f;
+        protected GameObject _fashionEffect;
 
         public virtual string Key
         {
@@ -56,6 +72,7 @@ namespace com.u3d.bases.display
         {
             this.Vo = vo;
             this.Type = vo.Type;
+            this.IsUsing = true;
             if (this.GoBase == null || reset)
             {
                 this.GoBase = new GameObject(vo.Key ?? vo.Name ?? "display");
@@ -157,6 +174,47 @@ namespace com.u3d.bases.display
             {
                 this.GoCloth.transform.localRotation = Quaternion.Euler(0f, angle, 0f);
             }
+        }
+
+        /// <summary>The shadow under the feet (a FootShadow(Clone) under the root, made when first shown).</summary>
+        public virtual void ShowFootShadow(bool show)
+        {
+            if (this._footShadowGameObject == null && show && this.GoBase != null)
+            {
+                this._footShadowGameObject = new GameObject("FootShadow(Clone)");
+                this._footShadowGameObject.transform.SetParent(this.GoBase.transform, false);
+                this._footShadowSpriteRender = this._footShadowGameObject.AddComponent<SpriteRenderer>();
+            }
+            if (this._footShadowGameObject != null)
+            {
+                this._footShadowGameObject.SetActive(show);
+            }
+        }
+
+        public void SetFashionEffectVisible(bool show)
+        {
+            if (this._fashionEffect != null)
+            {
+                this._fashionEffect.SetActive(show);
+            }
+        }
+
+        /// <summary>The model flashes red for a moment when hit.</summary>
+        public void StartShowModelBeAttackedEffect()
+        {
+            GameObject cloth = this.GoCloth;
+            if (cloth == null)
+            {
+                return;
+            }
+            ModelEffectManager.ShowSpriteColorEffect(cloth, Color.red);
+            vp_Timer.In(0.1f, delegate
+            {
+                if (cloth != null)
+                {
+                    ModelEffectManager.ShowSpriteColorEffect(cloth, Color.white);
+                }
+            });
         }
 
         /// <summary>Hides a display that the current scene should not show; the kinds of display decide.</summary>

@@ -112,7 +112,7 @@ namespace com.u3d.bases.display.character
                 // BoxCollider is dereferenced here, so base.AddScript must have assigned it.
                 this.BoxCollider.enabled = false;
                 // The HUD is set up last, after scale and facing are final.
-                com.game.module.map.PlayerMgr.InitPlayerHud((Display) this);
+                com.game.module.map.PlayerMgr.InitPlayerHud((PlayerDisplay) this);
             }
         }
     }

@@ -345,7 +345,7 @@ namespace com.u3d.bases.display.controler
                     if (this.guideArrowGo == null)
                     {
                         this.guideArrowGo = UnityEngine.Object.Instantiate(CommonModelAssetManager.Instance.GetFootArrowGameObject()) as GameObject;
-                        this.guideArrowText = com.game.module.hud.HudView.Instance.AddItem("GO", this.guideArrowGo.transform, com.game.module.hud.HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
+                        this.guideArrowText = HudView.Instance.AddItem("GO", this.guideArrowGo.transform, HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
                         this.guideChild = this.guideArrowGo.transform.GetChild(0).gameObject;
                     }
                     else if (!this.guideArrowGo.activeSelf)
@@ -367,7 +367,7 @@ namespace com.u3d.bases.display.controler
                     {
                         this.guideArrowGo = UnityEngine.Object.Instantiate(CommonModelAssetManager.Instance.GetFootArrowGameObject()) as GameObject;
                         this.guideChild = this.guideArrowGo.transform.GetChild(0).gameObject;
-                        this.guideArrowText = com.game.module.hud.HudView.Instance.AddItem("GO", this.guideArrowGo.transform, com.game.module.hud.HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
+                        this.guideArrowText = HudView.Instance.AddItem("GO", this.guideArrowGo.transform, HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
                     }
                     else if (!this.guideArrowGo.activeSelf)
                     {
@@ -444,7 +444,7 @@ namespace com.u3d.bases.display.controler
                 {
                     this.guideArrowGo = UnityEngine.Object.Instantiate(CommonModelAssetManager.Instance.GetFootArrowGameObject()) as GameObject;
                     this.guideChild = this.guideArrowGo.transform.GetChild(0).gameObject;
-                    this.guideArrowText = com.game.module.hud.HudView.Instance.AddItem("GO", this.guideArrowGo.transform, com.game.module.hud.HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
+                    this.guideArrowText = HudView.Instance.AddItem("GO", this.guideArrowGo.transform, HudView.Type.Text, 0xf, new Vector3(0f, -2f, 0f));
                 }
                 else if (!this.guideArrowGo.activeSelf)
                 {

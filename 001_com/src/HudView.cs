@@ -1,0 +1,77 @@
+using UnityEngine;
+
+/// <summary>
+/// The items that float over the scene objects: names, hp bars, speech bubbles, titles. Each
+/// item hangs under one root and follows its target (UIFollowTarget). The kinds of role
+/// (Monster, Pet) take the item of that name from Resources/Hud; the others are a label
+/// showing the given text in the given font size.
+/// </summary>
+public class HudView
+{
+    public enum Type
+    {
+        Monster,
+        Pet,
+        Npc,
+        NPC,
+        Dancer,
+        MapPoint,
+        Text
+    }
+
+    public static readonly HudView Instance = new HudView();
+
+    private GameObject _root;
+
+    private GameObject Root
+    {
+        get
+        {
+            if (_root == null)
+            {
+                _root = new GameObject("HudView");
+            }
+            return _root;
+        }
+    }
+
+    public GameObject AddItem(string name, Transform target, Type type, int fontSize, Vector3 offset = default(Vector3))
+    {
+        GameObject item = type == Type.Monster || type == Type.Pet ? this.FromTemplate(name) : new GameObject(name);
+        item.transform.SetParent(this.Root.transform, false);
+        item.transform.localPosition = offset;
+        UIFollowTarget follow = item.GetComponent<UIFollowTarget>() ?? item.AddComponent<UIFollowTarget>();
+        follow.target = target;
+        if (type != Type.Monster && type != Type.Pet)
+        {
+            UILabel label = item.AddComponent<UILabel>();
+            label.text = name;
+            label.fontSize = fontSize;
+        }
+        return item;
+    }
+
+    /// <summary>The title item (Hud/title) under parent.</summary>
+    public GameObject AddTitleUI(Transform parent)
+    {
+        GameObject item = this.FromTemplate("title");
+        item.transform.SetParent(parent, false);
+        return item;
+    }
+
+    /// <summary>The dead pet's head (Hud/petDeathHead) under parent.</summary>
+    public GameObject AddPetDeathHead(Transform parent)
+    {
+        GameObject item = this.FromTemplate("petDeathHead");
+        item.transform.SetParent(parent, false);
+        return item;
+    }
+
+    private GameObject FromTemplate(string name)
+    {
+        GameObject template = Resources.Load("Hud/" + name) as GameObject;
+        GameObject item = template == null ? new GameObject(name) : (GameObject) Object.Instantiate(template);
+        item.name = name;
+        return item;
+    }
+}
