@@ -577,7 +577,7 @@ using XLua;
                 {
                     // Equipment adds its per-star property values, and only positive entries are
                     // counted.
-                    Dictionary<Assets.Scripts.com.game.consts.PropertyConst, int> propertyDire = GoodsConst.GetAdvanceEquipProperty(goods.goodsId, (int)goods.star);
+                    Dictionary<Assets.Scripts.com.game.consts.PropertyConst, int> propertyDire = GoodsConst.GetAdvanceEquipProperty(goods.goodsId, (byte)goods.star);
                     foreach (Assets.Scripts.com.game.consts.PropertyConst pp in propertyDire.Keys)
                     {
                         if ((int)attrList[j].key == (int)pp && propertyDire[pp] > 0)

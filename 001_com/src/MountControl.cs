@@ -125,7 +125,7 @@ public class MountControl : BaseControl<MountControl>
             }
             else
             {
-                Singleton<MountMode>.Instance.DataUpdate((int)MountMode.UpdateType.Train);
+                Singleton<MountMode>.Instance.DataUpdate(MountMode.UPDATE_TRAIN);
             }
         }
         else

@@ -57,7 +57,7 @@ public static class NGUITools
 
     public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
-    public static void SetLayer(GameObject go, int layer)
+    public static void SetLayer(this GameObject go, int layer)
     {
         go.layer = layer;
         foreach (Transform child in go.transform) SetLayer(child.gameObject, layer);

@@ -16,6 +16,7 @@ namespace PCustomDataType
         public ushort level;
         public string customIcon = string.Empty;
         public byte campGroup;
+        public ulong loveId;
         public string loveName = string.Empty;
         public uint charm;
         public byte achieveLvl;
@@ -31,6 +32,7 @@ namespace PCustomDataType
             level = proto_util.readUShort(msdata);
             customIcon = proto_util.readString(msdata);
             campGroup = proto_util.readUByte(msdata);
+            loveId = proto_util.readULong(msdata);
             loveName = proto_util.readString(msdata);
             charm = proto_util.readUInt(msdata);
             achieveLvl = proto_util.readUByte(msdata);
@@ -47,6 +49,7 @@ namespace PCustomDataType
             proto_util.writeUShort(msdata, level);
             proto_util.writeString(msdata, customIcon);
             proto_util.writeUByte(msdata, campGroup);
+            proto_util.writeULong(msdata, loveId);
             proto_util.writeString(msdata, loveName);
             proto_util.writeUInt(msdata, charm);
             proto_util.writeUByte(msdata, achieveLvl);

@@ -182,7 +182,7 @@ namespace com.game.module.Bag
                     this.item.setGoods(vo.goodsId, vo.id, true, 0);
                     this.item.SetBind(vo.bind);
                     this.item.GoodsInfo = vo;
-                    this.item.setItemCount((int)vo.count, true, false);
+                    this.item.setItemCount((uint)vo.count, true, false);
                     if (GoodsConst.IsEquip(vo.goodsId))
                     {
                         // Equips are assumed to carry at least one entry in equip.

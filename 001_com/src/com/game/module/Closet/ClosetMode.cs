@@ -684,7 +684,7 @@ namespace Com.Game.Module.Closet
         public List<com.game.data.SysWardrobeSuit> GetActiveSuit()
         {
             var list = new List<com.game.data.SysWardrobeSuit>();
-            foreach (var sysWardrobeSuit in com.game.manager.BaseDataMgr.instance
+            foreach (com.game.data.SysWardrobeSuit sysWardrobeSuit in com.game.manager.BaseDataMgr.instance
                                            .GetDicByType<com.game.data.SysWardrobeSuit>().Values)
             {
                 if (sysWardrobeSuit.job == com.game.vo.MeVo.instance.job)

@@ -215,7 +215,7 @@ namespace Com.Game.Module.Closet
                 // e.g. 120 plus str[3] = 15 gives 135 at level 3.
                 txtAttr2.text = VoUtils.GetRoleAttr(baseAttr) + "：" + (baseAttrValue + sysVo.str[v.strenLvl]);
             }
-            Singleton<ClosetView>.Instance.SetStar(FindChild("part2/stars"), (int)v.strenLvl);
+            Singleton<ClosetView>.Instance.SetStar(FindChild("part2/stars"), v.strenLvl);
             SetStarTxt(v);
             NGUITools.SetActive(txtFull, isByLevel7);
 
@@ -339,7 +339,7 @@ namespace Com.Game.Module.Closet
                 return;
             }
 
-            if (OpenLevelLimitManager.CheckOpenState((uint)Enablers.InitFuMo, true))
+            if (OpenLevelLimitManager.CheckOpenState((int)Enablers.InitFuMo, true))
             {
             }
         }

@@ -154,7 +154,7 @@ namespace com.game.module.Constellation
         {
             // The bag opens beside this panel and receives callbacks for picking, highlighting,
             // arrows and sorting. It is closed again in HandleBeforeCloseView.
-            Singleton<SimpleBagView>.Instance.OpenView(gameObject.GetComponent<UIPanel>(), SimpleBagState.BAG, BagSelectCallBack, ShowRule, alwaysArrow:true, oldArrow:ShowArrowRule, customSortingFunc:Comparison);
+            Singleton<SimpleBagView>.Instance.OpenView(gameObject.GetComponent<UIPanel>(), SimpleBagState.BAG, BagSelectCallBack, ShowRule, showArrowRule:ShowArrowRule, sort:Comparison);
             ConstellationMode.Instance.IsShowView = true;
             updateExtraList();
         }
@@ -494,7 +494,7 @@ namespace com.game.module.Constellation
                         uint cost = vo.diam.Length > count ? vo.diam[count] : 0;
                         ConfirmMgr.Instance.ShowCommonAlert(string.Format(LanguageManager.GetWord("ConstellationView_600"), cost), "OK_CANCEL", () =>
                         {
-                            MemoryStream mStream = Module_5.write_5_16(9);
+                            MemoryStream mStream = Module_5.write_5_16(9, 1);
                             AppNet.gameNet.send(mStream);
                         });
                         return;
@@ -581,7 +581,7 @@ namespace com.game.module.Constellation
         private int Comparison(PCustomDataType.PGoods x, PCustomDataType.PGoods y)
         {
             // x and y are swapped in the comparison, so the bag sorts by descending fight point.
-            return GoodsConst.CalcEquipFightPoint(y).CompareTo(GoodsConst.CalcEquipFightPoint(x));
+            return GoodsConst.CalcEquipFightPoint(y, null).CompareTo(GoodsConst.CalcEquipFightPoint(x, null));
         }
 
         /// <summary>

@@ -143,7 +143,7 @@ namespace  Com.Game.Module.Dancer
             dic[PropertyConst.ratio_ice_frost] = 2000;
             // Starts each of these resistances at 2000 before equipment adds to it.
             dic[PropertyConst.ratio_thunder] = 
-                dic[PropertyConst.ratio_fire] = 2000;
+                dic[PropertyConst.ratio_fire_wall] = 2000;
 
             foreach (PGoods equipVo in Singleton<DancerMode>.Instance.DancerEquipList)
             {

@@ -450,7 +450,7 @@ namespace Com.Game.Module.Dancer
                 List<PGoods> petEquipList = DancerEquipList.FindAll(pe => pe.goodsId == goodsId);
                 foreach (PGoods equip in petEquipList)
                 {
-                    count += equip.count;
+                    count += (int)equip.count;
                 }
                 return count;
         }
@@ -496,7 +496,7 @@ namespace Com.Game.Module.Dancer
         public uint Activetime;
         public void UpdateActiveTime(uint time)
         {
-            System.DateTime nowtime = TimeUtil.GetTime(SystemData.ServerTime.Instance.Timestamp);
+            System.DateTime nowtime = TimeUtil.GetTime(com.game.module.SystemData.ServerTime.Instance.Timestamp);
             System.DateTime reqtime = TimeUtil.GetTime(time);
             Activetime = time;
             // Free only when the stored time is on another day of the same year, so a time from

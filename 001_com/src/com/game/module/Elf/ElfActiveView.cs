@@ -349,7 +349,7 @@ namespace Com.Game.Module.Elf
         {
             if (Singleton<ElfMode>.Instance == sender)
             {
-                if (code == (int)ElfMode.EDataUpdate.CLOSE_VIEW)
+                if (code == ElfMode.UPDATE_ELF_ACTICE)
                 {
                     CloseView();
                 }

@@ -525,7 +525,7 @@ namespace Com.Game.Module.Elf
             for (; i < m_Elfs.Count; ++i)
             {
 
-                m_Elfs[i].SetPElfVo(null);
+                m_Elfs[i].SetPElfVo((PCustomDataType.PElf)null);
                 NGUITools.FindChild(m_Elfs[i].gameobject, "melmeza").SetActive(true);
 
 

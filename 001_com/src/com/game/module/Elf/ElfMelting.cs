@@ -390,7 +390,7 @@ namespace Com.Game.Module.Elf
         }));
         this.m_none.SetActive(this.m_list.Count <= 0);
         this.m_Scroll.SetSelect(this.m_SelectList);
-        this.m_Scroll.SetInfo(this.m_list, (SysElfVo) null, true, true);
+        this.m_Scroll.SetInfo(this.m_list, null, true, true);
         this.m_Scroll.SetCurPage(true);
         this.Lab_desc.text = LanguageManager.GetWord("ElfMelting_1000");
         // Fewer than 12 entries fit without scrolling, so the drag scroll is turned off.

@@ -337,7 +337,7 @@ namespace Com.Game.Module.Elf
 			btn_AutoUpLvl = this.FindInChild<Button>("body/lvl/btn_audoLvl");
 			btn_AutoUpLvl.onClick = OnATJJClick;
 			btn_cancelUpLvl = this.FindInChild<Button>("body/lvl/btn_cancelUpLvl");
-			btn_cancelUpLvl.SetActive(value: false);
+			btn_cancelUpLvl.SetActive(false);
 			btn_cancelUpLvl.onClick = OnStopClick;
 			btn_Infofulin = this.FindInChild<Button>("body/fulin/btn_fulin");
 			btn_Infofulin.onClick = delegate
@@ -1102,13 +1102,13 @@ namespace Com.Game.Module.Elf
 				}
 				if (equip == null)
 				{
-					m_EquipIC[num].setGoods(Singleton<ItemManager>.Instance.EMPTY_ICON, 0u, checkAct: true, 0);
+					m_EquipIC[num].setGoods(Singleton<ItemManager>.Instance.EMPTY_ICON, 0u, true, 0);
 				}
 				else
 				{
-					m_EquipIC[num].setGoods(equip.id, 0u, checkAct: true, 0);
+					m_EquipIC[num].setGoods(equip.id, 0u, true, 0);
 				}
-				m_EquipIC[num].updateGoodsSprite(sure: true);
+				m_EquipIC[num].updateGoodsSprite(true);
 				SimpleElfEquipButton simpleElfEquipButton = m_EquipIC[num].gameObject.AddMissingComponent<SimpleElfEquipButton>();
 				simpleElfEquipButton.SetData(equip);
 				simpleElfEquipButton.onRepeatPress = onItemRepeatePress;

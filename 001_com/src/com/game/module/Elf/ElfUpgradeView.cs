@@ -281,7 +281,7 @@ namespace Com.Game.Module.Elf
             }
             else
             {
-                m_Scroll.SetInfo(m_list);
+                m_Scroll.SetInfo(m_list, null);
                 m_Scroll.SetSelect(m_SelectList);
                 m_Scroll.SetCurPage(false);
                 grid.Reposition();

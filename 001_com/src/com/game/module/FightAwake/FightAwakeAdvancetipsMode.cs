@@ -107,7 +107,7 @@ namespace com.game.module.FightAwake
             {
                 {PropertyConst.ratio_ice_frost,2000 },
                 {PropertyConst.ratio_thunder,2000 },
-                {PropertyConst.ratio_shuiliu,2000 },
+                {PropertyConst.ratio_fire_wall,2000 },
             };
      
             int index = 0;

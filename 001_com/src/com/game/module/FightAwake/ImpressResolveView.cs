@@ -217,7 +217,7 @@ using com.game.Public.Confirm;
                     // The preview is the sum of each picked item's value times its count. For
                     // example, a value of "5" with a count of 3 adds 15. The value must be a
                     // numeric string, or int.Parse throws.
-                    reFragmentNum += int.Parse(vo1.value) * goods.count;
+                    reFragmentNum += int.Parse(vo1.value) * (int)goods.count;
                 }
                 nextFragmentNum.text = "+"+reFragmentNum;
             }

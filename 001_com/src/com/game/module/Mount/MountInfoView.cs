@@ -139,7 +139,7 @@ namespace Com.Game.Module.Mount
 
         private void OnSkillClick(uint skillID, bool isNormal)
         {
-            com.game.module.test.Singleton<TrumpSkillTipsView>.Instance.OpenView(skillID, isNormal, true, 0, 0, 0, null, null);
+            com.game.module.test.Singleton<TrumpSkillTipsView>.Instance.OpenView(skillID, isNormal, true);
         }
 
         public void OnSelectChange()

@@ -292,17 +292,17 @@ namespace Com.Game.Module.Mount
         {
             if (sender == Singleton<MountMode>.Instance)
             {
-                if (code == (int)MountMode.DataUpdateType.TRAIN)
+                if (code == MountMode.UPDATE_TRAIN)
                 {
                     UpdateGoods();
                     UpdateAttr();
                 }
-                else if (code == (int)MountMode.DataUpdateType.SAVE)
+                else if (code == MountMode.UPDATE_TRAINSAVE)
                 {
                     UpdateGoods();
                     UpdateAttr();
                 }
-                else if (code == (int)MountMode.DataUpdateType.GET)
+                else if (code == MountMode.UPDATE_MOUNT)
                 {
                     UpdateInfo();
                 }

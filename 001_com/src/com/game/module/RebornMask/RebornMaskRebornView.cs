@@ -188,7 +188,7 @@ namespace com.game.module.RebornMask
 
         private void UpdateRoleRebornHandler(object sender, int code, object param)
         {
-            if (sender == Singleton<com.game.module.RoleReborn.RoleRebornMode>.Instance && code == (int)com.game.module.RoleReborn.RoleRebornMode.EnumRoleRebornViewEvent.RoleReborn)
+            if (sender == Singleton<com.game.module.RoleReborn.RoleRebornMode>.Instance && code == com.game.module.RoleReborn.RoleRebornMode.UPDATE_REBORN)
             {
                 // After a rebirth the preview jumps to the new rebirth level so the newly earned
                 // mask is shown.

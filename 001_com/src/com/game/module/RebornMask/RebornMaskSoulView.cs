@@ -524,14 +524,14 @@ namespace com.game.module.RebornMask
         {
             if (!IsOpened)
             {
-                Destroy(obj);
+                GameObject.Destroy(obj);
                 return;
             }
             // Only one model is kept. The previous one is destroyed before the new one takes its
             // place.
             if (modelDisplay != null)
             {
-                Destroy(modelDisplay);
+                GameObject.Destroy(modelDisplay);
             }
             // Position height, rotation and uniform scale come from the tier's config row.
             SysRoleRebirthVo SunwukongVo = BaseDataMgr.instance.GetDataById<SysRoleRebirthVo>(MaskLvl);
@@ -564,7 +564,7 @@ namespace com.game.module.RebornMask
         {
             if (modelDisplay != null)
             {
-                Destroy(modelDisplay);
+                GameObject.Destroy(modelDisplay);
             }
             // Resetting the cache makes the next open load the model again, since the old one was
             // destroyed just before.

@@ -86,7 +86,7 @@ namespace Com.Game.Module.Role
         }
 
         /// <summary>Mount grade picks the mount's model (DisplayVo.MountId); show false keeps it hidden.</summary>
-        public void ChangeMount(uint mountId, int grade = 1, int star = 0, int ratio = 0, bool show = true)
+        public void ChangeMount(uint mountId, int grade = 1, uint star = 0, uint ratio = 0, bool show = true)
         {
             Vo.MountGrade = (byte)grade;
             Vo.MountStar = (byte)star;

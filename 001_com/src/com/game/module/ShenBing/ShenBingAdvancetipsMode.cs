@@ -54,7 +54,7 @@ namespace com.game.module.ShenBing
         {
             RoleDisplay RoleModel = new RoleDisplay();
 
-            ModelControl.FinishLoad finishLoad = null;
+            Com.Game.Module.Role.ModelControl finishLoad = null;
             // Callback is always forwarded, but the model is placed only if its root object
             // exists.
             finishLoad = (GameObject o) =>

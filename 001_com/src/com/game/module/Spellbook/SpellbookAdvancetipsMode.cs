@@ -119,7 +119,7 @@ internal class SpellbookAdvancetipsMode:AdvancetipsMode
         Dictionary<PropertyConst, int> all = new Dictionary<PropertyConst, int>();
 
         //首先默认加上固定的属性
-        all[PropertyConst.ratio_ice_frost] = all[PropertyConst.ratio_thunder] = all[PropertyConst.ratio_fire] = 2000;
+        all[PropertyConst.ratio_ice_frost] = all[PropertyConst.ratio_thunder] = all[PropertyConst.ratio_fire_wall] = 2000;
 
         //其次加上装备属性
         foreach (PGoods pgoods in Singleton<SpellbookMode>.Instance.SpellbookEquipList)

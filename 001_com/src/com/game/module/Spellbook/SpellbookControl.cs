@@ -215,7 +215,7 @@ namespace com.game.module.Spellbook {
             AppNet.gameNet.send(msg);
         }
 
-        public void Advance(bool isAutoBuy)
+        public void Advance(bool isAutoBuy = false)
         {
             // isAutoBuy travels to the server as is; the reply comes back through Fun_125_3.
             MemoryStream msg = Module_125.write_125_3(isAutoBuy);

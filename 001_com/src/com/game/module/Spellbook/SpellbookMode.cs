@@ -495,7 +495,7 @@ namespace com.game.module.Spellbook
             });
             foreach (PGoods pg in list)
             {
-                count += pg.count;
+                count += (int)pg.count;
             }
             return count;
         }

@@ -724,7 +724,7 @@ namespace com.game.module.Spellbook
 				m_SkillBtns[0].name = m_CurSpellbookAdvanceInfo.talentSkill.ToString();
 				m_SkillBtns[0].onClick = delegate (GameObject go)
 				{
-					Singleton<TrumpSkillTipsView>.Instance.OpenView(bo.talent_skill);
+					Singleton<TrumpSkillTipsView>.Instance.OpenView(bo.talent_skill, true);
 				};
 			}
 

@@ -55,7 +55,7 @@ namespace Com.Game.Module.Trump
         {
             SysTrumpAdvance trumpAdvanceVo = GetDataVo();
             //加载法宝模型
-            TrumpVo trumpModelVo = TrumpLogic.CreateTrumpVo(m_CurTrumpAdvanceInfo.lvl + 1, (byte)TrumpConst.TrumpLoadType.NoAction);
+            TrumpVo trumpModelVo = TrumpLogic.CreateTrumpVo(m_CurTrumpAdvanceInfo.lvl + 1u, (byte)TrumpConst.TrumpLoadType.NoAction);
             // Declared null first so the lambda can refer to itself and unsubscribe, which makes
             // the load callback fire only once per model.
             Action<BaseDisplay> callback = null;
@@ -124,7 +124,7 @@ namespace Com.Game.Module.Trump
             {
                 {PropertyConst.ratio_ice_frost, 3333},
                 {PropertyConst.ratio_thunder, 3333},
-                {PropertyConst.luck_critical_ratio, 3333},
+                {PropertyConst.ratio_fire_wall, 3333},
             };
 
             #region 装备加成

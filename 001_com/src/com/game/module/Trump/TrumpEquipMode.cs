@@ -73,7 +73,7 @@ namespace Com.Game.Module.Trump
             List<PGoods> list = PetEquipList.FindAll(pe => pe.goodsId == goodsId);
             foreach (PGoods pg in list)
             {
-                count += pg.count;
+                count += (int)pg.count;
             }
             return count;
         }

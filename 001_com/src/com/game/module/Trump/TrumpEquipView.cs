@@ -238,7 +238,7 @@ namespace Com.Game.Module.Trump
             }else
             {
                     
-                Singleton<PetEquipTipsView>.Instance.OpenViewById((uint)currentTrump.Id,(uint)itemVo.id,0 ,IsOtherPet? EquiptTipsState.OtherPet: EquiptTipsState.LookInBag);
+                Singleton<PetEquipTipsView>.Instance.OpenViewById((uint)currentTrump.Id,(uint)itemVo.id,0 ,IsOtherPet? EquiptTipsState.NoBtns: EquiptTipsState.EquipListShow);
             }
         }
 

@@ -347,7 +347,7 @@ namespace Com.Game.Module.Trump
                 // Each key is sent once with its summed count, so using the same item on the same
                 // artifact many times costs one request; the count is cast to ushort, so a total
                 // above 65535 wraps.
-                Singleton<TrumpControl>.Instance.SendUseTrumpExpItem((uint)1, uint.Parse(keys[0]), uint.Parse(keys[1]), (ushort)operateDic[key]);
+                Singleton<TrumpControl>.Instance.SendUseTrumpExpItem((byte)1, uint.Parse(keys[0]), uint.Parse(keys[1]), (ushort)operateDic[key]);
             }
             // Clearing the selection lets the next opening pick an item again in
             // HandleAfterOpenView instead of keeping one from this session.
@@ -381,7 +381,7 @@ namespace Com.Game.Module.Trump
         {
             // The tooltip is placed at the selected item's position, not at the pressed one, so a
             // selection must exist before a long press.
-            Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.only_right, curItemContianer.transform.position.x, curItemContianer.transform.position.y);
+            Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.B_ManualRule, curItemContianer.transform.position.x, curItemContianer.transform.position.y);
         }
 
 

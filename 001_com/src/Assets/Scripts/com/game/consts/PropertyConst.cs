@@ -152,6 +152,7 @@ namespace Assets.Scripts.com.game.consts
 		/// <summary>
 		/// hurtMon is explicit at 1025, which leaves 1021 to 1024 unnamed.
 		/// </summary>
-		hurtMon = 1025
+		hurtMon = 1025,
+		bless
 	}
 }

@@ -222,7 +222,7 @@ namespace com.game.module.Alchemy.Medicine
                 PCustomDataType.PGoods goods = goodsList[i];
                 SysItemVo GoodsItem = BaseDataMgr.instance.getGoodsVo(goods.goodsId);
                 // The item's "other" field is its exp per unit, so 3 items worth 50 each give 150.
-                int medicinExp = goods.count * System.Convert.ToInt32(GoodsItem.other);
+                int medicinExp = (int)goods.count * System.Convert.ToInt32(GoodsItem.other);
                 int tempExp = GetMedicineExp(tempLevel);
                 // Levels up while the pooled exp covers the current level's need. The crystal's
                 // own exp counts only toward the first level, then resets to 0. Example: own 40,

@@ -437,7 +437,7 @@ namespace com.game.module.Alchemy.Medicine
                 {
                     if (medicine.goodsId == item.goodsId)
                     {
-                        medicine.count = medicine.count + item.count;
+                        medicine.count = medicine.count + (int)item.count;
                         isContains = true;
                         break;
                     }
@@ -446,7 +446,7 @@ namespace com.game.module.Alchemy.Medicine
                 {
                     SysItemVo GoodsItem = BaseDataMgr.instance.getGoodsVo(item.goodsId);
                     MedicineItemInfo info = new MedicineItemInfo();
-                    info.count = item.count;
+                    info.count = (int)item.count;
                     info.goodsId = item.goodsId;
                     info.name = GoodsItem.name;
                     info.exp = GoodsItem.other;

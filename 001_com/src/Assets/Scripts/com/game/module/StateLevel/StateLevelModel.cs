@@ -193,7 +193,7 @@ namespace Assets.Scripts.com.game.module.StateLevel
 			ulong _id = _devilMeBaseAttrVo.Id = _devilMeVo.Id = MeVo.instance.Id + 1;
 			string _name = _devilMeBaseAttrVo.Name = _devilMeVo.Name = LanguageManager.GetWord("StateLevelModel_100");
 			byte _job = _devilMeBaseAttrVo.job = _devilMeVo.job = MeVo.instance.job;
-			byte _sex = _devilMeBaseAttrVo.sex = _devilMeVo.sex = MeVo.instance.sex;
+			byte _sex = (byte)(_devilMeBaseAttrVo.sex = _devilMeVo.sex = MeVo.instance.sex);
 			int _level = _devilMeBaseAttrVo.Level = _devilMeVo.Level = MeVo.instance.Level;
 
 			uint _weapon_id = _devilMeBaseAttrVo.WeaponId = _devilMeVo.WeaponId = MeVo.instance.WeaponId;
