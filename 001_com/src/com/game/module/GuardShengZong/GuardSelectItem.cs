@@ -1,3 +1,4 @@
+using com.game.vo;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.test;
@@ -137,7 +138,7 @@ namespace Com.Game.Module.GuardShengZong
                 {
                     PTrumpSnapshot trumpInfo = trumpList[i];
                     TrumpContainer trumpObj = trumpObjs[i];
-                    TrumpVO vo = TrumpLogic.CreateTrumpVo(trumpInfo);
+                    TrumpVo vo = TrumpLogic.CreateTrumpVo(trumpInfo);
                     trumpObj.setTrumpVO(vo,true);
                     trumpObj.setTipsData(trumpInfo);
                 }

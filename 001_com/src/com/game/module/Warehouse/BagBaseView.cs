@@ -101,7 +101,7 @@ namespace com.game.module.Warehouse
                     int num = this.OnePageNum(page);
                     for (int i = 0; i < num; i++)
                     {
-                        Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>> parm = new Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>>(createor.grid, i, page, goods);
+                        com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>> parm = new com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>>(createor.grid, i, page, goods);
                         if (isAsyn)
                         {
                             createor.AddAsyn<BagItemView>(new Action<BagItemView, object>(this.OnAddComplete), parm);
@@ -132,7 +132,7 @@ namespace com.game.module.Warehouse
 
         private void OnAddComplete(BagItemView itemView, object parm)
         {
-            Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>> tuple = (Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>>) parm;
+            com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>> tuple = (com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>>) parm;
             // Centers the row horizontally: with 5 per line and width 100, column 0 sits at 0 -
             // 200 = -200 and column 4 at +200.
             float x = (tuple.item2 % tuple.item1.maxPerLine) * tuple.item1.cellWidth;
