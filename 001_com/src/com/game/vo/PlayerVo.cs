@@ -40,6 +40,8 @@ namespace com.game.vo
         public SpellbookVo spellbookVo;
         public List<TrumpVo> lingBaoList = new List<TrumpVo>();
         public List<List<TrumpVo>> groupTrumpList = new List<List<TrumpVo>>();
+        /// <summary>The formation in use, counted from 1.</summary>
+        public int currTrumpGroup;
 
         public bool HasLingBao
         {

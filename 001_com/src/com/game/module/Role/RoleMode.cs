@@ -10,7 +10,7 @@ namespace Com.Game.Module.Role
     /// The player's role data beside MeVo: the equipment slots, the online-hook state, the last
     /// level-up, and the last other role looked at. RoleControl fills it from the server's replies.
     /// </summary>
-    public class RoleMode : BaseMode<RoleMode>
+    public partial class RoleMode : BaseMode<RoleMode>
     {
         public readonly int UPDATE_ROLE_ATTR = 1;
         public readonly int UPDATE_EQUIP = 2;

@@ -400,7 +400,7 @@ namespace Com.Game.Module.Trump
                 btnProperty.onPress = OnBtnPropertyPress;
             }
 
-            ItemManager.Instance.InitItemToObj(headGo, trumpVo.trumpId, ItemContainer.TrumpHead);
+            ItemManager.Instance.InitItemToObj(headGo, trumpVo.trumpId, (int)com.game.consts.ItemType.Trump);
             int iColor = 0;
             NGUITools.FindInChild<UISprite>(headGo, ItemContainer.IC_COLOR_BORDER).spriteName = TrumpLogic.GetTrumpColorBorder(iColor);
           

@@ -84,7 +84,7 @@ namespace Com.Game.Module.Trump
 					// the player does not own, it falls back to the static id with 0.
 					Singleton<TrumpPreviewView>.Instance.OpenView(m_CurSelectTrumpVo,(byte)m_CurSelectTrumpVo.resGrade,(int)m_CurSelectTrumpVo.pTrump.star);
 				}else{
-					Singleton<TrumpPreviewView>.Instance.OpenView(m_CurSelectTrump.id,0);
+					Singleton<TrumpPreviewView>.Instance.OpenView(m_CurSelectTrump.id,0,0);
 				}
 			};
 
