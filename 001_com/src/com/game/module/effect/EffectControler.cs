@@ -7,6 +7,20 @@ namespace com.game.module.effect
     /// </summary>
     public class EffectControler : MonoBehaviour
     {
+        /// <summary>Whether the effect plays again when done (kept; nothing plays in the stand-in).</summary>
+        public bool Loop;
+
+        public void SetLoop(bool loop)
+        {
+            Loop = loop;
+        }
+
+        /// <summary>Puts the effect back on the screen.</summary>
+        public void Show()
+        {
+            gameObject.SetActive(true);
+        }
+
         /// <summary>
         /// destroy true removes the object for good; false only hides it.
         /// </summary>

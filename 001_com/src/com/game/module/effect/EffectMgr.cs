@@ -10,11 +10,22 @@ namespace com.game.module.effect
     public class EffectMgr : Singleton<EffectMgr>
     {
         /// <summary>
-        /// Loads url, puts a copy at position under target (null: the UI root), and hands it,
-        /// with its EffectControler, to callback. autoDestroy and the last three flags change
-        /// nothing here.
+        /// Loads url, puts a copy at position under the UI root, hands it, with its EffectControler,
+        /// to callback, then tells finishCallback that it has played (the stand-in plays nothing,
+        /// so at once). autoDestroy and the last three flags change nothing here.
         /// </summary>
-        public void CreateUIEffect(string url, Vector3 position, GameObject target = null, bool autoDestroy = true, Effect.EffectCreateCallback callback = null, bool a = false, bool b = false, bool c = false)
+        public void CreateUIEffect(string url, Vector3 position, Effect.EffectCallback finishCallback = null, bool autoDestroy = true, Effect.EffectCreateCallback callback = null, bool a = false, bool b = false, bool c = false)
+        {
+            Create(url, position, ViewTree.go, finishCallback, callback);
+        }
+
+        /// <summary>The same for an effect in the scene: the copy is put at the scene's root.</summary>
+        public void CreateMainEffect(string url, Vector3 position, bool autoDestroy = true, Effect.EffectCallback finishCallback = null, bool a = true, float b = 0f, float c = 0f, Effect.EffectCreateCallback callback = null, bool d = false, bool e = true)
+        {
+            Create(url, position, null, finishCallback, callback);
+        }
+
+        private void Create(string url, Vector3 position, GameObject parent, Effect.EffectCallback finishCallback, Effect.EffectCreateCallback callback)
         {
             AssetManager.Instance.LoadAsset<GameObject>(url, delegate(GameObject prefab)
             {
@@ -22,12 +33,16 @@ namespace com.game.module.effect
                 {
                     return;
                 }
-                GameObject effect = NGUITools.AddChild(target ?? ViewTree.go, prefab);
+                GameObject effect = parent == null ? (GameObject)Object.Instantiate(prefab) : NGUITools.AddChild(parent, prefab);
                 effect.transform.position = position;
                 NGUITools.AddMissingComponent<EffectControler>(effect);
                 if (callback != null)
                 {
                     callback(effect);
+                }
+                if (finishCallback != null)
+                {
+                    finishCallback();
                 }
             });
         }
