@@ -386,6 +386,13 @@ namespace com.game.module.GetTrumpEffectView
                     callBack();
                 });
             }
+            if (AfterCloseGuideDelegate != null)
+            {
+                // Run once the view has closed, since the guide waits while it is open.
+                System.Action guide = AfterCloseGuideDelegate;
+                AfterCloseGuideDelegate = null;
+                vp_Timer.In(0, delegate() { guide(); });
+            }
         }
 
         public override bool IsCloseCantrol { get { return false; } }

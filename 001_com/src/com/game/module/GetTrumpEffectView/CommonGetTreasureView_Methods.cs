@@ -39,6 +39,10 @@ namespace com.game.module.GetTrumpEffectView
         /// </summary>
         private System.Action guideCallBack = null;
         /// <summary>
+        /// Set by the guide while this view is open: the guide is tried again once the view has closed.
+        /// </summary>
+        public System.Action AfterCloseGuideDelegate = null;
+        /// <summary>
         /// When true, task auto-guidance is not resumed on close.
         /// </summary>
         private bool isLuckDraw = false;

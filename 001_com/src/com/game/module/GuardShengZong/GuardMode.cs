@@ -577,6 +577,17 @@ namespace Com.Game.Module.GuardShengZong
 			return refreshPointsPath[num];
 		}
 		
+		/// <summary>
+		/// A map cell picked at random among the nine around the world point (x, z); destPoint is
+		/// the cell's centre in the world.
+		/// </summary>
+		private Vector2 GetRandomDest(float x, float z, out Vector3 destPoint)
+		{
+			Vector2 cell = new Vector2((int)(x / 0.62225395f) + UnityEngine.Random.Range(-1, 2), (int)(z / 0.62225395f) + UnityEngine.Random.Range(-1, 2));
+			destPoint = new Vector3((cell.x + 0.5f) * 0.62225395f, 0f, (cell.y + 0.5f) * 0.62225395f);
+			return cell;
+		}
+
 		public List<PCustomDataType.PPath> GetCacheMovePath(Vector3 bornPoint, out Vector3 destPoint)
 		{
 			Vector3[] refreshPoint = this.GetRefreshPoint(bornPoint);
