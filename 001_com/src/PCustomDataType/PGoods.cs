@@ -14,7 +14,6 @@ namespace PCustomDataType
         public uint id;
         public uint goodsId;
         public ushort pos;
-        public byte set; // the equipment set a worn piece belongs to
         public uint count;
         public byte bind;
         public byte star;
@@ -34,7 +33,6 @@ namespace PCustomDataType
             id = proto_util.readUInt(msdata);
             goodsId = proto_util.readUInt(msdata);
             pos = proto_util.readUShort(msdata);
-            set = proto_util.readUByte(msdata);
             count = proto_util.readUInt(msdata);
             bind = proto_util.readUByte(msdata);
             star = proto_util.readUByte(msdata);
@@ -55,7 +53,6 @@ namespace PCustomDataType
             proto_util.writeUInt(msdata, id);
             proto_util.writeUInt(msdata, goodsId);
             proto_util.writeUShort(msdata, pos);
-            proto_util.writeUByte(msdata, set);
             proto_util.writeUInt(msdata, count);
             proto_util.writeUByte(msdata, bind);
             proto_util.writeUByte(msdata, star);
