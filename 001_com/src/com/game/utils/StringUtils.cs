@@ -9,6 +9,13 @@ namespace com.game.utils
     /// </summary>
     public class StringUtils
     {
+        /// <summary>One item of a "[key,[[k,v],[k,v]]]" list: the key and its pairs.</summary>
+        public class SingleKeyAndKeyPairArrayData
+        {
+            public string key;
+            public List<KeyValuePair<string, string>> kvList = new List<KeyValuePair<string, string>>();
+        }
+
         /// <summary>The XML entities of an address put back (ClientUpdate's own).</summary>
         public static string GetDecodeUrl(string url)
         {

@@ -13,7 +13,6 @@ namespace Com.Game.Module.Copy
 	using com.game.module.test;
 	using com.game.Public.Confirm;
 	using com.game.Public.Message;
-	using com.game.Public.UI.Component;
 	using com.game.sound;
 	using com.game.utils;
 	using com.game.vo;

@@ -5,6 +5,7 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.Task;
 using com.game.module.test;
+using com.game.utils;
 using com.game.vo;
 using PCustomDataType;
 using Proto;
@@ -225,7 +226,7 @@ namespace Com.Game.Module.Copy
         {
             List<CopyBoxAwardStatus> list = new List<CopyBoxAwardStatus>();
             SysDungeonTreeVo tree = BaseDataMgr.instance.GetSysDungeonTree(groupId);
-            uint[] needs = tree != null ? ParseIds(tree.allstars) : new uint[0];
+            string[] boxes = tree != null ? StringUtils.GetValueListFromString(tree.allstars) : new string[0];
             int total = getSectionTotalStars(groupId);
             List<byte> taken;
             takenStarBoxes.TryGetValue(groupId, out taken);
@@ -235,7 +236,7 @@ namespace Com.Game.Module.Copy
                 {
                     list.Add(CopyBoxAwardStatus.Get);
                 }
-                else if (i < needs.Length && total >= needs[i])
+                else if (i < boxes.Length && total >= int.Parse(getStarRewradInfo(groupId, i).key))
                 {
                     list.Add(CopyBoxAwardStatus.Enough);
                 }
@@ -245,6 +246,21 @@ namespace Com.Game.Module.Copy
                 }
             }
             return list;
+        }
+
+        /// <summary>Star box phase of the group: its "allstars" item "[stars,[[goodsId,count],...]]".</summary>
+        public StringUtils.SingleKeyAndKeyPairArrayData getStarRewradInfo(uint groupId, int phase)
+        {
+            StringUtils.SingleKeyAndKeyPairArrayData data = new StringUtils.SingleKeyAndKeyPairArrayData();
+            string[] items = StringUtils.GetValueListFromString(BaseDataMgr.instance.GetSysDungeonTree(groupId).allstars);
+            string[] item = StringUtils.GetValueListFromString(items[phase]);
+            data.key = item[0];
+            foreach (string pair in StringUtils.GetValueListFromString(item[1]))
+            {
+                string[] kv = StringUtils.GetValueListFromString(pair);
+                data.kvList.Add(new KeyValuePair<string, string>(kv[0], kv[1]));
+            }
+            return data;
         }
 
         public void StarBoxTaken(uint groupId, byte type)

@@ -4,7 +4,6 @@ using Proto;
 using com.net.interfaces;
 using com.game.module.test;
 using Module_56 = Proto.Module_56;
-using CodeType = Proto.CodeType;
 
 namespace com.game.module.CrossBoss
 {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using com.game.data;
 using com.game.manager;
 using UnityEngine;
-using PCustomDataType = Proto.PCustomDataType;
 
 namespace com.game.module.CrossBoss
 {

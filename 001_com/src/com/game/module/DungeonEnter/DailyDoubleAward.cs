@@ -12,7 +12,6 @@ using Proto;
 using com.net;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.module.Arena;
 using com.net.debug;
 using com.game.module;
 using com.game.module;

@@ -11,7 +11,6 @@ using com.game.utils;
 using com.game.vo;
 using UnityEngine.Events;
 using Com.Game.Module.RechangeAdd;
-using PCustomDataType = com.game.Public.Message.PCustomDataType;
 
 namespace Com.Game.Module.LevelingPlace
 {

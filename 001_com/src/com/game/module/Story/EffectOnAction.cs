@@ -1,5 +1,4 @@
 using System;
-using Com.Game.Module.UI;
 using UnityEngine;
 using com.game;
 using com.game.module.test;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.Module.Effect;
 using com.game;
 using com.game.module.test;
 using com.game.vo;

@@ -4,11 +4,14 @@ using UnityEngine;
 namespace Com.Game.Module.Story
 {
     /// <summary>
-    /// The story's screen: the aside and subtitle windows and the two emotion sprites that the
-    /// story actions fill while a story plays.
+    /// The story's screen: the talk, aside and subtitle windows and the two emotion sprites that
+    /// the story actions fill while a story plays.
     /// </summary>
     public class StoryView : BaseView<StoryView>
     {
+        public GameObject TalkWindow;
+        public UILabel TalkName;
+        public UILabel TalkText;
         public GameObject AsideWindow;
         public UILabel AsideText;
         public GameObject SubtitleWindow;
@@ -28,6 +31,9 @@ namespace Com.Game.Module.Story
 
         protected override void Init()
         {
+            TalkWindow = FindChild("talk");
+            TalkName = FindInChild<UILabel>("talk/name");
+            TalkText = FindInChild<UILabel>("talk/text");
             AsideWindow = FindChild("aside");
             AsideText = FindInChild<UILabel>("aside/text");
             SubtitleWindow = FindChild("subtitle");

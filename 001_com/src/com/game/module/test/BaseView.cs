@@ -64,6 +64,7 @@ namespace com.game.module.test
         public virtual bool waiting
         {
             get { return false; }
+            set { }
         }
 
         public virtual ShowTweenType isShowTween

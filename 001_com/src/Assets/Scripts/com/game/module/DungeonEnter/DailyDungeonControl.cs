@@ -10,7 +10,6 @@ using com.game.data;
 using com.game.consts;
 using com.game.vo;
 using com.game.module.fight;
-using com.game.module.Arena;
 using com.game.module;
 using com.game.Public.Confirm;
 using com.game.utils;

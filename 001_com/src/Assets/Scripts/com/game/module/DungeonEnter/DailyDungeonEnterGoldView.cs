@@ -13,7 +13,6 @@ using com.game.module.map;
 using com.game.vo;
 using UnityEngine;
 using com.game.Public.Confirm;
-using Com.Game.Module.UI;
 using com.game.module.Experience;
 
 namespace Assets.Scripts.com.game.module.DungeonEnter
