@@ -44,7 +44,7 @@ public class TweenUtils
     /// <summary>
     /// 给GameObject添加相关的渐变
     /// </summary>
-    public static TweenAlpha AddTweenAlphaComponent(GameObject go, float from, float to, float duration, bool run = true)
+    public static TweenAlpha AddTweenAlphaComponent(GameObject go, float from, float to, float duration = 0.5f, bool run = true)
     {
         // Unlike the position and scale helpers, an existing TweenAlpha is replaced, not reused,
         // so no earlier setting survives.
@@ -68,7 +68,7 @@ public class TweenUtils
         return component;
     }
 
-    public static TweenPosition AddTweenPositionComponent(GameObject go, Vector3 from, Vector3 to, float duration, bool run = true)
+    public static TweenPosition AddTweenPositionComponent(GameObject go, Vector3 from, Vector3 to, float duration = 0.5f, bool run = true)
     {
         var component = NGUITools.AddMissingComponent<TweenPosition>(go);
         component.from = from;

@@ -298,8 +298,8 @@ namespace NewTaskOrNpc
                             rewards[i].AddMissingComponent<ItemContainer>().initContainer();
                         //物品
                         itemContainer.setGoods(goods.ElementAt(i).Key, 
-                                               reward:true,
-                                              showCount: 0);
+                                               showEffect:true,
+                                              ShowSuit: 0);
 
                         //只有任务类型才乘以倍数
                         if (vo.type == TaskType.Exp || 
@@ -311,7 +311,7 @@ namespace NewTaskOrNpc
                             //数量
                             itemContainer.setItemCount(goods.ElementAt(i).Value);
                         }
-                        itemContainer.updateGoodsSprite (autoReset:true);
+                        itemContainer.updateGoodsSprite (true);
                         rewards[i].SetActive(true);
                     }
                     else

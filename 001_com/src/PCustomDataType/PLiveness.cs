@@ -11,23 +11,23 @@ namespace PCustomDataType
     public class PLiveness : BaseProto
     {
         public ushort id;
-        public uint value;
-        public uint count;
+        public ushort value;
+        public ushort count;
         public byte isReward;
 
         public void read(MemoryStream msdata)
         {
             id = proto_util.readUShort(msdata);
-            value = proto_util.readUInt(msdata);
-            count = proto_util.readUInt(msdata);
+            value = proto_util.readUShort(msdata);
+            count = proto_util.readUShort(msdata);
             isReward = proto_util.readUByte(msdata);
         }
 
         public void write(MemoryStream msdata)
         {
             proto_util.writeUShort(msdata, id);
-            proto_util.writeUInt(msdata, value);
-            proto_util.writeUInt(msdata, count);
+            proto_util.writeUShort(msdata, value);
+            proto_util.writeUShort(msdata, count);
             proto_util.writeUByte(msdata, isReward);
         }
 

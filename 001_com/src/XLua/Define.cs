@@ -344,7 +344,9 @@ namespace com.game.module.Task
         huoyue = 134,
         hjBoss = 139,
         syBoss = 140,
-        elf = 156
+        elf = 156,
+        CannotCommit,
+        OpenSceneTO
 
     }
 
@@ -383,6 +385,7 @@ namespace com.game.module.Task
         ZhiXian14,
         ZhiXian15,
         RebornMask,
+        NewPlayer,
         /// <summary>
         /// Sits last so its value equals the count of the members before it; new kinds must go
         /// above it.

@@ -40,7 +40,7 @@ namespace Com.Game.Module.Adventure
             _1.read(data.GetMemoryStream());
             // The waiting view closes before the code is checked, so it never stays up after an
             // error.
-            Singleton<WaitingView>.Instance.CloseView(0f, null);
+            Singleton<WaitingView>.Instance.CloseView();
             if (_1.code == 0)
             {
                 Singleton<AdventureMode>.Instance.SetMyAdventureInfo(_1);
@@ -50,7 +50,7 @@ namespace Com.Game.Module.Adventure
                 // If loading the adventure info fails, every adventure view is closed before the
                 // error shows, leaving no screen open with stale data.
                 this.CloseAdventureView();
-                ErrorCodeManager.ShowError(_1.code, true);
+                ErrorCodeManager.ShowError(_1.code);
             }
         }
 
@@ -64,9 +64,9 @@ namespace Com.Game.Module.Adventure
             }
             else
             {
-                ErrorCodeManager.ShowError(_2.code, true);
+                ErrorCodeManager.ShowError(_2.code);
             }
-            Singleton<WaitingView>.Instance.CloseView(0f, null);
+            Singleton<WaitingView>.Instance.CloseView();
         }
 
         private void Fun_40_3(INetData data)
@@ -91,7 +91,7 @@ namespace Com.Game.Module.Adventure
             }
             else
             {
-                ErrorCodeManager.ShowError(_3.code, true);
+                ErrorCodeManager.ShowError(_3.code);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Com.Game.Module.Adventure
             }
             else
             {
-                ErrorCodeManager.ShowError(_4.code, true);
+                ErrorCodeManager.ShowError(_4.code);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Com.Game.Module.Adventure
             }
             else
             {
-                ErrorCodeManager.ShowError(_5.code, true);
+                ErrorCodeManager.ShowError(_5.code);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Com.Game.Module.Adventure
             }
             else
             {
-                ErrorCodeManager.ShowError(_6.code, true);
+                ErrorCodeManager.ShowError(_6.code);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Com.Game.Module.Adventure
             _7.read(data.GetMemoryStream());
             if (_7.code != 0)
             {
-                ErrorCodeManager.ShowError(_7.code, true);
+                ErrorCodeManager.ShowError(_7.code);
             }
         }
 

@@ -125,8 +125,8 @@ namespace Com.Game.Module.Boss
 
         protected override void Init()
         {
-            this.tog_thislayer = base.FindInChild<UIToggle>("bottom/ScrolView/grid/thislayer", true);
-            this.tog_upperlayer = base.FindInChild<UIToggle>("bottom/ScrolView/grid/upperlayer", true);
+            this.tog_thislayer = base.FindInChild<UIToggle>("bottom/ScrolView/grid/thislayer");
+            this.tog_upperlayer = base.FindInChild<UIToggle>("bottom/ScrolView/grid/upperlayer");
             this.tog_thislayer.onStateChange = delegate (bool s) {
                 if (s)
                 {
@@ -147,7 +147,7 @@ namespace Com.Game.Module.Boss
             this.tog_upperlayer.SetActive(MeVo.instance.Level > 150);
             this.m_ModePoint = base.FindChild("right/modexpoint");
             this.m_RewIClist = new List<ItemContainer>();
-            this.m_RewardGrid = base.FindInChild<UIGrid>("right/grid", true);
+            this.m_RewardGrid = base.FindInChild<UIGrid>("right/grid");
             // The reward grid is expected to hold children named "0" to "7"; m_RewardItemObj ends
             // as the last of them and is the clone source for extra rewards.
             for (int i = 0; i < 8; i++)
@@ -156,17 +156,17 @@ namespace Com.Game.Module.Boss
                 this.m_RewIClist.Add(NGUITools.AddMissingComponent<ItemContainer>(this.m_RewardItemObj).initContainer());
             }
             this.m_CopyItemList = new List<EvelCopyItem>();
-            this.m_CopyGrid = base.FindInChild<UIGrid>("left/ScrolView/grid", true);
+            this.m_CopyGrid = base.FindInChild<UIGrid>("left/ScrolView/grid");
             this.m_CopyItemObj = NGUITools.FindChild(this.m_CopyGrid.gameObject, "item");
             EvelCopyItem item = new EvelCopyItem();
             item.gameobject = this.m_CopyItemObj;
             // The template row in the prefab is itself the first pooled row, so index 0 never
             // clones it.
             this.m_CopyItemList.Add(item);
-            this.lab_num = base.FindInChild<UILabel>("right/lab_num", true);
-            this.lab_copyName = base.FindInChild<UILabel>("right/info/lab_name", true);
-            this.lab_copyLvl = base.FindInChild<UILabel>("right/info/lab_lvl", true);
-            this.btn_button = base.FindInChild<Button>("right/btn_button", true);
+            this.lab_num = base.FindInChild<UILabel>("right/lab_num");
+            this.lab_copyName = base.FindInChild<UILabel>("right/info/lab_name");
+            this.lab_copyLvl = base.FindInChild<UILabel>("right/info/lab_lvl");
+            this.btn_button = base.FindInChild<Button>("right/btn_button");
             this.btn_button.onClick = delegate (GameObject o) {
                 // When quit tips are shown, the callback runs buttonGo after confirmation;
                 // otherwise travel happens at once.

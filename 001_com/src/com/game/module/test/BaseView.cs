@@ -148,6 +148,12 @@ namespace com.game.module.test
 
         protected TweenPlay showTween;
 
+        /// <summary>The button a guide step points at, set by the view as it fills its list.</summary>
+        public Button guideButton;
+
+        /// <summary>Runs once, the next time the view has refreshed its list (a guide step waits on it).</summary>
+        public EventDelegate.Callback updateCallback;
+
         /// <summary>How a tip view places itself (set by the tips before they open).</summary>
         protected Com.Game.Module.Tips.PopupRule popupRule;
         private float clickX;
@@ -277,6 +283,19 @@ namespace com.game.module.test
         {
             Transform child = this.transform.Find(path);
             return child == null ? null : child.gameObject;
+        }
+
+        /// <summary>Gives go a widget of the size and colour; with collider it also takes the clicks on that area.</summary>
+        protected void SetWidgetDimensions(GameObject go, Color color, Vector2 size, bool collider)
+        {
+            UIWidget widget = NGUITools.AddMissingComponent<UIWidget>(go);
+            widget.color = color;
+            widget.width = (int)size.x;
+            widget.height = (int)size.y;
+            if (collider)
+            {
+                NGUITools.AddMissingComponent<BoxCollider>(go).size = new Vector3(size.x, size.y, 0f);
+            }
         }
     }
 }
