@@ -99,4 +99,25 @@ public class Module_10
         proto_util.writeULong(_ms, roleId);
         return _ms;
     }
+
+    public static MemoryStream write_10_50(Byte chatType, UInt32 goodsId)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 10);
+        proto_util.writeUByte(_ms, 50);
+        proto_util.writeUByte(_ms, chatType);
+        proto_util.writeUInt(_ms, goodsId);
+        return _ms;
+    }
+
+    public static MemoryStream write_10_52(UInt64 roleId, Byte type, UInt32 id)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 10);
+        proto_util.writeUByte(_ms, 52);
+        proto_util.writeULong(_ms, roleId);
+        proto_util.writeUByte(_ms, type);
+        proto_util.writeUInt(_ms, id);
+        return _ms;
+    }
 }}
