@@ -8,6 +8,7 @@ using com.game.vo;
 using com.u3d.bases.debug;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
+using PCustomDataType;
 using Proto;
 using UnityEngine;
 
