@@ -93,7 +93,7 @@ public static class NGUITools
         return null;
     }
 
-    public static void SetButtonEnabled(Button button, bool enabled) { if (button != null) button.isEnabled = enabled; }
+    public static void SetButtonEnabled(this Button button, bool enabled) { if (button != null) button.isEnabled = enabled; }
 
     public static void SetSpriteGray(this UISprite sprite, bool gray) { if (sprite != null) sprite.IsGray = gray; }
 

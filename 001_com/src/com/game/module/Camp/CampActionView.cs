@@ -73,7 +73,7 @@ using Assets.Scripts.com.game.consts;
             m_ItemObj = FindChild("list/scrollview/grid/item");
             lab_num = FindInChild<UILabel>("num");
             btn_go = FindInChild<Button>("btn_go");
-            btn_go.onClick = delegate { MallShopView.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.CAMP_SHOP); };
+            btn_go.onClick = delegate { MallShopView.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.SHOPTYPE_CAMP); };
 
         }
 

@@ -106,7 +106,7 @@ namespace Com.Game.Module.Camp
 
             this.FindInChild<Button>("body/btn_convert").onClick = p =>
             {
-                MallShopView.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.CAMP_SHOP);
+                MallShopView.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.SHOPTYPE_CAMP);
             };
 
               this.FindInChild<Button>("body/btn_goto").onClick = p =>

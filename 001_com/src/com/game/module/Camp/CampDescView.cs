@@ -31,7 +31,7 @@ namespace Com.Game.Module.Camp
 
         protected override void Init()
         {
-            base.FindInChild<Button>("btnMall").onClick = o => Singleton<MallShopView>.Instance.OpenView(MallShopView.OpenType.Conversion,com.game.consts.StoreShopConst.StoreType.CampTick);
+            base.FindInChild<Button>("btnMall").onClick = o => Singleton<MallShopView>.Instance.OpenView(MallShopView.OpenType.Conversion,com.game.consts.StoreShopConst.StoreType.SHOPTYPE_CAMP);
             this.lab_sugar = base.FindInChild<UILabel>("sugar/num");
             this.lab_desc = base.FindInChild<UILabel>("desc");
             this.lab_quan = base.FindInChild<UILabel>("quan/num");

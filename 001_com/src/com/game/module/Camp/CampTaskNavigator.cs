@@ -7,6 +7,7 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.Task;
 using com.game.module.test;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 using com.game.utils;
 using com.game.vo;
 using com.net.debug;

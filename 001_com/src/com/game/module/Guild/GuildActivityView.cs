@@ -4,6 +4,7 @@ using com.net.interfaces;
 using com.u3d.bases.debug;
 using com.game.module.test;
 using com.game.data;
+using com.game.manager;
 using Com.Game.Module.Waiting;
 using Proto;
 using System;

@@ -47,7 +47,7 @@ namespace Com.Game.Module.Guild
                 this.item.setTipsActive(false);
                 this.item.setItemCount(1, true);
                 this.item.setGoods(this.pItem.goodsId, 0, true, 0);
-                this.item.SetBind((int) this.pItem.bind);
+                this.item.SetBind(this.pItem.bind);
                 this.item.updateGoodsSprite(true);
             }
             else

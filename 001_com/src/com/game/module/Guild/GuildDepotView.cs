@@ -109,7 +109,7 @@ namespace Com.Game.Module.Guild
 			btnBatchDel.onClick = BatchDelOnClick;
 			btnHelp = FindInChild<UIWidgetContainer>("right/help");
 			// The help tip opens at the help button's world position.
-			btnHelp.onClick = (go) => { Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildDepotView_BidHelp"), PopupRule.SHOW, btnHelp.transform.position.x, btnHelp.transform.position.y); };
+			btnHelp.onClick = (go) => { Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildDepotView_BidHelp"), PopupRule.B_ManualRule, btnHelp.transform.position.x, btnHelp.transform.position.y); };
 			btnClose = FindInChild<Button>("btn_close");
 			btnClose.onClick = CloseOnClick;
 			itemTemplete = FindChild("left/content/grid/item");

@@ -150,12 +150,12 @@ namespace Com.Game.Module.Guild
             {
                 var help = BaseDataMgr.instance.GetDataById<SysGuideLimitVo>(193);
 
-                Singleton<TextTipsView>.Instance.openView(help.rules, PopupRule.Auto, levelHelp.transform.position.x, levelHelp.transform.position.y);
+                Singleton<TextTipsView>.Instance.openView(help.rules, PopupRule.A_AutoRule, levelHelp.transform.position.x, levelHelp.transform.position.y);
             };
             traineeHelp = FindInChild<UIWidgetContainer>("info/traineenum/help");
             traineeHelp.onClick = (GameObject obj) =>
             {
-                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_TraineeHelp"), PopupRule.Auto, traineeHelp.transform.position.x, traineeHelp.transform.position.y);
+                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_TraineeHelp"), PopupRule.A_AutoRule, traineeHelp.transform.position.x, traineeHelp.transform.position.y);
             };
             //---------------------------------------------------
             labVicePresident = FindInChild<UILabel>("build/fuhuizhang/value");
@@ -182,17 +182,17 @@ namespace Com.Game.Module.Guild
 
             fundHelp.onClick = (GameObject obj) =>
             {
-                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_FundHelp"), PopupRule.Auto, fundHelp.transform.position.x, fundHelp.transform.position.y);
+                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_FundHelp"), PopupRule.A_AutoRule, fundHelp.transform.position.x, fundHelp.transform.position.y);
             };
 
             healthHelp.onClick = (GameObject obj) =>
             {
-                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_HealthHelp"), PopupRule.Auto, healthHelp.transform.position.x, healthHelp.transform.position.y);
+                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_HealthHelp"), PopupRule.A_AutoRule, healthHelp.transform.position.x, healthHelp.transform.position.y);
             };
 
             activeHelp.onClick = (GameObject obj) =>
             {
-                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_ActiveHelp"), PopupRule.Auto, activeHelp.transform.position.x, activeHelp.transform.position.y);
+                Singleton<TextTipsView>.Instance.openView(LanguageManager.GetWord("GuildInfoView_ActiveHelp"), PopupRule.A_AutoRule, activeHelp.transform.position.x, activeHelp.transform.position.y);
             };
 
             addFund.onClick = (GameObject obj) =>

@@ -72,7 +72,7 @@ namespace Com.Game.Module.Guild
             help = FindInChild<UIWidgetContainer>("info/help");
             help.onClick = (GameObject obj) =>
             {
-                TextTipsView.Instance.openView(LanguageManager.GetWord("GuildSalaryView_Help"), Com.Game.Module.Tips.PopupRule.Click, help.transform.position.x, help.transform.position.y);
+                TextTipsView.Instance.openView(LanguageManager.GetWord("GuildSalaryView_Help"), Com.Game.Module.Tips.PopupRule.B_ManualRule, help.transform.position.x, help.transform.position.y);
             };
         }
 

@@ -5,6 +5,7 @@ namespace Com.Game.Module.Guild
     using com.game.data;
     using com.game.manager;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.Public.Confirm;
     using com.game.Public.Message;
     using com.game.Public.Rules;

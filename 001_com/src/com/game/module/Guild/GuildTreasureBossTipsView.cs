@@ -103,7 +103,7 @@ namespace Com.Game.Module.Guild
         /// HandleAfterOpenView and reads these fields. monsterVo is looked up here and dereferenced
         /// there, so a monster id missing from the table fails on open.
         /// </summary>
-        public void OpenView(uint[][] reward_public, uint monster,uint map, PCustomDataType.PGuildVaultBoss boss, bool isCan)
+        public void OpenView(uint[][] reward_public, uint monster,uint map, PCustomDataType.PGuildVaultBoss boss, bool isCan = true)
         {
             IsCan = isCan;
             this.boss = boss;

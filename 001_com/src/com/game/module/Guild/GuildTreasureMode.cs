@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using PCustomDataType;
 using Proto;
 using com.game.module;
+using SystemData = com.game.module.SystemData;
 using com.game.module.test;
 using com.game.manager;
 using com.game.data;

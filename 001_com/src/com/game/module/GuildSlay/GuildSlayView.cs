@@ -1,5 +1,6 @@
 using com.game.data;
 using com.game.module.test;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 using com.game.vo;
 
 using UnityEngine;

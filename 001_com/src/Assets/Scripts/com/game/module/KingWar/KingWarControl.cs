@@ -142,8 +142,7 @@ namespace Assets.Scripts.com.game.module.KingWar
         {
             KingWarQualifyVsInfoMsg_65_7 msg = new KingWarQualifyVsInfoMsg_65_7();
             msg.read(data.GetMemoryStream());
-            // The job arrives in a wider or unsigned field and is cast to int for the mode.
-            Singleton<KingWarMode>.Instance.UpdateMathOk((int)msg.job, msg.name);
+            Singleton<KingWarMode>.Instance.UpdateMathOk(msg.job, msg.name);
         }
 
         private void Fun_65_9(INetData data)

@@ -121,7 +121,7 @@ namespace Assets.Scripts.com.game.module.KingWar
 
         public void RankDataUpdated(object sender, int type)
         {
-            if (type == KingWarMode.DATA_UPDATE_TYPE_CROSS_RANK_QRY)
+            if (type == KingWarMode.UPDATE_CODE_4)
             {
                 SetRank();
             }
