@@ -16,6 +16,12 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
 
+        public float farClipPlane { get; set; } = 1000f;
+
+        public RenderTexture targetTexture { get; set; }
+
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+
         public bool orthographic { get; set; }
 
         public float orthographicSize { get; set; } = 5f;

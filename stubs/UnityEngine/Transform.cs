@@ -84,6 +84,8 @@ namespace UnityEngine
             return FromParent(parentTransform == null ? p : parentTransform.InverseTransformPoint(p));
         }
 
+        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+
         public Vector3 position
         {
             get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }

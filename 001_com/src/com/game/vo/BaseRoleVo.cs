@@ -15,7 +15,6 @@ using com.game.module.map;
 using com.game.Public.core;
 using com.game.utils;
 using PCustomDataType;
-using com.game.module.hud;
 
 namespace com.game.vo
 {

@@ -11,7 +11,6 @@ using com.game.vo;
 using com.game.Public.UICommon;
 using com.u3d.bases.display.character;
 using Proto;
-using com.game.module.hud;
 using Object = UnityEngine.Object;
 
 namespace Com.Game.Module.PvpDuel

@@ -14,6 +14,7 @@ using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 
 namespace Com.Game.Module.Role
 {

@@ -483,7 +483,7 @@ namespace Com.Game.Module.Role
                         // The tuple carries grid, cell index, page, the goods snapshot and
                         // category, so a cell finished late can tell whether the category has
                         // changed since.
-                        Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory> item = new Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory>(creater.grid, i, page, infos, this.currentShowedCategory);
+                        com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory> item = new com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory>(creater.grid, i, page, infos, this.currentShowedCategory);
                         if (isAsyn)
                         {
                             creater.AddAsyn<BagItemView>(new Action<BagItemView, object>(this.OnAddComplete), item);
@@ -511,7 +511,7 @@ namespace Com.Game.Module.Role
 
         private void OnAddComplete(BagItemView itemView, object parm)
         {
-            Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory> tuple = (Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory>) parm;
+            com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory> tuple = (com.game.Public.core.Tuple<UIGrid, int, int, Dictionary<int, PCustomDataType.PGoods>, GoodsMode.BagCategory>) parm;
             // Column x is shifted left by (cellWidth*maxPerLine)/2.5 so rows sit around the page
             // centre; the row index times -cellHeight gives y.
             float num = (tuple.item2 % tuple.item1.maxPerLine) * tuple.item1.cellWidth;

@@ -86,7 +86,7 @@ namespace Com.Game.Module.Role
             FindChild("Closet").SetActive(false);
 
             btn_close = FindInChild<Button>("btn_close");
-            btn_close.clickDelegate += CloseView;
+            btn_close.clickDelegate += go => CloseView();
 
             ckb_shuxing = FindInChild<UIToggle>("left/ckb_shuxing");
             ckb_wing = FindInChild<UIToggle>("left/ckb_wing");

@@ -40,7 +40,7 @@ namespace Com.Game.Module.Role
             txtTitle = FindInChild<UILabel>("title");
             lab_tog_dragonHg = FindInChild<UILabel>("left/ckb_DragonSpirit/hg/label");
             lab_tog_dragonBg = FindInChild<UILabel>("left/ckb_DragonSpirit/bg/label");
-            FindInChild<Button>("btn_close").clickDelegate += CloseView;
+            FindInChild<Button>("btn_close").clickDelegate += go => CloseView();
             Singleton<RolePropView>.Instance.gameObject = FindChild("Property");
             Singleton<GuardSpriteView>.Instance.gameObject = FindChild("GuardSpriteView");
             Singleton<RebornMaskView>.Instance.gameObject = FindChild("RebornMask");

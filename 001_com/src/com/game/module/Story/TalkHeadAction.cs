@@ -5,7 +5,6 @@ using com.game.module.map;
 using com.game.module.test;
 using Com.Game.Module.Chat;
 using com.u3d.bases.display.character;
-using com.game.module.hud;
 
 namespace Com.Game.Module.Story
 {

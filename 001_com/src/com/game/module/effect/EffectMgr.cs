@@ -1,6 +1,9 @@
+using System;
+using System.Collections.Generic;
 using com.game.manager;
 using com.game.module.test;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace com.game.module.effect
 {
@@ -9,6 +12,9 @@ namespace com.game.module.effect
     /// </summary>
     public class EffectMgr : Singleton<EffectMgr>
     {
+        // The copies made, by their asset.
+        private readonly Dictionary<string, List<GameObject>> made = new Dictionary<string, List<GameObject>>();
+
         /// <summary>
         /// Loads url, puts a copy at position under the UI root, hands it, with its EffectControler,
         /// to callback, then tells finishCallback that it has played (the stand-in plays nothing,
@@ -25,6 +31,65 @@ namespace com.game.module.effect
             Create(url, position, null, finishCallback, callback);
         }
 
+        /// <summary>
+        /// An effect that follows target: the copy is its child, at offset. created gets it, then
+        /// played is told (both take the copy).
+        /// </summary>
+        public void CreateMainFollowEffect(string url, GameObject target, Vector3 offset, bool autoDestroy = true, Action<GameObject> played = null, Action<GameObject> created = null, bool a = true, bool b = false, bool c = false)
+        {
+            Create(url, offset, target, null, delegate(GameObject effect)
+            {
+                effect.transform.localPosition = offset;
+                if (created != null)
+                {
+                    created(effect);
+                }
+                if (played != null)
+                {
+                    played(effect);
+                }
+            });
+        }
+
+        /// <summary>
+        /// A skill's effect as its Effect describes it: under Target at Offset, else at
+        /// BasePosition plus Offset, scaled by Zoom, turned by EulerAngles; CreatedCallback gets it.
+        /// </summary>
+        public void CreateSkillEffect(Effect effect, bool a = true, bool b = true)
+        {
+            Create(effect.URL, effect.BasePosition + effect.Offset, effect.Target, null, delegate(GameObject go)
+            {
+                if (effect.Target != null)
+                {
+                    go.transform.localPosition = effect.Offset;
+                }
+                go.transform.localScale = Vector3.one * effect.Zoom;
+                go.transform.eulerAngles = effect.EulerAngles;
+                if (effect.CreatedCallback != null)
+                {
+                    effect.CreatedCallback(go);
+                }
+            });
+        }
+
+        // Takes away every copy made from url.
+        public void RemoveEffect(string url, bool destroy = true)
+        {
+            List<GameObject> list;
+            if (!made.TryGetValue(url, out list))
+            {
+                return;
+            }
+            made.Remove(url);
+            foreach (GameObject effect in list)
+            {
+                if (effect != null)
+                {
+                    Object.Destroy(effect);
+                }
+            }
+        }
+
         private void Create(string url, Vector3 position, GameObject parent, Effect.EffectCallback finishCallback, Effect.EffectCreateCallback callback)
         {
             AssetManager.Instance.LoadAsset<GameObject>(url, delegate(GameObject prefab)
@@ -35,6 +100,12 @@ namespace com.game.module.effect
                 }
                 GameObject effect = parent == null ? (GameObject)Object.Instantiate(prefab) : NGUITools.AddChild(parent, prefab);
                 effect.transform.position = position;
+                List<GameObject> list;
+                if (!made.TryGetValue(url, out list))
+                {
+                    made[url] = list = new List<GameObject>();
+                }
+                list.Add(effect);
                 NGUITools.AddMissingComponent<EffectControler>(effect);
                 if (callback != null)
                 {

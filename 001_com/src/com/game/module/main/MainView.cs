@@ -40,6 +40,35 @@ namespace com.game.module.main
             FindChild("topright/container/btn_exit").SetActive(visible);
         }
 
+        // A fight map: the function icons fold away; leaving it brings them back.
+        public void OnEnterBattle()
+        {
+            Singleton<MainBottomRightView>.Instance.QuickHideIcons(true);
+        }
+
+        public void OnExitBattle()
+        {
+            Singleton<MainBottomRightView>.Instance.QuickHideIcons(false);
+        }
+
+        // A function button's look: its background and pressed sprites, and the sprite of its name.
+        public void SetFuncIcon(Button btn, string background, string pressed, string name)
+        {
+            if (btn.background != null)
+            {
+                btn.background.spriteName = background;
+            }
+            if (btn.highLight != null)
+            {
+                btn.highLight.spriteName = pressed;
+            }
+            UISprite nameSprite = btn.FindInChild<UISprite>("name");
+            if (nameSprite != null)
+            {
+                nameSprite.spriteName = name;
+            }
+        }
+
         // The pop-up of actions on another player closes when the player acts.
         public void CloseRoleMenu()
         {

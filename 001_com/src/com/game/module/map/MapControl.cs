@@ -60,7 +60,7 @@ namespace com.game.module.map
 
         // Flies to the point x, y of mapId (0, 0: the map's entry); needRandom moves the point a
         // little, so that several players flying there do not stand on each other.
-        public void FlyToMap(uint mapId, ushort x, ushort y, bool needRandom)
+        public void FlyToMap(uint mapId, ushort x, ushort y, bool needRandom = false)
         {
             FlyToMap2(mapId, x, y, needRandom);
         }

@@ -195,6 +195,9 @@ namespace com.game.module.test
             container.SetActive(isOpen);
         }
 
+        // Set before a close, this close also lets the loaded view go, as isDestroy does always.
+        protected bool isClearCached;
+
         public virtual void CloseView()
         {
             if (!this.opened)
@@ -210,7 +213,7 @@ namespace com.game.module.test
             this.HandleBeforeCloseView();
             this.CancelUpdateHandler();
             this.gameObject.SetActive(false);
-            if (this.isDestroy)
+            if (this.isDestroy || this.isClearCached)
             {
                 this.Destroy();
             }

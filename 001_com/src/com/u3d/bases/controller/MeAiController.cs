@@ -24,7 +24,6 @@ using com.u3d.bases.display.controler;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.hud;
 
 namespace com.u3d.bases.controller
 {

@@ -5,7 +5,6 @@ using com.u3d.bases.controller;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.vo;
 using UnityEngine;
-using com.game.module.hud;
 
 namespace com.u3d.bases.display.character
 {

@@ -14,7 +14,6 @@ namespace com.u3d.bases.display.character
     using System;
     using System.Collections;
     using UnityEngine;
-    using com.game.module.hud;
 
     /// <summary>
     /// Escort spirit display with AI, hit reaction, a guard effect, an overhead name with goods

@@ -32,7 +32,6 @@ using Com.Game;
 using com.game.module.FightAwake;
 using Com.Game.Module.Dancer;
 using com.game.module.siege;
-using com.game.module.hud;
 
 namespace com.u3d.bases.display.character
 {

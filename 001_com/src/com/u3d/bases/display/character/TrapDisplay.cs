@@ -11,7 +11,6 @@ using com.u3d.bases.debug;
 using UnityEngine;
 using XLua;
 using com.game.data;
-using com.game.module.hud;
 
 namespace com.u3d.bases.display.character
 {

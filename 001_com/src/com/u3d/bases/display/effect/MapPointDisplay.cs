@@ -3,7 +3,6 @@ using com.game.data;
 using com.game.manager;
 using com.u3d.bases.controller;
 using UnityEngine;
-using com.game.module.hud;
 
 namespace com.u3d.bases.display.effect
 {

@@ -11,7 +11,6 @@ using Proto;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.com.game.module.Flower;
-using com.game.module.hud;
 
 namespace Assets.Scripts.com.game.module.KingWar
 {
