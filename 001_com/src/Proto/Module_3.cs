@@ -56,6 +56,16 @@ public class Module_3
         return _ms;
     }
 
+    // The pk mode asked for (RoleChangePkModeMsg_3_53 answers).
+    public static MemoryStream write_3_53(Byte pkMode)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeUByte(_ms, 53);
+        proto_util.writeUByte(_ms, pkMode);
+        return _ms;
+    }
+
     public static MemoryStream write_3_54()
     {
         MemoryStream _ms = new MemoryStream();

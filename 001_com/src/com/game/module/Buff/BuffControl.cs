@@ -80,7 +80,7 @@ namespace Com.Game.Module.Buff {
             }
         }
 
-        public void AddBuff(byte obj_type, ulong objId, uint buffid, int lvl, uint skillId, byte actorType, ulong actorId) {
+        public void AddBuff(byte obj_type, ulong objId, uint buffid, uint lvl, uint skillId, byte actorType, ulong actorId) {
             MemoryStream ms = Module_35.write_35_2(obj_type, objId, buffid, (ushort) lvl, skillId, actorType, actorId);
             AppNet.gameNet.send(ms);
         }
@@ -103,7 +103,7 @@ namespace Com.Game.Module.Buff {
         /// Maps the attacker's display Type to an actor code: 400 gives 1, 100 gives 2, 402 gives
         /// 3, and any other Type falls back to 2.
         /// </summary>
-        public void SendPetBuff(uint petId, ulong rid, uint buffId, int buffLevel, BaseDisplay attDisplay) {
+        public void SendPetBuff(uint petId, ulong rid, uint buffId, uint buffLevel, BaseDisplay attDisplay) {
             byte num = 2;
             switch (attDisplay.Type) {
                 case 400:

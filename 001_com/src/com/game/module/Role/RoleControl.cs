@@ -23,6 +23,9 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(779, new NetMsgCallback(ReceiveUpgrade));
             AppNet.main.addCMD(833, new NetMsgCallback(ReceiveOnlineHook));
             AppNet.main.addCMD(3586, new NetMsgCallback(ReceiveEquipPos));
+            AppNet.main.addCMD(821, new NetMsgCallback(ReceivePkMode));
+            AppNet.main.addCMD(10753, new NetMsgCallback(ReceiveTitleList));
+            AppNet.main.addCMD(10754, new NetMsgCallback(ReceiveTitlePutOnOff));
         }
 
         public void RequestOtherInfo(ulong roleId)
@@ -40,6 +43,42 @@ namespace Com.Game.Module.Role
             MeVo.instance.Level = role.level;
             MeVo.instance.job = role.job;
             Singleton<RoleMode>.Instance.DataUpdate(Singleton<RoleMode>.Instance.UPDATE_ROLE_ATTR);
+        }
+
+        private void ReceivePkMode(INetData data)
+        {
+            RoleChangePkModeMsg_3_53 msg = new RoleChangePkModeMsg_3_53();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            MeVo.instance.pkMode = msg.pkMode;
+            Singleton<RoleMode>.Instance.DataUpdate(8888);
+        }
+
+        private void ReceiveTitleList(INetData data)
+        {
+            TitleInfoMsg_42_1 msg = new TitleInfoMsg_42_1();
+            msg.read(data.GetMemoryStream());
+            RoleMode mode = Singleton<RoleMode>.Instance;
+            mode.titleList = msg.ids;
+            mode.titleTimeInfo = msg.lastInfo;
+            mode.DataUpdate(mode.UPDATE_TITLE_LIST);
+        }
+
+        private void ReceiveTitlePutOnOff(INetData data)
+        {
+            TitlePutOnOffMsg_42_2 msg = new TitlePutOnOffMsg_42_2();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            RoleMode mode = Singleton<RoleMode>.Instance;
+            mode.DataUpdate(mode.UPDATE_TITLE);
         }
 
         // A level-up: the new level with the experience in it and the experience it needs.

@@ -139,6 +139,28 @@ namespace Com.Game.Module.Role
         {
         }
 
+        // Asks for another pk mode; RoleControl takes the answer (3_53) and tells code 8888.
+        public void SetPKMode(byte mode)
+        {
+            AppNet.gameNet.send(Module_3.write_3_53(mode));
+        }
+
+        // The titles: the list (answer 42_1, UPDATE_TITLE_LIST), wearing one or not (42_2, UPDATE_TITLE).
+        public void RequestTitleList()
+        {
+            AppNet.gameNet.send(Module_42.write_42_1());
+        }
+
+        public void PutOnTitle(uint titleId)
+        {
+            AppNet.gameNet.send(Module_42.write_42_2(1, titleId));
+        }
+
+        public void PutOffTitle(uint titleId)
+        {
+            AppNet.gameNet.send(Module_42.write_42_2(0, titleId));
+        }
+
         // Asks to come back to life; type says how (RoleReviveMsg_3_20 answers).
         public void ReLife(byte type = 0)
         {

@@ -36,7 +36,7 @@ namespace com.game.module.map
         public bool CanChangeBody = true;
 
         // The server time the online reward's counting started at.
-        public uint loginTime;
+        public int loginTime;
 
         // The maps whose arrival story has played this session.
         private readonly HashSet<uint> storyMaps = new HashSet<uint>();
