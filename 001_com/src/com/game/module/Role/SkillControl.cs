@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Proto;
 using com.game.cmd;
+using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;

@@ -3,6 +3,7 @@ using System.IO;
 using PCustomDataType;
 using Proto;
 using UnityEngine;
+using com.game;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
