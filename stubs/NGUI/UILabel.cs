@@ -9,6 +9,7 @@ public class UILabel : UIWidget
     public Color effectColor = Color.black;
     public Effect effectStyle;
     public int fontSize = 16;
+    public NGUIText.Alignment alignment;
     public int spacingY;
     public int maxLineCount;
     public bool supportEncoding = true;

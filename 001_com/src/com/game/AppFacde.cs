@@ -62,6 +62,7 @@ using Com.Game.Module.GoodsSend;
 using com.game.module.Baby;
 using Assets.Scripts.com.game.module.Equip.MarryRing;
 using com.game.module.ResourceFight;
+using com.game.module.ResourceDomain;
 using com.game.module.Meditation;
 using com.game.module.PVPPK;
 using Assets.Scripts.com.game.module.Role.Fame;
@@ -225,6 +226,7 @@ namespace com.game
             Singleton<LoveMissionControl>.Instance.ToString();
             Singleton<MarryRingControl>.Instance.ToString();
             Singleton<ResourceFightControl>.Instance.ToString();
+            Singleton<ResourceDomainControl>.Instance.ToString();
             Singleton<MeditationControl>.Instance.ToString();
             Singleton<PVPPKControl>.Instance.ToString();
             Singleton<FameControl>.Instance.ToString();

@@ -43,6 +43,13 @@ namespace com.game.consts
             SHOPTYPE_CTD = 10,          //  赠需抵扣钻石
             SHOPTYPE_CAMP = 11,         //  阵营商店
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
+            // The mall's tabs for the shops above, by the same numbers.
+            MallShopType2 = 2,
+            MallShopType3 = 3,
+            MallShopType4 = 4,
+            MallShopType6 = 6,
+            MallShop8 = 8,
+            MallShop10 = 10,
         }
         
         public const int ITEMNUMBER_6 = 6;

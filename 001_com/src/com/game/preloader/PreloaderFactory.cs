@@ -4,7 +4,6 @@ using com.game.utils;
 using com.game.vo;
 using UnityEngine;
 using XLua;
-using static com.game.Message;
 using com.game.data;
 using com.game.module.test;
 

@@ -62,6 +62,16 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
+        /// <summary>The same, with the message aligned as given.</summary>
+        public void ShowOkCancelAlert(string text, string cmd, ClickCallback ok, NGUIText.Alignment alignment)
+        {
+            this.ShowOkCancelAlert(text, cmd, ok);
+            if (this.CurrentConfirmView.labTips != null)
+            {
+                this.CurrentConfirmView.labTips.alignment = alignment;
+            }
+        }
+
         public void ShowOkCancelAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);

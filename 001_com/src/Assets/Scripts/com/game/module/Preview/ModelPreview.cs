@@ -2,16 +2,12 @@ namespace Assets.Scripts.com.game.module.Preview
 {
   using global::com.game;
   using global::com.game.data;
-  using global::com.game.Public.UI.Component;
-  using global::com.game.Public.UI.Component.TopUI;
   using global::com.game.vo;
   using global::com.game.module;
   using global::com.game.module.test;
-  using global::com.game.module.display;
   using Com.Game.Module.Role;
   using global::com.game.module.Trump;
   using Com.Game.Module.Trump;
-  using global::com.game.data.producter;
   using Com.Game.Module.Waiting;
   using Assets.Scripts.com.game.module.Preview;
   using global::com.u3d.bases.display.character;
@@ -19,7 +15,6 @@ namespace Assets.Scripts.com.game.module.Preview
   using global::com.game.manager;
   using global::com.net.interfaces;
   using global::com.net;
-  using global::com.game.module.Pvp;
   using UnityEngine;
 
   /// <summary>

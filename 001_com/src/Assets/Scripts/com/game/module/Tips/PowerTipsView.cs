@@ -1,16 +1,11 @@
 using System.Reflection;
 using UnityEngine;
 using com.game.module.Role;
-using PCustomDataType = Assets.Scripts.Framework.Net.Data.PCustomDataType;
 using com.game.vo;
 using com.game.manager;
 using com.game.data;
-using PMessage = Assets.Scripts.Framework.Net.MessageData.PMessage;
-using SdkSupportMgr = com.u3d.bases.display.vo.SdkSupportMgr;
 using Assets.Scripts.com.game.utils;
-using Collect = com.game.module.systemFuncCollect.Collect;
 using Assets.Scripts.com.game.consts;
-using CombatData = Assets.Scripts.com.game.module.Scene.Data.CombatData;
 using com.game.Public.Confirm;
 using com.game.utils;
 using Proto;
