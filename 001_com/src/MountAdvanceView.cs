@@ -540,7 +540,7 @@ using XLua;
         }
         private void WingAttr()
         {
-            Proto.PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs(this.CurMountInfo.lvl)[this.CurMountInfo.star - 1];
+            PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs(this.CurMountInfo.lvl)[this.CurMountInfo.star - 1];
             for (int i = 0; i < attrList.Length; i++)
             {
                 if (i < this.attrnames.Count)
@@ -577,7 +577,7 @@ using XLua;
                 {
                     // Equipment adds its per-star property values, and only positive entries are
                     // counted.
-                    Dictionary<Assets.Scripts.com.game.consts.PropertyConst, int> propertyDire = GoodsConst.GetAdvanceEquipProperty(goods.goodsId, (int)goods.star);
+                    Dictionary<Assets.Scripts.com.game.consts.PropertyConst, int> propertyDire = GoodsConst.GetAdvanceEquipProperty(goods.goodsId, (byte)goods.star);
                     foreach (Assets.Scripts.com.game.consts.PropertyConst pp in propertyDire.Keys)
                     {
                         if ((int)attrList[j].key == (int)pp && propertyDire[pp] > 0)
@@ -1217,7 +1217,7 @@ using XLua;
         }
         private void WingLSAttr(SysMountAdvance lsWing)
         {
-            Proto.PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs((uint)lsWing.level)[0];
+            PCustomDataType.PKeyValue[] attrList = Singleton<MountAdvanceMode>.Instance.GetWingGrowAttrs((uint)lsWing.level)[0];
             for (int i = 0; i < attrList.Length; i++)
             {
                 float value = (float)attrList[i].val;
