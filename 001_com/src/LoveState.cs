@@ -5,5 +5,7 @@ public enum LoveState : byte
 {
 	SingleDog,
 	Love,
-	Married
+	Married,
+	// No lover, as SingleDog.
+	Single = SingleDog,
 }

@@ -14,5 +14,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
 
         public int renderQueue { get; set; }
+        // The textures by property name; _MainTex is the main texture.
+        public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
     }
 }

@@ -1,4 +1,5 @@
 using com.game.data;
+using com.game.manager;
 using com.game.vo;
 using Com.Game.Module.Trump;
 using com.u3d.bases.display.character;

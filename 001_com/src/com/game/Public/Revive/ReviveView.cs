@@ -124,7 +124,7 @@ namespace com.game.Public.Revive
             btnReviveFree.SetActive(reviveCost == 0);
             title.SetActive(!MapParser.Instance.IsWildMap);
             var goods = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(100055);
-            itemCount = goods == null ? (ushort) 0 : goods.count;
+            itemCount = goods == null ? (ushort) 0 : (ushort)goods.count;
             // When the player holds item 100055, the cost shows one item instead of the currency
             // amount.
             if (itemCount > 0)

@@ -11,7 +11,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
 
 		public int keyID;
 
-		public ShowReward(PCustomDataType.PGoodsSimple _PGoodsSimple, int keyID)
+		public ShowReward(PCustomDataType.PGoodsSimple _PGoodsSimple, int keyID = 0)
 		{
 			this._PGoodsSimple = _PGoodsSimple;
 			this.keyID = keyID;

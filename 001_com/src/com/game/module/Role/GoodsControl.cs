@@ -433,7 +433,7 @@ namespace Com.Game.Module.Role
             if (!MapParser.Instance.NeedSyn)
                 m_UseGoodsList[id] = goodid;
         }
-       public void UseGoods(uint id, string name)
+       public void UseGoods(uint id, string name = "")
         {
             MemoryStream _ms = Module_5.write_5_3(id, name);
             AppNet.gameNet.send(_ms);

@@ -151,7 +151,7 @@ namespace Assets.Scripts.com.game.module.Preview
           {
             // Fashion ids of other jobs are offset by job - 1 from the listed id, e.g. id 2001 for
             // job 3 becomes 2003.
-            fashionId = goodsId + (MeVo.instance.job - 1);
+            fashionId = (uint)(goodsId + (MeVo.instance.job - 1));
           }
         }
         else if (model.type == 1)

@@ -214,7 +214,7 @@ namespace Assets.Scripts.com.game.module.Tips
             else
             {
                 // max_use of 0 means no limit, so the whole stack may be used.
-                curCanUseMaxCount = sysItemVo.max_use == 0 ? cureentGoods.count : Math.Min((int)sysItemVo.max_use, (int)cureentGoods.count);
+                curCanUseMaxCount = sysItemVo.max_use == 0 ? (int)cureentGoods.count : Math.Min((int)sysItemVo.max_use, (int)cureentGoods.count);
                 currentUseCount = curCanUseMaxCount;
                 btnUse.isEnabled = true;
             }

@@ -93,7 +93,7 @@ namespace Assets.Scripts.com.game.module.Tips
             // The close button is shown only for manual pop-ups; other rules rely on the mask to
             // close.
             btnClose.SetActive(this.popupRule == PopupRule.B_ManualRule);
-            txtName.text = ColorUtils.GetEquipColor(sysSoul.color, sysSoul.name);
+            txtName.text = ColorUtils.GetEquipColor((int)sysSoul.color, sysSoul.name);
             txtExp.text = string.Format(LanguageManager.GetWord("SoulExpTipsView_100"), sysSoul.swallow_exp);
             SoulItemBase item = soulItemGo.AddMissingComponent<SoulItemBase>();
             item.Init(soulItemGo, pSoul);
