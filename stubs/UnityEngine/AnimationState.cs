@@ -18,5 +18,8 @@ namespace UnityEngine
         public float length { get { return clip == null ? 0f : clip.length; } }
 
         public float speed { get; set; } = 1f;
+
+        /// <summary>The play time of the clip; nothing plays, so it stays where it is set.</summary>
+        public float time { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
 
         public int sortingOrder { get; set; }
+
+        public Color color { get; set; } = Color.white;
     }
 }

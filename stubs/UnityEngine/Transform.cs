@@ -129,6 +129,9 @@ namespace UnityEngine
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
         }
 
+        /// <summary>Moves by translation in the transform's own axes.</summary>
+        public void Translate(Vector3 translation) { position += rotation * translation; }
+
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }

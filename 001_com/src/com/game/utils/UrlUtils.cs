@@ -36,24 +36,30 @@ namespace com.game.utils
             return "Model/" + kind + "/" + id + "/FBX/Materials/" + print + ".assetbundle";
         }
 
-        public static string npcModeUrl(string modelId, string modelUrl)
+        /// <summary>model_url 2 marks a model drawn from the role models; any other value the kind's own folder.</summary>
+        private static string Kind(string kind, byte modelUrl)
         {
-            return Model("Npc", string.IsNullOrEmpty(modelUrl) ? modelId : modelUrl);
+            return modelUrl == 2 ? "Role" : kind;
         }
 
-        public static string npcMappingUrl(string modelId, string print, string modelUrl)
+        public static string npcModeUrl(string modelId, byte modelUrl)
         {
-            return Mapping("Npc", string.IsNullOrEmpty(modelUrl) ? modelId : modelUrl, print);
+            return Model(Kind("Npc", modelUrl), modelId);
         }
 
-        public static string monsterModeUrl(string modelId, string modelUrl)
+        public static string npcMappingUrl(string modelId, int print, byte modelUrl)
         {
-            return Model("Monster", string.IsNullOrEmpty(modelUrl) ? modelId : modelUrl);
+            return Mapping(Kind("Npc", modelUrl), modelId, print.ToString());
         }
 
-        public static string monsterMappingUrl(string modelId, string print, string modelUrl)
+        public static string monsterModeUrl(string modelId, byte modelUrl)
         {
-            return Mapping("Monster", string.IsNullOrEmpty(modelUrl) ? modelId : modelUrl, print);
+            return Model(Kind("Monster", modelUrl), modelId);
+        }
+
+        public static string monsterMappingUrl(string modelId, int print, byte modelUrl)
+        {
+            return Mapping(Kind("Monster", modelUrl), modelId, print.ToString());
         }
 
         /// <summary>The login logo; ClientUpdate.login_logo names another one when the update list sets it.</summary>

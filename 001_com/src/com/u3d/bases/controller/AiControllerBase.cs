@@ -1,5 +1,9 @@
+using System.Collections.Generic;
+using com.game;
 using com.game.module.Task;
 using com.game.vo;
+using com.u3d.bases.display;
+using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 
@@ -14,13 +18,45 @@ namespace com.u3d.bases.controller
     {
         public ActionControler MeController;
         public bool IsAi;
-        protected bool isHalfAi;
+        public bool isHalfAi;
         public bool HasUseSkill;
         public float HasUseSkillTime;
         /// <summary>The data of the display whose AI this is, as the kinds of AI set it.</summary>
         protected BaseRoleVo BaseRoleVo;
         /// <summary>The monster a task sends the hero's automatic play after (null: none).</summary>
         public TaskMonsterVo TaskMonster;
+
+        /// <summary>
+        /// A charmed role turns on its own side: the nearest other live monster for a monster, the
+        /// nearest other live player for anything else; null when there is none.
+        /// </summary>
+        protected ActionDisplay GetCharmTarget()
+        {
+            if (this.MeController == null || this.MeController.Me == null)
+            {
+                return null;
+            }
+            IEnumerable<ActionDisplay> candidates = this.MeController.Me is MonsterDisplay
+                ? (IEnumerable<ActionDisplay>) AppMap.Instance.monsterList
+                : AppMap.Instance.playerList;
+            ActionDisplay nearest = null;
+            float best = float.MaxValue;
+            foreach (ActionDisplay display in candidates)
+            {
+                BaseRoleVo vo = display == null ? null : display.GetVo() as BaseRoleVo;
+                if (display == this.MeController.Me || vo == null || vo.CurHp == 0 || display.Controller == null)
+                {
+                    continue;
+                }
+                float distance = (display.Controller.transform.position - this.transform.position).sqrMagnitude;
+                if (distance < best)
+                {
+                    best = distance;
+                    nearest = display;
+                }
+            }
+            return nearest;
+        }
 
         public void SetTaskMonster(TaskMonsterVo vo)
         {

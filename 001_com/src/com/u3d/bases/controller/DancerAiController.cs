@@ -207,7 +207,7 @@ namespace com.u3d.bases.controller
 			}
 			else
 			{
-				dancerDisplay.ClearDancerTarget();
+				this.dancerDisplay.ClearDancerTarget();
 				// The two factors are reciprocals (1.6070609 × 0.62225395 ≈ 1), so the found node
 				// is scaled back into the master's space. With no node, the position is kept but
 				// walking still stops.
@@ -219,7 +219,7 @@ namespace com.u3d.bases.controller
 				}
 			}
 			_waitTime = 0f;
-			ActionController.StopWalk(isArrive: true);
+			ActionController.StopWalk(true);
 			com.u3d.bases.display.DancerDisplay dancerDisplay = ActionController.Me as com.u3d.bases.display.DancerDisplay;
 			if (dancerDisplay != null && _isMyDancer)
 			{

@@ -1,3 +1,4 @@
+using System.Collections;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 
@@ -16,16 +17,23 @@ namespace com.u3d.bases.controller
         /// <summary>How fast a dead monster rises, in units a second.</summary>
         public float FloatSpeed = 2f;
         private float _floated;
-        private FloatEndCallback _floatEnd;
 
-        public void DeathFloating(FloatEndCallback callback)
+        /// <summary>Floats the display up (Update raises it) and, once it is FloatHeight up, calls back with that height.</summary>
+        public IEnumerator DeathFloating(FloatEndCallback callback)
         {
             this.IsFloating = true;
             this._floated = 0f;
-            this._floatEnd = callback;
+            while (this.IsFloating)
+            {
+                yield return null;
+            }
+            if (callback != null)
+            {
+                callback(this.FloatHeight);
+            }
         }
 
-        /// <summary>Raises a floating display a little each frame until it is FloatHeight up, then calls back.</summary>
+        /// <summary>Raises a floating display a little each frame until it is FloatHeight up.</summary>
         protected void Update()
         {
             if (!this.IsFloating)
@@ -38,10 +46,6 @@ namespace com.u3d.bases.controller
             if (this._floated >= this.FloatHeight)
             {
                 this.IsFloating = false;
-                if (this._floatEnd != null)
-                {
-                    this._floatEnd(this.FloatHeight);
-                }
             }
         }
 

@@ -37,6 +37,8 @@ namespace com.u3d.bases.display
         public bool cannotPick;
         public bool IsShowWingEffect = true;
         public GameObject GoMount;
+        public GameObject GoWing;
+        public GameObject GoMask;
         public GameObject _footShadowGameObject;
         public SpriteRenderer _footShadowSpriteRender;
         public float _footShadowScaleX = 1f;
@@ -174,6 +176,85 @@ namespace com.u3d.bases.display
             {
                 this.GoCloth.transform.localRotation = Quaternion.Euler(0f, angle, 0f);
             }
+        }
+
+        /// <summary>A new fashion: the vo picks the body model, which is loaded again (callback: told when it is in).</summary>
+        public void ChangeFashion(uint fashionId, int star, System.Action<BaseDisplay> callback, bool show)
+        {
+            this.Vo.fashionId = fashionId;
+            this.Vo.FashionStar = (byte) star;
+            if (callback != null)
+            {
+                this.Vo.ModelLoadCallBack = callback;
+            }
+            if (this.GoCloth != null)
+            {
+                Object.Destroy(this.GoCloth);
+                this.GoCloth = null;
+            }
+            this.isCreatedModeSucced = false;
+            if (!string.IsNullOrEmpty(this.Vo.ClothUrl))
+            {
+                this.CreateMode(this.Vo.ClothUrl);
+            }
+        }
+
+        public void ChangeWeapon(uint weaponId, int star, bool show = true)
+        {
+            this.Vo.WeaponId = weaponId;
+            this.Vo.WeaponStar = (byte) star;
+            this.CreateWeapon(this.Vo.weaponUrl, this.Vo.weaponEffectUrl);
+            if (this.GoWeapon != null)
+            {
+                this.GoWeapon.SetActive(show);
+            }
+        }
+
+        public void ChangeWing(uint wingId, int star, bool show = true)
+        {
+            this.Vo.WingId = wingId;
+            this.Vo.WingStar = (byte) star;
+            this.HangModel(wingId > 0 ? this.Vo.wingModelUrl : null, ref this.GoWing, show);
+        }
+
+        public void ChangeMask(uint maskId, bool show = true)
+        {
+            this.Vo.MaskId = maskId;
+            this.HangModel(maskId > 0 ? this.Vo.maskModelUrl : null, ref this.GoMask, show);
+        }
+
+        /// <summary>Mount id and grade pick the mount's model (none for id 0); show false keeps it hidden.</summary>
+        public void ChangeMount(uint mountId, int grade = 1, uint star = 0, uint ratio = 0, bool show = true)
+        {
+            this.Vo.MountGrade = (byte) grade;
+            this.Vo.MountStar = (byte) star;
+            this.Vo.MountId = mountId;
+            this.HangModel(mountId > 0 ? this.Vo.mountUrl : null, ref this.GoMount, show);
+        }
+
+        /// <summary>Replaces the model hung under the root by the one at url (none when url is empty).</summary>
+        protected void HangModel(string url, ref GameObject slot, bool show)
+        {
+            if (slot != null)
+            {
+                Object.Destroy(slot);
+                slot = null;
+            }
+            if (string.IsNullOrEmpty(url) || this.GoBase == null)
+            {
+                return;
+            }
+            GameObject holder = new GameObject(url);
+            holder.transform.SetParent(this.GoBase.transform, false);
+            holder.SetActive(show);
+            slot = holder;
+            AssetManager.Instance.LoadAsset<GameObject>(url, delegate (GameObject model)
+            {
+                if (model != null && holder != null)
+                {
+                    ((GameObject) Object.Instantiate(model)).transform.SetParent(holder.transform, false);
+                }
+            });
         }
 
         /// <summary>The shadow under the feet (a FootShadow(Clone) under the root, made when first shown).</summary>

@@ -5,6 +5,7 @@ using com.game.vo;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
+using com.u3d.bases.display.vo;
 using Com.Game.Module.Buff;
 using PCustomDataType;
 using UnityEngine;

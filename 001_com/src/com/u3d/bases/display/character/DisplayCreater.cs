@@ -1015,21 +1015,21 @@ namespace com.u3d.bases.display.character
 
 				if(vo.id == 10001)
 				{
-					RoleModel.CreateRole(1, 1001,0,0,0,0,0,new ModelControl(delegate (UnityEngine.GameObject o)
+					RoleModel.CreateRole(1, 1001,0,0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
 						callback((RoleDisplay)RoleModel);
 					}),1,true, 0, false);
 				}
 				else if(vo.id == 10002)
 				{
-					RoleModel.CreateRole(2, 1002,0,0,0,0,0,new ModelControl(delegate (UnityEngine.GameObject o)
+					RoleModel.CreateRole(2, 1002,0,0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
 						callback((RoleDisplay)RoleModel);
 					}),1,true, 0, false);
 				}
 				else if(vo.id == 10003)
 				{
-					RoleModel.CreateRole(3, 1003, 0, 0,0,0,0,new ModelControl(delegate (UnityEngine.GameObject o)
+					RoleModel.CreateRole(3, 1003, 0, 0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
 						callback((RoleDisplay)RoleModel);
 					}),1,true, 0, false);

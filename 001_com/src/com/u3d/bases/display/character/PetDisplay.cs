@@ -105,7 +105,7 @@ namespace com.u3d.bases.display.character
             // directly, so Controller must hold a PetAiController, which only the full setup
             // installs.
             this.masterAttackDisplay = this.attackPetDisplay = this.attackMasterDisplay = (ActionDisplay) null;
-            (this.Controller.AiController as com.u3d.bases.controller.PetAiController)._currentTarget = (BaseRoleVo) null;
+            (this.Controller.AiController as com.u3d.bases.controller.PetAiController)._currentTarget = (ActionDisplay) null;
         }
 
         public void ReturnToMaster()
@@ -179,26 +179,26 @@ namespace com.u3d.bases.display.character
                     // ActionControler is created first because every sub-controller's MeController
                     // points at it. Init runs only after MeController is set.
                     this.Controller.SkillController = go.AddComponent<com.u3d.bases.controller.SkillController>();
-                    this.Controller.SkillController.MeController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    this.Controller.SkillController.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.SkillController.Init();
                     com.u3d.bases.controller.PetAttackController petAttackController = go.AddComponent<com.u3d.bases.controller.PetAttackController>();
-                    petAttackController.MeController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    petAttackController.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.AttackController = (com.u3d.bases.controller.AttackControllerBase) petAttackController;
                     com.u3d.bases.controller.BeAttackedControllerBase attackedControllerBase = go.AddComponent<com.u3d.bases.controller.BeAttackedControllerBase>();
-                    attackedControllerBase.meController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    attackedControllerBase.meController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.BeAttackedController = attackedControllerBase;
                     // The action event component lives on GoCloth and is reused if already there.
                     this.Controller.ActionEventController = this.GoCloth.GetComponent<ActionEventController>() ?? this.GoCloth.AddComponent<ActionEventController>();
                     this.Controller.ActionEventController.SkillController = this.Controller.SkillController;
                     com.u3d.bases.controller.MoveControllerBase moveControllerBase = go.AddComponent<com.u3d.bases.controller.MoveControllerBase>();
-                    moveControllerBase.MeController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    moveControllerBase.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.MoveController = (com.u3d.bases.controller.MoveControllerBase) moveControllerBase;
                     com.u3d.bases.controller.PetAiController petAiController = go.AddComponent<com.u3d.bases.controller.PetAiController>();
-                    petAiController.MeController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    petAiController.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.AiController = (com.u3d.bases.controller.AiControllerBase) petAiController;
                     // An existing talent component is reused instead of duplicated.
                     this._talentSkillController = NGUITools.AddMissingComponent<com.u3d.bases.controller.TrumpTalentSkillController>(go);
-                    this._talentSkillController.MeController = (object) (this.Controller as com.u3d.bases.display.controler.ActionControler);
+                    this._talentSkillController.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.trumpSkillController = this._talentSkillController;
                     // GoCloth must carry a BoxCollider; it is disabled unchecked.
                     this.BoxCollider = this.GoCloth.GetComponent<UnityEngine.BoxCollider>();
