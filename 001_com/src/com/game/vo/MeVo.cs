@@ -13,6 +13,9 @@ namespace com.game.vo
     {
         public static MeVo instance = new MeVo();
 
+        /// <summary>The hero's buffs to check for a transformation card when its look is set up again (used once).</summary>
+        public List<uint> BuffList;
+
         public static readonly int DataHpMpUpdate = 101;
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;

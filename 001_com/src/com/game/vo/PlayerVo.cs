@@ -13,6 +13,12 @@ namespace com.game.vo
     {
         public static readonly int DATA_TITLE_UPDATE = 2;
 
+        /// <summary>A follower (fight spirit and the like) rather than a player of its own.</summary>
+        public bool IsFollow()
+        {
+            return this.followMasterId != 0;
+        }
+
         public byte vip;
         public int sex;
         public byte campGroup;
@@ -20,6 +26,12 @@ namespace com.game.vo
         public ulong fightPoint;
         public bool isMachine;
         public ulong followMasterId;
+        /// <summary>Shown with the partner it follows (FollowLovePlayer).</summary>
+        public bool IsFollowLove;
+        /// <summary>Told once PlayerMgr has made the player's display (robots).</summary>
+        public System.Action<com.u3d.bases.display.character.PlayerDisplay> CreateCallBack;
+        /// <summary>The elf that goes with the player.</summary>
+        public ElfNVo m_ElfVo;
         public SysRoleBaseInfoVo SysRoleBaseInfo;
         public string guildName = string.Empty;
         public byte guildPosition;

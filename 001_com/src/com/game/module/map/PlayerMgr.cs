@@ -44,7 +44,11 @@ namespace com.game.module.map
                 this.removePlayer(vo.Id, true, true);
             }
             this._players[vo.Id] = vo;
-            DisplayCreater.CreatePlayer(vo);
+            PlayerDisplay display = DisplayCreater.CreatePlayer(vo);
+            if (vo.CreateCallBack != null)
+            {
+                vo.CreateCallBack(display);
+            }
         }
 
         public PlayerVo getPlayer(ulong id)
