@@ -196,7 +196,7 @@ namespace com.game.autoroad
         /// <param name="ac"></param>
         /// <param name="_to">目标位置</param>
         /// <param name="cut"> 1若目标点是阻挡点则以该点为终点2.若目标点是阻挡点则目标点不包括该阻挡点 3.若目标点是阻挡点则目标点不包括该阻挡点初不包括距离目标点2步之内的所有点均设置为阻挡点</param>
-        public void moveTo(ActionControler ac,Vector3 _to, int cut, MoveEndCallback endCallback = null, bool isTile = false)
+        public void moveTo(ActionControler ac,Vector3 _to, int cut = 0, MoveEndCallback endCallback = null, bool isTile = false)
         {  
             // 为MevoVO中的角色寻路
             BaseRoleVo vo = ac != null ? ac.GetMeVo() : null;

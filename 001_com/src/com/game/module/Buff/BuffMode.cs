@@ -392,7 +392,7 @@ namespace Com.Game.Module.Buff
             AddBuff(buffVo, actionDisplay, needSyn, attDisplay, skillId, parm);
         }
 
-        public void AddBuff(SysBuffVo buffVo, ActionDisplay actionDisplay, bool needSyn, BaseDisplay attDisplay, uint skillId,  BuffParm parm=null)
+        public void AddBuff(SysBuffVo buffVo, ActionDisplay actionDisplay, bool needSyn, BaseDisplay attDisplay, uint skillId = 0,  BuffParm parm=null)
         {
             if (actionDisplay is FollowDisplay)
             {
@@ -549,7 +549,7 @@ namespace Com.Game.Module.Buff
             }
         }
 
-        public void RemoveAllBuff(ActionDisplay actionDisplay, int removeType, int rate)
+        public void RemoveAllBuff(ActionDisplay actionDisplay, int removeType, int rate = int.MaxValue)
         {
             BaseRoleVo roleVo = actionDisplay.GetMeVoByType<BaseRoleVo>();
             // Only the local player's removals are synced. Buffs of type 31 are never removed by
