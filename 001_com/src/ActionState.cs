@@ -33,7 +33,7 @@ public class ActionState {
 	public const int HITFLY = 14;
 	//技能4
 	public const int SKILL4 = 17;
-	public const int Win = 18;
+	public const int Win = 18, WIN = Win;
 	public const int FLOAT = 19;
 	public const int JUMP = 20;
     public const int ARDER1 = 30;

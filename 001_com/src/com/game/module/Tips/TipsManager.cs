@@ -193,7 +193,7 @@ namespace Com.Game.Module.Tips
         {
             // The Button cast routes assignment through Button's own onPress member when the
             // container is a Button.
-            var btn = container as com.u3d.bases.display.controler.Button;
+            var btn = container as Button;
             if (data == null)
             {
                 if (btn != null)
@@ -284,7 +284,7 @@ namespace Com.Game.Module.Tips
         /// </summary>
         public void regisetTipsByPPower(PPower data, UIWidgetContainer container, PopupRule popupRule, Assets.Scripts.com.game.module.Tips.PowerTipsType type)
         {
-            var btn = container as com.u3d.bases.display.controler.Button;
+            var btn = container as Button;
             if (data == null)
             {
                 if (btn != null)
@@ -326,7 +326,7 @@ namespace Com.Game.Module.Tips
         /// </summary>
         public void regiestActivityTips(SysDailyActivityVo data, UIWidgetContainer container)
         {
-            var btn = container as com.u3d.bases.display.controler.Button;
+            var btn = container as Button;
             if (data == null)
             {
                 if (btn != null)

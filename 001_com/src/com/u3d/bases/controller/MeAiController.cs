@@ -536,6 +536,12 @@ namespace com.u3d.bases.controller
             }
         }
 
+        /// <summary>The hero walks to a point of the map (the enemy's last known place).</summary>
+        public void MoveToPosition(float x, float y)
+        {
+            MeController.MoveTo(x, y);
+        }
+
         public override void Init()
         {
             // Both idle clocks start at init, so idle time from before init is not counted.

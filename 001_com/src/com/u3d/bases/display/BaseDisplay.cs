@@ -199,15 +199,37 @@ namespace com.u3d.bases.display
             }
         }
 
+        /// <summary>Whether ChangeMount shows the mount even when its show is false; the panels clear it.</summary>
+        public bool IsCheckShowMount = true;
+
+        /// <summary>Plays the model's show action (backToIdle: its idle one) and then calls back.</summary>
+        public void PlayUIShow(System.Action callBack = null, bool backToIdle = false)
+        {
+            ActionMgr mgr = this.GoCloth == null ? null : this.GoCloth.GetComponent<ActionMgr>();
+            if (mgr != null)
+            {
+                mgr.SetImmediately(backToIdle ? ActionState.NAME_IDLE : ActionState.NAME_SHOW);
+            }
+            if (callBack != null)
+            {
+                callBack();
+            }
+        }
+
+        public void ShowHideWeapon(bool show)
+        {
+            if (this.GoWeapon != null)
+            {
+                this.GoWeapon.SetActive(show);
+            }
+        }
+
         public void ChangeWeapon(uint weaponId, int star, bool show = true)
         {
             this.Vo.WeaponId = weaponId;
             this.Vo.WeaponStar = (byte) star;
             this.CreateWeapon(this.Vo.weaponUrl, this.Vo.weaponEffectUrl);
-            if (this.GoWeapon != null)
-            {
-                this.GoWeapon.SetActive(show);
-            }
+            this.ShowHideWeapon(show);
         }
 
         public void ChangeWing(uint wingId, int star, bool show = true)
@@ -229,7 +251,7 @@ namespace com.u3d.bases.display
             this.Vo.MountGrade = (byte) grade;
             this.Vo.MountStar = (byte) star;
             this.Vo.MountId = mountId;
-            this.HangModel(mountId > 0 ? this.Vo.mountUrl : null, ref this.GoMount, show);
+            this.HangModel(mountId > 0 ? this.Vo.mountUrl : null, ref this.GoMount, show || this.IsCheckShowMount);
         }
 
         /// <summary>Replaces the model hung under the root by the one at url (none when url is empty).</summary>

@@ -59,6 +59,7 @@ namespace com.u3d.bases.display.character
         #region 光效
 
         private GameObject effectRefine;
+        public GameObject GoWeaponStrenEffect, GoFashionStrenEffect;
         private string effectRefineName;
 
         private GameObject effectMountStar;
