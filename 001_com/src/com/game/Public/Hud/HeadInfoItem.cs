@@ -56,7 +56,16 @@ namespace com.game.Public.Hud
         }
     }
 
-    /// <summary>The floating texts not in use, kept for reuse under one root.</summary>
+    /// <summary>Shows the queued floating texts each frame.</summary>
+    public class HeadInfoItemDriver : MonoBehaviour
+    {
+        private void Update()
+        {
+            HeadInfoItemManager.Instance.Update();
+        }
+    }
+
+    /// <summary>The floating texts not in use, kept for reuse under one root, whose driver shows the queued ones.</summary>
     public class HeadInfoItemPool
     {
         public static readonly HeadInfoItemPool Instance = new HeadInfoItemPool();
@@ -74,13 +83,20 @@ namespace com.game.Public.Hud
                     return item;
                 }
             }
+            GameObject go = new GameObject("HeadInfoItem");
+            go.transform.SetParent(this.Drive().transform, false);
+            return go.AddComponent<HeadInfoItem>();
+        }
+
+        /// <summary>The root, made with its driver on first use.</summary>
+        public GameObject Drive()
+        {
             if (!this._root)
             {
                 this._root = new GameObject("HeadInfoItems");
+                this._root.AddComponent<HeadInfoItemDriver>();
             }
-            GameObject go = new GameObject("HeadInfoItem");
-            go.transform.SetParent(this._root.transform, false);
-            return go.AddComponent<HeadInfoItem>();
+            return this._root;
         }
 
         public void Recycle(HeadInfoItem item)

@@ -29,6 +29,7 @@ namespace com.game.Public.Hud
             Color_fire,
         }
         public static HeadInfoItemManager Instance = new HeadInfoItemManager();
+        HeadInfoItemManager() { HeadInfoItemPool.Instance.Drive(); }
 
         public string[] ColorPrefix = new string[] {"1_", "2_", "3_", "4_", "5_", "6_", "7_" };
         public const int frameShowNum = 4;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.game;
 using com.game.module.Task;
+using com.game.Public.Hud;
 using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
@@ -79,9 +80,20 @@ namespace com.u3d.bases.controller
             this.HasUseSkillTime = 0f;
         }
 
-        /// <summary>The floating number over the display when it is hit or healed (value), with its hp left.</summary>
+        /// <summary>
+        /// The floating number over the display when it is hit or healed (value, with its hp left):
+        /// a miss for a dodge, a crit number for a crit, else an hp number.
+        /// </summary>
         public void AddHudView(bool crit, bool dodge, bool heal, bool buff, long value, long curHp, Color color, bool block = false, bool element = false)
         {
+            ActionDisplay me = this.MeController == null ? null : this.MeController.Me as ActionDisplay;
+            if (me == null || me.Controller == null || me.BoxCollider == null)
+            {
+                return;
+            }
+            HeadInfoItemType type = dodge ? HeadInfoItemType.Miss : crit ? HeadInfoItemType.Crit : HeadInfoItemType.HP;
+            string text = dodge ? "miss" : (heal ? "+" : "-") + value;
+            HeadInfoItemManager.Instance.ShowHeadInfoByTarget(me, type, text, heal ? 1 : -1, 4, 1f, 1f, 32, me == AppMap.Instance.me, false, 0, crit);
         }
     }
 }
