@@ -152,7 +152,7 @@ public class DragonSpiritEquiptTipsView : BaseView<DragonSpiritEquiptTipsView>
         {
          // Only reached when a piece sits at this slot; the notification dot shows if any
          // candidate of the same slot, colour and grade beats the shown item's fight value.
-         var lis =  DragonSpiritView.Instance.GetEquip(pgoodsShow.pos, (byte)VoUtils.GetEquiptVo(repalceEquit).color, VoUtils.GetEquiptVo(repalceEquit).grade).Where(j => DragonSpiritView.FightValueCC(j) > DragonSpiritView.FightValueCC(this.pgoodsShow)).ToList(); 
+         var lis =  DragonSpiritView.Instance.GetEquip((byte)pgoodsShow.pos, (byte)VoUtils.GetEquiptVo(repalceEquit).color, VoUtils.GetEquiptVo(repalceEquit).grade).Where(j => DragonSpiritView.FightValueCC(j) > DragonSpiritView.FightValueCC(this.pgoodsShow)).ToList(); 
          if (lis.Count > 0)
          {
              hhhd.SetActive(true);

@@ -242,7 +242,7 @@ public class DragonSpiritMode : BaseMode<DragonSpiritMode>
             {
                 // For filled slots, the dot shows only for an identified candidate of the same
                 // slot with higher fight value than what is equipped.
-                flg = equipt != null && DragonSpiritView.Instance.GetEquip(goods.pos, (byte)VoUtils.GetEquiptVo(equipt).color,
+                flg = equipt != null && DragonSpiritView.Instance.GetEquip((byte)goods.pos, (byte)VoUtils.GetEquiptVo(equipt).color,
                         VoUtils.GetEquiptVo(equipt).grade).Where(
                             j =>
                                 VoUtils.GetEquiptVo(j).pos == vo.pos && IdentifyPGoods.IsIdentify(j) &&

@@ -335,7 +335,7 @@ public class DragonSpiritView : BaseView<DragonSpiritView>
             if (worn != null)
             {
                 PGoods wornInSlot = Singleton<RoleMode>.Instance.GetCurEquipSetList(0).Find(o => VoUtils.GetEquiptVo(o).pos == goods.pos);
-                List<PGoods> candidates = GetEquip(goods.pos, (byte)VoUtils.GetEquiptVo(worn).color, VoUtils.GetEquiptVo(wornInSlot).grade);
+                List<PGoods> candidates = GetEquip((byte)goods.pos, (byte)VoUtils.GetEquiptVo(worn).color, VoUtils.GetEquiptVo(wornInSlot).grade);
                 // The arrow for a fitted item appears only when some candidate scores strictly
                 // higher than it, and only if the slot is unlocked.
                 hasBetter = candidates.Where(candidate => FightValueCC(candidate) > FightValueCC(goods)).ToList().Count > 0;

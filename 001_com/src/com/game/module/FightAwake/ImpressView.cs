@@ -295,14 +295,14 @@ namespace com.game.module.FightAwake
                 }
             }
 
-            rightLv.color = GoodsConst.GetColor(sysItem.id);
+            rightLv.color = GoodsConst.GetColor((uint)sysItem.id);
             rightLv.text = LanguageManager.GetWord("Role.Attr" + impressVo.grow[0][0]) + "Lv" + goods.lvl;
-            rightIcon.setGoods(sysItem.id, 0, true);
+            rightIcon.setGoods((uint)sysItem.id, 0, true);
             rightIcon.updateGoodsSprite();
             rightEffect.spriteName = UIUtils.getItemFrameNameByColor(sysItem.color) + "1";
 
             SysItemVo sysItemNeed = BaseDataMgr.instance.GetDataById<SysItemVo>(900007);
-            needIcon.atlas = GetAtlasFromeIconId(sysItemNeed.icon);//图集
+            needIcon.atlas = GetAtlasFromeIconId((uint)sysItemNeed.icon);//图集
             needIcon.spriteName = sysItemNeed.icon + "";
 
             // The handler captures this imprint and its config row, so it is replaced on every

@@ -149,7 +149,7 @@ namespace Com.Game.Module.Mount
 
         public override void RegisterUpdateHandler()
         {
-            com.game.module.test.Singleton<MountMode>.Instance.dataUpdatedWithParam += new DataUpateHandlerWithParam(this.UpdatedDataWithParam);
+            com.game.module.test.Singleton<MountMode>.Instance.dataUpdatedWithParam += new com.game.module.test.DataUpateHandlerWithParam(this.UpdatedDataWithParam);
         }
 
         public void UpdatedDataWithParam(object sender, int code, object param)
@@ -164,7 +164,7 @@ namespace Com.Game.Module.Mount
 
         public override void CancelUpdateHandler()
         {
-            com.game.module.test.Singleton<MountMode>.Instance.dataUpdatedWithParam -= new DataUpateHandlerWithParam(this.UpdatedDataWithParam);
+            com.game.module.test.Singleton<MountMode>.Instance.dataUpdatedWithParam -= new com.game.module.test.DataUpateHandlerWithParam(this.UpdatedDataWithParam);
         }
 
         public override void CloseView()

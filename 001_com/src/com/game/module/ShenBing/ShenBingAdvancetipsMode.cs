@@ -67,7 +67,7 @@ namespace com.game.module.ShenBing
                 };
 
             // Model is built with the next level so the tip previews the advanced weapon.
-            RoleModel.CreateRole((byte)MeVo.instance.job, this.ShenBinginfo.lvl + 1, MeVo.instance.WeaponStar, MeVo.instance.fashionId, MeVo.instance.FashionStar, 0, MeVo.instance.WingStar, finishLoad, 1, true, 0, false);
+            RoleModel.CreateRole((byte)MeVo.instance.job, this.ShenBinginfo.lvl + 1u, MeVo.instance.WeaponStar, MeVo.instance.fashionId, MeVo.instance.FashionStar, 0, MeVo.instance.WingStar, finishLoad, 1, true, 0, false);
         }
 
         private void SetModel(RoleDisplay RoleModel)

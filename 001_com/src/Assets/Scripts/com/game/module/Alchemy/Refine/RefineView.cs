@@ -262,7 +262,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
             }
 
             //判断金币是否足够
-            if (!GoodsConst.isGoldEnough(Singleton<RefineMode>.Instance.GetCostMoney(curEquipPos.refine + 1u), null))
+            if (!GoodsConst.isGoldEnough((ulong)Singleton<RefineMode>.Instance.GetCostMoney(curEquipPos.refine + 1u), null))
             {
                 return false;
             }
