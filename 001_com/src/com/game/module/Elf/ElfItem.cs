@@ -10,7 +10,7 @@ namespace Com.Game.Module.Elf
     /// Cell view for one elf slot in a grid. Assign gameobject first; every other member reads the
     /// widgets it caches.
     /// </summary>
-    class ElfItem
+    public class ElfItem
     {
         UnityEngine.GameObject _gameobject;
         /// <summary>

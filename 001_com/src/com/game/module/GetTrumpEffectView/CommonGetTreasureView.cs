@@ -121,7 +121,7 @@ namespace com.game.module.GetTrumpEffectView
             MeVo.instance.Controller.StopWalk(true);
             SoundMgr.Instance.PlayUIAudio("3017");
             // The main camera is turned on because the 3D models are rendered on the TopUI layer.
-            MyCamera.Instance.MainCamera.enabled = true;
+            map.MyCamera.Instance.MainCamera.enabled = true;
             // Hidden by default; every branch that has a category caption turns it back on, and
             // SpecialFromChoujiang does so inside showSpecialItem.
             lab_type.gameObject.SetActive(false);

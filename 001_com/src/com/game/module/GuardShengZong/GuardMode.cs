@@ -277,7 +277,7 @@ namespace Com.Game.Module.GuardShengZong
 			else
 			{
 				this.bGuarding = false;
-				MyCamera.stopMove = false;
+				com.game.module.map.MyCamera.stopMove = false;
 			}
 		}
 		

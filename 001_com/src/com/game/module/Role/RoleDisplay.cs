@@ -99,13 +99,6 @@ namespace Com.Game.Module.Role
             Play(GoMount, "run");
         }
 
-        /// <summary>Plays the show action of the body, then its idle one.</summary>
-        public void PlayUIShow(System.Action callBack = null, bool backToIdle = false)
-        {
-            Play(GoCloth, backToIdle ? "idel" : "show");
-            if (callBack != null) callBack();
-        }
-
         private static void Play(GameObject go, string action)
         {
             ActionMgr mgr = go == null ? null : go.GetComponent<ActionMgr>();

@@ -11,6 +11,7 @@ namespace com.game.module.map
         /// </summary>
         partial void IntoScene(bool first)
         {
+            CanChangeBody = true;
             Singleton<MainView>.Instance.OpenView();
             if (first)
             {

@@ -154,6 +154,9 @@ namespace com.game.module.test
         /// <summary>Runs once, the next time the view has refreshed its list (a guide step waits on it).</summary>
         public EventDelegate.Callback updateCallback;
 
+        /// <summary>Whether the view's last action sent its request (a guide step may then close it).</summary>
+        public bool IsGuideClose;
+
         /// <summary>How a tip view places itself (set by the tips before they open).</summary>
         protected Com.Game.Module.Tips.PopupRule popupRule;
         private float clickX;

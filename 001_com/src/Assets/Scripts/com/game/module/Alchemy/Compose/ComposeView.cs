@@ -764,7 +764,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Compose
         public override void RegisterUpdateHandler()
         {
             base.RegisterUpdateHandler();
-            Singleton<ComposeMode>.Instance.dataUpdatedWithParam += new com.game.module.test.DataUpateHandlerWithParam(DataUpdatedWithParam);
+            Singleton<ComposeMode>.Instance.dataUpdatedWithParam += DataUpdatedWithParam;
             Singleton<RoleMode>.Instance.dataUpdated += new DataUpateHandler(RoleModeDataUpdated);
         }
 
@@ -773,7 +773,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Compose
             base.CancelUpdateHandler();
             // Removal with new delegates still unhooks, since delegates compare equal by target
             // and method. Keep this paired with RegisterUpdateHandler.
-            Singleton<ComposeMode>.Instance.dataUpdatedWithParam -= new com.game.module.test.DataUpateHandlerWithParam(DataUpdatedWithParam);
+            Singleton<ComposeMode>.Instance.dataUpdatedWithParam -= DataUpdatedWithParam;
             Singleton<RoleMode>.Instance.dataUpdated -= new DataUpateHandler(RoleModeDataUpdated);
         }
 
