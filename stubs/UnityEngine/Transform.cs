@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
 
+        public int GetChildCount() { return childCount; }
+
         public Transform GetChild(int index) { return children[index]; }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -75,7 +75,7 @@ namespace com.game.utils
             return GetArrayStringToInt(text);
         }
 
-        public static uint[] GetStringToUInt(string text)
+        public static uint[] GetStringToUInt(this string text)
         {
             return Array.ConvertAll(Items(text), uint.Parse);
         }

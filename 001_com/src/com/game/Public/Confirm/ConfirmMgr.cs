@@ -87,9 +87,11 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
-        public void ShowOkAlert(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")
+        public ConfirmView ShowOkAlert(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, null, string.Empty, false);
+            ConfirmView view = new ConfirmView();
+            this.Show(view, text, cmd, ok, okText, null, string.Empty, false);
+            return view;
         }
 
         public void ShowOkAlert2(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")

@@ -218,7 +218,7 @@ namespace Com.Game.Module.Copy
 				{
 					if (MeVo.instance.GetMoneyByType(StoreShopConst.MoneyType.Diamond) < GetExpDoubleGetCostByMap())
 					{
-						ConfirmMgr.Instance.ShowCommonAlert(LanguageManager.GetWord("CopyAwardView_1600"), Confirm.BUTTON_LAYOUT.OK_CANCEL, () =>
+						ConfirmMgr.Instance.ShowCommonAlert(LanguageManager.GetWord("CopyAwardView_1600"), ConfirmCommands.OK_CANCEL, () =>
 						{
 							Singleton<MallMainView>.Instance.OpenView();
 						}, LanguageManager.GetWord("CopyAwardView_3000"), null, LanguageManager.GetWord("ConfirmView.Cancel"));

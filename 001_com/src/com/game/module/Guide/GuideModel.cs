@@ -49,7 +49,7 @@ namespace com.game.module.Guide
         /// </summary>
         public void SetObjectActive(bool value)
         {
-            List<PlayerDisplay> list = AppMap.Instance.playerList;
+            IList<PlayerDisplay> list = AppMap.Instance.playerList;
             foreach (PlayerDisplay display in list)
             {
                 if (display.Controller!=null)

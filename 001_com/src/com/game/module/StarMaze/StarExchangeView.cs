@@ -124,7 +124,7 @@ namespace com.game.module.StarMaze
                 go.initContainer();
                 // Goods id comes from key and the shown count from val.
                 go.setGoods((uint)pk.key, 0, true);
-                go.setItemCount((int)pk.val, true);
+                go.setItemCount((uint)pk.val, true);
                 go.updateGoodsSprite(true);             
             }
             // Reposition runs after all items are set so the grid lays them out once.

@@ -617,7 +617,7 @@ namespace Assets.Scripts.com.game.module.BossBook
                 }
             }
             // The attribute weighting type depends on the player's job.
-            byte typ = VoUtils.getAttType((int) MeVo.instance.job);
+            var typ = VoUtils.getAttType((int) MeVo.instance.job);
             return GoodsConst.CalcFightPoint(attrDic, typ, MeVo.instance.Level, true);
         }
 
