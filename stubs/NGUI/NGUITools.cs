@@ -51,6 +51,8 @@ public static class NGUITools
 
     public static T AddChild<T>(this GameObject parent) where T : Component { return AddChild(parent).AddComponent<T>(); }
 
+    public static T AddChild<T>(this GameObject parent, GameObject prefab) where T : Component { return AddChild(parent, prefab).AddMissingComponent<T>(); }
+
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 
     public static void SetActive(this Component c, bool state) { if (c != null) c.gameObject.SetActive(state); }

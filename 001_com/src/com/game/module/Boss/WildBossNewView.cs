@@ -14,6 +14,7 @@ namespace Com.Game.Module.Boss
     using com.game.module.map;
     using com.game.module.RoleReborn;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.module.WildBoss;
     using com.game.vo;
     using Com.Game.Module.Manager;

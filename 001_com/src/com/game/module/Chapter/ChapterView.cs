@@ -5,6 +5,7 @@ namespace com.game.module.Chapter
     using com.game.data;
     using com.game.manager;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.module.Task;
     using com.game.vo;
     using PCustomDataType;

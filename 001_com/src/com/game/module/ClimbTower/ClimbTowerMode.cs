@@ -23,7 +23,7 @@ namespace Com.Game.Module.ClimbTower
         public uint MapId;
         public uint LastMapId;
         public uint MaxId;
-        public int CurStage;
+        public ushort CurStage;
         public int Layer;
         public ushort Price;
         public ulong Hp;

@@ -5,6 +5,7 @@ namespace com.game.module.TeamDungeon
     using com.game.module.Task;
     using com.game.Public.Confirm;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.module.Team;
     using com.game.utils;
     using com.game.vo;
