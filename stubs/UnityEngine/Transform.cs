@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
 
-        public int GetChildCount() { return childCount; }
+        public int GetChildCount() { return children.Count; }
 
         public Transform GetChild(int index) { return children[index]; }
 
