@@ -110,12 +110,12 @@ public class LimitTimeChallengeBattleView : BaseView<LimitTimeChallengeBattleVie
         if (sysUnlimitedChallenge.reward.Length > 1)
         {
             this.item.setGoods(sysUnlimitedChallenge.reward[MeVo.instance.job - 1][0], 0u, true, 0);
-            this.item.setItemCount((int)sysUnlimitedChallenge.reward[MeVo.instance.job - 1][1], true, false);
+            this.item.setItemCount((uint)sysUnlimitedChallenge.reward[MeVo.instance.job - 1][1], true, false);
         }
         else
         {
             this.item.setGoods(sysUnlimitedChallenge.reward[0][0], 0u, true, 0);
-            this.item.setItemCount((int)sysUnlimitedChallenge.reward[0][1], true, false);
+            this.item.setItemCount((uint)sysUnlimitedChallenge.reward[0][1], true, false);
         }
         this.item.updateGoodsSprite(true);
         this.item.SetActive(true);

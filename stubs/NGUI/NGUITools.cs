@@ -51,7 +51,7 @@ public static class NGUITools
 
     public static T AddChild<T>(this GameObject parent) where T : Component { return AddChild(parent).AddComponent<T>(); }
 
-    public static T AddChild<T>(this GameObject parent, GameObject prefab) where T : Component { return AddChild(parent, prefab).AddMissingComponent<T>(); }
+    public static T AddChild<T>(this GameObject parent, T prefab) where T : Component { return AddChild(parent, prefab.gameObject).GetComponent<T>(); }
 
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 

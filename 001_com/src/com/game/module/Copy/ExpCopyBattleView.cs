@@ -13,6 +13,7 @@ namespace Com.Game.Module.Copy
     using com.game.module.map;
     using com.game.module.Team;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.Public.Message;
     using com.game.vo;
     using System;

@@ -6,6 +6,7 @@ namespace Com.Game.Module.Copy
     using com.game.module.battle;
     using com.game.module.main;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.vo;
     using System.Collections.Generic;
     using UnityEngine;

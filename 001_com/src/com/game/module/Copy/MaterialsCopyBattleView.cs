@@ -220,8 +220,8 @@ namespace Com.Game.Module.Copy
         {
             if (MapParser.Instance.isMaterialCopy)
             {
-                battle.CloseTopView(showBackView: false);
-                Singleton<MainTopRightView>.Instance.SetShowExit(active: true);
+                battle.CloseTopView(false);
+                Singleton<MainTopRightView>.Instance.SetShowExit(true);
                 OpenView();
                 gameObject.SetActive(value: true);
                 return true;

@@ -241,8 +241,8 @@ namespace Com.Game.Module.Copy
         {
             if (Singleton<FiveRefineMode>.Instance.IsStrenStoneMap(MapParser.Instance.MapId))
             {
-                battle.CloseTopView(showBackView: false);
-                Singleton<MainTopRightView>.Instance.SetShowExit(active: true);
+                battle.CloseTopView(false);
+                Singleton<MainTopRightView>.Instance.SetShowExit(true);
                 OpenView();
                 gameObject.SetActive(value: true);
                 return true;

@@ -222,7 +222,7 @@ namespace Com.Game.Module.TeamCopy {
                         {
                             CacheDamageVo vo = list[i];
                             labTopList[i].text = vo.Name;
-                            labDamageList[i].text = string.Format("{0}  {1}", vo.DamageReal, this.getRateColor(GetRate(vo.DamageReal, allDamages)));
+                            labDamageList[i].text = string.Format("{0}  {1}", vo.DamageReal, this.getRateColor(GetRate((float)vo.DamageReal, allDamages)));
                         }
                     }
 
