@@ -168,7 +168,7 @@ public class ClimbTowerItem : MonoBehaviour
         }
         IsRole = true;
         display = new RoleDisplay();
-        ((RoleDisplay)display).CreateRole(MeVo.instance.job, MeVo.instance.WeaponId, MeVo.instance.WeaponStar, MeVo.instance.fashionId, MeVo.instance.FashionStar, MeVo.instance.WingId, MeVo.instance.WingStar, new ModelControl((GameObject go) =>
+        ((RoleDisplay)display).CreateRole(MeVo.instance.job, MeVo.instance.WeaponId, MeVo.instance.WeaponStar, MeVo.instance.fashionId, MeVo.instance.FashionStar, MeVo.instance.WingId, MeVo.instance.WingStar, new Com.Game.Module.Role.ModelControl((GameObject go) =>
         {
             if (Singleton<ClimbTowerView>.Instance.IsOpened)
             {
@@ -179,7 +179,7 @@ public class ClimbTowerItem : MonoBehaviour
             {
                 display.Dispose();
             }
-        }), com.game.module.Gugu.GuGuMode.EnterShowType.none);
+        }), (int)com.game.module.Gugu.GuGuMode.EnterShowType.none);
     }
     public void Destroy()
     {
