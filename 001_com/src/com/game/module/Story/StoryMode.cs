@@ -28,7 +28,12 @@ namespace Com.Game.Module.Story
         public List<BaseAction> GetActionListByXmlNode(XMLNode node, string tag)
         {
             List<BaseAction> list = new List<BaseAction>();
-            foreach (XMLNode child in node.GetNodeList(tag))
+            XMLNodeList children = node.GetNodeList(tag);
+            if (children == null)
+            {
+                return list;
+            }
+            foreach (XMLNode child in children)
             {
                 BaseAction action = StoryFactory.GetAction(child.GetValue("@type"));
                 if (action == null)
