@@ -30,4 +30,7 @@ public class UILabel : UIWidget
     }
 
     public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+
+    // The lines the label prints, as a chat-style text list holds them.
+    public UITextList text_list { get { UITextList list = new UITextList(); list.lines.AddRange((text ?? "").Split('\n')); return list; } }
 }

@@ -38,7 +38,15 @@ namespace Com.Game.Module.Chat
 		Other2 = 11,
 		Other3 = 12,
 		Other4 = 13,
-		RedPacketReplay = 21
+		RedPacketReplay = 21,
+		// Channels the server sends under values no file names: guild broadcasts and national-war chat.
+		GuildBrocast = 6,
+		GuildNationWar = 14,
+		// The names the share and show buttons use for the same channels.
+		CHANNEL_WORLD = World,
+		CHANNEL_GUILD = Guild,
+		CHAT_TYPE_GLOBAL = World,
+		CHAT_TYPE_TEAM = Team
 	}
 
 	/// <summary>

@@ -975,7 +975,7 @@ namespace Com.Game.Module.Chat
             {
                 NGUITools.SetActive(system, false);
                 icon.gameObject.SetActive(true);
-                icon.SetInfo(recChat.senderId, (int)recChat.senderJob, recChat.senderCustomIcon);
+                icon.SetInfo(recChat.senderId, recChat.senderJob, recChat.senderCustomIcon);
 
                 if (autoSize)
                 {
@@ -1366,6 +1366,28 @@ namespace Com.Game.Module.Chat
                 msg += string.Format("[FF9731]{0}[-]", string.Format(format, LanguageManager.GetWord("ChatView.SysNotice")));
             }
             return msg;
+        }
+
+        /// <summary>The kinds of chat line the small chat view leaves out: the horn line scrolls in LabaView.</summary>
+        public enum EMessageType
+        {
+            SCROLL = (int)ChatType.LaBa,
+        }
+
+        /// <summary>
+        /// One line of the small chat view: channel tag, sender and text, with the colliders that
+        /// make its links clickable (none: a link is found under the click by the label).
+        /// </summary>
+        [DoNotToLua]
+        public KeyValuePair<string, BoxCollider[]> convertMsgBack2(ChatVo recChat, UILabel label)
+        {
+            string text = GetChannalLangue(recChat.senderId == 1ul, (ChatType)recChat.chatType);
+            if (!string.IsNullOrEmpty(recChat.senderName))
+            {
+                text += string.Format("[29f2ff]{0}[-]：", recChat.senderName);
+            }
+            text += recChat.roll > 0 ? string.Format(LanguageManager.GetWord("ChatMode_800"), recChat.roll) : recChat.content;
+            return new KeyValuePair<string, BoxCollider[]>(text, new BoxCollider[0]);
         }
     }
 }

@@ -403,7 +403,7 @@ namespace Com.Game.Module.Chat
                 var colliders = msgObj.GetComponentsInChildren<BoxCollider>();
                 for (int i = 0; i < colliders.Length; i++)
                 {
-                    DestroyImmediate(colliders[i]);
+                    UnityEngine.Object.DestroyImmediate(colliders[i]);
                 }
                 var mgs = Singleton<ChatMode>.Instance.convertMsgBack2(chatVo, lb_chat);
                 allmsg = mgs.Key;

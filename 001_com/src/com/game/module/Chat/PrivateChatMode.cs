@@ -59,7 +59,7 @@ namespace Com.Game.Module.Chat
                 pendingContent = null;
             }
             PrivChatRecord record = new PrivChatRecord();
-            record.time = SystemData.ServerTime.Instance.Timestamp;
+            record.time = com.game.module.SystemData.ServerTime.Instance.Timestamp;
             record.soundLen = msg.soundLen;
             record.content = content;
             record.isSelf = isSelf;

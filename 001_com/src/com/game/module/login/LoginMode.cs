@@ -50,5 +50,18 @@ namespace com.game.module.login
             PaymentOpened = false;
             HeartCheck = false;
         }
+
+        /// <summary>Where a voice message is fetched: the sound server, the session's token and the message's key.</summary>
+        public string GetSoundGetUrl(string soundUrl, string token, string key)
+        {
+            return string.Format("{0}?token={1}&sound_id={2}", soundUrl, System.Uri.EscapeDataString(token), System.Uri.EscapeDataString(key));
+        }
+
+        /// <summary>Where a voice message is uploaded: the channel and who may hear it (guild, team or the private partner).</summary>
+        public string GetSoundPostUrl(string soundUrl, string token, byte chatType, uint guildId, uint teamId, string privateName)
+        {
+            return string.Format("{0}?token={1}&chat_type={2}&guild_id={3}&team_id={4}&private_name={5}", soundUrl, System.Uri.EscapeDataString(token),
+                chatType, guildId, teamId, System.Uri.EscapeDataString(privateName ?? string.Empty));
+        }
     }
 }
