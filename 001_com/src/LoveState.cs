@@ -5,5 +5,8 @@ public enum LoveState : byte
 {
 	SingleDog,
 	Love,
-	Married
+	Married,
+	// Other names of the state without a lover.
+	Single = SingleDog,
+	NoLover = SingleDog
 }

@@ -181,6 +181,9 @@ namespace com.game.module.JobDuel
         finalsCallIn = 5,
         finalsing = 6,
         finalsEnd = 7,
+        // The phases JobDuelMode's bet window lies between: the ranking (sign-up) phase and the end.
+        signUp = ranking,
+        over = finalsEnd,
     }
 }
 namespace com.game.module.Love

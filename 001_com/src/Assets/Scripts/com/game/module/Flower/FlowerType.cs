@@ -8,6 +8,11 @@ namespace Assets.Scripts.com.game.module.Flower
 		one = 1,
 		two,
 		three,
-		eggs
+		eggs,
+		// The same four by the flower they give (FlowerMode.FlowerDic).
+		Rose = one,
+		Carnation = two,
+		Lily = three,
+		Small_Daisy = eggs
 	}
 }

@@ -288,6 +288,8 @@ namespace Assets.Scripts.com.game.module.Love
             Male = 1,       // 男
 
             Female = 2,     // 女
+
+            None = Not,
         }
 
         public enum ZoneLogType
@@ -302,6 +304,7 @@ namespace Assets.Scripts.com.game.module.Love
         public enum GetStatus
         {
             geted,
+            hasGet = geted,
             canGet,
             cannotGet
         }
