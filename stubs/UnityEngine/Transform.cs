@@ -82,6 +82,23 @@ namespace UnityEngine
             return FromParent(parentTransform == null ? p : parentTransform.InverseTransformPoint(p));
         }
 
+        // World space to this transform's space, as a matrix built from InverseTransformPoint.
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                Vector3 o = InverseTransformPoint(Vector3.zero);
+                Vector3 x = InverseTransformPoint(new Vector3(1f, 0f, 0f)) - o;
+                Vector3 y = InverseTransformPoint(new Vector3(0f, 1f, 0f)) - o;
+                Vector3 z = InverseTransformPoint(new Vector3(0f, 0f, 1f)) - o;
+                return new Matrix4x4
+                {
+                    m00 = x.x, m10 = x.y, m20 = x.z, m01 = y.x, m11 = y.y, m21 = y.z,
+                    m02 = z.x, m12 = z.y, m22 = z.z, m03 = o.x, m13 = o.y, m23 = o.z, m33 = 1f
+                };
+            }
+        }
+
         public Vector3 position
         {
             get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }

@@ -56,7 +56,7 @@ namespace com.game.vo
 
         public bool loveOnline;
         public uint loveTime;
-        public byte loveFaithLvl;
+        public ushort loveFaithLvl;
         public bool IsMarryCruise;
         internal FollowLovePlayer FollowLove;
 

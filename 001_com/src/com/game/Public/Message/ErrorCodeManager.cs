@@ -18,6 +18,17 @@ namespace com.game.Public.Message
         public const ushort ErrorCodeNoDaim = 5;
         public const ushort ErrorCodeGold = 4;
         static ClickCallback bbq;
+        // Some replies carry the code as uint or int.
+        public static void ShowError(uint errorCode)
+        {
+            ShowError((ushort)errorCode);
+        }
+
+        public static void ShowError(int errorCode)
+        {
+            ShowError((ushort)errorCode);
+        }
+
         public static void ShowError(ushort errorCode)
         {
             if (errorCode == ErrorCodeNoDaim)

@@ -200,7 +200,7 @@ namespace com.game.module.BraveDuel
         public void GetRank()
         {
             // The waiting view stays up until the rank reply (111_3) closes it.
-            Singleton<WaitingView>.Instance.OpenView(undisable: true);
+            Singleton<WaitingView>.Instance.OpenView(true);
             var data = Module_111.write_111_3();
             gameNet.send(data);
         }

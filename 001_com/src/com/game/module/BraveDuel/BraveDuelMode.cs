@@ -34,7 +34,7 @@ namespace com.game.module.BraveDuel
         /// </summary>
         public bool isStart
         {
-            get { return endTime > Time.realtimeSinceStartup && OpenLevelLimitManager.CheckOpenState((uint)OpenLevelEnum.BraveDuelLevelEnum); }
+            get { return endTime > Time.realtimeSinceStartup && OpenLevelLimitManager.CheckOpenState((int)OpenLevelEnum.BraveDuelLevelEnum); }
         }
 
         public BraveDuelMode()
@@ -57,11 +57,11 @@ namespace com.game.module.BraveDuel
             // realtimeSinceStartup deadline; 90 received at 1000.5 gives an endTime of 1090.5.
             endTime = Time.realtimeSinceStartup + time;
 
-            Singleton<Experience.ExperienceMode>.Instance.DataUpdateWithParam(1, new Experience.ExperienceActBtnUpdateEvent((uint)OpenLevelEnum.BraveDuelLevelEnum, isStart));
+            Singleton<Experience.ExperienceMode>.Instance.DataUpdateWithParam(1, new Experience.ExperienceActBtnUpdateEvent((int)OpenLevelEnum.BraveDuelLevelEnum, isStart));
             DataUpdateWithParam(UPDATE_TIME, endTime);
             if (isStart)
             {
-                Singleton<Experience.ExperienceMode>.Instance.OpenActivityOpenHintView((uint)OpenLevelEnum.BraveDuelLevelEnum);
+                Singleton<Experience.ExperienceMode>.Instance.OpenActivityOpenHintView((int)OpenLevelEnum.BraveDuelLevelEnum);
             }
         }
         #endregion

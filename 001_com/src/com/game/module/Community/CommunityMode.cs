@@ -4,7 +4,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using com.game.vo;
-using LanguageManager = global::LanguageManager;
 using UnityEngine;
 using Proto;
 using PCustomDataType;

@@ -119,7 +119,7 @@ public class ContractTipsView : BaseView<ContractTipsView>
         lab_attr.text = attriName + "+" + contractVO.att[1];
         lab_attr.color = lab_name.color;
         //获取
-        uint u = GoodsMode.Instance.getGoodsCountInBag((uint)vo.id);
+        int u = GoodsMode.Instance.getGoodsCountInBag((uint)vo.id);
         // Holding at least one copy of the item chooses direct signing over crafting.
         bool hasTarget = (u > 0) ? true : false;
         lab_sign.SetActive(isSign);

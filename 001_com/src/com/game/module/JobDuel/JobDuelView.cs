@@ -94,7 +94,7 @@ namespace com.game.module.JobDuel
         protected override void Init()
         {
             FindInChild<Button>("btn_close").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => this.CloseView());
-            FindInChild<UIWidgetContainer>("rule").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => RulesView.instance.ShowWindow(panelID, (ClosedCallback)null));
+            FindInChild<UIWidgetContainer>("rule").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => RulesView.instance.ShowWindow(panelID, (Rules.ClosedCallback)null));
             UIGrid obj = FindInChild<UIGrid>("job");
             Singleton<JobDuelMode>.Instance.InitHeadTab(obj, OnSelectJob);
 

@@ -5,6 +5,7 @@ using Object = UnityEngine.Object;
 namespace com.game.module.TwelveHolyWar
 {
 	using System;
+	using Object = UnityEngine.Object;
 	using System.Collections.Generic;
 	using Public;
 	using Public.Rules;
