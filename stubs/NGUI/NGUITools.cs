@@ -16,6 +16,8 @@ public static class NGUITools
 
     public static T FindInChild<T>(this Component c, string path = null) { return c == null ? default : c.gameObject.FindInChild<T>(path); }
 
+    public static T FindInChild<T>(this GameObject go, string path, bool includeInactive) { return go.FindInChild<T>(path); }
+
     public static GameObject FindChild(this GameObject go, string path)
     {
         if (go == null) return null;

@@ -291,6 +291,17 @@ namespace com.game.module.test
             return child == null ? null : child.gameObject;
         }
 
+        // The forms with includeInactive: the stand-in's Find reaches inactive children as well.
+        public T1 FindInChild<T1>(string path, bool includeInactive) where T1 : Component
+        {
+            return FindInChild<T1>(path);
+        }
+
+        public GameObject FindChild(string path, bool includeInactive)
+        {
+            return FindChild(path);
+        }
+
         /// <summary>Gives go a widget of the size and colour; with collider it also takes the clicks on that area.</summary>
         protected void SetWidgetDimensions(GameObject go, Color color, Vector2 size, bool collider)
         {
