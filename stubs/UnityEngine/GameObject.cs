@@ -22,6 +22,11 @@ namespace UnityEngine
             EngineLoop.AddRoot(this);
         }
 
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (Type componentType in components) AddComponent(componentType);
+        }
+
         public Transform transform { get { return (Transform)components[0]; } }
 
         public GameObject gameObject { get { return this; } }

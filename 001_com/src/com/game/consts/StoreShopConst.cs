@@ -44,6 +44,7 @@ namespace com.game.consts
             SHOPTYPE_CAMP = 11,         //  阵营商店
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
             LivenessShop = SHOPTYPE_LIVENESS,
+            DragonCard = SHOPTYPE_PVPDUEL,   // the shop paid in dragon cards (MoneyType.DragonCard)
             STORETYPE_EXCHANGE,
             QIUXUN,
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.game.data;
 using com.game.manager;
 using Com.Game.Module.Role;
 using com.game.module.test;
