@@ -225,6 +225,7 @@ namespace com.game
             Singleton<LoveMissionControl>.Instance.ToString();
             Singleton<MarryRingControl>.Instance.ToString();
             Singleton<ResourceFightControl>.Instance.ToString();
+            Singleton<com.game.module.ResourceDomain.ResourceDomainControl>.Instance.ToString();
             Singleton<MeditationControl>.Instance.ToString();
             Singleton<PVPPKControl>.Instance.ToString();
             Singleton<FameControl>.Instance.ToString();

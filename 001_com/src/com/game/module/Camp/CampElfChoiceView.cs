@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace Com.Game.Module.Camp
 {
-    public class CampElfChoiceView : BaseView<CampElfChoiceView>
+    class CampElfChoiceView : BaseView<CampElfChoiceView>
     {
         protected ElfStoreScrollN m_Scroll;
         protected UILabel lab_name;

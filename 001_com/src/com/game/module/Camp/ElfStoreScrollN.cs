@@ -10,7 +10,7 @@ namespace Com.Game.Module.Camp
     /// Pages owned creatures followed by collected souls through one scroll view, building page and
     /// item objects only when a page first comes into view.
     /// </summary>
-    public class ElfStoreScrollN
+    class ElfStoreScrollN
     {
         public delegate void DelegateOnclick(ElfItem sel);
 

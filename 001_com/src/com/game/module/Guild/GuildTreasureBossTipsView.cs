@@ -80,7 +80,7 @@ namespace Com.Game.Module.Guild
             };
             GameObject Head = FindChild("Head");
             monsterContainer = Head.AddMissingComponent<MonsterContainer>();
-            monsterContainer.Init(isHead: true);
+            monsterContainer.Init(true);
             UIAtlas atl = Singleton<AtlasManager>.Instance.GetAtlas("MonsterHeadAtlas");
             UISprite monsterKuang = monsterContainer.FindInChild<UISprite>("icon");
             monsterKuang.atlas = atl;
@@ -121,9 +121,9 @@ namespace Com.Game.Module.Guild
 
             monsterContainer.setMonster(
                  monster,
-                 layer: ViewLayer.TopUILabyer,
-                 hpShow: false,
-                 levelShow: true);
+                 ViewLayer.TopUILabyer,
+                 false,
+                 true);
             lab_name.text = monsterVo.name;
             lab_lvl.text = "Lv." + boss.lvl;
             // Shows the remaining attempts taken from GuildTreasureMode, which must already hold

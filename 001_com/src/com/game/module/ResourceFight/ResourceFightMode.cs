@@ -242,7 +242,7 @@ namespace com.game.module.ResourceFight
             foreach (var info in AppMap.Instance.trapList)
             {
                 // Traps with an id below 100 are never counted as chests that can be opened.
-                if ((info as Display).GetVo().Id < 100)
+                if ((info as BaseDisplay).GetVo().Id < 100)
                 {
                     continue;
                 }
@@ -276,7 +276,7 @@ namespace com.game.module.ResourceFight
                         j = i;
                     }
                 }
-                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, TrapList()[j].GetVo().Id.ToString(), "t", RoadPathType.FLY);
+                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, TrapList()[j].GetVo().Id.ToString(), "t", 1, true);
                 AutoRoad.intance.moveTo(m_currentRoad);
                 // Trap is stored after the move starts so the next TrapList() call can skip it
                 // while collecting.
@@ -284,7 +284,7 @@ namespace com.game.module.ResourceFight
             }
             else if (TrapList() != null && TrapList().Count == 1)
             {
-                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, TrapList()[0].GetVo().Id.ToString(), "t", RoadPathType.FLY);
+                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, TrapList()[0].GetVo().Id.ToString(), "t", 1, true);
                 AutoRoad.intance.moveTo(m_currentRoad);
                 Trap = TrapList()[0];
             }
@@ -293,7 +293,7 @@ namespace com.game.module.ResourceFight
                 // With no chest on the map, the player still flies to the fixed point on map
                 // 10000; the callback runs AutoMove again only if a chest has appeared by arrival,
                 // so an empty map ends the chain.
-                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, string.Empty, "t", RoadPathType.FLY);
+                RunPathVo m_currentRoad = new RunPathVo(10000u, 91f, 121f, string.Empty, "t", 1, true);
                 AutoRoad.intance.moveTo(m_currentRoad, (a) =>
                 {
                     if (TrapList().Count > 0)
