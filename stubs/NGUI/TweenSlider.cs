@@ -12,9 +12,10 @@ public class TweenSlider : UITweener
         if (bar != null) bar.value = Mathf.Lerp(from, to, factor);
     }
 
-    public static TweenSlider Begin(GameObject go, float duration, float value)
+    public static TweenSlider Begin(GameObject go, float duration, float value, Style style = Style.Once)
     {
         TweenSlider comp = Begin<TweenSlider>(go, duration);
+        comp.style = style;
         UIProgressBar bar = go.GetComponent<UIProgressBar>();
         comp.from = bar != null ? bar.value : value;
         comp.to = value;

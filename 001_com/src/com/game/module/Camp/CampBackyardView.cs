@@ -7,6 +7,7 @@ using PCustomDataType;
 using com.game.module.test;
 using com.game.vo;
 using com.game.Public.Message;
+using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using Proto;
 using com.game.utils;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.test;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 using com.game.module.main;
 using com.game.vo;
 

@@ -20,7 +20,7 @@ namespace com.game.module.Party
         /// <summary>
         /// 挂载角色模型的GameObject
         /// </summary>
-        BaseDisplay RoleModel;
+        RoleDisplay RoleModel;
 
         /// <summary>
         /// 转动模型

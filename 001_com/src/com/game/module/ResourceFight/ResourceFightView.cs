@@ -8,6 +8,7 @@ using com.game.module.Experience;
 using com.game.module.test;
 using com.game.autoroad;
 using System;
+using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.game.vo;
 using Assets.Scripts.com.game.module.Tips;

@@ -344,7 +344,7 @@ namespace Assets.Scripts.com.game.module.KingWar
                 {
                     // Title ids run in rank order from 20501: rank 1 is 20501, rank 3 is 20503.
                     SysTitleVo titleVO = BaseDataMgr.instance.GetDataById<SysTitleVo>((uint)(20501 + (rank - 1)));
-                    GameObject titleItemCtrl = HudView.Instance.AddTitleUI(titleParent);
+                    GameObject titleItemCtrl = HudView.Instance.AddTitleUI(titleParent.transform);
                     titleItemCtrl.transform.localPosition = new Vector3(0, 0, 0);
                     PlayerDisplay.SetTitleInfo(titleItemCtrl, (uint)titleVO.id, 0);
                 }
