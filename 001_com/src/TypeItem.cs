@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Com.Game.Module.Group;
 using Com.Game.Module.Manager;
 using com.game.data;
 

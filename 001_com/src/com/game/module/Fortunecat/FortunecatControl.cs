@@ -1,4 +1,5 @@
 using Proto;
+using com.game.cmd;
 using System.IO;
 using com.game.module.test;
 using com.net.interfaces;

@@ -5,6 +5,7 @@ using com.game.module.test;
 using com.game;
 using com.game.Public.Message;
 using Proto;
+using com.game.cmd;
 using UnityEngine;
 using com.game.consts;
 using com.game.Public.Confirm;

@@ -29,6 +29,6 @@ namespace com.game.module.test
         /// For reference types this creates the instance when the type initialises. After Clear,
         /// Instance creates a new one on the next access.
         /// </summary>
-        private static T instance = (default(T) == null) ? Activator.CreateInstance<T>() : default(T);
+        public static T instance = (default(T) == null) ? Activator.CreateInstance<T>() : default(T);
     }
 }
