@@ -5,5 +5,9 @@ public enum StatusReward : byte
 {
 	canNotGet,
 	Get,
-	hadGet
+	hadGet,
+	// The welfare views' names: Fail and noGet can not be taken yet, NotGet was taken.
+	Fail = canNotGet,
+	noGet = canNotGet,
+	NotGet = hadGet
 }

@@ -21,9 +21,9 @@ namespace com.game.utils
             return GetTime(ServerTime.Instance.Timestamp);
         }
 
-        public static int ConvertDateTimeInt(DateTime time)
+        public static uint ConvertDateTimeInt(DateTime time)
         {
-            return (int) (time.ToUniversalTime() - Epoch).TotalSeconds;
+            return (uint) (time.ToUniversalTime() - Epoch).TotalSeconds;
         }
 
         public static int GetTimeStamp()

@@ -252,6 +252,12 @@ namespace com.game.module.test
             this.DestoryHelp();
         }
 
+        /// <summary>Destroys an object, as a MonoBehaviour's Destroy(obj) does (the views call it so).</summary>
+        public static void Destroy(Object obj)
+        {
+            Object.Destroy(obj);
+        }
+
         public virtual void DestoryHelp()
         {
             if (this.gameObject != null)
