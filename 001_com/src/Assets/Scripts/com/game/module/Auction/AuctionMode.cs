@@ -329,6 +329,18 @@ namespace Assets.Scripts.com.game.module.Auction
             On = 0, // 寄售
             Off = 1, // 撤架
             OnAgain = 2, // 再次上架
+            Sell = On,
+        }
+
+        /// <summary>The views' names of the update codes.</summary>
+        public enum EventCode
+        {
+            SEARCH = UPDATE_AUCTION_INFO,
+            GETSELLINFO = UPDATE_SELL_INFO,
+            ATTENTION = UPDATE_ATTENTION_INFO,
+            SCREENING = UPDATE_SCREENING_INFO,
+            MEPROPERTY = UPDATE_SELL_ID,
+            SEARCH_QUERY = UPDATE_SEARCH,
         }
     }
     /// <summary>
