@@ -27,6 +27,7 @@ namespace com.game.consts
 			/// string.Empty.
 			/// </summary>
 			Mojing			= 15,	// 魔晶的类型ID
+			GOLD = Gold,
         }
         
         //  商城类型
@@ -46,6 +47,13 @@ namespace com.game.consts
             LivenessShop = SHOPTYPE_LIVENESS,
             STORETYPE_EXCHANGE,
             QIUXUN,
+            // The mall's exchange shops the welfare views open; no file gives their numbers, so
+            // they follow the listed ones.
+            SPECIAL = 13,
+            TYPE_UP = 14,
+            SHOP_TYPE_RUNE = 15,
+            SHOPTYPE_VIP_NEW = 16,
+            PLAYER_GIFT_CORNUCOPIA = 17,
         }
         
         public const int ITEMNUMBER_6 = 6;

@@ -27,6 +27,31 @@ namespace com.game.module.test
             this.Go.SetActive(false);
         }
 
+        private bool opened;
+
+        /// <summary>
+        /// Shows or hides a part whose Go the window set: the first show builds it (init); a part
+        /// that is not shown is not hidden again.
+        /// </summary>
+        public void Open(bool show)
+        {
+            if (!show)
+            {
+                if (this.Go.activeSelf)
+                {
+                    this.Hide();
+                }
+                return;
+            }
+            if (!this.opened)
+            {
+                this.opened = true;
+                this.init();
+            }
+            this.Go.SetActive(true);
+            this.handleAfterShow();
+        }
+
         protected virtual void init()
         {
         }

@@ -8,6 +8,9 @@ namespace Assets.Scripts.com.game.module.RedPacket
 		World = 1,
 		Guild,
 		WorldChongzhi,
-		GuildChongzhi
+		GuildChongzhi,
+		// The paid (diamond) envelopes under RedPacketRobView's names.
+		DIAM = WorldChongzhi,
+		GUILD_DIAM = GuildChongzhi
 	}
 }
