@@ -13,6 +13,9 @@ namespace com.game.vo
     {
         public static MeVo instance = new MeVo();
 
+        /// <summary>The hero's buffs to check for a transformation card when its look is set up again (used once).</summary>
+        public List<uint> BuffList;
+
         public static readonly int DataHpMpUpdate = 101;
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;
@@ -56,7 +59,7 @@ namespace com.game.vo
 
         public bool loveOnline;
         public uint loveTime;
-        public byte loveFaithLvl;
+        public ushort loveFaithLvl;
         public bool IsMarryCruise;
         internal FollowLovePlayer FollowLove;
 
