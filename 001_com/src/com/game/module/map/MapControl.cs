@@ -32,9 +32,6 @@ namespace com.game.module.map
         // A pay screen put up by ShowPay is open; its close button clears this.
         public bool showingPay;
 
-        // Whether a trump may change the player's body now.
-        public bool CanChangeBody = true;
-
         // The server time the online reward's counting started at.
         public int loginTime;
 
