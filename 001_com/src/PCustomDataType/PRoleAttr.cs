@@ -23,6 +23,14 @@ namespace PCustomDataType
         public ushort medal;
         public byte fameLvl;
         public PBaseAttr attr = new PBaseAttr();
+        // The rest of a role the profile views show, after the attributes (this client's layout).
+        public byte vip;
+        public ulong exp;
+        public ulong expFull;
+        public uint guildId;
+        public string guildName = string.Empty;
+        public uint loveIntimate;
+        public uint stageLevel;
 
         public void read(MemoryStream msdata)
         {
@@ -39,6 +47,13 @@ namespace PCustomDataType
             medal = proto_util.readUShort(msdata);
             fameLvl = proto_util.readUByte(msdata);
             attr.read(msdata);
+            vip = proto_util.readUByte(msdata);
+            exp = proto_util.readULong(msdata);
+            expFull = proto_util.readULong(msdata);
+            guildId = proto_util.readUInt(msdata);
+            guildName = proto_util.readString(msdata);
+            loveIntimate = proto_util.readUInt(msdata);
+            stageLevel = proto_util.readUInt(msdata);
         }
 
         public void write(MemoryStream msdata)
@@ -56,6 +71,13 @@ namespace PCustomDataType
             proto_util.writeUShort(msdata, medal);
             proto_util.writeUByte(msdata, fameLvl);
             attr.write(msdata);
+            proto_util.writeUByte(msdata, vip);
+            proto_util.writeULong(msdata, exp);
+            proto_util.writeULong(msdata, expFull);
+            proto_util.writeUInt(msdata, guildId);
+            proto_util.writeString(msdata, guildName);
+            proto_util.writeUInt(msdata, loveIntimate);
+            proto_util.writeUInt(msdata, stageLevel);
         }
 
         public static void readLoop(MemoryStream msdata, List<PRoleAttr> p)

@@ -51,7 +51,7 @@ namespace com.game.vo
 
         public ulong exp;
         public ulong expFull;
-        public int Evil;
+        public ushort Evil;
         public int pkMode = 1;
         public int Collect;
         public int monWave;

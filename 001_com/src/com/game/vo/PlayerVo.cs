@@ -41,7 +41,7 @@ namespace com.game.vo
         public byte nameColorChange;
         public int stageLevel;
         public uint medalID;
-        public int FameTitleId;
+        public byte FameTitleId;
         public byte AchieveLvl;
         public List<uint> titleList = new List<uint>();
         public PWorkFightSpirit FightSpirit;

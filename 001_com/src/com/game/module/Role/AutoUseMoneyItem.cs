@@ -46,7 +46,7 @@ namespace Com.Game.Module.Role
                 this.icList.Add(ic);
                 ic.setGoods(this.items[i - 1].goodsId, this.items[i - 1].id, true, 0);
                 ic.updateGoodsSprite(true);
-                ic.setItemCount((int)this.items[i - 1].count, true, false);
+                ic.setItemCount((uint)this.items[i - 1].count, true, false);
                 SysItemVo data = BaseDataMgr.instance.getGoodsVo(this.items[i - 1].goodsId);
                 // Subtype 2 adds to the gold total and subtype 4 to the diamond total; any other
                 // subtype is listed but counted in neither.
@@ -111,7 +111,7 @@ namespace Com.Game.Module.Role
             // Uses every listed stack in full, one request per item id.
             for (int i = 0; i < this.items.Count; i++)
             {
-                Singleton<GoodsControl>.Instance.UseGoodsMany(this.items[i].id, this.items[i].count);
+                Singleton<GoodsControl>.Instance.UseGoodsMany(this.items[i].id, (ushort)this.items[i].count);
             }
             // Closing clears items, so this must come after the loop.
             this.CloseView();

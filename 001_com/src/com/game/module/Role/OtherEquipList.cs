@@ -456,7 +456,7 @@ internal class OtherEquipList : BaseView<OtherEquipList>
             item.SetBind(goods.bind);
             if (GoodsConst.IsEquip(goods.goodsId))
             {
-                item.SetElement((int)goods.equip[0].elemType);
+                item.SetElement((byte)goods.equip[0].elemType);
 
             }
 

@@ -526,7 +526,7 @@ namespace Com.Game.Module.Role
                 + this.MeVoAttrFormat(PropertyConst.ratio_fire_wall) + "[09C600]        (1+" + Singleton<RoleMode>.Instance.FireEquipNum + ")\n"
                 + this.MeVoAttrFormat(PropertyConst.ratio_thunder) + "[09C600]        (1+" + Singleton<RoleMode>.Instance.ThunderEquipNum + ")";
 
-            this.updateStateLevelInfo(MeVo.instance.stageLevel);
+            this.updateStateLevelInfo((uint)MeVo.instance.stageLevel);
         }
 
         private string MeVoAttrFormat(PropertyConst type)

@@ -29,7 +29,7 @@ namespace com.game.module.Role.Tips
             NGUITools.FindInChild<UILabel>(component.gameObject, "attnow").text = ColorConst.Color4Text(NGUITools.FindInChild<UILabel>(component.gameObject, "attnow").text);
             // The next title is AchieveLvl + 1 and its attributes are greyed out, while the
             // current title's are coloured via ColorConst.
-            this.SetTargetAtts(MeVo.instance.AchieveLvl + 1, NGUITools.FindInChild<UILabel>(component.gameObject, "attnext"), NGUITools.FindInChild<UILabel>(component.gameObject, "next/sp"));
+            this.SetTargetAtts((uint)(MeVo.instance.AchieveLvl + 1), NGUITools.FindInChild<UILabel>(component.gameObject, "attnext"), NGUITools.FindInChild<UILabel>(component.gameObject, "next/sp"));
             NGUITools.FindInChild<UILabel>(component.gameObject, "attnext").text = string.Format("[a0a0a0]{0}[-]", NGUITools.FindInChild<UILabel>(component.gameObject, "attnext").text);
             // Re-lay out the table after the labels have changed, since their heights depend on
             // the text.
