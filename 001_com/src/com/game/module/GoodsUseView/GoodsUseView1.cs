@@ -6,6 +6,7 @@ namespace com.game.module.GoodsUseView
     using com.game.module.battle;
     using com.game.module.map;
     using com.game.module.test;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.Public.Confirm;
     using com.game.Public.Message;
     using com.game.vo;
@@ -80,7 +81,7 @@ namespace com.game.module.GoodsUseView
                 PGoods pGoodsByGoodsId = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(this.goodsId_one);
                 if (pGoodsByGoodsId != null)
                 {
-                    count = pGoodsByGoodsId.count;
+                    count = (int)pGoodsByGoodsId.count;
                 }
                 else
                 {
@@ -97,7 +98,7 @@ namespace com.game.module.GoodsUseView
                 pGoodsByGoodsId = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(this.goodsId_half);
                 if (pGoodsByGoodsId != null)
                 {
-                    count = pGoodsByGoodsId.count;
+                    count = (int)pGoodsByGoodsId.count;
                 }
                 else
                 {
@@ -348,7 +349,7 @@ namespace com.game.module.GoodsUseView
             PGoods pGoodsByGoodsId = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(this.goodsId_one);
             // Counts are shown against 1 needed: green when at least one is owned, red at 0. A
             // missing goods entry counts as 0.
-            int count = (pGoodsByGoodsId == null) ? 0 : pGoodsByGoodsId.count;
+            int count = (pGoodsByGoodsId == null) ? 0 : (int)pGoodsByGoodsId.count;
             if (count > 0)
             {
                 this.lab_exp1.text = $"[09C600]{count}[-][5b3818]/1[-]";
@@ -401,7 +402,7 @@ namespace com.game.module.GoodsUseView
             label.text = string.Format(format, dataById.name);
             this.lab_exp2 = this.FindInChild<UILabel>("exp/Grid/item2/num");
             pGoodsByGoodsId = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(this.goodsId_half);
-            count = (pGoodsByGoodsId == null) ? 0 : pGoodsByGoodsId.count;
+            count = (pGoodsByGoodsId == null) ? 0 : (int)pGoodsByGoodsId.count;
             if (count > 0)
             {
                 this.lab_exp2.text = $"[09C600]{count}[-][5b3818]/1[-]";
