@@ -6,6 +6,7 @@ public enum LoveState : byte
 	SingleDog,
 	Love,
 	Married,
-	// No lover, as SingleDog.
+	// Other names of the state without a lover.
 	Single = SingleDog,
+	NoLover = SingleDog
 }
