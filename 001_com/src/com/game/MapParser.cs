@@ -21,6 +21,7 @@ namespace com.game
 
         private AppMap _appMap;
         private uint _mapId;
+        private bool _refreshed;
         private SysMapVo _mapVo;
         private MapDataVo _mapDataVo;
         private bool _needSyn;
@@ -170,10 +171,11 @@ namespace com.game
         private void Refresh()
         {
             uint mapId = MeVo.instance.mapId;
-            if (mapId == _mapId && (_mapVo != null || mapId == 0))
+            if (mapId == _mapId && _refreshed)
             {
                 return;
             }
+            _refreshed = true;
             _mapId = mapId;
             _mapVo = BaseDataMgr.instance.GetMapVo(mapId);
             _needSyn = _mapVo != null && _mapVo.need_synchronization;
