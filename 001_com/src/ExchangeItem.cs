@@ -2,7 +2,6 @@ using UnityEngine;
 using com.game.data;
 using com.game.module.test;
 using com.game.vo;
-using com.game.Public.LostBox;
 using Assets.Scripts.com.game.module.MagicCrystalExchange;
 /// <summary>
 /// One trade row: up to two cost items, the target item, a limit label and an exchange button.
