@@ -203,6 +203,20 @@ namespace com.u3d.bases.display
         /// <summary>Whether ChangeMount shows the mount even when its show is false; the panels clear it.</summary>
         public bool IsCheckShowMount = true;
 
+        /// <summary>Plays the model's show action (backToIdle: its idle one) and then calls back.</summary>
+        public void PlayUIShow(System.Action callBack = null, bool backToIdle = false)
+        {
+            ActionMgr mgr = this.GoCloth == null ? null : this.GoCloth.GetComponent<ActionMgr>();
+            if (mgr != null)
+            {
+                mgr.SetImmediately(backToIdle ? ActionState.NAME_IDLE : ActionState.NAME_SHOW);
+            }
+            if (callBack != null)
+            {
+                callBack();
+            }
+        }
+
         public void ShowHideWeapon(bool show)
         {
             if (this.GoWeapon != null)
