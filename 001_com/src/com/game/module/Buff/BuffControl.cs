@@ -90,6 +90,10 @@ namespace Com.Game.Module.Buff {
             AppNet.gameNet.send(ms);
         }
 
+        /// <summary>The hp of the local player (BuffUpdateHpMp's type 2), and a buff's loss as the reason (its opt 2).</summary>
+        public enum HPMP_TYPE : byte { HP_TYPE = 2 }
+        public enum HPMP_REASON : byte { BUFF = 2 }
+
         /// <summary>
         /// opt is 1 to add and 2 to reduce, as sent by BuffEffect. type is 2 for the local player
         /// (petId 0) and 3 for an owned trump.

@@ -10,7 +10,7 @@ namespace com.game.module.effect
     /// <summary>
     /// Creates effects from their asset bundles. A UI effect is placed under the UI root.
     /// </summary>
-    public class EffectMgr : Singleton<EffectMgr>
+    public partial class EffectMgr : Singleton<EffectMgr>
     {
         // The copies made, by their asset.
         private readonly Dictionary<string, List<GameObject>> made = new Dictionary<string, List<GameObject>>();

@@ -399,7 +399,7 @@ namespace com.u3d.bases.controller
                         // syncing.
                         if (MapParser.Instance.NeedSyn)
                         {
-                            Singleton<BuffControl>.Instance.BuffUpdateHpMp((uint)BuffControl.HPMP_TYPE.HP_TYPE,0, (uint)BuffControl.HPMP_REASON.BUFF, (uint)_attackValue);
+                            Singleton<BuffControl>.Instance.BuffUpdateHpMp((byte)BuffControl.HPMP_TYPE.HP_TYPE,0, (byte)BuffControl.HPMP_REASON.BUFF, (uint)_attackValue);
                         }
                     }
                     else if (_subType == 2)
@@ -498,7 +498,7 @@ namespace com.u3d.bases.controller
                             }
                             if (MapParser.Instance.NeedSyn)
                             {
-                                Singleton<BuffControl>.Instance.BuffUpdateHpMp((uint)BuffControl.HPMP_TYPE.HP_TYPE, 0, (uint)BuffControl.HPMP_REASON.BUFF, (uint)value);
+                                Singleton<BuffControl>.Instance.BuffUpdateHpMp((byte)BuffControl.HPMP_TYPE.HP_TYPE, 0, (byte)BuffControl.HPMP_REASON.BUFF, (uint)value);
                             }
                         }
                         else if (_subType == 3)
@@ -581,7 +581,7 @@ namespace com.u3d.bases.controller
                     }
                     if (MapParser.Instance.NeedSyn)
                     {
-                        Singleton<BuffControl>.Instance.BuffUpdateHpMp((uint)BuffControl.HPMP_TYPE.HP_TYPE, 0, (uint)BuffControl.HPMP_REASON.BUFF, (uint)_arg3);
+                        Singleton<BuffControl>.Instance.BuffUpdateHpMp((byte)BuffControl.HPMP_TYPE.HP_TYPE, 0, (byte)BuffControl.HPMP_REASON.BUFF, (uint)_arg3);
                     }
                 }
                 else if (_subType == 3)
