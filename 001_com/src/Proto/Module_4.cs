@@ -9,7 +9,7 @@ using PCustomDataType;
 /// Builds outgoing messages for module 4: each writes the module and sub bytes, then its
 /// arguments in order, as the callers pass them.
 /// </summary>
-public class Module_4
+public partial class Module_4
 {
     public static MemoryStream write_4_32()
     {

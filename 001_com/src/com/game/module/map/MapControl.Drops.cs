@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using com.game.consts;
 using com.game.module.fight.vo;
@@ -74,8 +75,24 @@ namespace com.game.module.map
             display.GoBase.name = display.GetVo().Name;
             DropGoodsController controller = synced ? display.GoBase.AddComponent<DropItemController>() : display.GoBase.AddComponent<DropGoodsController>();
             controller.Me = display;
-            display.GoBase.transform.position = from;
-            display.GoBase.transform.position = to;
+            controller.StartCoroutine(Fall(display.GoBase.transform, from, to));
+        }
+
+        /// <summary>How long a drop takes to fall from where it was dropped to where it lands.</summary>
+        public const float DROP_FALL_TIME = 0.3f;
+
+        private static IEnumerator Fall(Transform drop, Vector3 from, Vector3 to)
+        {
+            float start = Time.time;
+            while (drop != null && Time.time - start < DROP_FALL_TIME)
+            {
+                drop.position = Vector3.Lerp(from, to, (Time.time - start) / DROP_FALL_TIME);
+                yield return null;
+            }
+            if (drop != null)
+            {
+                drop.position = to;
+            }
         }
 
         /// <summary>The hero asks the server for the drop he has reached.</summary>

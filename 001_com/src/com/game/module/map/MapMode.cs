@@ -8,7 +8,7 @@ namespace com.game.module.map
     /// The map the player is on and the change to another one: changeScene asks the server for
     /// the switch (4_1), whose reply MapControl turns into the scene load.
     /// </summary>
-    public class MapMode : BaseMode<MapMode>
+    public partial class MapMode : BaseMode<MapMode>
     {
         // A story is playing: input and AI wait for it.
         public static bool InStory;
