@@ -145,14 +145,6 @@ namespace com.u3d.bases.display
             });
         }
 
-        /// <summary>Plays the show action of the model (its idle one with backToIdle), then tells callBack.</summary>
-        public void PlayUIShow(System.Action callBack = null, bool backToIdle = false)
-        {
-            ActionMgr mgr = GoCloth == null ? null : GoCloth.GetComponent<ActionMgr>();
-            if (mgr != null) mgr.SetImmediately(backToIdle ? "idel" : "show");
-            if (callBack != null) callBack();
-        }
-
         public void Pos(float x, float y)
         {
             this.Pos(x, y, 0f);
