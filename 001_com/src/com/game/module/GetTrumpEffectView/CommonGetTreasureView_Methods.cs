@@ -759,7 +759,7 @@ namespace com.game.module.GetTrumpEffectView
         /// 显示座骑
         /// </summary>
         /// <param name="mountId"></param>
-        public void ShowMount(uint mountId, byte star)
+        public void ShowMount(uint mountId, byte star = 0)
         {
             this.mountId = mountId;
             openType = OpenType.Mount;

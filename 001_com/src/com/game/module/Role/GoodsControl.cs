@@ -201,7 +201,7 @@ namespace Com.Game.Module.Role
             // and a max durability of 0 would throw.
             if (_pGoodsInfo.durability > 0)
             {
-                int _heathNum = _equipVo.durability - _pGoodsInfo.durability;
+                int _heathNum = _equipVo.durability - (int)_pGoodsInfo.durability;
                 if (_equipVo.color > 4)
                 {
                     _tipsStr = string.Format(LanguageManager.GetWord("GoodsControl_1000"), 20000 * _equipVo.grade * _heathNum / _equipVo.durability);
@@ -217,7 +217,7 @@ namespace Com.Game.Module.Role
                 // shows a wait message. A past timestamp does nothing.
                 if (_pGoodsInfo.durabilityTime == 0)
                 {
-                    Singleton<EquiptRepairTipsView>.Instance.OpenView(_pGoodsInfo, _equipVo, repos);
+                    Singleton<Com.Game.Module.Tips.EquiptRepairTipsView>.Instance.OpenView(_pGoodsInfo, _equipVo, repos);
                 }
                 else if (_pGoodsInfo.durabilityTime - ServerTime.Instance.Timestamp > 0)
                 {

@@ -1,6 +1,7 @@
 namespace Com.Game.Module.Role
 {
     using Assets.Scripts.com.game.consts;
+    using Assets.Scripts.com.game.module.Alchemy.Wing;
     using Assets.Scripts.com.game.module.Identify;
     using Assets.Scripts.com.game.module.MagicCrystalExchange;
     using Assets.Scripts.com.game.module.Role.Goods;

@@ -122,7 +122,7 @@ namespace Assets.Scripts.com.game.module.Role.Fame
 		{
 			foreach (KeyValuePair<uint, object> kvp in dictFameVo)
 			{
-				byte cur_titleID =MeVo.instance.FameTitleId;
+				byte cur_titleID =(byte)MeVo.instance.FameTitleId;
 				GameObject go = NGUITools.AddChild(grid.gameObject ,fameItem);
 				go.SetActive(true);
 				go.name = kvp.Key + "";
@@ -150,7 +150,7 @@ namespace Assets.Scripts.com.game.module.Role.Fame
 		{
 			if(dictFameVo != null)
 			{
-				byte cur_titleID = MeVo.instance.FameTitleId;
+				byte cur_titleID = (byte)MeVo.instance.FameTitleId;
 				itemList.Clear();
 				for (int i = 0; i < cur_titleID + 7; i++)
 				{

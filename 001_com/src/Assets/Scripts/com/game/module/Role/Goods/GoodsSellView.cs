@@ -74,7 +74,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
         private void onAllClicked(GameObject go)
         {
             // All sets the amount to the whole stock of the current goods.
-            currentSellCount = Singleton<GoodsView>.Instance.currentGoods.count;
+            currentSellCount = (ushort)Singleton<GoodsView>.Instance.currentGoods.count;
             updateSellCount();
         }
 
@@ -85,7 +85,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
 
         private void onAddSellValueClicked(GameObject go)
         {
-            ushort goodsCount = Singleton<GoodsView>.Instance.currentGoods.count;
+            ushort goodsCount = (ushort)Singleton<GoodsView>.Instance.currentGoods.count;
 
             this.currentSellCount += (ushort)(1);
             // Clamp to stock. With a stock of 5 and an amount of 5, Add gives 6 and then goes back
@@ -97,7 +97,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
 
         private void onSubtractSellValueClicked(GameObject go)
         {
-            ushort goodsCount = Singleton<GoodsView>.Instance.currentGoods.count;
+            ushort goodsCount = (ushort)Singleton<GoodsView>.Instance.currentGoods.count;
 
             this.currentSellCount -= (ushort)(1);
             // The floor is one. An amount of 1 minus 1 gives 0, which is reset to 1.
