@@ -1,3 +1,4 @@
+using Assets.Scripts.com.game.module.Alchemy.Wing;
 namespace Com.Game.Module.Boss
 {
     using Assets.Scripts.com.game.module.Role.Goods;

@@ -1,3 +1,4 @@
+using Com.Game.Module.Trump;
 using System.Collections.Generic;
 using com.game;
 using com.game.consts;

@@ -1,3 +1,4 @@
+using Com.Game.Module.Trump;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.module.test;
