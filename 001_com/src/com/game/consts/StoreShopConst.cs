@@ -43,9 +43,9 @@ namespace com.game.consts
             SHOPTYPE_CTD = 10,          //  赠需抵扣钻石
             SHOPTYPE_CAMP = 11,         //  阵营商店
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
-            LivenessShop = SHOPTYPE_LIVENESS,
             STORETYPE_EXCHANGE,
             QIUXUN,
+            LivenessShop = SHOPTYPE_LIVENESS,
         }
         
         public const int ITEMNUMBER_6 = 6;
