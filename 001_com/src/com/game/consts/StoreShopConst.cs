@@ -27,6 +27,7 @@ namespace com.game.consts
 			/// string.Empty.
 			/// </summary>
 			Mojing			= 15,	// 魔晶的类型ID
+			GOLD = Gold,
         }
         
         //  商城类型
@@ -43,9 +44,24 @@ namespace com.game.consts
             SHOPTYPE_CTD = 10,          //  赠需抵扣钻石
             SHOPTYPE_CAMP = 11,         //  阵营商店
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
+            LivenessShop = SHOPTYPE_LIVENESS,
+            DragonCard = SHOPTYPE_PVPDUEL,   // the shop paid in dragon cards (MoneyType.DragonCard)
+            // The mall's tabs for the shops above, by the same numbers.
+            MallShopType2 = 2,
+            MallShopType3 = 3,
+            MallShopType4 = 4,
+            MallShopType6 = 6,
+            MallShop8 = 8,
+            MallShop10 = 10,
+            // The mall's exchange shops the welfare views open; no file gives their numbers, so
+            // they follow the listed ones.
+            SPECIAL = 13,
+            TYPE_UP = 14,
+            SHOP_TYPE_RUNE = 15,
+            SHOPTYPE_VIP_NEW = 16,
+            PLAYER_GIFT_CORNUCOPIA = 17,
             STORETYPE_EXCHANGE,
             QIUXUN,
-            LivenessShop = SHOPTYPE_LIVENESS,
         }
         
         public const int ITEMNUMBER_6 = 6;

@@ -24,7 +24,6 @@ using com.u3d.bases.display.controler;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.hud;
 
 namespace com.u3d.bases.controller
 {
@@ -534,6 +533,12 @@ namespace com.u3d.bases.controller
                     Singleton<MeditationControl>.Instance.CallStartMeditation();
                 }
             }
+        }
+
+        /// <summary>The hero walks to a point of the map (the enemy's last known place).</summary>
+        public void MoveToPosition(float x, float y)
+        {
+            MeController.MoveTo(x, y);
         }
 
         public override void Init()
