@@ -20,6 +20,7 @@ namespace Com.Game.Module.Adventure
     using com.u3d.bases.display.character;
     using Com.Game.Module.Role;
     using com.game;
+    using Com.Game.Module.Trump;
 
     public class AdventureControl : BaseControl<AdventureControl>
     {

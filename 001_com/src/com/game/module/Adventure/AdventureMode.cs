@@ -5,6 +5,7 @@ using System.IO;
 using com.game;
 using com.game.module.test;
 using com.game.vo;
+using Com.Game.Module.Trump;
 using XLua;
 
 

@@ -20,6 +20,7 @@ namespace Com.Game.Module.Boss
     using System;
     using System.Collections.Generic;
     using UnityEngine;
+    using Assets.Scripts.com.game.module.Alchemy.Wing;
 
     internal class RandEvelView : BaseView<RandEvelView>
     {

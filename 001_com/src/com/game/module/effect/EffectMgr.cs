@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.game.manager;
 using com.game.module.test;
+using com.game.utils;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -70,6 +71,34 @@ namespace com.game.module.effect
                     effect.CreatedCallback(go);
                 }
             });
+        }
+
+        // The story movies made and not yet played, by their key.
+        private readonly HashSet<string> playingMovies = new HashSet<string>();
+
+        /// <summary>A story's effect in the scene (a main effect's id) at point.</summary>
+        public void CreateStorySceneEffect(string id, Vector3 point)
+        {
+            Create(UrlUtils.GetMainEffectUrl(id), point, null, null, null);
+        }
+
+        /// <summary>A story's movie (a main effect's key) at position; it has stopped once it has played.</summary>
+        public void CreateStoryMovieEffect(string key, Vector3 position, Effect.EffectCallback finishCallback)
+        {
+            playingMovies.Add(key);
+            Create(UrlUtils.GetMainEffectUrl(key), position, null, delegate
+            {
+                playingMovies.Remove(key);
+                if (finishCallback != null)
+                {
+                    finishCallback();
+                }
+            }, null);
+        }
+
+        public bool IsStoryMovieEffectStopped(string key)
+        {
+            return !playingMovies.Contains(key);
         }
 
         // Takes away every copy made from url.
