@@ -10,6 +10,15 @@ namespace Com.Game.Module.Boss
         OTHERBOSS = 381
     }
 
+    /// <summary>
+    /// The boss window's panel number. No file gives it: it stands at 0, the number a view without
+    /// a panel has (BaseView.panelID).
+    /// </summary>
+    public enum PanelConst
+    {
+        NUM_Boss_Main
+    }
+
     /// <summary>The guide ids that open the boss window on a server boss tab (as UIGuideConst has them).</summary>
     public enum NewbieGuideType
     {

@@ -334,7 +334,7 @@ namespace Com.Game.Module.Boss
             display.GoBase.transform.localScale = new Vector3(100, 100, 100) * monsterData.model_radio * 0.01f;
             display.ChangeDire(3);
             // The monster AI is removed so the shown model does not act on its own.
-            BaseAiController controller = display.Controller.gameObject.GetComponent<MonsterAiController>();
+            AiControllerBase controller = display.Controller.gameObject.GetComponent<MonsterAiController>();
             if (null != controller)
                 UnityEngine.Object.Destroy(controller);
         }

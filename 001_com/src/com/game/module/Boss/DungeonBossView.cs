@@ -198,13 +198,13 @@ namespace Com.Game.Module.Boss
 				if (itemVo != null)
 				{
 					pname = string.Format(GoodsConst.ConvertColorFormat(itemVo.color), itemVo.name);
-					NGUITools.FindInChild<Button>(b, "desc").onClick = delegate (GameObject o) { Singleton<GoodsTipsView>.Instance.openViewByGoodsId((uint)itemVo.id); };
+					NGUITools.FindInChild<Button>(b, "desc").onClick = delegate (GameObject o) { Singleton<GoodsTipsView>.Instance.openViewByGoodsId((uint)itemVo.id, 0); };
 				}
 				else
 				{
 					SysEquipVo equip = BaseDataMgr.instance.getEquipVo(logList[i].goodsId);
 					pname = string.Format(GoodsConst.ConvertColorFormat(equip.color), equip.name);
-					NGUITools.FindInChild<Button>(b, "desc").onClick = delegate (GameObject o) { Singleton<EquiptTipsView>.Instance.OpenViewById((uint)equip.id); };
+					NGUITools.FindInChild<Button>(b, "desc").onClick = delegate (GameObject o) { Singleton<EquiptTipsView>.Instance.OpenViewById((uint)equip.id, 0); };
 				}
 				NGUITools.FindInChild<UILabel>(b, "desc").text = string.Format("[5b3818]{0}[9d7354]    {1}[5b3818]{2}{3}[dc36ff]{4}[u]{5}", TimeUtil.GetTimeYyyymmddHhmmss5(logList[i].mTime), logList[i].roleName, string.Format(LanguageManager.GetWord("HellBossView_700"), mvo.name), mm.name, LanguageManager.GetWord("HellBossView_800"), pname);
 				// Rows alternate backgrounds by index: even rows use "liebiaodi2" and odd rows use

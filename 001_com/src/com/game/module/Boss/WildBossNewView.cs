@@ -452,7 +452,7 @@ namespace Com.Game.Module.Boss
                     aiController.SetHalfAi(!Singleton<BattleMode>.Instance.IsHalfAutoSystem);
                     Singleton<MainView>.Instance.skillView.UpdateAutoSystem();
                 }
-                AutoRoad.intance.moveTo(new RunPathVo((uint) this.m_curRandEvil.map), (MoveEndCallback) null, false);
+                AutoRoad.intance.moveTo(new RunPathVo((uint) this.m_curRandEvil.map, 0, 0), (MoveEndCallback) null, false);
                 Singleton<DungeonBossView>.Instance.CloseView();
             }
         }

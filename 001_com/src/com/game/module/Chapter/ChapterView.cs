@@ -7,6 +7,7 @@ namespace com.game.module.Chapter
     using com.game.module.test;
     using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using com.game.module.Task;
+    using com.game.module.map;
     using com.game.vo;
     using PCustomDataType;
     using System;
