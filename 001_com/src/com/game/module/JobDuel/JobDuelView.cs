@@ -5,6 +5,7 @@ using Com.Game.Module.Role;
 using com.game.Public;
 using com.game.Public.Confirm;
 using com.game.Public.Rules;
+using ClosedCallback = com.game.Public.Rules.ClosedCallback;
 using com.game.Public.UICommon;
 using com.game.consts;
 using com.game.vo;
@@ -94,7 +95,7 @@ namespace com.game.module.JobDuel
         protected override void Init()
         {
             FindInChild<Button>("btn_close").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => this.CloseView());
-            FindInChild<UIWidgetContainer>("rule").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => RulesView.instance.ShowWindow(panelID, (Rules.ClosedCallback)null));
+            FindInChild<UIWidgetContainer>("rule").onClick = (UIWidgetContainer.VoidDelegate)((GameObject o) => RulesView.instance.ShowWindow(panelID, (ClosedCallback)null));
             UIGrid obj = FindInChild<UIGrid>("job");
             Singleton<JobDuelMode>.Instance.InitHeadTab(obj, OnSelectJob);
 
