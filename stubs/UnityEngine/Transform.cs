@@ -84,6 +84,7 @@ namespace UnityEngine
             return FromParent(parentTransform == null ? p : parentTransform.InverseTransformPoint(p));
         }
 
+        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
         // World space to this transform's space, as a matrix built from InverseTransformPoint.
         public Matrix4x4 worldToLocalMatrix
         {
@@ -147,6 +148,9 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
         }
+
+        /// <summary>Moves by translation in the transform's own axes.</summary>
+        public void Translate(Vector3 translation) { position += rotation * translation; }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
