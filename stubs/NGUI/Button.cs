@@ -20,6 +20,8 @@ public class Button : UIWidgetContainer
     public ButtonType buttonType;
     public bool isEnabled = true;
     public bool NotNotifyClickStatic;
+    // Any value a caller keeps on the button.
+    public object parameter;
     public Color disabledLabelColor;
     public Color disabledOutlineColor;
 

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.game.module.test;
 using com.game.vo;
+using com.game.data;
+using com.game.manager;
 using com.u3d.bases.display.character;
 using Proto;
 using com.game.Public.Message;

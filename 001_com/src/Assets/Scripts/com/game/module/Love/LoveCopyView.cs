@@ -1,5 +1,6 @@
 using Com.Game;
 using com.game.data;
+using com.game.manager;
 using com.game.module.Experience;
 using Com.Game.Module.Friend;
 using com.game.module.main;
