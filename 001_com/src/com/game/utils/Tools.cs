@@ -15,7 +15,7 @@ namespace com.game.utils
         }
 
         // Moves t to x on its parent's x axis; y and z stay.
-        public static void SetLocalPos(Transform t, float x)
+        public static void SetLocalPos(this Transform t, float x)
         {
             Vector3 pos = t.localPosition;
             pos.x = x;

@@ -5,7 +5,7 @@ using com.game;
 
 namespace com.game.Public.UICommon
 {
-    public class UIUtils
+    public static class UIUtils
     {
         public const string SmallBlueButtonBackground = "anniul";
         public const string SmallBlueButtonHighlight = "anniul1";
@@ -204,6 +204,17 @@ namespace com.game.Public.UICommon
         /// <summary>
         /// 根据vip等级获取色值
         /// </summary>
+        // The extension forms the chat rows call with a byte or an int level.
+        public static string GetVipString(this byte vip, bool isGray = false)
+        {
+            return GetVipString((int)vip, isGray);
+        }
+
+        public static void SetVipSprite(this UISprite sprite, int vipLevel)
+        {
+            SetVipSprite(sprite, (byte)vipLevel);
+        }
+
         public static string GetVipString(int vip, bool isGray = false)
         {
             if (isGray)
@@ -477,7 +488,7 @@ namespace com.game.Public.UICommon
             return null;
         }
 
-        public static void SetVipSprite(UISprite sprite, byte vipLevel)
+        public static void SetVipSprite(this UISprite sprite, byte vipLevel)
         {
             if (sprite == null) return;
             // Level 0 clears the sprite rather than passing on the null name.
