@@ -6,6 +6,7 @@ namespace com.game.module.BraveDuel
     using com.game.Public.Confirm;
     using com.game.Public.Rules;
     using com.game.vo;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using UnityEngine;

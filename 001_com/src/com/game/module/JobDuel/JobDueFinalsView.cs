@@ -7,6 +7,7 @@ namespace com.game.module.JobDuel
     using com.game.module.test;
     using com.game.utils;
     using com.game.vo;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using Proto;
     using System.Runtime.CompilerServices;
     using UnityEngine;

@@ -9,6 +9,7 @@ using ClosedCallback = com.game.Public.Rules.ClosedCallback;
 using com.game.Public.UICommon;
 using com.game.consts;
 using com.game.vo;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 using Com.Game.Module.Manager;
 using System;
 using System.Runtime.CompilerServices;

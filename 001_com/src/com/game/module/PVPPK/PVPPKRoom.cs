@@ -2,6 +2,7 @@ namespace com.game.module.PVPPK
 {
     using com.game.module.test;
     using com.game.vo;
+    using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
     using Com.Game.Module.Role;
     using PCustomDataType;
     using System;

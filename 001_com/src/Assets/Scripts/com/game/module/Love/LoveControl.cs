@@ -10,6 +10,7 @@ namespace Assets.Scripts.com.game.module.Love
   using global::com.game.Public.Message;
   using global::com.game.utils;
   using global::com.game.vo;
+  using DataUpateHandlerWithParam = global::com.game.module.test.DataUpateHandlerWithParam;
   using global::com.net;
   using global::com.net.interfaces;
   using Com.Game.Module.Chat;
