@@ -87,9 +87,11 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
-        public void ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
+        public ConfirmView ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
+            ConfirmView view = new ConfirmView();
+            this.Show(view, text, cmd, ok, okText, cancel, cancelText, true);
+            return view;
         }
 
         public void ShowSelectOneAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")

@@ -399,7 +399,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
             judgeHasTrumpItem(data);
         }
 
-        public void addAllGoods(uint[][] sv, byte tbind)
+        public void addAllGoods(uint[][] sv, byte tbind = 0)
         {
             foreach (var kvp in sv)
             {
@@ -408,6 +408,12 @@ namespace Com.Game.Module.CommonNewItemsAlert
                 tempItemDataList.Add(sr);
                 judgeHasTrumpItem(data);
             }
+        }
+
+        /// <summary>The kinds of tip addComplete is given; a goods tip closes by itself after 3 seconds, as the other callers pass.</summary>
+        public enum TipType
+        {
+            GOODTIP = 3,
         }
 
         public void addComplete(int autoCloseS = 3)
