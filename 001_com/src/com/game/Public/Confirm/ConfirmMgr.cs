@@ -112,9 +112,11 @@ namespace com.game.Public.Confirm
         }
 
         /// <summary>One button; closing the dialog any way runs the callback too.</summary>
-        public void ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
+        public ConfirmView ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, ok, string.Empty, false);
+            ConfirmView view = new ConfirmView();
+            this.Show(view, text, cmd, ok, okText, ok, string.Empty, false);
+            return view;
         }
     }
 }
