@@ -87,9 +87,11 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
-        public void ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
+        public ConfirmView ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
+            ConfirmView view = new ConfirmView();
+            this.Show(view, text, cmd, ok, okText, cancel, cancelText, true);
+            return view;
         }
 
         public void ShowSelectOneAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
@@ -110,9 +112,11 @@ namespace com.game.Public.Confirm
         }
 
         /// <summary>One button; closing the dialog any way runs the callback too.</summary>
-        public void ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
+        public ConfirmView ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, ok, string.Empty, false);
+            ConfirmView view = new ConfirmView();
+            this.Show(view, text, cmd, ok, okText, ok, string.Empty, false);
+            return view;
         }
     }
 }
