@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using com.game;
-using com.game.module.GuildSlay;
-using com.game.module.siege;
 using com.game.module.test;
-using com.game.vo;
 using com.net;
 using com.net.interfaces;
-using Com.Game.Module.Guild;
-using PCustomDataType;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -20,7 +15,7 @@ namespace Tests.Social
     /// job's controller and mode; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]
-    public class GuildTests
+    public partial class GuildTests
     {
         class SentSocket : ISocket
         {
@@ -66,95 +61,8 @@ namespace Tests.Social
         /// <summary>Creates an internal controller as AppFacde does, so it registers its commands.</summary>
         static void Start(string control)
         {
-            System.Type type = typeof(GuildMode).Assembly.GetType(control);
+            System.Type type = typeof(Main).Assembly.GetType(control);
             typeof(Singleton<>).MakeGenericType(type).GetProperty("Instance").GetValue(null);
-        }
-
-        static void MemberPage(uint guildId, byte page, byte sum, params ulong[] ids)
-        {
-            Receive(31, 7, ms =>
-            {
-                proto_util.writeUShort(ms, 0);
-                proto_util.writeUInt(ms, guildId);
-                proto_util.writeUByte(ms, sum);
-                proto_util.writeUByte(ms, page);
-                List<PGuildMember> list = new List<PGuildMember>();
-                foreach (ulong id in ids) list.Add(new PGuildMember { id = id, name = "m" + id, position = (byte)GuildPosition.NormalMember });
-                PGuildMember.writeLoop(ms, list);
-            });
-        }
-
-        [Fact]
-        public void GuildMemberPagesJoinAndADealMovesOrPutsOutAMember()
-        {
-            Assert.NotNull(Singleton<GuildControl>.Instance);
-            GuildMode mode = Singleton<GuildMode>.Instance;
-            MeVo.instance.guildId = 5;
-            mode.GetGuildMembersInfo(5, true);
-            Assert.Equal(new[] { "31_7" }, socket.sent);
-
-            MemberPage(5, 1, 2, 11, 12);
-            MemberPage(5, 2, 2, 13);
-            GuildMemberListMsg_31_7 members = mode.GetGuildMembersList(5);
-            Assert.Equal(new ulong[] { 11, 12, 13 }, members.list.ConvertAll(m => m.id));
-            Assert.Equal(2, members.page);
-
-            List<int> codes = new List<int>();
-            DataUpateHandler heard = (sender, code) => codes.Add(code);
-            mode.dataUpdated += heard;
-            Receive(31, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeULong(ms, 12); proto_util.writeUByte(ms, (byte)GuildPosition.EliteMember); });
-            Receive(31, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeULong(ms, 13); proto_util.writeUByte(ms, 0); });
-            mode.dataUpdated -= heard;
-            Assert.Equal(new[] { mode.UPDATE_MEMBER_MANAGER, mode.UPDATE_MEMBER_MANAGER }, codes);
-            Assert.Equal(new ulong[] { 11, 12 }, members.list.ConvertAll(m => m.id));
-            Assert.Equal((byte)GuildPosition.EliteMember, members.list[1].position);
-        }
-
-        [Fact]
-        public void GuildInfoWithAnErrorCodeLeavesTheGuildUnknown()
-        {
-            Assert.NotNull(Singleton<GuildControl>.Instance);
-            Receive(31, 6, ms =>
-            {
-                proto_util.writeUShort(ms, 3);
-                new PGuildBase { id = 77, name = "x" }.write(ms);
-                new PGuildOtherInfo().write(ms);
-            });
-            Assert.Null(Singleton<GuildMode>.Instance.GetGuildItem(77));
-        }
-
-        [Fact]
-        public void GuildSlayStateStartsTheCountdownAndRankPagesAddUp()
-        {
-            Start("com.game.module.GuildSlay.GuildSlayControl");
-            GuildSlayMode mode = Singleton<GuildSlayMode>.Instance;
-            Receive(98, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 600); });
-            Assert.True(mode.IsStart);
-            Assert.Equal(600 + com.game.module.SystemData.ServerTime.Instance.Timestamp, mode.CountdownTime);
-
-            System.Action<byte, ushort> page = (p, pos) => Receive(98, 9, ms =>
-            {
-                proto_util.writeUByte(ms, p);
-                proto_util.writeUByte(ms, 2);
-                PGuildSlayRank.writeLoop(ms, new List<PGuildSlayRank> { new PGuildSlayRank { pos = pos, name = "g" + pos } });
-            });
-            page(1, 1);
-            page(2, 2);
-            Assert.Equal(new ushort[] { 1, 2 }, mode.RankList.ConvertAll(r => r.pos));
-            Assert.Equal(mode.PageSum, mode.Page);
-        }
-
-        [Fact]
-        public void SiegeBadgesReachTheRewardViewUnderTheMedalCode()
-        {
-            Assert.NotNull(Singleton<SiegeControl>.Instance);
-            int heard = 0;
-            DataUpateHandler handler = (sender, code) => heard = code;
-            SiegeMode.Instance.dataUpdated += handler;
-            Receive(116, 5, ms => proto_util.writeUInt(ms, 4));
-            SiegeMode.Instance.dataUpdated -= handler;
-            Assert.Equal(4u, SiegeMode.Instance.badgeNum);
-            Assert.Equal((int)Notify.GuildBattleMedalUpdate, heard);
         }
     }
 }
