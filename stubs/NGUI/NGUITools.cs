@@ -16,6 +16,8 @@ public static class NGUITools
 
     public static T FindInChild<T>(this Component c, string path = null) { return c == null ? default : c.gameObject.FindInChild<T>(path); }
 
+    public static T FindInChild<T>(this GameObject go, string path, bool includeInactive) { return go.FindInChild<T>(path); }
+
     public static GameObject FindChild(this GameObject go, string path)
     {
         if (go == null) return null;
@@ -50,6 +52,8 @@ public static class NGUITools
     }
 
     public static T AddChild<T>(this GameObject parent) where T : Component { return AddChild(parent).AddComponent<T>(); }
+
+    public static T AddChild<T>(this GameObject parent, T prefab) where T : Component { return AddChild(parent, prefab.gameObject).GetComponent<T>(); }
 
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 

@@ -154,6 +154,9 @@ namespace com.game.module.test
         /// <summary>Runs once, the next time the view has refreshed its list (a guide step waits on it).</summary>
         public EventDelegate.Callback updateCallback;
 
+        /// <summary>Whether the view's last action sent its request (a guide step may then close it).</summary>
+        public bool IsGuideClose;
+
         /// <summary>How a tip view places itself (set by the tips before they open).</summary>
         protected Com.Game.Module.Tips.PopupRule popupRule;
         private float clickX;
@@ -195,6 +198,9 @@ namespace com.game.module.test
             container.SetActive(isOpen);
         }
 
+        // Set before a close, this close also lets the loaded view go, as isDestroy does always.
+        protected bool isClearCached;
+
         public virtual void CloseView()
         {
             if (!this.opened)
@@ -210,7 +216,7 @@ namespace com.game.module.test
             this.HandleBeforeCloseView();
             this.CancelUpdateHandler();
             this.gameObject.SetActive(false);
-            if (this.isDestroy)
+            if (this.isDestroy || this.isClearCached)
             {
                 this.Destroy();
             }
@@ -259,6 +265,12 @@ namespace com.game.module.test
             this.DestoryHelp();
         }
 
+        /// <summary>Destroys an object, as a MonoBehaviour's Destroy(obj) does (the views call it so).</summary>
+        public static void Destroy(Object obj)
+        {
+            Object.Destroy(obj);
+        }
+
         public virtual void DestoryHelp()
         {
             if (this.gameObject != null)
@@ -289,6 +301,17 @@ namespace com.game.module.test
         {
             Transform child = this.transform.Find(path);
             return child == null ? null : child.gameObject;
+        }
+
+        // The forms with includeInactive: the stand-in's Find reaches inactive children as well.
+        public T1 FindInChild<T1>(string path, bool includeInactive) where T1 : Component
+        {
+            return FindInChild<T1>(path);
+        }
+
+        public GameObject FindChild(string path, bool includeInactive)
+        {
+            return FindChild(path);
         }
 
         /// <summary>Gives go a widget of the size and colour; with collider it also takes the clicks on that area.</summary>
