@@ -26,11 +26,4 @@ public class TweenSlider : UITweener
         }
         return comp;
     }
-
-    public static TweenSlider Begin(GameObject go, float duration, float value, Style style)
-    {
-        TweenSlider comp = Begin(go, duration, value);
-        comp.style = style;
-        return comp;
-    }
 }
