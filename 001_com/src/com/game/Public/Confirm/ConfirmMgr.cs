@@ -24,7 +24,7 @@ namespace com.game.Public.Confirm
             this.downTimeCallback = callback;
         }
 
-        private void Show(ConfirmView view, string text, string cmd, ClickCallback ok, string okText, ClickCallback cancel, string cancelText, bool showCancel)
+        private ConfirmView Show(ConfirmView view, string text, string cmd, ClickCallback ok, string okText, ClickCallback cancel, string cancelText, bool showCancel)
         {
             view.message = text;
             view.cmd = cmd;
@@ -41,6 +41,7 @@ namespace com.game.Public.Confirm
                 this.downTime = 0;
                 this.downTimeCallback = null;
             }
+            return view;
         }
 
         private IEnumerator CountDown(ConfirmView view, int seconds, ClickCallback callback)
@@ -77,9 +78,9 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
-        public void ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
+        public ConfirmView ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
+            return this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
         public void ShowSelectOneAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
@@ -87,9 +88,9 @@ namespace com.game.Public.Confirm
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
-        public void ShowOkAlert(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")
+        public ConfirmView ShowOkAlert(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, null, string.Empty, false);
+            return this.Show(new ConfirmView(), text, cmd, ok, okText, null, string.Empty, false);
         }
 
         public void ShowOkAlert2(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")
@@ -98,9 +99,9 @@ namespace com.game.Public.Confirm
         }
 
         /// <summary>One button; closing the dialog any way runs the callback too.</summary>
-        public void ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
+        public ConfirmView ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
         {
-            this.Show(new ConfirmView(), text, cmd, ok, okText, ok, string.Empty, false);
+            return this.Show(new ConfirmView(), text, cmd, ok, okText, ok, string.Empty, false);
         }
     }
 }

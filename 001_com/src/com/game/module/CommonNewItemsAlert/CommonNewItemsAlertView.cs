@@ -390,7 +390,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
             }
         }
 
-        public void addOneGoods(uint tgoodsId, uint tcount, byte tbind, int keyId = 0)
+        public void addOneGoods(uint tgoodsId, uint tcount, byte tbind = 0, int keyId = 0)
         {
             _needReShow = false;
             PGoodsSimple data = new PGoodsSimple() { id = tgoodsId, count = tcount, bind = tbind };

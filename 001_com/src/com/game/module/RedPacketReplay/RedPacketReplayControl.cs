@@ -358,6 +358,7 @@ namespace com.game.module.RedPacketReplay
         { //准备状态
             Cancel = 0,
             Ready = 1,
+            NotReady = Cancel,
         }
 
         public enum JoinType

@@ -86,11 +86,11 @@ namespace com.game.module.RedPacketReplay
             // read selects the fixed message instead of the numeric countdown.
             if (read)
             {
-                labelCountDown.text = LanguageManager.GetWord("SubGivingView_1100");
+                txtCountDown.text = LanguageManager.GetWord("SubGivingView_1100");
             }
             else
             {
-                labelCountDown.text = string.Format(LanguageManager.GetWord("SubGivingView_1200"), cdNum);
+                txtCountDown.text = string.Format(LanguageManager.GetWord("SubGivingView_1200"), cdNum);
             }
         }
 

@@ -128,7 +128,7 @@ namespace Assets.Scripts.com.game.module.Auction
             go.GetComponent<UISprite>().spriteName = colors[index % 2];
             go.FindInChild<UILabel>("name").text = vo.name;
             go.FindInChild<UILabel>("price").text = vo.price.ToString();
-            go.FindInChild<UILabel>("time").text = com.game.utils.TimeUtil.GetTimeYyyymmdd3(vo.time);
+            go.FindInChild<UILabel>("time").text = global::com.game.utils.TimeUtil.GetTimeYyyymmdd3(vo.time);
         }
 
         private void onBtnClear(GameObject go)

@@ -938,7 +938,7 @@ namespace Assets.Scripts.com.game.module.Auction
             Singleton<AuctionControl>.Instance.GetAuctionInfo(
                 (byte)PCustomDataType.AuctionNavigationType.ANT_NewGoods,
                 Singleton<AuctionMode>.Instance.listTypeInfo[typeInde - 1].type,
-                NO_SUBTYPE,
+                (byte)NO_SUBTYPE,
                 NO_FILTER,
                 (byte)PCustomDataType.AuctionOrderType.AOT_Asce,
                 NO_JOB,

@@ -16,6 +16,7 @@ using com.game.module.effect;
 using com.game.utils;
 using com.game.Public.Message;
 using com.game.module.SystemData;
+using SystemData = com.game.module.SystemData;
 using com.game.Public.Hud;
 
 using Assets.Scripts.com.game.module.GodnessLight;

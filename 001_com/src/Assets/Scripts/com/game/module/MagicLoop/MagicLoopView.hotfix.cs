@@ -746,7 +746,7 @@ namespace Assets.Scripts.com.game.module.MagicLoop
 
             // A missing point counts as level 0. The progress bar and the "x/10" text assume 10
             // levels, for example level 4 shows 0.4 and "4/10".
-            byte lvl = magicPoint != null ? magicPoint.lvl : (byte)0;
+            byte lvl = magicPoint != null ? (byte)magicPoint.lvl : (byte)0;
             progressBar.value = ((float)lvl) / 10;
             txtProgress.text = lvl + "/" + 10;
 

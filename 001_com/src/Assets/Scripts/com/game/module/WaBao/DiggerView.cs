@@ -319,7 +319,7 @@ namespace Assets.Scripts.com.game.module.WaBao
             {
                 ItemContainer temp = goodsList[i];
                 // listReward must hold at least 18 entries, or this indexing throws.
-                Singleton<ItemManager>.Instance.InitItem(temp, listReward[i].id, GoodsConst.IsEquip(listReward[i].id) ? 1 : (byte)0);
+                Singleton<ItemManager>.Instance.InitItem(temp, listReward[i].id, GoodsConst.IsEquip(listReward[i].id) ? (byte)1 : (byte)0);
                 switch (listReward[i].type)
                 {
                     case 2:
