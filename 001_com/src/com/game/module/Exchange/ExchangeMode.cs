@@ -144,7 +144,7 @@ namespace Com.Game.Module.Exchange
                 isOpenHolidayCelebrations = true;
                 var goods = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(acts[0].costList[0].id);
 
-                ushort count = goods != null ? goods.count : (ushort)0;
+                ushort count = goods != null ? (ushort)goods.count : (ushort)0;
                 for (int i = 0; i < acts.Count; i++)
                 {
                     // For example, a countdown of 3600 at time 1000000 becomes 1003600. _timestamp
@@ -177,7 +177,7 @@ namespace Com.Game.Module.Exchange
                 // Any offer with quantity left that this stock can afford turns the reminder on.
                 var goods = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(acts[0].costList[0].id);
 
-                ushort count = goods != null ? goods.count : (ushort)0;
+                ushort count = goods != null ? (ushort)goods.count : (ushort)0;
                 for (int i = 0; i < acts.Count; i++)
                 {
                     if (acts[i].count > 0 && count >= acts[i].costList[0].count)

@@ -215,7 +215,7 @@ namespace com.game.module.HolidayCelebrations
                 // Only the first cost entry is shown and checked. A missing stack counts as 0
                 // owned.
                 PGoods goods = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(exchangeInfo.costList[0].id);
-                ushort num = goods != null ? goods.count : (ushort)0;
+                ushort num = goods != null ? (ushort)goods.count : (ushort)0;
 
                 if (num >= exchangeInfo.costList[0].count)
                 {

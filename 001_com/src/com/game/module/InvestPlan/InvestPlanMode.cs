@@ -326,7 +326,7 @@ namespace com.game.module.InvestPlan
             // The goods string must parse to at least two integers. The first two are handed to
             // the item alert, and fewer would index past the array.
             int[] intArray = StringUtils.GetStringToInt(goods);
-            Singleton<CommonNewItemsAlertView>.Instance.addOneGoods((uint)intArray[0], (uint)intArray[1], 0u, 0u);
+            Singleton<CommonNewItemsAlertView>.Instance.addOneGoods((uint)intArray[0], (uint)intArray[1], 0, 0);
             Singleton<CommonNewItemsAlertView>.Instance.addComplete(3);
             base.DataUpdate(this.UPDATE_INVEST_INFO);
         }

@@ -465,7 +465,7 @@ namespace com.game.module.InvestPlan
             isPayOrBuy = investVo.price[0][0] == 1;
             if (isPayOrBuy)
             {
-                buyCost.text = StringUtils.showRMB(GetPriceByPayMode(investVo.price));
+                buyCost.text = StringUtils.showRMB((uint)GetPriceByPayMode(investVo.price));
                 NGUITools.SetActive(costIcon, false);
             }
             else

@@ -120,7 +120,7 @@ namespace com.game.module.InvestPlan
             if (isPayOrBuy)
             {
                 icon_lingshi.SetActive(false);
-                buyCost.text = StringUtils.showRMB(GetPriceByPayMode(investVo.price));
+                buyCost.text = StringUtils.showRMB((uint)GetPriceByPayMode(investVo.price));
             }
             else
             {

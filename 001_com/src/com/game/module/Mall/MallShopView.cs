@@ -468,6 +468,7 @@ namespace com.game.module.Mall
 
         public enum OpenType
         {
+            None = 0,
             Item = 1,
             Limit = 2,
             VIP = 3,

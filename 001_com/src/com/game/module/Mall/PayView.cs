@@ -419,7 +419,7 @@ namespace com.game.module.Mall
 
             UILabel name = NGUITools.FindInChild<UILabel>(item, "name");
             name.text = info.diamond + LanguageManager.GetWord("PayView_600");
-            price.text = StringUtils.showRMB(info.money);
+            price.text = StringUtils.showRMB((uint)info.money);
             itemDesc.color = Color.white;
 
             NGUITools.SetActive(itemDesc, true);

@@ -11,6 +11,7 @@ using com.game.utils;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Manager;
 using com.game.consts;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 
 namespace Assets.Scripts.com.game.module.RedPacket
 {
