@@ -19,6 +19,9 @@ using com.game.Public.Message;
 using com.game.manager;
 using com.game.utils;
 using Assets.Scripts.com.game.module.Map;
+using com.game;
+using com.game.data;
+using Assets.Scripts.com.game.utils.Tile;
 
 namespace Assets.Scripts.com.game.module.WaBao
 {
