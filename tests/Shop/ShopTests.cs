@@ -1,7 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Assets.Scripts.com.game.module.RedPacket;
+using Com.Game.Module.LuckDraw;
+using Com.Game.Module.TopList;
+using com.game.module.LoginAward;
+using com.game.module.SystemData;
 using com.game;
 using com.game.manager;
 using com.game.module.test;
@@ -13,7 +18,7 @@ using Xunit;
 namespace Tests.Shop
 {
     /// <summary>
-    /// Red packets: a server message goes through Main's dispatch to the job's own controller and
+    /// Red packets, the lottery, the sign-in and the rankings: a server message goes through Main's dispatch to the job's own controller and
     /// mode, as the running program joins them; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]
@@ -67,16 +72,136 @@ namespace Tests.Shop
             AppNet.main.Dispatch(data);
         }
 
+        /// <summary>The one instance of a class the game keeps to itself (internal), by its full name.</summary>
+        static object Internal(string type)
+        {
+            return typeof(Main).Assembly.GetType(type).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+        }
+
+        static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method).Invoke(target, args);
+        }
+
+        static object Get(object target, string member)
+        {
+            PropertyInfo property = target.GetType().GetProperty(member);
+            return property != null ? property.GetValue(target) : target.GetType().GetField(member).GetValue(target);
+        }
+
         [Fact]
         public void RedPacketBalanceReachesTheModeOnModule54AndItsInfoIsAskedFor()
         {
             AppNet.gameNet = socket;
-            Singleton<RedPacketControl>.Instance.ToString();
+            object control = Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketControl");
             Receive(54, 0, ms => proto_util.writeUInt(ms, 1234));
-            Assert.Equal(1234u, Singleton<RedPacketMode>.Instance.RedPacketMoney);
+            Assert.Equal(1234u, Get(Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketMode"), "RedPacketMoney"));
 
-            Singleton<RedPacketControl>.Instance.request1();
+            Call(control, "request1");
             Assert.Equal("54_1", socket.sent[socket.sent.Count - 1]);
+        }
+
+        string LastSent()
+        {
+            return socket.sent[socket.sent.Count - 1];
+        }
+
+        [Fact]
+        public void LotteryInfoReachesTheModeAndItsFreeDrawCountsDown()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            ServerTime.Instance.Timestamp = 1000;
+            Receive(33, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 2);   // gold free draws left
+                proto_util.writeUInt(ms, 100);   // their cooldown
+                proto_util.writeUInt(ms, 0);     // diamond free cooldown
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 1500);  // discount deadline
+                proto_util.writeUInt(ms, 0);
+            });
+            Assert.Equal(2, LuckDrawMode.Instance.data.goldFreeTimes);
+            Assert.Equal(1500u, LuckDrawMode.Instance.specialPriceCd);
+            ServerTime.Instance.Timestamp = 1040;
+            Assert.Equal(60u, LuckDrawMode.Instance.GoldFreeCd);
+            ServerTime.Instance.Timestamp = 1200;
+            Assert.Equal(0u, LuckDrawMode.Instance.GoldFreeCd);
+        }
+
+        [Fact]
+        public void ADrawGoesOutAsModule33AndTheSoulChestOpensTodaysChest()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            LuckDrawMode.Instance.LuckDraw(LuckDrawTypeEnum.EquipTen);
+            Assert.Equal("33_2", LastSent());
+            Assert.Equal(LuckDrawTypeEnum.EquipTen, LuckDrawMode.Instance.LuckDrawType);
+
+            ServerTime.Instance.Timestamp = 1000;
+            PCustomDataType.PSoulChest past = new PCustomDataType.PSoulChest { id = 1, startTime = 100, endTime = 900 };
+            PCustomDataType.PSoulChest today = new PCustomDataType.PSoulChest { id = 2, startTime = 900, endTime = 2000, seqPrice = 280 };
+            Receive(33, 3, ms => PCustomDataType.PSoulChest.writeLoop(ms, new List<PCustomDataType.PSoulChest> { past, today }));
+            Assert.True(LuckDrawMode.Instance.CanDown);
+            Assert.Equal(2u, LuckDrawMode.Instance.DownInfo.id);
+            Assert.Equal(280u, LuckDrawMode.Instance.DiamondNeedForDownTen);
+            LuckDrawMode.Instance.LuckDraw(LuckDrawTypeEnum.DownOnce);
+            Assert.Equal("33_4", LastSent());
+        }
+
+        [Fact]
+        public void SignInStateReachesTheModeAndATakenRewardAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LoginAwardControl>.Instance.ToString();
+            Receive(29, 3, ms =>
+            {
+                proto_util.writeUByte(ms, 5);   // days signed
+                proto_util.writeUByte(ms, 2);   // the next day can be signed
+                proto_util.writeUByte(ms, 0);
+            });
+            Assert.Equal(5, LoginAwardMode.Instance.SignDay);
+            Assert.True(LoginAwardMode.Instance.ShowTips);
+
+            LoginAwardMode.Instance.ApplyGetSignAward();
+            Assert.Equal("29_4", LastSent());
+            Receive(29, 4, ms => proto_util.writeUShort(ms, 0));
+            Assert.Equal("29_3", LastSent());
+
+            Receive(29, 3, ms =>
+            {
+                proto_util.writeUByte(ms, 6);
+                proto_util.writeUByte(ms, 1);   // taken; taking it again needs a top-up
+                proto_util.writeUByte(ms, 0);
+            });
+            Assert.False(LoginAwardMode.Instance.ShowTips);
+        }
+
+        [Fact]
+        public void ARankingPageIsKeptUnderItsTypeAndAnActivitysUnderItsRankings()
+        {
+            AppNet.gameNet = socket;
+            Singleton<RankControl>.Instance.ToString();
+            object rankMode = Internal("Com.Game.Module.TopList.RankMode");
+            foreach (ushort type in new ushort[] { 2, 20032 })
+            {
+                Receive(20, 1, ms =>
+                {
+                    proto_util.writeUShort(ms, 0);
+                    proto_util.writeUShort(ms, type);
+                    proto_util.writeUByte(ms, 3);
+                    proto_util.writeUByte(ms, 1);
+                    proto_util.writeUShort(ms, 0);   // no rows
+                    proto_util.writeUShort(ms, 7);   // own place
+                    proto_util.writeBool(ms, true);
+                });
+            }
+            Assert.Equal(7, ((Proto.RankInfoMsg_20_1)Call(rankMode, "GetRankInfo", (ushort)2)).pos);
+            Assert.Equal(20032, ((Proto.RankInfoMsg_20_1)Call(rankMode, "GetRankInfo", (ushort)32)).type);
+
+            Singleton<RankControl>.Instance.SendRequestForRankInfo(2, 2, true);
+            Assert.Equal("20_1", LastSent());
         }
     }
 }
