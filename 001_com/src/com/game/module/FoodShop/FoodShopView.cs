@@ -12,6 +12,7 @@ using com.game.manager;
 using com.game.vo;
 using com.game.utils;
 using com.game.Public;
+using Confirm = com.game.Public.Confirm;
 
 namespace com.game.module.FoodShop
 {

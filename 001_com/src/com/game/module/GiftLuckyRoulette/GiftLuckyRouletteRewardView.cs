@@ -116,7 +116,7 @@ namespace com.game.module.GiftLuckyRoulette
                 {
                     // When diamonds are short, this returns early. The callback closes both this
                     // view and the wheel view if the player goes on to recharge.
-                    if (!GoodsConst.isDiamEnough(pvo.price * 10, (() =>
+                    if (!GoodsConst.isDiamEnough((ulong)(pvo.price * 10), (() =>
                      {
                          //返回按钮前往充值界面的时候  需要关闭界面
                          CloseView();

@@ -155,7 +155,7 @@ namespace com.game.module.InvestPlan
             // Every investment row with the same group becomes a tier, in dictionary order; that
             // order is the order the rows appear in.
             var allPlanVos = BaseDataMgr.instance.GetDicByType<SysInvestmentVo>().Values;
-            foreach (var item in allPlanVos)
+            foreach (SysInvestmentVo item in allPlanVos)
             {
                 if (investVo.group != item.group)
                     continue;

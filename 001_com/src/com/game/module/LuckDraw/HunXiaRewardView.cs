@@ -8,6 +8,7 @@ using com.game.module.main;
 using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.manager;
+using com.game.data;
 using com.game.sound;
 using com.game.vo;
 using Com.Game.Module.Role;

@@ -8,6 +8,7 @@ using Com.Game.Module.Role;
 using com.game.module.siege;
 using com.game.module.test;
 using com.game.module.Trump;
+using Com.Game.Module.Trump;
 using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.display;

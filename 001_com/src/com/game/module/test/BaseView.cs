@@ -265,6 +265,12 @@ namespace com.game.module.test
             Object.Destroy(obj);
         }
 
+        /// <summary>Copies an object, as a MonoBehaviour's Instantiate(obj) does.</summary>
+        public static Object Instantiate(Object obj)
+        {
+            return Object.Instantiate(obj);
+        }
+
         public virtual void DestoryHelp()
         {
             if (this.gameObject != null)
