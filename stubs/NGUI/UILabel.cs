@@ -9,6 +9,7 @@ public class UILabel : UIWidget
     public Color effectColor = Color.black;
     public Effect effectStyle;
     public int fontSize = 16;
+    public NGUIText.Alignment alignment;
     public int spacingY;
     public int maxLineCount;
     public bool supportEncoding = true;
@@ -30,4 +31,7 @@ public class UILabel : UIWidget
     }
 
     public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+
+    // The lines the label prints, as a chat-style text list holds them.
+    public UITextList text_list { get { UITextList list = new UITextList(); list.lines.AddRange((text ?? "").Split('\n')); return list; } }
 }

@@ -45,8 +45,16 @@ namespace com.game.consts
             SHOPTYPE_CAMP = 11,         //  阵营商店
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
             LivenessShop = SHOPTYPE_LIVENESS,
+            DragonCard = SHOPTYPE_PVPDUEL,   // the shop paid in dragon cards (MoneyType.DragonCard)
             STORETYPE_EXCHANGE,
             QIUXUN,
+            // The mall's tabs for the shops above, by the same numbers.
+            MallShopType2 = 2,
+            MallShopType3 = 3,
+            MallShopType4 = 4,
+            MallShopType6 = 6,
+            MallShop8 = 8,
+            MallShop10 = 10,
             // The mall's exchange shops the welfare views open; no file gives their numbers, so
             // they follow the listed ones.
             SPECIAL = 13,
