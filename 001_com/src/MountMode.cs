@@ -249,7 +249,7 @@ public class MountMode : BaseMode<MountMode>
         DataUpdateWithParam(UPDATE_MOUNT, mountId);
     }
 
-    public static byte GetGradeFromStar( uint mountId, byte star )
+    public static byte GetGradeFromStar( uint mountId, byte star = 0 )
     {
         // Same key scheme as the star table: mountId * 100 + star. Falls back to grade 1 when the
         // row is missing.

@@ -22,6 +22,13 @@ namespace com.game.utils
             t.localPosition = pos;
         }
 
+        // Moves t on its parent's axes; an axis given as float.MaxValue stays where it is.
+        public static void SetLocalPos(this Transform t, float x, float y, float z)
+        {
+            Vector3 pos = t.localPosition;
+            t.localPosition = new Vector3(x == float.MaxValue ? pos.x : x, y == float.MaxValue ? pos.y : y, z == float.MaxValue ? pos.z : z);
+        }
+
         public static int getActiveChildCount(GameObject go)
         {
             int count = 0;

@@ -106,7 +106,7 @@ namespace Com.Game.Module.Activity
             for (int index = 0; index < count1 - count2; ++index)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.baseGridItem);
-                ((Component)gameObject.transform).parent = ((Component)this.grid).transform;
+                gameObject.transform.parent = ((Component)this.grid).transform;
                 gameObject.transform.localPosition = Vector3.zero;
                 gameObject.transform.localScale = Vector3.one;
                 // Each new row has its tick cleared again. Reused rows keep their ticks when more

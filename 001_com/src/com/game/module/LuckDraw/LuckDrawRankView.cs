@@ -209,7 +209,7 @@ namespace Com.Game.Module.LuckDraw
                 // with another wing do not rebuild it.
                 RoleModel.CreateRole(MeVo.instance.job, MeVo.instance.WeaponId, MeVo.instance.WeaponStar,
                   MeVo.instance.fashionId, MeVo.instance.FashionStar, wingId == 0 ? MeVo.instance.WingId : wingId,
-                  wingId == 0 ? MeVo.instance.WingStar : (byte)0, new ModelControl(LoadRoleCallBack), 1, true);
+                  wingId == 0 ? MeVo.instance.WingStar : (byte)0, new Com.Game.Module.Role.ModelControl(LoadRoleCallBack), 1, true);
             }
         }
 

@@ -634,7 +634,7 @@ namespace Com.Game.Module.ZeroGift
                 switch (szg.model_type)
                 {
                     case 1:
-                        RoleModel.CreateRole(MeVo.instance.job, 0, 0, MeVo.instance.fashionId, 0, modelId, 0, new ModelControl(go =>
+                        RoleModel.CreateRole(MeVo.instance.job, 0, 0, MeVo.instance.fashionId, 0, modelId, 0, new Com.Game.Module.Role.ModelControl(go =>
                         {
                             LoadRoleCallBack(go);
                         }), 2, true);
@@ -644,12 +644,12 @@ namespace Com.Game.Module.ZeroGift
                         // A positive id with no wardrobe entry falls back to the plain job model
                         // instead of passing an unknown fashion id.
                         if (modelId > 0 && weaponDataVo == null)
-                            RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new ModelControl(go =>
+                            RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new Com.Game.Module.Role.ModelControl(go =>
                             {
                                 LoadRoleCallBack(go);
                             }), 2, true);
                         else
-                            RoleModel.CreateRole(MeVo.instance.job, 0, 0, modelId, 0, 0, 0, new ModelControl(go =>
+                            RoleModel.CreateRole(MeVo.instance.job, 0, 0, modelId, 0, 0, 0, new Com.Game.Module.Role.ModelControl(go =>
                             {
                                 LoadRoleCallBack(go);
                             }), 2, true);
@@ -658,7 +658,7 @@ namespace Com.Game.Module.ZeroGift
                         // A bare role is created as the rider and then the mount is attached;
                         // LoadRoleCallBack2 hides the role's cloth children so that only the mount
                         // shows.
-                        RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new ModelControl(go =>
+                        RoleModel.CreateRole(MeVo.instance.job, 0, 0, 0, 0, 0, 0, new Com.Game.Module.Role.ModelControl(go =>
                         {
                             LoadRoleCallBack2(go);
                         }), 1, true);
