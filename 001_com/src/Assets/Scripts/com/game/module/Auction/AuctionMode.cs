@@ -10,6 +10,7 @@ using System.Linq;
 using Com.Game.Module.Role;
 using com.game.module.test;
 using UnityEngine;
+using com.game.consts;
 
 namespace Assets.Scripts.com.game.module.Auction
 {
