@@ -24,7 +24,7 @@ namespace com.game.Public.Confirm
             this.downTimeCallback = callback;
         }
 
-        private void Show(ConfirmView view, string text, string cmd, ClickCallback ok, string okText, ClickCallback cancel, string cancelText, bool showCancel)
+        private ConfirmView Show(ConfirmView view, string text, string cmd, ClickCallback ok, string okText, ClickCallback cancel, string cancelText, bool showCancel)
         {
             view.message = text;
             view.cmd = cmd;
@@ -41,6 +41,7 @@ namespace com.game.Public.Confirm
                 this.downTime = 0;
                 this.downTimeCallback = null;
             }
+            return view;
         }
 
         private IEnumerator CountDown(ConfirmView view, int seconds, ClickCallback callback)
@@ -89,9 +90,7 @@ namespace com.game.Public.Confirm
 
         public ConfirmView ShowSelectOneAlert(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
-            ConfirmView view = new ConfirmView();
-            this.Show(view, text, cmd, ok, okText, cancel, cancelText, true);
-            return view;
+            return this.Show(new ConfirmView(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
         public void ShowSelectOneAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
@@ -114,9 +113,7 @@ namespace com.game.Public.Confirm
         /// <summary>One button; closing the dialog any way runs the callback too.</summary>
         public ConfirmView ShowOkAlertClose(string text, string cmd, ClickCallback ok, string okText = "")
         {
-            ConfirmView view = new ConfirmView();
-            this.Show(view, text, cmd, ok, okText, ok, string.Empty, false);
-            return view;
+            return this.Show(new ConfirmView(), text, cmd, ok, okText, ok, string.Empty, false);
         }
     }
 }
