@@ -472,7 +472,7 @@ namespace Com.Game.Module.Buff
             BuffData oBuff = roleVo.GetBuffForBuffId(pbuffData.id);
             if (oBuff != null)
             {
-                pbuffData.pBuff.overlap = pbuffData.pBuff.overlap + oBuff.pBuff.overlap;
+                pbuffData.pBuff.overlap = (byte)(pbuffData.pBuff.overlap + oBuff.pBuff.overlap);
                 if (buffVo.type == 5 && pbuffData.pBuff.overlap >= buffVo.valueArray[2])
                 {
                     // This recursive call passes the same parm and sync flag, so the chained buff

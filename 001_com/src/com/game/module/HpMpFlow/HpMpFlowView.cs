@@ -408,7 +408,7 @@ namespace com.game.module.HpMpFlow
         private void OpenShowBuyItemView()
         {
             uint itemId = ishp ? hpgoods2 : mpgoods2;
-            var tempitem = Singleton<MallMode>.Instance.GetPLimitgoods((uint) ShopType.ST_ITEM, itemId);
+            var tempitem = Singleton<MallMode>.Instance.GetPLimitgoods((byte) ShopType.ST_ITEM, itemId);
             if (tempitem != null)
             {
                 Singleton<MallView>.Instance.buyView.OpenView(tempitem,(int)ShopType.ST_ITEM);

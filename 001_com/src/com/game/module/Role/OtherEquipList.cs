@@ -272,7 +272,7 @@ internal class OtherEquipList : BaseView<OtherEquipList>
 
     public void ShowText()
     {
-         spVip.spriteName =  UIUtils.GetVipSpriteName((int)Singleton<RoleMode>.Instance.otherAttr[0].vip);
+         spVip.spriteName =  UIUtils.GetVipSpriteName((byte)Singleton<RoleMode>.Instance.otherAttr[0].vip);
          this.zhanLi.text = LanguageManager.GetWord("OtherEquipList_800") + Singleton<RoleMode>.Instance.otherAttr[0].attr.fightPoint.ToString();
          this.labLvl.text = "Lv." + Singleton<RoleRebornMode>.Instance.GetRebornAndLv((int)Singleton<RoleMode>.Instance.otherAttr[0].level);
          this.lab_rname.text = Singleton<RoleMode>.Instance.otherAttr[0].name;

@@ -29,8 +29,27 @@ namespace com.game.module.map
         // The scene's cameras, made with the first scene.
         public MyCamera MyCamera { get; private set; }
 
+        // The server has been told that the current map's scene is loaded (4_3).
+        private bool loadMapOkSent;
+
+        // Tells the server once a map that its scene is loaded: the scene load and the battle view
+        // both ask, the second asks for nothing.
+        public void TryCallLoadMapOk()
+        {
+            if (loadMapOkSent)
+            {
+                return;
+            }
+            loadMapOkSent = true;
+            AppNet.gameNet.send(Module_4.write_4_3());
+        }
+
         // A pay screen put up by ShowPay is open; its close button clears this.
         public bool showingPay;
+
+        // Whether a trump's talent may change the player's body: off once a duel's result is
+        // sent, on again in the next scene.
+        public bool CanChangeBody = true;
 
         // The server time the online reward's counting started at.
         public int loginTime;
@@ -121,6 +140,7 @@ namespace com.game.module.map
                 return;
             }
             Singleton<MapMode>.Instance.IsChangingScene = true;
+            loadMapOkSent = false;
             MeVo.instance.mapId = msg.mapid;
             if (!Singleton<StartLoadingView>.Instance.IsOpened)
             {
@@ -156,7 +176,7 @@ namespace com.game.module.map
         private void SceneLoaded()
         {
             Singleton<StartLoadingView>.Instance.CloseView();
-            AppNet.gameNet.send(Module_4.write_4_3());
+            TryCallLoadMapOk();
             MapMode mode = Singleton<MapMode>.Instance;
             bool first = mode.IsFirstInToScene;
             if (MyCamera == null)

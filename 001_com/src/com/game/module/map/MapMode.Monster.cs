@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using com.game.vo;
+
+namespace com.game.module.map
+{
+    public partial class MapMode
+    {
+        // The monsters' attributes before any buff, by id, as they entered the map.
+        public Dictionary<ulong, MonsterVo> BaseMonsterAttrs = new Dictionary<ulong, MonsterVo>();
+
+        /// <summary>
+        /// Puts the monster's saved attributes back into vo (before the buffs are counted again);
+        /// false, and vo unchanged, when none were saved for its id.
+        /// </summary>
+        public bool GetMonsterBaseAttr(MonsterVo vo)
+        {
+            MonsterVo baseVo;
+            if (vo == null || !BaseMonsterAttrs.TryGetValue(vo.Id, out baseVo))
+            {
+                return false;
+            }
+            vo.setAttr(baseVo, false);
+            return true;
+        }
+    }
+}
