@@ -17,6 +17,8 @@ namespace PCustomDataType
         public byte overlap;
         public byte isDebuff;
         public uint lastEffectTime;
+        // 1: the buff is listed in the HUD's buff view (this client's layout: last).
+        public byte isDisplay;
 
         public void read(MemoryStream msdata)
         {
@@ -27,6 +29,7 @@ namespace PCustomDataType
             overlap = proto_util.readUByte(msdata);
             isDebuff = proto_util.readUByte(msdata);
             lastEffectTime = proto_util.readUInt(msdata);
+            isDisplay = proto_util.readUByte(msdata);
         }
 
         public void write(MemoryStream msdata)
@@ -38,6 +41,7 @@ namespace PCustomDataType
             proto_util.writeUByte(msdata, overlap);
             proto_util.writeUByte(msdata, isDebuff);
             proto_util.writeUInt(msdata, lastEffectTime);
+            proto_util.writeUByte(msdata, isDisplay);
         }
 
         public static void readLoop(MemoryStream msdata, List<PBuff> p)

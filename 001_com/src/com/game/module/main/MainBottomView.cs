@@ -543,7 +543,7 @@ namespace com.game.module.main
             btn_ImpressTips.SetActive(false);
 
             // 聊天小界面
-            Singleton<ChatSmallView>.Instance.OpenView(FindChild("container/ChatSmallView"), ChatSmallViewType.Normal);
+            Singleton<ChatSmallView>.Instance.OpenView(FindChild("container/ChatSmallView"), ChatSmallViewType.mainView);
 
             btn_siege = FindInChild<Button>("container/grid/tips/siegeTips");
             btn_siege.onClick = OnSiegeClick;
