@@ -212,7 +212,7 @@ public static class VoUtils
     }
 
     /// <summary>Buffs of the real-time kind (PBuff.type 5, BuffMode) last across maps.</summary>
-    public static bool IsGlobalBuff(PBuff buff)
+    public static bool IsGlobalBuff(this PBuff buff)
     {
         return buff != null && buff.type == 5;
     }

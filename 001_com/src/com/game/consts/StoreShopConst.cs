@@ -55,6 +55,10 @@ namespace com.game.consts
             MallShopType6 = 6,
             MallShop8 = 8,
             MallShop10 = 10,
+            // The mall's time-limited shop, under the names its openers use.
+            STORE_TYPE_TIMELIMIT = 13,
+            SHOP_LIMIT_MALL = STORE_TYPE_TIMELIMIT,
+            LIMIT_SHOP = STORE_TYPE_TIMELIMIT,
             // The mall's exchange shops the welfare views open; no file gives their numbers, so
             // they follow the listed ones.
             SPECIAL = 13,

@@ -15,11 +15,18 @@ namespace com.game.utils
         }
 
         // Moves t to x on its parent's x axis; y and z stay.
-        public static void SetLocalPos(Transform t, float x)
+        public static void SetLocalPos(this Transform t, float x)
         {
             Vector3 pos = t.localPosition;
             pos.x = x;
             t.localPosition = pos;
+        }
+
+        /// <summary>Each coordinate given as float.MaxValue keeps its value.</summary>
+        public static void SetLocalPos(this Transform t, float x, float y, float z)
+        {
+            Vector3 pos = t.localPosition;
+            t.localPosition = new Vector3(x == float.MaxValue ? pos.x : x, y == float.MaxValue ? pos.y : y, z == float.MaxValue ? pos.z : z);
         }
 
         public static int getActiveChildCount(GameObject go)

@@ -29,7 +29,6 @@ namespace com.game.vo
         public uint qqZoneId;
         public uint regTime;
         public byte nation;
-        public string custom_icon = string.Empty;
         public bool MyHeadIconPass;
         public bool isShowSq;
         public ushort photoFrameID;
@@ -51,7 +50,6 @@ namespace com.game.vo
 
         public ulong exp;
         public ulong expFull;
-        public int Evil;
         public int pkMode = 1;
         public int Collect;
         public int monWave;
@@ -76,11 +74,6 @@ namespace com.game.vo
         public bool IsMarry
         {
             get { return this.loveId != 0 && this.loveState != LoveState.SingleDog && this.loveState != LoveState.Single; }
-        }
-
-        public bool IsRedName
-        {
-            get { return this.Evil >= 200; }
         }
 
         /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>

@@ -25,6 +25,15 @@ namespace com.game.vo
         public byte fightCamp;
         public ulong fightPoint;
         public bool isMachine;
+        public string custom_icon = string.Empty;
+        // PK evil; 200 and more names the player red.
+        public int Evil;
+
+        public bool IsRedName
+        {
+            get { return this.Evil >= 200; }
+        }
+
         public ulong followMasterId;
         /// <summary>Shown with the partner it follows (FollowLovePlayer).</summary>
         public bool IsFollowLove;
