@@ -20,6 +20,9 @@ namespace com.game.vo
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;
         public static readonly int DataMyPetSummon = 104;
+        // The hero's hp changed; a single loss took more than a tenth of the full hp.
+        public static readonly int DataHpUpdate = 105;
+        public static readonly int DataHurtOverPercent10Update = 106;
 
         public event MeDataUpateHandler DataUpdated;
         public event DataUpateHandlerWithParam DataUpdatedWithParam;
@@ -80,6 +83,25 @@ namespace com.game.vo
         public string DiamStr
         {
             get { return (this.gold / 10000) + "w"; }
+        }
+
+        /// <summary>Tells the hero's listeners of each hp change, and of a loss of more than a tenth of the full hp.</summary>
+        public override ulong CurHp
+        {
+            get { return base.CurHp; }
+            set
+            {
+                ulong old = base.CurHp;
+                base.CurHp = value;
+                if (old != value)
+                {
+                    this.DataUpdate(DataHpUpdate);
+                    if (value < old && (old - value) * 10 > this.Hp)
+                    {
+                        this.DataUpdate(DataHurtOverPercent10Update);
+                    }
+                }
+            }
         }
 
         public new void DataUpdate(int code = 0)

@@ -32,6 +32,17 @@ namespace com.game.vo
         public bool NoAi;
         public bool isProtectTaskNpc;
         public bool isRobot;
+        // A robot's player (the mirror of a player that the monster fights as).
+        public PCustomDataType.PRobot robot;
+        // The monster's shield: what is left of it and its full size.
+        public int CurSheldDef;
+        public int MaxShielDef;
+
+        /// <summary>The monster's head icon (its table row's).</summary>
+        public int Icon
+        {
+            get { return this.MonsterVO == null ? 0 : this.MonsterVO.icon; }
+        }
         public List<Hatred> HatredValues = new List<Hatred>();
 
         public bool isHaveHatred
