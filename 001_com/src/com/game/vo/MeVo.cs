@@ -80,6 +80,13 @@ namespace com.game.vo
         }
 
         /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
+        /// <summary>Whether one of the hero's trumps is a legend pet (TrumpMode tells).</summary>
+        public bool HasLegendPet()
+        {
+            Com.Game.Module.Trump.TrumpMode trumps = com.game.module.test.Singleton<Com.Game.Module.Trump.TrumpMode>.Instance;
+            return trumps.AllTrumps.Exists(trump => trumps.IsLegendPet(trump));
+        }
+
         public string DiamStr
         {
             get { return (this.gold / 10000) + "w"; }
