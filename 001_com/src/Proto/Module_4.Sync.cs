@@ -73,6 +73,14 @@ public partial class Module_4
         return _ms;
     }
 
+    /// <summary>The hero takes the map element (a buff lying on the map) he stands on (answer 4_28: a code and the element).</summary>
+    public static MemoryStream write_4_28(UInt32 id)
+    {
+        MemoryStream _ms = Head(28);
+        proto_util.writeUInt(_ms, id);
+        return _ms;
+    }
+
     /// <summary>The hero has died (answer 4_13).</summary>
     public static MemoryStream write_4_13(UInt64 id)
     {

@@ -101,6 +101,12 @@ namespace com.game.module.map
             AppNet.gameNet.send(Module_8.write_8_59(new List<uint> { dropId }));
         }
 
+        /// <summary>The hero has reached a buff lying on the map (an element trap): he asks the server for it.</summary>
+        public void PickElemBuff(ulong elemId)
+        {
+            AppNet.gameNet.send(Module_4.write_4_28((uint) elemId));
+        }
+
         /// <summary>A pet whose hp is gone plays its death before anything else it was to do.</summary>
         public void DoPetDeath(PetDisplay pet)
         {
