@@ -46,8 +46,6 @@ namespace com.game.consts
 			SHOPTYPE_MOJING = 12,		//  麻吉商店
             LivenessShop = SHOPTYPE_LIVENESS,
             DragonCard = SHOPTYPE_PVPDUEL,   // the shop paid in dragon cards (MoneyType.DragonCard)
-            STORETYPE_EXCHANGE,
-            QIUXUN,
             // The mall's tabs for the shops above, by the same numbers.
             MallShopType2 = 2,
             MallShopType3 = 3,
@@ -62,6 +60,8 @@ namespace com.game.consts
             SHOP_TYPE_RUNE = 15,
             SHOPTYPE_VIP_NEW = 16,
             PLAYER_GIFT_CORNUCOPIA = 17,
+            STORETYPE_EXCHANGE,
+            QIUXUN,
         }
         
         public const int ITEMNUMBER_6 = 6;

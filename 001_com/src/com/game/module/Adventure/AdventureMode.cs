@@ -1,3 +1,4 @@
+using Com.Game.Module.Trump;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -5,6 +6,7 @@ using System.IO;
 using com.game;
 using com.game.module.test;
 using com.game.vo;
+using Com.Game.Module.Trump;
 using XLua;
 
 

@@ -1,3 +1,4 @@
+using Assets.Scripts.com.game.module.Alchemy.Wing;
 namespace Com.Game.Module.Boss
 {
     using Assets.Scripts.com.game.module.Role.Goods;
@@ -20,6 +21,7 @@ namespace Com.Game.Module.Boss
     using System;
     using System.Collections.Generic;
     using UnityEngine;
+    using Assets.Scripts.com.game.module.Alchemy.Wing;
 
     internal class RandEvelView : BaseView<RandEvelView>
     {
