@@ -258,20 +258,6 @@ namespace com.game.consts
 
         public const int ITEM_TYPE_POWER = 8;
 
-        // Goods types, subtypes and bag types by the number each name carries (GoodsDetailView).
-        public const int GOODS_TYPE_18 = 18;
-        public const int GOODS_TYPE_20 = 20;
-        public const int GOODS_SUBTYPE_1 = 1;
-        public const int GOODS_SUBTYPE_2 = 2;
-        public const int GOODS_SUBTYPE_3 = 3;
-        public const int GOODS_SUBTYPE_9 = 9;
-        public const int GOODS_SUBTYPE_10 = 10;
-        public const int GOODS_SUBTYPE_19 = 19;
-        public const int GOODS_SUBTYPE_30 = 30;
-        public const int BAG_TYPE_1 = 1;
-        public const int BAG_TYPE_6 = 6;
-        public const int BAG_TYPE_30 = 30;
-
         public const UInt32 LOW_STREN_GOODS_ID = 100001;
 
         public const UInt32 MIDDLE_STREN_GOODS_ID = 100002;

@@ -14,29 +14,4 @@ namespace Com.Game.Module.Role
         GUILD_TASK,
         LEVEL
     }
-
-    /// <summary>The kinds of 5_28 treasure popups, counted from 1 in the order GoodsControl tests them.</summary>
-    public enum RewardTreasureType
-    {
-        TYPE_TRUMP = 1,
-        TYPE_MOUNT,
-        TYPE_WING,
-        TYPE_GUARDSPRITE,
-        TYPE_FASHION,
-        TYPE_SHENBING,
-        TYPE_ELFN,
-        TYPE_HOLY,
-        TYPE_DANCER,
-        TYPE_SPELLBOOK,
-        TYPE_TREASURE,
-        TYPE_TITLE,
-        TYPE_HEADFRAME,
-        TYPE_HEADCHATFRAME
-    }
-
-    /// <summary>What VIPView opens on: IP_SHOW, the level-up gift shown by default (VIP level 0).</summary>
-    public static class VipShowType
-    {
-        public const uint IP_SHOW = 0;
-    }
 }
