@@ -19,6 +19,7 @@ namespace com.game.module.GuardSprite
 			AppNet.main.addCMD(16130u, Fun_63_2);
 			AppNet.main.addCMD(16131u, Fun_63_3);
 			AppNet.main.addCMD(16132u, Fun_63_4);
+			AppNet.main.addCMD(16133u, Fun_63_5);
 			AppNet.main.addCMD(16134u, Fun_63_6);
 			AppNet.main.addCMD(16135u, Fun_63_7);
 			AppNet.main.addCMD(16136u, Fun_63_8);

@@ -24,6 +24,7 @@ namespace com.game.module.ShenBing
             AppNet.main.addCMD(0x4502, new NetMsgCallback(Fun_69_2));
             AppNet.main.addCMD(0x4503, new NetMsgCallback(Fun_69_3));
             AppNet.main.addCMD(0x4504, new NetMsgCallback(Fun_69_4));
+            AppNet.main.addCMD(0x4505, new NetMsgCallback(Fun_69_5));
             // 0x4506 and 0x4507 have no request method in this class, so the server sends these on
             // its own.
             AppNet.main.addCMD(0x4506, new NetMsgCallback(Fun_69_6));

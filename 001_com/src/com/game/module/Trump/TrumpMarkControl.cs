@@ -7,11 +7,12 @@ namespace Com.Game.Module.Trump
     {
         protected override void NetListener()
         {
+            com.game.AppNet.main.addCMD(9760, Fun_38_32);
         }
 
         /// <summary>
         /// Reads the server's spirit value and stores it in the mode, which then raises a wakan
-        /// refresh. Nothing registers this handler in NetListener.
+        /// refresh.
         /// </summary>
         private void Fun_38_32(INetData data)
         {
