@@ -145,7 +145,6 @@ namespace com.u3d.bases.display
             });
         }
 
-        /// <summary>Plays the show action of the model (its idle one with backToIdle), then tells callBack.</summary>
         public void Pos(float x, float y)
         {
             this.Pos(x, y, 0f);
