@@ -59,6 +59,12 @@ namespace com.game.module.JobDuel
 		/// </summary>
 		public JobDuelState state { get; private set; }
 
+		/// <summary>The phases the guide's way in tells apart: up to NOT_OPEN (the ranking is over, the finals not open) the duel view opens, after it the bet view.</summary>
+		public static class State
+		{
+			public const JobDuelState NOT_OPEN = JobDuelState.rankingEnd;
+		}
+
 		/// <summary>
 		/// 当前状态截止时间
 		/// </summary>

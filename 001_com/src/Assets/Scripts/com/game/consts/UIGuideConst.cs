@@ -13,6 +13,7 @@ using Assets.Scripts.com.game.module.GodnessLight;
 using Assets.Scripts.com.game.module.GuildRift;
 using Assets.Scripts.com.game.module.Identify;
 using Assets.Scripts.com.game.module.Love;
+using com.game.module.Love;
 using Assets.Scripts.com.game.module.MagicCrystalExchange;
 using Assets.Scripts.com.game.module.RecycleShop;
 using Assets.Scripts.com.game.module.RedPacket;
