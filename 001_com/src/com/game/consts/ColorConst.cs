@@ -53,17 +53,17 @@ namespace com.game.consts
             return "[" + rgb + "]" + text + "[-]";
         }
 
-        public static string WhiteText(string text) { return Code("ffffff", text); }
-        public static string RedText(string text) { return Code("ff2a2a", text); }
+        public static string WhiteText(this string text) { return Code("ffffff", text); }
+        public static string RedText(this string text) { return Code("ff2a2a", text); }
         public static string Red2Text(this string text) { return Code("d21e1e", text); }
         public static string GreenText(this string text) { return Code("09c600", text); }
-        public static string GreenHighText(string text) { return Code("3cff00", text); }
-        public static string BlueText(string text) { return Code("2aa7ff", text); }
-        public static string PurpleText(string text) { return Code("c93cff", text); }
-        public static string OrangeText(string text) { return Code("ff8a00", text); }
-        public static string YellowText(string text) { return Code("ffde00", text); }
-        public static string Color1Text(string text) { return Code("5b3818", text); }
+        public static string GreenHighText(this string text) { return Code("3cff00", text); }
+        public static string BlueText(this string text) { return Code("2aa7ff", text); }
+        public static string PurpleText(this string text) { return Code("c93cff", text); }
+        public static string OrangeText(this string text) { return Code("ff8a00", text); }
+        public static string YellowText(this string text) { return Code("ffde00", text); }
+        public static string Color1Text(this string text) { return Code("5b3818", text); }
         public static string Color2Text(this string text) { return Code("9d7354", text); }
-        public static string Color4Text(string text) { return Code("5e4641", text); }
+        public static string Color4Text(this string text) { return Code("5e4641", text); }
     }
 }

@@ -22,6 +22,13 @@ namespace com.game.utils
             t.localPosition = pos;
         }
 
+        /// <summary>Each coordinate given as float.MaxValue keeps its value.</summary>
+        public static void SetLocalPos(this Transform t, float x, float y, float z)
+        {
+            Vector3 pos = t.localPosition;
+            t.localPosition = new Vector3(x == float.MaxValue ? pos.x : x, y == float.MaxValue ? pos.y : y, z == float.MaxValue ? pos.z : z);
+        }
+
         public static int getActiveChildCount(GameObject go)
         {
             int count = 0;
