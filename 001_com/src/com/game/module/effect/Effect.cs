@@ -29,6 +29,8 @@ namespace com.game.module.effect
         public float DelayTime;
 
         public EffectCreateCallback CreatedCallback;
+        // Told when the effect has played (EffectMgr's finish callback).
+        public EffectCallback PlayedCallback;
 
         public delegate void EffectCreateCallback(GameObject effectObj);
         /// <summary>Told when the effect has played.</summary>

@@ -10,6 +10,9 @@ namespace com.game.module.effect
         /// <summary>Whether the effect plays again when done (kept; nothing plays in the stand-in).</summary>
         public bool Loop;
 
+        /// <summary>The effect this object shows (EffectMgr sets it).</summary>
+        public Effect Effect;
+
         public void SetLoop(bool loop)
         {
             Loop = loop;

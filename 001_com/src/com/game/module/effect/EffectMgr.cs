@@ -106,14 +106,16 @@ namespace com.game.module.effect
                     made[url] = list = new List<GameObject>();
                 }
                 list.Add(effect);
-                NGUITools.AddMissingComponent<EffectControler>(effect);
+                EffectControler controler = NGUITools.AddMissingComponent<EffectControler>(effect);
+                controler.Effect = new Effect { URL = url, PlayedCallback = finishCallback };
                 if (callback != null)
                 {
                     callback(effect);
                 }
-                if (finishCallback != null)
+                // A callback taken off the effect in the meantime is not told.
+                if (controler.Effect.PlayedCallback != null)
                 {
-                    finishCallback();
+                    controler.Effect.PlayedCallback();
                 }
             });
         }
