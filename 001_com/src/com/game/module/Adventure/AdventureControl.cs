@@ -1,3 +1,4 @@
+using Com.Game.Module.Trump;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,6 +21,7 @@ namespace Com.Game.Module.Adventure
     using com.u3d.bases.display.character;
     using Com.Game.Module.Role;
     using com.game;
+    using Com.Game.Module.Trump;
 
     public class AdventureControl : BaseControl<AdventureControl>
     {
