@@ -88,7 +88,7 @@ namespace Com.Game.Module.Guild
         public ushort AnimalPrayCount;
         public float LastApplyRefreshTime;
         public float LastApplyClearTime;
-        public bool NeedReCheckTips;
+        public bool NeedReCheckTips = true;
 
         public bool IsMTaskOpened
         {
