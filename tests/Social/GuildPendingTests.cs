@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.game;
 using com.game.module.GuildSlay;
 using com.game.module.siege;
 using com.game.module.test;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace Tests.Social
 {
-    /// <summary>The guild, guild slay, siege and resource domain tests: kept out of the test build until their controllers build.</summary>
+    /// <summary>The guild, guild slay, siege, resource domain and king war tests: kept out of the test build until their controllers build.</summary>
     public partial class GuildTests
     {
         static void MemberPage(uint guildId, byte page, byte sum, params ulong[] ids)
@@ -110,6 +111,32 @@ namespace Tests.Social
             Assert.Equal((byte)1, type.GetField("workerNum").GetValue(mode));
             Assert.Equal((byte)3, type.GetField("totalWorkerNum").GetValue(mode));
             Assert.True((bool)type.GetField("RewardTips").GetValue(mode));
+        }
+
+        [Fact]
+        public void KingWarRecordPushesOverwriteTheTotalsTheyName()
+        {
+            Start("Assets.Scripts.com.game.module.KingWar.KingWarControl");
+            Receive(65, 14, ms =>
+            {
+                proto_util.writeUByte(ms, 5);
+                proto_util.writeUInt(ms, 100);
+                proto_util.writeUShort(ms, 1);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+            });
+            Receive(65, 15, ms => PKwUpdate.writeLoop(ms, new List<PKwUpdate>
+            {
+                new PKwUpdate { type = (byte)Assets.Scripts.com.game.module.KingWar.KW_REMOTE_INFO.REMOTE_INFO_KILL, val = 4 },
+                new PKwUpdate { type = (byte)Assets.Scripts.com.game.module.KingWar.KW_REMOTE_INFO.REMOTE_INFO_DEAD, val = 2 }
+            }));
+            System.Type type = typeof(Main).Assembly.GetType("Assets.Scripts.com.game.module.KingWar.KingWarMode");
+            object mode = typeof(Singleton<>).MakeGenericType(type).GetProperty("Instance").GetValue(null);
+            KingWarRealRecordMsg_65_14 info = (KingWarRealRecordMsg_65_14)type.GetField("FightInfo").GetValue(mode);
+            Assert.Equal((ushort)4, info.kill);
+            Assert.Equal((ushort)2, info.dead);
+            Assert.Equal((byte)5, info.roleNum);
         }
     }
 }
