@@ -23,6 +23,9 @@ namespace com.game.vo
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;
         public static readonly int DataMyPetSummon = 104;
+        // The hero's hp changed; a single loss took more than a tenth of the full hp.
+        public static readonly int DataHpUpdate = 105;
+        public static readonly int DataHurtOverPercent10Update = 106;
 
         public event MeDataUpateHandler DataUpdated;
         public event DataUpateHandlerWithParam DataUpdatedWithParam;
@@ -32,7 +35,6 @@ namespace com.game.vo
         public uint qqZoneId;
         public uint regTime;
         public byte nation;
-        public string custom_icon = string.Empty;
         public bool MyHeadIconPass;
         public bool isShowSq;
         public ushort photoFrameID;
@@ -54,7 +56,6 @@ namespace com.game.vo
 
         public ulong exp;
         public ulong expFull;
-        public ushort Evil;
         public int pkMode = 1;
         public int Collect;
         public int monWave;
@@ -81,15 +82,36 @@ namespace com.game.vo
             get { return this.loveId != 0 && this.loveState != LoveState.SingleDog && this.loveState != LoveState.Single; }
         }
 
-        public bool IsRedName
+        /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
+        /// <summary>Whether one of the hero's trumps is a legend pet (TrumpMode tells).</summary>
+        public bool HasLegendPet()
         {
-            get { return this.Evil >= 200; }
+            Com.Game.Module.Trump.TrumpMode trumps = com.game.module.test.Singleton<Com.Game.Module.Trump.TrumpMode>.Instance;
+            return trumps.AllTrumps.Exists(trump => trumps.IsLegendPet(trump));
         }
 
-        /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
         public string DiamStr
         {
             get { return (this.gold / 10000) + "w"; }
+        }
+
+        /// <summary>Tells the hero's listeners of each hp change, and of a loss of more than a tenth of the full hp.</summary>
+        public override ulong CurHp
+        {
+            get { return base.CurHp; }
+            set
+            {
+                ulong old = base.CurHp;
+                base.CurHp = value;
+                if (old != value)
+                {
+                    this.DataUpdate(DataHpUpdate);
+                    if (value < old && (old - value) * 10 > this.Hp)
+                    {
+                        this.DataUpdate(DataHurtOverPercent10Update);
+                    }
+                }
+            }
         }
 
         public new void DataUpdate(int code = 0)
