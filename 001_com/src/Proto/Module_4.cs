@@ -19,6 +19,16 @@ public partial class Module_4
         return _ms;
     }
 
+    // The inspiration bought on a map (answer 4_30); layout of this client's own.
+    public static MemoryStream write_4_30(UInt32 mapId)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 4);
+        proto_util.writeUByte(_ms, 30);
+        proto_util.writeUInt(_ms, mapId);
+        return _ms;
+    }
+
     public static MemoryStream write_4_33(UInt32 mapId, UInt32 instance)
     {
         MemoryStream _ms = new MemoryStream();

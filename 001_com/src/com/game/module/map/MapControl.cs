@@ -123,6 +123,7 @@ namespace com.game.module.map
             AppNet.main.addCMD(1026, new NetMsgCallback(ReceiveSight));
             AppNet.main.addCMD(1043, new NetMsgCallback(ReceiveNextPhase));
             AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
+            ListenInspire();
         }
 
         private void ReceiveMapSwitch(INetData data)
@@ -192,5 +193,8 @@ namespace com.game.module.map
 
         // MapControl.2.cs: what entering a scene opens and starts.
         partial void IntoScene(bool first);
+
+        // MapControl.GuWu.cs: the inspiration of a copy (4_30, 4_31).
+        partial void ListenInspire();
     }
 }
