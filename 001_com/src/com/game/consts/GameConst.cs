@@ -129,11 +129,5 @@ namespace com.game.consts
             }
             return found;
         }
-
-        /// <summary>The object kind the server names in buff and state messages: 1 a monster (display 400), 2 a player (100), 0 anything else.</summary>
-        public static int GetObjType(int displayType)
-        {
-            return displayType == 400 ? 1 : displayType == 100 ? 2 : 0;
-        }
     }
 }

@@ -23,9 +23,6 @@ namespace com.game.vo
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;
         public static readonly int DataMyPetSummon = 104;
-        // The hero's hp changed; a single loss took more than a tenth of the full hp.
-        public static readonly int DataHpUpdate = 105;
-        public static readonly int DataHurtOverPercent10Update = 106;
 
         public event MeDataUpateHandler DataUpdated;
         public event DataUpateHandlerWithParam DataUpdatedWithParam;
