@@ -107,6 +107,16 @@ namespace com.game.consts
         }
 
         /// <summary>The highest level of the list that level reaches, or the first one.</summary>
+        // The object kind a display's entity type is sent as: 1 a monster, 3 a trump, 2 a role.
+        public static int GetObjType(int entityType)
+        {
+            if (entityType == 400)
+            {
+                return 1;
+            }
+            return entityType == 402 ? 3 : 2;
+        }
+
         public static int GetLevelFromList(int level, List<int> levels)
         {
             int found = levels[0];

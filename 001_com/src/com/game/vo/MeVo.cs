@@ -16,6 +16,9 @@ namespace com.game.vo
         /// <summary>The hero's buffs to check for a transformation card when its look is set up again (used once).</summary>
         public List<uint> BuffList;
 
+        // The hero's HP changed (the code BaseRoleVo's HP change tells), and a hit took more than a tenth of it.
+        public static readonly int DataHpUpdate = DATA_HP_UPDATE;
+        public static readonly int DataHurtOverPercent10Update = 105;
         public static readonly int DataHpMpUpdate = 101;
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;

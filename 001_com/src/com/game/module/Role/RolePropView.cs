@@ -233,7 +233,7 @@ namespace Com.Game.Module.Role
         {
             this.hmContainer.SetActive(true);
             UILabel uILabel = this.labHmValue;
-            ushort evil = MeVo.instance.Evil;
+            ushort evil = (ushort)MeVo.instance.Evil;
             uILabel.text = evil.ToString();
             // A null RedCostVo means that no notoriety penalty applies.
             if (MeVo.instance.RedCostVo == null)

@@ -14,9 +14,9 @@ namespace com.game.module.map
     {
         // The inspiration (damage bonus) bought on the current copy: asked for when its view
         // opens (4_30), told again when bought (4_31); MapMode tells the view with code 40005.
-        public void RequestGuWuInfo(uint mapId)
+        public void RequestGuWuInfo(int mapId)
         {
-            AppNet.gameNet.send(Module_4.write_4_30(mapId));
+            AppNet.gameNet.send(Module_4.write_4_30((uint)mapId));
         }
 
         partial void ListenInspire()

@@ -47,6 +47,10 @@ namespace com.game.module.map
         // A pay screen put up by ShowPay is open; its close button clears this.
         public bool showingPay;
 
+        // Whether a trump's talent may change the player's body: off once a duel's result is
+        // sent, on again in the next scene.
+        public bool CanChangeBody = true;
+
         // The server time the online reward's counting started at.
         public int loginTime;
 
