@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using com.game.sound;
+using UnityEngine;
 
 namespace Com.Game.Speech
 {
@@ -24,6 +26,19 @@ namespace Com.Game.Speech
 
         protected virtual void InitData()
         {
+        }
+
+        private float lastPlayTime = float.MinValue;
+
+        // Says one of its lines when its cooldown has passed and its probability comes up.
+        public void Play()
+        {
+            if (soundList.Count == 0 || Time.time - lastPlayTime < cd || Random.Range(0, 100) >= probability)
+            {
+                return;
+            }
+            lastPlayTime = Time.time;
+            SoundMgr.Instance.PlaySpeechAudio(soundList[Random.Range(0, soundList.Count)]);
         }
     }
 }
