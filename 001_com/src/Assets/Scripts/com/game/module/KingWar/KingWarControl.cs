@@ -337,10 +337,11 @@ namespace Assets.Scripts.com.game.module.KingWar
         /// </summary>
         public void CreateTopRole()
         {
-            PCustomDataType.PKwFinalRole ui = Singleton<KingWarMode>.Instance.PKwFinalRole;
-            PlayerVo up = PlayerVo.Get(ui.role,ui.servId,0);
-            up.rank = ui.rank.rank;
-            up.display();
+            // The king is the role the mode keeps (TopRole): shown on the map as a player.
+            PCustomDataType.PKwFinalRole ui = Singleton<KingWarMode>.Instance.TopRole;
+            if (ui == null) return;
+            PlayerVo up = new PlayerVo { Id = ui.id, Name = ui.name, job = ui.job, sex = ui.sex, Level = ui.lvl, fightPoint = ui.fight, WeaponId = ui.weaponId, fashionId = ui.fashionId, WingId = ui.wing };
+            global::com.game.module.map.PlayerMgr.instance.addPlayer(up);
         }
     }
 }
