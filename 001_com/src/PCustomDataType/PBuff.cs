@@ -18,6 +18,16 @@ namespace PCustomDataType
         public byte isDebuff;
         public uint lastEffectTime;
 
+        /// <summary>1 where the buff table shows this buff in the buff list (is_display); not sent.</summary>
+        public byte isDisplay
+        {
+            get
+            {
+                com.game.data.SysBuffVo vo = com.game.manager.BaseDataMgr.instance.GetSysBuffVo(id, lvl);
+                return vo == null ? (byte)0 : (byte)vo.is_display;
+            }
+        }
+
         public void read(MemoryStream msdata)
         {
             id = proto_util.readUInt(msdata);

@@ -1554,7 +1554,7 @@ namespace com.u3d.bases.display.character
         private UILabel GoLoveName;
         private UILabel GoScore;
 
-        private Color ResetHeadTextColor(UILabel lab)
+        internal Color ResetHeadTextColor(UILabel lab)
         {
             #region Methods
 
