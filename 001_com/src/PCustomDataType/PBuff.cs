@@ -20,6 +20,16 @@ namespace PCustomDataType
         // 1: the buff is listed in the HUD's buff view (this client's layout: last).
         public byte isDisplay;
 
+        /// <summary>1 where the buff table shows this buff in the buff list (is_display); not sent.</summary>
+        public byte isDisplay
+        {
+            get
+            {
+                com.game.data.SysBuffVo vo = com.game.manager.BaseDataMgr.instance.GetSysBuffVo(id, lvl);
+                return vo == null ? (byte)0 : (byte)vo.is_display;
+            }
+        }
+
         public void read(MemoryStream msdata)
         {
             id = proto_util.readUInt(msdata);
