@@ -29,6 +29,17 @@ public partial class Module_4
         return _ms;
     }
 
+    // Buys inspiration on a map: how (answer 4_31); layout of this client's own.
+    public static MemoryStream write_4_31(UInt32 mapId, Byte type)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 4);
+        proto_util.writeUByte(_ms, 31);
+        proto_util.writeUInt(_ms, mapId);
+        proto_util.writeUByte(_ms, type);
+        return _ms;
+    }
+
     public static MemoryStream write_4_33(UInt32 mapId, UInt32 instance)
     {
         MemoryStream _ms = new MemoryStream();

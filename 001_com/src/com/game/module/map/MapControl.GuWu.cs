@@ -19,6 +19,12 @@ namespace com.game.module.map
             AppNet.gameNet.send(Module_4.write_4_30((uint)mapId));
         }
 
+        // Buys inspiration on the copy, paid as type says (the answer is 4_31).
+        public void RequestGuWu(int mapId, byte type)
+        {
+            AppNet.gameNet.send(Module_4.write_4_31((uint)mapId, type));
+        }
+
         partial void ListenInspire()
         {
             AppNet.main.addCMD(1054, new NetMsgCallback(ReceiveInspireInfo));

@@ -67,6 +67,30 @@ namespace com.game.module.map
             get { return MapParser.Instance.MapVo; }
         }
 
+        // Where to dig on mapId near point: the point itself, or on the current map the nearest
+        // walkable point around it (within 3 units).
+        public Vector3 getWabaoNewPoint(uint mapId, Vector3 point)
+        {
+            if (mapId != MapParser.Instance.MapId || MapParser.Instance.isCanMove(point.x, point.z))
+            {
+                return point;
+            }
+            for (int r = 1; r <= 3; r++)
+            {
+                for (int dx = -r; dx <= r; dx++)
+                {
+                    for (int dz = -r; dz <= r; dz++)
+                    {
+                        if (MapParser.Instance.isCanMove(point.x + dx, point.z + dz))
+                        {
+                            return new Vector3(point.x + dx, point.y, point.z + dz);
+                        }
+                    }
+                }
+            }
+            return point;
+        }
+
         // A copy of another map (its row names a mirror map).
         public static bool IsMirrorCopy(uint mapId)
         {
