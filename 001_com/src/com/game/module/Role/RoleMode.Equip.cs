@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using com.game.vo;
 using PCustomDataType;
+using Proto;
+using com.game;
 
 namespace Com.Game.Module.Role
 {
@@ -40,6 +42,12 @@ namespace Com.Game.Module.Role
                 return exp;
             }
             return (uint)(exp * (10000UL + WorldLvExpAddPercent) / 10000);
+        }
+
+        // The hero's mana as it changed in the fight (13_18, the charge the server keeps).
+        public void SyncMpChange()
+        {
+            AppNet.gameNet.send(Module_13.write_13_18((ushort)MeVo.instance.CurMp));
         }
     }
 }
