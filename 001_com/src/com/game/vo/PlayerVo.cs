@@ -27,7 +27,7 @@ namespace com.game.vo
         public bool isMachine;
         public string custom_icon = string.Empty;
         // PK evil; 200 and more names the player red.
-        public int Evil;
+        public ushort Evil;
 
         public bool IsRedName
         {
@@ -50,7 +50,7 @@ namespace com.game.vo
         public byte nameColorChange;
         public int stageLevel;
         public uint medalID;
-        public int FameTitleId;
+        public byte FameTitleId;
         public byte AchieveLvl;
         public List<uint> titleList = new List<uint>();
         public PWorkFightSpirit FightSpirit;

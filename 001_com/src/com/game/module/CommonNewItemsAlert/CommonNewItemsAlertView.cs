@@ -18,12 +18,6 @@ namespace Com.Game.Module.CommonNewItemsAlert
 {
     public class CommonNewItemsAlertView : BaseView<CommonNewItemsAlertView>
     {
-        /// <summary>Kinds of alert, each its seconds before addComplete's batch closes by itself: a goods tip, 3.</summary>
-        public enum TipType
-        {
-            GOODTIP = 3,
-        }
-
         /// <summary>
         /// Page size. Init looks up exactly this many slots, "grid/1" to "grid/8", so the prefab
         /// must have at least that many.
@@ -405,7 +399,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
             judgeHasTrumpItem(data);
         }
 
-        public void addAllGoods(uint[][] sv, byte tbind)
+        public void addAllGoods(uint[][] sv, byte tbind = 0)
         {
             foreach (var kvp in sv)
             {
@@ -414,6 +408,12 @@ namespace Com.Game.Module.CommonNewItemsAlert
                 tempItemDataList.Add(sr);
                 judgeHasTrumpItem(data);
             }
+        }
+
+        /// <summary>The kinds of tip addComplete is given; a goods tip closes by itself after 3 seconds, as the other callers pass.</summary>
+        public enum TipType
+        {
+            GOODTIP = 3,
         }
 
         public void addComplete(int autoCloseS = 3)
