@@ -22,7 +22,7 @@ namespace com.game.utils
             t.localPosition = pos;
         }
 
-        // Moves t on its parent's axes; an axis given as float.MaxValue stays where it is.
+        /// <summary>Each coordinate given as float.MaxValue keeps its value.</summary>
         public static void SetLocalPos(this Transform t, float x, float y, float z)
         {
             Vector3 pos = t.localPosition;
