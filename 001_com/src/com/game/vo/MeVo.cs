@@ -16,6 +16,9 @@ namespace com.game.vo
         /// <summary>The hero's buffs to check for a transformation card when its look is set up again (used once).</summary>
         public List<uint> BuffList;
 
+        // The hero's HP changed (the code BaseRoleVo's HP change tells), and a hit took more than a tenth of it.
+        public static readonly int DataHpUpdate = DATA_HP_UPDATE;
+        public static readonly int DataHurtOverPercent10Update = 105;
         public static readonly int DataHpMpUpdate = 101;
         public static readonly int DataMyPetHpUpdate = 102;
         public static readonly int DataLoveStatusUpdata = 103;
@@ -29,7 +32,6 @@ namespace com.game.vo
         public uint qqZoneId;
         public uint regTime;
         public byte nation;
-        public string custom_icon = string.Empty;
         public bool MyHeadIconPass;
         public bool isShowSq;
         public ushort photoFrameID;
@@ -51,7 +53,6 @@ namespace com.game.vo
 
         public ulong exp;
         public ulong expFull;
-        public ushort Evil;
         public int pkMode = 1;
         public int Collect;
         public int monWave;
@@ -78,15 +79,36 @@ namespace com.game.vo
             get { return this.loveId != 0 && this.loveState != LoveState.SingleDog && this.loveState != LoveState.Single; }
         }
 
-        public bool IsRedName
+        /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
+        /// <summary>Whether one of the hero's trumps is a legend pet (TrumpMode tells).</summary>
+        public bool HasLegendPet()
         {
-            get { return this.Evil >= 200; }
+            Com.Game.Module.Trump.TrumpMode trumps = com.game.module.test.Singleton<Com.Game.Module.Trump.TrumpMode>.Instance;
+            return trumps.AllTrumps.Exists(trump => trumps.IsLegendPet(trump));
         }
 
-        /// <summary>Gold in ten-thousands, for labels too narrow for the whole number.</summary>
         public string DiamStr
         {
             get { return (this.gold / 10000) + "w"; }
+        }
+
+        /// <summary>Tells the hero's listeners of each hp change, and of a loss of more than a tenth of the full hp.</summary>
+        public override ulong CurHp
+        {
+            get { return base.CurHp; }
+            set
+            {
+                ulong old = base.CurHp;
+                base.CurHp = value;
+                if (old != value)
+                {
+                    this.DataUpdate(DataHpUpdate);
+                    if (value < old && (old - value) * 10 > this.Hp)
+                    {
+                        this.DataUpdate(DataHurtOverPercent10Update);
+                    }
+                }
+            }
         }
 
         public new void DataUpdate(int code = 0)
