@@ -59,6 +59,12 @@ public class HudView
         return item;
     }
 
+    // The same under a parent given as its object, as the rank views pass it.
+    public GameObject AddTitleUI(GameObject parent)
+    {
+        return AddTitleUI(parent.transform);
+    }
+
     /// <summary>The dead pet's head (Hud/petDeathHead) under parent.</summary>
     public GameObject AddPetDeathHead(Transform parent)
     {

@@ -175,5 +175,13 @@ namespace Com.Game.Module.Role
             onLineHookState = (byte)state;
             AppNet.gameNet.send(Module_3.write_3_65(onLineHookState));
         }
+
+        /// <summary>The roles the chat marks with the custom tag (ChatMode_1000); no message of Proto names them yet.</summary>
+        public readonly HashSet<ulong> zdyRoleIds = new HashSet<ulong>();
+
+        public bool isZdy(ulong roleId)
+        {
+            return zdyRoleIds.Contains(roleId);
+        }
     }
 }

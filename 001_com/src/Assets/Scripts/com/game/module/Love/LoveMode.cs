@@ -30,6 +30,8 @@ using UnityEngine;
 
 namespace Assets.Scripts.com.game.module.Love
 {
+    using ModelControl = Com.Game.Module.Role.ModelControl;
+
     class LoveMode : BaseMode<LoveMode>
     {
         public const int SHOW_TYPE_SHARE = 1;
