@@ -17,9 +17,6 @@ namespace PCustomDataType
         public byte overlap;
         public byte isDebuff;
         public uint lastEffectTime;
-        // 1: the buff is listed in the HUD's buff view (this client's layout: last).
-        public byte isDisplay;
-
         /// <summary>1 where the buff table shows this buff in the buff list (is_display); not sent.</summary>
         public byte isDisplay
         {
@@ -39,7 +36,6 @@ namespace PCustomDataType
             overlap = proto_util.readUByte(msdata);
             isDebuff = proto_util.readUByte(msdata);
             lastEffectTime = proto_util.readUInt(msdata);
-            isDisplay = proto_util.readUByte(msdata);
         }
 
         public void write(MemoryStream msdata)
@@ -51,7 +47,6 @@ namespace PCustomDataType
             proto_util.writeUByte(msdata, overlap);
             proto_util.writeUByte(msdata, isDebuff);
             proto_util.writeUInt(msdata, lastEffectTime);
-            proto_util.writeUByte(msdata, isDisplay);
         }
 
         public static void readLoop(MemoryStream msdata, List<PBuff> p)
