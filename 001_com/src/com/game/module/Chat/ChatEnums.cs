@@ -17,7 +17,9 @@ namespace Com.Game.Module.Chat
 	public enum ChatSmallViewType : byte
 	{
 		mainView = 0,
-		guildWar
+		guildWar,
+		// The main view's own small chat by the name the main view uses.
+		Normal = mainView
 	}
 
 	/// <summary>

@@ -8,6 +8,7 @@ namespace com.game.module.test
     using com.game.manager;
     using com.game.Public.Confirm;
     using com.game.Public.Rules;
+    using ClosedCallback = com.game.Public.Rules.ClosedCallback;
     using com.game.Public.UICommon;
     using com.game.utils;
     using com.game.vo;
