@@ -8,7 +8,6 @@ namespace com.game.module.test
     using com.game.manager;
     using com.game.Public.Confirm;
     using com.game.Public.Rules;
-    using ClosedCallback = com.game.Public.Rules.ClosedCallback;
     using com.game.Public.UICommon;
     using com.game.utils;
     using com.game.vo;
@@ -143,7 +142,7 @@ namespace com.game.module.test
             this.btn_autoTrain.onClick = new UIWidgetContainer.VoidDelegate(this.AutoTrainOnClick);
             this.btn_rule = base.FindInChild<Button>("btn_rule");
             this.btn_rule.onClick = delegate (GameObject o) {
-                RulesView.instance.ShowWindow(this.panelID, (ClosedCallback) null);
+                RulesView.instance.ShowWindow(this.panelID, (com.game.Public.Rules.ClosedCallback) null);
             };
             this.btn_use = base.FindInChild<Button>("btn_adorn");
             this.btn_use.onClick = delegate (GameObject o) {
