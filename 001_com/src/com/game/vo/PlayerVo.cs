@@ -27,7 +27,7 @@ namespace com.game.vo
         public bool isMachine;
         public string custom_icon = string.Empty;
         // PK evil; 200 and more names the player red.
-        public int Evil;
+        public ushort Evil;
 
         public bool IsRedName
         {
