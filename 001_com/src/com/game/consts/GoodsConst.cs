@@ -150,6 +150,19 @@ namespace com.game.consts
         // 时装碎片子类型
         public const int SubtypeDebirsFashion = 3;
 
+        // Item types and subtypes named by their numbers (SysItemVo.type, SysItemVo.subtype).
+        public const int BAG_TYPE_1 = 1;
+        public const int BAG_TYPE_6 = 6;
+        public const int BAG_TYPE_30 = 30;
+        public const int GOODS_TYPE_18 = 18;
+        public const int GOODS_TYPE_20 = 20;
+        public const int GOODS_SUBTYPE_1 = 1;
+        public const int GOODS_SUBTYPE_2 = 2;
+        public const int GOODS_SUBTYPE_3 = 3;
+        public const int GOODS_SUBTYPE_9 = 9;
+        public const int GOODS_SUBTYPE_10 = 10;
+        public const int GOODS_SUBTYPE_19 = 19;
+        public const int GOODS_SUBTYPE_30 = 30;
         public const int TYPE_COMMON = 0;
 
         public const int TYPE_PET = 3;

@@ -18,6 +18,12 @@ namespace Com.Game.Module.CommonNewItemsAlert
 {
     public class CommonNewItemsAlertView : BaseView<CommonNewItemsAlertView>
     {
+        /// <summary>Kinds of alert, each its seconds before addComplete's batch closes by itself: a goods tip, 3.</summary>
+        public enum TipType
+        {
+            GOODTIP = 3,
+        }
+
         /// <summary>
         /// Page size. Init looks up exactly this many slots, "grid/1" to "grid/8", so the prefab
         /// must have at least that many.
