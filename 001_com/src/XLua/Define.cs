@@ -393,7 +393,10 @@ namespace com.game.module.Task
         /// Sits last so its value equals the count of the members before it; new kinds must go
         /// above it.
         /// </summary>
-        Max
+        Max,
+        // Other names ShopView gives the daily loop (Week) and the guild's daily tasks (Guild).
+        daily = Week,
+        guildDaily = Guild
     }
 }
 namespace com.game.module.copy
