@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using com.game.vo;
+using com.u3d.bases.controller;
+using UnityEngine;
 
 namespace com.game.module.map
 {
@@ -21,6 +23,13 @@ namespace com.game.module.map
             }
             vo.setAttr(baseVo, false);
             return true;
+        }
+
+        // The tile the monsters of a guard map run for: the hero's.
+        public Vector2 GetMonsterTargetPos()
+        {
+            Vector3 pos = AppMap.Instance.me.Controller.transform.position;
+            return new Vector2(pos.x * CoordModifyConst.scenePositionModifyWight, pos.z * CoordModifyConst.scenePositionModifyWight);
         }
     }
 }
