@@ -416,12 +416,6 @@ namespace Com.Game.Module.CommonNewItemsAlert
             }
         }
 
-        /// <summary>The kinds of tip addComplete is given; a goods tip closes by itself after 3 seconds, as the other callers pass.</summary>
-        public enum TipType
-        {
-            GOODTIP = 3,
-        }
-
         public void addComplete(int autoCloseS = 3)
         {
             // This replaces any value set through SetCountDownClose before this call.
