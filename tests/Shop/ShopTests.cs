@@ -12,6 +12,7 @@ using com.game.manager;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
+using Proto;
 using UnityEngine;
 using Xunit;
 
