@@ -66,6 +66,16 @@ public class Module_3
         return _ms;
     }
 
+    // Buys vigour, paid as type says (1 ingots, 2 gold; RoleVigourBuyMsg_3_40 answers).
+    public static MemoryStream write_3_40(Byte type)
+    {
+        MemoryStream _ms = new MemoryStream();
+        proto_util.writeUByte(_ms, 3);
+        proto_util.writeUByte(_ms, 40);
+        proto_util.writeUByte(_ms, type);
+        return _ms;
+    }
+
     public static MemoryStream write_3_54()
     {
         MemoryStream _ms = new MemoryStream();

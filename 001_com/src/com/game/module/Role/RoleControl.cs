@@ -1,5 +1,6 @@
 using com.game;
 using com.game.module.test;
+using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.vo;
 using com.net;
@@ -26,6 +27,15 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(821, new NetMsgCallback(ReceivePkMode));
             AppNet.main.addCMD(10753, new NetMsgCallback(ReceiveTitleList));
             AppNet.main.addCMD(10754, new NetMsgCallback(ReceiveTitlePutOnOff));
+        }
+
+        // Asks whether to buy vigour (paid in ingots); from says where it was asked.
+        public void OpenBuyVigourTips(RoleMode.BuyVigourFrom from)
+        {
+            ConfirmMgr.Instance.ShowCommonAlert(LanguageManager.GetWord("ConfirmView.BuyVigourButton"), "BUY_VIGOUR", delegate
+            {
+                AppNet.gameNet.send(Module_3.write_3_40(1));
+            }, LanguageManager.GetWord("ConfirmView.BuyVigourButton"), null, LanguageManager.GetWord("ConfirmView.Cancel"));
         }
 
         public void RequestOtherInfo(ulong roleId)

@@ -3,6 +3,9 @@ using com.game.vo;
 using PCustomDataType;
 using Proto;
 using com.game;
+using com.game.module.map;
+using com.game.module.test;
+using UnityEngine;
 
 namespace Com.Game.Module.Role
 {
@@ -48,6 +51,14 @@ namespace Com.Game.Module.Role
         public void SyncMpChange()
         {
             AppNet.gameNet.send(Module_13.write_13_18((ushort)MeVo.instance.CurMp));
+        }
+
+        // The hero turned: the server has no facing in its messages, so the hero's place is sent
+        // again (4_6, in the cells MeControler sends them in).
+        public void SendStatuChange()
+        {
+            Vector3 pos = AppMap.Instance.me.Controller.transform.position;
+            Singleton<MapMode>.Instance.SendRolePoint((ushort)(pos.x * 1.6070609f), (ushort)(pos.z * 1.6070609f));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.game.vo;
+using Proto;
 using com.u3d.bases.controller;
 using UnityEngine;
 
@@ -30,6 +31,13 @@ namespace com.game.module.map
         {
             Vector3 pos = AppMap.Instance.me.Controller.transform.position;
             return new Vector2(pos.x * CoordModifyConst.scenePositionModifyWight, pos.z * CoordModifyConst.scenePositionModifyWight);
+        }
+
+        // A task's fight with its npc: help asks the others for help with it (6_23), otherwise
+        // roleId enters the task's fight (6_22).
+        public void FightNpc(ulong roleId, uint taskId, bool help)
+        {
+            AppNet.gameNet.send(help ? Module_6.write_6_23(taskId) : Module_6.write_6_22(roleId, taskId));
         }
     }
 }

@@ -1,0 +1,31 @@
+using System.Collections;
+using com.game.module.test;
+using com.game.vo;
+
+namespace com.game.module.map
+{
+    public partial class MapControl
+    {
+        // After the master's trump died in a duel: one frame for it to leave the map, then a trump
+        // may change the master's body again.
+        public IEnumerator CheckAuthChangeTrump(PlayerVo master)
+        {
+            yield return null;
+            if (master != null && master.CurHp > 0)
+            {
+                CanChangeBody = true;
+            }
+        }
+
+        // The guided map's next wave comes out: it leaves the waiting list (its monsters enter
+        // with the server's 4_7).
+        public void RefreshMonster()
+        {
+            MapMode mode = Singleton<MapMode>.Instance;
+            if (mode.waitMonList.Count > 0)
+            {
+                mode.waitMonList.RemoveAt(0);
+            }
+        }
+    }
+}
