@@ -214,6 +214,12 @@ namespace Com.Game.Module.Camp
 	    /// <summary>
 	    /// Walking and auto-tasking are paused while choosing and restored on close.
 	    /// </summary>
+	    // Opened from the trailer, with no arguments to take.
+	    public void OpenView(object[] args)
+	    {
+	        OpenView();
+	    }
+
 	    protected override void HandleAfterOpenView()
 	    {
 	        MeVo.instance.Controller.StopWalk(true);
