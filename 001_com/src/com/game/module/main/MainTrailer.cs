@@ -582,7 +582,7 @@ namespace com.game.module.main
                             }
                             if ((MeVo.instance.campGroup == 0) && OpenLevelLimitManager.CheckOpenState(Singleton<CampSelectView>.Instance.panelID, true))
                             {
-                                Singleton<CampSelectView>.Instance.OpenView();
+                                Singleton<CampSelectView>.Instance.OpenView(new object[0]);
                             }
                             continue;
                         }
