@@ -49,8 +49,10 @@ namespace Tests.Start
             typeof(ClientUpdate).GetField("persistentDataPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Application.persistentDataPath);
             UnityEngine.Resources.folder = Path.Combine(data, "Resources");
             PlayerPrefs.filePath = Path.Combine(root, "PlayerPrefs.txt");
-            Application.RegisterLogCallback((text, trace, type) => { lock (log) log.Add(text); });
+            Application.RegisterLogCallback(Capture);
         }
+
+        private void Capture(string text, string trace, LogType type) { lock (log) log.Add(text); }
 
         private void Serve()
         {
@@ -87,6 +89,7 @@ namespace Tests.Start
             AppStart appStart = go.AddComponent<AppStart>();
             for (int frame = 1; frame < 600 && !Logged("txt size:"); frame++)
             {
+                Application.RegisterLogCallback(Capture);  // a Main of another test takes the log (DZLog)
                 EngineLoop.Frame();
                 if (frame == 1)
                 {
