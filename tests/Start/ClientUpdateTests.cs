@@ -49,7 +49,12 @@ namespace Tests.Start
             typeof(ClientUpdate).GetField("persistentDataPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Application.persistentDataPath);
             UnityEngine.Resources.folder = Path.Combine(data, "Resources");
             PlayerPrefs.filePath = Path.Combine(root, "PlayerPrefs.txt");
-            Application.RegisterLogCallback((text, trace, type) => { lock (log) log.Add(text); });
+            Application.RegisterLogCallback(Capture);
+        }
+
+        private void Capture(string text, string trace, LogType type)
+        {
+            lock (log) log.Add(text);
         }
 
         private void Serve()
@@ -88,6 +93,8 @@ namespace Tests.Start
             for (int frame = 1; frame < 600 && !Logged("txt size:"); frame++)
             {
                 EngineLoop.Frame();
+                // The game's own log (DZLog, once Main runs) takes the one log callback: take it back.
+                Application.RegisterLogCallback(Capture);
                 if (frame == 1)
                 {
                     appStart.SetSDKType("900000");

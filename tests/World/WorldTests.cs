@@ -37,17 +37,16 @@ namespace Tests.World
     }
 
     [Collection("world")]
-    public class WorldTests
+    public class WorldTests : IDisposable
     {
         private static Main main;
         private readonly SentPackets net = new SentPackets();
 
         public WorldTests()
         {
-            if (main == null)
-            {
-                main = new GameObject("main").AddComponent<Main>();
-            }
+            // The controllers register with the Main there is when they are made (another test's
+            // too): dispatch through that one.
+            main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;
             AppNet.gameNet = net;
             // The views and the server list of the data folder.
@@ -55,10 +54,27 @@ namespace Tests.World
             Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(data, "StreamingAssets"));
             PlayerPrefs.filePath = Path.GetTempFileName();
             LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            // The code's debug path, as the player's --debug 0 gives it.
+            shippedDebug = DebugField.GetValue(null);
+            DebugField.SetValue(null, 0);
+            // The config tables, loaded before the controllers as Main loads them.
+            if (!com.game.manager.BaseDataMgr.instance.inited)
+            {
+                com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            }
             if (com.game.module.ViewTree.go == null)
             {
                 com.game.module.ViewTree.go = new GameObject("viewtree");
             }
+        }
+
+        private static readonly System.Reflection.FieldInfo DebugField = typeof(com.game.start.AppStart).GetField("debug", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        private readonly object shippedDebug;
+
+        // The switch goes back as shipped for the tests of the start.
+        public void Dispose()
+        {
+            DebugField.SetValue(null, shippedDebug);
         }
 
         // A server message [M][S][body] through Main's dispatch.
@@ -170,7 +186,10 @@ namespace Tests.World
             MapControl.Instance.ToString();
             Receive(4, 1, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 10000); proto_util.writeString(ms, "City"); });
             Assert.Equal(10000u, MeVo.instance.mapId);
-            Assert.Equal(Module_4.write_4_3().ToArray(), net.Last);
+            // The scene-loaded 4_3, then (first scene) InitAfterIntoScene's requests after it.
+            int loaded = net.sent.FindIndex(p => p.AsSpan().SequenceEqual(Module_4.write_4_3().ToArray()));
+            Assert.True(loaded >= 0);
+            Assert.True(net.sent.Count > loaded + 1);
             Assert.False(MapMode.Instance.IsFirstInToScene);
         }
     }
