@@ -52,7 +52,10 @@ namespace Tests.Start
             Application.RegisterLogCallback(Capture);
         }
 
-        private void Capture(string text, string trace, LogType type) { lock (log) log.Add(text); }
+        private void Capture(string text, string trace, LogType type)
+        {
+            lock (log) log.Add(text);
+        }
 
         private void Serve()
         {
@@ -89,8 +92,9 @@ namespace Tests.Start
             AppStart appStart = go.AddComponent<AppStart>();
             for (int frame = 1; frame < 600 && !Logged("txt size:"); frame++)
             {
-                Application.RegisterLogCallback(Capture);  // a Main of another test takes the log (DZLog)
                 EngineLoop.Frame();
+                // The game's own log (DZLog, once Main runs) takes the one log callback: take it back.
+                Application.RegisterLogCallback(Capture);
                 if (frame == 1)
                 {
                     appStart.SetSDKType("900000");
