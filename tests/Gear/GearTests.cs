@@ -37,19 +37,36 @@ namespace Tests.Gear
     }
 
     [Collection("gear")]
-    public class GearTests
+    public class GearTests : IDisposable
     {
         private static Main main;
         private readonly GearSent net = new GearSent();
+        private readonly Main lastMain = AppNet.main;
+        private readonly ISocket lastNet = AppNet.gameNet;
 
         public GearTests()
         {
             if (main == null)
             {
-                main = new GameObject("main").AddComponent<Main>();
+                main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             }
             AppNet.main = main;
             AppNet.gameNet = net;
+        }
+
+        // The other parts' tests find the game's Main and socket as they left them.
+        public void Dispose()
+        {
+            AppNet.main = lastMain;
+            AppNet.gameNet = lastNet;
+        }
+
+        // The job's controller made afresh, so it registers with this test's Main and sends through
+        // this test's socket (another test's start may have made it already).
+        private static T Fresh<T>() where T : Singleton<T>, new()
+        {
+            Singleton<T>.Instance.Clear();
+            return Singleton<T>.Instance;
         }
 
         // A server message [M][S][body] through Main's dispatch.
@@ -89,7 +106,7 @@ namespace Tests.Gear
         [Fact]
         public void Bag_goods_info_fills_the_mode_and_delete_empties_it()
         {
-            Singleton<GoodsControl>.Instance.ToString();
+            Fresh<GoodsControl>();
             GoodsInfo(1, Goods(901, 100137, 3, 0, 7));
             GoodsMode mode = Singleton<GoodsMode>.Instance;
             Assert.Equal(3, mode.getGoodsCountInBag(100137));
@@ -109,7 +126,7 @@ namespace Tests.Gear
         [Fact]
         public void Bag_rules_count_zero_removes_bind_filters_and_only_the_bag_repos_opens_slots()
         {
-            Singleton<GoodsControl>.Instance.ToString();
+            Fresh<GoodsControl>();
             GoodsMode mode = Singleton<GoodsMode>.Instance;
             GoodsInfo(1, Goods(911, 100138, 2, 0), Goods(912, 100138, 5, 1, 2));
             Assert.Equal(7, mode.getGoodsCountInBag(100138));
@@ -131,7 +148,7 @@ namespace Tests.Gear
         public void Skills_control_asks_for_refine_skills_and_points_reach_the_mode()
         {
             net.sent.Clear();
-            Singleton<SkillControl>.Instance.ToString();
+            Fresh<SkillControl>();
             Assert.True(net.Has(13, 21));
             Receive(13, 3, ms => proto_util.writeUInt(ms, 6));
             Assert.Equal(6u, Singleton<SkillMode>.Instance.GetPetSkillPoint());
@@ -141,7 +158,7 @@ namespace Tests.Gear
         public void Equipment_gem_inlay_request_and_reply()
         {
             net.sent.Clear();
-            Singleton<RuneControl>.Instance.request14_21(31, 41);
+            Fresh<RuneControl>().request14_21(31, 41);
             byte[] sent = net.sent[net.sent.Count - 1];
             Assert.Equal(new byte[] { 14, 21, 0, 0, 0, 31, 0, 0, 0, 41 }, sent);
             List<int> codes = new List<int>();
@@ -154,7 +171,7 @@ namespace Tests.Gear
         public void Mounts_list_first_then_a_new_mount_joins_it()
         {
             net.sent.Clear();
-            Singleton<MountControl>.Instance.ToString();
+            Fresh<MountControl>();
             Assert.True(net.Has(66, 9));
             Receive(66, 1, ms => proto_util.writeShort(ms, 0));
             Assert.Empty(Singleton<MountMode>.Instance.MountList);
@@ -163,7 +180,7 @@ namespace Tests.Gear
         [Fact]
         public void Trumps_active_list_reaches_the_group_mode_and_an_error_keeps_it()
         {
-            Singleton<LingBaoGroupControl>.Instance.ToString();
+            Fresh<LingBaoGroupControl>();
             LingBaoGroupMode mode = Singleton<LingBaoGroupMode>.Instance;
             Receive(38, 9, ms => { proto_util.writeUShort(ms, 0); proto_util.writeShort(ms, 0); });
             Assert.Empty(mode.activeTrumpList);
