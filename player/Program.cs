@@ -19,7 +19,10 @@ public static class Program
         "  --seconds S       stop after S seconds (default none)\n" +
         "  --debug 0|1       sets AppStart.debug (0 = the code's debug path; default: as shipped)\n" +
         "  --screen          print the screen (the active GameObject tree with label texts) at the end\n" +
-        "  --screen-every N  print the screen every N frames";
+        "  --screen-every N  print the screen every N frames\n" +
+        "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnClick, as\n" +
+        "                    NGUI's camera sends it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
+        "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account";
 
     public static int Main(string[] args)
     {
@@ -29,6 +32,7 @@ public static class Program
         double seconds = 0;
         string debug = null;
         bool screen = false;
+        string[] input = new string[0];
         for (int i = 0; i < args.Length; i++)
         {
             string value = i + 1 < args.Length ? args[i + 1] : null;
@@ -41,6 +45,7 @@ public static class Program
                 case "--debug": debug = value; i++; break;
                 case "--screen": screen = true; break;
                 case "--screen-every": screenEvery = int.Parse(value); i++; break;
+                case "--input": input = File.ReadAllLines(value); i++; break;
                 default: Console.Error.WriteLine(Usage); return 2;
             }
         }
@@ -74,6 +79,7 @@ public static class Program
         for (int frame = 1; frame <= frames && DateTime.UtcNow < end && !Application.quitRequested; frame++)
         {
             EngineLoop.Frame();
+            Press(input, frame);
             if (frame == 1 && !isDebug)
             {
                 // What the platform does once AppStart has asked it for the channel.
@@ -91,5 +97,27 @@ public static class Program
             Console.Write(EngineLoop.Dump());
         }
         return 0;
+    }
+
+    /// <summary>The input lines of this frame: a click sends OnClick to the object, a type sets its UIInput's value.</summary>
+    static void Press(string[] input, int frame)
+    {
+        foreach (string line in input)
+        {
+            string[] f = line.Trim().Split(new[] { ' ' }, 4);
+            if (f.Length < 3 || f[0] != frame.ToString()) continue;
+            GameObject target = GameObject.Find(f[2]);
+            Console.WriteLine("input: " + line.Trim() + (target == null ? " (not on the screen)" : ""));
+            if (target == null) continue;
+            if (f[1] == "click")
+            {
+                target.SendMessage("OnClick", null);
+            }
+            else if (f[1] == "type")
+            {
+                UIInput field = target.GetComponent<UIInput>();
+                if (field != null) field.value = f.Length > 3 ? f[3] : "";
+            }
+        }
     }
 }
