@@ -31,6 +31,7 @@ namespace Tests.Core
         [Fact]
         public void ACommandTwoControllersRegisteredReachesBoth()
         {
+            Main before = AppNet.main;
             GameObject host = new GameObject("main");
             Main main = host.AddComponent<Main>();
             AppNet.main = main;
@@ -42,6 +43,7 @@ namespace Tests.Core
             data.GetBuffer()[2] = 9;
             main.Dispatch(data);
             Object.DestroyImmediate(host);
+            AppNet.main = before;
             Assert.Equal(new[] { "mount 9", "love 9" }, Heard);
         }
     }

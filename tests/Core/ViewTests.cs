@@ -15,7 +15,7 @@ namespace Tests.Core
         public void AViewOpensUnderTheViewTreeAndClosesThroughViewManager()
         {
             Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "../../../../data/StreamingAssets");
-            ViewTree.go = new GameObject("viewtree");
+            ViewTree.go = ViewTree.go ?? new GameObject("viewtree");
             WaitingView view = Singleton<WaitingView>.Instance;
             view.OpenView(true, null);
             for (int frame = 0; frame < 100 && view.gameObject == null; frame++)

@@ -47,7 +47,8 @@ namespace Tests.Dungeon
         {
             if (main == null)
             {
-                main = new GameObject("Main").AddComponent<Main>();
+                // The Main that controllers made earlier (by another test or AppFacde) registered with.
+                main = AppNet.main ?? new GameObject("Main").AddComponent<Main>();
             }
             AppNet.main = main;
             AppNet.gameNet = Socket;
