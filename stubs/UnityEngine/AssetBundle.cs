@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types]"; anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
 using System.IO;
 using System.Reflection;
@@ -36,7 +36,7 @@ namespace UnityEngine
             GameObject root = AsAsset(new GameObject(rootName.Length > 0 ? rootName : name));
             for (int i = 1; i < lines.Length; i++)
             {
-                string[] words = lines[i].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] words = lines[i].Split(lines[i].Contains('\t') ? new[] { '\t' } : new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 Transform at = root.transform;
                 foreach (string part in words[0].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))

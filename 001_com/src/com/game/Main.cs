@@ -158,7 +158,7 @@ namespace com.game
             this.UploadLog();
             foreach (IView view in ViewManager.openViewList.ToArray())
             {
-                view.Update();
+                if (view.gameObject != null) view.Update();
             }
         }
 
