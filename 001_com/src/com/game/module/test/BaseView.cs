@@ -13,6 +13,7 @@ namespace com.game.module.test
     {
         private bool loading;
         private bool opened;
+        private GameObject initedFor;
 
         public virtual GameObject gameObject { get; set; }
 
@@ -103,6 +104,12 @@ namespace com.game.module.test
             ViewManager.Register(this);
             if (this.gameObject != null)
             {
+                if (!ReferenceEquals(this.initedFor, this.gameObject))
+                {
+                    // A sub-view's object, set by its parent view: Init runs on the first open.
+                    this.initedFor = this.gameObject;
+                    this.Init();
+                }
                 this.AfterOpen();
             }
             else if (!this.loading)
@@ -118,6 +125,7 @@ namespace com.game.module.test
             GameObject parent = this.viewType == ViewType.CityView ? ViewTree.city : this.viewType == ViewType.BattleView ? ViewTree.battle : ViewTree.go;
             this.gameObject = (GameObject) Object.Instantiate(prefab);
             this.gameObject.transform.SetParent((parent ?? ViewTree.go).transform, false);
+            this.initedFor = this.gameObject;
             this.Init();
             if (this.opened)
             {
