@@ -53,10 +53,6 @@ namespace com.game.consts
             MallShopType6 = 6,
             MallShop8 = 8,
             MallShop10 = 10,
-            // The mall's time-limited shop, under the names its openers use.
-            STORE_TYPE_TIMELIMIT = 13,
-            SHOP_LIMIT_MALL = STORE_TYPE_TIMELIMIT,
-            LIMIT_SHOP = STORE_TYPE_TIMELIMIT,
             // The mall's exchange shops the welfare views open; no file gives their numbers, so
             // they follow the listed ones.
             SPECIAL = 13,
@@ -66,6 +62,11 @@ namespace com.game.consts
             PLAYER_GIFT_CORNUCOPIA = 17,
             STORETYPE_EXCHANGE,
             QIUXUN,
+            // The mall's time-limited shop, under the names its openers use; no file gives its
+            // number, so it follows the others (13 is the welfare views' SPECIAL shop).
+            STORE_TYPE_TIMELIMIT,
+            SHOP_LIMIT_MALL = STORE_TYPE_TIMELIMIT,
+            LIMIT_SHOP = STORE_TYPE_TIMELIMIT,
         }
         
         public const int ITEMNUMBER_6 = 6;
