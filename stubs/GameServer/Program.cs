@@ -28,12 +28,14 @@ namespace GameServer
                 ServeFolder(int.Parse(rest[http + 1]), rest[http + 2]);
                 rest.RemoveRange(http, 3);
             }
-            if (rest.Count < 1 || rest.Count > 2)
+            if (rest.Count < 1)
             {
-                Console.Error.WriteLine("usage: GameServer PORT [SCRIPT] [--http HTTP_PORT DIR]");
+                Console.Error.WriteLine("usage: GameServer PORT [SCRIPT...] [--http HTTP_PORT DIR]");
                 return 2;
             }
-            Script script = rest.Count == 2 ? Script.Load(rest[1]) : new Script();
+            Script script = new Script();
+            for (int i = 1; i < rest.Count; i++)
+                Script.Load(rest[i], script);
             TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(rest[0]));
             listener.Start();
             Log("game server on 127.0.0.1:" + rest[0]);

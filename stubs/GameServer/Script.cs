@@ -15,9 +15,10 @@ namespace GameServer
     {
         public readonly Dictionary<string, List<byte[]>> Messages = new Dictionary<string, List<byte[]>>();
 
-        public static Script Load(string path)
+        /// <summary>Reads a script file into script (a new one if null): several files add up, in order.</summary>
+        public static Script Load(string path, Script script = null)
         {
-            Script script = new Script();
+            script = script ?? new Script();
             string trigger = null;
             int lineNo = 0;
             foreach (string raw in File.ReadAllLines(path))
