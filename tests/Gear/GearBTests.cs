@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Com.Game.Module.Trump;
+using Proto;
+using UnityEngine;
+using com.game;
+using com.game.module.test;
+using com.net;
+using com.net.interfaces;
+using Xunit;
+
+namespace Tests.Gear
+{
+    // GEAR-B's jobs (forging, mounts, wings, trumps, elves) through Main's dispatch and their own
+    // controllers and modes.
+    [Collection("gear")]
+    public class GearBTests : IDisposable
+    {
+        private readonly GearSent net = new GearSent();
+        private readonly Main lastMain = AppNet.main;
+        private readonly ISocket lastNet = AppNet.gameNet;
+        private readonly Main main;
+
+        public GearBTests()
+        {
+            main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
+            AppNet.main = main;
+            AppNet.gameNet = net;
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+        }
+
+        private static string Here([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }
+
+        public void Dispose()
+        {
+            AppNet.main = lastMain;
+            AppNet.gameNet = lastNet;
+        }
+
+        private static T Fresh<T>() where T : Singleton<T>, new()
+        {
+            Singleton<T>.Instance.Clear();
+            return Singleton<T>.Instance;
+        }
+
+        private void Receive(byte module, byte sub, Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, module);
+            proto_util.writeUByte(ms, sub);
+            body(ms);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            main.Dispatch(data);
+        }
+
+        private void TrumpAdvance(byte lvl, byte star, uint bless)
+        {
+            Receive(38, 49, ms =>
+            {
+                proto_util.writeUByte(ms, lvl);
+                proto_util.writeUByte(ms, star);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, bless);
+                for (int i = 0; i < 3; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+        }
+
+        [Fact]
+        public void Trump_advance_info_is_asked_for_and_reaches_the_mode()
+        {
+            net.sent.Clear();
+            Fresh<TrumpControl>().Send_38_49();
+            Assert.True(net.Has(38, 49));
+            TrumpAdvance(3, 2, 40);
+            TrumpAdvanceInfoMsg_38_49 info = Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo;
+            Assert.Equal(3, info.lvl);
+            Assert.Equal(2, info.star);
+            Assert.Equal(40u, info.bless);
+        }
+
+        [Fact]
+        public void Trump_advance_stops_the_auto_advance_only_when_the_level_changes()
+        {
+            Fresh<TrumpControl>();
+            List<int> codes = new List<int>();
+            Singleton<TrumpMode>.Instance.dataUpdated += (sender, code) => codes.Add(code);
+            TrumpAdvance(1, 1, 0);
+            TrumpAdvance(1, 3, 60);
+            Assert.DoesNotContain(TrumpMode.UPDATE_TRUMP_STOPAUTO, codes);
+            TrumpAdvance(2, 1, 0);
+            Assert.Contains(TrumpMode.UPDATE_TRUMP_STOPAUTO, codes);
+            Assert.Equal(2, Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo.lvl);
+        }
+    }
+}
