@@ -22,7 +22,8 @@ public static class Program
         "  --screen-every N  print the screen every N frames\n" +
         "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnClick, as\n" +
         "                    NGUI's camera sends it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
-        "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account";
+        "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account; of\n" +
+        "                    rows with one name (a list's copies), `name#N` is the N-th shown";
 
     public static int Main(string[] args)
     {
@@ -99,6 +100,23 @@ public static class Program
         return 0;
     }
 
+    /// <summary>A path whose parts may say `name#N`: the N-th (from 1) active child of that name.</summary>
+    static GameObject FindRow(string path)
+    {
+        string[] parts = path.Split('/');
+        GameObject at = GameObject.Find(parts[0]);
+        for (int i = 1; i < parts.Length && at != null; i++)
+        {
+            string[] name = parts[i].Split('#');
+            int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+            GameObject next = null;
+            foreach (Transform child in at.transform)
+                if (child.name == name[0] && child.gameObject.activeInHierarchy && --n == 0) { next = child.gameObject; break; }
+            at = next;
+        }
+        return at;
+    }
+
     /// <summary>The input lines of this frame: a click sends OnClick to the object, a type sets its UIInput's value.</summary>
     static void Press(string[] input, int frame)
     {
@@ -106,7 +124,7 @@ public static class Program
         {
             string[] f = line.Trim().Split(new[] { ' ' }, 4);
             if (f.Length < 3 || f[0] != frame.ToString()) continue;
-            GameObject target = GameObject.Find(f[2]);
+            GameObject target = f[2].Contains("#") ? FindRow(f[2]) : GameObject.Find(f[2]);
             Console.WriteLine("input: " + line.Trim() + (target == null ? " (not on the screen)" : ""));
             if (target == null) continue;
             if (f[1] == "click")

@@ -134,23 +134,9 @@ namespace UnityEngine
                 if (!root.activeInHierarchy) continue;
                 if (root.name == name) return root;
                 Transform t = name.Contains("/") && name.StartsWith(root.name + "/")
-                    ? FindActive(root.transform, name.Substring(root.name.Length + 1).Split('/'), 0)
+                    ? root.transform.Find(name.Substring(root.name.Length + 1))
                     : FindByName(root.transform, name);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
-        }
-
-        // A path's first active match: of children with one name (the rows a list copies from its
-        // template), the first whose path goes on to an active object.
-        static Transform FindActive(Transform t, string[] parts, int i)
-        {
-            if (i == parts.Length) return t;
-            foreach (Transform child in t.children)
-            {
-                if (child.name != parts[i] || !child.gameObject.activeInHierarchy) continue;
-                Transform found = FindActive(child, parts, i + 1);
-                if (found != null) return found;
             }
             return null;
         }
