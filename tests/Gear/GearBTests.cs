@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Assets.Scripts.com.game.module.Alchemy.Wing;
 using Com.Game.Module.Trump;
 using Proto;
 using UnityEngine;
@@ -94,6 +95,36 @@ namespace Tests.Gear
             TrumpAdvance(2, 1, 0);
             Assert.Contains(TrumpMode.UPDATE_TRUMP_STOPAUTO, codes);
             Assert.Equal(2, Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo.lvl);
+        }
+        private void WingInfo(byte lvl, uint bless)
+        {
+            Receive(51, 1, ms =>
+            {
+                proto_util.writeUByte(ms, lvl);
+                proto_util.writeUByte(ms, 1);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, bless);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+                proto_util.writeUByte(ms, lvl);
+            });
+        }
+
+        // The wings of the levels up to one above the player's are the ones the view can show;
+        // level 0 (no wings yet) shows none.
+        [Fact]
+        public void Wing_info_is_asked_for_and_lists_the_wings_up_to_the_next_level()
+        {
+            net.sent.Clear();
+            Fresh<WingControl>().request1();
+            Assert.True(net.Has(51, 1));
+            WingNewMode mode = Singleton<WingNewMode>.Instance;
+            WingInfo(2, 30);
+            Assert.Equal(2, mode.winginfo.lvl);
+            Assert.Equal(30u, mode.winginfo.bless);
+            Assert.Equal(3, mode.WingAdvancedIdList.Count);
+            WingInfo(0, 0);
+            Assert.Empty(mode.WingAdvancedIdList);
         }
     }
 }
