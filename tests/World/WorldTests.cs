@@ -191,6 +191,10 @@ namespace Tests.World
             Assert.True(loaded >= 0);
             Assert.True(net.sent.Count > loaded + 1);
             Assert.False(MapMode.Instance.IsFirstInToScene);
+            // The role entering with the player's own id is the hero.
+            MeVo.instance.Id = 1001;
+            Receive(4, 4, ms => { proto_util.writeShort(ms, 1); new PCustomDataType.PMapRole { id = 1001, name = "Tester" }.write(ms); });
+            Assert.Same(MeVo.instance, AppMap.Instance.me.Vo);
         }
     }
 }

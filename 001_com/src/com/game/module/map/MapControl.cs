@@ -149,6 +149,7 @@ namespace com.game.module.map
         {
             AppNet.main.addCMD(1025, new NetMsgCallback(ReceiveMapSwitch));
             AppNet.main.addCMD(1026, new NetMsgCallback(ReceiveSight));
+            AppNet.main.addCMD(1028, new NetMsgCallback(ReceiveRoleEnter));
             AppNet.main.addCMD(1043, new NetMsgCallback(ReceiveNextPhase));
             AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
             ListenInspire();
@@ -174,6 +175,23 @@ namespace com.game.module.map
             // The scene of a map is named by its id.
             SceneManager.LoadScene(msg.mapid.ToString());
             SceneLoaded();
+        }
+
+        // 4_4: the roles entering the map; the player's own makes his display, the hero, once
+        // (its tile x, y into the scene as DisplayCreater turns tiles into places).
+        private void ReceiveRoleEnter(INetData data)
+        {
+            MapRoleEnterMsg_4_4 msg = new MapRoleEnterMsg_4_4();
+            msg.read(data.GetMemoryStream());
+            foreach (PCustomDataType.PMapRole role in msg.roles)
+            {
+                if (role.id == MeVo.instance.Id && AppMap.Instance.me == null)
+                {
+                    MeVo.instance.X = role.x * 0.62225395f;
+                    MeVo.instance.Y = role.y * 0.62225395f;
+                    com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
+                }
+            }
         }
 
         // 4_2: the player's place on the map entered, with the map's phase.
