@@ -184,6 +184,7 @@ namespace Tests.World
         public void AMapSwitchLoadsTheSceneAndTellsTheServer()
         {
             MapControl.Instance.ToString();
+            Com.Game.Module.Role.RoleControl.Instance.ToString();
             Receive(4, 1, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 10000); proto_util.writeString(ms, "City"); });
             Assert.Equal(10000u, MeVo.instance.mapId);
             // The scene-loaded 4_3, then (first scene) InitAfterIntoScene's requests after it.
@@ -191,8 +192,9 @@ namespace Tests.World
             Assert.True(loaded >= 0);
             Assert.True(net.sent.Count > loaded + 1);
             Assert.False(MapMode.Instance.IsFirstInToScene);
-            // The role entering with the player's own id is the hero.
-            MeVo.instance.Id = 1001;
+            // The player's role (3_1) into MeVo; the role entering with its id is the hero.
+            Receive(3, 1, ms => new PCustomDataType.PRoleAttr { id = 1001, name = "Tester", level = 12 }.write(ms));
+            Assert.Equal("Tester", MeVo.instance.Name);
             Receive(4, 4, ms => { proto_util.writeShort(ms, 1); new PCustomDataType.PMapRole { id = 1001, name = "Tester" }.write(ms); });
             Assert.Same(MeVo.instance, AppMap.Instance.me.Vo);
         }
