@@ -111,7 +111,16 @@ namespace Com.Game.Module.Manager
                 go.SetActive(true);
                 return go;
             }
-            return new GameObject("ItemContainer");
+            // A new template holds the parts that ItemContainer.initContainer takes from it.
+            GameObject template = new GameObject("ItemContainer");
+            foreach (string part in new string[] { ItemContainer.IC_BACKGROUND, ItemContainer.IC_EFFECT_BACKGROUND, ItemContainer.IC_COLOR_BORDER, ItemContainer.IC_ICON, ItemContainer.IC_BIND, ItemContainer.IC_LV_TAG, ItemContainer.IC_HIGHTLIGHT, ItemContainer.IC_Right_ICon, ItemContainer.IC_Element, ItemContainer.IC_TYPE_TAG, ItemContainer.IC_DAY_TAG, ItemContainer.IC_Right_Value, ItemContainer.IC_NUM, "broken", ItemContainer.IC_TRANS, ItemContainer.IC_STAR })
+            {
+                GameObject child = new GameObject(part);
+                child.transform.SetParent(template.transform, false);
+                if (part == ItemContainer.IC_Right_Value || part == ItemContainer.IC_NUM || part == "broken" || part == ItemContainer.IC_TRANS) child.AddComponent<UILabel>();
+                else if (part != ItemContainer.IC_STAR) child.AddComponent<UISprite>();
+            }
+            return template;
         }
 
         public void AddItemContainer(GameObject container)

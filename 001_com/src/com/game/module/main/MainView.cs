@@ -28,10 +28,12 @@ namespace com.game.module.main
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
+            Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
         }
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainBottomView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
