@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
 using System.IO;
 using System.Reflection;
@@ -50,9 +50,27 @@ namespace UnityEngine
                     }
                     at = next;
                 }
-                for (int w = 1; w < words.Length; w++) at.gameObject.AddComponent(ComponentType(words[w]));
+                for (int w = 1; w < words.Length; w++)
+                {
+                    int eq = words[w].IndexOf('=');
+                    if (eq < 0) { at.gameObject.AddComponent(ComponentType(words[w])); continue; }
+                    // "Type.member=value": a value the prefab sets on that component of the child.
+                    string member = words[w].Substring(0, eq);
+                    int dot = member.LastIndexOf('.');
+                    Component c = at.gameObject.GetComponent(ComponentType(member.Substring(0, dot)));
+                    SetMember(c, member.Substring(dot + 1), words[w].Substring(eq + 1));
+                }
             }
             return root;
+        }
+
+        static void SetMember(Component c, string name, string value)
+        {
+            FieldInfo f = c.GetType().GetField(name);
+            PropertyInfo p = f == null ? c.GetType().GetProperty(name) : null;
+            Type type = f != null ? f.FieldType : p.PropertyType;
+            object v = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
         }
 
         static GameObject AsAsset(GameObject go)
