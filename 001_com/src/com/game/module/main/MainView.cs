@@ -26,6 +26,7 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainLeftView>.Instance.gameObject = FindChild("left");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
             Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
@@ -34,6 +35,7 @@ namespace com.game.module.main
         protected override void HandleAfterOpenView()
         {
             Singleton<MainBottomView>.Instance.OpenView();
+            Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
