@@ -26,12 +26,14 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainRightView>.Instance.gameObject = FindChild("right");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
         }
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
