@@ -27,6 +27,7 @@ namespace com.game.module.main
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
             Singleton<MainRightView>.Instance.gameObject = FindChild("right");
+            Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
         }
@@ -34,6 +35,7 @@ namespace com.game.module.main
         protected override void HandleAfterOpenView()
         {
             Singleton<MainRightView>.Instance.OpenView();
+            Singleton<MainBottomView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
