@@ -26,12 +26,14 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainLeftView>.Instance.gameObject = FindChild("left");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
         }
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
