@@ -138,5 +138,33 @@ namespace Tests.Social
             Assert.Equal((ushort)2, info.dead);
             Assert.Equal((byte)5, info.roleNum);
         }
+
+        [Fact]
+        public void CampChangesOnlyThePlayersOwnFactionAndTheInfoReachesTheMode()
+        {
+            Start("Com.Game.Module.Camp.CampControl");
+            MeVo.instance.Id = 1001;
+            MeVo.instance.campGroup = 0;
+            Receive(115, 3, ms => { proto_util.writeULong(ms, 2002); proto_util.writeUByte(ms, 2); });
+            Assert.Equal((byte)0, MeVo.instance.campGroup);
+            Receive(115, 3, ms => { proto_util.writeULong(ms, 1001); proto_util.writeUByte(ms, 1); });
+            Assert.Equal((byte)1, MeVo.instance.campGroup);
+
+            Receive(115, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 320);
+                proto_util.writeUShort(ms, 4);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                for (int i = 0; i < 4; i++) proto_util.writeUInt(ms, 1);
+                proto_util.writeString(ms, "note");
+                proto_util.writeShort(ms, 0);
+            });
+            System.Type type = typeof(Main).Assembly.GetType("Com.Game.Module.Camp.CampMode");
+            object mode = typeof(Singleton<>).MakeGenericType(type).GetProperty("Instance").GetValue(null);
+            CampInfoMsg_115_1 info = (CampInfoMsg_115_1)type.GetField("m_CampInfo").GetValue(mode);
+            Assert.Equal(320u, info.credit);
+            Assert.Equal("note", info.note);
+        }
     }
 }
