@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Assets.Scripts.com.game.module.RedPacket;
+using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.TopList;
 using com.game.module.LoginAward;
@@ -203,6 +204,32 @@ namespace Tests.Shop
 
             Singleton<RankControl>.Instance.SendRequestForRankInfo(2, 2, true);
             Assert.Equal("20_1", LastSent());
+        }
+
+        [Fact]
+        public void VipInfoReachesTheModelAndARewardIsKeptOnceWhenTaken()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            Receive(32, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);     // VIP level
+                proto_util.writeUInt(ms, 150);    // its exp
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Equal(1u, VIPModel.Instance.vipLevel);
+            Assert.Equal(150u, VIPModel.Instance.exp);
+            Singleton<VIPControl>.Instance.getVipInfo();
+            Assert.Equal("32_1", LastSent());
+
+            VIPModel.Instance.awardState.Clear();
+            Receive(32, 2, ms => { proto_util.writeUShort(ms, 3); proto_util.writeUByte(ms, 1); });   // refused
+            Assert.Empty(VIPModel.Instance.awardState);
+            for (int i = 0; i < 2; i++)
+            {
+                Receive(32, 2, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); });
+            }
+            Assert.Equal(new List<byte> { 1 }, VIPModel.Instance.awardState);
         }
     }
 }
