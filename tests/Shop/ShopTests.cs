@@ -7,6 +7,7 @@ using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.TopList;
 using com.game.module.LoginAward;
+using com.game.module.Mall;
 using com.game.module.SystemData;
 using com.game;
 using com.game.manager;
@@ -230,6 +231,21 @@ namespace Tests.Shop
                 Receive(32, 2, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); });
             }
             Assert.Equal(new List<byte> { 1 }, VIPModel.Instance.awardState);
+        }
+
+        [Fact]
+        public void PaidTiersReachTheMallAndAMonthCardAloneKeepsTheFirstPayDouble()
+        {
+            AppNet.gameNet = socket;
+            Singleton<MallControl>.Instance.ToString();
+            Receive(45, 3, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 25 }); proto_util.writeUByte(ms, 20); });   // the month card (SysPay 25, type 2)
+            Assert.False(MallMode.Instance.IsFirstPay);
+            Assert.Equal(20, MallMode.Instance.mouthCardLeftDay);
+            Receive(45, 3, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 25, 6 }); proto_util.writeUByte(ms, 19); });
+            Assert.True(MallMode.Instance.IsFirstPay);
+            Assert.Contains(6u, MallMode.Instance.moneyList);
+            MallMode.Instance.ApplyGoodsCode();
+            Assert.Equal("45_5", LastSent());
         }
     }
 }
