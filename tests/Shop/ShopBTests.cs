@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using com.game;
+using com.game.manager;
+using com.game.module.test;
+using com.game.vo;
+using com.net;
+using com.net.interfaces;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Shop
+{
+    /// <summary>
+    /// The trade route, the rankings and the settings: a server message goes through Main's dispatch to the job's own
+    /// controller and mode, as the running program joins them; requests go to a socket that keeps what was sent.
+    /// </summary>
+    [Collection("Main")]
+    public class ShopBTests
+    {
+        class SentSocket : ISocket
+        {
+            public readonly List<string> sent = new List<string>();
+            public string ip { get; set; }
+            public int port { get; set; }
+            public void connect(string ip, int port) { }
+            public void retryConnect() { }
+            public void send(MemoryStream msdata) { byte[] b = msdata.ToArray(); sent.Add(b[0] + "_" + b[1]); }
+            public void setTryableNum(int num) { }
+            public int getTryableNum() { return 0; }
+            public void statusListener(NetStatusCallback listener) { }
+            public void msgListenner(NetMsgCallback callback) { }
+            public bool connected() { return true; }
+            public void close() { }
+            public void Update() { }
+            public float GetLastReceiveDataTime() { return 0f; }
+            public void ResetLastReceiveDataTime() { }
+        }
+
+        static readonly SentSocket socket = new SentSocket();
+
+        static ShopBTests()
+        {
+            BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
+            if (AppNet.main == null)
+            {
+                AppNet.main = new GameObject("Main").AddComponent<Main>();
+            }
+        }
+
+        static string Data(string name, [CallerFilePath] string here = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(here), name);
+        }
+
+        /// <summary>A server message M_S as the socket hands it on: [M][S] then the body.</summary>
+        static void Receive(byte module, byte command, System.Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            ms.WriteByte(module);
+            ms.WriteByte(command);
+            body(ms);
+            NetData data = new NetData((int)ms.Length);
+            ms.ToArray().CopyTo(data.GetBuffer(), 0);
+            AppNet.main.Dispatch(data);
+        }
+
+        /// <summary>The one instance of a class the game keeps to itself (internal), by its full name.</summary>
+        static object Internal(string type)
+        {
+            return typeof(Main).Assembly.GetType(type).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+        }
+
+        static object Get(object target, string member)
+        {
+            PropertyInfo property = target.GetType().GetProperty(member);
+            return property != null ? property.GetValue(target) : target.GetType().GetField(member).GetValue(target);
+        }
+
+        [Fact]
+        public void ACaravanReachesTheModeAndAStartedLoadAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.SilkRoad.SilkRoadControl");
+            object mode = Internal("Assets.Scripts.com.game.module.SilkRoad.SilkRoadMode");
+            MeVo.instance.Id = 1001;
+            Receive(73, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 0);   // no view
+                new PCustomDataType.PSilkRoads { roleId = 1001, status = 3, boxes = { new PCustomDataType.PSilkRoadsBox { pos = 1, goodsId = 100001, num = 20 } } }.write(ms);
+            });
+            Assert.True((bool)Get(mode, "IsCD"));
+            Assert.Equal(20u, ((Dictionary<ulong, PCustomDataType.PSilkRoads>)Get(mode, "dicInfo"))[1001].boxes[0].num);
+
+            int before = socket.sent.Count;
+            Receive(73, 5, ms => proto_util.writeUShort(ms, 1));   // refused: nothing asked
+            Assert.Equal(before, socket.sent.Count);
+            Receive(73, 5, ms => proto_util.writeUShort(ms, 0));
+            Assert.Contains("73_1", socket.sent.GetRange(before, socket.sent.Count - before));
+        }
+    }
+}
