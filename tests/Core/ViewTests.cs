@@ -18,9 +18,10 @@ namespace Tests.Core
             ViewTree.go = ViewTree.go ?? new GameObject("viewtree");
             WaitingView view = Singleton<WaitingView>.Instance;
             view.OpenView(true, null);
-            for (int frame = 0; frame < 100 && view.gameObject == null; frame++)
+            for (int frame = 0; frame < 500 && view.gameObject == null; frame++)
             {
                 EngineLoop.Frame();
+                System.Threading.Thread.Sleep(10); // the bundle is read in the background
             }
             Assert.True(view.IsOpened);
             Assert.Same(ViewTree.go.transform, view.transform.parent);
