@@ -26,12 +26,18 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainLeftView>.Instance.gameObject = FindChild("left");
+            Singleton<MainRightView>.Instance.gameObject = FindChild("right");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
+            Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
         }
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainBottomView>.Instance.OpenView();
+            Singleton<MainLeftView>.Instance.OpenView();
+            Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
