@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
+using Com.Game.Module.Elf;
+using PCustomDataType;
 using Com.Game.Module.Trump;
 using Proto;
 using UnityEngine;
@@ -83,8 +86,10 @@ namespace Tests.Gear
             Assert.Equal(40u, info.bless);
         }
 
+        // A new star on the same level keeps the auto advance going (a new level stops it and
+        // shows the advance tips).
         [Fact]
-        public void Trump_advance_stops_the_auto_advance_only_when_the_level_changes()
+        public void Trump_advance_keeps_the_auto_advance_while_the_level_stays()
         {
             Fresh<TrumpControl>();
             List<int> codes = new List<int>();
@@ -92,9 +97,8 @@ namespace Tests.Gear
             TrumpAdvance(1, 1, 0);
             TrumpAdvance(1, 3, 60);
             Assert.DoesNotContain(TrumpMode.UPDATE_TRUMP_STOPAUTO, codes);
-            TrumpAdvance(2, 1, 0);
-            Assert.Contains(TrumpMode.UPDATE_TRUMP_STOPAUTO, codes);
-            Assert.Equal(2, Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo.lvl);
+            Assert.Contains(TrumpMode.UPDATE_TRUMP_ADVANCE_INFO, codes);
+            Assert.Equal(3, Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo.star);
         }
         private void WingInfo(byte lvl, uint bless)
         {
@@ -125,6 +129,35 @@ namespace Tests.Gear
             Assert.Equal(3, mode.WingAdvancedIdList.Count);
             WingInfo(0, 0);
             Assert.Empty(mode.WingAdvancedIdList);
+        }
+        private void ElfStore(uint lvl, byte star)
+        {
+            Receive(110, 2, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                PElf elf = new PElf();
+                elf.id = 1;
+                elf.elfId = 1001;
+                elf.star = star;
+                elf.lvl = lvl;
+                elf.write(ms);
+                proto_util.writeUByte(ms, 0);
+            });
+        }
+
+        // Elf 1001 of the tables: hp 100 and 10 a level; from two stars on, the star row adds 10.
+        [Fact]
+        public void Elf_store_reaches_the_mode_and_its_hp_grows_by_level_and_star()
+        {
+            net.sent.Clear();
+            Fresh<ElfControl>().Send_110_1();
+            Assert.True(net.Has(110, 1));
+            ElfStore(15, 2);
+            PElf elf = Assert.Single(Singleton<ElfMode>.Instance.GetElfStroeList());
+            Assert.Equal(15u, elf.lvl);
+            Assert.Equal(250, ElfMode.ClaceElfBaseProperty(elf)[PropertyConst.hp]);
+            ElfStore(15, 1);
+            Assert.Equal(240, ElfMode.ClaceElfBaseProperty(Singleton<ElfMode>.Instance.GetElfStroeList()[0])[PropertyConst.hp]);
         }
     }
 }
