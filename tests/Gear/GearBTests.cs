@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.consts;
+using Assets.Scripts.com.game.module.Alchemy.Strengthen;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
+using Com.Game.Module.Role;
 using Com.Game.Module.Elf;
 using PCustomDataType;
 using Com.Game.Module.Trump;
@@ -158,6 +160,50 @@ namespace Tests.Gear
             Assert.Equal(250, ElfMode.ClaceElfBaseProperty(elf)[PropertyConst.hp]);
             ElfStore(15, 1);
             Assert.Equal(240, ElfMode.ClaceElfBaseProperty(Singleton<ElfMode>.Instance.GetElfStroeList()[0])[PropertyConst.hp]);
+        }
+        private void WornSword(uint count)
+        {
+            Receive(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeShort(ms, 1);
+                PGoods sword = new PGoods();
+                sword.id = 801;
+                sword.goodsId = 200001;
+                sword.pos = 1;
+                sword.count = count;
+                PEquip equip = new PEquip();
+                equip.pos = 1;
+                sword.equip.Add(equip);
+                sword.write(ms);
+            });
+        }
+
+        // The Bronze Sword of the tables worn in place 1, strengthened to 5: the next level costs
+        // the gold of row 6 for place 1; row 10 is the last level.
+        [Fact]
+        public void Strengthen_reads_the_worn_pieces_and_places_and_the_costs_of_the_table()
+        {
+            Fresh<GoodsControl>();
+            Fresh<RoleControl>();
+            RoleMode role = Singleton<RoleMode>.Instance;
+            WornSword(1);
+            Receive(14, 2, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                PEquipPos place = new PEquipPos();
+                place.pos = 1;
+                place.stren = 5;
+                place.write(ms);
+            });
+            PGoods sword = Assert.Single(role.GetCurEquipSetList());
+            PEquipPos pos = role.GetEquipPos(1);
+            StrengthenMode stren = Singleton<StrengthenMode>.Instance;
+            Assert.Equal(600ul, stren.GetStrenGoldCost(sword, pos));
+            Assert.False(stren.IsStrenMax(pos.stren));
+            Assert.True(stren.IsStrenMax(10));
+            WornSword(0);
+            Assert.Empty(role.GetCurEquipSetList());
         }
     }
 }

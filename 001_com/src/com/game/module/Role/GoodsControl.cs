@@ -519,6 +519,10 @@ namespace Com.Game.Module.Role
 
                 Singleton<GoodsMode>.Instance.UpdataChangeElement(_netMsg.goodsInfo[0]);
             }
+            if (_netMsg.repos == GoodsConst.REPOS_EQUIP)
+            {
+                Singleton<RoleMode>.Instance.UpdateEquipList(_netMsg.goodsInfo);
+            }
             // Repos 1, 4, 5 and 6 all go into GoodsMode. Any other repos value, including 2, is
             // never stored through this branch.
             if (_netMsg.repos == 1 || _netMsg.repos == 4 || _netMsg.repos == 6 || _netMsg.repos == 5)

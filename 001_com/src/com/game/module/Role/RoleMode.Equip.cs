@@ -15,6 +15,18 @@ namespace Com.Game.Module.Role
     /// </summary>
     public partial class RoleMode
     {
+        // The worn store of a goods message (5_1, repos 2): a piece takes the place of the one of
+        // its id, a count of 0 takes it off.
+        public void UpdateEquipList(List<PGoods> list)
+        {
+            foreach (PGoods goods in list)
+            {
+                equipList.RemoveAll(delegate(PGoods g) { return g.id == goods.id; });
+                if (goods.count > 0) equipList.Add(goods);
+            }
+            DataUpdate(UPDATE_EQUIP);
+        }
+
         // The worn pieces of an equipment set; 0 is the set worn now.
         public List<PGoods> GetCurEquipSetList(int set = 0)
         {
