@@ -57,11 +57,9 @@ namespace Tests.World
             // The code's debug path, as the player's --debug 0 gives it.
             shippedDebug = DebugField.GetValue(null);
             DebugField.SetValue(null, 0);
-            // The config tables, loaded before the controllers as Main loads them.
-            if (!com.game.manager.BaseDataMgr.instance.inited)
-            {
-                com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
-            }
+            // The config tables of the data folder (another test may have loaded its own), before
+            // the controllers as Main loads them.
+            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
             if (com.game.module.ViewTree.go == null)
             {
                 com.game.module.ViewTree.go = new GameObject("viewtree");
@@ -193,7 +191,7 @@ namespace Tests.World
             Assert.True(net.sent.Count > loaded + 1);
             Assert.False(MapMode.Instance.IsFirstInToScene);
             // The player's role (3_1) into MeVo; the role entering with its id is the hero.
-            Receive(3, 1, ms => new PCustomDataType.PRoleAttr { id = 1001, name = "Tester", level = 12 }.write(ms));
+            Receive(3, 1, ms => new PCustomDataType.PRoleAttr { id = 1001, name = "Tester", level = 12, job = 1 }.write(ms));
             Assert.Equal("Tester", MeVo.instance.Name);
             Receive(4, 4, ms => { proto_util.writeShort(ms, 1); new PCustomDataType.PMapRole { id = 1001, name = "Tester" }.write(ms); });
             Assert.Same(MeVo.instance, AppMap.Instance.me.Vo);

@@ -189,6 +189,8 @@ namespace com.game.module.map
                 {
                     MeVo.instance.X = role.x * 0.62225395f;
                     MeVo.instance.Y = role.y * 0.62225395f;
+                    MeVo.instance.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(MeVo.instance.job);
+                    com.u3d.bases.display.character.DisplayCreater.InitMeVoChange(MeVo.instance);
                     com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
                 }
             }
