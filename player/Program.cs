@@ -20,7 +20,7 @@ public static class Program
         "  --debug 0|1       sets AppStart.debug (0 = the code's debug path; default: as shipped)\n" +
         "  --screen          print the screen (the active GameObject tree with label texts) at the end\n" +
         "  --screen-every N  print the screen every N frames\n" +
-        "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnClick, as\n" +
+        "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnPress down and up, then OnClick, as\n" +
         "                    NGUI's camera sends it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
         "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account";
 
@@ -99,7 +99,7 @@ public static class Program
         return 0;
     }
 
-    /// <summary>The input lines of this frame: a click sends OnClick to the object, a type sets its UIInput's value.</summary>
+    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a type sets its UIInput's value.</summary>
     static void Press(string[] input, int frame)
     {
         foreach (string line in input)
@@ -111,7 +111,9 @@ public static class Program
             if (target == null) continue;
             if (f[1] == "click")
             {
-                target.SendMessage("OnClick", null);
+                UICamera.Notify(target, "OnPress", true);
+                UICamera.Notify(target, "OnPress", false);
+                UICamera.Notify(target, "OnClick", null);
             }
             else if (f[1] == "type")
             {
