@@ -101,5 +101,26 @@ namespace Tests.Shop
             Receive(73, 5, ms => proto_util.writeUShort(ms, 0));
             Assert.Contains("73_1", socket.sent.GetRange(before, socket.sent.Count - before));
         }
+
+        [Fact]
+        public void TheMapsLinesReachTheSettingsAndARefusedSwitchKeepsTheLine()
+        {
+            AppNet.gameNet = socket;
+            Singleton<Com.Game.Module.SystemSetting.SystemSettingControl>.Instance.ToString();
+            Com.Game.Module.SystemSetting.SystemSettingMode mode = Singleton<Com.Game.Module.SystemSetting.SystemSettingMode>.Instance;
+            mode.RequestMy_instance();
+            Assert.Equal("4_32", socket.sent[socket.sent.Count - 1]);
+            Receive(4, 32, ms => { proto_util.writeUInt(ms, 102); proto_util.writeLoopUInt(ms, new List<uint> { 103, 101, 102 }); });
+            Assert.Equal(102u, mode.My_instance);
+            Assert.Equal(2, mode.getListNum(mode.My_instance));   // the lines in order: 101, 102, 103
+
+            Receive(4, 33, ms => { proto_util.writeUShort(ms, 1); proto_util.writeUInt(ms, 103); });
+            Assert.Equal(102u, mode.My_instance);
+            Receive(4, 33, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 103); });
+            Assert.Equal(103u, mode.My_instance);
+
+            Receive(11, 1, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 1, 2 }); proto_util.writeLoopUInt(ms, new List<uint> { 1, 0 }); });
+            Assert.Equal(0u, mode.AllSeting[2]);
+        }
     }
 }
