@@ -3,9 +3,11 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Assets.Scripts.com.game.module.RedPacket;
+using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.TopList;
 using com.game.module.LoginAward;
+using com.game.module.Mall;
 using com.game.module.SystemData;
 using com.game;
 using com.game.manager;
@@ -203,6 +205,47 @@ namespace Tests.Shop
 
             Singleton<RankControl>.Instance.SendRequestForRankInfo(2, 2, true);
             Assert.Equal("20_1", LastSent());
+        }
+
+        [Fact]
+        public void VipInfoReachesTheModelAndARewardIsKeptOnceWhenTaken()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            Receive(32, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);     // VIP level
+                proto_util.writeUInt(ms, 150);    // its exp
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Equal(1u, VIPModel.Instance.vipLevel);
+            Assert.Equal(150u, VIPModel.Instance.exp);
+            Singleton<VIPControl>.Instance.getVipInfo();
+            Assert.Equal("32_1", LastSent());
+
+            VIPModel.Instance.awardState.Clear();
+            Receive(32, 2, ms => { proto_util.writeUShort(ms, 3); proto_util.writeUByte(ms, 1); });   // refused
+            Assert.Empty(VIPModel.Instance.awardState);
+            for (int i = 0; i < 2; i++)
+            {
+                Receive(32, 2, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); });
+            }
+            Assert.Equal(new List<byte> { 1 }, VIPModel.Instance.awardState);
+        }
+
+        [Fact]
+        public void PaidTiersReachTheMallAndAMonthCardAloneKeepsTheFirstPayDouble()
+        {
+            AppNet.gameNet = socket;
+            Singleton<MallControl>.Instance.ToString();
+            Receive(45, 3, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 25 }); proto_util.writeUByte(ms, 20); });   // the month card (SysPay 25, type 2)
+            Assert.False(MallMode.Instance.IsFirstPay);
+            Assert.Equal(20, MallMode.Instance.mouthCardLeftDay);
+            Receive(45, 3, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 25, 6 }); proto_util.writeUByte(ms, 19); });
+            Assert.True(MallMode.Instance.IsFirstPay);
+            Assert.Contains(6u, MallMode.Instance.moneyList);
+            MallMode.Instance.ApplyGoodsCode();
+            Assert.Equal("45_5", LastSent());
         }
     }
 }
