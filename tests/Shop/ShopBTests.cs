@@ -122,5 +122,27 @@ namespace Tests.Shop
             Receive(11, 1, ms => { proto_util.writeLoopUInt(ms, new List<uint> { 1, 2 }); proto_util.writeLoopUInt(ms, new List<uint> { 1, 0 }); });
             Assert.Equal(0u, mode.AllSeting[2]);
         }
+
+        [Fact]
+        public void ARefusedRankingPageLeavesTheLastOne()
+        {
+            AppNet.gameNet = socket;
+            Singleton<Com.Game.Module.TopList.RankControl>.Instance.ToString();
+            object rankMode = Internal("Com.Game.Module.TopList.RankMode");
+            foreach (ushort code in new ushort[] { 0, 5 })
+            {
+                Receive(20, 1, ms =>
+                {
+                    proto_util.writeUShort(ms, code);
+                    proto_util.writeUShort(ms, 3);
+                    proto_util.writeUByte(ms, 1);
+                    proto_util.writeUByte(ms, 1);
+                    proto_util.writeUShort(ms, 0);          // no rows
+                    proto_util.writeUShort(ms, (ushort)(code + 7));   // own place
+                    proto_util.writeBool(ms, true);
+                });
+            }
+            Assert.Equal(7, ((RankInfoMsg_20_1)rankMode.GetType().GetMethod("GetRankInfo").Invoke(rankMode, new object[] { (ushort)3 })).pos);
+        }
     }
 }
