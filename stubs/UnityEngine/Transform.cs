@@ -50,7 +50,8 @@ namespace UnityEngine
         public Transform Find(string n)
         {
             Transform t = this;
-            foreach (string part in n.Split('/'))
+            // A path may end with a slash ("left/grid/"): Unity finds the child it names.
+            foreach (string part in n.TrimEnd('/').Split('/'))
             {
                 Transform next = null;
                 foreach (Transform child in t.children)
