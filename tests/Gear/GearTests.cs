@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Assets.Scripts.com.game.module.StateLevel;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
 using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Synthesis;
+using com.game.module.Warehouse;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
@@ -142,6 +145,50 @@ namespace Tests.Gear
             Assert.Equal(60, mode.capacity);
             Receive(5, 16, ms => { proto_util.writeUShort(ms, 7); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 70); proto_util.writeUInt(ms, 0); });
             Assert.Equal(60, mode.capacity);
+        }
+
+        [Fact]
+        public void Warehouse_takes_only_its_repos_and_count_zero_takes_the_goods_out()
+        {
+            Fresh<WarehouseControl>();
+            WarehouseMode mode = Singleton<WarehouseMode>.Instance;
+            GoodsInfo(3, Goods(951, 100002, 7));
+            GoodsInfo(1, Goods(952, 100002, 4));
+            Assert.Equal(7u, mode.AllGoods[951].count);
+            Assert.False(mode.AllGoods.ContainsKey(952));
+            GoodsInfo(3, Goods(951, 100002, 0));
+            Assert.False(mode.AllGoods.ContainsKey(951));
+        }
+
+        [Fact]
+        public void Synthesis_sends_the_formula_times_and_bind_choice()
+        {
+            net.sent.Clear();
+            Fresh<SynthesisControl>().OnSynthetise(1, 10, true);
+            Assert.Equal(new byte[] { 5, 27, 0, 1, 0, 10, 1 }, net.sent[net.sent.Count - 1]);
+        }
+
+        [Fact]
+        public void State_level_info_reaches_the_mode_and_only_a_higher_level_asks_for_the_up_view()
+        {
+            Fresh<StateLevelControl>();
+            StateLevelModel mode = Singleton<StateLevelModel>.Instance;
+            mode.needOpenUpView = false;
+            Action<ushort> levelInfo = id => Receive(43, 1, ms =>
+            {
+                proto_util.writeUShort(ms, id);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUInt(ms, 30);
+            });
+            levelInfo(3);
+            Assert.Equal(3u, mode.stateLevelId);
+            Assert.Equal(30u, mode.typeInfoList[0].value);
+            levelInfo(3);
+            Assert.False(mode.needOpenUpView);
+            levelInfo(4);
+            Assert.True(mode.needOpenUpView);
         }
 
         [Fact]

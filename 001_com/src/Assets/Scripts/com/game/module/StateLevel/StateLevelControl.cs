@@ -37,6 +37,7 @@ namespace Assets.Scripts.com.game.module.StateLevel
         {
             LevelInfoMsg_43_1 msg = new LevelInfoMsg_43_1();
             msg.read(data.GetMemoryStream());
+            Singleton<StateLevelModel>.Instance.updateLevelInfo(msg.id, msg.typeInfo);
         }
 
         private void Fun_43_2(INetData data)
