@@ -89,6 +89,38 @@ namespace Tests.Dungeon
         }
 
         [Fact]
+        public void ACopysRewardAddsItsTableRowToTheDropsAndDoublesItsExp()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<Com.Game.Module.Copy.AwardControl>.Instance.ToString();
+            com.game.vo.MeVo.instance.mapId = 20001;
+            System.Action<byte> reward = isDouble => Receive(8, 5, ms =>
+            {
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUShort(ms, 95);
+                proto_util.writeUByte(ms, isDouble);
+                proto_util.writeShort(ms, 0);
+                PGoodsSimple.writeLoop(ms, new List<PGoodsSimple> { new PGoodsSimple { id = 900000, count = 10 }, new PGoodsSimple { id = 100001, count = 2 } });
+            });
+            reward(0);
+            Com.Game.Module.Copy.AwardVo award = Singleton<Com.Game.Module.Copy.AwardMode>.Instance.award;
+            Assert.Equal(20001u, award.copyId);
+            Assert.Equal(510u, award.exp);
+            Assert.Equal(300u, award.gold);
+            Assert.Equal(new uint[] { 100001, 900000, 900003 }, award.dropList.ConvertAll(g => g.id).ToArray());
+            reward(1);
+            Assert.Equal(1010u, Singleton<Com.Game.Module.Copy.AwardMode>.Instance.award.exp);
+        }
+
+        static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
+        }
+
+        [Fact]
         public void BossHomeStatesAreTheLastFloorAskedFor()
         {
             Setup();
