@@ -15,6 +15,9 @@ namespace Com.Game.Module.Manager {
 
         public const string CommonIcon1URL = "UI/Icon/CommonIcon/CommonIcon1.assetbundle";
         public const string CommonIcon1 = "CommonIcon1";
+        //聊天表情
+        public const string ChatAtlasURL = "UI/Chat/ChatAtlas.assetbundle";
+        public const string ChatAtlas = "ChatAtlas";
 
 		//怪物头像
 		public const string MonsterHeadIconURL = "UI/Icon/MonsterHeadIcon/MonsterHeadAtlas.assetbundle";
