@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using com.game;
 using com.game.module.Mail;
+using com.game.module.marry;
 using com.game.module.PVPPK;
 using com.game.module.test;
 using com.net;
@@ -106,6 +107,25 @@ namespace Tests.Social
             Assert.Single(box.MailList);
         }
     
+
+        [Fact]
+        public void AProposalShowsItsTipUntilItsReplyViewOpensAndTheAnswerGoesToTheServer()
+        {
+            Assert.NotNull(Singleton<MarryControl>.Instance);
+            MarryMode mode = Singleton<MarryMode>.Instance;
+            Receive(61, 4, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeULong(ms, 4001);
+                proto_util.writeString(ms, "Carol");
+            });
+            Assert.True(mode.IsShowRequestTips);
+            mode.ShowReplyRequestView();
+            Assert.False(mode.IsShowRequestTips);
+
+            Singleton<MarryControl>.Instance.AnwserRequest(1, 4001, true);
+            Assert.Equal(new[] { "61_3" }, socket.sent);
+        }
 
         static void Player(MemoryStream ms, ulong id, string name)
         {
