@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
+using Assets.Scripts.com.game.module.Flower;
 using com.game;
 using com.game.module.Mail;
 using com.game.module.marry;
 using com.game.module.PVPPK;
 using com.game.module.test;
+using com.game.vo;
 using com.net;
 using com.net.interfaces;
 using Proto;
@@ -125,6 +127,34 @@ namespace Tests.Social
 
             Singleton<MarryControl>.Instance.AnwserRequest(1, 4001, true);
             Assert.Equal(new[] { "61_3" }, socket.sent);
+        }
+
+        [Fact]
+        public void AFriendsFlowersReachTheModeButNoneGoToOneselfAndAnErrorKeepsTheLastTarget()
+        {
+            Assert.NotNull(Singleton<FlowerControl>.Instance);
+            Assert.False(Singleton<FlowerView>.Instance.OpenView(MeVo.instance.Id));
+            Assert.Empty(socket.sent);
+            Assert.True(Singleton<FlowerView>.Instance.OpenView(3001));
+            Assert.Equal(new[] { "52_4" }, socket.sent);
+
+            System.Action<ushort, string> flowers = (code, name) => Receive(52, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeULong(ms, 3001);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUShort(ms, 35);
+                proto_util.writeString(ms, name);
+                proto_util.writeUInt(ms, 12);
+                proto_util.writeUInt(ms, 340);
+            });
+            flowers(0, "Alice");
+            FlowerMode mode = Singleton<FlowerMode>.Instance;
+            Assert.Equal("Alice", mode.TargetFlowerInfo.name);
+            Assert.Equal(340u, mode.TargetFlowerInfo.charm);
+            flowers(5, "Other");
+            Assert.Equal("Alice", mode.TargetFlowerInfo.name);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
