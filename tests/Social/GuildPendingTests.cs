@@ -166,5 +166,25 @@ namespace Tests.Social
             Assert.Equal(320u, info.credit);
             Assert.Equal("note", info.note);
         }
+
+        [Fact]
+        public void StarWarStateEndsAtTimeZeroAndTasksKeepTheTableOrder()
+        {
+            Start("com.game.module.StarWar.StarWarControl");
+            System.Type type = typeof(Main).Assembly.GetType("com.game.module.StarWar.StarWarMode");
+            object mode = typeof(Singleton<>).MakeGenericType(type).GetProperty("Instance").GetValue(null);
+            Receive(112, 1, ms => proto_util.writeUShort(ms, 600));
+            Assert.True((bool)type.GetProperty("IsStart").GetValue(mode));
+            Receive(112, 1, ms => proto_util.writeUShort(ms, 0));
+            Assert.False((bool)type.GetProperty("IsStart").GetValue(mode));
+
+            Receive(112, 2, ms => PStarWarTask.writeLoop(ms, new List<PStarWarTask>
+            {
+                new PStarWarTask { taskId = 2, num = 1 },
+                new PStarWarTask { taskId = 1, num = 3 }
+            }));
+            List<PStarWarTask> tasks = (List<PStarWarTask>)type.GetProperty("Tasks").GetValue(mode);
+            Assert.Equal(new byte[] { 1, 2 }, tasks.ConvertAll(t => t.taskId));
+        }
     }
 }
