@@ -26,12 +26,14 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainTopRightView>.Instance.gameObject = FindChild("topright");
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
         }
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainTopRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
         }
 
