@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using Assets.Scripts.com.game.module.RedPacket;
 using Assets.Scripts.com.game.module.VIP;
+using Com.Game.Module.Activity;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.TopList;
 using com.game.module.LoginAward;
@@ -246,6 +247,22 @@ namespace Tests.Shop
             Assert.Contains(6u, MallMode.Instance.moneyList);
             MallMode.Instance.ApplyGoodsCode();
             Assert.Equal("45_5", LastSent());
+        }
+
+        [Fact]
+        public void SevenDayLoginReachesTheModeAndTheFirstUntakenDayIsOffered()
+        {
+            AppNet.gameNet = socket;
+            Singleton<ActivityControl>.Instance.ToString();
+            ActivityMode.Instance.ApplyDayInfo();
+            Assert.Equal("29_0", LastSent());
+            Receive(29, 0, ms => { proto_util.writeUByte(ms, 3); proto_util.writeLoopUByte(ms, new List<byte> { 1, 3 }); });   // day 3, days 1 and 3 taken
+            Assert.Equal(3, ActivityMode.Instance.Day);
+            Assert.True(ActivityMode.Instance.LoginTips);
+            Assert.Equal(1, ActivityMode.Instance.GetOpenDay());   // day 2 (index 1)
+            Receive(29, 0, ms => { proto_util.writeUByte(ms, 2); proto_util.writeLoopUByte(ms, new List<byte> { 1, 2 }); });
+            Assert.False(ActivityMode.Instance.LoginTips);
+            Assert.Equal(10, ActivityMode.Instance.GetOpenDay());   // none left
         }
     }
 }
