@@ -26,6 +26,7 @@ namespace com.game.module.main
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainTopRightView>.Instance.gameObject = FindChild("topright");
             Singleton<MainLeftView>.Instance.gameObject = FindChild("left");
             Singleton<MainRightView>.Instance.gameObject = FindChild("right");
             skillView = new BattleSkillsView();
@@ -35,6 +36,7 @@ namespace com.game.module.main
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainTopRightView>.Instance.OpenView();
             Singleton<MainBottomView>.Instance.OpenView();
             Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainRightView>.Instance.OpenView();
