@@ -201,6 +201,40 @@ namespace Tests.Gear
             Assert.Equal(6u, Singleton<SkillMode>.Instance.GetPetSkillPoint());
         }
 
+        // Skill 1001 of the tables rises to 1011 (level 1, 0 gold); 1011 has no next level.
+        [Fact]
+        public void Skills_upgrade_needs_a_next_level_the_players_level_and_the_gold()
+        {
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            com.game.data.SysSkillBaseVo slash = com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1001);
+            com.game.vo.MeVo me = com.game.vo.MeVo.instance;
+            int level = me.Level;
+            ulong gold = me.gold;
+            try
+            {
+                me.Level = 1;
+                me.gold = 50;
+                Assert.True(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1011)));
+                slash.beiley = 100;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                slash.beiley = 0;
+                me.Level = 0;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+            }
+            finally
+            {
+                me.Level = level;
+                me.gold = gold;
+                slash.beiley = 0;
+            }
+        }
+
+        private static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
+        }
+
         [Fact]
         public void Equipment_gem_inlay_request_and_reply()
         {
