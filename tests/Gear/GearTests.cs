@@ -9,6 +9,7 @@ using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Meditation;
 using com.game.module.Synthesis;
 using com.game.module.Warehouse;
 using com.game.module.test;
@@ -189,6 +190,24 @@ namespace Tests.Gear
             Assert.False(mode.needOpenUpView);
             levelInfo(4);
             Assert.True(mode.needOpenUpView);
+        }
+
+        [Fact]
+        public void Meditation_info_reaches_the_mode_and_only_twelve_hours_fill_it()
+        {
+            Fresh<MeditationControl>();
+            Action<uint> info = seconds => Receive(83, 1, ms =>
+            {
+                proto_util.writeUInt(ms, seconds);
+                proto_util.writeUInt(ms, 5000);
+                proto_util.writeUInt(ms, 12);
+            });
+            info(43199);
+            Assert.Equal(5000u, Singleton<MeditationMode>.Instance.MeditationInfo.exp);
+            Assert.False(MeditationMode.IsFull);
+            info(43200);
+            Assert.True(MeditationMode.IsFull);
+            info(0);
         }
 
         [Fact]
