@@ -115,6 +115,20 @@ namespace Tests.Dungeon
             Assert.Equal(1010u, Singleton<Com.Game.Module.Copy.AwardMode>.Instance.award.exp);
         }
 
+        [Fact]
+        public void AnOpenActivityIsRecordedOnceAndOnlyWhenItCanBeEntered()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<com.game.module.StarMaze.StarMazeControl>.Instance.ToString();
+            var activities = Singleton<com.game.module.Experience.ExperienceMode>.Instance.ActivityDic;
+            activities.Remove(158);
+            Receive(74, 7, ms => proto_util.writeUByte(ms, 0));
+            Assert.False(activities.ContainsKey(158));
+            Receive(74, 7, ms => proto_util.writeUByte(ms, 1));
+            Assert.Equal("Star Maze", activities[158].name);
+        }
+
         static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {
             return here;
