@@ -129,6 +129,38 @@ namespace Tests.Dungeon
             Assert.Equal("Star Maze", activities[158].name);
         }
 
+        [Fact]
+        public void AnAchievementTakenWithoutAnErrorCodeMovesToTheTakenList()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<com.game.module.Achievement.AchievementControl>.Instance.ToString();
+            Receive(37, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 12);
+                proto_util.writeLoopUInt(ms, new List<uint> { 1001 });
+                proto_util.writeLoopUInt(ms, new List<uint>());
+            });
+            PAchieve growth = Singleton<com.game.module.Achievement.AchievementMode>.Instance.Info.list[0];
+            Assert.Equal(12u, growth.n);
+            System.Action<ushort> taken = code => Receive(37, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, 1001);
+            });
+            taken(5);
+            Assert.Equal(new List<uint> { 1001 }, growth.doList);
+            taken(0);
+            Assert.Empty(growth.doList);
+            Assert.Equal(new List<uint> { 1001 }, growth.doneList);
+
+            Singleton<com.game.module.Achievement.AchievementControl>.Instance.GetReward(1001);
+            Assert.Contains("37_2", Socket.sent);
+        }
+
         static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {
             return here;
