@@ -148,6 +148,20 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void AMastersBroadcastGoesToTheHornUnlessItIsEmpty()
+        {
+            Assert.NotNull(Singleton<ChatControl>.Instance);
+            ChatMode mode = Singleton<ChatMode>.Instance;
+            List<object> horn = new List<object>();
+            DataUpateHandlerWithParam heard = (sender, code, param) => { if (code == mode.UPDATE_MAIN_CHAT_LABA) horn.Add(param); };
+            mode.dataUpdatedWithParam += heard;
+            Receive(10, 6, ms => { proto_util.writeString(ms, ""); proto_util.writeString(ms, ""); });
+            Receive(10, 6, ms => { proto_util.writeString(ms, "Double experience tonight"); proto_util.writeString(ms, ""); });
+            mode.dataUpdatedWithParam -= heard;
+            Assert.Equal(new object[] { "Double experience tonight" }, horn);
+        }
+
+        [Fact]
         public void AWonChallengeAboveTheBestRankIsANewRank()
         {
             Assert.NotNull(Singleton<ArenaControl>.Instance);

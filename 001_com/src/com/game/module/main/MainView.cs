@@ -39,6 +39,7 @@ namespace com.game.module.main
             Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
+            Singleton<ChatLaBaView>.Instance.OpenView();
         }
 
         public void SetQuitBtnVisible(bool visible)
