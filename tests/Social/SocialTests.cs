@@ -4,6 +4,7 @@ using Assets.Scripts.com.game.module.Flower;
 using com.game;
 using com.game.module.Mail;
 using com.game.module.marry;
+using com.game.module.muse;
 using com.game.module.PVPPK;
 using com.game.module.test;
 using com.game.vo;
@@ -155,6 +156,19 @@ namespace Tests.Social
             Assert.Equal(340u, mode.TargetFlowerInfo.charm);
             flowers(5, "Other");
             Assert.Equal("Alice", mode.TargetFlowerInfo.name);
+        }
+
+        [Fact]
+        public void AMusesInvitationShowsItsTipAndTheReplyNamesHer()
+        {
+            Assert.NotNull(Singleton<MuseControl>.Instance);
+            MuseMode mode = Singleton<MuseMode>.Instance;
+            mode.havTips = false;
+            Receive(117, 10, ms => { proto_util.writeULong(ms, 5001); proto_util.writeString(ms, "Diana"); });
+            Assert.True(mode.havTips);
+            Assert.Equal("Diana", mode.inviteMuseName);
+            mode.InviteKnightReply(mode.inviteMuseID);
+            Assert.Equal(new[] { "117_11" }, socket.sent);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
