@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Flower;
+using Assets.Scripts.com.game.module.Love;
 using com.game;
 using com.game.module.Mail;
 using com.game.module.marry;
@@ -169,6 +170,28 @@ namespace Tests.Social
             Assert.Equal("Diana", mode.inviteMuseName);
             mode.InviteKnightReply(mode.inviteMuseID);
             Assert.Equal(new[] { "117_11" }, socket.sent);
+        }
+
+        [Fact]
+        public void EachLoveRequestWaitsInTurnForItsAnswer()
+        {
+            Assert.NotNull(Singleton<LoveControl>.Instance);
+            LoveMode mode = Singleton<LoveMode>.Instance;
+            System.Action<byte> push = type => Receive(77, 4, ms =>
+            {
+                proto_util.writeUByte(ms, type);
+                proto_util.writeULong(ms, 6001);
+                proto_util.writeString(ms, "Erin");
+            });
+            push(1);
+            push(1);
+            mode.ShowLoveReq();
+            Assert.True(mode.IsShowIcon);
+            mode.ShowLoveReq();
+            Assert.False(mode.IsShowIcon);
+
+            Singleton<LoveControl>.Instance.AnwserRequestLove(6001, true);
+            Assert.Equal(new[] { "77_3" }, socket.sent);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
