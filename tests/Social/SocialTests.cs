@@ -4,6 +4,7 @@ using Assets.Scripts.com.game.module.Flower;
 using Assets.Scripts.com.game.module.Love;
 using com.game;
 using com.game.module.Mail;
+using com.game.module.Baby;
 using com.game.module.marry;
 using com.game.module.muse;
 using com.game.module.PVPPK;
@@ -192,6 +193,27 @@ namespace Tests.Social
 
             Singleton<LoveControl>.Instance.AnwserRequestLove(6001, true);
             Assert.Equal(new[] { "77_3" }, socket.sent);
+        }
+
+        [Fact]
+        public void ABabysLevelRewardCountsOnceAndARefusedOneNotAtAll()
+        {
+            Assert.NotNull(Singleton<BabyControl>.Instance);
+            Receive(77, 6, ms =>
+            {
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUInt(ms, 40);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 5);
+                proto_util.writeShort(ms, 0);
+            });
+            BabyMode mode = Singleton<BabyMode>.Instance;
+            Assert.Equal(3, mode.BabyInfo.level);
+            System.Action<ushort, byte> reward = (code, level) => Receive(77, 9, ms => { proto_util.writeUShort(ms, code); proto_util.writeUByte(ms, level); });
+            reward(0, 2);
+            reward(0, 2);
+            reward(7, 3);
+            Assert.Equal(new byte[] { 2 }, mode.BabyInfo.awardLevels);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
