@@ -53,6 +53,7 @@ namespace Tests.Shop
         static ShopTests()
         {
             BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
+            LanguageManager.SetUp(File.ReadAllText(Data("../../data/StreamingAssets/Design/zh.assetbundle")));
             if (AppNet.main == null)
             {
                 AppNet.main = new GameObject("Main").AddComponent<Main>();
@@ -103,6 +104,34 @@ namespace Tests.Shop
 
             Call(control, "request1");
             Assert.Equal("54_1", socket.sent[socket.sent.Count - 1]);
+        }
+
+        [Fact]
+        public void ARedPacketIsSentAgainOnlySixtySecondsAfterTheLastAcceptedOne()
+        {
+            AppNet.gameNet = socket;
+            object control = Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketControl");
+            System.Action<ushort> present = code => Receive(54, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUInt(ms, 9);     // packet id
+                proto_util.writeUByte(ms, 1);    // a password packet: not fetched at once
+            });
+            ServerTime.Instance.Timestamp = 5000;
+            Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
+            Assert.Equal("54_2", LastSent());
+            present(3);   // refused: no wait starts
+            socket.sent.Clear();
+            Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
+            Assert.Equal("54_2", LastSent());
+            present(0);
+            socket.sent.Clear();
+            ServerTime.Instance.Timestamp = 5059;
+            Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
+            Assert.Empty(socket.sent);
+            ServerTime.Instance.Timestamp = 5060;
+            Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
+            Assert.Equal("54_2", LastSent());
         }
 
         string LastSent()
