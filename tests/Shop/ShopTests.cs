@@ -7,6 +7,7 @@ using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.Activity;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.TopList;
+using com.game.module.Fortunecat;
 using com.game.module.LoginAward;
 using com.game.module.Mall;
 using com.game.module.SystemData;
@@ -132,6 +133,44 @@ namespace Tests.Shop
             ServerTime.Instance.Timestamp = 5060;
             Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
             Assert.Equal("54_2", LastSent());
+        }
+
+        [Fact]
+        public void TheGoldPoolsReachTheFortuneCatAndASpinPatchesItsPoolUnlessRefused()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.Fortunecat.FortunecatControl");
+            PCustomDataType.PGoldRoulette pool = new PCustomDataType.PGoldRoulette { id = 1, freeTimes = 1, pool = 88888, maxTimes = 10 };
+            Receive(79, 5, ms => PCustomDataType.PGoldRoulette.writeLoop(ms, new List<PCustomDataType.PGoldRoulette> { pool }));
+            Assert.True(FortunecatMode.Instance.IsOpenGold);
+            Assert.Equal(88888u, FortunecatMode.Instance.m_LuckyGoldLoglist[0].pool);
+
+            System.Action<ushort, uint> spin = (code, newPool) => Receive(79, 6, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUInt(ms, 1);        // pool id
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUShort(ms, 0);      // free spins left
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 4);      // paid spins done
+                proto_util.writeUInt(ms, 20000);
+                proto_util.writeUInt(ms, newPool);
+                for (int i = 0; i < 5; i++) proto_util.writeShort(ms, 0);   // rewards, winners, log
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, 0);
+            });
+            spin(3, 1);
+            Assert.Equal(1, FortunecatMode.Instance.m_LuckyGoldLoglist[0].freeTimes);
+            spin(0, 90000);
+            Assert.Equal(0, FortunecatMode.Instance.m_LuckyGoldLoglist[0].freeTimes);
+            Assert.Equal(90000u, FortunecatMode.Instance.m_LuckyGoldLoglist[0].pool);
+
+            // A spin's price grows by delta every second spin, up to max spins.
+            PCustomDataType.PGoldRoulettePrice price = new PCustomDataType.PGoldRoulettePrice { basePrice = 10, delta = 2, max = 6 };
+            Assert.Equal(10u, FortunecatGoldView.Instance.Cost(1, price));
+            Assert.Equal(14u, FortunecatGoldView.Instance.Cost(5, price));
+            Assert.Equal(16u, FortunecatGoldView.Instance.Cost(9, price));
         }
 
         string LastSent()

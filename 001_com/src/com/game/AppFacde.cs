@@ -173,6 +173,7 @@ namespace com.game
             Singleton<BossControl>.Instance.ToString();
             Singleton<GoldBoxControl>.Instance.ToString();
             Singleton<GoldHitControl>.Instance.ToString();
+            Singleton<com.game.module.Fortunecat.FortunecatControl>.Instance.ToString();
             Singleton<LuckWandControl>.Instance.ToString();
             Singleton<TreasureControl>.Instance.ToString();
             Singleton<ActivityControl>.Instance.ToString();
