@@ -23,6 +23,12 @@ namespace com.game.module.main
             get { return false; }
         }
 
+        // The HUD stays when a function view closes the others (as BattleView does).
+        public override bool IsCloseCantrol
+        {
+            get { return false; }
+        }
+
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");

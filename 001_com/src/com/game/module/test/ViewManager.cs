@@ -36,12 +36,12 @@ namespace com.game.module.test
             CheckOpenStateTaskImmediately();
         }
 
-        /// <summary>Closes every open view that lets itself be closed (IsCloseCantrol), but the one given.</summary>
+        /// <summary>Closes every open view that lets itself be closed (IsCloseCantrol), but the one given and the parts of another view (NoneLayer: their parent closes them).</summary>
         public static void CloseAllView(bool closeAll = false, IView except = null)
         {
             foreach (IView view in openViewList.ToArray())
             {
-                if (view != except && (closeAll || view.IsCloseCantrol))
+                if (view != except && (closeAll || view.IsCloseCantrol && view.layerType != ViewLayer.NoneLayer))
                 {
                     view.CloseView();
                 }
