@@ -23,9 +23,16 @@ namespace com.game.module.main
             get { return false; }
         }
 
+        // The HUD stays when a function view closes the others (as BattleView does).
+        public override bool IsCloseCantrol
+        {
+            get { return false; }
+        }
+
         protected override void Init()
         {
             Singleton<MainTopLeftView>.Instance.gameObject = FindChild("topleft");
+            Singleton<MainTopRightView>.Instance.gameObject = FindChild("topright");
             Singleton<MainLeftView>.Instance.gameObject = FindChild("left");
             Singleton<MainRightView>.Instance.gameObject = FindChild("right");
             skillView = new BattleSkillsView();
@@ -35,10 +42,12 @@ namespace com.game.module.main
 
         protected override void HandleAfterOpenView()
         {
+            Singleton<MainTopRightView>.Instance.OpenView();
             Singleton<MainBottomView>.Instance.OpenView();
             Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
+            Singleton<ChatLaBaView>.Instance.OpenView();
         }
 
         public void SetQuitBtnVisible(bool visible)
