@@ -205,5 +205,34 @@ namespace Tests.Gear
             WornSword(0);
             Assert.Empty(role.GetCurEquipSetList());
         }
+        private void MountAdvance(byte lvl, uint bless)
+        {
+            Receive(68, 1, ms =>
+            {
+                proto_util.writeUByte(ms, lvl);
+                proto_util.writeUByte(ms, 1);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, bless);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+        }
+
+        // The mount view (not shown from the start: see the README) offers its advance page only
+        // once the list of mounts up to the next level has one.
+        [Fact]
+        public void Mount_advance_info_is_asked_for_and_lists_the_mounts_up_to_the_next_level()
+        {
+            net.sent.Clear();
+            Fresh<MountAdvanceControl>().request1();
+            Assert.True(net.Has(68, 1));
+            MountAdvanceMode mode = Singleton<MountAdvanceMode>.Instance;
+            MountAdvance(2, 25);
+            Assert.Equal(2, mode.m_CurMountInfo.lvl);
+            Assert.Equal(25u, mode.m_CurMountInfo.bless);
+            Assert.Equal(3, mode.WingAdvancedIdList.Count);
+            MountAdvance(0, 0);
+            Assert.Empty(mode.WingAdvancedIdList);
+        }
     }
 }
