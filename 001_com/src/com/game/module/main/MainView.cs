@@ -36,8 +36,8 @@ namespace com.game.module.main
 
         protected override void HandleAfterOpenView()
         {
-            Singleton<MainTopRightView>.Instance.OpenView();
             Singleton<MainBottomView>.Instance.OpenView();
+            Singleton<MainTopRightView>.Instance.OpenView();
             Singleton<MainLeftView>.Instance.OpenView();
             Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
