@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Flower;
+using Assets.Scripts.com.game.module.Love;
 using com.game;
 using com.game.module.Mail;
+using com.game.module.Baby;
 using com.game.module.marry;
+using com.game.module.muse;
 using com.game.module.PVPPK;
 using com.game.module.test;
 using com.game.vo;
@@ -155,6 +158,62 @@ namespace Tests.Social
             Assert.Equal(340u, mode.TargetFlowerInfo.charm);
             flowers(5, "Other");
             Assert.Equal("Alice", mode.TargetFlowerInfo.name);
+        }
+
+        [Fact]
+        public void AMusesInvitationShowsItsTipAndTheReplyNamesHer()
+        {
+            Assert.NotNull(Singleton<MuseControl>.Instance);
+            MuseMode mode = Singleton<MuseMode>.Instance;
+            mode.havTips = false;
+            Receive(117, 10, ms => { proto_util.writeULong(ms, 5001); proto_util.writeString(ms, "Diana"); });
+            Assert.True(mode.havTips);
+            Assert.Equal("Diana", mode.inviteMuseName);
+            mode.InviteKnightReply(mode.inviteMuseID);
+            Assert.Equal(new[] { "117_11" }, socket.sent);
+        }
+
+        [Fact]
+        public void EachLoveRequestWaitsInTurnForItsAnswer()
+        {
+            Assert.NotNull(Singleton<LoveControl>.Instance);
+            LoveMode mode = Singleton<LoveMode>.Instance;
+            System.Action<byte> push = type => Receive(77, 4, ms =>
+            {
+                proto_util.writeUByte(ms, type);
+                proto_util.writeULong(ms, 6001);
+                proto_util.writeString(ms, "Erin");
+            });
+            push(1);
+            push(1);
+            mode.ShowLoveReq();
+            Assert.True(mode.IsShowIcon);
+            mode.ShowLoveReq();
+            Assert.False(mode.IsShowIcon);
+
+            Singleton<LoveControl>.Instance.AnwserRequestLove(6001, true);
+            Assert.Equal(new[] { "77_3" }, socket.sent);
+        }
+
+        [Fact]
+        public void ABabysLevelRewardCountsOnceAndARefusedOneNotAtAll()
+        {
+            Assert.NotNull(Singleton<BabyControl>.Instance);
+            Receive(77, 6, ms =>
+            {
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUInt(ms, 40);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 5);
+                proto_util.writeShort(ms, 0);
+            });
+            BabyMode mode = Singleton<BabyMode>.Instance;
+            Assert.Equal(3, mode.BabyInfo.level);
+            System.Action<ushort, byte> reward = (code, level) => Receive(77, 9, ms => { proto_util.writeUShort(ms, code); proto_util.writeUByte(ms, level); });
+            reward(0, 2);
+            reward(0, 2);
+            reward(7, 3);
+            Assert.Equal(new byte[] { 2 }, mode.BabyInfo.awardLevels);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
