@@ -5,6 +5,7 @@ using Assets.Scripts.com.game.module.Love;
 using com.game;
 using com.game.module.Mail;
 using com.game.module.Baby;
+using com.game.module.Community;
 using com.game.module.marry;
 using com.game.module.muse;
 using com.game.module.PVPPK;
@@ -214,6 +215,42 @@ namespace Tests.Social
             reward(0, 2);
             reward(7, 3);
             Assert.Equal(new byte[] { 2 }, mode.BabyInfo.awardLevels);
+        }
+
+        [Fact]
+        public void TheOwnZoneIsAskedOnceThenKeptWhileAnothersIsAskedEachTime()
+        {
+            Assert.NotNull(Singleton<CommunityControl>.Instance);
+            CommunityMode mode = Singleton<CommunityMode>.Instance;
+            mode.MyInfo = null;
+            ulong me = MeVo.instance.Id;
+            Singleton<CommunityControl>.Instance.GetInfo(me);
+            Assert.Equal(new[] { "76_1" }, socket.sent);
+            Receive(76, 1, ms =>
+            {
+                proto_util.writeULong(ms, me);
+                proto_util.writeString(ms, "Tester");
+                proto_util.writeUShort(ms, 12);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeString(ms, "Moonlight");
+                proto_util.writeUInt(ms, 8);
+                proto_util.writeUInt(ms, 3);
+                proto_util.writeString(ms, "Looking for a party");
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeULong(ms, 0);
+                proto_util.writeString(ms, "");
+            });
+            Assert.Equal("Looking for a party", mode.MyInfo.note);
+            Singleton<CommunityControl>.Instance.GetInfo(me);
+            Singleton<CommunityControl>.Instance.GetInfo(me + 1);
+            Assert.Equal(new[] { "76_1", "76_1" }, socket.sent);
         }
 
         static void Player(MemoryStream ms, ulong id, string name)
