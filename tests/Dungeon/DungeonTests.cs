@@ -89,6 +89,84 @@ namespace Tests.Dungeon
         }
 
         [Fact]
+        public void ACopysRewardAddsItsTableRowToTheDropsAndDoublesItsExp()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<Com.Game.Module.Copy.AwardControl>.Instance.ToString();
+            com.game.vo.MeVo.instance.mapId = 20001;
+            System.Action<byte> reward = isDouble => Receive(8, 5, ms =>
+            {
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUShort(ms, 95);
+                proto_util.writeUByte(ms, isDouble);
+                proto_util.writeShort(ms, 0);
+                PGoodsSimple.writeLoop(ms, new List<PGoodsSimple> { new PGoodsSimple { id = 900000, count = 10 }, new PGoodsSimple { id = 100001, count = 2 } });
+            });
+            reward(0);
+            Com.Game.Module.Copy.AwardVo award = Singleton<Com.Game.Module.Copy.AwardMode>.Instance.award;
+            Assert.Equal(20001u, award.copyId);
+            Assert.Equal(510u, award.exp);
+            Assert.Equal(300u, award.gold);
+            Assert.Equal(new uint[] { 100001, 900000, 900003 }, award.dropList.ConvertAll(g => g.id).ToArray());
+            reward(1);
+            Assert.Equal(1010u, Singleton<Com.Game.Module.Copy.AwardMode>.Instance.award.exp);
+        }
+
+        [Fact]
+        public void AnOpenActivityIsRecordedOnceAndOnlyWhenItCanBeEntered()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<com.game.module.StarMaze.StarMazeControl>.Instance.ToString();
+            var activities = Singleton<com.game.module.Experience.ExperienceMode>.Instance.ActivityDic;
+            activities.Remove(158);
+            Receive(74, 7, ms => proto_util.writeUByte(ms, 0));
+            Assert.False(activities.ContainsKey(158));
+            Receive(74, 7, ms => proto_util.writeUByte(ms, 1));
+            Assert.Equal("Star Maze", activities[158].name);
+        }
+
+        [Fact]
+        public void AnAchievementTakenWithoutAnErrorCodeMovesToTheTakenList()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<com.game.module.Achievement.AchievementControl>.Instance.ToString();
+            Receive(37, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 12);
+                proto_util.writeLoopUInt(ms, new List<uint> { 1001 });
+                proto_util.writeLoopUInt(ms, new List<uint>());
+            });
+            PAchieve growth = Singleton<com.game.module.Achievement.AchievementMode>.Instance.Info.list[0];
+            Assert.Equal(12u, growth.n);
+            System.Action<ushort> taken = code => Receive(37, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, 1001);
+            });
+            taken(5);
+            Assert.Equal(new List<uint> { 1001 }, growth.doList);
+            taken(0);
+            Assert.Empty(growth.doList);
+            Assert.Equal(new List<uint> { 1001 }, growth.doneList);
+
+            Singleton<com.game.module.Achievement.AchievementControl>.Instance.GetReward(1001);
+            Assert.Contains("37_2", Socket.sent);
+        }
+
+        static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
+        }
+
+        [Fact]
         public void BossHomeStatesAreTheLastFloorAskedFor()
         {
             Setup();

@@ -2,12 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Assets.Scripts.com.game.module.StateLevel;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
 using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Meditation;
+using com.game.module.Synthesis;
+using com.game.module.Warehouse;
 using com.game.module.test;
 using com.net;
 using com.net.interfaces;
@@ -145,6 +149,68 @@ namespace Tests.Gear
         }
 
         [Fact]
+        public void Warehouse_takes_only_its_repos_and_count_zero_takes_the_goods_out()
+        {
+            Fresh<WarehouseControl>();
+            WarehouseMode mode = Singleton<WarehouseMode>.Instance;
+            GoodsInfo(3, Goods(951, 100002, 7));
+            GoodsInfo(1, Goods(952, 100002, 4));
+            Assert.Equal(7u, mode.AllGoods[951].count);
+            Assert.False(mode.AllGoods.ContainsKey(952));
+            GoodsInfo(3, Goods(951, 100002, 0));
+            Assert.False(mode.AllGoods.ContainsKey(951));
+        }
+
+        [Fact]
+        public void Synthesis_sends_the_formula_times_and_bind_choice()
+        {
+            net.sent.Clear();
+            Fresh<SynthesisControl>().OnSynthetise(1, 10, true);
+            Assert.Equal(new byte[] { 5, 27, 0, 1, 0, 10, 1 }, net.sent[net.sent.Count - 1]);
+        }
+
+        [Fact]
+        public void State_level_info_reaches_the_mode_and_only_a_higher_level_asks_for_the_up_view()
+        {
+            Fresh<StateLevelControl>();
+            StateLevelModel mode = Singleton<StateLevelModel>.Instance;
+            mode.needOpenUpView = false;
+            Action<ushort> levelInfo = id => Receive(43, 1, ms =>
+            {
+                proto_util.writeUShort(ms, id);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUInt(ms, 30);
+            });
+            levelInfo(3);
+            Assert.Equal(3u, mode.stateLevelId);
+            Assert.Equal(30u, mode.typeInfoList[0].value);
+            levelInfo(3);
+            Assert.False(mode.needOpenUpView);
+            levelInfo(4);
+            Assert.True(mode.needOpenUpView);
+        }
+
+        [Fact]
+        public void Meditation_info_reaches_the_mode_and_only_twelve_hours_fill_it()
+        {
+            Fresh<MeditationControl>();
+            Action<uint> info = seconds => Receive(83, 1, ms =>
+            {
+                proto_util.writeUInt(ms, seconds);
+                proto_util.writeUInt(ms, 5000);
+                proto_util.writeUInt(ms, 12);
+            });
+            info(43199);
+            Assert.Equal(5000u, Singleton<MeditationMode>.Instance.MeditationInfo.exp);
+            Assert.False(MeditationMode.IsFull);
+            info(43200);
+            Assert.True(MeditationMode.IsFull);
+            info(0);
+        }
+
+        [Fact]
         public void Skills_control_asks_for_refine_skills_and_points_reach_the_mode()
         {
             net.sent.Clear();
@@ -152,6 +218,40 @@ namespace Tests.Gear
             Assert.True(net.Has(13, 21));
             Receive(13, 3, ms => proto_util.writeUInt(ms, 6));
             Assert.Equal(6u, Singleton<SkillMode>.Instance.GetPetSkillPoint());
+        }
+
+        // Skill 1001 of the tables rises to 1011 (level 1, 0 gold); 1011 has no next level.
+        [Fact]
+        public void Skills_upgrade_needs_a_next_level_the_players_level_and_the_gold()
+        {
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            com.game.data.SysSkillBaseVo slash = com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1001);
+            com.game.vo.MeVo me = com.game.vo.MeVo.instance;
+            int level = me.Level;
+            ulong gold = me.gold;
+            try
+            {
+                me.Level = 1;
+                me.gold = 50;
+                Assert.True(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1011)));
+                slash.beiley = 100;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                slash.beiley = 0;
+                me.Level = 0;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+            }
+            finally
+            {
+                me.Level = level;
+                me.gold = gold;
+                slash.beiley = 0;
+            }
+        }
+
+        private static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
         }
 
         [Fact]
