@@ -9,6 +9,7 @@ using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Meditation;
 using com.game.module.Synthesis;
 using com.game.module.Warehouse;
 using com.game.module.test;
@@ -192,6 +193,24 @@ namespace Tests.Gear
         }
 
         [Fact]
+        public void Meditation_info_reaches_the_mode_and_only_twelve_hours_fill_it()
+        {
+            Fresh<MeditationControl>();
+            Action<uint> info = seconds => Receive(83, 1, ms =>
+            {
+                proto_util.writeUInt(ms, seconds);
+                proto_util.writeUInt(ms, 5000);
+                proto_util.writeUInt(ms, 12);
+            });
+            info(43199);
+            Assert.Equal(5000u, Singleton<MeditationMode>.Instance.MeditationInfo.exp);
+            Assert.False(MeditationMode.IsFull);
+            info(43200);
+            Assert.True(MeditationMode.IsFull);
+            info(0);
+        }
+
+        [Fact]
         public void Skills_control_asks_for_refine_skills_and_points_reach_the_mode()
         {
             net.sent.Clear();
@@ -199,6 +218,40 @@ namespace Tests.Gear
             Assert.True(net.Has(13, 21));
             Receive(13, 3, ms => proto_util.writeUInt(ms, 6));
             Assert.Equal(6u, Singleton<SkillMode>.Instance.GetPetSkillPoint());
+        }
+
+        // Skill 1001 of the tables rises to 1011 (level 1, 0 gold); 1011 has no next level.
+        [Fact]
+        public void Skills_upgrade_needs_a_next_level_the_players_level_and_the_gold()
+        {
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            com.game.data.SysSkillBaseVo slash = com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1001);
+            com.game.vo.MeVo me = com.game.vo.MeVo.instance;
+            int level = me.Level;
+            ulong gold = me.gold;
+            try
+            {
+                me.Level = 1;
+                me.gold = 50;
+                Assert.True(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(com.game.manager.BaseDataMgr.instance.GetSysSkillBaseVo(1011)));
+                slash.beiley = 100;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+                slash.beiley = 0;
+                me.Level = 0;
+                Assert.False(com.game.module.SkillViewNew.SkillViewLogic.CanUpgrade(slash));
+            }
+            finally
+            {
+                me.Level = level;
+                me.gold = gold;
+                slash.beiley = 0;
+            }
+        }
+
+        private static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+        {
+            return here;
         }
 
         [Fact]
