@@ -10,6 +10,7 @@ using Com.Game.Module.TopList;
 using com.game.module.Fortunecat;
 using com.game.module.LoginAward;
 using com.game.module.Mall;
+using com.game.module.surpriseChest;
 using com.game.module.SystemData;
 using com.game;
 using com.game.manager;
@@ -171,6 +172,33 @@ namespace Tests.Shop
             Assert.Equal(10u, FortunecatGoldView.Instance.Cost(1, price));
             Assert.Equal(14u, FortunecatGoldView.Instance.Cost(5, price));
             Assert.Equal(16u, FortunecatGoldView.Instance.Cost(9, price));
+        }
+
+        [Fact]
+        public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
+        {
+            AppNet.gameNet = socket;
+            Singleton<SurpriseChestControl>.Instance.ToString();
+            System.Func<byte, uint, uint, PCustomDataType.PSurpriseChest> chest = (pos, goods, time) =>
+                new PCustomDataType.PSurpriseChest { pos = pos, isOpen = (byte)(pos < 2 ? 1 : 0), goodsId = goods, time = time };
+            System.Action<uint> info = time => Receive(119, 1, ms =>
+            {
+                PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest> { chest(0, 100001, time), chest(1, 0, 0), chest(2, 0, 0), chest(3, 0, 0) });
+                PCustomDataType.PSurpriseChestLog.writeLoop(ms, new List<PCustomDataType.PSurpriseChestLog> { new PCustomDataType.PSurpriseChestLog { name = "Tester", goodsId = 100001, min = 30 } });
+            });
+            info(3600);   // still opening; the open empty slot has no chest from the bag to take
+            Assert.Equal(4, SurpriseChestMode.Instance.chestDic.Count);
+            Assert.Equal("Tester", SurpriseChestMode.Instance.logList[0].name);
+            Assert.False(SurpriseChestMode.Instance.canOpen);
+            info(0);      // opened: its reward waits
+            Assert.True(SurpriseChestMode.Instance.canOpen);
+
+            Receive(119, 2, ms => { proto_util.writeUShort(ms, 5); PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest>()); });   // refused
+            Assert.Equal(0, SurpriseChestMode.Instance.chestDic[2].isOpen);
+            Receive(119, 2, ms => { proto_util.writeUShort(ms, 0); PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest> { new PCustomDataType.PSurpriseChest { pos = 2, isOpen = 1 } }); });
+            Assert.Equal(1, SurpriseChestMode.Instance.chestDic[2].isOpen);
+            SurpriseChestMode.Instance.GetInfo();
+            Assert.Equal("119_1", LastSent());
         }
 
         string LastSent()
