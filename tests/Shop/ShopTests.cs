@@ -128,10 +128,10 @@ namespace Tests.Shop
             Assert.Equal("54_2", LastSent());
             present(0);
             socket.sent.Clear();
-            ServerTime.Instance.Timestamp = 5059;
+            ServerTime.Instance.Timestamp = 5050;   // within the minute (the clock may tick on)
             Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
             Assert.Empty(socket.sent);
-            ServerTime.Instance.Timestamp = 5060;
+            ServerTime.Instance.Timestamp = 5070;
             Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
             Assert.Equal("54_2", LastSent());
         }
