@@ -201,6 +201,40 @@ namespace Tests.Shop
             Assert.Equal("119_1", LastSent());
         }
 
+        [Fact]
+        public void TheShopsGoodsReachTheMallInOrderAndOnlyABoughtItemCountsDown()
+        {
+            AppNet.gameNet = socket;
+            Singleton<MallControl>.Instance.ToString();
+            System.Func<uint, ushort, PCustomDataType.PLimitGoods> goods = (id, order) => new PCustomDataType.PLimitGoods
+            {
+                id = id, name = "pack " + id, describe = "", saleType = 1, price = 50, count = 3, sum = 5, order = order,
+                items = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100001, count = 10 } }
+            };
+            Receive(15, 2, ms =>
+            {
+                proto_util.writeUByte(ms, 2);   // the limited shop
+                proto_util.writeShort(ms, 0);   // no subtypes
+                PCustomDataType.PLimitGoods.writeLoop(ms, new List<PCustomDataType.PLimitGoods> { goods(1102, 2), goods(1101, 1) });
+            });
+            List<PCustomDataType.PLimitGoods> shop = MallMode.Instance.getPlimitgoods(2);
+            Assert.Equal(new uint[] { 1101, 1102 }, new uint[] { shop[0].id, shop[1].id });   // by order
+
+            System.Action<ushort> bought = code => Receive(15, 1, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUInt(ms, 1101);
+                proto_util.writeUInt(ms, 2);
+            });
+            bought(2);   // refused: not enough diamonds
+            Assert.Equal(3u, MallMode.Instance.GetLimitGoods(2, 1101).count);
+            bought(0);
+            Assert.Equal(1u, MallMode.Instance.GetLimitGoods(2, 1101).count);
+            MallMode.Instance.ApplyBuyGoods(2, 1101, 1);
+            Assert.Equal("15_1", LastSent());
+        }
+
         string LastSent()
         {
             return socket.sent[socket.sent.Count - 1];
