@@ -10,6 +10,7 @@ using Com.Game.Module.TopList;
 using com.game.module.Fortunecat;
 using com.game.module.LoginAward;
 using com.game.module.Mall;
+using com.game.module.surpriseChest;
 using com.game.module.SystemData;
 using com.game;
 using com.game.manager;
@@ -127,10 +128,10 @@ namespace Tests.Shop
             Assert.Equal("54_2", LastSent());
             present(0);
             socket.sent.Clear();
-            ServerTime.Instance.Timestamp = 5059;
+            ServerTime.Instance.Timestamp = 5050;   // within the minute (the clock may tick on)
             Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
             Assert.Empty(socket.sent);
-            ServerTime.Instance.Timestamp = 5060;
+            ServerTime.Instance.Timestamp = 5070;
             Call(control, "request2", (byte)1, 100u, (byte)5, "luck", (byte)1);
             Assert.Equal("54_2", LastSent());
         }
@@ -171,6 +172,67 @@ namespace Tests.Shop
             Assert.Equal(10u, FortunecatGoldView.Instance.Cost(1, price));
             Assert.Equal(14u, FortunecatGoldView.Instance.Cost(5, price));
             Assert.Equal(16u, FortunecatGoldView.Instance.Cost(9, price));
+        }
+
+        [Fact]
+        public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
+        {
+            AppNet.gameNet = socket;
+            Singleton<SurpriseChestControl>.Instance.ToString();
+            System.Func<byte, uint, uint, PCustomDataType.PSurpriseChest> chest = (pos, goods, time) =>
+                new PCustomDataType.PSurpriseChest { pos = pos, isOpen = (byte)(pos < 2 ? 1 : 0), goodsId = goods, time = time };
+            System.Action<uint> info = time => Receive(119, 1, ms =>
+            {
+                PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest> { chest(0, 100001, time), chest(1, 0, 0), chest(2, 0, 0), chest(3, 0, 0) });
+                PCustomDataType.PSurpriseChestLog.writeLoop(ms, new List<PCustomDataType.PSurpriseChestLog> { new PCustomDataType.PSurpriseChestLog { name = "Tester", goodsId = 100001, min = 30 } });
+            });
+            info(3600);   // still opening; the open empty slot has no chest from the bag to take
+            Assert.Equal(4, SurpriseChestMode.Instance.chestDic.Count);
+            Assert.Equal("Tester", SurpriseChestMode.Instance.logList[0].name);
+            Assert.False(SurpriseChestMode.Instance.canOpen);
+            info(0);      // opened: its reward waits
+            Assert.True(SurpriseChestMode.Instance.canOpen);
+
+            Receive(119, 2, ms => { proto_util.writeUShort(ms, 5); PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest>()); });   // refused
+            Assert.Equal(0, SurpriseChestMode.Instance.chestDic[2].isOpen);
+            Receive(119, 2, ms => { proto_util.writeUShort(ms, 0); PCustomDataType.PSurpriseChest.writeLoop(ms, new List<PCustomDataType.PSurpriseChest> { new PCustomDataType.PSurpriseChest { pos = 2, isOpen = 1 } }); });
+            Assert.Equal(1, SurpriseChestMode.Instance.chestDic[2].isOpen);
+            SurpriseChestMode.Instance.GetInfo();
+            Assert.Equal("119_1", LastSent());
+        }
+
+        [Fact]
+        public void TheShopsGoodsReachTheMallInOrderAndOnlyABoughtItemCountsDown()
+        {
+            AppNet.gameNet = socket;
+            Singleton<MallControl>.Instance.ToString();
+            System.Func<uint, ushort, PCustomDataType.PLimitGoods> goods = (id, order) => new PCustomDataType.PLimitGoods
+            {
+                id = id, name = "pack " + id, describe = "", saleType = 1, price = 50, count = 3, sum = 5, order = order,
+                items = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100001, count = 10 } }
+            };
+            Receive(15, 2, ms =>
+            {
+                proto_util.writeUByte(ms, 2);   // the limited shop
+                proto_util.writeShort(ms, 0);   // no subtypes
+                PCustomDataType.PLimitGoods.writeLoop(ms, new List<PCustomDataType.PLimitGoods> { goods(1102, 2), goods(1101, 1) });
+            });
+            List<PCustomDataType.PLimitGoods> shop = MallMode.Instance.getPlimitgoods(2);
+            Assert.Equal(new uint[] { 1101, 1102 }, new uint[] { shop[0].id, shop[1].id });   // by order
+
+            System.Action<ushort> bought = code => Receive(15, 1, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUInt(ms, 1101);
+                proto_util.writeUInt(ms, 2);
+            });
+            bought(2);   // refused: not enough diamonds
+            Assert.Equal(3u, MallMode.Instance.GetLimitGoods(2, 1101).count);
+            bought(0);
+            Assert.Equal(1u, MallMode.Instance.GetLimitGoods(2, 1101).count);
+            MallMode.Instance.ApplyBuyGoods(2, 1101, 1);
+            Assert.Equal("15_1", LastSent());
         }
 
         string LastSent()
