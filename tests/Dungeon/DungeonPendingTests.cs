@@ -12,8 +12,7 @@ using static Tests.Dungeon.Net;
 namespace Tests.Dungeon
 {
     /// <summary>
-    /// Tasks, the tower, the world boss and teams through Main's dispatch: kept out of the test
-    /// build (Tests.csproj) until TaskControl, ClimbTowerControl, BossControl and TeamControl build.
+    /// Tasks, the tower, the world boss and teams through Main's dispatch.
     /// </summary>
     [Collection("Engine")]
     public class DungeonPendingTests
