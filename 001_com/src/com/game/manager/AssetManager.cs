@@ -27,7 +27,7 @@ namespace com.game.manager
         private readonly Dictionary<string, List<System.Action<Object>>> waiting = new Dictionary<string, List<System.Action<Object>>>();
         private readonly Dictionary<string, Stack<GameObject>> gCache = new Dictionary<string, Stack<GameObject>>();
 
-        /// <summary>The callback gets the main asset as T, or null when the bundle cannot be read.</summary>
+        /// <summary>The callback gets the main asset as T, or null when the bundle cannot be read; with async false, before this returns.</summary>
         public void LoadAsset<T>(string url, LoadAssetFinish<T> callback, string tag = null, bool a = true, bool async = true, bool c = false) where T : Object
         {
             System.Action<Object> done = delegate (Object asset)
@@ -51,6 +51,10 @@ namespace com.game.manager
             }
             this.waiting[url] = new List<System.Action<Object>> { done };
             WWW www = new WWW(ClientUpdate.GetLocalAssetBundlePath(url, false));
+            while (!async && !www.isDone)
+            {
+                System.Threading.Thread.Sleep(1); // not async: the caller reads the asset on return
+            }
             if (www.isDone)
             {
                 this.Loaded(url, www);

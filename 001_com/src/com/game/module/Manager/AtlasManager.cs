@@ -9,7 +9,7 @@ namespace Com.Game.Module.Manager
     /// <summary>
     /// The UI atlases by name. An atlas is loaded the first time it is asked for, from the bundle
     /// that AtlasUrl names beside it (the constant X and its XURL), or the common atlas that
-    /// ClientUpdate names; until its bundle is read, or when it holds no UIAtlas, it is null.
+    /// ClientUpdate names, at once (not async); when it holds no UIAtlas it is null.
     /// </summary>
     public class AtlasManager : Singleton<AtlasManager>
     {
