@@ -124,6 +124,21 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheGoddesssLightReachesTheModeAndItsIconShowsOnlyWhileTheMainCitysLightLasts()
+        {
+            Internal("Assets.Scripts.com.game.module.GodnessLight.GoddessLightControl");
+            object mode = Internal("Assets.Scripts.com.game.module.GodnessLight.GoddessLightMode");
+            MethodInfo icon = mode.GetType().GetMethod("IsShowMainViewIcon");
+            MeVo.instance.Level = 40;
+            Receive(75, 1, ms => { proto_util.writeUByte(ms, 3); proto_util.writeUInt(ms, 600); });
+            Receive(75, 2, ms => { proto_util.writeUByte(ms, 3); proto_util.writeUInt(ms, 600); proto_util.writeUInt(ms, 5000); proto_util.writeUByte(ms, 0); proto_util.writeUByte(ms, 0); });
+            Assert.Equal(5000u, Get(mode, "exp"));
+            Assert.True((bool)icon.Invoke(mode, null));
+            Receive(75, 1, ms => { proto_util.writeUByte(ms, 0); proto_util.writeUInt(ms, 0); });   // over
+            Assert.False((bool)icon.Invoke(mode, null));
+        }
+
+        [Fact]
         public void ARefusedRankingPageLeavesTheLastOne()
         {
             AppNet.gameNet = socket;
