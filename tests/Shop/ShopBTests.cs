@@ -139,6 +139,18 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheEscortsCountsReachTheModeAndARefusedStartKeepsThem()
+        {
+            Internal("Assets.Scripts.com.game.module.Convoy.ConvoyControl");
+            object mode = Internal("com.game.module.Convoy.ConvoyMode");
+            Receive(85, 1, ms => { proto_util.writeUByte(ms, 0); proto_util.writeUInt(ms, 0); foreach (byte b in new byte[] { 2, 3, 2, 1 }) proto_util.writeUByte(ms, b); });
+            Assert.Equal((byte)3, Get(mode, "ConvoyTimesLeft"));
+            Assert.Equal((byte)2, Get(mode, "RobTimesLeft"));
+            Receive(85, 4, ms => { proto_util.writeUShort(ms, 5); proto_util.writeUByte(ms, 4); proto_util.writeUByte(ms, 2); });
+            Assert.Equal((byte)3, Get(mode, "ConvoyTimesLeft"));
+        }
+
+        [Fact]
         public void ARefusedRankingPageLeavesTheLastOne()
         {
             AppNet.gameNet = socket;

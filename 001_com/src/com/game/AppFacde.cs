@@ -155,6 +155,7 @@ namespace com.game
             // are created.
             Singleton<BaseLuaControl>.Instance.ToString();
             Singleton<MapControl>.Instance.ToString();
+            com.game.autoroad.AutoRoad.intance.Init();
             Singleton<LoginControl>.Instance.ToString();
             Singleton<GoodsControl>.Instance.ToString();
             Singleton<WarehouseControl>.Instance.ToString();
