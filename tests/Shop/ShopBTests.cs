@@ -151,6 +151,36 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheMagicLoopsReachTheModeAndARefusedUpgradeKeepsThePointsLevel()
+        {
+            Internal("Assets.Scripts.com.game.module.MagicLoop.MagicLoopControl");
+            object mode = Internal("Assets.Scripts.com.game.module.MagicLoop.MagicLoopMode");
+            System.Func<ushort> level = () => ((PCustomDataType.PMagicPoint)mode.GetType().GetMethod("GetMagicPointInfo").Invoke(mode, new object[] { (ushort)1, (byte)1 })).lvl;
+            System.Action<MemoryStream, ushort> points = (ms, lvl) => PCustomDataType.PMagicPoint.writeLoop(ms, new List<PCustomDataType.PMagicPoint> { new PCustomDataType.PMagicPoint { id = 1, lvl = lvl } });
+            Receive(106, 1, ms => { proto_util.writeShort(ms, 1); proto_util.writeUShort(ms, 1); points(ms, 3); });
+            Assert.Equal(3, level());
+            Receive(106, 2, ms => { proto_util.writeUShort(ms, 5); proto_util.writeUShort(ms, 1); points(ms, 4); });
+            Assert.Equal(3, level());
+            Receive(106, 2, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 1); points(ms, 4); });
+            Assert.Equal(4, level());
+        }
+
+        [Fact]
+        public void AStartedGatheringStartsTheBarAndARefusedOneStopsItAndIsMarked()
+        {
+            Singleton<CollectControl>.Instance.ToString();
+            CollectMode mode = Singleton<CollectMode>.Instance;
+            List<string> events = new List<string>();
+            mode.dataUpdatedWithParam += (sender, code, param) => events.Add(code + ":" + param);
+            mode.isCollect = false;
+            Receive(62, 1, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 7); });
+            Assert.False(mode.isCollect);
+            Receive(62, 1, ms => { proto_util.writeUShort(ms, 5); proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 8); });
+            Assert.True(mode.isCollect);
+            Assert.Equal(new List<string> { "38:7", "39:8" }, events);
+        }
+
+        [Fact]
         public void ARefusedRankingPageLeavesTheLastOne()
         {
             AppNet.gameNet = socket;
