@@ -178,11 +178,15 @@ namespace UnityEngine
             {
                 Component c = clone as Component;
                 if (c == null || c is Transform) continue;
+                Component fresh = null;
                 for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         // Unity copies serialized fields only: an event handler set on the original stays behind.
                         if (typeof(Delegate).IsAssignableFrom(f.FieldType)) { f.SetValue(c, null); continue; }
+                        // A project field that is neither public nor [SerializeField] starts as a new component's does.
+                        if (!f.IsPublic && t.Assembly != typeof(Component).Assembly && !f.IsDefined(typeof(SerializeFieldAttribute), false))
+                        { f.SetValue(c, f.GetValue(fresh = fresh ?? (Component)Activator.CreateInstance(c.GetType(), true))); continue; }
                         Object value = f.GetValue(c) as Object;
                         Object mapped;
                         if (!ReferenceEquals(value, null) && map.TryGetValue(value, out mapped)) f.SetValue(c, mapped);
