@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Assets.Scripts.com.game.module.Role.Fame;
 using Assets.Scripts.com.game.module.StateLevel;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
@@ -303,6 +304,18 @@ namespace Tests.Gear
             Assert.True(mode.CheckIsInBattle(6, TRUMP_GROUP_TYPE.Second));
             Assert.False(mode.CheckIsInBattle(7, TRUMP_GROUP_TYPE.Second));
             Assert.False(mode.CheckIsInBattle(5, TRUMP_GROUP_TYPE.First));
+        }
+
+        [Fact]
+        public void Fame_points_reach_the_mode_and_a_new_title_goes_to_me()
+        {
+            Fresh<FameControl>();
+            Receive(84, 1, ms => proto_util.writeUInt(ms, 200));
+            Assert.Equal(200u, Singleton<FameModel>.Instance.MyPoint);
+            byte title = com.game.vo.MeVo.instance.FameTitleId;
+            Receive(84, 3, ms => { proto_util.writeULong(ms, com.game.vo.MeVo.instance.Id); proto_util.writeUByte(ms, 2); });
+            Assert.Equal(2, com.game.vo.MeVo.instance.FameTitleId);
+            com.game.vo.MeVo.instance.FameTitleId = title;
         }
     }
 }
