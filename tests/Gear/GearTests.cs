@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Assets.Scripts.com.game.module.Power;
 using Assets.Scripts.com.game.module.Role.Fame;
 using Assets.Scripts.com.game.module.StateLevel;
 using Com.Game.Module.Role;
@@ -316,6 +317,25 @@ namespace Tests.Gear
             Receive(84, 3, ms => { proto_util.writeULong(ms, com.game.vo.MeVo.instance.Id); proto_util.writeUByte(ms, 2); });
             Assert.Equal(2, com.game.vo.MeVo.instance.FameTitleId);
             com.game.vo.MeVo.instance.FameTitleId = title;
+        }
+
+        [Fact]
+        public void Power_bag_reaches_the_mode_and_is_asked_again_only_when_forced()
+        {
+            Fresh<PowerControl>();
+            Assert.Equal(new byte[] { 56, 1, 1 }, net.sent[net.sent.Count - 1]);
+            net.sent.Clear();
+            Receive(56, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1);
+                new PPower { id = 7, powerId = 1001, count = 2, repos = 1 }.write(ms);
+            });
+            Assert.Equal(1001u, Singleton<PowerMode>.Instance.bagList[0].powerId);
+            Singleton<PowerControl>.Instance.request1(1, false);
+            Assert.Empty(net.sent);
+            Singleton<PowerControl>.Instance.request1(1, true);
+            Assert.True(net.Has(56, 1));
         }
     }
 }
