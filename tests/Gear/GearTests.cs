@@ -11,6 +11,7 @@ using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Alchemy.Medicine;
 using com.game.module.Meditation;
 using com.game.module.Synthesis;
 using com.game.module.Warehouse;
@@ -336,6 +337,32 @@ namespace Tests.Gear
             Assert.Empty(net.sent);
             Singleton<PowerControl>.Instance.request1(1, true);
             Assert.True(net.Has(56, 1));
+        }
+
+        [Fact]
+        public void Medicine_list_reaches_the_mode_and_a_refused_upgrade_keeps_the_level()
+        {
+            Fresh<MedicineControl>();
+            MedicineMode mode = Singleton<MedicineMode>.Instance;
+            Receive(39, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 1500);
+                proto_util.writeShort(ms, 2);
+                new PMedicine { type = 1, lvl = 1, exp = 30 }.write(ms);
+                new PMedicine { type = 3, lvl = 2 }.write(ms);
+            });
+            Assert.Equal(1500u, mode.totalFightValue);
+            Assert.Equal(2, mode.GetMedicineByType(3).lvl);
+            Action<ushort> upgrade = code => Receive(39, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUInt(ms, 1600);
+                new PMedicine { type = 1, lvl = 2 }.write(ms);
+            });
+            upgrade(5);
+            Assert.Equal(1, mode.GetMedicineByType(1).lvl);
+            upgrade(0);
+            Assert.Equal(2, mode.GetMedicineByType(1).lvl);
         }
     }
 }

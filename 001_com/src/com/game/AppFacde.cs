@@ -297,6 +297,7 @@ namespace com.game
             Singleton<GoodsControl>.Instance.RequestGoodsInfo(19);
             Singleton<GoodsControl>.Instance.RequestGoodsInfo(20);
             Singleton<BraveDuelControl>.Instance.GetBraveDuelInfo();
+            Singleton<MedicineControl>.Instance.medicineList();
             // These controllers are not created in Init. The bare ToString() calls create them
             // here, so they exist only after the first scene entry. Code that runs before this
             // point cannot rely on them.
