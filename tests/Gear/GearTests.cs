@@ -12,6 +12,9 @@ using Proto;
 using UnityEngine;
 using com.game;
 using com.game.module.Alchemy.Medicine;
+using com.game.module.FightAwake;
+using com.game.module.RoleReborn;
+using com.game.module.Spellbook;
 using com.game.module.Meditation;
 using com.game.module.Synthesis;
 using com.game.module.Warehouse;
@@ -363,6 +366,56 @@ namespace Tests.Gear
             Assert.Equal(1, mode.GetMedicineByType(1).lvl);
             upgrade(0);
             Assert.Equal(2, mode.GetMedicineByType(1).lvl);
+        }
+
+        [Fact]
+        public void Fight_awake_info_reaches_the_mode_and_a_refused_choice_keeps_the_active_level()
+        {
+            Fresh<FightAwakeControl>();
+            Receive(108, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 40);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUByte(ms, 1);
+            });
+            FightAwakeMode mode = Singleton<FightAwakeMode>.Instance;
+            Assert.Equal(40u, mode.m_CurFightSpiritInfo.bless);
+            Action<ushort> choose = code => Receive(108, 4, ms => { proto_util.writeUShort(ms, code); proto_util.writeUByte(ms, 2); });
+            choose(3);
+            Assert.Equal(1, mode.m_CurFightSpiritInfo.activeLvl);
+            choose(0);
+            Assert.Equal(2, mode.m_CurFightSpiritInfo.activeLvl);
+        }
+
+        [Fact]
+        public void Role_rebirth_sets_my_rebirth_level_and_an_error_leaves_it()
+        {
+            Fresh<RoleRebornControl>();
+            int level = com.game.vo.MeVo.instance.RebirthLevel;
+            Action<ushort, ushort> rebirth = (code, lvl) => Receive(3, 54, ms => { proto_util.writeUShort(ms, code); proto_util.writeUShort(ms, lvl); });
+            rebirth(4, (ushort)(level + 2));
+            Assert.Equal(level, com.game.vo.MeVo.instance.RebirthLevel);
+            rebirth(0, (ushort)(level + 1));
+            Assert.Equal(level + 1, com.game.vo.MeVo.instance.RebirthLevel);
+            com.game.vo.MeVo.instance.RebirthLevel = level;
+        }
+
+        [Fact]
+        public void Spellbook_advance_info_reaches_the_mode()
+        {
+            Fresh<SpellbookControl>();
+            Receive(125, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                for (int i = 0; i < 6; i++) proto_util.writeUInt(ms, i == 2 ? 30u : 0u);
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Equal(30u, Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.bless);
+            Assert.Equal(2, Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.star);
         }
     }
 }
