@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Assets.Scripts.com.game.module.Divination;
 using Assets.Scripts.com.game.module.RedPacket;
 using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.Activity;
@@ -172,6 +173,45 @@ namespace Tests.Shop
             Assert.Equal(10u, FortunecatGoldView.Instance.Cost(1, price));
             Assert.Equal(14u, FortunecatGoldView.Instance.Cost(5, price));
             Assert.Equal(16u, FortunecatGoldView.Instance.Cost(9, price));
+        }
+
+        [Fact]
+        public void DivinationInfoReachesTheModeWithItsOpenedCardsAndARefusedRefreshKeepsTheCards()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            DivinationControl.Instance.request_79_1();
+            Assert.Equal("79_1", LastSent());
+            List<PCustomDataType.PDivineItem> cards = new List<PCustomDataType.PDivineItem>
+            {
+                new PCustomDataType.PDivineItem { pos = 5, goodsId = 100001, num = 2 },
+                new PCustomDataType.PDivineItem { pos = 0, goodsId = 100002, num = 3 },
+            };
+            Receive(79, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 5000);
+                PCustomDataType.PDivineItem.writeLoop(ms, cards);
+                proto_util.writeShort(ms, 0);   // winners
+                proto_util.writeShort(ms, 0);   // log
+                proto_util.writeUShort(ms, 2);
+            });
+            Assert.Equal(5000u, DivinationMode.Instance.bonous_pool);
+            Assert.Equal(1, DivinationMode.Instance.hadDrawCount);   // only a card with a place is opened
+            Assert.DoesNotContain((byte)5, DivinationMode.Instance.list_closePos);
+            Assert.Equal(11, DivinationMode.Instance.list_closePos.Count);
+
+            System.Action<ushort, ushort> refresh = (code, count) => Receive(79, 3, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                PCustomDataType.PDivineItem.writeLoop(ms, new List<PCustomDataType.PDivineItem>());
+                proto_util.writeUShort(ms, count);
+            });
+            refresh(7, 1);
+            Assert.Equal(2, DivinationMode.Instance.refreshCount);
+            Assert.Equal(2, DivinationMode.Instance.list_items.Count);
+            refresh(0, 1);
+            Assert.Equal(1, DivinationMode.Instance.refreshCount);
+            Assert.Empty(DivinationMode.Instance.list_items);
         }
 
         [Fact]
