@@ -13,6 +13,7 @@ using com.game.module.LoginAward;
 using com.game.module.Mall;
 using com.game.module.surpriseChest;
 using com.game.module.SystemData;
+using com.game.module.TreasureBag;
 using com.game;
 using com.game.manager;
 using com.game.module.test;
@@ -212,6 +213,50 @@ namespace Tests.Shop
             refresh(0, 1);
             Assert.Equal(1, DivinationMode.Instance.refreshCount);
             Assert.Empty(DivinationMode.Instance.list_items);
+        }
+
+        [Fact]
+        public void TreasureBagInfoReachesTheModeAndOnlyAnAcceptedDrawCountsAndUnlocksItsReward()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            TreasureBagControl.Instance.write_120_4(1);
+            Assert.Equal("120_4", LastSent());
+            System.Func<byte, uint, PCustomDataType.PTreaBagSelect> group = (color, goods) => new PCustomDataType.PTreaBagSelect
+            {
+                color = color,
+                goodsList = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = goods, count = 1 } },
+            };
+            Receive(120, 2, ms =>
+            {
+                PCustomDataType.PTreaBagSelect.writeLoop(ms, new List<PCustomDataType.PTreaBagSelect>());
+                PCustomDataType.PTreaBagSelect.writeLoop(ms, new List<PCustomDataType.PTreaBagSelect> { group(6, 100003), group(5, 100004) });
+            });
+            Receive(120, 1, ms =>
+            {
+                foreach (uint v in new uint[] { 1900000000, 300, 50, 8, 7, 2 }) proto_util.writeUInt(ms, v);   // expire .. draws done, left, resets
+                PCustomDataType.PTreaExtraReward.writeLoop(ms, new List<PCustomDataType.PTreaExtraReward> { new PCustomDataType.PTreaExtraReward { times = 10, goodsId = 100001, num = 1 } });
+                for (int i = 0; i < 3; i++) proto_util.writeShort(ms, 0);   // chosen, my log, server log
+            });
+            TreasureBagMode mode = TreasureBagMode.Instance;
+            Assert.Equal(7u, mode.info.remainDrawTimes);
+            Assert.False(mode.isChoose);
+
+            System.Action<ushort> draw = code => Receive(120, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                PCustomDataType.PTreasureBagDraw.writeLoop(ms, new List<PCustomDataType.PTreasureBagDraw> { new PCustomDataType.PTreasureBagDraw { goodsId = 100003, num = 1, color = 6 } });
+                proto_util.writeUByte(ms, 2);
+            });
+            draw(5);
+            Assert.Equal(7u, mode.info.remainDrawTimes);
+            Assert.Empty(mode.info.myDrawLog);
+            draw(0);
+            Assert.Equal(5u, mode.info.remainDrawTimes);
+            Assert.Equal(10u, mode.info.drawTimes);
+            Assert.Equal(1, mode.info.extraReward[0].state);          // ten draws reached: the reward may be taken
+            Assert.Equal(100003u, mode.info.myDrawLog[0].id);
+            Assert.Equal(100003u, mode.info.globalDrawLog[0].goodsId); // a red prize goes into the server's log too
         }
 
         [Fact]
