@@ -260,6 +260,39 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheGodTreeAsksForThePlayersTreeAndOnlyAnAcceptedWaterGrowsIt()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object mode = Internal("com.game.module.GodTree.GodTreeMode");
+            Internal("com.game.module.GodTree.GodTreeControl");
+            System.Func<byte, PCustomDataType.PGodtreeLvl> level = lvl => new PCustomDataType.PGodtreeLvl { lvl = lvl, cost = 30, expSum = 200 };
+            Receive(122, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUShort(ms, 1);       // tree id
+                proto_util.writeUInt(ms, 86400);     // seconds left
+                PCustomDataType.PGodtreeLvl.writeLoop(ms, new List<PCustomDataType.PGodtreeLvl> { level(0), level(1), level(2) });
+            });
+            Assert.Equal("122_2", LastSent());   // the tree's data asks for the player's tree
+            Assert.Equal(3, ((System.Collections.IList)Get(mode, "pGodTreeDatalist")).Count);
+
+            System.Action<byte, ushort> tree = (command, lvl) => Receive(122, command, ms =>
+            {
+                if (command == 3) proto_util.writeUInt(ms, lvl == 9 ? 4u : 0u);   // a water's code: level 9 stands for a refused one
+                PCustomDataType.PGodtreeInfo.writeLoop(ms, new List<PCustomDataType.PGodtreeInfo> { new PCustomDataType.PGodtreeInfo { id = 1, lvl = (byte)lvl, exp = 50 } });
+            });
+            tree(2, 1);
+            PCustomDataType.PGodtreeInfo info = (PCustomDataType.PGodtreeInfo)Get(mode, "pGodTreeInfo");
+            Assert.Equal(1, info.lvl);
+            tree(3, 9);
+            Assert.Equal(1, info.lvl);
+            tree(3, 2);
+            Assert.Equal(2, info.lvl);
+            Assert.True((bool)Get(mode, "up"));   // a level gained lists the level rewards again
+        }
+
+        [Fact]
         public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
         {
             AppNet.gameNet = socket;
