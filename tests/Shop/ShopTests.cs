@@ -293,6 +293,36 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void CrystalExchangeGoodsReachTheModeAndOnlyAnAcceptedExchangeCountsALimitedOneDownToTheEnd()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            Call(Internal("Assets.Scripts.com.game.module.MagicCrystalExchange.ExchangeControl"), "request1", (ushort)1);
+            Assert.Equal("17_1", LastSent());
+            System.Func<ushort, byte, ushort, PCustomDataType.PDailyExchange> goods = (id, type, count) => new PCustomDataType.PDailyExchange { id = id, goodsId = 100001, num = 1, type = type, count = count };
+            Receive(17, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 1);
+                PCustomDataType.PDailyExchange.writeLoop(ms, new List<PCustomDataType.PDailyExchange> { goods(3, 1, 0), goods(2, 0, 0), goods(1, 1, 1) });
+            });
+            object mode = Internal("Assets.Scripts.com.game.module.MagicCrystalExchange.ExchangeMode");
+            List<PCustomDataType.PDailyExchange> list = (List<PCustomDataType.PDailyExchange>)Call(mode, "GetExchangeInfo", 1u);
+            Assert.Equal(new ushort[] { 1, 2, 3 }, list.ConvertAll(g => g.id));   // a limited one used up goes last
+
+            System.Action<ushort> exchanged = code => Receive(17, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, 1);   // goods id
+                proto_util.writeUShort(ms, 1);   // times
+            });
+            exchanged(5);
+            Assert.Equal(1, list[0].count);
+            exchanged(0);
+            Assert.Equal(new ushort[] { 2, 1, 3 }, list.ConvertAll(g => g.id));
+            Assert.Equal(0, list[1].count);
+        }
+
+        [Fact]
         public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
         {
             AppNet.gameNet = socket;
