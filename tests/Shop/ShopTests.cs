@@ -323,6 +323,70 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void BlackMarketCoinsAreAskedForOnceAndOnlyAnAcceptedRefreshReplacesTheGoods()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketControl");
+            object mode = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketMode");
+            Call(control, "request1", false);
+            Assert.Equal("70_1", LastSent());
+            Receive(70, 1, ms => proto_util.writeUInt(ms, 12));
+            Assert.Equal(12u, Get(mode, "coin"));
+            socket.sent.Clear();
+            Call(control, "request1", false);   // the coins are known: not asked again unless forced
+            Assert.Empty(socket.sent);
+            Call(control, "request1", true);
+            Assert.Equal("70_1", LastSent());
+
+            System.Action<ushort, ushort> refresh = (code, done) => Receive(70, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, done);   // refreshes paid today
+                proto_util.writeUShort(ms, 5);
+                PCustomDataType.PBlackMarket.writeLoop(ms, new List<PCustomDataType.PBlackMarket> { new PCustomDataType.PBlackMarket { pos = 0, goodsId = 100001, num = 1, price = 3, canBuy = true } });
+            });
+            refresh(2, 1);
+            Assert.Equal((ushort)0, Get(mode, "diamRefreshCount"));
+            refresh(0, 1);
+            Assert.Equal((ushort)1, Get(mode, "diamRefreshCount"));
+            Assert.Equal(100001u, ((List<PCustomDataType.PBlackMarket>)Get(mode, "posInfo"))[0].goodsId);
+        }
+
+        [Fact]
+        public void AQuizQuestionReachesTheModeAndEachAnswerCountsRightOrWrongWithItsGold()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("com.game.module.Quiz.QuizControl");
+            object mode = Internal("com.game.module.Quiz.QuizMode");
+            Call(control, "QuizAnswer", (byte)2);
+            Assert.Equal("46_2", LastSent());
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));   // the quiz starts: a new round
+            Assert.True((bool)Get(mode, "IsStart"));
+            Receive(46, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);    // the first question
+                proto_util.writeUShort(ms, 7);
+                proto_util.writeUByte(ms, 20);
+            });
+            Assert.Equal((byte)1, Get(mode, "curQuizIndex"));
+            System.Action<bool, uint> answered = (right, gold) => Receive(46, 2, ms =>
+            {
+                proto_util.writeBool(ms, right);
+                proto_util.writeUInt(ms, gold);
+            });
+            answered(true, 10);
+            answered(false, 2);
+            Assert.Equal(1, Get(mode, "bingoNum"));
+            Assert.Equal(1, Get(mode, "wrongNum"));
+            Assert.Equal(12, Get(mode, "totalGold"));
+            Assert.Equal((byte)3, Get(mode, "curQuizIndex"));
+            Receive(46, 12, ms => { });
+            Assert.False((bool)Get(mode, "IsStart"));
+        }
+
+        [Fact]
         public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
         {
             AppNet.gameNet = socket;
