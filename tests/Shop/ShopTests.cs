@@ -387,6 +387,29 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void AnAuctionPageReachesTheModeWithinItsPagesAndTheBuyLimitIsKept()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("Assets.Scripts.com.game.module.Auction.AuctionControl");
+            object mode = Internal("Assets.Scripts.com.game.module.Auction.AuctionMode");
+            Call(control, "requestPswInfo", new object[] { null });
+            Assert.Equal("71_30", LastSent());
+            System.Action<byte, byte> page = (at, of) => Receive(71, 1, ms =>
+            {
+                proto_util.writeUByte(ms, at);
+                proto_util.writeUByte(ms, of);
+                proto_util.writeShort(ms, 0);   // no goods
+            });
+            page(3, 2);   // a page past the last is the last
+            Assert.Equal((byte)2, Get(mode, "pageCur"));
+            page(0, 0);   // no pages still counts one
+            Assert.Equal((byte)1, Get(mode, "pageSum"));
+            Receive(71, 22, ms => proto_util.writeUInt(ms, 40));
+            Assert.Equal(40u, Get(mode, "BuyLimit"));
+        }
+
+        [Fact]
         public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
         {
             AppNet.gameNet = socket;
