@@ -410,6 +410,31 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheActivityExchangeIsAskedForWhenItsControlStartsAndKeepsTheGoodsItCosts()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            Com.Game.Module.Exchange.ExchangeControl.Instance.ToString();   // as AppFacde starts it
+            Assert.Contains("16_1", socket.sent);
+            PCustomDataType.PExchange exchange = new PCustomDataType.PExchange
+            {
+                id = 4, name = "Lantern", goodsId = 100001, num = 2,
+                costList = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100003, count = 5 } },
+            };
+            Receive(16, 1, ms => PCustomDataType.PExchange.writeLoop(ms, new List<PCustomDataType.PExchange> { exchange }));
+            Com.Game.Module.Exchange.ExchangeMode mode = Com.Game.Module.Exchange.ExchangeMode.Instance;
+            Assert.Equal(4, mode.ActExchanges[0].id);
+            Assert.Contains(100003u, mode.ExchangeGoodsIds);
+            Receive(16, 2, ms =>
+            {
+                proto_util.writeUShort(ms, 3);   // refused
+                proto_util.writeUShort(ms, 4);
+                proto_util.writeUShort(ms, 1);
+            });
+            Assert.Equal(0, mode.DoActExchangeId);
+        }
+
+        [Fact]
         public void SurpriseChestsReachTheModeAndAReadyChestOrAnOpenedSlotWaitsForThePlayer()
         {
             AppNet.gameNet = socket;
