@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Assets.Scripts.com.game.module.Divination;
 using Assets.Scripts.com.game.module.RedPacket;
 using Assets.Scripts.com.game.module.VIP;
 using Com.Game.Module.Activity;
@@ -12,6 +13,7 @@ using com.game.module.LoginAward;
 using com.game.module.Mall;
 using com.game.module.surpriseChest;
 using com.game.module.SystemData;
+using com.game.module.TreasureBag;
 using com.game;
 using com.game.manager;
 using com.game.module.test;
@@ -172,6 +174,264 @@ namespace Tests.Shop
             Assert.Equal(10u, FortunecatGoldView.Instance.Cost(1, price));
             Assert.Equal(14u, FortunecatGoldView.Instance.Cost(5, price));
             Assert.Equal(16u, FortunecatGoldView.Instance.Cost(9, price));
+        }
+
+        [Fact]
+        public void DivinationInfoReachesTheModeWithItsOpenedCardsAndARefusedRefreshKeepsTheCards()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            DivinationControl.Instance.request_79_1();
+            Assert.Equal("79_1", LastSent());
+            List<PCustomDataType.PDivineItem> cards = new List<PCustomDataType.PDivineItem>
+            {
+                new PCustomDataType.PDivineItem { pos = 5, goodsId = 100001, num = 2 },
+                new PCustomDataType.PDivineItem { pos = 0, goodsId = 100002, num = 3 },
+            };
+            Receive(79, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 5000);
+                PCustomDataType.PDivineItem.writeLoop(ms, cards);
+                proto_util.writeShort(ms, 0);   // winners
+                proto_util.writeShort(ms, 0);   // log
+                proto_util.writeUShort(ms, 2);
+            });
+            Assert.Equal(5000u, DivinationMode.Instance.bonous_pool);
+            Assert.Equal(1, DivinationMode.Instance.hadDrawCount);   // only a card with a place is opened
+            Assert.DoesNotContain((byte)5, DivinationMode.Instance.list_closePos);
+            Assert.Equal(11, DivinationMode.Instance.list_closePos.Count);
+
+            System.Action<ushort, ushort> refresh = (code, count) => Receive(79, 3, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                PCustomDataType.PDivineItem.writeLoop(ms, new List<PCustomDataType.PDivineItem>());
+                proto_util.writeUShort(ms, count);
+            });
+            refresh(7, 1);
+            Assert.Equal(2, DivinationMode.Instance.refreshCount);
+            Assert.Equal(2, DivinationMode.Instance.list_items.Count);
+            refresh(0, 1);
+            Assert.Equal(1, DivinationMode.Instance.refreshCount);
+            Assert.Empty(DivinationMode.Instance.list_items);
+        }
+
+        [Fact]
+        public void TreasureBagInfoReachesTheModeAndOnlyAnAcceptedDrawCountsAndUnlocksItsReward()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            TreasureBagControl.Instance.write_120_4(1);
+            Assert.Equal("120_4", LastSent());
+            System.Func<byte, uint, PCustomDataType.PTreaBagSelect> group = (color, goods) => new PCustomDataType.PTreaBagSelect
+            {
+                color = color,
+                goodsList = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = goods, count = 1 } },
+            };
+            Receive(120, 2, ms =>
+            {
+                PCustomDataType.PTreaBagSelect.writeLoop(ms, new List<PCustomDataType.PTreaBagSelect>());
+                PCustomDataType.PTreaBagSelect.writeLoop(ms, new List<PCustomDataType.PTreaBagSelect> { group(6, 100003), group(5, 100004) });
+            });
+            Receive(120, 1, ms =>
+            {
+                foreach (uint v in new uint[] { 1900000000, 300, 50, 8, 7, 2 }) proto_util.writeUInt(ms, v);   // expire .. draws done, left, resets
+                PCustomDataType.PTreaExtraReward.writeLoop(ms, new List<PCustomDataType.PTreaExtraReward> { new PCustomDataType.PTreaExtraReward { times = 10, goodsId = 100001, num = 1 } });
+                for (int i = 0; i < 3; i++) proto_util.writeShort(ms, 0);   // chosen, my log, server log
+            });
+            TreasureBagMode mode = TreasureBagMode.Instance;
+            Assert.Equal(7u, mode.info.remainDrawTimes);
+            Assert.False(mode.isChoose);
+
+            System.Action<ushort> draw = code => Receive(120, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                PCustomDataType.PTreasureBagDraw.writeLoop(ms, new List<PCustomDataType.PTreasureBagDraw> { new PCustomDataType.PTreasureBagDraw { goodsId = 100003, num = 1, color = 6 } });
+                proto_util.writeUByte(ms, 2);
+            });
+            draw(5);
+            Assert.Equal(7u, mode.info.remainDrawTimes);
+            Assert.Empty(mode.info.myDrawLog);
+            draw(0);
+            Assert.Equal(5u, mode.info.remainDrawTimes);
+            Assert.Equal(10u, mode.info.drawTimes);
+            Assert.Equal(1, mode.info.extraReward[0].state);          // ten draws reached: the reward may be taken
+            Assert.Equal(100003u, mode.info.myDrawLog[0].id);
+            Assert.Equal(100003u, mode.info.globalDrawLog[0].goodsId); // a red prize goes into the server's log too
+        }
+
+        [Fact]
+        public void TheGodTreeAsksForThePlayersTreeAndOnlyAnAcceptedWaterGrowsIt()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object mode = Internal("com.game.module.GodTree.GodTreeMode");
+            Internal("com.game.module.GodTree.GodTreeControl");
+            System.Func<byte, PCustomDataType.PGodtreeLvl> level = lvl => new PCustomDataType.PGodtreeLvl { lvl = lvl, cost = 30, expSum = 200 };
+            Receive(122, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUShort(ms, 1);       // tree id
+                proto_util.writeUInt(ms, 86400);     // seconds left
+                PCustomDataType.PGodtreeLvl.writeLoop(ms, new List<PCustomDataType.PGodtreeLvl> { level(0), level(1), level(2) });
+            });
+            Assert.Equal("122_2", LastSent());   // the tree's data asks for the player's tree
+            Assert.Equal(3, ((System.Collections.IList)Get(mode, "pGodTreeDatalist")).Count);
+
+            System.Action<byte, ushort> tree = (command, lvl) => Receive(122, command, ms =>
+            {
+                if (command == 3) proto_util.writeUInt(ms, lvl == 9 ? 4u : 0u);   // a water's code: level 9 stands for a refused one
+                PCustomDataType.PGodtreeInfo.writeLoop(ms, new List<PCustomDataType.PGodtreeInfo> { new PCustomDataType.PGodtreeInfo { id = 1, lvl = (byte)lvl, exp = 50 } });
+            });
+            tree(2, 1);
+            PCustomDataType.PGodtreeInfo info = (PCustomDataType.PGodtreeInfo)Get(mode, "pGodTreeInfo");
+            Assert.Equal(1, info.lvl);
+            tree(3, 9);
+            Assert.Equal(1, info.lvl);
+            tree(3, 2);
+            Assert.Equal(2, info.lvl);
+            Assert.True((bool)Get(mode, "up"));   // a level gained lists the level rewards again
+        }
+
+        [Fact]
+        public void CrystalExchangeGoodsReachTheModeAndOnlyAnAcceptedExchangeCountsALimitedOneDownToTheEnd()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            Call(Internal("Assets.Scripts.com.game.module.MagicCrystalExchange.ExchangeControl"), "request1", (ushort)1);
+            Assert.Equal("17_1", LastSent());
+            System.Func<ushort, byte, ushort, PCustomDataType.PDailyExchange> goods = (id, type, count) => new PCustomDataType.PDailyExchange { id = id, goodsId = 100001, num = 1, type = type, count = count };
+            Receive(17, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 1);
+                PCustomDataType.PDailyExchange.writeLoop(ms, new List<PCustomDataType.PDailyExchange> { goods(3, 1, 0), goods(2, 0, 0), goods(1, 1, 1) });
+            });
+            object mode = Internal("Assets.Scripts.com.game.module.MagicCrystalExchange.ExchangeMode");
+            List<PCustomDataType.PDailyExchange> list = (List<PCustomDataType.PDailyExchange>)Call(mode, "GetExchangeInfo", 1u);
+            Assert.Equal(new ushort[] { 1, 2, 3 }, list.ConvertAll(g => g.id));   // a limited one used up goes last
+
+            System.Action<ushort> exchanged = code => Receive(17, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, 1);   // goods id
+                proto_util.writeUShort(ms, 1);   // times
+            });
+            exchanged(5);
+            Assert.Equal(1, list[0].count);
+            exchanged(0);
+            Assert.Equal(new ushort[] { 2, 1, 3 }, list.ConvertAll(g => g.id));
+            Assert.Equal(0, list[1].count);
+        }
+
+        [Fact]
+        public void BlackMarketCoinsAreAskedForOnceAndOnlyAnAcceptedRefreshReplacesTheGoods()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketControl");
+            object mode = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketMode");
+            Call(control, "request1", false);
+            Assert.Equal("70_1", LastSent());
+            Receive(70, 1, ms => proto_util.writeUInt(ms, 12));
+            Assert.Equal(12u, Get(mode, "coin"));
+            socket.sent.Clear();
+            Call(control, "request1", false);   // the coins are known: not asked again unless forced
+            Assert.Empty(socket.sent);
+            Call(control, "request1", true);
+            Assert.Equal("70_1", LastSent());
+
+            System.Action<ushort, ushort> refresh = (code, done) => Receive(70, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, done);   // refreshes paid today
+                proto_util.writeUShort(ms, 5);
+                PCustomDataType.PBlackMarket.writeLoop(ms, new List<PCustomDataType.PBlackMarket> { new PCustomDataType.PBlackMarket { pos = 0, goodsId = 100001, num = 1, price = 3, canBuy = true } });
+            });
+            refresh(2, 1);
+            Assert.Equal((ushort)0, Get(mode, "diamRefreshCount"));
+            refresh(0, 1);
+            Assert.Equal((ushort)1, Get(mode, "diamRefreshCount"));
+            Assert.Equal(100001u, ((List<PCustomDataType.PBlackMarket>)Get(mode, "posInfo"))[0].goodsId);
+        }
+
+        [Fact]
+        public void AQuizQuestionReachesTheModeAndEachAnswerCountsRightOrWrongWithItsGold()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("com.game.module.Quiz.QuizControl");
+            object mode = Internal("com.game.module.Quiz.QuizMode");
+            Call(control, "QuizAnswer", (byte)2);
+            Assert.Equal("46_2", LastSent());
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));   // the quiz starts: a new round
+            Assert.True((bool)Get(mode, "IsStart"));
+            Receive(46, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);    // the first question
+                proto_util.writeUShort(ms, 7);
+                proto_util.writeUByte(ms, 20);
+            });
+            Assert.Equal((byte)1, Get(mode, "curQuizIndex"));
+            System.Action<bool, uint> answered = (right, gold) => Receive(46, 2, ms =>
+            {
+                proto_util.writeBool(ms, right);
+                proto_util.writeUInt(ms, gold);
+            });
+            answered(true, 10);
+            answered(false, 2);
+            Assert.Equal(1, Get(mode, "bingoNum"));
+            Assert.Equal(1, Get(mode, "wrongNum"));
+            Assert.Equal(12, Get(mode, "totalGold"));
+            Assert.Equal((byte)3, Get(mode, "curQuizIndex"));
+            Receive(46, 12, ms => { });
+            Assert.False((bool)Get(mode, "IsStart"));
+        }
+
+        [Fact]
+        public void AnAuctionPageReachesTheModeWithinItsPagesAndTheBuyLimitIsKept()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            object control = Internal("Assets.Scripts.com.game.module.Auction.AuctionControl");
+            object mode = Internal("Assets.Scripts.com.game.module.Auction.AuctionMode");
+            Call(control, "requestPswInfo", new object[] { null });
+            Assert.Equal("71_30", LastSent());
+            System.Action<byte, byte> page = (at, of) => Receive(71, 1, ms =>
+            {
+                proto_util.writeUByte(ms, at);
+                proto_util.writeUByte(ms, of);
+                proto_util.writeShort(ms, 0);   // no goods
+            });
+            page(3, 2);   // a page past the last is the last
+            Assert.Equal((byte)2, Get(mode, "pageCur"));
+            page(0, 0);   // no pages still counts one
+            Assert.Equal((byte)1, Get(mode, "pageSum"));
+            Receive(71, 22, ms => proto_util.writeUInt(ms, 40));
+            Assert.Equal(40u, Get(mode, "BuyLimit"));
+        }
+
+        [Fact]
+        public void TheActivityExchangeIsAskedForWhenItsControlStartsAndKeepsTheGoodsItCosts()
+        {
+            AppNet.gameNet = socket;
+            socket.sent.Clear();
+            Com.Game.Module.Exchange.ExchangeControl.Instance.ToString();   // as AppFacde starts it
+            Assert.Contains("16_1", socket.sent);
+            PCustomDataType.PExchange exchange = new PCustomDataType.PExchange
+            {
+                id = 4, name = "Lantern", goodsId = 100001, num = 2,
+                costList = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100003, count = 5 } },
+            };
+            Receive(16, 1, ms => PCustomDataType.PExchange.writeLoop(ms, new List<PCustomDataType.PExchange> { exchange }));
+            Com.Game.Module.Exchange.ExchangeMode mode = Com.Game.Module.Exchange.ExchangeMode.Instance;
+            Assert.Equal(4, mode.ActExchanges[0].id);
+            Assert.Contains(100003u, mode.ExchangeGoodsIds);
+            Receive(16, 2, ms =>
+            {
+                proto_util.writeUShort(ms, 3);   // refused
+                proto_util.writeUShort(ms, 4);
+                proto_util.writeUShort(ms, 1);
+            });
+            Assert.Equal(0, mode.DoActExchangeId);
         }
 
         [Fact]
