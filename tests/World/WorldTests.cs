@@ -186,7 +186,16 @@ namespace Tests.World
             Receive(4, 1, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 10000); proto_util.writeString(ms, "City"); });
             Assert.Equal(10000u, MeVo.instance.mapId);
             // The scene-loaded 4_3, then (first scene) InitAfterIntoScene's requests after it.
-            int loaded = net.sent.FindIndex(p => p.AsSpan().SequenceEqual(Module_4.write_4_3().ToArray()));
+            int loaded = -1;
+            for (int frame = 0; frame < 500 && loaded < 0; frame++)
+            {
+                loaded = net.sent.FindIndex(p => p.AsSpan().SequenceEqual(Module_4.write_4_3().ToArray()));
+                if (loaded < 0)
+                {
+                    EngineLoop.Frame();
+                    System.Threading.Thread.Sleep(10); // a view the scene load opens may be read in the background
+                }
+            }
             Assert.True(loaded >= 0);
             Assert.True(net.sent.Count > loaded + 1);
             Assert.False(MapMode.Instance.IsFirstInToScene);
