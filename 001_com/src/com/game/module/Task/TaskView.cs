@@ -170,7 +170,7 @@ namespace com.game.module.Task
         public void OpenView(TaskTogView type = TaskTogView.taken)
         {
             togType = type;
-            OpenView();
+            base.OpenView();
         }
 
         /// <summary>
