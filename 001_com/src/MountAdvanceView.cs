@@ -1130,6 +1130,7 @@ using XLua;
         }
         public override void CloseView()
         {
+            if (!this.IsOpened) return;
             this.OnStopClick(null);
             foreach (UISprite sp in this.attrgridsprites)
             {

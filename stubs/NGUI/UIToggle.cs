@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIToggle: keeps its value; a click flips it, turning one of a group on turns the others of
-// its group off, and a change calls onStateChange and onChange.
+// its group off, and a change calls onStateChange and onChange. As in NGUI, a value set before Start is only
+// recorded (startsActive) and reported at Start.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,8 +25,9 @@ public class UIToggle : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool state;
+    bool started;
 
-    public bool value { get { return state; } set { Set(value); } }
+    public bool value { get { return started ? state : startsActive; } set { Set(value); } }
 
     protected override bool NotifiesClickStatic { get { return false; } }
 
@@ -33,6 +35,14 @@ public class UIToggle : UIWidgetContainer
     {
         list.Add(this);
         state = startsActive;
+    }
+
+    void Start()
+    {
+        if (started) return;
+        state = !startsActive;
+        started = true;
+        Set(startsActive);
     }
 
     void OnDestroy() { list.Remove(this); }
@@ -48,10 +58,11 @@ public class UIToggle : UIWidgetContainer
 
     void Set(bool newState)
     {
+        if (!started) { state = startsActive = newState; return; }
         if (state == newState) return;
         if (newState && group != 0)
             foreach (UIToggle other in list.ToArray())
-                if (other != this && other.group == group && other.state) other.Apply(false);
+                if (other != this && other.group == group && other.value) other.Set(false);
         Apply(newState);
     }
 
