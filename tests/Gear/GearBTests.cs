@@ -234,5 +234,28 @@ namespace Tests.Gear
             MountAdvance(0, 0);
             Assert.Empty(mode.WingAdvancedIdList);
         }
+    
+
+        // The weapon view opens on the player's weapon (69_1) and reads its star's attributes from the table row.
+        [Fact]
+        public void Weapon_info_is_asked_for_and_its_star_reads_the_level_row()
+        {
+            net.sent.Clear();
+            com.game.vo.MeVo.instance.job = 1;
+            Fresh<com.game.module.ShenBing.ShenBingControl>().request1();
+            Assert.True(net.Has(69, 1));
+            Receive(69, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 35);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+            com.game.module.ShenBing.ShenBingMode mode = Singleton<com.game.module.ShenBing.ShenBingMode>.Instance;
+            Assert.Equal(35u, mode.ShenBinginfo.bless);
+            Assert.Equal(120u, mode.GetShenBingGrowAttrs(mode.ShenBinginfo.lvl)[mode.ShenBinginfo.star - 1][0].val);
+        }
     }
 }
