@@ -257,5 +257,27 @@ namespace Tests.Gear
             Assert.Equal(35u, mode.ShenBinginfo.bless);
             Assert.Equal(120u, mode.GetShenBingGrowAttrs(mode.ShenBinginfo.lvl)[mode.ShenBinginfo.star - 1][0].val);
         }
+    
+
+        // The dancer view opens on the player's dancer (124_1) and names its talent skill from the level row.
+        [Fact]
+        public void Dancer_info_is_asked_for_and_its_level_row_names_the_talent_skill()
+        {
+            net.sent.Clear();
+            Fresh<Com.Game.Module.Dancer.DancerControl>().Send_124_1();
+            Assert.True(net.Has(124, 1));
+            Receive(124, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 45);
+                for (int i = 0; i < 3; i++) proto_util.writeUInt(ms, 0);
+                for (int i = 0; i < 2; i++) proto_util.writeShort(ms, 0);
+            });
+            Com.Game.Module.Dancer.DancerMode mode = Singleton<Com.Game.Module.Dancer.DancerMode>.Instance;
+            Assert.Equal(45u, mode.m_CurDancerAdvanceInfo.bless);
+            Assert.Equal(9001u, mode.GetDancerAdvanceInfo(mode.m_CurDancerAdvanceInfo.lvl).talent_skill);
+        }
     }
 }
