@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
+using Assets.Scripts.com.game.module.Power;
+using Assets.Scripts.com.game.module.Role.Fame;
 using Assets.Scripts.com.game.module.StateLevel;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
@@ -9,6 +11,10 @@ using PCustomDataType;
 using Proto;
 using UnityEngine;
 using com.game;
+using com.game.module.Alchemy.Medicine;
+using com.game.module.FightAwake;
+using com.game.module.RoleReborn;
+using com.game.module.Spellbook;
 using com.game.module.Meditation;
 using com.game.module.Synthesis;
 using com.game.module.Warehouse;
@@ -303,6 +309,113 @@ namespace Tests.Gear
             Assert.True(mode.CheckIsInBattle(6, TRUMP_GROUP_TYPE.Second));
             Assert.False(mode.CheckIsInBattle(7, TRUMP_GROUP_TYPE.Second));
             Assert.False(mode.CheckIsInBattle(5, TRUMP_GROUP_TYPE.First));
+        }
+
+        [Fact]
+        public void Fame_points_reach_the_mode_and_a_new_title_goes_to_me()
+        {
+            Fresh<FameControl>();
+            Receive(84, 1, ms => proto_util.writeUInt(ms, 200));
+            Assert.Equal(200u, Singleton<FameModel>.Instance.MyPoint);
+            byte title = com.game.vo.MeVo.instance.FameTitleId;
+            Receive(84, 3, ms => { proto_util.writeULong(ms, com.game.vo.MeVo.instance.Id); proto_util.writeUByte(ms, 2); });
+            Assert.Equal(2, com.game.vo.MeVo.instance.FameTitleId);
+            com.game.vo.MeVo.instance.FameTitleId = title;
+        }
+
+        [Fact]
+        public void Power_bag_reaches_the_mode_and_is_asked_again_only_when_forced()
+        {
+            Fresh<PowerControl>();
+            Assert.Equal(new byte[] { 56, 1, 1 }, net.sent[net.sent.Count - 1]);
+            net.sent.Clear();
+            Receive(56, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1);
+                new PPower { id = 7, powerId = 1001, count = 2, repos = 1 }.write(ms);
+            });
+            Assert.Equal(1001u, Singleton<PowerMode>.Instance.bagList[0].powerId);
+            Singleton<PowerControl>.Instance.request1(1, false);
+            Assert.Empty(net.sent);
+            Singleton<PowerControl>.Instance.request1(1, true);
+            Assert.True(net.Has(56, 1));
+        }
+
+        [Fact]
+        public void Medicine_list_reaches_the_mode_and_a_refused_upgrade_keeps_the_level()
+        {
+            Fresh<MedicineControl>();
+            MedicineMode mode = Singleton<MedicineMode>.Instance;
+            Receive(39, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 1500);
+                proto_util.writeShort(ms, 2);
+                new PMedicine { type = 1, lvl = 1, exp = 30 }.write(ms);
+                new PMedicine { type = 3, lvl = 2 }.write(ms);
+            });
+            Assert.Equal(1500u, mode.totalFightValue);
+            Assert.Equal(2, mode.GetMedicineByType(3).lvl);
+            Action<ushort> upgrade = code => Receive(39, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUInt(ms, 1600);
+                new PMedicine { type = 1, lvl = 2 }.write(ms);
+            });
+            upgrade(5);
+            Assert.Equal(1, mode.GetMedicineByType(1).lvl);
+            upgrade(0);
+            Assert.Equal(2, mode.GetMedicineByType(1).lvl);
+        }
+
+        [Fact]
+        public void Fight_awake_info_reaches_the_mode_and_a_refused_choice_keeps_the_active_level()
+        {
+            Fresh<FightAwakeControl>();
+            Receive(108, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 40);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUByte(ms, 1);
+            });
+            FightAwakeMode mode = Singleton<FightAwakeMode>.Instance;
+            Assert.Equal(40u, mode.m_CurFightSpiritInfo.bless);
+            Action<ushort> choose = code => Receive(108, 4, ms => { proto_util.writeUShort(ms, code); proto_util.writeUByte(ms, 2); });
+            choose(3);
+            Assert.Equal(1, mode.m_CurFightSpiritInfo.activeLvl);
+            choose(0);
+            Assert.Equal(2, mode.m_CurFightSpiritInfo.activeLvl);
+        }
+
+        [Fact]
+        public void Role_rebirth_sets_my_rebirth_level_and_an_error_leaves_it()
+        {
+            Fresh<RoleRebornControl>();
+            int level = com.game.vo.MeVo.instance.RebirthLevel;
+            Action<ushort, ushort> rebirth = (code, lvl) => Receive(3, 54, ms => { proto_util.writeUShort(ms, code); proto_util.writeUShort(ms, lvl); });
+            rebirth(4, (ushort)(level + 2));
+            Assert.Equal(level, com.game.vo.MeVo.instance.RebirthLevel);
+            rebirth(0, (ushort)(level + 1));
+            Assert.Equal(level + 1, com.game.vo.MeVo.instance.RebirthLevel);
+            com.game.vo.MeVo.instance.RebirthLevel = level;
+        }
+
+        [Fact]
+        public void Spellbook_advance_info_reaches_the_mode()
+        {
+            Fresh<SpellbookControl>();
+            Receive(125, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                for (int i = 0; i < 6; i++) proto_util.writeUInt(ms, i == 2 ? 30u : 0u);
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Equal(30u, Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.bless);
+            Assert.Equal(2, Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.star);
         }
     }
 }
