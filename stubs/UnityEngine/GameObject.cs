@@ -162,8 +162,9 @@ namespace UnityEngine
         {
             if (destroyed || dying) return;
             dying = true;
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+            // The object's own OnDestroy runs before its children go, as Unity's (a child it hands elsewhere there lives on).
             for (int i = components.Count - 1; i >= 1; i--) components[i].DestroyNow();
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             destroyed = true;
             transform.destroyed = true;
             transform.SetParent(null);
