@@ -4,7 +4,7 @@ using XLua;
 namespace com.game
 {
     [Hotfix]
-    public partial class AppNet
+    public class AppNet
     {
         public static string ip;
         public static int port;
@@ -18,6 +18,7 @@ namespace com.game
         /// Shared connection state held in static fields, so there is one network setup per
         /// process.
         /// </summary>
+        public static Main main;
         public static ISocket gameNet;
     }
 }

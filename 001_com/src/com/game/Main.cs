@@ -15,7 +15,7 @@ namespace com.game
     /// command callbacks the controllers register, and hands every packet the socket receives
     /// to all callbacks of its command, on the main thread, in Update.
     /// </summary>
-    public partial class Main : MonoBehaviour
+    public class Main : MonoBehaviour
     {
         public static SDKManager MySDKManager;
         public static float FPS = 30f;
@@ -97,20 +97,33 @@ namespace com.game
             tables.Dispose();
         }
 
-        /// <summary>DZLog.Init() and GameConfig.initMoneyMode(), in Main.Log.cs: in the build once DZLog and GameConfig compile.</summary>
-        partial void InitLogAndMoney();
+        private void InitLogAndMoney()
+        {
+            com.game.Public.core.DZLog.Init();
+            GameConfig.initMoneyMode();
+        }
 
-        /// <summary>DZLog.UploadLog(), in Main.Log.cs.</summary>
-        partial void UploadLog();
+        private void UploadLog()
+        {
+            com.game.Public.core.DZLog.UploadLog();
+        }
 
-        /// <summary>AppFacde.instance.Init(), in Main.AppFacde.cs: in the build once AppFacde compiles.</summary>
-        partial void InitControls();
+        /// <summary>Creates the controllers, which register their commands.</summary>
+        private void InitControls()
+        {
+            AppFacde.instance.Init();
+        }
 
-        /// <summary>Opens the login view, in Main.Login.cs: in the build once LoginView compiles.</summary>
-        partial void OpenLoginView();
+        private void OpenLoginView()
+        {
+            Singleton<com.game.module.login.LoginView>.Instance.OpenView();
+        }
 
-        /// <summary>Sends the account once the socket is connected, in Main.Login.cs.</summary>
-        partial void LoginConnected();
+        /// <summary>Sends the account once the socket is connected.</summary>
+        private void LoginConnected()
+        {
+            Singleton<com.game.module.login.LoginControl>.Instance.SendLogin();
+        }
 
         /// <summary>Keeps every callback: several controllers may listen to one command.</summary>
         public void addCMD(uint cmd, NetMsgCallback callback)
@@ -225,13 +238,19 @@ namespace com.game
         {
         }
 
-        /// <summary>The SDK login panel, in Main.SDKLogin.cs: in the build once SDKLoginView compiles.</summary>
+        /// <summary>The SDK login panel.</summary>
         public void ShowSDKLoginView(bool show)
         {
-            this.ShowSDKLogin(show);
+            if (!show)
+            {
+                SDKLoginView.Instance.closeView();
+                return;
+            }
+            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(SDKLoginView.Instance.url, delegate (GameObject prefab)
+            {
+                SDKLoginView.Instance.openView(prefab, null);
+            });
         }
-
-        partial void ShowSDKLogin(bool show);
 
         /// <summary>Voice capture: the host has no microphone.</summary>
         public void Recognizer()

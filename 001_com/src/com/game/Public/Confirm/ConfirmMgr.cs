@@ -9,7 +9,7 @@ namespace com.game.Public.Confirm
     /// buttons. The "2" kinds carry the "do not ask again" box (ConfirmView2); the OK kinds have
     /// one button. SetDownTime makes the next dialog count down and run its callback at zero.
     /// </summary>
-    public partial class ConfirmMgr
+    public class ConfirmMgr
     {
         public static readonly ConfirmMgr Instance = new ConfirmMgr();
 
@@ -96,6 +96,12 @@ namespace com.game.Public.Confirm
         public void ShowSelectOneAlert2(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
         {
             this.Show(new ConfirmView2(), text, cmd, ok, okText, cancel, cancelText, true);
+        }
+
+        /// <summary>The next-chapter dialog (ConfirmView3).</summary>
+        public void ShowSelectOneAlert3(string text, string cmd, ClickCallback ok, string okText = "", ClickCallback cancel = null, string cancelText = "")
+        {
+            this.Show(new ConfirmView3(), text, cmd, ok, okText, cancel, cancelText, true);
         }
 
         public ConfirmView ShowOkAlert(string text, string cmd = ConfirmCommands.OK, ClickCallback ok = null, string okText = "")

@@ -1,7 +1,0 @@
-namespace com.game
-{
-    public partial class AppNet
-    {
-        public static Main main;
-    }
-}
