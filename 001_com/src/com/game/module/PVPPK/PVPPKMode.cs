@@ -9,7 +9,7 @@ namespace com.game.module.PVPPK
     /// The duel rooms of module 82: the room list, the room this player is in (the first player
     /// listed owns it) and the start countdown. PVPPKRoom listens for the UPDATE_* codes.
     /// </summary>
-    public partial class PVPPKMode : BaseMode<PVPPKMode>
+    public class PVPPKMode : BaseMode<PVPPKMode>
     {
         public const int UPDATE_ROOM_LIST = 1000;
         public const int UPDATE_ROOM = 2000;
@@ -56,6 +56,12 @@ namespace com.game.module.PVPPK
         {
             PKStartTime = Time.time + seconds;
             DataUpdateWithParam(START_COUNT_DOWN);
+        }
+
+        /// <summary>The guide's way in (UIGuideConst.UI_PVPPK): the duel room view, as the main view's room button opens it.</summary>
+        public void OpenView()
+        {
+            Singleton<PVPPKRoom>.Instance.OpenView();
         }
     }
 }

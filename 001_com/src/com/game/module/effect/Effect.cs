@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.u3d.bases.controller;
 
 namespace com.game.module.effect
 {
@@ -6,7 +7,7 @@ namespace com.game.module.effect
     /// An effect to show: EffectMgr hands the created object to its EffectCreateCallback, then
     /// tells its EffectCallback that it has played.
     /// </summary>
-    public partial class Effect
+    public class Effect
     {
         // The asset of the effect, or of a skill's effect by its id.
         public string URL;
@@ -31,6 +32,9 @@ namespace com.game.module.effect
         public EffectCreateCallback CreatedCallback;
         // Told when the effect has played (EffectMgr's finish callback).
         public EffectCallback PlayedCallback;
+
+        // The skills of the fighter whose skill this effect is.
+        public SkillController SkillController;
 
         public delegate void EffectCreateCallback(GameObject effectObj);
         /// <summary>Told when the effect has played.</summary>

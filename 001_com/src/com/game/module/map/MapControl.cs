@@ -12,13 +12,18 @@ using Com.Game.Module.Waiting;
 using Proto;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using com.game.module.main;
+using com.game.module.battle;
+using com.game.module.SystemData;
+using PCustomDataType;
+using Com.Game.Module.GuardShengZong;
 
 namespace com.game.module.map
 {
     /// <summary>
     /// The map switch: the server's 4_1 names the map, the scene is loaded behind the loading
-    /// view, the server is told (4_3), and the scene is entered (MapControl.2.cs: the HUD, and
-    /// after the first scene AppFacde.InitAfterIntoScene).
+    /// view, the server is told (4_3), and the scene is entered (the HUD, and after the first
+    /// scene AppFacde.InitAfterIntoScene).
     /// </summary>
     public partial class MapControl : BaseControl<MapControl>
     {
@@ -239,10 +244,82 @@ namespace com.game.module.map
             }
         }
 
-        // MapControl.2.cs: what entering a scene opens and starts.
-        partial void IntoScene(bool first);
+        /// <summary>
+        /// The HUD opens on every scene; the first scene also starts what AppFacde runs once the
+        /// player is in the world.
+        /// </summary>
+        private void IntoScene(bool first)
+        {
+            CanChangeBody = true;
+            Singleton<MainView>.Instance.OpenView();
+            if (first)
+            {
+                AppFacde.instance.InitAfterIntoScene();
+            }
+        }
 
-        // MapControl.GuWu.cs: the inspiration of a copy (4_30, 4_31).
-        partial void ListenInspire();
+        // The inspiration (damage bonus) bought on the current copy: asked for when its view
+        // opens (4_30), told again when bought (4_31); MapMode tells the view with code 40005.
+        public void RequestGuWuInfo(int mapId)
+        {
+            AppNet.gameNet.send(Module_4.write_4_30((uint)mapId));
+        }
+
+        // Buys inspiration on the copy, paid as type says (the answer is 4_31).
+        public void RequestGuWu(int mapId, byte type)
+        {
+            AppNet.gameNet.send(Module_4.write_4_31((uint)mapId, type));
+        }
+
+        private void ListenInspire()
+        {
+            AppNet.main.addCMD(1054, new NetMsgCallback(ReceiveInspireInfo));
+            AppNet.main.addCMD(1055, new NetMsgCallback(ReceiveInspire));
+        }
+
+        private void ReceiveInspireInfo(INetData data)
+        {
+            MapEmbraveInfoMsg_4_30 msg = new MapEmbraveInfoMsg_4_30();
+            msg.read(data.GetMemoryStream());
+            TellInspire(msg.mapId, msg.list, false);
+        }
+
+        private void ReceiveInspire(INetData data)
+        {
+            MapEmbraveMsg_4_31 msg = new MapEmbraveMsg_4_31();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            TellInspire(msg.mapId, msg.list, true);
+        }
+
+        // The bonus is the sum of the runes' damage; it lasts as long as the copy does.
+        private static void TellInspire(uint mapId, List<PMapEmbrave> list, bool isUpdate)
+        {
+            GuWuVO vo = new GuWuVO();
+            vo.mapID = mapId;
+            vo.list = list;
+            vo.isUpdate = isUpdate;
+            foreach (PMapEmbrave embrave in list)
+            {
+                vo.hurtRate += embrave.hurtAdd;
+            }
+            vo.time = MapMode.EndTimestamp - ServerTime.Instance.Timestamp;
+            Singleton<MapMode>.Instance.hurtAdd = vo.hurtRate;
+            Singleton<MapMode>.Instance.DataUpdateWithParam(40005, vo);
+        }
+
+        /// <summary>Puts the teammates picked for the guard copy (GuardMode.teammateAttrs) on the map.</summary>
+        public void CreateGuardTeammates()
+        {
+            if (Singleton<GuardMode>.Instance.teammateAttrs == null) return;
+            foreach (PlayerVo vo in Singleton<GuardMode>.Instance.teammateAttrs)
+            {
+                PlayerMgr.instance.addPlayer(vo);
+            }
+        }
     }
 }
