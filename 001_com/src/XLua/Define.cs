@@ -95,10 +95,142 @@ namespace XLua.TemplateEngine
         Text
     }
 }
+namespace com.game
+{
+    public delegate void MapCallback(uint mapId);
+}
+namespace com.game.Public.Confirm
+{
+
+    public delegate void ClickCallback();
+    public delegate void ClosedCallback();
+}
+namespace com.game.Public.Hud
+{
+
+    public enum HeadInfoItemType
+    {
+        TypeNormal,             // 普通类型:只显示一个字符串
+        TypePetTalentHp,        // 宠物生命特性
+        TypePetTalentMp,        // 宠物魔法特性
+        TypePetTalentUnbeatable,// 宠物攻击特性
+        MonsterAddAttr,         // 怪物增益属性
+        MonsterReduAttr,        // 怪物减益属性
+        MonsterCrit,            // 怪物会心属性
+        Attr,                   // 增减属性 根据value增减真实颜色值
+        /// <summary>
+        /// Members from here on are read as fixed colour kinds, so their order matters to anything
+        /// that stores the integer value.
+        /// </summary>
+        HP,                     // （OXFF0527）
+        Crit,                   // 会心 （0X520FEB）
+        Fatal,                  // 致命 （0XFC2BFF）
+        ElemFire,               // 火（0XFC5700）
+        ElemIce,                // 冰（0XCB550FF)
+        ElemThunder,            // 雷（0XFFC400)
+        Shield,                 // 护盾（0X79ED17)
+        Miss,                   // miss（0XFFB8D7）
+        MP,                     // 魔法值 （0X4b7fF2)
+        Exp,                    // 经验值 (0x1e6fd9)
+        Gold,                   // 金贝 （0xFF9900）
+        /// <summary>
+        /// Set far above the other members so new kinds can be appended without ever colliding with
+        /// the sentinel.
+        /// </summary>
+        None = 9999
+    }
+}
+namespace com.game.Public.Rules
+{
+
+    public delegate void ClosedCallback();
+}
+namespace com.game.Public.core
+{
+
+    public delegate void CDHandler(CDAction cdAction);
+}
+namespace com.game.consts
+{
+
+    /// <summary>
+    /// Values are explicit and may be sent by the server or stored in config, so existing numbers
+    /// must not change.
+    /// </summary>
+    public enum ItemType
+    {
+        BaseGoods = 0,// 基础物品
+        Equip = 1,// 基础装备
+        Trump = 2,//  拥有强化属性的装备（如器灵）
+        PowerGoods = 3,// 拥有强化属性（如wing）
+        Wardrobe = 4,// 大装备
+        Medal = 5,// 奖牌
+    }
+
+    public enum SkillType
+    {
+        RoleSkill = 1,
+        PetSkill = 2,
+        MonsterSkill = 3,
+        SPE_Skill = 4,
+        GUILD_SKILL = 5,
+        EQUIPT_SKILL = 6,
+    }
+}
 namespace com.game.dialog
 {
 
     public delegate void CloseCallback(UnityEngine.GameObject go);
+}
+namespace com.game.manager
+{
+
+    /// <summary>
+    /// Init, Loading and Loaded are ordered from zero; appending new states at the end keeps stored
+    /// values valid.
+    /// </summary>
+    public enum DownLoadState
+    {
+        Init = 0,
+        Loading,
+        Loaded,
+        Stored,
+        LoadFailure,
+        StoreFailure,
+        Cached
+    }
+
+
+    /// <summary>
+    /// 批量加载完成回掉.
+    /// </summary>
+    public delegate void BatchLoadCallback();
+
+    /// <summary>
+    /// 加载Object，LoadAsset 完成回调
+    /// </summary>
+    /// <param name="obj">加载后的object.</param>
+    [XLua.CSharpCallLua]
+    public delegate void LoadAssetFinish<T>(T obj) where T : UnityEngine.Object;
+
+    /// <summary>
+    /// LoadAssetBundle完成回调,AssetBundleLoader中FinshCall回调
+    /// </summary>
+    /// <param name="obj">加载后的object.</param>
+    [XLua.CSharpCallLua]
+    public delegate void LoadAssetBundleFinish(AssetBundleLoader obj);
+
+    /// <summary>
+    /// 加载Object，LoadAssets 完成回调
+    /// </summary>
+    /// <param name="objList">加载后的object.</param>
+    [XLua.CSharpCallLua]
+    public delegate void LoadAssetsFinish<T>(List<T> objList) where T : UnityEngine.Object;
+
+    [XLua.CSharpCallLua]
+    public delegate void LoadSceneCallBack(string param);
+
+
 }
 namespace com.game.module.ChangeName
 {
@@ -481,4 +613,300 @@ namespace com.game.module.map
         BornFromTeleport = 3,//传送而来。
         BornFromSkyBoss = 4,//BOSS次元斩
     }
+}
+namespace com.game.module.test
+{
+
+    //数据相关
+    public delegate void DataUpateHandler(object sender, int code);
+
+    /// <summary>
+    /// Carries an extra payload alongside the sender and the update code.
+    /// </summary>
+    public delegate void DataUpateHandlerWithParam(object sender, int code, System.Object param);
+
+    public interface IClear
+    {
+        void Clear();
+    }
+
+    /// <summary>
+    /// Listener registration for data objects; a handler removed with the wrong method stays
+    /// registered, because the plain and the with-param lists are kept apart.
+    /// </summary>
+    public interface IMode
+    {
+        void AddListener(DataUpateHandler handler);
+        void AddListenerWithParam(DataUpateHandlerWithParam handler);
+        void RemoveListener(DataUpateHandler handler);
+        void RemoveListenerWithParam(DataUpateHandlerWithParam handler);
+    }
+
+    public delegate void OpenViewDelegate();
+
+    public delegate void OpenViewGuideDelegate();
+    public interface IView
+    {
+        UnityEngine.GameObject gameObject { get; set; }
+        UnityEngine.Transform transform { get; }
+        ViewLayer layerType { get; }
+        int panelID { get; }
+
+        bool IsFullUI { get; }
+        bool IsOpened { get; }
+        bool IsCloseCantrol { get; }
+        string url { get; }
+        void CloseView();
+        void OpenView();
+
+        void Update();
+        void RegisterUpdateHandler();
+        void DataUpdated(object sender, int code);
+        void CancelUpdateHandler();
+        void OnReConnect();
+        void Clear();
+        void Destroy();
+        void DestoryHelp();
+    }
+
+    /// <summary>
+    /// Value 2 is skipped, so code that maps these to array indices cannot assume the values are
+    /// contiguous.
+    /// </summary>
+    public enum ViewType
+    {
+        NormalView = 0,
+        BattleView = 1,
+        CityView = 3,
+    }
+
+    /// <summary>
+    /// 界面层级
+    /// </summary>
+    public enum ViewLayer
+    {
+        /// <summary>
+        /// 基础层。
+        /// 说明：战斗状态、非战斗状态、全屏UI都显示出来. 
+        /// 用途：主城界面、3D界面等。
+        /// </summary>
+        BaseLayer = 0,
+        /// <summary>
+        /// 低层。
+        /// 说明：战斗状态、非战斗状态下都显示出来, 全屏UI不显示。
+        /// 用途：主城显示的界面，如任务界面
+        /// </summary> 
+        LowLayer = 1,
+        /// <summary>
+        /// 中层。
+        /// 说明：战斗状态不显示，非战斗状态、全屏UI显示出来
+        /// 用途：功能界面
+        /// </summary>
+        MiddleLayer = 2,
+        /// <summary>
+        /// 高层。
+        /// 说明：战斗状态显示，非战斗状态、全屏UI显示出来
+        /// 用途：功能界面
+        /// </summary>
+        HighLayer = 3,
+        /// <summary>
+        /// 顶层。
+        /// 说明：战斗状态显示，非战斗状态、全屏UI显示出来
+        /// 用途：功能界面
+        /// </summary>
+        TopLayer = 4,
+
+
+        /// <summary>
+        /// Above TopLayer so it draws over every normal layer; the numeric order of these members
+        /// is the draw order.
+        /// </summary>
+        TopUILabyer = 5,
+
+        /// <summary>
+        /// Highest value, used for a view that belongs to no layer; keep it after every real layer.
+        /// </summary>
+        NoneLayer = 6
+    }
+}
+namespace com.game.preloader
+{
+
+    public interface IPreloader
+    {
+        /// <summary>
+        /// Returned as an enumerator so it can run as a Unity coroutine, spreading loading over
+        /// several frames.
+        /// </summary>
+        System.Collections.IEnumerator PreloadResource(com.game.manager.AssetBundleLoader loader);
+        bool HasResource(string url);
+    }
+}
+namespace com.game.vo
+{
+
+    /// <summary>
+    /// Declared again in this namespace with the same signature; it is a separate type from the one
+    /// in com.game.module.test, and the two are not interchangeable.
+    /// </summary>
+    public delegate void DataUpateHandlerWithParam(object sender, int code, System.Object param);
+
+    //数据相关
+    public delegate void MeDataUpateHandler(object sender, int code);
+}
+namespace  com.net
+{
+
+    /// <summary>
+    /// 接收数据回调
+    /// </summary>
+    /// <param name="receiveData">接收的最新数据</param>
+    public delegate void NetMsgCallback(net.interfaces.INetData receiveData);//接收消息
+
+
+
+    /// <summary>
+    ///socket连接状态回调
+    /// </summary>
+    /// <param name="status">连接状态</param>
+    public delegate void NetStatusCallback(string status);//连接状态
+}
+namespace com.net.interfaces
+{
+
+    public interface INetData
+    {
+        uint GetCMD();
+
+        /// <summary>
+        /// Gives access to the message body, while GetCMD identifies which message it is.
+        /// </summary>
+        MemoryStream GetMemoryStream();
+    }
+}
+namespace com.net.interfaces
+{
+
+    public interface ISocket
+    {
+        string ip { get; set; }
+        int port { get; set; }
+        void connect(string ip, int port);
+
+        void retryConnect();
+
+        //发送消息   
+        void send(MemoryStream msdata);
+
+        //设置重试连接次数
+        void setTryableNum(int num);
+
+        //获取重试连接次数
+        int getTryableNum();
+
+        /// <summary>
+        /// Status is passed as a string, so listeners must compare against the exact text the
+        /// socket sends.
+        /// </summary>
+        void statusListener(NetStatusCallback listener);
+
+        void msgListenner(NetMsgCallback callback);
+
+        //连接状态
+        bool connected();
+
+        //关闭连接
+        void close();
+
+        void Update();
+
+        /// <summary>
+        /// Together with ResetLastReceiveDataTime this supports timeout detection, by checking the
+        /// time since data last arrived.
+        /// </summary>
+        float GetLastReceiveDataTime();
+
+        void ResetLastReceiveDataTime();
+    }
+}
+namespace com.u3d.bases.controller
+{
+
+    public delegate void DropCallBack(com.u3d.bases.display.BaseDisplay display);
+
+    /// <summary>
+    /// 动画播放完毕
+    /// </summary>
+    /// <param name="param"></param>
+    public delegate void FloatEndCallback(float param);
+}
+namespace com.u3d.bases.display
+{
+
+    /// <summary>
+    /// 武器挂载点枚举
+    /// </summary>
+    public enum WeaponParentPos
+    {
+        /// <summary>
+        /// 配置自动判断挂载点
+        /// </summary>
+        AutoJudgeByMap = 0, 
+        /// <summary>
+        /// 手上挂载点
+        /// </summary>
+        onHand = 1,
+        /// <summary>
+        /// 背后挂载点
+        /// </summary>
+        OnBack = 2
+    }
+}
+namespace com.u3d.bases.display.controler
+{
+
+    /// <summary>
+    /// control 动画播放完毕
+    /// </summary>
+    /// <param name="controler"></param>
+    [XLua.CSharpCallLua]
+	[XLua.LuaCallCSharp(XLua.GenFlag.No)]
+    public delegate void PlayEndCallback(BaseControler controler);
+	
+	
+	/// <summary>
+    /// control 移动完成
+    /// </summary>
+    /// <param name="controler"></param>
+    [XLua.CSharpCallLua]
+	[XLua.LuaCallCSharp(XLua.GenFlag.No)]
+    public delegate void MoveEndCallback(BaseControler controler);
+}
+namespace com.u3d.bases.interfaces
+{
+
+    /// <summary>
+    /// 可缓存对象规则
+    /// </summary>
+    public interface IPoolable
+    {
+        /// <summary>
+        /// Called when the object is taken out of the pool, before it is used again; Dispose is
+        /// what removes it for good.
+        /// </summary>
+        void getBefore();
+
+        /// <summary>
+        /// 移除
+        /// </summary>
+        void Dispose();
+    }
+}
+namespace com.u3d.bases.task
+{
+
+    /// <summary>
+    /// task回调
+    /// </summary>
+    public delegate void TaskCallback(Task task);
 }
