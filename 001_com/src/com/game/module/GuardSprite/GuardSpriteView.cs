@@ -1006,6 +1006,7 @@ namespace com.game.module.GuardSprite
 
         public override void CloseView()
         {
+            if (!IsOpened) return;
             // Auto advancing always stops before the view closes, so the reply loop can't continue
             // with the view hidden.
             OnStopClick(null);
