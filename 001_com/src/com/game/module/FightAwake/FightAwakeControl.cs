@@ -100,10 +100,8 @@ namespace com.game.module.FightAwake
         {
             Singleton<WaitingView>.Instance.CloseView();
             FightSpiritInfoMsg_108_1 msg = new FightSpiritInfoMsg_108_1();
-            // Called before msg.read, so it gets the level of a fresh message, not the one
-            // received.
-            Singleton<ImpressControl>.Instance.GetImprintOn(msg.lvl);
             msg.read(data.GetMemoryStream());
+            Singleton<ImpressControl>.Instance.GetImprintOn(msg.lvl);
             FightAwakeMode.Instance.UpdateFightSpiritInfo(msg);
         }
 
