@@ -57,9 +57,10 @@ namespace Tests.World
             // The code's debug path, as the player's --debug 0 gives it.
             shippedDebug = DebugField.GetValue(null);
             DebugField.SetValue(null, 0);
-            // The config tables of the data folder (another test may have loaded its own), before
-            // the controllers as Main loads them.
+            // The config tables and the map file of the data folder (another test may have loaded its
+            // own), before the controllers as Main loads them.
             com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            com.game.manager.BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/MapData.bytes")));
             if (com.game.module.ViewTree.go == null)
             {
                 com.game.module.ViewTree.go = new GameObject("viewtree");

@@ -83,7 +83,7 @@ namespace com.game
             this.OpenLoginView();
         }
 
-        /// <summary>Reads the config tables (the table file beside the other start data).</summary>
+        /// <summary>Reads the config tables (the table file beside the other start data), then the map file beside it.</summary>
         private IEnumerator LoadConfig()
         {
             WWW tables = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/SysData.bytes", false));
@@ -95,6 +95,15 @@ namespace com.game
             }
             com.game.manager.BaseDataMgr.instance.LoadData(tables.bytes);
             tables.Dispose();
+            WWW maps = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/MapData.bytes", false));
+            yield return maps;
+            if (maps.error != null)
+            {
+                Debug.LogError("map file: " + maps.error);
+                yield break;
+            }
+            com.game.manager.BaseDataMgr.instance.LoadMapData(maps.bytes);
+            maps.Dispose();
         }
 
         /// <summary>DZLog.Init() and GameConfig.initMoneyMode(), in Main.Log.cs: in the build once DZLog and GameConfig compile.</summary>
@@ -160,6 +169,8 @@ namespace com.game
             {
                 if (view.gameObject != null) view.Update();
             }
+            com.u3d.bases.display.controler.ClickEventHandler.Update();
+            Com.Game.Module.Copy.TrapSpawnMgr.instance.execute();
         }
 
         /// <summary>Calls every callback registered for the packet's command.</summary>

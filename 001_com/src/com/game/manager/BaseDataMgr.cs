@@ -29,6 +29,23 @@ namespace com.game.manager
             LoadData(File.ReadAllBytes(path));
         }
 
+        /// <summary>
+        /// Parses the map file (MapRead.Read) and keeps its maps as the "MapDataVo" table by map
+        /// id, each with the tile grid of its imageLinkId; called after the table file.
+        /// </summary>
+        public void LoadMapData(byte[] bytes)
+        {
+            Dictionary<string, object> read = MapRead.Read(bytes);
+            Dictionary<uint, byte[,]> tiles = (Dictionary<uint, byte[,]>) read["tile"];
+            Dictionary<uint, object> maps = new Dictionary<uint, object>();
+            foreach (KeyValuePair<uint, MapDataVo> map in (Dictionary<uint, MapDataVo>) read["map"])
+            {
+                tiles.TryGetValue(map.Value.imageLinkId, out map.Value.tiles);
+                maps[map.Key] = map.Value;
+            }
+            tables[typeof(MapDataVo).Name] = maps;
+        }
+
         /// <summary>A table's rows by unikey, or null while the table is not loaded.</summary>
         public Dictionary<uint, object> GetDicByType(string type)
         {
@@ -200,7 +217,7 @@ namespace com.game.manager
             return parts.Length > 0 && uint.TryParse(parts[0], out number);
         }
 
-        /// <summary>The monster ids placed in a map's data (element type 2), each once when distinct.</summary>
+        /// <summary>The monster ids placed in a map's data (ItemTypeConstant.MONSTER elements), each once when distinct.</summary>
         public uint[] GetMapMonList(long mapId, bool distinct)
         {
             List<uint> ids = new List<uint>();
@@ -209,7 +226,7 @@ namespace com.game.manager
             MapDataVo data = map != null && FirstNumber(map.resource, out resource) ? GetMapDataVo(resource) : null;
             if (data != null)
                 foreach (MapElementVo vo in data.elements)
-                    if (vo.itemType == 2 && !(distinct && ids.Contains((uint) vo.id)))
+                    if (vo.itemType == ItemTypeConstant.MONSTER && !(distinct && ids.Contains((uint) vo.id)))
                         ids.Add((uint) vo.id);
             return ids.ToArray();
         }

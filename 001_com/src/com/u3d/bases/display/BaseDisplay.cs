@@ -145,15 +145,16 @@ namespace com.u3d.bases.display
             });
         }
 
+        /// <summary>A place on the ground: Vo.Y is the world z (as the callers read it back).</summary>
         public void Pos(float x, float y)
         {
-            this.Pos(x, y, 0f);
+            this.Pos(x, 0f, y);
         }
 
         public void Pos(float x, float y, float z)
         {
             this.Vo.X = x;
-            this.Vo.Y = y;
+            this.Vo.Y = z;
             if (this.GoBase != null)
             {
                 this.GoBase.transform.position = new Vector3(x, y, z);
