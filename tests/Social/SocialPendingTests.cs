@@ -147,6 +147,39 @@ namespace Tests.Social
             Assert.Equal(new[] { "10_50" }, socket.sent);
         }
 
+        static void PublicLine(ushort code, ChatType channel, ulong roleId, string text)
+        {
+            Receive(10, 3, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, (byte)channel);
+                proto_util.writeULong(ms, roleId);
+                proto_util.writeString(ms, "speaker");
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUShort(ms, 30);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeString(ms, text);
+                proto_util.writeString(ms, "");
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+            });
+        }
+
+        [Fact]
+        public void APublicLineJoinsItsChannelUnlessItCarriesAnErrorCode()
+        {
+            Assert.NotNull(Singleton<ChatControl>.Instance);
+            ChatMode mode = Singleton<ChatMode>.Instance;
+            PublicLine(0, ChatType.Guild, 7, "guild meets at nine");
+            PublicLine(1, ChatType.Guild, 7, "refused");
+            List<ChatVo> guild = mode.recMsgDic[ChatType.Guild].FindAll(v => v.senderId == 7);
+            Assert.Equal(new[] { "guild meets at nine" }, guild.ConvertAll(v => v.content));
+            Assert.Equal("speaker", guild[0].senderName);
+            Assert.Equal(30, guild[0].senderLvl);
+        }
+
         [Fact]
         public void AMastersBroadcastGoesToTheHornUnlessItIsEmpty()
         {

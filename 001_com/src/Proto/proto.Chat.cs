@@ -221,6 +221,48 @@ public class ChatReportMsg_10_31 : BaseProto {
 }
 
 /// <summary>
+/// [IN]频道聊天推送
+/// </summary>
+public class ChatPublicChatMsg_10_3 : BaseProto {
+    public ushort code;
+    public byte chatType;
+    public ulong roleId;
+    public string roleName;
+    public byte roleJob;
+    public ushort roleLvl;
+    public byte roleSex;
+    public byte roleVip;
+    public string content;
+    public string customIcon;
+    public byte chatBeautify;
+    public ushort photoFrame;
+    public ushort chatBubble;
+    public ChatPublicChatMsg_10_3() {
+        roleName = string.Empty;
+        content = string.Empty;
+        customIcon = string.Empty;
+    }
+    public static int getCode() {
+        return 2563;
+    }
+    public void read(System.IO.MemoryStream msdata) {
+        code = proto_util.readUShort(msdata);
+        chatType = proto_util.readUByte(msdata);
+        roleId = proto_util.readULong(msdata);
+        roleName = proto_util.readString(msdata);
+        roleJob = proto_util.readUByte(msdata);
+        roleLvl = proto_util.readUShort(msdata);
+        roleSex = proto_util.readUByte(msdata);
+        roleVip = proto_util.readUByte(msdata);
+        content = proto_util.readString(msdata);
+        customIcon = proto_util.readString(msdata);
+        chatBeautify = proto_util.readUByte(msdata);
+        photoFrame = proto_util.readUShort(msdata);
+        chatBubble = proto_util.readUShort(msdata);
+    }
+}
+
+/// <summary>
 /// [IN]掷骰子请求响应
 /// </summary>
 public class ChatRollDiceMsg_10_21 : BaseProto {

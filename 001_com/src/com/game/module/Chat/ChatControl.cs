@@ -19,6 +19,7 @@ namespace Com.Game.Module.Chat
         {
             AppNet.main.addCMD(2561, Fun_10_1);
             AppNet.main.addCMD(2562, Fun_10_2);
+            AppNet.main.addCMD(2563, Fun_10_3);
             AppNet.main.addCMD(2566, Fun_10_6);
             AppNet.main.addCMD(2570, Fun_10_10);
             AppNet.main.addCMD(2580, Fun_10_20);
@@ -55,6 +56,19 @@ namespace Com.Game.Module.Chat
                 return;
             }
             Singleton<PrivateChatMode>.Instance.AddPrivMsg(msg);
+        }
+
+        /// <summary>A line of a channel, as its sender typed it.</summary>
+        private void Fun_10_3(INetData data)
+        {
+            ChatPublicChatMsg_10_3 msg = new ChatPublicChatMsg_10_3();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            Singleton<ChatMode>.Instance.AddMsg(msg.roleId, msg.roleName, msg.roleSex, msg.roleJob, msg.roleLvl, msg.roleVip, msg.content, msg.chatType, msg.customIcon, false, msg.chatBeautify, msg.photoFrame, msg.chatBubble);
         }
 
         /// <summary>A broadcast of the game masters: the scrolling line of the main view.</summary>
