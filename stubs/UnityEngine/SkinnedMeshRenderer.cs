@@ -3,5 +3,7 @@ namespace UnityEngine
 {
     public class SkinnedMeshRenderer : Renderer
     {
+        // A model comes with its material (the engine's default shader).
+        public SkinnedMeshRenderer() { material = new Material(Shader.Find("Standard")); }
     }
 }

@@ -102,6 +102,33 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void TheSiegeStateAndSidesReachTheModeAndAResentSideReplacesItsEntry()
+        {
+            Assert.NotNull(Singleton<SiegeControl>.Instance);
+            Receive(116, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUShort(ms, 45); });
+            Assert.Equal(1, SiegeMode.Instance.state);
+            Assert.Equal(45, SiegeMode.Instance.time);
+            System.Action<uint, string> sides = (attacker, name) => Receive(116, 7, ms =>
+            {
+                proto_util.writeUInt(ms, 2500);
+                proto_util.writeUInt(ms, 10000);
+                proto_util.writeUInt(ms, 60008);
+                proto_util.writeUByte(ms, 10);
+                proto_util.writeUByte(ms, 12);
+                PGuildSiegeSiegeInfo.writeLoop(ms, new List<PGuildSiegeSiegeInfo>
+                {
+                    new PGuildSiegeSiegeInfo { camp = 1, guildId = 7, guildName = "Dawn", outerNum = 20, innerNum = 5 },
+                    new PGuildSiegeSiegeInfo { camp = 2, guildId = attacker, guildName = name, outerNum = 18, innerNum = 4 },
+                });
+            });
+            sides(9, "Iron");
+            sides(11, "Oak");
+            Assert.Equal(2, SiegeMode.Instance.siegeList.Count);
+            Assert.Equal("Oak", SiegeMode.Instance.siegeList[2].guildName);
+            Assert.Equal(60008u, SiegeMode.Instance.flagMap);
+        }
+
+        [Fact]
         public void ResourceDomainWorkersReachTheModeAndAFreeWorkerShowsTheTip()
         {
             Start("com.game.module.ResourceDomain.ResourceDomainControl");
