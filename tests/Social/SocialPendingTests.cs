@@ -203,6 +203,11 @@ namespace Tests.Social
             Assert.Equal(new[] { "19_9", "19_2" }, socket.sent);
             Receive(19, 9, ms => proto_util.writeUShort(ms, 50));
             Assert.Equal(50u, mode.myArenaVo.bestRank);
+            Receive(19, 2, ms => PHeroes.writeLoop(ms, new List<PHeroes> { new PHeroes { pos = 49, name = "Rival", fightpoint = 900 }, new PHeroes { pos = 48, roleId = 7 } }));
+            Assert.Equal(new ushort[] { 49, 48 }, mode.nearList.ConvertAll(r => r.pos));
+            Assert.Equal("Rival", mode.nearList[0].name);
+            Singleton<ArenaControl>.Instance.ReqChallenge(mode.nearList[1].pos);
+            Assert.Equal("19_10", socket.sent[2]);
 
             Receive(19, 5, ms =>
             {

@@ -5,18 +5,34 @@ namespace PCustomDataType
     using System.IO;
     using Proto;
     /// <summary>
-    /// Its fields and their order appear nowhere in the code (the messages only hand it to readLoop),
-    /// so it holds none: a list of it is read as its count alone.
+    /// One place of the arena's ranking, as the arena window lists its rivals: the rank, the role
+    /// (a robot has no name) and its fight point, in the order of PRobot's fields.
     /// </summary>
     [Serializable]
     public class PHeroes : BaseProto
     {
+        public ushort pos;
+        public ulong roleId;
+        public string name = string.Empty;
+        public byte sex;
+        public ulong fightpoint;
+
         public void read(MemoryStream msdata)
         {
+            pos = proto_util.readUShort(msdata);
+            roleId = proto_util.readULong(msdata);
+            name = proto_util.readString(msdata);
+            sex = proto_util.readUByte(msdata);
+            fightpoint = proto_util.readULong(msdata);
         }
 
         public void write(MemoryStream msdata)
         {
+            proto_util.writeUShort(msdata, pos);
+            proto_util.writeULong(msdata, roleId);
+            proto_util.writeString(msdata, name);
+            proto_util.writeUByte(msdata, sex);
+            proto_util.writeULong(msdata, fightpoint);
         }
 
         public static void readLoop(MemoryStream msdata, List<PHeroes> p)

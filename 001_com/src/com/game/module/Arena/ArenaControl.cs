@@ -1,4 +1,5 @@
 using com.game;
+using com.game.module.DamageInfo;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
@@ -11,8 +12,8 @@ namespace Com.Game.Module.Arena
     /// <summary>
     /// The arena, module 19 (19_n is command 4864 + n): puts the server's arena messages into
     /// ArenaMode, and reports the end of a challenge fought on the arena map (a hero dies: the
-    /// player's own death is a loss, the rival's a win). A reply with an error code is shown and
-    /// changes nothing.
+    /// player's own death is a loss, the rival's a win). The result is shown in the damage
+    /// panel's arena tips. A reply with an error code is shown and changes nothing.
     /// </summary>
     public class ArenaControl : BaseControl<ArenaControl>
     {
@@ -45,7 +46,9 @@ namespace Com.Game.Module.Arena
                 ErrorCodeManager.ShowError(msg.code);
                 return;
             }
+            DamageInfoView.curMyRank = Singleton<ArenaMode>.Instance.myArenaVo.rank;
             Singleton<ArenaMode>.Instance.UpdateChallengeResult(msg);
+            Singleton<DamageInfoView>.Instance.OpenView(null, true);
         }
 
         private void Fun_19_9(INetData data)
