@@ -8,6 +8,24 @@ public class UICenterOnChild : MonoBehaviour
     public GameObject centeredObject;
     public OnCenterFinish onCenterFinish;
 
+    // As NGUI, the child nearest the panel's centre (with no panel, this object's origin) is centred when it starts.
+    void Start() { Recenter(); }
+
+    public void Recenter()
+    {
+        UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+        UIPanel panel = scrollView == null ? null : scrollView.panel;
+        Vector3 center = panel == null ? transform.position : panel.transform.TransformPoint(new Vector3(panel.clipRange.x, panel.clipRange.y));
+        Transform closest = null;
+        float best = float.MaxValue;
+        foreach (Transform child in transform)
+        {
+            float d = (child.position - center).sqrMagnitude;
+            if (child.gameObject.activeInHierarchy && d < best) { best = d; closest = child; }
+        }
+        CenterOn(closest);
+    }
+
     public void CenterOn(Transform target)
     {
         if (target == null) return;

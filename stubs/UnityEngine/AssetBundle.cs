@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value, a Vector3 as x,y,z]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
 using System.IO;
 using System.Reflection;
@@ -69,8 +69,15 @@ namespace UnityEngine
             FieldInfo f = c.GetType().GetField(name);
             PropertyInfo p = f == null ? c.GetType().GetProperty(name) : null;
             Type type = f != null ? f.FieldType : p.PropertyType;
-            object v = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            object v = type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
             if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+        }
+
+        // "x,y,z", e.g. UnityEngine.Transform.localPosition=0,80,0.
+        static Vector3 Vector(string value)
+        {
+            float[] v = Array.ConvertAll(value.Split(','), w => float.Parse(w, System.Globalization.CultureInfo.InvariantCulture));
+            return new Vector3(v[0], v[1], v[2]);
         }
 
         static GameObject AsAsset(GameObject go)

@@ -1154,6 +1154,9 @@ namespace Assets.Scripts.com.game.module.Auction
             {
                 opr = Opr.Normal;
             }
+            // AuctionView sets the tag before the view first opens (before Init finds the parts).
+            goBtnBuy = FindChild("btnBuy");
+            goNotBuy = FindChild("notBuy");
             if (tag == AuctionMode.Tag.Buy)
             {
                 goBtnBuy.SetActive(true);
