@@ -89,7 +89,9 @@ namespace com.game.module.login
 			// Each grid reposition also resets the scroll view to its start.
 			serverGrid.onReposition = new global::UIGrid.OnReposition(FindInChild<global::UIScrollView>("severList/panel").ResetPosition);
 
-			// The prefab's grid children become the slots. Their count is fixed here.
+			// The prefab's grid children become the slots. Their count is fixed here; the view is
+			// rebuilt on each open, so the slots of the last one go.
+			severList.Clear();
 			for (i = 0; i < serverGrid.transform.childCount; i++)
 			{
 				go = FindChild("severList/panel/grid/" + i);
