@@ -21,7 +21,8 @@ public static class Program
         "  --screen          print the screen (the active GameObject tree with label texts) at the end\n" +
         "  --screen-every N  print the screen every N frames\n" +
         "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnPress down and up, then OnClick, as\n" +
-        "                    NGUI's camera sends it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
+        "                    NGUI's camera sends it), `FRAME press PATH` / `FRAME release PATH` (OnPress down / up alone: a finger\n" +
+        "                    held on it, as a tip needs) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
         "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account; of\n" +
         "                    rows with one name (a list's copies), `name#N` is the N-th shown";
 
@@ -117,7 +118,7 @@ public static class Program
         return at;
     }
 
-    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a type sets its UIInput's value.</summary>
+    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a press OnPress down alone (release: up), a type sets its UIInput's value.</summary>
     static void Press(string[] input, int frame)
     {
         foreach (string line in input)
@@ -132,6 +133,11 @@ public static class Program
                 UICamera.Notify(target, "OnPress", true);
                 UICamera.Notify(target, "OnPress", false);
                 UICamera.Notify(target, "OnClick", null);
+            }
+            else if (f[1] == "press" || f[1] == "release")
+            {
+                // A finger held on the object (press), lifted later (release).
+                UICamera.Notify(target, "OnPress", f[1] == "press");
             }
             else if (f[1] == "type")
             {

@@ -162,8 +162,10 @@ namespace UnityEngine
         {
             if (destroyed || dying) return;
             dying = true;
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+            // As in Unity, the object's own components hear OnDestroy before its children go (what they
+            // hand elsewhere then is no longer a child).
             for (int i = components.Count - 1; i >= 1; i--) components[i].DestroyNow();
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             destroyed = true;
             transform.destroyed = true;
             transform.SetParent(null);

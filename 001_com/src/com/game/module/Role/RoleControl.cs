@@ -87,6 +87,15 @@ namespace Com.Game.Module.Role
                 ErrorCodeManager.ShowError(msg.code);
                 return;
             }
+            // op 1 wears the title, 0 takes it off: the worn titles are the hero's (MeVo).
+            if (msg.op == 1 && !MeVo.instance.titleList.Contains(msg.titleId))
+            {
+                MeVo.instance.titleList.Add(msg.titleId);
+            }
+            else if (msg.op == 0)
+            {
+                MeVo.instance.titleList.Remove(msg.titleId);
+            }
             RoleMode mode = Singleton<RoleMode>.Instance;
             mode.DataUpdate(mode.UPDATE_TITLE);
         }

@@ -7,7 +7,8 @@ namespace com.game.module.main
     /// <summary>
     /// The HUD of the city and the field: one view whose children are the main parts (the
     /// player's head with name and level at "topleft", the exit button under "topright", the
-    /// skill buttons at "skillbtns"). MapControl opens it on every scene entry.
+    /// skill buttons at "skillbtns", the fold-out menu of gift packets, titles, settings and flowers
+    /// at "function"), and the broadcast banner over it. MapControl opens it on every scene entry.
     /// </summary>
     public class MainView : BaseView<MainView>
     {
@@ -38,6 +39,7 @@ namespace com.game.module.main
             skillView = new BattleSkillsView();
             skillView.buildView(FindChild("skillbtns"));
             Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
+            Singleton<MainFunctionView>.Instance.gameObject = FindChild("function");
         }
 
         protected override void HandleAfterOpenView()
@@ -48,6 +50,8 @@ namespace com.game.module.main
             Singleton<MainRightView>.Instance.OpenView();
             Singleton<MainTopLeftView>.Instance.OpenView();
             Singleton<ChatLaBaView>.Instance.OpenView();
+            Singleton<MainFunctionView>.Instance.OpenView();
+            Singleton<NoticeController>.Instance.OpenView();
         }
 
         public void SetQuitBtnVisible(bool visible)

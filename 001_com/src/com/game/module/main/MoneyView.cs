@@ -52,6 +52,9 @@ namespace com.game.module.main
 		}
 		
 		private GameObject panel;
+
+		/// <summary>The view this bar was opened with.</summary>
+		public GameObject Panel { get { return panel; } }
 		
 		/// <summary>
 		/// Keeps the panel this bar goes with; CloseView clears it again.

@@ -141,6 +141,11 @@ namespace com.game.module.test
         {
             this.gameObject.SetActive(true);
             this.RegisterUpdateHandler();
+            // A view that shows the money bar opens it with itself (the view may close it again).
+            if (this.IsShowMoney)
+            {
+                Singleton<com.game.module.main.MoneyView>.Instance.OpenView(this.gameObject);
+            }
             this.HandleAfterOpenView();
             if (this.IsAdaptive)
             {
@@ -223,6 +228,10 @@ namespace com.game.module.test
             }
             this.HandleBeforeCloseView();
             this.CancelUpdateHandler();
+            if (this.IsShowMoney && Singleton<com.game.module.main.MoneyView>.Instance.Panel == this.gameObject)
+            {
+                Singleton<com.game.module.main.MoneyView>.Instance.CloseView();
+            }
             this.gameObject.SetActive(false);
             if (this.isDestroy || this.isClearCached)
             {
