@@ -17,6 +17,9 @@ using com.game.module.battle;
 using com.game.module.SystemData;
 using PCustomDataType;
 using Com.Game.Module.GuardShengZong;
+using Assets.Scripts.com.game.utils.Tile;
+using com.game.autoroad;
+using Com.Game.Module.Copy;
 
 namespace com.game.module.map
 {
@@ -246,16 +249,27 @@ namespace com.game.module.map
 
         /// <summary>
         /// The HUD opens on every scene; the first scene also starts what AppFacde runs once the
-        /// player is in the world.
+        /// player is in the world. The map's own parts come first: the scene's map object, the
+        /// last map's figures gone, the path finder on the new tiles, the NPCs of the map data,
+        /// its traps, and the rest of a walk that crosses maps.
         /// </summary>
         private void IntoScene(bool first)
         {
             CanChangeBody = true;
+            MapParser.Instance.MapGameObject = GameObject.Find("Map");
+            AppMap.Instance.dispose();
+            AutoRoad.intance.InitAStar();
+            foreach (MapElementVo npc in MapParser.Instance.npcs)
+            {
+                Singleton<NpcMgr>.Instance.CreateNpc((uint)npc.id, npc.x, npc.z);
+            }
+            TrapSpawnMgr.instance.start();
             Singleton<MainView>.Instance.OpenView();
             if (first)
             {
                 AppFacde.instance.InitAfterIntoScene();
             }
+            AutoRoad.intance.CheckCrossMove();
         }
 
         // The inspiration (damage bonus) bought on the current copy: asked for when its view
