@@ -1,0 +1,243 @@
+using System;
+using System.IO;
+using Assets.Scripts.com.game.module.Alchemy.Compose;
+using Assets.Scripts.com.game.module.MagicLoop;
+using Com.Game.Module.Closet;
+using Com.Game.Module.Halidom;
+using Com.Game.Module.Role;
+using com.game;
+using com.game.module.FightAwake;
+using com.game.module.SoulStar;
+using com.game.module.Spellbook;
+using com.game.module.test;
+using com.net;
+using com.net.interfaces;
+using game.module.Alchemy.Reborn;
+using PCustomDataType;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Gear
+{
+    // GEAR-2's jobs (compose, transfer, relics, wardrobe, battle spirit, spellbook, magic loops,
+    // star souls, the mount's stars) through Main's dispatch and their own controllers and modes.
+    [Collection("gear")]
+    public class Gear2Tests : IDisposable
+    {
+        private readonly GearSent net = new GearSent();
+        private readonly Main lastMain = AppNet.main;
+        private readonly ISocket lastNet = AppNet.gameNet;
+        private readonly Main main;
+
+        public Gear2Tests()
+        {
+            main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
+            AppNet.main = main;
+            AppNet.gameNet = net;
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+        }
+
+        private static string Here([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return path; }
+
+        public void Dispose()
+        {
+            AppNet.main = lastMain;
+            AppNet.gameNet = lastNet;
+        }
+
+        private static T Fresh<T>() where T : Singleton<T>, new()
+        {
+            Singleton<T>.Instance.Clear();
+            return Singleton<T>.Instance;
+        }
+
+        private void Receive(byte module, byte sub, Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, module);
+            proto_util.writeUByte(ms, sub);
+            body(ms);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            main.Dispatch(data);
+        }
+
+        private byte[] Last(byte module, byte sub)
+        {
+            return net.sent.FindLast(b => b[0] == module && b[1] == sub);
+        }
+
+        // Three pieces go to the compose command; a done reply names the new piece, a refusal leaves it.
+        [Fact]
+        public void Compose_sends_the_pieces_and_a_refusal_keeps_the_last_piece()
+        {
+            net.sent.Clear();
+            Fresh<ComposeMode>();
+            PKeyValue piece = new PKeyValue { key = 6, val = 911 };
+            Fresh<ComposeControl>().RequestCompose(new System.Collections.Generic.List<PKeyValue> { piece, piece, piece }, 0);
+            Assert.Equal(3, Last(14, 47)[3]);
+            Receive(14, 47, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 915); });
+            Assert.Equal(915u, Singleton<ComposeMode>.Instance.m_NewEquipID);
+            Receive(14, 47, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 0); });
+            Assert.Equal(915u, Singleton<ComposeMode>.Instance.m_NewEquipID);
+        }
+
+        // The transfer names both pieces and the side kept; a done reply tells the view the piece.
+        [Fact]
+        public void Transfer_sends_both_pieces_and_its_reply_reaches_the_view()
+        {
+            net.sent.Clear();
+            object told = null;
+            Fresh<RebornMode>().dataUpdatedWithParam += (sender, code, param) => told = param;
+            Fresh<RebornControl>().Reborn(821, 822, 1);
+            Assert.Equal(new byte[] { 14, 19, 0, 0, 3, 0x35, 0, 0, 3, 0x36, 1 }, Last(14, 19));
+            Receive(14, 19, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 0); proto_util.writeUByte(ms, 0); });
+            Assert.Null(told);
+            Receive(14, 19, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 821); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 0); });
+            Assert.Equal(821u, told);
+        }
+
+        // The relics list fills the mode; a cast reply raises the level and asks for the list again.
+        [Fact]
+        public void Relics_list_and_a_cast_raise_the_level()
+        {
+            net.sent.Clear();
+            Fresh<HalidomMode>();
+            Fresh<HalidomControl>().GetInfo();
+            Assert.NotNull(Last(121, 1));
+            Receive(121, 1, ms => { proto_util.writeShort(ms, 1); proto_util.writeUShort(ms, 101); proto_util.writeUByte(ms, 1); proto_util.writeUShort(ms, 1); });
+            Assert.Equal(101, Singleton<HalidomMode>.Instance.holylist[0].id);
+            Assert.Equal(550u, Singleton<HalidomMode>.Instance.GetAttrs(101, 1)[0].val);
+            Receive(121, 6, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 101); proto_util.writeUShort(ms, 2); });
+            Assert.Equal(2, Singleton<HalidomMode>.Instance.lvl);
+        }
+
+        // The whole wardrobe (72_1, all) files each piece by kind; strengthening updates its level.
+        [Fact]
+        public void Wardrobe_files_the_pieces_by_kind_and_strengthening_updates_one()
+        {
+            net.sent.Clear();
+            Fresh<ClosetControl>().request1(ClosetDataType.all);
+            Assert.Equal(new byte[] { 72, 1, 0 }, Last(72, 1));
+            Receive(72, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 50001); proto_util.writeUByte(ms, 2); proto_util.writeBool(ms, true);
+                proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 5);
+                proto_util.writeShort(ms, 0); proto_util.writeShort(ms, 0);
+            });
+            PWardrobe robe = Singleton<ClosetMode>.Instance.closetInfo[ClosetDataType.fashion][0];
+            Assert.Equal(50001u, robe.id);
+            Assert.Equal(110u, Singleton<ClosetMode>.Instance.GetClosetBaseAttr(50001));
+            Receive(72, 5, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 50001); proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 0);
+            });
+            Assert.Equal(2, Singleton<ClosetMode>.Instance.getMyWardrobe(50001).strenLvl);
+        }
+
+        // The battle spirit's info asks the imprints of the level it carries (it asked level 0 before).
+        [Fact]
+        public void Battle_spirit_info_asks_the_imprints_of_its_level()
+        {
+            net.sent.Clear();
+            Fresh<FightAwakeControl>();
+            Receive(108, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 3); proto_util.writeUByte(ms, 2);
+                proto_util.writeUInt(ms, 20); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 1);
+            });
+            Assert.Equal(new byte[] { 130, 10, 3 }, Last(130, 10));
+            Assert.Equal(3, FightAwakeMode.Instance.m_CurFightSpiritInfo.lvl);
+        }
+
+        // The spellbook info fills the mode with its level, star, blessing and skills.
+        [Fact]
+        public void Spellbook_info_reaches_the_mode()
+        {
+            net.sent.Clear();
+            Fresh<SpellbookControl>().AdvanceInfo();
+            Assert.NotNull(Last(125, 1));
+            Receive(125, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2); proto_util.writeUByte(ms, 4);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 60);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 1002);
+                proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 1001);
+            });
+            SpellbookAdvanceInfoMsg_125_1 info = Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo;
+            Assert.Equal(2, info.lvl);
+            Assert.Equal(60u, info.bless);
+            Assert.Equal(1001u, info.normalSkills[0].val);
+        }
+
+        // The loops' info fills the points; an upgrade replaces the point it names.
+        [Fact]
+        public void Magic_loop_info_and_an_upgrade_set_the_points()
+        {
+            net.sent.Clear();
+            Fresh<MagicLoopMode>();
+            Fresh<MagicLoopControl>().requestMagicLoopInfo();
+            Assert.NotNull(Last(106, 1));
+            Receive(106, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1); proto_util.writeUShort(ms, 1);
+                proto_util.writeShort(ms, 1); proto_util.writeUByte(ms, 1); proto_util.writeUShort(ms, 3); proto_util.writeBool(ms, false);
+            });
+            Assert.Equal(3, Singleton<MagicLoopMode>.Instance.GetMagicPointInfo(1, 1).lvl);
+            Receive(106, 2, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 1);
+                proto_util.writeShort(ms, 1); proto_util.writeUByte(ms, 1); proto_util.writeUShort(ms, 4); proto_util.writeBool(ms, false);
+            });
+            Assert.Equal(4, Singleton<MagicLoopMode>.Instance.GetMagicPointInfo(1, 1).lvl);
+        }
+
+        // The star souls come in the bag kind 20 and list for the board; putting one on names its place.
+        [Fact]
+        public void Star_souls_list_from_their_store_and_one_goes_on_a_place()
+        {
+            net.sent.Clear();
+            Fresh<SoulStarMode>();
+            Fresh<GoodsControl>();
+            Receive(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 20);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 951); proto_util.writeUInt(ms, 110001); proto_util.writeUShort(ms, 1); proto_util.writeUInt(ms, 1);
+                for (int i = 0; i < 3; i++) proto_util.writeUByte(ms, 0);
+                for (int i = 0; i < 3; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeString(ms, "");
+                proto_util.writeUByte(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+                proto_util.writeShort(ms, 1); proto_util.writeBool(ms, false); proto_util.writeUByte(ms, 2); proto_util.writeUInt(ms, 0); proto_util.writeShort(ms, 0); proto_util.writeUByte(ms, 1);
+            });
+            Assert.Equal(951u, Singleton<SoulStarMode>.Instance.getSoulListByPage(1)[0].id);
+            Fresh<SoulStarControl>().requestPutOn(true, 1, 951);
+            Assert.Equal(new byte[] { 14, 52, 1, 1, 0, 0, 3, 0xB7 }, Last(14, 52));
+        }
+
+        // At mount level 3, star 2 the advance page reads that star's values from the level's row.
+        [Fact]
+        public void Mount_rows_hold_a_value_for_each_star_the_info_names()
+        {
+            Fresh<MountAdvanceControl>();
+            Receive(68, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 3); proto_util.writeUByte(ms, 2);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 60);
+                for (int i = 0; i < 2; i++) proto_util.writeUInt(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+            MountAdvanceMode mode = Singleton<MountAdvanceMode>.Instance;
+            Assert.Equal(320u, mode.GetWingGrowAttrs(mode.m_CurMountInfo.lvl)[mode.m_CurMountInfo.star - 1][0].val);
+        }
+    }
+}
