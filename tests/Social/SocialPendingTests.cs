@@ -147,6 +147,39 @@ namespace Tests.Social
             Assert.Equal(new[] { "10_50" }, socket.sent);
         }
 
+        static void PublicLine(ushort code, ChatType channel, ulong roleId, string text)
+        {
+            Receive(10, 3, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, (byte)channel);
+                proto_util.writeULong(ms, roleId);
+                proto_util.writeString(ms, "speaker");
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUShort(ms, 30);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeString(ms, text);
+                proto_util.writeString(ms, "");
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+            });
+        }
+
+        [Fact]
+        public void APublicLineJoinsItsChannelUnlessItCarriesAnErrorCode()
+        {
+            Assert.NotNull(Singleton<ChatControl>.Instance);
+            ChatMode mode = Singleton<ChatMode>.Instance;
+            PublicLine(0, ChatType.Guild, 7, "guild meets at nine");
+            PublicLine(1, ChatType.Guild, 7, "refused");
+            List<ChatVo> guild = mode.recMsgDic[ChatType.Guild].FindAll(v => v.senderId == 7);
+            Assert.Equal(new[] { "guild meets at nine" }, guild.ConvertAll(v => v.content));
+            Assert.Equal("speaker", guild[0].senderName);
+            Assert.Equal(30, guild[0].senderLvl);
+        }
+
         [Fact]
         public void AMastersBroadcastGoesToTheHornUnlessItIsEmpty()
         {
@@ -170,6 +203,11 @@ namespace Tests.Social
             Assert.Equal(new[] { "19_9", "19_2" }, socket.sent);
             Receive(19, 9, ms => proto_util.writeUShort(ms, 50));
             Assert.Equal(50u, mode.myArenaVo.bestRank);
+            Receive(19, 2, ms => PHeroes.writeLoop(ms, new List<PHeroes> { new PHeroes { pos = 49, name = "Rival", fightpoint = 900 }, new PHeroes { pos = 48, roleId = 7 } }));
+            Assert.Equal(new ushort[] { 49, 48 }, mode.nearList.ConvertAll(r => r.pos));
+            Assert.Equal("Rival", mode.nearList[0].name);
+            Singleton<ArenaControl>.Instance.ReqChallenge(mode.nearList[1].pos);
+            Assert.Equal("19_10", socket.sent[2]);
 
             Receive(19, 5, ms =>
             {
