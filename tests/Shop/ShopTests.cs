@@ -654,5 +654,163 @@ namespace Tests.Shop
             Assert.False(ActivityMode.Instance.LoginTips);
             Assert.Equal(10, ActivityMode.Instance.GetOpenDay());   // none left
         }
+    
+
+        [Fact]
+        public void EachVipLevelTheViewReadsHasItsRowUnderItsLevel()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 2); proto_util.writeUInt(ms, 320); proto_util.writeShort(ms, 0); });
+            // VIPView reads a level's row both by key (GetDataById) and by its vip field, up to level 22.
+            for (uint level = 0; level <= 22; level++)
+            {
+                Assert.Equal((int)level, BaseDataMgr.instance.GetDataById<com.game.data.SysVipInfoVo>(level).vip);
+                Assert.NotNull(BaseDataMgr.instance.GetVIPInfoVo(level));
+            }
+            Assert.True(BaseDataMgr.instance.GetVIPInfoVo(VIPModel.Instance.vipLevel + 1).exp > (int)VIPModel.Instance.exp);
+        }
+
+        [Fact]
+        public void SubBuyViewShowsItsBuyTagBeforeItFirstOpens()
+        {
+            object view = Internal("Assets.Scripts.com.game.module.Auction.SubBuyView");
+            GameObject go = new GameObject("buyView");
+            GameObject buy = new GameObject("btnBuy"), notBuy = new GameObject("notBuy");
+            buy.transform.SetParent(go.transform, false);
+            notBuy.transform.SetParent(go.transform, false);
+            view.GetType().GetProperty("gameObject").SetValue(view, go);
+            System.Type tag = typeof(Main).Assembly.GetType("Assets.Scripts.com.game.module.Auction.AuctionMode+Tag");
+            view.GetType().GetMethod("SetTag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new[] { System.Enum.Parse(tag, "Buy") });
+            Assert.True(buy.activeSelf);
+            Assert.False(notBuy.activeSelf);
+            view.GetType().GetProperty("gameObject").SetValue(view, null);
+        }
+
+        [Fact]
+        public void JoyPointsOpenTheHolidayWindowUntilTheirTimeAndSortTheRewardsToTake()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.HolidayCelebrations.HolidayCelebrationsControl");
+            ServerTime.Instance.Timestamp = 1700000000;
+            Receive(29, 100, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 5);        // activity
+                proto_util.writeUInt(ms, 3600);     // seconds left
+                proto_util.writeUInt(ms, 25);       // points
+                proto_util.writeShort(ms, 2);
+                foreach (uint need in new uint[] { 50, 20 })
+                {
+                    proto_util.writeUByte(ms, (byte)(need / 10));
+                    proto_util.writeUInt(ms, need);
+                    proto_util.writeUByte(ms, 0);
+                    proto_util.writeShort(ms, 0);
+                }
+                proto_util.writeShort(ms, 0);
+            });
+            com.game.module.HolidayCelebrations.HolidayCelebrationsMode mode = com.game.module.HolidayCelebrations.HolidayCelebrationsMode.Instance;
+            Assert.True(mode.isOpenHolidayCelebrations);
+            Assert.Equal(1700003600u, mode.endTime);
+            Assert.Equal(20u, mode.GiftHolidayTaskMsg.list[0].needPoint);   // the one 25 points reach comes first
+            Assert.True(mode.ShowHHHdHolidayCelebrationsCrazy);
+        }
+
+        [Fact]
+        public void AShopsGoodsReachTheStoreInPlaceOrderAndARefusedBuyKeepsTheirCount()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.Store.StoreControl");
+            Receive(5, 9, ms =>
+            {
+                proto_util.writeUByte(ms, 6);
+                proto_util.writeUShort(ms, 3);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUInt(ms, 20);
+                proto_util.writeShort(ms, 2);
+                foreach (byte pos in new byte[] { 2, 1 })
+                {
+                    proto_util.writeUByte(ms, pos);
+                    proto_util.writeUByte(ms, 1);
+                    proto_util.writeUInt(ms, 100000u + pos);
+                    proto_util.writeUShort(ms, 5);
+                    proto_util.writeUShort(ms, 1);
+                    proto_util.writeUShort(ms, 1);
+                    proto_util.writeUByte(ms, 7);
+                    proto_util.writeUInt(ms, 30);
+                }
+            });
+            com.game.module.Store.StoreMode store = com.game.module.Store.StoreMode.Instance;
+            List<PCustomDataType.PShopItem> items = store.GetStoreItems(com.game.consts.StoreShopConst.StoreType.SHOPTYPE_PVPDUEL);
+            Assert.Equal(new uint[] { 100001, 100002 }, items.ConvertAll(o => o.goodsId).ToArray());
+            store.shopType = com.game.consts.StoreShopConst.StoreType.SHOPTYPE_PVPDUEL;
+            Assert.Equal(6, store.GetGridNum());   // the shop's row of the table
+            Receive(5, 10, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUByte(ms, 6); proto_util.writeUByte(ms, 1); });
+            Assert.Equal(1, items[0].count);
+        }
+
+        [Fact]
+        public void RechargeActivitiesOtherThanTheHolidaysShowTheirButtonAndAReturnIsOpenWhileAChestIsLeft()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.InvestPlan.InvestPlanControl");
+            System.Action<uint> activity = id => Receive(29, 14, ms => PCustomDataType.PPayActivityInfo.writeLoop(ms, new List<PCustomDataType.PPayActivityInfo>
+            {
+                new PCustomDataType.PPayActivityInfo { id = id, type = 1, startTime = 1, endTime = 2000000000, data = new List<PCustomDataType.PPayData> { new PCustomDataType.PPayData { index = 1, value = 60 } } },
+            }));
+            object invest = Internal("com.game.module.InvestPlan.InvestPlanMode");
+            activity(1002);   // the holidays' recharge gift (SysHoliday 2) alone
+            Assert.True((bool)Get(invest, "AllGet"));
+            activity(2001);
+            Assert.False((bool)Get(invest, "AllGet"));
+
+            Com.Game.Module.RechangeAdd.RechangeAddControl.Instance.ToString();
+            System.Action<byte> chests = state => Receive(29, 85, ms =>
+            {
+                proto_util.writeUInt(ms, 350);
+                proto_util.writeUInt(ms, 86400);
+                proto_util.writeShort(ms, 2);
+                proto_util.writeUShort(ms, 1); proto_util.writeUInt(ms, 60); proto_util.writeUByte(ms, 2);
+                proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 300); proto_util.writeUByte(ms, state);
+            });
+            com.game.vo.MeVo.instance.Level = 12;
+            chests(1);
+            Assert.True(Com.Game.Module.RechangeAdd.RechangeAddMode.Instance.isOpenRecharge);
+            chests(2);
+            Assert.False(Com.Game.Module.RechangeAdd.RechangeAddMode.Instance.isOpenRecharge);
+        }
+    
+
+        [Fact]
+        public void TheRebateIsOpenUntilItsEndAndTheDailyOfferWhileItHasTimeLeft()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.GitCornucopia.GitCornucopiaControl");
+            object mode = Internal("com.game.module.GitCornucopia.GitCornucopiaMode");
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> rebate = end => Receive(29, 74, ms => PCustomDataType.PRechargeGift.writeLoop(ms, new List<PCustomDataType.PRechargeGift>
+            {
+                new PCustomDataType.PRechargeGift { id = 7001, type = 1, sum = 180, startTime = 1699000000, endTime = end },
+            }));
+            rebate(1701000000);
+            Assert.True((bool)Get(mode, "IsRechargeOpen"));
+            rebate(1699999999);
+            Assert.False((bool)Get(mode, "IsRechargeOpen"));
+            System.Action<uint> offer = left => Receive(29, 70, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 8001);
+                proto_util.writeUInt(ms, 150);
+                proto_util.writeShort(ms, 0);   // boxes
+                proto_util.writeShort(ms, 0);   // boxes taken
+                proto_util.writeUInt(ms, left);
+                proto_util.writeUInt(ms, 30);
+                proto_util.writeShort(ms, 0);   // tasks
+            });
+            offer(36000);
+            Assert.True((bool)Get(mode, "IsOpen"));
+            offer(0);
+            Assert.False((bool)Get(mode, "IsOpen"));
+        }
     }
 }
