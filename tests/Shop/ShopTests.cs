@@ -812,5 +812,68 @@ namespace Tests.Shop
             offer(0);
             Assert.False((bool)Get(mode, "IsOpen"));
         }
+    
+
+        [Fact]
+        public void ActivityNoticesShowTheHudTipUntilEachIsReadAndTheDailyGiftsCloseWhenAllAreBought()
+        {
+            AppNet.gameNet = socket;
+            Singleton<ActivityControl>.Instance.ToString();
+            System.Action<byte, int> notices = (type, count) => Receive(29, 40, ms =>
+            {
+                proto_util.writeUByte(ms, type);
+                proto_util.writeShort(ms, (short)count);
+                for (int i = 0; i < count; i++)
+                {
+                    proto_util.writeUShort(ms, (ushort)(i + 1));
+                    proto_util.writeString(ms, "tag");
+                    proto_util.writeString(ms, "title " + i);
+                    proto_util.writeString(ms, "content");
+                }
+            });
+            notices(2, 2);
+            Assert.True(ActivityMode.Instance.ShowGongGaoTips);
+            Assert.Equal("title 0", ActivityMode.Instance.GetActivityNotice().title);
+            Assert.True(ActivityMode.Instance.ShowGongGaoTips);
+            Assert.Equal("title 1", ActivityMode.Instance.GetActivityNotice().title);
+            Assert.False(ActivityMode.Instance.ShowGongGaoTips);
+
+            Com.Game.Module.DaysGift.DaysGiftControl.Instance.ToString();
+            System.Action<byte> gifts = state => Receive(29, 102, ms =>
+            {
+                proto_util.writeShort(ms, 2);
+                foreach (uint price in new uint[] { 6, 30 })
+                {
+                    proto_util.writeUInt(ms, price);
+                    proto_util.writeShort(ms, 0);
+                    proto_util.writeString(ms, "gift");
+                    proto_util.writeUByte(ms, price == 6 ? (byte)1 : state);
+                }
+            });
+            gifts(0);
+            Assert.True(Com.Game.Module.DaysGift.DaysGiftMode.Instance.IsActivityOpen);
+            Assert.False(Com.Game.Module.DaysGift.DaysGiftMode.Instance.IsGiftClear);
+            gifts(1);
+            Assert.True(Com.Game.Module.DaysGift.DaysGiftMode.Instance.IsGiftClear);
+        }
+
+        [Fact]
+        public void TheBreakfastReachesItsModeAndOnlyAnAcceptedSignAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Com.Game.Module.Breakfast.BreakfastControl.Instance.ToString();
+            Receive(115, 31, ms =>
+            {
+                proto_util.writeUInt(ms, 2); proto_util.writeUInt(ms, 200); proto_util.writeUShort(ms, 1); proto_util.writeUShort(ms, 2); proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 100); proto_util.writeUShort(ms, 3); proto_util.writeUShort(ms, 5); proto_util.writeUByte(ms, 2);
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Equal(2, Com.Game.Module.Breakfast.BreakfastMode.Instance.breakfastInfo.signState);
+            socket.sent.Clear();
+            Receive(115, 33, ms => proto_util.writeUShort(ms, 1));   // refused
+            Assert.Empty(socket.sent);
+            Receive(115, 33, ms => proto_util.writeUShort(ms, 0));
+            Assert.Equal("115_31", LastSent());
+        }
     }
 }
