@@ -875,5 +875,23 @@ namespace Tests.Shop
             Receive(115, 33, ms => proto_util.writeUShort(ms, 0));
             Assert.Equal("115_31", LastSent());
         }
+    
+
+        [Fact]
+        public void ActivityRacesShowTheRankingsButtonUnlessOnlySpecialKindsRun()
+        {
+            AppNet.gameNet = socket;
+            Singleton<RankControl>.Instance.ToString();
+            System.Action<uint> races = kind => Receive(20, 2, ms => PCustomDataType.PRankActivity.writeLoop(ms, new List<PCustomDataType.PRankActivity>
+            {
+                new PCustomDataType.PRankActivity { rankType = kind, rankName = "race", goalName = "goal", state = 1 },
+            }));
+            races(20001);
+            Assert.True(RankMode.Instance.m_IsShowActivity);
+            Assert.True(RankMode.Instance.m_AcitivitysDic.ContainsKey(20001));
+            races(20024);   // the elves' race: a special kind
+            Assert.False(RankMode.Instance.m_IsShowActivity);
+            Assert.True(RankMode.Instance.m_AcitivitysDicSpecial.ContainsKey(20024));
+        }
     }
 }
