@@ -893,5 +893,22 @@ namespace Tests.Shop
             Assert.False(RankMode.Instance.m_IsShowActivity);
             Assert.True(RankMode.Instance.m_AcitivitysDicSpecial.ContainsKey(20024));
         }
+    
+
+        [Fact]
+        public void TheRedPacketReplaysIngotsAndRoomsReachItsMode()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.RedPacketReplay.RedPacketReplayControl");
+            object mode = Internal("com.game.module.RedPacketReplay.RedPacketReplayMode");
+            Receive(91, 2, ms => proto_util.writeUInt(ms, 40));
+            Assert.Equal(40u, Get(mode, "Ingot"));
+            Receive(91, 3, ms =>
+            {
+                proto_util.writeShort(ms, 2);
+                foreach (uint room in new uint[] { 11, 12 }) { proto_util.writeUInt(ms, room); proto_util.writeUByte(ms, 3); proto_util.writeUByte(ms, 5); }
+            });
+            Assert.Equal(2, ((System.Collections.IList)Get(mode, "ListRoom")).Count);
+        }
     }
 }
