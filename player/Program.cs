@@ -22,7 +22,8 @@ public static class Program
         "  --screen-every N  print the screen every N frames\n" +
         "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnPress down and up, then OnClick, as\n" +
         "                    NGUI's camera sends it), `FRAME press PATH` / `FRAME release PATH` (OnPress down / up alone: a finger\n" +
-        "                    held on it, as a tip needs) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
+        "                    held on it, as a tip needs), `FRAME tap PATH` (a finger lifted over a scene object: the\n" +
+        "                    game's ray hits it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
         "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account; of\n" +
         "                    rows with one name (a list's copies), `name#N` is the N-th shown";
 
@@ -133,6 +134,11 @@ public static class Program
                 UICamera.Notify(target, "OnPress", true);
                 UICamera.Notify(target, "OnPress", false);
                 UICamera.Notify(target, "OnClick", null);
+            }
+            else if (f[1] == "tap")
+            {
+                // A finger lifted over an object of the scene (a role): the game's ray from the camera hits it.
+                EngineLoop.Tap(target);
             }
             else if (f[1] == "press" || f[1] == "release")
             {

@@ -15,6 +15,18 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> delayed = new List<KeyValuePair<Object, float>>();
         static readonly List<Invocation> invocations = new List<Invocation>();
         static DateTime nextFrameAt = DateTime.UtcNow;
+        static GameObject tapped;
+        static int tapFrame;
+
+        /// <summary>A finger lifted over a scene object (the player's tap): in the next frame the mouse button is up
+        /// (Input) and a ray from the camera hits that object (Physics).</summary>
+        public static void Tap(GameObject go)
+        {
+            tapped = go;
+            tapFrame = Time.frameCount + 1;
+        }
+
+        internal static GameObject Tapped { get { return Time.frameCount == tapFrame ? tapped : null; } }
 
         class Invocation
         {

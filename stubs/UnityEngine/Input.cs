@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input: no keyboard, mouse or touch: nothing is ever pressed.
+// Stand-in for UnityEngine.Input: no keyboard or touch; the mouse button is up only in the frame after the player's tap (EngineLoop.Tap).
 namespace UnityEngine
 {
     public static class Input
@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) { return false; }
 
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && EngineLoop.Tapped != null; }
 
         public static float GetAxis(string axisName) { return 0f; }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.RaycastHit: what a ray hit (no physics runs: never filled).
+// Stand-in for UnityEngine.RaycastHit: what a ray hit (no physics runs: only the object the player taps).
 namespace UnityEngine
 {
     public struct RaycastHit
@@ -7,6 +7,8 @@ namespace UnityEngine
 
         public Collider collider { get; set; }
 
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        internal Transform hitTransform;
+
+        public Transform transform { get { return hitTransform ?? (collider == null ? null : collider.transform); } }
     }
 }

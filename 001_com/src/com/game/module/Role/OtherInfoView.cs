@@ -132,7 +132,9 @@ namespace Com.Game.Module.Role
             this.playerId = playerId;
 
             // The view is not opened here; it opens only when UpdatePlayerInfo runs after the
-            // other player's data arrives.
+            // other player's data arrives, so the handler is subscribed here (once).
+            Singleton<RoleMode>.Instance.dataUpdated -= UpdatePlayerInfoHandler;
+            Singleton<RoleMode>.Instance.dataUpdated += UpdatePlayerInfoHandler;
             Singleton<RoleControl>.Instance.RequestOtherInfo(playerId);
         }
 
@@ -170,8 +172,8 @@ namespace Com.Game.Module.Role
         }
      
         /// <summary>
-        /// These are left empty, so UpdateEquipHandler and UpdatePlayerInfoHandler are not
-        /// subscribed from this class.
+        /// These are left empty: the view opens on the answer, whose handler OpenView(playerId)
+        /// subscribes.
         /// </summary>
         public override void RegisterUpdateHandler()
         {

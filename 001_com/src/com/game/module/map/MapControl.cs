@@ -178,7 +178,8 @@ namespace com.game.module.map
         }
 
         // 4_4: the roles entering the map; the player's own makes his display, the hero, once
-        // (its tile x, y into the scene as DisplayCreater turns tiles into places).
+        // (its tile x, y into the scene as DisplayCreater turns tiles into places), the others
+        // become players on the map.
         private void ReceiveRoleEnter(INetData data)
         {
             MapRoleEnterMsg_4_4 msg = new MapRoleEnterMsg_4_4();
@@ -192,6 +193,16 @@ namespace com.game.module.map
                     MeVo.instance.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(MeVo.instance.job);
                     com.u3d.bases.display.character.DisplayCreater.InitMeVoChange(MeVo.instance);
                     com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
+                }
+                else if (role.id != MeVo.instance.Id)
+                {
+                    // Another role: a player on the map (PlayerMgr shows him), his look by his job.
+                    PlayerVo vo = new PlayerVo { Id = role.id, Name = role.name, job = role.job, vip = role.vip, fightPoint = role.fightPoint, guildName = role.guildName };
+                    vo.Level = role.level;
+                    vo.X = role.x * 0.62225395f;
+                    vo.Y = role.y * 0.62225395f;
+                    vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
+                    PlayerMgr.instance.addPlayer(vo);
                 }
             }
         }

@@ -52,6 +52,8 @@ namespace com.game.module.map
         {
             Instance = this;
             MainCamera = NewCamera("MainCamera");
+            // The scene's main camera (Camera.main: the rays of a touch on the scene start there).
+            MainCamera.gameObject.tag = "MainCamera";
             UiCamera = NewCamera("UICamera");
             ModelCamera = NewCamera("ModelCamera");
         }
