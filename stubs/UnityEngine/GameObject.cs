@@ -162,8 +162,7 @@ namespace UnityEngine
         {
             if (destroyed || dying) return;
             dying = true;
-            // As in Unity, the object's own components hear OnDestroy before its children go (what they
-            // hand elsewhere then is no longer a child).
+            // The object's own OnDestroy runs before its children go, as Unity's (a child it hands elsewhere there lives on).
             for (int i = components.Count - 1; i >= 1; i--) components[i].DestroyNow();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             destroyed = true;
