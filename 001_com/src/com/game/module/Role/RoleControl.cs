@@ -52,6 +52,7 @@ namespace Com.Game.Module.Role
             MeVo.instance.Name = role.name;
             MeVo.instance.Level = role.level;
             MeVo.instance.job = role.job;
+            MeVo.instance.setAttrByPBase(role.attr);
             Singleton<RoleMode>.Instance.DataUpdate(Singleton<RoleMode>.Instance.UPDATE_ROLE_ATTR);
         }
 
