@@ -249,26 +249,26 @@ namespace com.game.module.map
 
         /// <summary>
         /// The HUD opens on every scene; the first scene also starts what AppFacde runs once the
-        /// player is in the world. The map's own parts come first: the scene's map object, the
-        /// last map's figures gone, the path finder on the new tiles, the NPCs of the map data,
-        /// its traps, and the rest of a walk that crosses maps.
+        /// player is in the world. Around them the map's own parts: the scene's map object and the
+        /// last map's figures gone first, then the path finder on the new tiles, the NPCs of the
+        /// map data, its traps, and the rest of a walk that crosses maps.
         /// </summary>
         private void IntoScene(bool first)
         {
             CanChangeBody = true;
             MapParser.Instance.MapGameObject = GameObject.Find("Map");
             AppMap.Instance.dispose();
+            Singleton<MainView>.Instance.OpenView();
+            if (first)
+            {
+                AppFacde.instance.InitAfterIntoScene();
+            }
             AutoRoad.intance.InitAStar();
             foreach (MapElementVo npc in MapParser.Instance.npcs)
             {
                 Singleton<NpcMgr>.Instance.CreateNpc((uint)npc.id, npc.x, npc.z);
             }
             TrapSpawnMgr.instance.start();
-            Singleton<MainView>.Instance.OpenView();
-            if (first)
-            {
-                AppFacde.instance.InitAfterIntoScene();
-            }
             AutoRoad.intance.CheckCrossMove();
         }
 
