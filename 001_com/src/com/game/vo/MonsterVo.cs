@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.game.data;
+using com.game.manager;
 using com.u3d.bases.display;
 
 namespace com.game.vo
@@ -27,7 +28,14 @@ namespace com.game.vo
         }
 
         public SysMonsterVo MonsterVO;
-        public uint monsterId;
+        private uint _monsterId;
+
+        /// <summary>The monster's id; setting it takes its row of the monster table (MonsterVO).</summary>
+        public uint monsterId
+        {
+            get { return this._monsterId; }
+            set { this._monsterId = value; this.MonsterVO = BaseDataMgr.instance.getSysMonsterVo(value); }
+        }
         public int lvl;
         public bool NoAi;
         public bool isProtectTaskNpc;
