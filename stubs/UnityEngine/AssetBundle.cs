@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value]" (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value]" (value "@": that child's own component of the member's type) (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
 using System.IO;
 using System.Reflection;
@@ -69,7 +69,7 @@ namespace UnityEngine
             FieldInfo f = c.GetType().GetField(name);
             PropertyInfo p = f == null ? c.GetType().GetProperty(name) : null;
             Type type = f != null ? f.FieldType : p.PropertyType;
-            object v = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            object v = value == "@" ? c.gameObject.GetComponent(type) : type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
             if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
         }
 
