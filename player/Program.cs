@@ -124,7 +124,9 @@ public static class Program
         {
             string[] f = line.Trim().Split(new[] { ' ' }, 4);
             if (f.Length < 3 || f[0] != frame.ToString()) continue;
-            GameObject target = f[2].Contains("#") ? FindRow(f[2]) : GameObject.Find(f[2]);
+            // A click's path is the rest of the line (a name may hold a blank).
+            string path = f[1] == "click" ? line.Trim().Split(new[] { ' ' }, 3)[2] : f[2];
+            GameObject target = path.Contains("#") ? FindRow(path) : GameObject.Find(path);
             Console.WriteLine("input: " + line.Trim() + (target == null ? " (not on the screen)" : ""));
             if (target == null) continue;
             if (f[1] == "click")
