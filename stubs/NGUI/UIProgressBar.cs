@@ -14,6 +14,9 @@ public class UIProgressBar : UIWidgetContainer
 
     float progress = 1f;
 
+    // The prefab's thumb: the child of that name.
+    void Awake() { if (thumb == null) thumb = transform.Find("thumb"); }
+
     public float value
     {
         get { return numberOfSteps > 1 ? Mathf.Round(progress * (numberOfSteps - 1)) / (numberOfSteps - 1) : progress; }
