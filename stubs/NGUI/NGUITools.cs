@@ -101,7 +101,15 @@ public static class NGUITools
 
     public static void SetSpriteGray(this UISprite sprite, bool gray) { if (sprite != null) sprite.IsGray = gray; }
 
-    public static Camera FindCameraForLayer(int layer) { return Camera.main; }
+    // The camera that draws the layer: the main one, else the first whose culling mask holds it.
+    public static Camera FindCameraForLayer(int layer)
+    {
+        if (Camera.main != null) return Camera.main;
+        foreach (GameObject root in EngineLoop.Roots())
+            foreach (Camera c in root.GetComponentsInChildren<Camera>(false))
+                if (c.enabled && (c.cullingMask & (1 << layer)) != 0) return c;
+        return null;
+    }
 
     public static int RandomRange(int min, int max) { return min == max ? min : Random.Range(min, max + 1); }
 

@@ -26,7 +26,13 @@ namespace com.game.vo
             BOSS = 11
         }
 
-        public SysMonsterVo MonsterVO;
+        private SysMonsterVo monsterVO;
+        /// <summary>The row set on the monster, else the table's row of its monsterId.</summary>
+        public SysMonsterVo MonsterVO
+        {
+            get { return monsterVO ?? (monsterId == 0 ? null : com.game.manager.BaseDataMgr.instance.getSysMonsterVo(monsterId)); }
+            set { monsterVO = value; }
+        }
         public uint monsterId;
         public int lvl;
         public bool NoAi;
