@@ -162,8 +162,9 @@ namespace UnityEngine
         {
             if (destroyed || dying) return;
             dying = true;
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+            // As Unity, the parent's OnDestroy comes before its children's: a child it moves out there stays.
             for (int i = components.Count - 1; i >= 1; i--) components[i].DestroyNow();
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             destroyed = true;
             transform.destroyed = true;
             transform.SetParent(null);
