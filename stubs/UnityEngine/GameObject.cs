@@ -162,7 +162,7 @@ namespace UnityEngine
         {
             if (destroyed || dying) return;
             dying = true;
-            // As Unity, the parent's OnDestroy comes before its children's: a child it moves out there stays.
+            // The object's own OnDestroy runs before its children go, as Unity's (a child it hands elsewhere there lives on).
             for (int i = components.Count - 1; i >= 1; i--) components[i].DestroyNow();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             destroyed = true;
