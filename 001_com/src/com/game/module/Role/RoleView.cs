@@ -60,11 +60,7 @@ namespace Com.Game.Module.Role
         protected override void HandleBeforeCloseView()
         {
             Singleton<RolePropView>.Instance.CloseView();
-            // Its close stops its auto-advance and opens the property page again: only when it is open.
-            if (Singleton<GuardSpriteView>.Instance.IsOpened)
-            {
-                Singleton<GuardSpriteView>.Instance.CloseView();
-            }
+            Singleton<GuardSpriteView>.Instance.CloseView();
             Singleton<RebornMaskView>.Instance.CloseView();
             Singleton<HalidomView>.Instance.CloseView();
             Singleton<ClosetView>.Instance.CloseView();
