@@ -119,7 +119,7 @@ public static class Program
         return at;
     }
 
-    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a press OnPress down alone (release: up), a type sets its UIInput's value.</summary>
+    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a press OnPress down alone (release: up), a tap lifts a finger over a scene object (EngineLoop.Tap), a type sets its UIInput's value.</summary>
     static void Press(string[] input, int frame)
     {
         foreach (string line in input)
