@@ -22,7 +22,8 @@ public static class Program
         "  --screen-every N  print the screen every N frames\n" +
         "  --input FILE      the player's input, a line each: `FRAME click PATH` (the object gets OnPress down and up, then OnClick, as\n" +
         "                    NGUI's camera sends it), `FRAME press PATH` / `FRAME release PATH` (OnPress down / up alone: a finger\n" +
-        "                    held on it, as a tip needs) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
+        "                    held on it, as a tip needs), `FRAME tap PATH` (a finger lifted over a scene object: the\n" +
+        "                    game's ray hits it) or `FRAME type PATH TEXT` (the UIInput's value); PATH as\n" +
         "                    the screen prints it, e.g. uiroot(Clone)/viewtree/LoginView(Clone)/denglu/inp_account; of\n" +
         "                    rows with one name (a list's copies), `name#N` is the N-th shown";
 
@@ -118,14 +119,16 @@ public static class Program
         return at;
     }
 
-    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a press OnPress down alone (release: up), a type sets its UIInput's value.</summary>
+    /// <summary>The input lines of this frame: a click sends OnPress (down, up) and OnClick to the object, as NGUI's camera does, a press OnPress down alone (release: up), a tap lifts a finger over a scene object (EngineLoop.Tap), a type sets its UIInput's value.</summary>
     static void Press(string[] input, int frame)
     {
         foreach (string line in input)
         {
             string[] f = line.Trim().Split(new[] { ' ' }, 4);
             if (f.Length < 3 || f[0] != frame.ToString()) continue;
-            GameObject target = f[2].Contains("#") ? FindRow(f[2]) : GameObject.Find(f[2]);
+            // A click's path is the rest of the line (a name may hold a blank).
+            string path = f[1] == "click" ? line.Trim().Split(new[] { ' ' }, 3)[2] : f[2];
+            GameObject target = path.Contains("#") ? FindRow(path) : GameObject.Find(path);
             Console.WriteLine("input: " + line.Trim() + (target == null ? " (not on the screen)" : ""));
             if (target == null) continue;
             if (f[1] == "click")
@@ -133,6 +136,11 @@ public static class Program
                 UICamera.Notify(target, "OnPress", true);
                 UICamera.Notify(target, "OnPress", false);
                 UICamera.Notify(target, "OnClick", null);
+            }
+            else if (f[1] == "tap")
+            {
+                // A finger lifted over an object of the scene (a role): the game's ray from the camera hits it.
+                EngineLoop.Tap(target);
             }
             else if (f[1] == "press" || f[1] == "release")
             {
