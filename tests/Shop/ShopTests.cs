@@ -910,5 +910,23 @@ namespace Tests.Shop
             });
             Assert.Equal(2, ((System.Collections.IList)Get(mode, "ListRoom")).Count);
         }
+
+        [Fact]
+        public void TheQuizViewOpensOnTheQuizsStartOnlyOnTheQuizMapAndClosesAtItsEnd()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.Quiz.QuizControl");
+            object view = Internal("com.game.module.Quiz.QuizFightView");
+            uint map = com.game.vo.MeVo.instance.mapId;
+            com.game.vo.MeVo.instance.mapId = 10001;
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));
+            Assert.False((bool)Get(view, "IsOpened"));
+            com.game.vo.MeVo.instance.mapId = 40003;   // the quiz square
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));
+            Assert.True((bool)Get(view, "IsOpened"));
+            Receive(46, 12, ms => { });
+            Assert.False((bool)Get(view, "IsOpened"));
+            com.game.vo.MeVo.instance.mapId = map;
+        }
     }
 }
