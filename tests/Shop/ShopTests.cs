@@ -928,5 +928,36 @@ namespace Tests.Shop
             Assert.False((bool)Get(view, "IsOpened"));
             com.game.vo.MeVo.instance.mapId = map;
         }
+            [Fact]
+        public void TheZeroGiftsIconShowsOnceEachPeriodsReturnsCameWhileOneIsLeftAndATakenGiftIsKeptOnCode501()
+        {
+            AppNet.gameNet = socket;
+            Singleton<Com.Game.Module.ZeroGift.ZeroGiftController>.Instance.ToString();
+            Com.Game.Module.ZeroGift.ZeroGiftMode mode = Singleton<Com.Game.Module.ZeroGift.ZeroGiftMode>.Instance;
+            socket.sent.Clear();
+            Receive(29, 104, ms => proto_util.writeBool(ms, true));
+            Assert.Equal(new[] { "29_105", "29_106", "29_106", "29_106" }, socket.sent);
+            Receive(29, 105, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                PCustomDataType.PZeroGift.writeLoop(ms, new List<PCustomDataType.PZeroGift> { new PCustomDataType.PZeroGift { id = 10001, remianTime = 60, state = 1 } });
+            });
+            System.Action<ushort, byte> returns = (id, state) => Receive(29, 106, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, id);
+                PCustomDataType.PZeroReturn.writeLoop(ms, new List<PCustomDataType.PZeroReturn> { new PCustomDataType.PZeroReturn { day = 1, goodsId = 900001, num = 10, state = state } });
+            });
+            mode.returnInfoDic.Clear();
+            returns(20001, 2);
+            returns(20002, 2);
+            Assert.True(mode.isShow);   // the icon's own word until all three came
+            returns(10001, 2);
+            Assert.False(mode.isShow);  // every day taken
+            returns(10001, 1);
+            Assert.True(mode.IsOpenZeroGift);
+            Receive(29, 108, ms => { proto_util.writeUShort(ms, 501); proto_util.writeUShort(ms, 10001); });
+            Assert.Equal(2, mode.giftInfo[0].state);
+        }
     }
 }
