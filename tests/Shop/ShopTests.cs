@@ -959,5 +959,34 @@ namespace Tests.Shop
             Receive(29, 108, ms => { proto_util.writeUShort(ms, 501); proto_util.writeUShort(ms, 10001); });
             Assert.Equal(2, mode.giftInfo[0].state);
         }
+            [Fact]
+        public void TheRoulettesComeInIdOrderAndOnlyAnAcceptedSpinIsQueuedWithItsCountPatched()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.GiftLuckyRoulette.GiftLuckyRouletteControl>.Instance.ToString();
+            com.game.module.GiftLuckyRoulette.GiftLuckyRouletteMode mode = Singleton<com.game.module.GiftLuckyRoulette.GiftLuckyRouletteMode>.Instance;
+            Receive(29, 34, ms => PCustomDataType.PLuckyRoulette.writeLoop(ms, new List<PCustomDataType.PLuckyRoulette>
+            {
+                new PCustomDataType.PLuckyRoulette { id = 2, type = 4, name = "b", desc = "", sweetPrompt = "", free = 1 },
+                new PCustomDataType.PLuckyRoulette { id = 1, type = 1, name = "a", desc = "", sweetPrompt = "", count = 3 },
+            }));
+            Assert.Equal(1u, mode.infoList[0].id);
+            Assert.True(mode.ShowTips);
+            mode.rewardList.Clear();
+            System.Action<ushort> spin = code => Receive(29, 36, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                foreach (uint v in new uint[] { 1, 100002, 5, 100002, 5 }) proto_util.writeUInt(ms, v);
+            });
+            spin(3);
+            Assert.Empty(mode.rewardList);
+            spin(0);
+            Assert.Equal(100002u, mode.GetNextReward().goodsid);
+            Receive(29, 35, ms => PCustomDataType.PLuckyRouletteUpdate.writeLoop(ms, new List<PCustomDataType.PLuckyRouletteUpdate>
+            {
+                new PCustomDataType.PLuckyRouletteUpdate { id = 1, count = 2, sum = 5 },
+            }));
+            Assert.Equal(2u, mode.GetRouletteVOByID(1).count);
+        }
     }
 }
