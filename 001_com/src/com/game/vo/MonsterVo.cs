@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.game.data;
+using com.game.manager;
 using com.u3d.bases.display;
 
 namespace com.game.vo
@@ -26,14 +27,15 @@ namespace com.game.vo
             BOSS = 11
         }
 
-        private SysMonsterVo monsterVO;
-        /// <summary>The row set on the monster, else the table's row of its monsterId.</summary>
-        public SysMonsterVo MonsterVO
+        public SysMonsterVo MonsterVO;
+        private uint _monsterId;
+
+        /// <summary>The monster's id; setting it takes its row of the monster table (MonsterVO).</summary>
+        public uint monsterId
         {
-            get { return monsterVO ?? (monsterId == 0 ? null : com.game.manager.BaseDataMgr.instance.getSysMonsterVo(monsterId)); }
-            set { monsterVO = value; }
+            get { return this._monsterId; }
+            set { this._monsterId = value; this.MonsterVO = BaseDataMgr.instance.getSysMonsterVo(value); }
         }
-        public uint monsterId;
         public int lvl;
         public bool NoAi;
         public bool isProtectTaskNpc;

@@ -186,7 +186,8 @@ namespace com.game.module.map
         }
 
         // 4_4: the roles entering the map; the player's own makes his display, the hero, once
-        // (its tile x, y into the scene as DisplayCreater turns tiles into places).
+        // (its tile x, y into the scene as DisplayCreater turns tiles into places), the others
+        // become players on the map.
         private void ReceiveRoleEnter(INetData data)
         {
             MapRoleEnterMsg_4_4 msg = new MapRoleEnterMsg_4_4();
@@ -200,6 +201,16 @@ namespace com.game.module.map
                     MeVo.instance.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(MeVo.instance.job);
                     com.u3d.bases.display.character.DisplayCreater.InitMeVoChange(MeVo.instance);
                     com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
+                }
+                else if (role.id != MeVo.instance.Id)
+                {
+                    // Another role: a player on the map (PlayerMgr shows him), his look by his job.
+                    PlayerVo vo = new PlayerVo { Id = role.id, Name = role.name, job = role.job, vip = role.vip, fightPoint = role.fightPoint, guildName = role.guildName };
+                    vo.Level = role.level;
+                    vo.X = role.x * 0.62225395f;
+                    vo.Y = role.y * 0.62225395f;
+                    vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
+                    PlayerMgr.instance.addPlayer(vo);
                 }
             }
         }
@@ -249,26 +260,26 @@ namespace com.game.module.map
 
         /// <summary>
         /// The HUD opens on every scene; the first scene also starts what AppFacde runs once the
-        /// player is in the world. The map's own parts come first: the scene's map object, the
-        /// last map's figures gone, the path finder on the new tiles, the NPCs of the map data,
-        /// its traps, and the rest of a walk that crosses maps.
+        /// player is in the world. Around them the map's own parts: the scene's map object and the
+        /// last map's figures gone first, then the path finder on the new tiles, the NPCs of the
+        /// map data, its traps, and the rest of a walk that crosses maps.
         /// </summary>
         private void IntoScene(bool first)
         {
             CanChangeBody = true;
             MapParser.Instance.MapGameObject = GameObject.Find("Map");
             AppMap.Instance.dispose();
+            Singleton<MainView>.Instance.OpenView();
+            if (first)
+            {
+                AppFacde.instance.InitAfterIntoScene();
+            }
             AutoRoad.intance.InitAStar();
             foreach (MapElementVo npc in MapParser.Instance.npcs)
             {
                 Singleton<NpcMgr>.Instance.CreateNpc((uint)npc.id, npc.x, npc.z);
             }
             TrapSpawnMgr.instance.start();
-            Singleton<MainView>.Instance.OpenView();
-            if (first)
-            {
-                AppFacde.instance.InitAfterIntoScene();
-            }
             AutoRoad.intance.CheckCrossMove();
         }
 
