@@ -105,10 +105,10 @@ namespace Com.Game.Module.Role
             DataUpdate(UPDATE_OTHER_INFO);
         }
 
-        // The sprite of a job's head in the head atlas.
+        // The sprite of a job's head: its icon id, the job then 1 (11, 21, 31), as the duels and guild teams name it.
         public string GetPlayerHeadSpriteName(int job)
         {
-            return "head_" + job;
+            return job + "1";
         }
 
         // The local file of a downloaded avatar or picture.
