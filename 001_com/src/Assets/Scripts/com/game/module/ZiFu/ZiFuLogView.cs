@@ -205,7 +205,7 @@ namespace Assets.Scripts.com.game.module.ZiFu
 
         private void updatePetInfo()
         {
-            LingBaoGroupVO vo = null;
+            LingBaoGroupVO vo = Singleton<LingBaoGroupMode>.Instance.groupDic[isDefense ? TRUMP_GROUP_TYPE.ZiFuDefense : TRUMP_GROUP_TYPE.ZiFuAttack];
 
             List<LingBaoGroupItemVO> list = vo.GetLingBaoVOList();
             uint mCount = 0;
