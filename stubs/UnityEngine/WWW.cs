@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW: fetches a file path, file:// or loopback http:// URL in the background; a coroutine waits on it until isDone.
+// Stand-in for UnityEngine.WWW: reads a file path or file:// URL at once, fetches a loopback http:// URL in the background; a coroutine waits on it until isDone.
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;

@@ -1,4 +1,4 @@
-// Stand-in helper (no Unity type): fetches what WWW and UnityWebRequest ask for. Plain paths and file:// read the file; http(s):// only to this machine (loopback), any other host is refused with an error.
+// Stand-in helper (no Unity type): fetches what WWW and UnityWebRequest ask for. Plain paths and file:// read the file at once (done before the caller's next line, never in a race with it); http(s):// only to this machine (loopback), in the background; any other host is refused with an error.
 using System;
 using System.IO;
 using System.Net;
@@ -17,6 +17,7 @@ namespace UnityEngine
 
         public static Task<WebFetch> Start(string url, byte[] postData)
         {
+            if (LocalPath(url) != null) return Task.FromResult(Run(url, postData).Result);
             return Task.Run(() => Run(url, postData));
         }
 

@@ -67,10 +67,11 @@ namespace Tests.Dungeon
         {
             Setup();
             Singleton<ClimbTowerControl>.Instance.ToString();
-            TowerInfo(10003, 10005, 2, 50);
+            // Floors of the table's tower (the view reads the floor's row and its stage's last one).
+            TowerInfo(10037, 10039, 2, 50);
             ClimbTowerMode tower = Singleton<ClimbTowerMode>.Instance;
-            Assert.Equal(10003u, tower.MapId);
-            Assert.Equal(10005u, tower.MaxId);
+            Assert.Equal(10037u, tower.MapId);
+            Assert.Equal(10039u, tower.MaxId);
             Assert.Equal(2, tower.CurStage);
             Assert.Equal(30u, tower.SpiritPointCanUse);
             Assert.Equal((byte)2, tower.ResetTimes);

@@ -42,9 +42,13 @@ namespace Tests.Dungeon
         public static readonly SentSocket Socket = new SentSocket();
         private static Main main;
 
-        /// <summary>Points AppNet at this Main and socket; controllers made after it register with it.</summary>
+        /// <summary>Points AppNet at this Main and socket (controllers made after it register with it), the views and
+        /// the language text at the data folder's, and gives the player a job.</summary>
         public static void Setup()
         {
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            com.game.vo.MeVo.instance.job = 1; // a role has a job (views read rows by it)
             if (main == null)
             {
                 // The Main that controllers made earlier (by another test or AppFacde) registered with.

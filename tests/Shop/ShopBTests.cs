@@ -44,6 +44,8 @@ namespace Tests.Shop
 
         static ShopBTests()
         {
+            // The views of the data folder (an earlier test may have pointed the engine elsewhere).
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
             BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
             if (AppNet.main == null)
             {

@@ -56,6 +56,8 @@ namespace Tests.Shop
 
         static ShopTests()
         {
+            // The views of the data folder (an earlier test may have pointed the engine elsewhere).
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
             BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
             LanguageManager.SetUp(File.ReadAllText(Data("../../data/StreamingAssets/Design/zh.assetbundle")));
             if (AppNet.main == null)

@@ -40,6 +40,8 @@ namespace Tests.Social
 
         public GuildTests()
         {
+            // The views of the data folder (an earlier test may have pointed the engine elsewhere).
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
             if (AppNet.main == null)
             {
                 AppNet.main = new GameObject("Main").AddComponent<Main>();

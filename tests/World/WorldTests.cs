@@ -65,6 +65,9 @@ namespace Tests.World
             {
                 com.game.module.ViewTree.go = new GameObject("viewtree");
             }
+            // A player just logged in is in no team (an earlier test may have left one): the server's quit, 50_3.
+            com.game.module.Team.TeamControl.Instance.ToString();
+            Receive(50, 3, ms => proto_util.writeUByte(ms, 0));
         }
 
         private static readonly System.Reflection.FieldInfo DebugField = typeof(com.game.start.AppStart).GetField("debug", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);

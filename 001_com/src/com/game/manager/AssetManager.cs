@@ -27,7 +27,7 @@ namespace com.game.manager
         private readonly Dictionary<string, List<System.Action<Object>>> waiting = new Dictionary<string, List<System.Action<Object>>>();
         private readonly Dictionary<string, Stack<GameObject>> gCache = new Dictionary<string, Stack<GameObject>>();
 
-        /// <summary>The callback gets the main asset as T, or null when the bundle cannot be read; with async false, before this returns.</summary>
+        /// <summary>The callback gets the main asset as T, or null when the bundle cannot be read: with async false before this returns, else in a later frame.</summary>
         public void LoadAsset<T>(string url, LoadAssetFinish<T> callback, string tag = null, bool a = true, bool async = true, bool c = false) where T : Object
         {
             System.Action<Object> done = delegate (Object asset)
@@ -55,7 +55,7 @@ namespace com.game.manager
             {
                 System.Threading.Thread.Sleep(1); // not async: the caller reads the asset on return
             }
-            if (www.isDone)
+            if (!async)
             {
                 this.Loaded(url, www);
             }
