@@ -56,6 +56,8 @@ namespace Tests.Shop
 
         static ShopTests()
         {
+            // The views of the data folder (an earlier test may have pointed the engine elsewhere).
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
             BaseDataMgr.instance.LoadData(Data("../../data/StreamingAssets/Design/SysData.bytes"));
             LanguageManager.SetUp(File.ReadAllText(Data("../../data/StreamingAssets/Design/zh.assetbundle")));
             if (AppNet.main == null)
@@ -909,6 +911,84 @@ namespace Tests.Shop
                 foreach (uint room in new uint[] { 11, 12 }) { proto_util.writeUInt(ms, room); proto_util.writeUByte(ms, 3); proto_util.writeUByte(ms, 5); }
             });
             Assert.Equal(2, ((System.Collections.IList)Get(mode, "ListRoom")).Count);
+        }
+
+        [Fact]
+        public void TheQuizViewOpensOnTheQuizsStartOnlyOnTheQuizMapAndClosesAtItsEnd()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.Quiz.QuizControl");
+            object view = Internal("com.game.module.Quiz.QuizFightView");
+            uint map = com.game.vo.MeVo.instance.mapId;
+            com.game.vo.MeVo.instance.mapId = 10001;
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));
+            Assert.False((bool)Get(view, "IsOpened"));
+            com.game.vo.MeVo.instance.mapId = 40003;   // the quiz square
+            Receive(46, 11, ms => proto_util.writeUShort(ms, 300));
+            Assert.True((bool)Get(view, "IsOpened"));
+            Receive(46, 12, ms => { });
+            Assert.False((bool)Get(view, "IsOpened"));
+            com.game.vo.MeVo.instance.mapId = map;
+        }
+            [Fact]
+        public void TheZeroGiftsIconShowsOnceEachPeriodsReturnsCameWhileOneIsLeftAndATakenGiftIsKeptOnCode501()
+        {
+            AppNet.gameNet = socket;
+            Singleton<Com.Game.Module.ZeroGift.ZeroGiftController>.Instance.ToString();
+            Com.Game.Module.ZeroGift.ZeroGiftMode mode = Singleton<Com.Game.Module.ZeroGift.ZeroGiftMode>.Instance;
+            socket.sent.Clear();
+            Receive(29, 104, ms => proto_util.writeBool(ms, true));
+            Assert.Equal(new[] { "29_105", "29_106", "29_106", "29_106" }, socket.sent);
+            Receive(29, 105, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                PCustomDataType.PZeroGift.writeLoop(ms, new List<PCustomDataType.PZeroGift> { new PCustomDataType.PZeroGift { id = 10001, remianTime = 60, state = 1 } });
+            });
+            System.Action<ushort, byte> returns = (id, state) => Receive(29, 106, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, id);
+                PCustomDataType.PZeroReturn.writeLoop(ms, new List<PCustomDataType.PZeroReturn> { new PCustomDataType.PZeroReturn { day = 1, goodsId = 900001, num = 10, state = state } });
+            });
+            mode.returnInfoDic.Clear();
+            returns(20001, 2);
+            returns(20002, 2);
+            Assert.True(mode.isShow);   // the icon's own word until all three came
+            returns(10001, 2);
+            Assert.False(mode.isShow);  // every day taken
+            returns(10001, 1);
+            Assert.True(mode.IsOpenZeroGift);
+            Receive(29, 108, ms => { proto_util.writeUShort(ms, 501); proto_util.writeUShort(ms, 10001); });
+            Assert.Equal(2, mode.giftInfo[0].state);
+        }
+            [Fact]
+        public void TheRoulettesComeInIdOrderAndOnlyAnAcceptedSpinIsQueuedWithItsCountPatched()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.GiftLuckyRoulette.GiftLuckyRouletteControl>.Instance.ToString();
+            com.game.module.GiftLuckyRoulette.GiftLuckyRouletteMode mode = Singleton<com.game.module.GiftLuckyRoulette.GiftLuckyRouletteMode>.Instance;
+            Receive(29, 34, ms => PCustomDataType.PLuckyRoulette.writeLoop(ms, new List<PCustomDataType.PLuckyRoulette>
+            {
+                new PCustomDataType.PLuckyRoulette { id = 2, type = 4, name = "b", desc = "", sweetPrompt = "", free = 1 },
+                new PCustomDataType.PLuckyRoulette { id = 1, type = 1, name = "a", desc = "", sweetPrompt = "", count = 3 },
+            }));
+            Assert.Equal(1u, mode.infoList[0].id);
+            Assert.True(mode.ShowTips);
+            mode.rewardList.Clear();
+            System.Action<ushort> spin = code => Receive(29, 36, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                foreach (uint v in new uint[] { 1, 100002, 5, 100002, 5 }) proto_util.writeUInt(ms, v);
+            });
+            spin(3);
+            Assert.Empty(mode.rewardList);
+            spin(0);
+            Assert.Equal(100002u, mode.GetNextReward().goodsid);
+            Receive(29, 35, ms => PCustomDataType.PLuckyRouletteUpdate.writeLoop(ms, new List<PCustomDataType.PLuckyRouletteUpdate>
+            {
+                new PCustomDataType.PLuckyRouletteUpdate { id = 1, count = 2, sum = 5 },
+            }));
+            Assert.Equal(2u, mode.GetRouletteVOByID(1).count);
         }
     }
 }
