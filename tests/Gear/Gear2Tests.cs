@@ -239,5 +239,27 @@ namespace Tests.Gear
             MountAdvanceMode mode = Singleton<MountAdvanceMode>.Instance;
             Assert.Equal(320u, mode.GetWingGrowAttrs(mode.m_CurMountInfo.lvl)[mode.m_CurMountInfo.star - 1][0].val);
         }
+
+        // The hero's role entering the map names his guard in use, which the guard page reads; the
+        // guard's info (63_1) fills the mode the page draws from.
+        [Fact]
+        public void The_heros_guard_comes_with_his_role_and_its_info_fills_the_mode()
+        {
+            com.game.module.map.MapControl.Instance.ToString();
+            Fresh<com.game.module.GuardSprite.GuardSpriteControl>();
+            com.game.vo.MeVo.instance.Id = 1001;
+            com.game.vo.MeVo.instance.job = 1;
+            Receive(4, 4, ms => { proto_util.writeShort(ms, 1); new PMapRole { id = 1001, name = "Tester", guard = 2 }.write(ms); });
+            Assert.Equal(2, com.game.vo.MeVo.instance.guardVO.guardID);
+            Receive(63, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 2);
+                for (int i = 0; i < 5; i++) proto_util.writeUInt(ms, i == 2 ? 40u : 0u);
+                proto_util.writeShort(ms, 0);
+            });
+            com.game.module.GuardSprite.GuardSpriteMode mode = Singleton<com.game.module.GuardSprite.GuardSpriteMode>.Instance;
+            Assert.Equal(2, mode.guardinfo.lvl);
+            Assert.Equal(3, mode.GuardAdvancedIdList.Count);
+        }
     }
 }

@@ -194,6 +194,11 @@ namespace com.game.module.map
             msg.read(data.GetMemoryStream());
             foreach (PCustomDataType.PMapRole role in msg.roles)
             {
+                // The hero's guard in use is his role's guard level, as a statue's (MonumentDisplay).
+                if (role.id == MeVo.instance.Id)
+                {
+                    MeVo.instance.guardVO = new GuardVo { guardID = role.guard };
+                }
                 if (role.id == MeVo.instance.Id && AppMap.Instance.me == null)
                 {
                     MeVo.instance.X = role.x * 0.62225395f;
