@@ -140,6 +140,8 @@ namespace com.game.module.test
         private void AfterOpen()
         {
             this.gameObject.SetActive(true);
+            // Once at a time: a view that also registers itself in Init (GoodsView) is not told twice.
+            this.CancelUpdateHandler();
             this.RegisterUpdateHandler();
             // A view that shows the money bar opens it with itself (the view may close it again).
             if (this.IsShowMoney)
