@@ -145,6 +145,7 @@ namespace Tests.Shop
         {
             Internal("Assets.Scripts.com.game.module.Convoy.ConvoyControl");
             object mode = Internal("com.game.module.Convoy.ConvoyMode");
+            com.game.vo.MeVo.instance.mapId = 10001;   // on a city map, where an escort's end closes the battle view
             Receive(85, 1, ms => { proto_util.writeUByte(ms, 0); proto_util.writeUInt(ms, 0); foreach (byte b in new byte[] { 2, 3, 2, 1 }) proto_util.writeUByte(ms, b); });
             Assert.Equal((byte)3, Get(mode, "ConvoyTimesLeft"));
             Assert.Equal((byte)2, Get(mode, "RobTimesLeft"));
