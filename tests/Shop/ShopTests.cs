@@ -990,5 +990,35 @@ namespace Tests.Shop
             }));
             Assert.Equal(2u, mode.GetRouletteVOByID(1).count);
         }
+            [Fact]
+        public void TheSevenDayGiftsAreOpenUntilTheEighthDayAndOnlyAnAcceptedTakeMovesATaskToDone()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.GiftSevenDay.GiftSevenDayControl");
+            object mode = Internal("com.game.module.GiftSevenDay.GiftSevenDayMode");
+            RankMode.Instance.m_AcitivitysDicSpecial.Clear();   // no race of a day to take
+            System.Action<ushort> info = days => Receive(29, 63, ms =>
+            {
+                proto_util.writeUShort(ms, days);
+                PCustomDataType.PAchieve.writeLoop(ms, new List<PCustomDataType.PAchieve>
+                {
+                    new PCustomDataType.PAchieve { type = 1, subtype = 1, n = 12, doList = new List<uint> { 1 }, doneList = new List<uint>() },
+                });
+                PCustomDataType.PSevenDayDailyReward.writeLoop(ms, new List<PCustomDataType.PSevenDayDailyReward>());
+            });
+            info(8);
+            Assert.False((bool)Get(mode, "IsOpen"));
+            info(2);
+            Assert.True((bool)Get(mode, "IsOpen"));
+            Assert.True((bool)Get(mode, "ShowTips"));
+            System.Action<ushort> taken = code => Receive(29, 64, ms => { proto_util.writeUShort(ms, code); proto_util.writeUShort(ms, 1); });
+            taken(1);
+            PCustomDataType.PAchieve task = ((Proto.GiftSevenDayAchieveMsg_29_63)Get(mode, "Info")).list[0];
+            Assert.Contains(1u, task.doList);
+            taken(0);
+            Assert.Empty(task.doList);
+            Assert.Equal(new List<uint> { 1 }, task.doneList);
+            Assert.False((bool)Get(mode, "ShowTips"));
+        }
     }
 }
