@@ -1020,5 +1020,22 @@ namespace Tests.Shop
             Assert.Equal(new List<uint> { 1 }, task.doneList);
             Assert.False((bool)Get(mode, "ShowTips"));
         }
+            [Fact]
+        public void ADigSpotGivesTheMapsPathAndARefusedDigKeepsItWithoutAResult()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.WaBao.DiggerControl");
+            object mode = Internal("Assets.Scripts.com.game.module.WaBao.DiggerModle");
+            Receive(67, 1, ms => PCustomDataType.PDiggerPos.writeLoop(ms, new List<PCustomDataType.PDiggerPos>
+            {
+                new PCustomDataType.PDiggerPos { mapId = 10001, x = 9, y = 12, goods = 100021 },
+            }));
+            Assert.True((bool)Call(mode, "listDiggerPosCountsId", 100021u));
+            Assert.False((bool)Call(mode, "listDiggerPosCountsId", 100022u));
+            Assert.Equal(10001u, ((com.game.autoroad.RunPathVo)Get(mode, "CurRunPathVo_low")).MapId);
+            Receive(67, 2, ms => { proto_util.writeUShort(ms, 3); proto_util.writeUInt(ms, 100021); proto_util.writeShort(ms, 0); });
+            Assert.NotNull(Get(mode, "CurRunPathVo_low"));
+            Assert.Null(Get(mode, "listDiggerResult"));
+        }
     }
 }
