@@ -1037,5 +1037,22 @@ namespace Tests.Shop
             Assert.NotNull(Get(mode, "CurRunPathVo_low"));
             Assert.Null(Get(mode, "listDiggerResult"));
         }
+            [Fact]
+        public void TheHundredGiftIsOnSaleUntilItsEnd()
+        {
+            AppNet.gameNet = socket;
+            Singleton<ActivityControl>.Instance.ToString();
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> gift = end => Receive(29, 72, ms => PCustomDataType.PHundredGift.writeLoop(ms, new List<PCustomDataType.PHundredGift>
+            {
+                new PCustomDataType.PHundredGift { id = 7, endTime = end, price = 100, words1 = "", words2 = "", words3 = "" },
+            }));
+            gift(1700086400);
+            Assert.False(ActivityMode.Instance.isGetHundred);
+            gift(1699990000);
+            Assert.True(ActivityMode.Instance.isGetHundred);
+            Receive(29, 72, ms => proto_util.writeShort(ms, 0));
+            Assert.Null(ActivityMode.Instance.hundredGift);
+        }
     }
 }
