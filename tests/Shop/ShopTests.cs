@@ -990,5 +990,69 @@ namespace Tests.Shop
             }));
             Assert.Equal(2u, mode.GetRouletteVOByID(1).count);
         }
+            [Fact]
+        public void TheSevenDayGiftsAreOpenUntilTheEighthDayAndOnlyAnAcceptedTakeMovesATaskToDone()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.GiftSevenDay.GiftSevenDayControl");
+            object mode = Internal("com.game.module.GiftSevenDay.GiftSevenDayMode");
+            RankMode.Instance.m_AcitivitysDicSpecial.Clear();   // no race of a day to take
+            System.Action<ushort> info = days => Receive(29, 63, ms =>
+            {
+                proto_util.writeUShort(ms, days);
+                PCustomDataType.PAchieve.writeLoop(ms, new List<PCustomDataType.PAchieve>
+                {
+                    new PCustomDataType.PAchieve { type = 1, subtype = 1, n = 12, doList = new List<uint> { 1 }, doneList = new List<uint>() },
+                });
+                PCustomDataType.PSevenDayDailyReward.writeLoop(ms, new List<PCustomDataType.PSevenDayDailyReward>());
+            });
+            info(8);
+            Assert.False((bool)Get(mode, "IsOpen"));
+            info(2);
+            Assert.True((bool)Get(mode, "IsOpen"));
+            Assert.True((bool)Get(mode, "ShowTips"));
+            System.Action<ushort> taken = code => Receive(29, 64, ms => { proto_util.writeUShort(ms, code); proto_util.writeUShort(ms, 1); });
+            taken(1);
+            PCustomDataType.PAchieve task = ((Proto.GiftSevenDayAchieveMsg_29_63)Get(mode, "Info")).list[0];
+            Assert.Contains(1u, task.doList);
+            taken(0);
+            Assert.Empty(task.doList);
+            Assert.Equal(new List<uint> { 1 }, task.doneList);
+            Assert.False((bool)Get(mode, "ShowTips"));
+        }
+            [Fact]
+        public void ADigSpotGivesTheMapsPathAndARefusedDigKeepsItWithoutAResult()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.WaBao.DiggerControl");
+            object mode = Internal("Assets.Scripts.com.game.module.WaBao.DiggerModle");
+            Receive(67, 1, ms => PCustomDataType.PDiggerPos.writeLoop(ms, new List<PCustomDataType.PDiggerPos>
+            {
+                new PCustomDataType.PDiggerPos { mapId = 10001, x = 9, y = 12, goods = 100021 },
+            }));
+            Assert.True((bool)Call(mode, "listDiggerPosCountsId", 100021u));
+            Assert.False((bool)Call(mode, "listDiggerPosCountsId", 100022u));
+            Assert.Equal(10001u, ((com.game.autoroad.RunPathVo)Get(mode, "CurRunPathVo_low")).MapId);
+            Receive(67, 2, ms => { proto_util.writeUShort(ms, 3); proto_util.writeUInt(ms, 100021); proto_util.writeShort(ms, 0); });
+            Assert.NotNull(Get(mode, "CurRunPathVo_low"));
+            Assert.Null(Get(mode, "listDiggerResult"));
+        }
+            [Fact]
+        public void TheHundredGiftIsOnSaleUntilItsEnd()
+        {
+            AppNet.gameNet = socket;
+            Singleton<ActivityControl>.Instance.ToString();
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> gift = end => Receive(29, 72, ms => PCustomDataType.PHundredGift.writeLoop(ms, new List<PCustomDataType.PHundredGift>
+            {
+                new PCustomDataType.PHundredGift { id = 7, endTime = end, price = 100, words1 = "", words2 = "", words3 = "" },
+            }));
+            gift(1700086400);
+            Assert.False(ActivityMode.Instance.isGetHundred);
+            gift(1699990000);
+            Assert.True(ActivityMode.Instance.isGetHundred);
+            Receive(29, 72, ms => proto_util.writeShort(ms, 0));
+            Assert.Null(ActivityMode.Instance.hundredGift);
+        }
     }
 }
