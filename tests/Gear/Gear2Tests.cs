@@ -261,5 +261,73 @@ namespace Tests.Gear
             Assert.Equal(2, mode.guardinfo.lvl);
             Assert.Equal(3, mode.GuardAdvancedIdList.Count);
         }
+
+        private void ReceiveGoods(byte repos, params PGoods[] goods)
+        {
+            Receive(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, repos);
+                proto_util.writeShort(ms, (short)goods.Length);
+                foreach (PGoods g in goods) g.write(ms);
+            });
+        }
+
+        // The bag's piece is compared with the worn one of its place; the bag's equipment is what the
+        // forge window lists and smelts (14_5), and a refusal leaves the window as it was.
+        [Fact]
+        public void Bag_equipment_finds_the_worn_piece_and_smelting_sends_the_chosen_pieces()
+        {
+            net.sent.Clear();
+            Fresh<GoodsControl>();
+            Fresh<GoodsMode>();
+            Fresh<RoleMode>();
+            ReceiveGoods(2, new PGoods { id = 821, goodsId = 20011, pos = 1, count = 1, durability = 100 });
+            ReceiveGoods(6, new PGoods { id = 822, goodsId = 20011, pos = 1, count = 1, durability = 100 });
+            Assert.Equal(821u, Singleton<RoleMode>.Instance.getEquipByPos(1, com.game.vo.MeVo.instance.EquipSet).id);
+            Assert.Contains(Singleton<GoodsMode>.Instance.GetEquipListInBag(), g => g.id == 822);
+            Com.Game.Module.Equip.Equip1Control control = Fresh<Com.Game.Module.Equip.Equip1Control>();
+            control.EquipDestroy(new System.Collections.Generic.List<PKeyValue> { new PKeyValue { key = 822, val = 1 } });
+            Assert.Equal(new byte[] { 14, 5, 0, 1, 0, 0, 3, 0x36, 0, 0, 0, 1 }, Last(14, 5));
+            int updates = 0;
+            Singleton<Com.Game.Module.Equip.Equip1Mode>.Instance.dataUpdated += (o, code) => updates++;
+            Receive(14, 5, ms => { proto_util.writeUShort(ms, 1); proto_util.writeShort(ms, 0); });
+            Assert.Equal(0, updates);
+        }
+
+        // A piece's tip sends its repairing (5_30), unbinding (14_50) and, for the wings, putting on
+        // (51_10); a done 51_10 refreshes the wings' equipment.
+        [Fact]
+        public void Piece_tips_send_repair_unbinding_and_wing_equipment()
+        {
+            net.sent.Clear();
+            Fresh<GoodsControl>().FixEquipNew(841, 6, 1);
+            Assert.Equal(new byte[] { 5, 30, 0, 0, 3, 0x49, 6, 1 }, Last(5, 30));
+            Fresh<Assets.Scripts.com.game.module.Equip.SmeltUnbindControl>().Send_14_50(6, 841);
+            Assert.Equal(new byte[] { 14, 50, 6, 0, 0, 3, 0x49 }, Last(14, 50));
+            Fresh<Assets.Scripts.com.game.module.Alchemy.Wing.WingControl>().request10(831);
+            Assert.Equal(new byte[] { 51, 10, 0, 0, 3, 0x3F }, Last(51, 10));
+            int updates = 0;
+            Singleton<Assets.Scripts.com.game.module.Alchemy.Wing.WingNewMode>.Instance.dataUpdated += (o, code) => updates++;
+            Receive(51, 10, ms => proto_util.writeUShort(ms, 2));
+            Assert.Equal(0, updates);
+            Receive(51, 10, ms => proto_util.writeUShort(ms, 0));
+            Assert.NotEqual(0, updates);
+        }
+
+        // The constellation's worn pieces come as store 9, its extra places with 5_24; the places
+        // open at the hero's level add up with the extra ones.
+        [Fact]
+        public void Constellation_pieces_and_extra_places_fill_the_mode()
+        {
+            Fresh<com.game.module.Constellation.ConstellationControl>();
+            com.game.module.Constellation.ConstellationMode mode = Singleton<com.game.module.Constellation.ConstellationMode>.Instance;
+            mode.equipList.Clear();
+            com.game.vo.MeVo.instance.Level = 12;
+            ReceiveGoods(9, new PGoods { id = 851, goodsId = 20012, pos = 1, count = 1 });
+            ReceiveGoods(6, new PGoods { id = 822, goodsId = 20011, pos = 1, count = 1 });
+            Receive(5, 24, ms => proto_util.writeUByte(ms, 1));
+            Assert.Equal(new uint[] { 851 }, mode.equipList.ConvertAll(g => g.id));
+            Assert.Equal(4, mode.getConstellationOpenCount());
+        }
     }
 }
