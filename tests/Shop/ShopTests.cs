@@ -1054,5 +1054,22 @@ namespace Tests.Shop
             Receive(29, 72, ms => proto_util.writeShort(ms, 0));
             Assert.Null(ActivityMode.Instance.hundredGift);
         }
+            [Fact]
+        public void AVipTrialIsKeptWhileItRunsAndAsksForTheVipInfoAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 150); proto_util.writeShort(ms, 0); });
+            socket.sent.Clear();
+            System.Action<uint> trial = time => Receive(32, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, time); });
+            trial(5);
+            Assert.Equal("32_1", LastSent());
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            Assert.True(VIPModel.Instance.isShowSup);
+            trial(60);   // a trial under way keeps its time
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+        }
     }
 }
