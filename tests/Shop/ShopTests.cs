@@ -1071,5 +1071,35 @@ namespace Tests.Shop
             Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
             VIPModel.Instance.enjoyVipRemainTime = 0;
         }
+            [Fact]
+        public void TheGiftLotteryShowsUntilItExpiresAndItsPlayersPagesAddUp()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.giftlottery.GiftLotteryControl");
+            object mode = Internal("com.game.module.giftlottery.GiftLotteryMode");
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> lottery = expire => Receive(29, 96, ms => PCustomDataType.PLottery.writeLoop(ms, new List<PCustomDataType.PLottery>
+            {
+                new PCustomDataType.PLottery { id = 3, type = 1, expire = expire },
+            }));
+            lottery(1700086400);
+            Assert.True((bool)Get(mode, "ShowGiftLottery"));
+            lottery(1699990000);
+            Assert.False((bool)Get(mode, "ShowGiftLottery"));
+            mode.GetType().GetField("GiftLotteryJoinInfoMsg").SetValue(mode, null);
+            System.Action<byte> page = at => Receive(29, 99, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 3);
+                proto_util.writeUByte(ms, at);
+                proto_util.writeUByte(ms, 2);
+                PCustomDataType.PLotteryDrawLog.writeLoop(ms, new List<PCustomDataType.PLotteryDrawLog> { new PCustomDataType.PLotteryDrawLog { name = "p" + at, customIcon = "" } });
+            });
+            page(1);
+            page(2);
+            Proto.GiftLotteryJoinInfoMsg_29_99 players = (Proto.GiftLotteryJoinInfoMsg_29_99)Get(mode, "GiftLotteryJoinInfoMsg");
+            Assert.Equal(2, players.drawLog.Count);
+            Assert.Equal((byte)2, players.page);
+        }
     }
 }
