@@ -1101,5 +1101,21 @@ namespace Tests.Shop
             Assert.Equal(2, players.drawLog.Count);
             Assert.Equal((byte)2, players.page);
         }
+            [Fact]
+        public void AStormDayOpensWithItsGuideAndNoneClosesIt()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.StormDay.StormDayControl>.Instance.ToString();
+            com.game.module.StormDay.StormDayMode mode = com.game.module.StormDay.StormDayMode.Instance;
+            System.Action<bool> storm = on => Receive(29, 103, ms => PCustomDataType.PStormDay.writeLoop(ms, on
+                ? new List<PCustomDataType.PStormDay> { new PCustomDataType.PStormDay { id = 10001, name = "Mount storm", value = 5000, skipId = 85, time = 3600 } }
+                : new List<PCustomDataType.PStormDay>()));
+            storm(true);
+            Assert.True(mode.IsStormDayOpen);
+            Assert.Equal(85, mode.GuideId);
+            Assert.True(mode.IsOpenById(10001));
+            storm(false);
+            Assert.False(mode.IsStormDayOpen);
+        }
     }
 }
