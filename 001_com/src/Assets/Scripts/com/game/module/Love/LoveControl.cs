@@ -22,9 +22,10 @@ namespace Assets.Scripts.com.game.module.Love
   using UnityEngine;
   /// <summary>
   /// Client controller for romance and personal-space traffic. It registers server reply handlers
-  /// for module 77 (and one for 66) and sends requests through Module_76 and Module_77 writers. The
-  /// Fun_76_* handlers defined here are never registered in NetListener, so they only run if
-  /// another caller wires them up.
+  /// for module 77 (and one for 66) and sends requests through Module_76 and Module_77 writers. Of
+  /// module 76, which CommunityControl also takes, it registers the answers that LoveMode's zone
+  /// reads and CommunityControl does not show; the Fun_76_* handlers that would show a reply a
+  /// second time (an error code, the chat line of 76_11) stay unregistered.
   /// </summary>
   internal class LoveControl : BaseControl<LoveControl>
   {
@@ -67,6 +68,13 @@ namespace Assets.Scripts.com.game.module.Love
       AppNet.main.addCMD(0x4d26, new NetMsgCallback(this.Fun_77_38));
       AppNet.main.addCMD(0x4d27, new NetMsgCallback(this.Fun_77_39));
       AppNet.main.addCMD(0x4203, new NetMsgCallback(this.Fun_66_3));
+      AppNet.main.addCMD(0x4c01, new NetMsgCallback(this.Fun_76_1));
+      AppNet.main.addCMD(0x4c02, new NetMsgCallback(this.Fun_76_2));
+      AppNet.main.addCMD(0x4c07, new NetMsgCallback(this.Fun_76_7));
+      AppNet.main.addCMD(0x4c08, new NetMsgCallback(this.Fun_76_8));
+      AppNet.main.addCMD(0x4c0c, new NetMsgCallback(this.Fun_76_12));
+      AppNet.main.addCMD(0x4c0d, new NetMsgCallback(this.Fun_76_13));
+      AppNet.main.addCMD(0x4c0f, new NetMsgCallback(this.Fun_76_15));
       Singleton<RoleMode>.Instance.dataUpdatedWithParam += new DataUpateHandlerWithParam(this.OnRoleModeListener);
       Singleton<MapMode>.Instance.dataUpdated += new DataUpateHandler(this.OnMapData);
     }

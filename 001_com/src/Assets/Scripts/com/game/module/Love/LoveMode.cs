@@ -716,6 +716,7 @@ namespace Assets.Scripts.com.game.module.Love
 
         internal void UpdateZoneInfo(ZoneInfoMsg_76_1 msg)
         {
+            DataUpdateWithParam(UPDATE_INFO, msg);
         }
 
         internal void UpdateZoneLog(List<PZoneLog> list)

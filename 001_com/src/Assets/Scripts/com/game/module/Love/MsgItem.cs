@@ -101,7 +101,11 @@ namespace Assets.Scripts.com.game.module.Love
 
         internal void SetInfo(PZoneMessage msg)
         {
-
+            id = msg.id;
+            roleId = msg.roleId;
+            labelName.text = msg.name;
+            labelTime.text = global::com.game.utils.TimeUtil.GetTimeYyyymmdd(msg.time);
+            labelContent.text = msg.message;
         }
 
         /// <summary>
