@@ -70,14 +70,27 @@ namespace com.u3d.bases.display
             return this as T;
         }
 
+        public BaseDisplay()
+        {
+            // The root is there from the start: a panel may hang it in its place before SetVo
+            // (ResourceFightView's resource models).
+            this.GoBase = new GameObject("display");
+        }
+
         public virtual void SetVo(DisplayVo vo, bool reset = true)
         {
+            // The first Vo takes the root the display was made with; a Vo set again with reset gets a new one.
+            bool first = this.Vo == null;
             this.Vo = vo;
             this.Type = vo.Type;
             this.IsUsing = true;
-            if (this.GoBase == null || reset)
+            if (this.GoBase == null || reset && !first)
             {
                 this.GoBase = new GameObject(vo.Key ?? vo.Name ?? "display");
+            }
+            else if (first)
+            {
+                this.GoBase.name = vo.Key ?? vo.Name ?? "display";
             }
             this.Pos(vo.X, vo.Y);
             if (!string.IsNullOrEmpty(vo.ClothUrl))
