@@ -110,10 +110,14 @@ namespace UnityEngine
             return result;
         }
 
+        // As the engine: the object called on is always searched; includeInactive decides which children are.
         List<Component> Collect(Type type, bool children, bool includeInactive)
         {
             List<Component> found = new List<Component>();
-            CollectInto(found, type, children, includeInactive);
+            foreach (Component c in components)
+                if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
+            if (children)
+                foreach (Transform child in transform.children) child.gameObject.CollectInto(found, type, true, includeInactive);
             return found;
         }
 
