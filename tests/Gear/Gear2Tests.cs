@@ -329,5 +329,27 @@ namespace Tests.Gear
             Assert.Equal(new uint[] { 851 }, mode.equipList.ConvertAll(g => g.id));
             Assert.Equal(4, mode.getConstellationOpenCount());
         }
+
+        // The owned mounts (66_1) hold the rebirth level the train page reads; a rebirth (66_10) raises
+        // it, a refusal leaves it.
+        [Fact]
+        public void Mount_rebirth_raises_the_owned_mounts_rebirth_level()
+        {
+            net.sent.Clear();
+            MountControl control = Fresh<MountControl>();
+            PMount horse = new PMount { id = 301, mountId = 301, grade = 1, lvl = 10, star = 1 };
+            horse.talent.Add(new PKeyValue { key = 1, val = 200 });
+            Receive(66, 1, ms => { proto_util.writeShort(ms, 1); horse.write(ms); });
+            control.Reborn(301);
+            Assert.Equal(new byte[] { 66, 10, 0, 0, 1, 0x2D }, Last(66, 10));
+            Receive(66, 10, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 301); proto_util.writeUByte(ms, 1); proto_util.writeShort(ms, 0); });
+            Assert.Equal(0, Singleton<MountMode>.Instance.getPMount(301).transLvl);
+            Receive(66, 10, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 301); proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 250);
+            });
+            Assert.Equal(1, Singleton<MountMode>.Instance.getPMount(301).transLvl);
+        }
     }
 }
