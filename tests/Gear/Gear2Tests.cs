@@ -351,5 +351,28 @@ namespace Tests.Gear
             });
             Assert.Equal(1, Singleton<MountMode>.Instance.getPMount(301).transLvl);
         }
+
+        // The owned trumps (38_1) hold the rebirth level the train page reads; a rebirth (38_7) raises
+        // it, a refusal leaves it.
+        [Fact]
+        public void Trump_rebirth_raises_the_owned_trumps_rebirth_level()
+        {
+            net.sent.Clear();
+            Com.Game.Module.Trump.TrumpControl control = Fresh<Com.Game.Module.Trump.TrumpControl>();
+            PTrump dragon = new PTrump { trumpId = 30001, star = 1, grade = 1, talentSkill = 9001 };
+            dragon.train.Add(new PKeyValue { key = 1, val = 400 });
+            Receive(38, 1, ms => { proto_util.writeBool(ms, false); proto_util.writeShort(ms, 1); dragon.write(ms); });
+            control.Send_38_7(30001);
+            Assert.Equal(new byte[] { 38, 7, 0, 0, 0x75, 0x31 }, Last(38, 7));
+            Com.Game.Module.Trump.TrumpMode mode = Singleton<Com.Game.Module.Trump.TrumpMode>.Instance;
+            Receive(38, 7, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 30001); proto_util.writeUByte(ms, 1); proto_util.writeShort(ms, 0); });
+            Assert.Equal(0, mode.GetTrumpByTrumpId(30001).pTrump.transLvl);
+            Receive(38, 7, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 30001); proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 500);
+            });
+            Assert.Equal(1, mode.GetTrumpByTrumpId(30001).pTrump.transLvl);
+        }
     }
 }
