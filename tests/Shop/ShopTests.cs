@@ -1117,5 +1117,24 @@ namespace Tests.Shop
             storm(false);
             Assert.False(mode.IsStormDayOpen);
         }
+            [Fact]
+        public void AnAcceptedOneDrawShowsItsGoodsInTheTipsViewAndARefusedOneNothing()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            System.Action<ushort> draw = code => Receive(33, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 0);   // one draw
+                PCustomDataType.PGift.writeLoop(ms, new List<PCustomDataType.PGift> { new PCustomDataType.PGift { type = 1, id = 100002, num = 5 } });
+            });
+            LuckDrawTipsView.Instance.CloseView();
+            draw(3);
+            Assert.False(LuckDrawTipsView.Instance.IsOpened);
+            draw(0);
+            Assert.True(LuckDrawTipsView.Instance.IsOpened);
+            LuckDrawTipsView.Instance.CloseView();
+        }
     }
 }
