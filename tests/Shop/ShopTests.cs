@@ -1136,5 +1136,24 @@ namespace Tests.Shop
             Assert.True(LuckDrawTipsView.Instance.IsOpened);
             LuckDrawTipsView.Instance.CloseView();
         }
+            [Fact]
+        public void TheDrawPointsShopIsKeptAndOnlyAnAcceptedExchangeAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            Receive(33, 6, ms => proto_util.writeUInt(ms, 120));
+            Receive(33, 7, ms => PCustomDataType.PBetExchangeItem.writeLoop(ms, new List<PCustomDataType.PBetExchangeItem>
+            {
+                new PCustomDataType.PBetExchangeItem { id = 1, goodsId = 100003, num = 1, price = 100 },
+            }));
+            Assert.Equal(120u, LuckDrawMode.Instance.ChoujiangScore);
+            Assert.Equal(100003u, LuckDrawMode.Instance.listExchangeInfo[0].goodsId);
+            System.Action<ushort> exchanged = code => Receive(33, 8, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 100003); proto_util.writeUInt(ms, 1); });
+            socket.sent.Clear();
+            exchanged(1);
+            Assert.Empty(socket.sent);
+            exchanged(0);
+            Assert.Equal("33_7", LastSent());
+        }
     }
 }
