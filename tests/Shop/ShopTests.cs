@@ -1155,5 +1155,31 @@ namespace Tests.Shop
             exchanged(0);
             Assert.Equal("33_7", LastSent());
         }
+            [Fact]
+        public void AGrabbedRedPacketIsTakenWithItsDiamondsOverWhenNoneIsLeftAndKeptWhenRefused()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketControl");
+            RedPacketMode mode = Singleton<RedPacketMode>.Instance;
+            System.Action received = () => Receive(54, 8, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                PCustomDataType.PRecvRedPacket.writeLoop(ms, new List<PCustomDataType.PRecvRedPacket>
+                {
+                    new PCustomDataType.PRecvRedPacket { packetId = 7, type = 1, name = "Rich", recvState = 1, money = 100, packetNum = 5, blessWords = "" },
+                });
+            });
+            System.Action<ushort, uint> grab = (code, diam) => Receive(54, 9, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, diam); });
+            received();
+            grab(1, 0);
+            Assert.Equal(1, mode.GetRecvDataById(7).recvState);
+            grab(0, 20);
+            Assert.Equal(2, mode.GetRecvDataById(7).recvState);
+            Assert.Equal(20u, mode.GetRecvDataById(7).diam);
+            received();
+            grab(5406, 0);
+            Assert.Equal(3, mode.GetRecvDataById(7).recvState);
+        }
     }
 }
