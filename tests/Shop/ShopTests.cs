@@ -1117,5 +1117,69 @@ namespace Tests.Shop
             storm(false);
             Assert.False(mode.IsStormDayOpen);
         }
+            [Fact]
+        public void AnAcceptedOneDrawShowsItsGoodsInTheTipsViewAndARefusedOneNothing()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            System.Action<ushort> draw = code => Receive(33, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 0);   // one draw
+                PCustomDataType.PGift.writeLoop(ms, new List<PCustomDataType.PGift> { new PCustomDataType.PGift { type = 1, id = 100002, num = 5 } });
+            });
+            LuckDrawTipsView.Instance.CloseView();
+            draw(3);
+            Assert.False(LuckDrawTipsView.Instance.IsOpened);
+            draw(0);
+            Assert.True(LuckDrawTipsView.Instance.IsOpened);
+            LuckDrawTipsView.Instance.CloseView();
+        }
+            [Fact]
+        public void TheDrawPointsShopIsKeptAndOnlyAnAcceptedExchangeAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            Receive(33, 6, ms => proto_util.writeUInt(ms, 120));
+            Receive(33, 7, ms => PCustomDataType.PBetExchangeItem.writeLoop(ms, new List<PCustomDataType.PBetExchangeItem>
+            {
+                new PCustomDataType.PBetExchangeItem { id = 1, goodsId = 100003, num = 1, price = 100 },
+            }));
+            Assert.Equal(120u, LuckDrawMode.Instance.ChoujiangScore);
+            Assert.Equal(100003u, LuckDrawMode.Instance.listExchangeInfo[0].goodsId);
+            System.Action<ushort> exchanged = code => Receive(33, 8, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 100003); proto_util.writeUInt(ms, 1); });
+            socket.sent.Clear();
+            exchanged(1);
+            Assert.Empty(socket.sent);
+            exchanged(0);
+            Assert.Equal("33_7", LastSent());
+        }
+            [Fact]
+        public void AGrabbedRedPacketIsTakenWithItsDiamondsOverWhenNoneIsLeftAndKeptWhenRefused()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketControl");
+            RedPacketMode mode = Singleton<RedPacketMode>.Instance;
+            System.Action received = () => Receive(54, 8, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                PCustomDataType.PRecvRedPacket.writeLoop(ms, new List<PCustomDataType.PRecvRedPacket>
+                {
+                    new PCustomDataType.PRecvRedPacket { packetId = 7, type = 1, name = "Rich", recvState = 1, money = 100, packetNum = 5, blessWords = "" },
+                });
+            });
+            System.Action<ushort, uint> grab = (code, diam) => Receive(54, 9, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, diam); });
+            received();
+            grab(1, 0);
+            Assert.Equal(1, mode.GetRecvDataById(7).recvState);
+            grab(0, 20);
+            Assert.Equal(2, mode.GetRecvDataById(7).recvState);
+            Assert.Equal(20u, mode.GetRecvDataById(7).diam);
+            received();
+            grab(5406, 0);
+            Assert.Equal(3, mode.GetRecvDataById(7).recvState);
+        }
     }
 }
