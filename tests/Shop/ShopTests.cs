@@ -1054,5 +1054,68 @@ namespace Tests.Shop
             Receive(29, 72, ms => proto_util.writeShort(ms, 0));
             Assert.Null(ActivityMode.Instance.hundredGift);
         }
+            [Fact]
+        public void AVipTrialIsKeptWhileItRunsAndAsksForTheVipInfoAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 150); proto_util.writeShort(ms, 0); });
+            socket.sent.Clear();
+            System.Action<uint> trial = time => Receive(32, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, time); });
+            trial(5);
+            Assert.Equal("32_1", LastSent());
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            Assert.True(VIPModel.Instance.isShowSup);
+            trial(60);   // a trial under way keeps its time
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+        }
+            [Fact]
+        public void TheGiftLotteryShowsUntilItExpiresAndItsPlayersPagesAddUp()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.giftlottery.GiftLotteryControl");
+            object mode = Internal("com.game.module.giftlottery.GiftLotteryMode");
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> lottery = expire => Receive(29, 96, ms => PCustomDataType.PLottery.writeLoop(ms, new List<PCustomDataType.PLottery>
+            {
+                new PCustomDataType.PLottery { id = 3, type = 1, expire = expire },
+            }));
+            lottery(1700086400);
+            Assert.True((bool)Get(mode, "ShowGiftLottery"));
+            lottery(1699990000);
+            Assert.False((bool)Get(mode, "ShowGiftLottery"));
+            mode.GetType().GetField("GiftLotteryJoinInfoMsg").SetValue(mode, null);
+            System.Action<byte> page = at => Receive(29, 99, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 3);
+                proto_util.writeUByte(ms, at);
+                proto_util.writeUByte(ms, 2);
+                PCustomDataType.PLotteryDrawLog.writeLoop(ms, new List<PCustomDataType.PLotteryDrawLog> { new PCustomDataType.PLotteryDrawLog { name = "p" + at, customIcon = "" } });
+            });
+            page(1);
+            page(2);
+            Proto.GiftLotteryJoinInfoMsg_29_99 players = (Proto.GiftLotteryJoinInfoMsg_29_99)Get(mode, "GiftLotteryJoinInfoMsg");
+            Assert.Equal(2, players.drawLog.Count);
+            Assert.Equal((byte)2, players.page);
+        }
+            [Fact]
+        public void AStormDayOpensWithItsGuideAndNoneClosesIt()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.StormDay.StormDayControl>.Instance.ToString();
+            com.game.module.StormDay.StormDayMode mode = com.game.module.StormDay.StormDayMode.Instance;
+            System.Action<bool> storm = on => Receive(29, 103, ms => PCustomDataType.PStormDay.writeLoop(ms, on
+                ? new List<PCustomDataType.PStormDay> { new PCustomDataType.PStormDay { id = 10001, name = "Mount storm", value = 5000, skipId = 85, time = 3600 } }
+                : new List<PCustomDataType.PStormDay>()));
+            storm(true);
+            Assert.True(mode.IsStormDayOpen);
+            Assert.Equal(85, mode.GuideId);
+            Assert.True(mode.IsOpenById(10001));
+            storm(false);
+            Assert.False(mode.IsStormDayOpen);
+        }
     }
 }
