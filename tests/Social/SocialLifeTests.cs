@@ -235,5 +235,48 @@ namespace Tests.Social
             Receive(76, 14, ms => proto_util.writeUInt(ms, 111102));
             Assert.Equal(111102u, mode.Info.city);
         }
+
+        [Fact]
+        public void ThePersonalZonesAnswersReachLoveModeBesideTheCommunitys()
+        {
+            Assert.NotNull(Singleton<LoveControl>.Instance);
+            Assert.NotNull(Singleton<CommunityControl>.Instance);
+            ZoneInfoMsg_76_1 info = null;
+            com.game.module.test.DataUpateHandlerWithParam onInfo = (sender, code, param) => { if (code == LoveMode.UPDATE_INFO) info = param as ZoneInfoMsg_76_1; };
+            Singleton<LoveMode>.Instance.dataUpdatedWithParam += onInfo;
+            Receive(76, 1, ms =>
+            {
+                proto_util.writeULong(ms, 6101);
+                proto_util.writeString(ms, "Hera");
+                proto_util.writeUShort(ms, 40);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeString(ms, "Dawn");
+                proto_util.writeUInt(ms, 7);
+                proto_util.writeUInt(ms, 3);
+                proto_util.writeString(ms, "Hello");
+                proto_util.writeUInt(ms, 5);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                proto_util.writeUInt(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeULong(ms, 0);
+                proto_util.writeString(ms, "");
+            });
+            Singleton<LoveMode>.Instance.dataUpdatedWithParam -= onInfo;
+            Assert.Equal("Hello", info.note);
+
+            Receive(76, 12, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 1700000000);
+                proto_util.writeULong(ms, 6101);
+                proto_util.writeString(ms, "Hera");
+            });
+            Assert.Equal("Hera", Singleton<LoveMode>.Instance.listZoneLog[0].name);
+        }
     }
 }

@@ -4,10 +4,12 @@ using com.game.module.BraveDuel;
 using com.game.module.GuildBattle;
 using com.game.module.JobDuel;
 using com.game.module.Party;
+using com.game.module.ResourceFight;
 using com.game.module.test;
 using Com.Game.Module.Camp;
 using Com.Game.Module.Guild;
 using Com.Game.Module.PvpDuel;
+using com.u3d.bases.display.character;
 using PCustomDataType;
 using Proto;
 using Xunit;
@@ -103,6 +105,93 @@ namespace Tests.Social
                 PKeyValue.writeLoop(ms, new List<PKeyValue>());
             });
             Assert.Equal(4u, Singleton<BraveDuelMode>.Instance.braveDuelInfo.win);
+        }
+
+        [Fact]
+        public void TheJobDuelsFinalsTakeTheBracketTheBetsAndThePlayersOwnMatch()
+        {
+            Assert.NotNull(Singleton<JobDuelControl>.Instance);
+            JobDuelMode mode = Singleton<JobDuelMode>.Instance;
+            Receive(102, 1, ms => { proto_util.writeUByte(ms, (byte)JobDuelState.finalsBet); proto_util.writeUInt(ms, 600); });
+            Assert.True(mode.IsShowBet);
+            Receive(102, 12, ms =>
+            {
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 2); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 1);
+                proto_util.writeString(ms, "Alice"); proto_util.writeUShort(ms, 1); proto_util.writeUByte(ms, 1);
+            });
+            Assert.Equal("Alice", mode.VsTable[mode.GetVsTableIndex(3, 2)][0].name);
+            System.Action<ushort, ushort> bet = (code, times) => Receive(102, 13, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeBool(ms, false);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 2); proto_util.writeUByte(ms, 1); proto_util.writeUShort(ms, times);
+            });
+            bet(1, 5);
+            Assert.False(mode.VsBet.ContainsKey(mode.GetVsTableIndex(3, 2)));
+            bet(0, 2);
+            Assert.Equal(2, mode.VsBet[mode.GetVsTableIndex(3, 2)][0].betTimes);
+
+            Receive(102, 15, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 120);
+                proto_util.writeULong(ms, 2002);
+                proto_util.writeString(ms, "Hera");
+                proto_util.writeUShort(ms, 50);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0);
+                proto_util.writeULong(ms, 1500);
+                proto_util.writeUInt(ms, 2);
+            });
+            Assert.True(mode.isOpenMyVs);
+            Assert.Equal("Hera", mode.MyVsData.name);
+        }
+
+        [Fact]
+        public void TheResourceFightsDrawTakesOneOfEachResourceLeft()
+        {
+            Assert.NotNull(Singleton<ResourceFightControl>.Instance);
+            ResourceFightMode mode = Singleton<ResourceFightMode>.Instance;
+            Receive(80, 1, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeShort(ms, 2);
+                proto_util.writeUInt(ms, 7101); proto_util.writeUByte(ms, 1); proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 10002);
+                proto_util.writeUInt(ms, 7102); proto_util.writeUByte(ms, 2); proto_util.writeShort(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.True(mode.HasCount());
+            Assert.True(mode.HasAllItem());
+            mode.drawType = ResourceFightMode.DrawType.Resource;
+            Receive(80, 2, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 0);
+                PGoodsSimple.writeLoop(ms, new List<PGoodsSimple> { new PGoodsSimple { id = 100004, count = 1, bind = 1 } });
+            });
+            Assert.Equal(new byte[] { 0, 1 }, mode.InfoVo.needResource.ConvertAll(r => r.num).ToArray());
+            Assert.False(mode.HasCount());
+            Assert.False(mode.HasAllItem());
+        }
+
+        [Fact]
+        public void ADisplaysRootHungInItsSlotBeforeItsVoStaysThere()
+        {
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets/Design/SysData.bytes"));
+            UnityEngine.GameObject slot = new UnityEngine.GameObject("model0");
+            TrapDisplay trap = new TrapDisplay();
+            trap.GoBase.transform.parent = slot.transform;
+            trap.SetVo(new com.game.vo.TrapVo { TrapId = 7101, Type = 501 });
+            Assert.Same(slot.transform, trap.GoBase.transform.parent);
         }
     }
 }
