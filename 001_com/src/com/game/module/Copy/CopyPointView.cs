@@ -340,8 +340,9 @@ namespace Com.Game.Module.Copy
             // open handler itself.
             vp_Timer.In(0.0f, OpenViewHelper);
 
-            // Keeps the stage list panel drawn one layer above the main copy panel.
-            CopydetailViews.depth = Singleton<CopyMainView>.Instance.gameObject.GetComponent<UIPanel>().depth + 1;
+            // Keeps the stage list panel drawn one layer above the panel of the window that holds it (the copy list or CopyView).
+            GameObject host = Singleton<CopyMainView>.Instance.IsOpened ? Singleton<CopyMainView>.Instance.gameObject : Singleton<CopyView>.Instance.gameObject;
+            CopydetailViews.depth = host.GetComponent<UIPanel>().depth + 1;
             UpdateFunc();
         }
 
