@@ -26,10 +26,10 @@ namespace com.game.module.effect
             Create(url, position, ViewTree.go, finishCallback, callback);
         }
 
-        /// <summary>The same for an effect in the scene: the copy is put at the scene's root.</summary>
-        public void CreateMainEffect(string url, Vector3 position, bool autoDestroy = true, Effect.EffectCallback finishCallback = null, bool a = true, float b = 0f, float c = 0f, Effect.EffectCreateCallback callback = null, bool d = false, bool e = true)
+        /// <summary>The same for an effect in the scene (a main effect's id, as its callers give it): the copy is put at the scene's root.</summary>
+        public void CreateMainEffect(string id, Vector3 position, bool autoDestroy = true, Effect.EffectCallback finishCallback = null, bool a = true, float b = 0f, float c = 0f, Effect.EffectCreateCallback callback = null, bool d = false, bool e = true)
         {
-            Create(url, position, null, finishCallback, callback);
+            Create(UrlUtils.GetMainEffectUrl(id), position, null, finishCallback, callback);
         }
 
         /// <summary>
