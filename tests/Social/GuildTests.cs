@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.Social
 {
     /// <summary>
-    /// Guild and faction wars (SOCIAL-B): each server message goes through Main's dispatch to the
+    /// Guild and faction wars: each server message goes through Main's dispatch to the
     /// job's controller and mode; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]

@@ -20,7 +20,7 @@ namespace Tests.Social
     /// the job's own controller and mode; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]
-    public class SocialPendingTests
+    public class ChatFriendArenaTests
     {
         class SentSocket : ISocket
         {
@@ -43,7 +43,7 @@ namespace Tests.Social
 
         readonly SentSocket socket = new SentSocket();
 
-        public SocialPendingTests()
+        public ChatFriendArenaTests()
         {
             // The views of the data folder (an earlier test may have pointed the engine elsewhere).
             Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));

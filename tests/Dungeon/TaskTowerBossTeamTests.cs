@@ -15,7 +15,7 @@ namespace Tests.Dungeon
     /// Tasks, the tower, the world boss and teams through Main's dispatch.
     /// </summary>
     [Collection("Engine")]
-    public class DungeonPendingTests
+    public class TaskTowerBossTeamTests
     {
         static string Here([System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {

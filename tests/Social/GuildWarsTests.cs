@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests.Social
 {
-    /// <summary>The guild, guild slay, siege, resource domain and king war tests: kept out of the test build until their controllers build.</summary>
+    /// <summary>The guild, guild slay, siege, resource domain, king war, faction and star war tests: each server message goes through Main's dispatch to its mode.</summary>
     public partial class GuildTests
     {
         static void MemberPage(uint guildId, byte page, byte sum, params ulong[] ids)
