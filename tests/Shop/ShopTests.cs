@@ -1181,5 +1181,28 @@ namespace Tests.Shop
             grab(5406, 0);
             Assert.Equal(3, mode.GetRecvDataById(7).recvState);
         }
+            [Fact]
+        public void OnlyAnAcceptedJoinKeepsTheRoomAndItsPlayers()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.RedPacketReplay.RedPacketReplayControl");
+            object mode = Internal("com.game.module.RedPacketReplay.RedPacketReplayMode");
+            System.Action<ushort> join = code => Receive(91, 4, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUShort(ms, 11);
+                PCustomDataType.PChainPlayer.writeLoop(ms, code != 0 ? new List<PCustomDataType.PChainPlayer>() : new List<PCustomDataType.PChainPlayer>
+                {
+                    new PCustomDataType.PChainPlayer { id = 1002, job = 2, name = "Rich", state = 1 },
+                    new PCustomDataType.PChainPlayer { id = 1001, job = 1, name = "Tester", state = 0 },
+                });
+            });
+            join(1);
+            Assert.NotEqual((ushort)11, Get(mode, "RoomId"));
+            join(0);
+            Assert.Equal((ushort)11, Get(mode, "RoomId"));
+            Assert.Equal(2, ((System.Collections.IList)Get(mode, "ListRoomPlayer")).Count);
+            Internal("Assets.Scripts.com.game.module.RedPacketReplay.RedPacketReplayRoomView").GetType().GetMethod("CloseView").Invoke(Internal("Assets.Scripts.com.game.module.RedPacketReplay.RedPacketReplayRoomView"), null);
+        }
     }
 }
