@@ -1204,5 +1204,18 @@ namespace Tests.Shop
             Assert.Equal(2, ((System.Collections.IList)Get(mode, "ListRoomPlayer")).Count);
             Internal("Assets.Scripts.com.game.module.RedPacketReplay.RedPacketReplayRoomView").GetType().GetMethod("CloseView").Invoke(Internal("Assets.Scripts.com.game.module.RedPacketReplay.RedPacketReplayRoomView"), null);
         }
+            [Fact]
+        public void ATakenNameClosesTheRenameWindowAndARefusedOneKeepsIt()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.ChangeName.ChangeNameControl>.Instance.ToString();
+            object view = Internal("com.game.module.ChangeName.ChangeNameView");
+            view.GetType().GetMethod("OpenView", System.Type.EmptyTypes).Invoke(view, null);
+            System.Action<ushort> named = code => Receive(3, 7, ms => { proto_util.writeUShort(ms, code); proto_util.writeULong(ms, 1002); proto_util.writeString(ms, "Hero"); });
+            named(7);
+            Assert.True((bool)Get(view, "IsOpened"));
+            named(0);
+            Assert.False((bool)Get(view, "IsOpened"));
+        }
     }
 }
