@@ -1054,5 +1054,132 @@ namespace Tests.Shop
             Receive(29, 72, ms => proto_util.writeShort(ms, 0));
             Assert.Null(ActivityMode.Instance.hundredGift);
         }
+            [Fact]
+        public void AVipTrialIsKeptWhileItRunsAndAsksForTheVipInfoAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 150); proto_util.writeShort(ms, 0); });
+            socket.sent.Clear();
+            System.Action<uint> trial = time => Receive(32, 3, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, time); });
+            trial(5);
+            Assert.Equal("32_1", LastSent());
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            Assert.True(VIPModel.Instance.isShowSup);
+            trial(60);   // a trial under way keeps its time
+            Assert.Equal(5u, (uint)VIPModel.Instance.enjoyVipRemainTime);
+            VIPModel.Instance.enjoyVipRemainTime = 0;
+        }
+            [Fact]
+        public void TheGiftLotteryShowsUntilItExpiresAndItsPlayersPagesAddUp()
+        {
+            AppNet.gameNet = socket;
+            Internal("com.game.module.giftlottery.GiftLotteryControl");
+            object mode = Internal("com.game.module.giftlottery.GiftLotteryMode");
+            ServerTime.Instance.Timestamp = 1700000000;
+            System.Action<uint> lottery = expire => Receive(29, 96, ms => PCustomDataType.PLottery.writeLoop(ms, new List<PCustomDataType.PLottery>
+            {
+                new PCustomDataType.PLottery { id = 3, type = 1, expire = expire },
+            }));
+            lottery(1700086400);
+            Assert.True((bool)Get(mode, "ShowGiftLottery"));
+            lottery(1699990000);
+            Assert.False((bool)Get(mode, "ShowGiftLottery"));
+            mode.GetType().GetField("GiftLotteryJoinInfoMsg").SetValue(mode, null);
+            System.Action<byte> page = at => Receive(29, 99, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 3);
+                proto_util.writeUByte(ms, at);
+                proto_util.writeUByte(ms, 2);
+                PCustomDataType.PLotteryDrawLog.writeLoop(ms, new List<PCustomDataType.PLotteryDrawLog> { new PCustomDataType.PLotteryDrawLog { name = "p" + at, customIcon = "" } });
+            });
+            page(1);
+            page(2);
+            Proto.GiftLotteryJoinInfoMsg_29_99 players = (Proto.GiftLotteryJoinInfoMsg_29_99)Get(mode, "GiftLotteryJoinInfoMsg");
+            Assert.Equal(2, players.drawLog.Count);
+            Assert.Equal((byte)2, players.page);
+        }
+            [Fact]
+        public void AStormDayOpensWithItsGuideAndNoneClosesIt()
+        {
+            AppNet.gameNet = socket;
+            Singleton<com.game.module.StormDay.StormDayControl>.Instance.ToString();
+            com.game.module.StormDay.StormDayMode mode = com.game.module.StormDay.StormDayMode.Instance;
+            System.Action<bool> storm = on => Receive(29, 103, ms => PCustomDataType.PStormDay.writeLoop(ms, on
+                ? new List<PCustomDataType.PStormDay> { new PCustomDataType.PStormDay { id = 10001, name = "Mount storm", value = 5000, skipId = 85, time = 3600 } }
+                : new List<PCustomDataType.PStormDay>()));
+            storm(true);
+            Assert.True(mode.IsStormDayOpen);
+            Assert.Equal(85, mode.GuideId);
+            Assert.True(mode.IsOpenById(10001));
+            storm(false);
+            Assert.False(mode.IsStormDayOpen);
+        }
+            [Fact]
+        public void AnAcceptedOneDrawShowsItsGoodsInTheTipsViewAndARefusedOneNothing()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            System.Action<ushort> draw = code => Receive(33, 2, ms =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 0);   // one draw
+                PCustomDataType.PGift.writeLoop(ms, new List<PCustomDataType.PGift> { new PCustomDataType.PGift { type = 1, id = 100002, num = 5 } });
+            });
+            LuckDrawTipsView.Instance.CloseView();
+            draw(3);
+            Assert.False(LuckDrawTipsView.Instance.IsOpened);
+            draw(0);
+            Assert.True(LuckDrawTipsView.Instance.IsOpened);
+            LuckDrawTipsView.Instance.CloseView();
+        }
+            [Fact]
+        public void TheDrawPointsShopIsKeptAndOnlyAnAcceptedExchangeAsksForItAgain()
+        {
+            AppNet.gameNet = socket;
+            Singleton<LuckDrawControl>.Instance.ToString();
+            Receive(33, 6, ms => proto_util.writeUInt(ms, 120));
+            Receive(33, 7, ms => PCustomDataType.PBetExchangeItem.writeLoop(ms, new List<PCustomDataType.PBetExchangeItem>
+            {
+                new PCustomDataType.PBetExchangeItem { id = 1, goodsId = 100003, num = 1, price = 100 },
+            }));
+            Assert.Equal(120u, LuckDrawMode.Instance.ChoujiangScore);
+            Assert.Equal(100003u, LuckDrawMode.Instance.listExchangeInfo[0].goodsId);
+            System.Action<ushort> exchanged = code => Receive(33, 8, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 100003); proto_util.writeUInt(ms, 1); });
+            socket.sent.Clear();
+            exchanged(1);
+            Assert.Empty(socket.sent);
+            exchanged(0);
+            Assert.Equal("33_7", LastSent());
+        }
+            [Fact]
+        public void AGrabbedRedPacketIsTakenWithItsDiamondsOverWhenNoneIsLeftAndKeptWhenRefused()
+        {
+            AppNet.gameNet = socket;
+            Internal("Assets.Scripts.com.game.module.RedPacket.RedPacketControl");
+            RedPacketMode mode = Singleton<RedPacketMode>.Instance;
+            System.Action received = () => Receive(54, 8, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 1);
+                PCustomDataType.PRecvRedPacket.writeLoop(ms, new List<PCustomDataType.PRecvRedPacket>
+                {
+                    new PCustomDataType.PRecvRedPacket { packetId = 7, type = 1, name = "Rich", recvState = 1, money = 100, packetNum = 5, blessWords = "" },
+                });
+            });
+            System.Action<ushort, uint> grab = (code, diam) => Receive(54, 9, ms => { proto_util.writeUShort(ms, code); proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, diam); });
+            received();
+            grab(1, 0);
+            Assert.Equal(1, mode.GetRecvDataById(7).recvState);
+            grab(0, 20);
+            Assert.Equal(2, mode.GetRecvDataById(7).recvState);
+            Assert.Equal(20u, mode.GetRecvDataById(7).diam);
+            received();
+            grab(5406, 0);
+            Assert.Equal(3, mode.GetRecvDataById(7).recvState);
+        }
     }
 }
