@@ -374,5 +374,23 @@ namespace Tests.Gear
             });
             Assert.Equal(1, mode.GetTrumpByTrumpId(30001).pTrump.transLvl);
         }
+
+        // Linking an elf to a soul slot sends 110_16 and asks for the store again; a done reply tells
+        // the views (the upgrade window closes on it), a refusal does not.
+        [Fact]
+        public void Elf_soul_link_sends_the_slot_and_elf_and_its_reply_tells_the_views()
+        {
+            net.sent.Clear();
+            Com.Game.Module.Elf.ElfControl control = Fresh<Com.Game.Module.Elf.ElfControl>();
+            control.Send_110_16(1, new System.Collections.Generic.List<PKeyValue> { new PKeyValue { key = 0, val = 2 } });
+            Assert.Equal(new byte[] { 110, 16, 0, 0, 0, 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 2 }, Last(110, 16));
+            Assert.NotNull(Last(110, 2));
+            int updates = 0;
+            Singleton<Com.Game.Module.Elf.ElfMode>.Instance.dataUpdated += (o, code) => updates++;
+            Receive(110, 16, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 1); proto_util.writeShort(ms, 0); });
+            Assert.Equal(0, updates);
+            Receive(110, 16, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 1); proto_util.writeShort(ms, 0); });
+            Assert.Equal(1, updates);
+        }
     }
 }
