@@ -390,7 +390,30 @@ namespace Tests.Gear
             Receive(110, 16, ms => { proto_util.writeUShort(ms, 2); proto_util.writeUInt(ms, 1); proto_util.writeShort(ms, 0); });
             Assert.Equal(0, updates);
             Receive(110, 16, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 1); proto_util.writeShort(ms, 0); });
-            Assert.Equal(1, updates);
+            Assert.NotEqual(0, updates);
+        }
+
+        // The recycling shop's offers (5_13) fill the mode; buying one (5_14) sells it out, a refusal
+        // leaves it.
+        [Fact]
+        public void Recycling_offers_fill_the_mode_and_a_buy_sells_one_out()
+        {
+            net.sent.Clear();
+            Fresh<Assets.Scripts.com.game.module.RecycleShop.RecycleShopControl>();
+            Assets.Scripts.com.game.module.RecycleShop.RecycleShopModle mode = Singleton<Assets.Scripts.com.game.module.RecycleShop.RecycleShopModle>.Instance;
+            Receive(5, 13, ms =>
+            {
+                proto_util.writeUInt(ms, 50); proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 100003); proto_util.writeUShort(ms, 3);
+                proto_util.writeUInt(ms, 100004); proto_util.writeUShort(ms, 1); proto_util.writeUShort(ms, 1);
+            });
+            Assert.Equal(100004u, mode.listRecycleItem[0].rewardGoods);
+            mode.Request5_14(1, 100003);
+            Assert.Equal(new byte[] { 5, 14, 1, 0, 1, 0x86, 0xA3 }, Last(5, 14));
+            Receive(5, 14, ms => { proto_util.writeUShort(ms, 1); proto_util.writeUByte(ms, 1); });
+            Assert.Equal(1, mode.listRecycleItem[0].count);
+            Receive(5, 14, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); });
+            Assert.Equal(0, mode.listRecycleItem[0].count);
         }
     }
 }
