@@ -415,5 +415,19 @@ namespace Tests.Gear
             Receive(5, 14, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 1); });
             Assert.Equal(0, mode.listRecycleItem[0].count);
         }
+
+        // The guard copy's window asks its entries (8_33), which fill the mode it shows.
+        [Fact]
+        public void Guard_copy_entries_fill_the_mode()
+        {
+            net.sent.Clear();
+            Fresh<Com.Game.Module.GuardShengZong.GuardControl>();
+            Com.Game.Module.GuardShengZong.GuardMode mode = Singleton<Com.Game.Module.GuardShengZong.GuardMode>.Instance;
+            mode.ApplyGuradInfo();
+            Assert.Equal(new byte[] { 8, 33 }, Last(8, 33));
+            Receive(8, 33, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 5); });
+            Assert.Equal(1, mode.useTime);
+            Assert.Equal(5, mode.maxTime);
+        }
     }
 }
