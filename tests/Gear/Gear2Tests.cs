@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Tests.Gear
 {
-    // GEAR-2's jobs (compose, transfer, relics, wardrobe, battle spirit, spellbook, magic loops,
+    // The growth windows' jobs (compose, transfer, relics, wardrobe, battle spirit, spellbook, magic loops,
     // star souls, the mount's stars) through Main's dispatch and their own controllers and modes.
     [Collection("gear")]
     public class Gear2Tests : IDisposable

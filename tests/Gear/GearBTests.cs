@@ -18,8 +18,8 @@ using Xunit;
 
 namespace Tests.Gear
 {
-    // GEAR-B's jobs (forging, mounts, wings, trumps, elves) through Main's dispatch and their own
-    // controllers and modes.
+    // The strong view's advance jobs (forging, mounts, wings, trumps, elves) through Main's dispatch
+    // and their own controllers and modes.
     [Collection("gear")]
     public class GearBTests : IDisposable
     {
