@@ -5,6 +5,7 @@ using Assets.Scripts.com.game.module.Love;
 using com.game;
 using com.game.module.Baby;
 using com.game.module.Community;
+using com.game.module.Contract;
 using com.game.module.marry;
 using com.game.module.MarrySeek;
 using com.game.module.muse;
@@ -277,6 +278,32 @@ namespace Tests.Social
                 proto_util.writeString(ms, "Hera");
             });
             Assert.Equal("Hera", Singleton<LoveMode>.Instance.listZoneLog[0].name);
+        }
+
+        [Fact]
+        public void TheContractsFillTheModeAndARefusedSignLeavesThem()
+        {
+            Assert.NotNull(Singleton<ContractControl>.Instance);
+            System.Action<MemoryStream, ushort, byte> doReply = (ms, code, n) =>
+            {
+                proto_util.writeUShort(ms, code);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, n);
+            };
+            Receive(86, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 1);
+                proto_util.writeUByte(ms, 2);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeUByte(ms, 2);
+            });
+            var attack = ContractMode.Instance.dic[ContractType.TYPE_ATK];
+            Assert.Equal(2, attack[1].n);
+            Receive(86, 2, ms => doReply(ms, 1, 3));
+            Assert.Equal(2, ContractMode.Instance.dic[ContractType.TYPE_ATK][1].n);
+            Receive(86, 2, ms => doReply(ms, 0, 3));
+            Assert.Equal(3, ContractMode.Instance.dic[ContractType.TYPE_ATK][1].n);
         }
     }
 }
