@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value, a Vector3 as x,y,z]" (value "@": that child's own component of the member's type) (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value, a Vector3 as x,y,z]" (value "@": that child's own component of the member's type; "@path/of/child": that child's, a path from the root) (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
 using System.IO;
 using System.Reflection;
@@ -58,18 +58,18 @@ namespace UnityEngine
                     string member = words[w].Substring(0, eq);
                     int dot = member.LastIndexOf('.');
                     Component c = at.gameObject.GetComponent(ComponentType(member.Substring(0, dot)));
-                    SetMember(c, member.Substring(dot + 1), words[w].Substring(eq + 1));
+                    SetMember(c, member.Substring(dot + 1), words[w].Substring(eq + 1), root.transform);
                 }
             }
             return root;
         }
 
-        static void SetMember(Component c, string name, string value)
+        static void SetMember(Component c, string name, string value, Transform root)
         {
             FieldInfo f = c.GetType().GetField(name);
             PropertyInfo p = f == null ? c.GetType().GetProperty(name) : null;
             Type type = f != null ? f.FieldType : p.PropertyType;
-            object v = value == "@" ? c.gameObject.GetComponent(type) : type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            object v = value == "@" ? c.gameObject.GetComponent(type) : value.StartsWith("@") ? root.Find(value.Substring(1)).GetComponent(type) : type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
             if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
         }
 

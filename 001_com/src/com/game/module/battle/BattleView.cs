@@ -1333,6 +1333,11 @@ namespace com.game.module.battle
             Singleton<MainView>.Instance.OnExitBattle();
         }
 
+        public override string url
+        {
+            get { return "UI/Battle/BattleView.assetbundle"; }
+        }
+
         public override bool IsCloseCantrol
         {
             get { return false; }
