@@ -15,7 +15,23 @@ namespace com.game.module.test
         private bool opened;
         private GameObject initedFor;
 
-        public virtual GameObject gameObject { get; set; }
+        private GameObject go;
+
+        // A BattleView node's object is set by BattleView.Init, which asks the node's TryOpen (it reads
+        // what the node's Init set) before any open: a node's Init runs when its object is set.
+        public virtual GameObject gameObject
+        {
+            get { return this.go; }
+            set
+            {
+                this.go = value;
+                if (value != null && this is BattleViewNode && !ReferenceEquals(this.initedFor, value))
+                {
+                    this.initedFor = value;
+                    this.Init();
+                }
+            }
+        }
 
         public virtual Transform transform
         {
@@ -123,9 +139,10 @@ namespace com.game.module.test
         {
             this.loading = false;
             GameObject parent = this.viewType == ViewType.CityView ? ViewTree.city : this.viewType == ViewType.BattleView ? ViewTree.battle : ViewTree.go;
-            this.gameObject = (GameObject) Object.Instantiate(prefab);
-            this.gameObject.transform.SetParent((parent ?? ViewTree.go).transform, false);
-            this.initedFor = this.gameObject;
+            GameObject instance = (GameObject) Object.Instantiate(prefab);
+            instance.transform.SetParent((parent ?? ViewTree.go).transform, false);
+            this.initedFor = instance;
+            this.gameObject = instance;
             this.Init();
             if (this.opened)
             {
