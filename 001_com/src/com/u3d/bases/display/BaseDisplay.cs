@@ -1,7 +1,9 @@
 using com.u3d.bases.display.controler;
 using com.u3d.bases.display.vo;
 using com.game.manager;
+using com.game.module.test;
 using com.game.vo;
+using com.u3d.bases.display.character;
 using UnityEngine;
 
 namespace com.u3d.bases.display
@@ -9,8 +11,9 @@ namespace com.u3d.bases.display
     /// <summary>
     /// A thing of the scene: its data (Vo), its root object (GoBase, placed at Vo.X/Vo.Y), the
     /// model loaded from Vo.ClothUrl under it (GoCloth), and the controller the kinds of display
-    /// add to the root (AddScript). SetVo builds it; once the model is in, addOthersAfterLoadModel,
-    /// the weapon (Vo.weaponUrl), CreatedModeSucced and Vo.ModelLoadCallBack follow.
+    /// add to the root (AddScript; a monster's YieldAddScript, started there as a coroutine, adds its
+    /// ActionControler at once and the others one per frame). SetVo builds it; once the model is in,
+    /// addOthersAfterLoadModel, the weapon (Vo.weaponUrl), CreatedModeSucced and Vo.ModelLoadCallBack follow.
     /// </summary>
     public class BaseDisplay
     {
@@ -115,6 +118,10 @@ namespace com.u3d.bases.display
             this.GoCloth = model;
             this.GoCloth.transform.SetParent(this.GoBase.transform, false);
             this.AddScript(this.GoBase);
+            if (this is MonsterDisplay)
+            {
+                CoroutineManager.StartCoroutine((this as MonsterDisplay).YieldAddScript(this.GoBase));
+            }
             this.addOthersAfterLoadModel();
             if (!string.IsNullOrEmpty(this.Vo.weaponUrl))
             {
