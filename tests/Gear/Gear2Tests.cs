@@ -429,5 +429,26 @@ namespace Tests.Gear
             Assert.Equal(1, mode.useTime);
             Assert.Equal(5, mode.maxTime);
         }
+
+        // The guard copy's boss models: the window's model callback finds the monster's controller (the
+        // first step of its controllers, which the display starts with its scripts), and the vo is linked
+        // to it once the others are added, a frame each.
+        [Fact]
+        public void Guard_copy_boss_model_comes_with_its_controller()
+        {
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets"));
+            com.game.vo.MeVo.instance.mapId = 10001; // the hero's map: the controllers read its row
+            com.game.vo.MonsterVo vo = new com.game.vo.MonsterVo { Type = 400, monsterId = 710001, Name = "monster", NoAi = true, CurHp = 100000 };
+            com.u3d.bases.display.controler.BaseControler seen = null;
+            vo.ModelLoadCallBack = dp => seen = dp.Controller;
+            com.u3d.bases.display.character.MonsterDisplay.CreateMonster(vo);
+            for (int frame = 0; frame < 500 && vo.Controller == null; frame++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(10); // the bundle is read in the background
+            }
+            Assert.NotNull(seen);
+            Assert.Same(seen, vo.Controller);
+        }
     }
 }
