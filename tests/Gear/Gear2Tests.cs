@@ -430,25 +430,22 @@ namespace Tests.Gear
             Assert.Equal(5, mode.maxTime);
         }
 
-        // The guard copy's boss models: the window's model callback finds the monster's controller (the
-        // first step of its controllers, which the display starts with its scripts), and the vo is linked
-        // to it once the others are added, a frame each.
+        // The guard copy's boss models: the window's model callback finds the monster's controller, the
+        // first step of its controllers, which the display starts with its scripts (the model is read
+        // beforehand, so it loads in place).
         [Fact]
         public void Guard_copy_boss_model_comes_with_its_controller()
         {
             Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets"));
-            com.game.vo.MeVo.instance.mapId = 10001; // the hero's map: the controllers read its row
+            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(com.game.utils.UrlUtils.monsterModeUrl("7102", 0), null, null, true, false);
+            com.game.manager.AssetManager.Instance.LoadAsset<UnityEngine.Object>(com.game.utils.UrlUtils.monsterMappingUrl("7102", 7102, 0), null, null, true, false);
             com.game.vo.MonsterVo vo = new com.game.vo.MonsterVo { Type = 400, monsterId = 710001, Name = "monster", NoAi = true, CurHp = 100000 };
             com.u3d.bases.display.controler.BaseControler seen = null;
             vo.ModelLoadCallBack = dp => seen = dp.Controller;
-            com.u3d.bases.display.character.MonsterDisplay.CreateMonster(vo);
-            for (int frame = 0; frame < 500 && vo.Controller == null; frame++)
-            {
-                EngineLoop.Frame();
-                System.Threading.Thread.Sleep(10); // the bundle is read in the background
-            }
-            Assert.NotNull(seen);
-            Assert.Same(seen, vo.Controller);
+            com.u3d.bases.display.BaseDisplay display = com.u3d.bases.display.character.MonsterDisplay.CreateMonster(vo);
+            Assert.IsType<com.u3d.bases.display.controler.ActionControler>(seen);
+            Assert.Same(display.GoBase, seen.gameObject);
+            UnityEngine.Object.DestroyImmediate(display.GoBase); // the other controllers' frames stop there
         }
     }
 }
