@@ -17,13 +17,13 @@ namespace com.game.module.effect
         private readonly Dictionary<string, List<GameObject>> made = new Dictionary<string, List<GameObject>>();
 
         /// <summary>
-        /// Loads url, puts a copy at position under the UI root, hands it, with its EffectControler,
-        /// to callback, then tells finishCallback that it has played (the stand-in plays nothing,
+        /// Loads url (an effect's id alone: UrlUtils' UI effect of that id), puts a copy at position
+        /// under the UI root, hands it, with its EffectControler, to callback, then tells finishCallback that it has played (the stand-in plays nothing,
         /// so at once). autoDestroy and the last three flags change nothing here.
         /// </summary>
         public void CreateUIEffect(string url, Vector3 position, Effect.EffectCallback finishCallback = null, bool autoDestroy = true, Effect.EffectCreateCallback callback = null, bool a = false, bool b = false, bool c = false)
         {
-            Create(url, position, ViewTree.go, finishCallback, callback);
+            Create(url, position, ViewTree.go, finishCallback, callback, UrlUtils.GetUIEffectUrl);
         }
 
         /// <summary>The same for an effect in the scene (a main effect's id, as its callers give it): the copy is put at the scene's root.</summary>
@@ -33,8 +33,8 @@ namespace com.game.module.effect
         }
 
         /// <summary>
-        /// An effect that follows target: the copy is its child, at offset. created gets it, then
-        /// played is told (both take the copy).
+        /// An effect (an id alone: the main effect's) that follows target: the copy is its child, at
+        /// offset. created gets it, then played is told (both take the copy).
         /// </summary>
         public void CreateMainFollowEffect(string url, GameObject target, Vector3 offset, bool autoDestroy = true, Action<GameObject> played = null, Action<GameObject> created = null, bool a = true, bool b = false, bool c = false)
         {
@@ -49,7 +49,7 @@ namespace com.game.module.effect
                 {
                     played(effect);
                 }
-            });
+            }, UrlUtils.GetMainEffectUrl);
         }
 
         /// <summary>
@@ -119,9 +119,10 @@ namespace com.game.module.effect
             }
         }
 
-        private void Create(string url, Vector3 position, GameObject parent, Effect.EffectCallback finishCallback, Effect.EffectCreateCallback callback)
+        // url is the effect's bundle, or its id ("30063", no folder), whose bundle urlOfId names; the copies are kept under url.
+        private void Create(string url, Vector3 position, GameObject parent, Effect.EffectCallback finishCallback, Effect.EffectCreateCallback callback, Func<string, string> urlOfId = null)
         {
-            AssetManager.Instance.LoadAsset<GameObject>(url, delegate(GameObject prefab)
+            AssetManager.Instance.LoadAsset<GameObject>(urlOfId != null && url.IndexOf('/') < 0 ? urlOfId(url) : url, delegate(GameObject prefab)
             {
                 if (prefab == null)
                 {
