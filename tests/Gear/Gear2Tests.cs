@@ -429,5 +429,23 @@ namespace Tests.Gear
             Assert.Equal(1, mode.useTime);
             Assert.Equal(5, mode.maxTime);
         }
+
+        // The guard copy's boss models: the window's model callback finds the monster's controller, the
+        // first step of its controllers, which the display starts with its scripts (the model is read
+        // beforehand, so it loads in place).
+        [Fact]
+        public void Guard_copy_boss_model_comes_with_its_controller()
+        {
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets"));
+            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(com.game.utils.UrlUtils.monsterModeUrl("7102", 0), null, null, true, false);
+            com.game.manager.AssetManager.Instance.LoadAsset<UnityEngine.Object>(com.game.utils.UrlUtils.monsterMappingUrl("7102", 7102, 0), null, null, true, false);
+            com.game.vo.MonsterVo vo = new com.game.vo.MonsterVo { Type = 400, monsterId = 710001, Name = "monster", NoAi = true, CurHp = 100000 };
+            com.u3d.bases.display.controler.BaseControler seen = null;
+            vo.ModelLoadCallBack = dp => seen = dp.Controller;
+            com.u3d.bases.display.BaseDisplay display = com.u3d.bases.display.character.MonsterDisplay.CreateMonster(vo);
+            Assert.IsType<com.u3d.bases.display.controler.ActionControler>(seen);
+            Assert.Same(display.GoBase, seen.gameObject);
+            UnityEngine.Object.DestroyImmediate(display.GoBase); // the other controllers' frames stop there
+        }
     }
 }
