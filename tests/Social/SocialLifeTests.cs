@@ -12,7 +12,6 @@ using com.game.module.muse;
 using com.game.module.test;
 using com.game.vo;
 using com.net;
-using com.net.interfaces;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -21,55 +20,10 @@ namespace Tests.Social
 {
     /// <summary>
     /// Marriage life, muse, flowers received and the zone's settings: each server message goes
-    /// through Main's dispatch to the job's controller and mode; requests go to a socket that keeps
-    /// what was sent.
+    /// through Main's dispatch to the job's controller and mode.
     /// </summary>
-    [Collection("Main")]
-    public class SocialLifeTests
+    public partial class SocialTests
     {
-        class SentSocket : ISocket
-        {
-            public readonly List<string> sent = new List<string>();
-            public string ip { get; set; }
-            public int port { get; set; }
-            public void connect(string ip, int port) { }
-            public void retryConnect() { }
-            public void send(MemoryStream msdata) { byte[] b = msdata.ToArray(); sent.Add(b[0] + "_" + b[1]); }
-            public void setTryableNum(int num) { }
-            public int getTryableNum() { return 0; }
-            public void statusListener(NetStatusCallback listener) { }
-            public void msgListenner(NetMsgCallback callback) { }
-            public bool connected() { return true; }
-            public void close() { }
-            public void Update() { }
-            public float GetLastReceiveDataTime() { return 0f; }
-            public void ResetLastReceiveDataTime() { }
-        }
-
-        readonly SentSocket socket = new SentSocket();
-
-        public SocialLifeTests()
-        {
-            // The views of the data folder (an earlier test may have pointed the engine elsewhere).
-            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
-            if (AppNet.main == null)
-            {
-                AppNet.main = new GameObject("Main").AddComponent<Main>();
-            }
-            AppNet.gameNet = socket;
-        }
-
-        static void Receive(byte module, byte command, System.Action<MemoryStream> body)
-        {
-            MemoryStream ms = new MemoryStream();
-            ms.WriteByte(module);
-            ms.WriteByte(command);
-            body(ms);
-            NetData data = new NetData((int)ms.Length);
-            ms.ToArray().CopyTo(data.GetBuffer(), 0);
-            AppNet.main.Dispatch(data);
-        }
-
         static void Seeker(MemoryStream ms, ulong id, string name, byte heartbeat, uint hot)
         {
             proto_util.writeULong(ms, id);

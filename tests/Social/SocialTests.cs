@@ -24,7 +24,7 @@ namespace Tests.Social
     /// job's own controller and mode; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]
-    public class SocialTests
+    public partial class SocialTests
     {
         /// <summary>The game socket of the tests: keeps each request's module and command.</summary>
         class SentSocket : ISocket

@@ -18,8 +18,9 @@ namespace com.game.module.effect
 
         /// <summary>
         /// Loads url (an effect's id alone: UrlUtils' UI effect of that id), puts a copy at position
-        /// under the UI root, hands it, with its EffectControler, to callback, then tells finishCallback that it has played (the stand-in plays nothing,
-        /// so at once). autoDestroy and the last three flags change nothing here.
+        /// under the UI root, hands it, with its EffectControler, to callback, then tells
+        /// finishCallback that it has played (the stand-in plays nothing, so at once). autoDestroy and
+        /// the last three flags change nothing here.
         /// </summary>
         public void CreateUIEffect(string url, Vector3 position, Effect.EffectCallback finishCallback = null, bool autoDestroy = true, Effect.EffectCreateCallback callback = null, bool a = false, bool b = false, bool c = false)
         {
