@@ -5,18 +5,25 @@ namespace PCustomDataType
     using System.IO;
     using Proto;
     /// <summary>
-    /// Its fields and their order appear nowhere in the code (the messages only hand it to readLoop),
-    /// so it holds none: a list of it is read as its count alone.
+    /// One changed value of the role (3_64): a money, by StoreShopConst.MoneyType, and its new
+    /// amount. The layout is this client's own: type u8, value u64.
     /// </summary>
     [Serializable]
     public class PItem : BaseProto
     {
+        public byte type;
+        public ulong value;
+
         public void read(MemoryStream msdata)
         {
+            type = proto_util.readUByte(msdata);
+            value = proto_util.readULong(msdata);
         }
 
         public void write(MemoryStream msdata)
         {
+            proto_util.writeUByte(msdata, type);
+            proto_util.writeULong(msdata, value);
         }
 
         public static void readLoop(MemoryStream msdata, List<PItem> p)

@@ -143,6 +143,38 @@ namespace com.game.vo
             }
         }
 
+        /// <summary>Keeps a money's new amount in the field GetMoneyByType reads for its type (magic crystals in magicCrystal).</summary>
+        public void SetMoneyByType(StoreShopConst.MoneyType type, ulong value)
+        {
+            switch (type)
+            {
+                case StoreShopConst.MoneyType.Diamond:
+                    this.diamond = value;
+                    break;
+                case StoreShopConst.MoneyType.Gold:
+                    this.gold = value;
+                    break;
+                case StoreShopConst.MoneyType.ARENA:
+                    this.arenaCoin = value;
+                    break;
+                case StoreShopConst.MoneyType.EXPEDITION:
+                    this.expedition = (uint)value;
+                    break;
+                case StoreShopConst.MoneyType.Liveness:
+                    this.livenessCoin = value;
+                    break;
+                case StoreShopConst.MoneyType.CTD:
+                    this.ctdCoin = value;
+                    break;
+                case StoreShopConst.MoneyType.Diam_Bind:
+                    this.bindingDiamond = value;
+                    break;
+                case StoreShopConst.MoneyType.Mojing:
+                    this.magicCrystal = value;
+                    break;
+            }
+        }
+
         /// <summary>True while the hero follows the team leader; asked with cancel, it stops following.</summary>
         public bool CheckTeamFollowState(bool cancel = false)
         {

@@ -1,5 +1,6 @@
 using com.game;
 using com.game.module.test;
+using com.game.consts;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.vo;
@@ -11,7 +12,7 @@ using Proto;
 namespace Com.Game.Module.Role
 {
     /// <summary>
-    /// Module 3 role data: the player's own role (3_1) and level-ups (3_11) into MeVo, another
+    /// Module 3 role data: the player's own role (3_1), level-ups (3_11) and moneys (3_64) into MeVo, another
     /// role's info (3_3), the online-hook answer (3_65), and the equipment slots (14_2) into
     /// RoleMode.
     /// </summary>
@@ -22,6 +23,7 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(769, new NetMsgCallback(ReceiveRoleInfo));
             AppNet.main.addCMD(771, new NetMsgCallback(ReceiveOtherInfo));
             AppNet.main.addCMD(779, new NetMsgCallback(ReceiveUpgrade));
+            AppNet.main.addCMD(832, new NetMsgCallback(ReceiveAttrUpdate));
             AppNet.main.addCMD(833, new NetMsgCallback(ReceiveOnlineHook));
             AppNet.main.addCMD(3586, new NetMsgCallback(ReceiveEquipPos));
             AppNet.main.addCMD(821, new NetMsgCallback(ReceivePkMode));
@@ -113,6 +115,19 @@ namespace Com.Game.Module.Role
             MeVo.instance.exp = msg.exp;
             MeVo.instance.expFull = msg.expFull;
             mode.DataUpdate(mode.PLAYER_UPGRADE_INFO);
+        }
+
+        // The role's changed moneys: each item a money type and its new amount; told once a message.
+        private void ReceiveAttrUpdate(INetData data)
+        {
+            RoleAttrUpdateMsg_3_64 msg = new RoleAttrUpdateMsg_3_64();
+            msg.read(data.GetMemoryStream());
+            foreach (PItem item in msg.changeList)
+            {
+                MeVo.instance.SetMoneyByType((StoreShopConst.MoneyType)item.type, item.value);
+            }
+            RoleMode mode = Singleton<RoleMode>.Instance;
+            mode.DataUpdate(mode.UPDATE_FORTUNE);
         }
 
         private void ReceiveOtherInfo(INetData data)
