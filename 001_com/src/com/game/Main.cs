@@ -83,7 +83,7 @@ namespace com.game
             this.OpenLoginView();
         }
 
-        /// <summary>Reads the config tables (the table file beside the other start data), then the map file beside it.</summary>
+        /// <summary>Reads the config tables (the table file beside the other start data), then the map file and the story file beside it.</summary>
         private IEnumerator LoadConfig()
         {
             WWW tables = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/SysData.bytes", false));
@@ -104,6 +104,15 @@ namespace com.game
             }
             com.game.manager.BaseDataMgr.instance.LoadMapData(maps.bytes);
             maps.Dispose();
+            WWW stories = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/Story.xml", false));
+            yield return stories;
+            if (stories.error != null)
+            {
+                Debug.LogError("story file: " + stories.error);
+                yield break;
+            }
+            Singleton<Com.Game.Module.Story.StoryControl>.Instance.LoadStory(stories.text);
+            stories.Dispose();
         }
 
         private void InitLogAndMoney()

@@ -5,7 +5,7 @@ namespace Com.Game.Module.Story
 {
     /// <summary>
     /// The story's screen: the talk, aside and subtitle windows and the two emotion sprites that
-    /// the story actions fill while a story plays.
+    /// the story actions fill while a story plays; a click on the talk or aside window goes on.
     /// </summary>
     public class StoryView : BaseView<StoryView>
     {
@@ -40,6 +40,21 @@ namespace Com.Game.Module.Story
             SubtitleText = FindInChild<UILabel>("subtitle/text");
             LeftEmotionSprite = FindInChild<UISprite>("emotion/left");
             RightEmotionSprite = FindInChild<UISprite>("emotion/right");
+            FindInChild<Button>("talk").onClick = OnClickWindow;
+            FindInChild<Button>("aside").onClick = OnClickWindow;
+        }
+
+        /// <summary>Each story starts with its windows hidden: its steps show them.</summary>
+        protected override void HandleAfterOpenView()
+        {
+            TalkWindow.SetActive(false);
+            AsideWindow.SetActive(false);
+            SubtitleWindow.SetActive(false);
+        }
+
+        private void OnClickWindow(GameObject go)
+        {
+            Singleton<StoryControl>.Instance.Switch();
         }
     }
 }

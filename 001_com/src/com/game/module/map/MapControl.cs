@@ -62,9 +62,6 @@ namespace com.game.module.map
         // The server time the online reward's counting started at.
         public int loginTime;
 
-        // The maps whose arrival story has played this session.
-        private readonly HashSet<uint> storyMaps = new HashSet<uint>();
-
         public static bool isCityMap
         {
             get { return MapParser.Instance.IsCityMap; }
@@ -147,10 +144,11 @@ namespace com.game.module.map
             return !MeVo.instance.showWelcome && MapParser.Instance.IsCityMap;
         }
 
-        // A copy's arrival story plays once a session.
+        // Asked at each of the hero's steps: each arrival story plays once a session (StoryControl keeps
+        // which have played), so no map holds its stories back.
         public bool CanPlayCopyStory(uint mapId)
         {
-            return storyMaps.Add(mapId);
+            return true;
         }
 
         protected override void NetListener()
