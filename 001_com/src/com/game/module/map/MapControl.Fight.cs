@@ -17,15 +17,17 @@ namespace com.game.module.map
             }
         }
 
-        // The guided map's next wave comes out: it leaves the waiting list (its monsters enter
-        // with the server's 4_7).
+        // The guided map's next wave comes out: the monsters of the server's 4_7 that the guide
+        // held back (MapControl.Live) leave the waiting list and enter the map.
         public void RefreshMonster()
         {
             MapMode mode = Singleton<MapMode>.Instance;
-            if (mode.waitMonList.Count > 0)
+            foreach (uint id in mode.waitMonList)
             {
-                mode.waitMonList.RemoveAt(0);
+                CreateMonster(waitMons[id]);
             }
+            mode.waitMonList.Clear();
+            waitMons.Clear();
         }
     }
 }

@@ -161,6 +161,7 @@ namespace com.game.module.map
             AppNet.main.addCMD(1043, new NetMsgCallback(ReceiveNextPhase));
             AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
             ListenInspire();
+            ListenLive();
         }
 
         private void ReceiveMapSwitch(INetData data)
@@ -220,12 +221,14 @@ namespace com.game.module.map
             }
         }
 
-        // 4_2: the player's place on the map entered, with the map's phase.
+        // 4_2: the player's place on the map entered, with the map's phase and the monster wave
+        // he is on (MeVo.monWave: the barrier his arrow leads to).
         private void ReceiveSight(INetData data)
         {
             MapSightMsg_4_2 msg = new MapSightMsg_4_2();
             msg.read(data.GetMemoryStream());
             MapMode.CUR_MAP_PHASE = msg.phase;
+            MeVo.instance.monWave = msg.lastMonWave;
         }
 
         private void ReceiveNextPhase(INetData data)
@@ -280,6 +283,9 @@ namespace com.game.module.map
                 AppFacde.instance.InitAfterIntoScene();
             }
             AutoRoad.intance.InitAStar();
+            Singleton<MapMode>.Instance.waitMonList.Clear();
+            waitMons.Clear();
+            Singleton<NpcMgr>.Instance.start();
             foreach (MapElementVo npc in MapParser.Instance.npcs)
             {
                 Singleton<NpcMgr>.Instance.CreateNpc((uint)npc.id, npc.x, npc.z);
