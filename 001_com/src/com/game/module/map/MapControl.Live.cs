@@ -63,7 +63,7 @@ namespace com.game.module.map
         }
 
         // A monster as the server has it: its table row, level, hp, place and facing; its AI starts
-        // once its controllers are in (MonsterDisplay adds them a frame apart).
+        // once its controllers are in (MonsterDisplay adds them a frame apart), after its birth story if one plays.
         private void CreateMonster(PMapMon mon)
         {
             MonsterVo vo = new MonsterVo();
@@ -82,7 +82,7 @@ namespace com.game.module.map
             vo.ModelLoadCallBack = delegate(BaseDisplay display)
             {
                 display.ChangeDire(mon.dir);
-                (display as MonsterDisplay).ReadyToUseAi(1f);
+                Singleton<BattleView>.Instance.PlayMonsterBornStory((int) mon.monid, () => (display as MonsterDisplay).ReadyToUseAi(1f));
             };
             MonsterVo baseVo = new MonsterVo();
             baseVo.setAttr(vo, true);
