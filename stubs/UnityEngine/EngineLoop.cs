@@ -162,6 +162,9 @@ namespace UnityEngine
         {
             PropertyInfo p = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
             if (p != null && p.PropertyType == typeof(string) && p.CanRead) return (string)p.GetValue(c, null);
+            // A bar (NGUI's progress bar, slider) shows its fill, 0..1.
+            PropertyInfo v = c.GetType().GetProperty("value", BindingFlags.Instance | BindingFlags.Public);
+            if (v != null && v.PropertyType == typeof(float)) return ((float)v.GetValue(c, null)).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
             FieldInfo f = c.GetType().GetField("text", BindingFlags.Instance | BindingFlags.Public);
             return f != null && f.FieldType == typeof(string) ? (string)f.GetValue(c) : null;
         }
