@@ -19,6 +19,9 @@ namespace Tests.Story
 
         static StoryControl Load()
         {
+            // A story another test's monsters started ends as a step leaving the map ends it.
+            Singleton<StoryMode>.Instance.DataUpdate(Singleton<StoryMode>.Instance.FORCE_STOP_STORY);
+            Frames(() => !Singleton<StoryView>.Instance.IsOpened);
             ViewManager.CloseAllView(true); // the frames below would finish the loads of views other tests left open
             Application.streamingAssetsPath = Data;
             ViewTree.go = ViewTree.go ?? new GameObject("viewtree");
