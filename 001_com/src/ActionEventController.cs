@@ -107,6 +107,8 @@ public class ActionEventController : MonoBehaviour
         if (roleVo.Type == 400)
         {
             SysMonsterVo monsterVO = MeControler.GetMeVoByType<MonsterVo>().MonsterVO;
+            // The kill counts for the copy's clear goal.
+            com.game.module.copy.CopyClearManager.Instance.addCopyClearData(com.game.module.copy.CopyClearDataType.TYPE_KILL_MONSTER, (uint)monsterVO.id);
             MonsterMgr.Instance.RemoveMonster(roleVo.Id.ToString(CultureInfo.InvariantCulture));
         }
         else if (roleVo.Type == 405)

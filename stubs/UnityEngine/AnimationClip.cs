@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AnimationClip: a named clip of a given length with its events; nothing moves.
+// Stand-in for UnityEngine.AnimationClip: a named clip of a given length and wrap mode with its events; nothing moves.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +8,8 @@ namespace UnityEngine
         readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 
         public float length { get; set; }
+
+        public WrapMode wrapMode { get; set; }
 
         public AnimationEvent[] events { get { return eventList.ToArray(); } }
 

@@ -1,4 +1,4 @@
-// Stand-in runtime (no Unity type of this name): the engine's frame loop. Awake/OnEnable on add, Start, Update, coroutines, LateUpdate, Invoke, Destroy; prints the tree ("screen").
+// Stand-in runtime (no Unity type of this name): the engine's frame loop. Awake/OnEnable on add, Start, Update, the animations, coroutines, LateUpdate, Invoke, Destroy; prints the tree ("screen").
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -100,7 +100,7 @@ namespace UnityEngine
             return invocations.Exists(i => i.target == (object)target && i.method == method);
         }
 
-        /// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, then the destroys; waits for Application.targetFrameRate first.</summary>
+        /// <summary>Runs one frame: Start, Update, the animations (their events), Invoke, coroutines, LateUpdate, then the destroys; waits for Application.targetFrameRate first.</summary>
         public static void Frame()
         {
             if (Application.targetFrameRate > 0)
@@ -119,6 +119,7 @@ namespace UnityEngine
                 }
             foreach (MonoBehaviour b in live)
                 if (b.started && b.isActiveAndEnabled) b.CallByName("Update", null);
+            Animation.Advance(Time.deltaTime);
             foreach (Invocation i in invocations.ToArray())
             {
                 if (i.at > Time.time) continue;

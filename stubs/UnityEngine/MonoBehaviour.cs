@@ -48,6 +48,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>An animation event: its function with the parameter its type takes (the event's string or int).</summary>
+        internal void CallEvent(AnimationEvent e)
+        {
+            MethodInfo m = FindMethod(GetType(), e.functionName);
+            if (m == null) return;
+            ParameterInfo[] p = m.GetParameters();
+            CallByName(e.functionName, p.Length == 1 && p[0].ParameterType == typeof(string) ? e.stringParameter : (object)e.intParameter);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");

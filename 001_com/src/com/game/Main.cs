@@ -83,7 +83,7 @@ namespace com.game
             this.OpenLoginView();
         }
 
-        /// <summary>Reads the config tables (the table file beside the other start data), then the map file beside it.</summary>
+        /// <summary>Reads the config tables (the table file beside the other start data), then the map file and the action table beside it.</summary>
         private IEnumerator LoadConfig()
         {
             WWW tables = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/SysData.bytes", false));
@@ -104,6 +104,15 @@ namespace com.game
             }
             com.game.manager.BaseDataMgr.instance.LoadMapData(maps.bytes);
             maps.Dispose();
+            WWW actions = new WWW(ClientUpdate.GetLocalAssetBundlePath("Design/ActionData.bytes", false));
+            yield return actions;
+            if (actions.error != null)
+            {
+                Debug.LogError("action table: " + actions.error);
+                yield break;
+            }
+            ActionMgr.initActData(actions.bytes);
+            actions.Dispose();
         }
 
         private void InitLogAndMoney()

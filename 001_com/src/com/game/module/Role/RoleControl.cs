@@ -27,6 +27,28 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(821, new NetMsgCallback(ReceivePkMode));
             AppNet.main.addCMD(10753, new NetMsgCallback(ReceiveTitleList));
             AppNet.main.addCMD(10754, new NetMsgCallback(ReceiveTitlePutOnOff));
+            AppNet.main.addCMD(788, new NetMsgCallback(ReceiveRevive));
+        }
+
+        /// <summary>The hero comes back to life (the answer to 3_20): full hp, on his feet at x, y (tiles, as 4_4), the revive window closed.</summary>
+        private void ReceiveRevive(INetData data)
+        {
+            RoleReviveMsg_3_20 msg = new RoleReviveMsg_3_20();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
+            {
+                ErrorCodeManager.ShowError(msg.code);
+                return;
+            }
+            if (msg.id != MeVo.instance.Id || AppMap.Instance.me == null)
+            {
+                return;
+            }
+            MeVo.instance.CurHp = MeVo.instance.Hp;
+            AppMap.Instance.me.Pos(msg.x * 0.62225395f, msg.y * 0.62225395f);
+            AppMap.Instance.me.ShowFootShadow(true);
+            AppMap.Instance.me.Controller.ACTControler.SetImmediately(ActionState.NAME_IDLE);
+            Singleton<com.game.Public.Revive.ReviveView>.Instance.CloseView();
         }
 
         // Asks whether to buy vigour (paid in ingots); from says where it was asked.

@@ -264,6 +264,12 @@ namespace Com.Game.Module.Role
 
         private List<PMonHurt> monHurtList = new List<PMonHurt>();
 
+        /// <summary>A monster's hit on the hero, sent with the next 13_28.</summary>
+        public void AddMonHurt(uint monsterId, ulong hurt)
+        {
+            monHurtList.Add(new PMonHurt { id = monsterId, hurt = hurt });
+        }
+
         public void SendAbsorbHp(ulong id, byte type, ulong hp)
         {
             Send(Module_13.write_13_15(type, hp));

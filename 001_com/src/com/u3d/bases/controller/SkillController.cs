@@ -2,7 +2,14 @@ using System.Collections.Generic;
 using com.game;
 using com.game.data;
 using com.game.manager;
+using com.game.module.effect;
+using com.game.module.fight.arpg;
+using com.game.module.fight.vo;
+using com.game.module.test;
+using com.game.utils;
 using com.game.vo;
+using Com.Game.Module.Role;
+using PCustomDataType;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
@@ -12,9 +19,12 @@ using UnityEngine;
 namespace com.u3d.bases.controller
 {
     /// <summary>
-    /// The skills of one fighter: the learned list (from its vo), their cooldowns and mana costs by
-    /// place in the list, the enemies in reach, and the use of a skill, which the player's own
-    /// fighter reports to the server (13_11).
+    /// The skills of one fighter: the learned list (from its vo; a player's normal attack, the
+    /// vo's first skill, stands at the four attack places 0..3 and his skills follow from 4, as
+    /// the battle view's buttons ask), their cooldowns and mana costs by place in the list, the
+    /// enemies in reach, and the use of a skill: its action (the skill's SysSkillActionVo.action_id,
+    /// an ActionState), which the player's own fighter reports to the server (13_11); the action's
+    /// CheckDamanage events hit the enemies its cover reaches.
     /// </summary>
     public class SkillController : MonoBehaviour
     {
@@ -51,6 +61,10 @@ namespace com.u3d.bases.controller
         {
             BaseRoleVo vo = MeController == null ? null : MeController.GetMeVo();
             LearnedSkillList = vo == null || vo.skills == null ? new List<uint>() : new List<uint>(vo.skills);
+            if (vo is PlayerVo && LearnedSkillList.Count > 0)
+            {
+                LearnedSkillList.InsertRange(0, new uint[] { LearnedSkillList[0], LearnedSkillList[0], LearnedSkillList[0] });
+            }
             int count = LearnedSkillList.Count;
             LeftCdTimes = new float[count];
             LeftCdTimeRadio = new float[count];
@@ -117,7 +131,9 @@ namespace com.u3d.bases.controller
         /// <summary>Uses the learned skill at this place; the skill id, or 0 when it is cooling down.</summary>
         public int RequestUseSkill(int index)
         {
-            if (!IsSkillCdReady(index))
+            ActionMgr actions = MeController == null ? null : MeController.ACTControler;
+            // A skill waits for its cooldown, and for the action under way to end.
+            if (!IsSkillCdReady(index) || actions != null && actions.State != ActionState.IDLE && actions.State != ActionState.RUN)
             {
                 return 0;
             }
@@ -125,6 +141,13 @@ namespace com.u3d.bases.controller
             if (skill == null)
             {
                 return 0;
+            }
+            SysSkillActionVo action = BaseDataMgr.instance.GetSysSkillActionVo(skill.skill_group);
+            ActionDisplay enemy = FindNearestEnemy(0, skill);
+            if (enemy != null)
+            {
+                LockEnemy = enemy;
+                DamageCheck.Instance.LookAt(transform, enemy);
             }
             currentSkill = skill;
             SkillCanMove = skill.can_move;
@@ -138,6 +161,10 @@ namespace com.u3d.bases.controller
                 AppNet.gameNet.send(Module_13.write_13_11(vo.Id, 1, 0, (uint)skill.id,
                     (ushort)(pos.x * TILE_SCALE), (ushort)(pos.z * TILE_SCALE), (ushort)moveAngle,
                     (ushort)(target.x * TILE_SCALE), (ushort)(target.z * TILE_SCALE), (ulong)(Time.time * 1000f)));
+            }
+            if (actions != null && action != null)
+            {
+                actions.SetState(action.action_id);
             }
             return skill.id;
         }
@@ -167,13 +194,77 @@ namespace com.u3d.bases.controller
             return currentSkill != null;
         }
 
-        /// <summary>The attack frame of the current skill ends it; the fighter may move again.</summary>
+        /// <summary>
+        /// The attNum-th hit of the current skill: the enemies in its cover (DamageCheck, at most
+        /// target_num) each lose data_per (ten-thousandths) of the user's attack plus data_fixed; the
+        /// hero's hits are reported (13_12) where the map syncs, a monster's hits on the hero wait in
+        /// SkillMode for 13_28. The last hit (damage_times) ends the skill: the action goes back to idle.
+        /// </summary>
         public void CheckDamage(int attNum)
         {
-            if (currentSkill != null && attNum >= currentSkill.damage_times)
+            SysSkillBaseVo skill = currentSkill;
+            if (skill == null)
+            {
+                return;
+            }
+            BaseRoleVo me = MeController.GetMeVo();
+            Damage damage = new Damage { transform = transform, skillVo = skill, actionVo = BaseDataMgr.instance.GetSysSkillActionVo(skill.skill_group), ownerPoint = transform.position };
+            List<PHurt> hurts = new List<PHurt>();
+            int hit = 0;
+            foreach (ActionDisplay enemy in GetEnemyDisplay(skill))
+            {
+                BaseRoleVo enemyVo = enemy.GetMeVoByType<BaseRoleVo>();
+                if (skill.target_num > 0 && hit >= skill.target_num)
+                {
+                    break;
+                }
+                if (enemy.Controller == null || enemyVo.isNoBeAttack() || !DamageCheck.Instance.IsSkillCovered(damage, transform, enemy, false))
+                {
+                    continue;
+                }
+                hit++;
+                ulong hurt = (ulong)(me.Att * (ulong)skill.data_per / 10000 + (ulong)skill.data_fixed);
+                hurt = hurt > enemyVo.CurHp ? enemyVo.CurHp : hurt;
+                if (enemy.Controller.BeAttackedController != null)
+                {
+                    enemy.Controller.BeAttackedController.BeAttacked(new ActionVo { ActionType = "injured", SkillId = (uint)skill.id, HurtDestination = enemy.GoBase.transform.position });
+                }
+                if (enemyVo == MeVo.instance)
+                {
+                    Singleton<SkillMode>.Instance.AddMonHurt((uint)me.Id, hurt);
+                    MeVo.instance.CurHp -= hurt;
+                    if (MeVo.instance.CurHp == 0)
+                    {
+                        enemy.Controller.AttackController.AddAttackList(new ActionVo { ActionType = "death" }, true);
+                    }
+                    else
+                    {
+                        enemy.Controller.AiController.AddHudView(false, false, false, false, (long)hurt, (long)MeVo.instance.CurHp, Color.yellow);
+                    }
+                    continue;
+                }
+                if (me == MeVo.instance)
+                {
+                    hurts.Add(new PHurt { id = enemyVo.Id, type = (byte)(enemyVo is MonsterVo ? 1 : 2), hurt = hurt, actorType = 2, actorId = me.Id, skillId = (uint)skill.id });
+                }
+                DamageCheck.Instance.OtherReduceHp(enemyVo, enemy, transform, hurt, enemyVo.CurHp, damage, false, false);
+                if (enemyVo.CurHp == 0)
+                {
+                    DamageCheck.Instance.OtherDead(enemyVo, enemy, transform, hurt, damage, false);
+                }
+            }
+            if (MapParser.Instance.NeedSyn)
+            {
+                Singleton<SkillMode>.Instance.SendHeroSkillDamageList(hurts);
+            }
+            if (attNum >= skill.damage_times)
             {
                 currentSkill = null;
                 SkillCanMove = true;
+                if (MeController.ACTControler != null)
+                {
+                    MeController.ACTControler.SetState(ActionState.IDLE);
+                }
             }
         }
 
@@ -183,8 +274,15 @@ namespace com.u3d.bases.controller
             return damage != null && IsAlive(damage.LockEnemy);
         }
 
+        /// <summary>The current skill's effect (its action's use_eff) on the user, facing as the user does.</summary>
         public void ShowEffect()
         {
+            SysSkillActionVo action = currentSkill == null ? null : BaseDataMgr.instance.GetSysSkillActionVo(currentSkill.skill_group);
+            if (action == null || action.use_eff == null || action.use_eff.Length == 0 || action.use_eff[0] == 0)
+            {
+                return;
+            }
+            EffectMgr.Instance.CreateSkillEffect(new Effect { URL = UrlUtils.GetSkillEffectUrl(action.use_eff[0].ToString()), BasePosition = transform.position, EulerAngles = transform.eulerAngles });
         }
 
         public void ShowSkillEffect(SysSkillActionVo actionVo, SysSkillBaseVo skillVo)
@@ -220,14 +318,15 @@ namespace com.u3d.bases.controller
             return list;
         }
 
+        /// <summary>The nearest living enemy (within distance when it is above 0, and within the skill's reach when one is given).</summary>
         public ActionDisplay FindNearestEnemy(int distance, SysSkillBaseVo skillVo)
         {
             ActionDisplay nearest = null;
-            float best = float.MaxValue;
+            float best = distance > 0 ? distance : skillVo != null ? skillVo.cover_height * 0.001f : float.MaxValue;
             foreach (ActionDisplay enemy in GetEnemyDisplay(skillVo))
             {
                 float d = Vector3.Distance(transform.position, enemy.GoBase.transform.position);
-                if (d < best)
+                if (d <= best)
                 {
                     best = d;
                     nearest = enemy;
@@ -240,7 +339,7 @@ namespace com.u3d.bases.controller
         {
             if (display == null || display.GoBase == null) return false;
             BaseRoleVo vo = display.GetVo() as BaseRoleVo;
-            return vo != null && !vo.isDie;
+            return vo != null && !vo.isDie && vo.CurHp > 0;
         }
     }
 }

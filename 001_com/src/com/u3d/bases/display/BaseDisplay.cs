@@ -13,7 +13,8 @@ namespace com.u3d.bases.display
     /// model loaded from Vo.ClothUrl under it (GoCloth), and the controller the kinds of display
     /// add to the root (AddScript; a monster's YieldAddScript, started there as a coroutine, adds its
     /// ActionControler at once and the others one per frame). SetVo builds it; once the model is in,
-    /// addOthersAfterLoadModel, the weapon (Vo.weaponUrl), CreatedModeSucced and Vo.ModelLoadCallBack follow.
+    /// its ActionMgr's role (InitAnimation), addOthersAfterLoadModel, the weapon (Vo.weaponUrl),
+    /// CreatedModeSucced and Vo.ModelLoadCallBack follow.
     /// </summary>
     public class BaseDisplay
     {
@@ -121,6 +122,12 @@ namespace com.u3d.bases.display
             if (this is MonsterDisplay)
             {
                 CoroutineManager.StartCoroutine((this as MonsterDisplay).YieldAddScript(this.GoBase));
+            }
+            // The model's actions take its role of the action table (by the model's asset name).
+            ActionMgr actions = this.GoCloth.GetComponent<ActionMgr>();
+            if (actions != null)
+            {
+                actions.InitAnimation(System.IO.Path.GetFileNameWithoutExtension(this._modelUrl));
             }
             this.addOthersAfterLoadModel();
             if (!string.IsNullOrEmpty(this.Vo.weaponUrl))

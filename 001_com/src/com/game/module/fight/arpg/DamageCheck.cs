@@ -118,11 +118,12 @@ namespace com.game.module.fight.arpg
             Singleton<BuffMode>.Instance.AddBuff((uint) skill.buff_id[0], (uint) skill.buff_id[1], target, needSyn, attacker, (uint) skill.id);
         }
 
-        /// <summary>Takes hurt off another role, shows the number over it and lets its portrait show.</summary>
+        /// <summary>Takes hurt off another role (its bar follows), shows the number over it and lets its portrait show.</summary>
         public void OtherReduceHp(BaseRoleVo vo, ActionDisplay display, Transform attacker, ulong hurt, ulong curHp, Damage damage, bool crit, bool dodge)
         {
             vo.CurHp = curHp > hurt ? curHp - hurt : 0;
             this.ShowOtherHead = true;
+            vo.DataUpdate(BaseRoleVo.DATA_HP_UPDATE);
             if (display != null && display.Controller != null && display.Controller.AiController != null)
             {
                 display.Controller.AiController.AddHudView(crit, dodge, false, false, (long) hurt, (long) vo.CurHp, Color.red);
