@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using com.game;
+using com.game.manager;
+using com.game.data;
+using com.game.vo;
+using com.net;
+using com.net.interfaces;
+using com.u3d.bases.controller;
+using com.u3d.bases.display;
+using com.u3d.bases.display.character;
+using com.u3d.bases.display.controler;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Fight
+{
+    /// <summary>The action table as ActionMgr plays it on the engine stand-in's animation, and the hit of SkillController.</summary>
+    [Collection("Main")]
+    public class FightTests
+    {
+        class SentSocket : ISocket
+        {
+            public readonly List<byte[]> sent = new List<byte[]>();
+            public string ip { get; set; }
+            public int port { get; set; }
+            public void connect(string ip, int port) { }
+            public void retryConnect() { }
+            public void send(MemoryStream msdata) { sent.Add(msdata.ToArray()); }
+            public void setTryableNum(int num) { }
+            public int getTryableNum() { return 0; }
+            public void statusListener(NetStatusCallback listener) { }
+            public void msgListenner(NetMsgCallback callback) { }
+            public bool connected() { return true; }
+            public void close() { }
+            public void Update() { }
+            public float GetLastReceiveDataTime() { return 0f; }
+            public void ResetLastReceiveDataTime() { }
+            public List<byte[]> Of(int module, int sub) { return sent.FindAll(p => p[0] == module && p[1] == sub); }
+        }
+
+        // Counts the hits the attack's events ask for.
+        public class Hits : MonoBehaviour
+        {
+            public readonly List<int> numbers = new List<int>();
+            void CheckDamanage(int attNum) { numbers.Add(attNum); }
+        }
+
+        static string Here([CallerFilePath] string here = "") { return Path.GetDirectoryName(here); }
+
+        static void Frames(Func<bool> until)
+        {
+            for (DateTime end = DateTime.UtcNow.AddSeconds(3); !until() && DateTime.UtcNow < end; )
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void TheActionTableGivesEachModelItsStatesEventsAndChecks()
+        {
+            ActionMgr.initActData(File.ReadAllBytes(Path.Combine(Here(), "actions.bytes")));
+            GameObject model = new GameObject("10");
+            ActionMgr actions = model.AddComponent<ActionMgr>();
+            model.AddComponent<ActionEventController>();
+            Hits hits = model.AddComponent<Hits>();
+            Animation animation = model.AddComponent<Animation>();
+            animation.clips = "idel:0.2:Loop,attack1:0.2";
+            Assert.False(actions.InitAnimation("11"));
+            Assert.True(actions.InitAnimation("10"));
+            AnimationEvent[] events = animation.GetClip("attack1").events;
+            Assert.Equal(new[] { "CheckDamanage", "CheckStateString" }, Array.ConvertAll(events, e => e.functionName));
+            Assert.Equal(0.1f, events[0].time, 3);
+            Assert.Equal(2, events[0].intParameter);
+            Assert.Equal("Equals,0,idel", events[1].stringParameter);
+
+            // The requested state goes through idle's check to the attack, whose events fire as it plays.
+            Frames(() => model.GetComponent<ActionMgr>() == null || Time.frameCount > 0 && actions.CurClipName == "idel");
+            EngineLoop.Frame();
+            Assert.True(actions.SetState(ActionState.ATTACK1));
+            Assert.Equal(ActionState.ATTACK1, actions.State);
+            Frames(() => hits.numbers.Count > 0);
+            Assert.Equal(new[] { 2 }, hits.numbers);
+            // At its end the attack stays while the attack is still asked for, and goes back to idle once it is not.
+            Frames(() => !animation.IsPlaying("attack1"));
+            Assert.Equal("attack1", actions.CurClipName);
+            actions.SetState(ActionState.IDLE);
+            animation.Play("attack1");
+            Frames(() => actions.CurClipName == "idel");
+            Assert.Equal(ActionState.IDLE, actions.State);
+            UnityEngine.Object.Destroy(model);
+        }
+
+        // The hero (attack 100, normal attack 1001: 100% of it + 50, three units ahead) and two Field Slimes (model 6001 with
+        // its role of the data's action table) made as the map makes them, one a unit ahead of him and one ten units ahead;
+        // then the hero's normal attack and its hit.
+        static void Fight(ulong nearHp, Action<SentSocket, MonsterVo, MonsterVo> check)
+        {
+            BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/SysData.bytes")));
+            BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/MapData.bytes")));
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Here(), "../../data/StreamingAssets"));
+            ActionMgr.initActData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/ActionData.bytes")));
+            if (com.game.start.AppStart.MainCamera == null)
+            {
+                com.game.start.AppStart.MainCamera = new GameObject("camera").AddComponent<Camera>();
+            }
+            SentSocket socket = new SentSocket();
+            ISocket shippedNet = AppNet.gameNet;
+            AppNet.gameNet = socket;
+            uint shippedMap = MeVo.instance.mapId;
+            // Starting Town: a map the server keeps in step.
+            MeVo.instance.mapId = 10001;
+            List<MonsterDisplay> monsters = new List<MonsterDisplay>();
+            GameObject heroGo = new GameObject("hero");
+            try
+            {
+                MeVo.instance.SetSkillList(new List<uint> { 1001 });
+                MeVo.instance.AttPMin = MeVo.instance.AttPMax = MeVo.instance.AttMMin = MeVo.instance.AttMMax = 100;
+                ActionControler hero = heroGo.AddComponent<ActionControler>();
+                hero.Me = new BaseDisplay { Vo = MeVo.instance, GoBase = heroGo };
+                SkillController skills = hero.SkillController = heroGo.AddComponent<SkillController>();
+                skills.MeController = hero;
+                skills.Init();
+                MonsterVo[] vos = new MonsterVo[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    vos[i] = new MonsterVo { Id = 901u + (uint)i, Type = 400, MonsterVO = BaseDataMgr.instance.GetDataById<SysMonsterVo>(20001), X = 0f, Y = i == 0 ? 1f : 10f };
+                    vos[i].Hp = 1000;
+                    vos[i].CurHp = i == 0 ? nearHp : 1000;
+                    MonsterDisplay monster = MonsterDisplay.CreateMonster(vos[i]);
+                    AppMap.Instance.monsterList.Add(monster);
+                    monsters.Add(monster);
+                }
+                Frames(() => monsters.TrueForAll(m => m.Controller != null && m.Controller.AiController != null));
+                EngineLoop.Frame();
+                // A Main that starts in these frames makes its own socket.
+                AppNet.gameNet = socket;
+                Assert.Equal(1001, skills.RequestUseSkill(0));
+                Assert.Single(socket.Of(13, 11));
+                skills.CheckDamage(1);
+                check(socket, vos[0], vos[1]);
+            }
+            finally
+            {
+                foreach (MonsterDisplay m in monsters)
+                {
+                    AppMap.Instance.monsterList.Remove(m);
+                    m.GoBase.SetActive(false);
+                    UnityEngine.Object.Destroy(m.GoBase);
+                }
+                UnityEngine.Object.Destroy(heroGo);
+                MeVo.instance.mapId = shippedMap;
+                AppNet.gameNet = shippedNet;
+            }
+        }
+
+        [Fact]
+        public void TheHitTakesItsDamageOffTheMonsterInItsCoverAndReportsIt()
+        {
+            Fight(1000, (socket, near, far) =>
+            {
+                Assert.Equal(850ul, near.CurHp);
+                Assert.Equal(1000ul, far.CurHp);
+                // 13_12: one PHurt, on monster (type 1) 901, 150 hp.
+                byte[] hits = Assert.Single(socket.Of(13, 12));
+                Assert.Equal(new byte[] { 0, 1, 0, 0, 0, 0, 0, 0, 3, 0x85, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 150 }, hits[2..25]);
+                Assert.Empty(socket.Of(4, 12));
+            });
+        }
+
+        [Fact]
+        public void AMonsterAtNoHpDiesAndTheServerIsTold()
+        {
+            Fight(100, (socket, near, far) =>
+            {
+                Assert.Equal(0ul, near.CurHp);
+                Frames(() => socket.Of(4, 12).Count > 0);
+                // 4_12: monster 901 died (kind 1).
+                byte[] death = Assert.Single(socket.Of(4, 12));
+                Assert.Equal(new byte[] { 0, 0, 3, 0x85, 1 }, death[2..7]);
+                Assert.Equal(1000ul, far.CurHp);
+            });
+        }
+    }
+}
