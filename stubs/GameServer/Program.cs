@@ -52,6 +52,7 @@ namespace GameServer
             Log(who + " connected");
             NetworkStream ns = client.GetStream();
             int seq = 0;
+            Dictionary<string, int> times = new Dictionary<string, int>();
             try
             {
                 SendAll(ns, script, "connect", ref seq);
@@ -65,6 +66,8 @@ namespace GameServer
                     Log(who + " sent " + cmd + " (" + (frame[6] * 256 + frame[7]) + ") body [" +
                         Hex(frame, 8) + "]");
                     SendAll(ns, script, cmd, ref seq);
+                    times[cmd] = times.TryGetValue(cmd, out int n) ? n + 1 : 1;
+                    SendAll(ns, script, cmd + " " + times[cmd], ref seq);
                 }
             }
             catch (IOException) { }

@@ -24,28 +24,30 @@ def string(out, text):
 
 
 def source(path):
-    roles, functions, states = [], [], None
+    roles, functions, named = {}, [], []
     for line in open(path, encoding="utf-8"):
         words = line.split()
         if not words or words[0].startswith("#"):
             continue
         if words[0].startswith("[Role"):
-            states = []
-            roles += [(name, states) for name in line.strip().strip("[]").split()[1:]]
+            # A role named in several blocks holds the states of each.
+            named = line.strip().strip("[]").split()[1:]
         elif words[0] == "state":
-            states.append((words[1], [], []))
+            state = (words[1], [], [])
+            for name in named:
+                roles.setdefault(name, []).append(state)
         elif words[0] == "check":
-            states[-1][2].append((EQUALS.index(words[1]), int(words[2]), words[3]))
+            state[2].append((EQUALS.index(words[1]), int(words[2]), words[3]))
         elif words[0] == "event" and words[2] == "check":
-            states[-1][1].append((int(words[1]), 0, 0, "", (EQUALS.index(words[3]), int(words[4]), words[5])))
+            state[1].append((int(words[1]), 0, 0, "", (EQUALS.index(words[3]), int(words[4]), words[5])))
         elif words[0] == "event":
             if words[2] not in functions:
                 functions.append(words[2])
-            states[-1][1].append((int(words[1]), functions.index(words[2]), int(words[3]) if len(words) > 3 else 0,
+            state[1].append((int(words[1]), functions.index(words[2]), int(words[3]) if len(words) > 3 else 0,
                                   words[4] if len(words) > 4 else "", None))
         else:
             raise ValueError("unknown line: " + line)
-    return functions, roles
+    return functions, list(roles.items())
 
 
 def write(functions, roles):

@@ -47,6 +47,11 @@ namespace Com.Game.Module.Role
         {
             MeVo.instance.SetSkillList(msg.skillids);
             petSkillPoint = msg.restPoint;
+            // The hero on the map fights with the new list.
+            if (AppMap.Instance.me != null && AppMap.Instance.me.Controller != null && AppMap.Instance.me.Controller.SkillController != null)
+            {
+                AppMap.Instance.me.Controller.SkillController.Init();
+            }
             DataUpdateWithParam(UPDATE_NORMAL_SKILL);
             DataUpdate(UPDATE_SKILL_POS);
         }

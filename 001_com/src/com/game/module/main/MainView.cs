@@ -52,6 +52,16 @@ namespace com.game.module.main
             Singleton<ChatLaBaView>.Instance.OpenView();
             Singleton<MainFunctionView>.Instance.OpenView();
             Singleton<NoticeController>.Instance.OpenView();
+            skillView.HandleAfterOpenView();
+        }
+
+        // The skill buttons' frame: the held attack, the cooldown covers (Main updates the open views).
+        public override void Update()
+        {
+            if (skillView != null)
+            {
+                skillView.Update();
+            }
         }
 
         public void SetQuitBtnVisible(bool visible)

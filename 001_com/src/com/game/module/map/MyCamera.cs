@@ -54,6 +54,8 @@ namespace com.game.module.map
             MainCamera = NewCamera("MainCamera");
             // The scene's main camera (Camera.main: the rays of a touch on the scene start there).
             MainCamera.gameObject.tag = "MainCamera";
+            // The start scene's camera of AppStart (hit effects face it): the stand-in's start has none.
+            com.game.start.AppStart.MainCamera = MainCamera;
             UiCamera = NewCamera("UICamera");
             ModelCamera = NewCamera("ModelCamera");
         }

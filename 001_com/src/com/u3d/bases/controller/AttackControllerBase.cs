@@ -8,7 +8,7 @@ namespace com.u3d.bases.controller
 {
     /// <summary>
     /// The attacks a display is to make, in order: AddAttackList queues one (pushed ones go
-    /// first); the controller plays them one after the other.
+    /// first; a normal attack only when none waits); the controller plays them one after the other.
     /// </summary>
     public class AttackControllerBase : MonoBehaviour
     {
@@ -23,6 +23,11 @@ namespace com.u3d.bases.controller
 
         public virtual void AddAttackList(ActionVo vo, bool isPush = false)
         {
+            // A held attack button asks again and again: one attack waits at a time.
+            if (vo.ActionType == "attack" && this.AttackList.Exists(a => a.ActionType == "attack"))
+            {
+                return;
+            }
             if (isPush)
             {
                 this.AttackList.Insert(0, vo);
@@ -55,7 +60,11 @@ namespace com.u3d.bases.controller
             {
                 case "death":
                     this.AttackList.Clear();
-                    this.MeController.DoDeath();
+                    // A death its death controller has already started is not started again.
+                    if (this.MeController.ACTControler.TempState != ActionState.DEATH)
+                    {
+                        this.MeController.DoDeath();
+                    }
                     break;
                 case "attack":
                     this.MeController.SkillController.RequestUseSkill(0);

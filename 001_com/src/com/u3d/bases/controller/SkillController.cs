@@ -61,9 +61,24 @@ namespace com.u3d.bases.controller
         {
             BaseRoleVo vo = MeController == null ? null : MeController.GetMeVo();
             LearnedSkillList = vo == null || vo.skills == null ? new List<uint>() : new List<uint>(vo.skills);
-            if (vo is PlayerVo && LearnedSkillList.Count > 0)
+            MonsterVo monster = vo as MonsterVo;
+            if (monster != null && monster.MonsterVO != null && LearnedSkillList.Count == 0 && !string.IsNullOrEmpty(monster.MonsterVO.skill_ids))
             {
-                LearnedSkillList.InsertRange(0, new uint[] { LearnedSkillList[0], LearnedSkillList[0], LearnedSkillList[0] });
+                // A monster fights with its table's skills (skill_ids: an id, or "id,weight", an item).
+                foreach (string item in StringUtils.GetValueListFromString1(monster.MonsterVO.skill_ids))
+                {
+                    LearnedSkillList.Add(uint.Parse(item.Split(',')[0].Trim('[', ']', ' ')));
+                }
+            }
+            if (vo is PlayerVo)
+            {
+                uint attack = LearnedSkillList.Count > 0 ? LearnedSkillList[0] : 0;
+                LearnedSkillList.InsertRange(0, new uint[] { attack, attack, attack });
+                // The four skill buttons read places 4..7, learned or not (0).
+                while (LearnedSkillList.Count < 8)
+                {
+                    LearnedSkillList.Add(0);
+                }
             }
             int count = LearnedSkillList.Count;
             LeftCdTimes = new float[count];
