@@ -47,6 +47,11 @@ namespace Com.Game.Module.Role
         {
             MeVo.instance.SetSkillList(msg.skillids);
             petSkillPoint = msg.restPoint;
+            // The hero on the map fights with the new list.
+            if (AppMap.Instance.me != null && AppMap.Instance.me.Controller != null && AppMap.Instance.me.Controller.SkillController != null)
+            {
+                AppMap.Instance.me.Controller.SkillController.Init();
+            }
             DataUpdateWithParam(UPDATE_NORMAL_SKILL);
             DataUpdate(UPDATE_SKILL_POS);
         }
@@ -263,6 +268,12 @@ namespace Com.Game.Module.Role
         }
 
         private List<PMonHurt> monHurtList = new List<PMonHurt>();
+
+        /// <summary>A monster's hit on the hero, sent with the next 13_28.</summary>
+        public void AddMonHurt(uint monsterId, ulong hurt)
+        {
+            monHurtList.Add(new PMonHurt { id = monsterId, hurt = hurt });
+        }
 
         public void SendAbsorbHp(ulong id, byte type, ulong hp)
         {
