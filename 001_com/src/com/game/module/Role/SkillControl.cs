@@ -9,6 +9,7 @@ using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
 using com.net.interfaces;
+using com.u3d.bases.display.character;
 
 namespace Com.Game.Module.Role
 {
@@ -24,6 +25,7 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(CMD.CMD_13_4, Fun_13_4);
             AppNet.main.addCMD(CMD.CMD_13_5, Fun_13_5);
             AppNet.main.addCMD(CMD.CMD_13_6, Fun_13_6);
+            AppNet.main.addCMD(CMD.CMD_13_9, Fun_13_9);
             AppNet.main.addCMD(CMD.CMD_13_21, Fun_13_21);
             AppNet.main.addCMD(CMD.CMD_13_22, Fun_13_22);
             AppNet.main.addCMD(CMD.CMD_13_23, Fun_13_23);
@@ -72,6 +74,18 @@ namespace Com.Game.Module.Role
             SkillInfoMsg_13_4 msg = new SkillInfoMsg_13_4();
             msg.read(data.GetMemoryStream());
             Singleton<SkillMode>.Instance.SetSkillInfo(msg);
+        }
+
+        // 13_9: on a map the server fights on (its monsters' AI waits), a monster uses its skill.
+        private void Fun_13_9(INetData data)
+        {
+            SkillMonUseMsg_13_9 msg = new SkillMonUseMsg_13_9();
+            msg.read(data.GetMemoryStream());
+            MonsterDisplay monster = AppMap.Instance.GetMonster(msg.id.ToString());
+            if (monster != null && monster.Controller != null)
+            {
+                monster.Controller.SkillController.UseSkillById(msg.skillId);
+            }
         }
 
         private void Fun_13_5(INetData data)
