@@ -6,13 +6,13 @@ using com.game;
 using com.game.manager;
 using com.game.data;
 using com.game.vo;
-using com.net;
 using com.net.interfaces;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 using UnityEngine;
+using Tests.World;
 using Xunit;
 
 namespace Tests.Fight
@@ -21,24 +21,10 @@ namespace Tests.Fight
     [Collection("Main")]
     public class FightTests
     {
-        class SentSocket : ISocket
+        // The packets of one command among those the client sent (World's SentPackets keeps them).
+        static List<byte[]> Of(SentPackets socket, int module, int sub)
         {
-            public readonly List<byte[]> sent = new List<byte[]>();
-            public string ip { get; set; }
-            public int port { get; set; }
-            public void connect(string ip, int port) { }
-            public void retryConnect() { }
-            public void send(MemoryStream msdata) { sent.Add(msdata.ToArray()); }
-            public void setTryableNum(int num) { }
-            public int getTryableNum() { return 0; }
-            public void statusListener(NetStatusCallback listener) { }
-            public void msgListenner(NetMsgCallback callback) { }
-            public bool connected() { return true; }
-            public void close() { }
-            public void Update() { }
-            public float GetLastReceiveDataTime() { return 0f; }
-            public void ResetLastReceiveDataTime() { }
-            public List<byte[]> Of(int module, int sub) { return sent.FindAll(p => p[0] == module && p[1] == sub); }
+            return socket.sent.FindAll(p => p[0] == module && p[1] == sub);
         }
 
         // Counts the hits the attack's events ask for.
@@ -97,7 +83,7 @@ namespace Tests.Fight
         // The hero (attack 100, normal attack 1001: 100% of it + 50, three units ahead) and two Field Slimes (model 6001 with
         // its role of the data's action table) made as the map makes them, one a unit ahead of him and one ten units ahead;
         // then the hero's normal attack and its hit.
-        static void Fight(ulong nearHp, Action<SentSocket, MonsterVo, MonsterVo> check)
+        static void Fight(ulong nearHp, Action<SentPackets, MonsterVo, MonsterVo> check)
         {
             BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/SysData.bytes")));
             BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/MapData.bytes")));
@@ -107,7 +93,7 @@ namespace Tests.Fight
             {
                 com.game.start.AppStart.MainCamera = new GameObject("camera").AddComponent<Camera>();
             }
-            SentSocket socket = new SentSocket();
+            SentPackets socket = new SentPackets();
             ISocket shippedNet = AppNet.gameNet;
             AppNet.gameNet = socket;
             uint shippedMap = MeVo.instance.mapId;
@@ -139,7 +125,7 @@ namespace Tests.Fight
                 // A Main that starts in these frames makes its own socket.
                 AppNet.gameNet = socket;
                 Assert.Equal(1001, skills.RequestUseSkill(0));
-                Assert.Single(socket.Of(13, 11));
+                Assert.Single(Of(socket, 13, 11));
                 skills.CheckDamage(1);
                 check(socket, vos[0], vos[1]);
             }
@@ -165,9 +151,9 @@ namespace Tests.Fight
                 Assert.Equal(850ul, near.CurHp);
                 Assert.Equal(1000ul, far.CurHp);
                 // 13_12: one PHurt, on monster (type 1) 901, 150 hp.
-                byte[] hits = Assert.Single(socket.Of(13, 12));
+                byte[] hits = Assert.Single(Of(socket, 13, 12));
                 Assert.Equal(new byte[] { 0, 1, 0, 0, 0, 0, 0, 0, 3, 0x85, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 150 }, hits[2..25]);
-                Assert.Empty(socket.Of(4, 12));
+                Assert.Empty(Of(socket, 4, 12));
             });
         }
 
@@ -177,9 +163,9 @@ namespace Tests.Fight
             Fight(100, (socket, near, far) =>
             {
                 Assert.Equal(0ul, near.CurHp);
-                Frames(() => socket.Of(4, 12).Count > 0);
+                Frames(() => Of(socket, 4, 12).Count > 0);
                 // 4_12: monster 901 died (kind 1).
-                byte[] death = Assert.Single(socket.Of(4, 12));
+                byte[] death = Assert.Single(Of(socket, 4, 12));
                 Assert.Equal(new byte[] { 0, 0, 3, 0x85, 1 }, death[2..7]);
                 Assert.Equal(1000ul, far.CurHp);
             });
