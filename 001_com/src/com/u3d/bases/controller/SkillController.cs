@@ -72,7 +72,9 @@ namespace com.u3d.bases.controller
             }
             if (vo is PlayerVo)
             {
-                uint attack = LearnedSkillList.Count > 0 ? LearnedSkillList[0] : 0;
+                // One who has learned none (a robot) attacks with his job's first skill.
+                SysRoleBaseInfoVo job = LearnedSkillList.Count > 0 ? null : BaseDataMgr.instance.GetSysRoleBaseInfo(vo.job);
+                uint attack = LearnedSkillList.Count > 0 ? LearnedSkillList[0] : job == null ? 0 : StringUtils.GetStringToUInt(job.SkillList)[0];
                 LearnedSkillList.InsertRange(0, new uint[] { attack, attack, attack });
                 // The four skill buttons read places 4..7, learned or not (0).
                 while (LearnedSkillList.Count < 8)
@@ -328,6 +330,13 @@ namespace com.u3d.bases.controller
                 foreach (MonsterDisplay monster in AppMap.Instance.monsterList)
                 {
                     if (IsAlive(monster)) list.Add(monster);
+                }
+                // Players of two fight camps fight each other (a duel's robot is put in the camp opposite the hero's).
+                PlayerVo mine = me == null ? null : me.GetVo() as PlayerVo;
+                foreach (PlayerDisplay player in AppMap.Instance.playerList)
+                {
+                    PlayerVo other = player.GetVo() as PlayerVo;
+                    if (mine != null && other != null && other.fightCamp != mine.fightCamp && IsAlive(player)) list.Add(player);
                 }
             }
             return list;
