@@ -136,9 +136,11 @@ namespace UnityEngine
         {
             AnimationEvent[] events = s.clip.events;
             Array.Sort(events, (x, y) => x.time.CompareTo(y.time));
+            // Events at one time (an action's checks at its end) all fire.
+            float from = s.fired;
             foreach (AnimationEvent e in events)
             {
-                if (e.time <= s.fired || e.time > upTo) continue;
+                if (e.time <= from || e.time > upTo) continue;
                 s.fired = e.time;
                 foreach (Component c in gameObject.components.ToArray())
                 {

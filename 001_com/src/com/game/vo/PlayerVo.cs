@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.game.data;
+using com.game.manager;
 using PCustomDataType;
 
 namespace com.game.vo
@@ -41,7 +42,11 @@ namespace com.game.vo
         public System.Action<com.u3d.bases.display.character.PlayerDisplay> CreateCallBack;
         /// <summary>The elf that goes with the player.</summary>
         public ElfNVo m_ElfVo;
-        public SysRoleBaseInfoVo SysRoleBaseInfo;
+        /// <summary>The row of the player's job (his model and skills).</summary>
+        public SysRoleBaseInfoVo SysRoleBaseInfo
+        {
+            get { return BaseDataMgr.instance.GetSysRoleBaseInfo(this.job); }
+        }
         public string guildName = string.Empty;
         public byte guildPosition;
         public ulong loveId;
@@ -74,8 +79,10 @@ namespace com.game.vo
             return this.lingBaoList.Find(trump => trump.Id == id);
         }
 
+        /// <summary>A pet of the player: its master is he.</summary>
         public void AddLingBaoVO(TrumpVo trump)
         {
+            trump.MasterVo = this;
             this.lingBaoList.Add(trump);
         }
 

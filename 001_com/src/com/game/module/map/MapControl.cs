@@ -202,7 +202,6 @@ namespace com.game.module.map
                 {
                     MeVo.instance.X = role.x * 0.62225395f;
                     MeVo.instance.Y = role.y * 0.62225395f;
-                    MeVo.instance.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(MeVo.instance.job);
                     com.u3d.bases.display.character.DisplayCreater.InitMeVoChange(MeVo.instance);
                     com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
                 }
@@ -213,7 +212,6 @@ namespace com.game.module.map
                     vo.Level = role.level;
                     vo.X = role.x * 0.62225395f;
                     vo.Y = role.y * 0.62225395f;
-                    vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
                     PlayerMgr.instance.addPlayer(vo);
                 }
             }

@@ -25,6 +25,8 @@ namespace com.u3d.bases.controller
 
         public override void Init()
         {
+            // A follower fights by itself, with its normal attack.
+            IsAi = true;
             _canUseSkill = false;
 
             if (_mePlayerVo.followMasterId == MeVo.instance.Id)

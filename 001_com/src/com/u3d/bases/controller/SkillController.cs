@@ -70,6 +70,13 @@ namespace com.u3d.bases.controller
                     LearnedSkillList.Add(uint.Parse(item.Split(',')[0].Trim('[', ']', ' ')));
                 }
             }
+            TrumpVo trump = vo as TrumpVo;
+            if (trump != null && trump.pTrump != null && LearnedSkillList.Count == 0)
+            {
+                // A pet fights with its learned normal skills; its talent skill (TrumpTalentSkillController's) stands last.
+                LearnedSkillList.AddRange(trump.pTrump.normalSkills);
+                LearnedSkillList.Add(trump.pTrump.talentSkill);
+            }
             if (vo is PlayerVo)
             {
                 // One who has learned none (a robot) attacks with his job's first skill.
@@ -240,6 +247,7 @@ namespace com.u3d.bases.controller
                     continue;
                 }
                 hit++;
+                TellPets(enemy);
                 ulong hurt = (ulong)(me.Att * (ulong)skill.data_per / 10000 + (ulong)skill.data_fixed);
                 hurt = hurt > enemyVo.CurHp ? enemyVo.CurHp : hurt;
                 if (enemy.Controller.BeAttackedController != null)
@@ -282,6 +290,30 @@ namespace com.u3d.bases.controller
                 {
                     MeController.ACTControler.SetState(ActionState.IDLE);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The pets fight beside their master: a pet goes for the one its master hits
+        /// (masterAttackDisplay), for one who hits its master (attackMasterDisplay) or itself (attackPetDisplay).
+        /// </summary>
+        private void TellPets(ActionDisplay enemy)
+        {
+            ActionDisplay me = MeController.Me as ActionDisplay;
+            PlayerDisplay master = me as PlayerDisplay;
+            PlayerDisplay hitMaster = enemy as PlayerDisplay;
+            PetDisplay hitPet = enemy as PetDisplay;
+            foreach (PetDisplay pet in master == null ? new List<PetDisplay>() : master.PetList)
+            {
+                pet.masterAttackDisplay = enemy;
+            }
+            foreach (PetDisplay pet in hitMaster == null ? new List<PetDisplay>() : hitMaster.PetList)
+            {
+                pet.attackMasterDisplay = me;
+            }
+            if (hitPet != null)
+            {
+                hitPet.attackPetDisplay = me;
             }
         }
 
