@@ -15,12 +15,11 @@ internal class MountAdvanceControl : BaseControl<MountAdvanceControl>
 
     protected override void NetListener()
     {
-        // 17413 is never registered, so Fun_68_5 receives no replies even though request5 sends
-        // the request.
         com.game.AppNet.main.addCMD(17409u, Fun_68_1);
         com.game.AppNet.main.addCMD(17410u, Fun_68_2);
         com.game.AppNet.main.addCMD(17411u, Fun_68_3);
         com.game.AppNet.main.addCMD(17412u, Fun_68_4);
+        com.game.AppNet.main.addCMD(17413u, Fun_68_5);
         com.game.AppNet.main.addCMD(17414u, Fun_68_6);
         com.game.AppNet.main.addCMD(17415u, Fun_68_7);
         com.game.AppNet.main.addCMD(17416u, Fun_68_8);

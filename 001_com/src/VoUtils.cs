@@ -111,10 +111,12 @@ public static class VoUtils
         return RoleAttrFormat((PropertyConst)attr[0], attr[attr.Length - 1]);
     }
 
-    /// <summary>How many attribute points one point of training gives.</summary>
+    /// <summary>How many attribute points one point of training gives: the `factor` of the
+    /// attribute's SysMountFactorVo row (its id the attribute), 1 for an attribute with no row.</summary>
     public static float GetFactor(uint type)
     {
-        return 1f;
+        SysMountFactorVo row = BaseDataMgr.instance.GetDataListByType<SysMountFactorVo>().Find(vo => vo.id == type);
+        return row == null ? 1f : row.factor;
     }
 
     public static string GetStringValue(ulong value)

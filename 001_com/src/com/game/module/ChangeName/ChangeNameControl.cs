@@ -29,9 +29,9 @@ namespace com.game.module.ChangeName
     {
         protected override void NetListener()
         {
-            // Only the role messages are registered. Fun_38_25 is not bound here.
             AppNet.main.addCMD(775, Fun_3_7);
             AppNet.main.addCMD(776, Fun_3_8);
+            AppNet.main.addCMD(9753, Fun_38_25);
         }
 
         /// <summary>

@@ -36,11 +36,16 @@ namespace Com.Game.Module.Trump
             AppNet.main.addCMD(9729, ReceiveTrumpList);
             AppNet.main.addCMD(9730, Fun_38_2);
             AppNet.main.addCMD(9731, Fun_38_3);
+            AppNet.main.addCMD(9732, ReceiveUpQuality);
             AppNet.main.addCMD(9733, Fun_38_5);
             AppNet.main.addCMD(9734, Fun_38_6);
             AppNet.main.addCMD(9735, Fun_38_7);
             AppNet.main.addCMD(9749, Fun_38_21);
             AppNet.main.addCMD(9750, Fun_38_22);
+            AppNet.main.addCMD(9763, Fun_38_35);
+            AppNet.main.addCMD(9764, Fun_38_36);
+            AppNet.main.addCMD(9765, Fun_38_37);
+            AppNet.main.addCMD(9766, Fun_38_38);
             AppNet.main.addCMD(5384, ReceiveActiveAPet);
 
             AppNet.main.addCMD(9777, Fun_38_49);

@@ -7,7 +7,36 @@ namespace Com.Game.Module.Trump
     {
         protected override void NetListener()
         {
+            com.game.AppNet.main.addCMD(9755, Fun_38_27);
+            com.game.AppNet.main.addCMD(9756, Fun_38_28);
             com.game.AppNet.main.addCMD(9760, Fun_38_32);
+        }
+
+        /// <summary>
+        /// The free summon's time left and price; a price of 0 is what the free-summon red dot
+        /// reads (TrumpMarkMode.isMarkFree), so its views are told with UPDATE_RED.
+        /// </summary>
+        private void Fun_38_27(INetData data)
+        {
+            Proto.TrumpMarksInfoMsg_38_27 msg_ = new Proto.TrumpMarksInfoMsg_38_27();
+            msg_.read(data.GetMemoryStream());
+            TrumpMarkMode mode = Singleton<TrumpMarkMode>.Instance;
+            mode.remainTime = msg_.remainTime;
+            mode.price = msg_.price;
+            mode.DataUpdate(mode.UPDATE_RED);
+        }
+
+        /// <summary>A summoned mark of the trump msg_.id, or the refusal's error text.</summary>
+        private void Fun_38_28(INetData data)
+        {
+            Proto.TrumpCallMarkMsg_38_28 msg_ = new Proto.TrumpCallMarkMsg_38_28();
+            msg_.read(data.GetMemoryStream());
+            if (msg_.code != 0)
+            {
+                com.game.Public.Message.ErrorCodeManager.ShowError(msg_.code);
+                return;
+            }
+            Singleton<TrumpMarkMode>.Instance.summomMarkSucced(msg_.id, msg_.markId);
         }
 
         /// <summary>

@@ -34,9 +34,10 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
             AppNet.main.addCMD(Module_51.MSG_WING_SKILL_ZF_7, Fun_51_7);
             AppNet.main.addCMD(Module_51.MSG_WING_GET_ADVANCE_REWARD_8, Fun_51_8);
             AppNet.main.addCMD(Module_51.MSG_WING_CHANGE_FIGURE_9, Fun_51_9);
-            // These two replies are registered by raw command id instead of a Module_51 constant;
-            // their handlers read the equip and unequip messages, so the ids must stay paired with
-            // those readers.
+            // These replies are registered by raw command id instead of a Module_51 constant; their
+            // handlers read the skill upgrade, equip and unequip messages, so the ids must stay
+            // paired with those readers.
+            AppNet.main.addCMD(13061u, Fun_51_5);
             AppNet.main.addCMD(13066u, Fun_51_10);
             AppNet.main.addCMD(13067u, Fun_51_11);
 
@@ -166,10 +167,6 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
             MemoryStream stream = Module_51.write_51_5(skill);
             AppNet.gameNet.send(stream);
         }
-        /// <summary>
-        /// Fun_51_5 is never registered in NetListener, so replies to request5 do not reach this
-        /// handler.
-        /// </summary>
         private void Fun_51_5(INetData data)
         {
             WingSkillUpMsg_51_5 msg = new WingSkillUpMsg_51_5();
