@@ -265,8 +265,8 @@ namespace com.game.module.map
         }
 
         /// <summary>
-        /// The HUD opens on every scene; the first scene also starts what AppFacde runs once the
-        /// player is in the world. Around them the map's own parts: the scene's map object and the
+        /// The HUD opens on every scene, the fight HUD on a fight map; the first scene also starts
+        /// what AppFacde runs once the player is in the world. Around them the map's own parts: the scene's map object and the
         /// last map's figures gone first, then the path finder on the new tiles, the NPCs of the
         /// map data, its traps, and the rest of a walk that crosses maps.
         /// </summary>
@@ -276,6 +276,7 @@ namespace com.game.module.map
             MapParser.Instance.MapGameObject = GameObject.Find("Map");
             AppMap.Instance.dispose();
             Singleton<MainView>.Instance.OpenView();
+            OpenBattleView();
             if (first)
             {
                 AppFacde.instance.InitAfterIntoScene();
@@ -290,6 +291,25 @@ namespace com.game.module.map
             }
             TrapSpawnMgr.instance.start();
             AutoRoad.intance.CheckCrossMove();
+        }
+
+        // The scene entry opened the battle view (the escort and the resource fight open their own).
+        private bool battleViewOpened;
+
+        // A fight map (neither city nor wild) opens the fight HUD over the HUD; leaving one closes it.
+        private void OpenBattleView()
+        {
+            MapParser map = MapParser.Instance;
+            if (map.MapVo != null && !map.IsCityMap && !map.IsWildMap)
+            {
+                battleViewOpened = true;
+                Singleton<BattleView>.Instance.OpenView();
+            }
+            else if (battleViewOpened)
+            {
+                battleViewOpened = false;
+                Singleton<BattleView>.Instance.CloseView();
+            }
         }
 
         // The inspiration (damage bonus) bought on the current copy: asked for when its view
