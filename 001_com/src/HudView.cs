@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The items that float over the scene objects: names, hp bars, speech bubbles, titles. Each
-/// item hangs under one root and follows its target (UIFollowTarget). The kinds of role
-/// (Monster, Pet) take the item of that name from Resources/Hud; the others are a label
+/// item hangs under one root and follows its target (UIFollowTarget) until the target is gone. The kinds of role
+/// (Monster, Pet) take the item of that name from Resources/Hud, an escort fairy's head (NPC) the
+/// item Hud/npcHead (its name in "label", its goods icon and count); the others are a label
 /// showing the given text in the given font size.
 /// </summary>
 public class HudView
@@ -37,12 +38,21 @@ public class HudView
 
     public GameObject AddItem(string name, Transform target, Type type, int fontSize, Vector3 offset = default(Vector3))
     {
-        GameObject item = type == Type.Monster || type == Type.Pet ? this.FromTemplate(name) : new GameObject(name);
+        GameObject item = type == Type.Monster || type == Type.Pet ? this.FromTemplate(name) : type == Type.NPC ? this.FromTemplate("npcHead") : new GameObject(name);
         item.transform.SetParent(this.Root.transform, false);
         item.transform.localPosition = offset;
         UIFollowTarget follow = item.GetComponent<UIFollowTarget>() ?? item.AddComponent<UIFollowTarget>();
         follow.target = target;
-        if (type != Type.Monster && type != Type.Pet)
+        // The item goes with its target (a display removed from the map takes its name and bar).
+        follow.handler = delegate(UIFollowTarget followed) { if (followed.target == null) Object.Destroy(followed.gameObject); };
+        if (type == Type.NPC)
+        {
+            item.name = name;
+            UILabel nameLabel = NGUITools.FindInChild<UILabel>(item, "label");
+            nameLabel.text = name;
+            nameLabel.fontSize = fontSize;
+        }
+        else if (type != Type.Monster && type != Type.Pet)
         {
             UILabel label = item.AddComponent<UILabel>();
             label.text = name;

@@ -203,6 +203,7 @@ namespace com.game
             com.u3d.bases.display.controler.ClickEventHandler.Update();
             Com.Game.Module.Copy.TrapSpawnMgr.instance.execute();
             Singleton<com.game.module.map.NpcMgr>.Instance.execute();
+            Singleton<com.game.module.map.ElfMgr>.Instance.execute();
         }
 
         /// <summary>Calls every callback registered for the packet's command.</summary>

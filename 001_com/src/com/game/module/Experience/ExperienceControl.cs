@@ -10,7 +10,7 @@ using UnityEngine;
 namespace com.game.module.Experience
 {
     /// <summary>
-    /// Routes the liveness (module 53) and missed-reward recovery (module 118) server messages to
+    /// Routes the liveness (module 53), the summoned bosses' next time (47_9) and missed-reward recovery (module 118) server messages to
     /// ExperienceMode, and sends the matching requests.
     /// </summary>
     class ExperienceControl : BaseControl<ExperienceControl>
@@ -27,6 +27,7 @@ namespace com.game.module.Experience
             AppNet.main.addCMD(13572u, GodStoneInfo);
             AppNet.main.addCMD(13573u, UpgradeCallBack);
             AppNet.main.addCMD(13574u, Fun_53_6);
+            AppNet.main.addCMD(12041u, SummonBossNextTime);
 
             AppNet.main.addCMD(30209u, RewardFindAllInfoMsgs);
             AppNet.main.addCMD(30210u, RewardFindOneInfoMsgs);
@@ -82,7 +83,7 @@ namespace com.game.module.Experience
         }
 
         /// <summary>
-        /// Not registered in NetListener, so no command currently reaches this handler.
+        /// When the summoned bosses come next (47_9): their texts in ExperienceMode.
         /// </summary>
         private void SummonBossNextTime(INetData data)
         {

@@ -13,8 +13,8 @@ namespace Com.Game.Module.Role
 {
     /// <summary>
     /// Module 3 role data: the player's own role (3_1), level-ups (3_11) and moneys (3_64) into MeVo, another
-    /// role's info (3_3), the online-hook answer (3_65), and the equipment slots (14_2) into
-    /// RoleMode.
+    /// role's info (3_3), the online-hook answer (3_65), the world level (3_52) and the equipment slots
+    /// (14_2) into RoleMode; the titles (42_1, 42_2) and the diamonds spent (42_3).
     /// </summary>
     public class RoleControl : BaseControl<RoleControl>
     {
@@ -30,6 +30,26 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD(10753, new NetMsgCallback(ReceiveTitleList));
             AppNet.main.addCMD(10754, new NetMsgCallback(ReceiveTitlePutOnOff));
             AppNet.main.addCMD(788, new NetMsgCallback(ReceiveRevive));
+            AppNet.main.addCMD(820, new NetMsgCallback(ReceiveWorldLevel));
+            AppNet.main.addCMD(10755, new NetMsgCallback(ReceiveTitleConsumeDiam));
+        }
+
+        // The world level and the experience bonus (1/10000) of a role below it (the HUD's buff list).
+        private void ReceiveWorldLevel(INetData data)
+        {
+            RoleExpBuffMsg_3_52 msg = new RoleExpBuffMsg_3_52();
+            msg.read(data.GetMemoryStream());
+            RoleMode mode = Singleton<RoleMode>.Instance;
+            mode.WorldLv = msg.worldLvl;
+            mode.WorldLvExpAddPercent = msg.addPercent;
+        }
+
+        // The diamonds the hero has spent (the consume titles' tab of TitleView).
+        private void ReceiveTitleConsumeDiam(INetData data)
+        {
+            TitleConsumeDiamMsg_42_3 msg = new TitleConsumeDiamMsg_42_3();
+            msg.read(data.GetMemoryStream());
+            MeVo.instance.consumeDiam = msg.consumeDiam;
         }
 
         /// <summary>The hero comes back to life (the answer to 3_20): full hp, on his feet at x, y (tiles, as 4_4), the revive window closed.</summary>

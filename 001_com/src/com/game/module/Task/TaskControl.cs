@@ -27,6 +27,7 @@ namespace com.game.module.Task
             AppNet.main.addCMD(1544u, Fun_6_8);
             AppNet.main.addCMD(1545u, Fun_6_9);
             AppNet.main.addCMD(1546u, Fun_6_10);
+            AppNet.main.addCMD(1548u, Fun_6_12);
             AppNet.main.addCMD(1556u, Fun_6_20);
             AppNet.main.addCMD(1560u, Fun_6_24);
             AppNet.main.addCMD(1561u, Fun_6_25);
@@ -121,6 +122,29 @@ namespace com.game.module.Task
             TaskTaskCountMsg_6_9 msg = new TaskTaskCountMsg_6_9();
             msg.read(data.GetMemoryStream());
             Singleton<TaskModel>.Instance.UpdateTaskLoopInfo(msg.list);
+        }
+
+        // One count of a ring task's type (TaskModel.TaskLoopInfo, as 6_9 lists them): state 1 the runs
+        // taken (accept), 2 the runs given up (giveup); a type 6_9 has not listed keeps none.
+        private void Fun_6_12(INetData data)
+        {
+            TaskUpdateCountMsg_6_12 msg = new TaskUpdateCountMsg_6_12();
+            msg.read(data.GetMemoryStream());
+            TaskModel mode = Singleton<TaskModel>.Instance;
+            PCustomDataType.PTaskCount info = mode.TaskLoopInfo.Find(i => i.type == msg.type);
+            if (info == null)
+            {
+                return;
+            }
+            if (msg.state == 1)
+            {
+                info.accept = msg.count;
+            }
+            else if (msg.state == 2)
+            {
+                info.giveup = msg.count;
+            }
+            mode.DataUpdate(TaskModel.UpdateAllTask);
         }
 
         private void Fun_6_10(INetData data)

@@ -26,6 +26,7 @@ namespace Com.Game.Module.ZeroGift
             AppNet.main.addCMD((uint)gameStatus.GiftZeroBuyMsg_29_107, Fun_29_107);
             AppNet.main.addCMD((uint)gameStatus.GiftZeroGetActiveRewardMsg_29_108, Fun_29_108);
             AppNet.main.addCMD((uint)gameStatus.GiftZeroGetReturnRewardMsg_29_109, Fun_29_109);
+            AppNet.main.addCMD((uint)gameStatus.GiftRechargeBuyInfoMsg_29_110, Fun_29_110);
         }
         /// <summary>
         /// 发送 查询礼包信息
@@ -194,5 +195,14 @@ namespace Com.Game.Module.ZeroGift
 
         }
 
+        /// <summary>
+        /// The recharge gift opened: its goods (goods id, count) shown in the new-goods popup.
+        /// </summary>
+        private void Fun_29_110(INetData receiveData)
+        {
+            GiftRechargeBuyInfoMsg_29_110 msg = new GiftRechargeBuyInfoMsg_29_110();
+            msg.read(receiveData.GetMemoryStream());
+            Singleton<ZeroGiftMode>.Instance.UpdateGiftRechargeBuy(msg);
+        }
     }
 }

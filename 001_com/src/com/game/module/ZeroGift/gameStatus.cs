@@ -8,6 +8,7 @@ namespace Com.Game.Module.ZeroGift
         GiftZeroRewardInfoMsg_29_106,
         GiftZeroBuyMsg_29_107,
         GiftZeroGetActiveRewardMsg_29_108,
-        GiftZeroGetReturnRewardMsg_29_109
+        GiftZeroGetReturnRewardMsg_29_109,
+        GiftRechargeBuyInfoMsg_29_110
     }
 }

@@ -8,7 +8,7 @@ namespace com.game.module.main
     /// The HUD of the city and the field: one view whose children are the main parts (the
     /// player's head with name and level at "topleft", the exit button under "topright", the
     /// skill buttons at "skillbtns", the fold-out menu of gift packets, titles, settings and flowers
-    /// at "function"), and the broadcast banner over it. MapControl opens it on every scene entry.
+    /// at "function", the buff icon and its list with the world level at "buff"), and the broadcast banner over it. MapControl opens it on every scene entry.
     /// </summary>
     public class MainView : BaseView<MainView>
     {
@@ -40,6 +40,7 @@ namespace com.game.module.main
             skillView.buildView(FindChild("skillbtns"));
             Singleton<MainBottomView>.Instance.gameObject = FindChild("bottom");
             Singleton<MainFunctionView>.Instance.gameObject = FindChild("function");
+            Singleton<GlobalBuffView>.Instance.gameObject = FindChild("buff");
         }
 
         protected override void HandleAfterOpenView()
@@ -52,6 +53,7 @@ namespace com.game.module.main
             Singleton<ChatLaBaView>.Instance.OpenView();
             Singleton<MainFunctionView>.Instance.OpenView();
             Singleton<NoticeController>.Instance.OpenView();
+            Singleton<GlobalBuffView>.Instance.OpenView();
             skillView.HandleAfterOpenView();
         }
 

@@ -7,6 +7,7 @@ namespace com.game.module.map
     /// </summary>
     public static class DisplayGroup
     {
-        public const int DISPLAY_GROUP_NPC = EntityType.ET_NPC;
+        // The escort fairies of the players (ElfMgr.RemoveDisplay, its one reader), kept as elves (702).
+        public const int DISPLAY_GROUP_NPC = EntityType.ET_ELF;
     }
 }

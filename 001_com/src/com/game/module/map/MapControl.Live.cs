@@ -38,6 +38,10 @@ namespace com.game.module.map
             AppNet.main.addCMD(1037, new NetMsgCallback(ReceiveRoleDead));
             AppNet.main.addCMD(1060, new NetMsgCallback(ReceiveNpcEnter));
             AppNet.main.addCMD(1061, new NetMsgCallback(ReceiveNpcLeave));
+            AppNet.main.addCMD(1062, new NetMsgCallback(ReceiveNpcEnterNum));
+            AppNet.main.addCMD(1067, new NetMsgCallback(ReceiveFairyEnter));
+            AppNet.main.addCMD(1068, new NetMsgCallback(ReceiveFairyLeave));
+            AppNet.main.addCMD(1070, new NetMsgCallback(ReceiveFairyPath));
         }
 
         // 4_7: a wave of monsters; on the first guide map the guide may hold it back until
@@ -232,6 +236,61 @@ namespace com.game.module.map
             {
                 Singleton<NpcMgr>.Instance.RemoveNpc(id.ToString());
             }
+        }
+
+        // 4_38: how many have entered a server NPC (the mystic gate's count): its vo, and the open
+        // MysticalFBView of that NPC (MapMode's 1213 with the id and the count).
+        private void ReceiveNpcEnterNum(INetData data)
+        {
+            MapUpdateNpcEnterNumMsg_4_38 msg = new MapUpdateNpcEnterNumMsg_4_38();
+            msg.read(data.GetMemoryStream());
+            ServerNpcDisplay display = AppMap.Instance.GetServerNpc(msg.id.ToString());
+            if (display == null)
+            {
+                return;
+            }
+            display.GetMeVoByType<NpcVo>().currEnterNum = msg.enterNum;
+            Singleton<MapMode>.Instance.DataUpdateWithParam(1213, new uint[] { msg.id, msg.enterNum });
+        }
+
+        // 4_43: the escort fairies of the players (PMapFairy, its owner's id); ElfMgr places them one
+        // a tick from the frame loop.
+        private void ReceiveFairyEnter(INetData data)
+        {
+            MapFairyEnterMsg_4_43 msg = new MapFairyEnterMsg_4_43();
+            msg.read(data.GetMemoryStream());
+            foreach (PMapFairy fairy in msg.list)
+            {
+                ElfVo vo = new ElfVo { Id = fairy.roleId, Name = fairy.name, ElfId = fairy.fairyId, RobbedTimes = fairy.robbedTimes, robRoles = fairy.robRoles };
+                vo.guildId = fairy.guildId;
+                vo.X = fairy.x * 0.62225395f;
+                vo.Y = fairy.y * 0.62225395f;
+                vo.Hp = fairy.hpFull;
+                vo.CurHp = fairy.hp;
+                Singleton<ElfMgr>.Instance.AddDisplay(vo);
+            }
+        }
+
+        // 4_44
+        private void ReceiveFairyLeave(INetData data)
+        {
+            MapFairyLeaveMsg_4_44 msg = new MapFairyLeaveMsg_4_44();
+            msg.read(data.GetMemoryStream());
+            Singleton<ElfMgr>.Instance.RemoveDisplay(msg.ids);
+        }
+
+        // 4_46: a fairy walks the path (hundredths, as 4_18).
+        private void ReceiveFairyPath(INetData data)
+        {
+            MapFairySyncPathMsg_4_46 msg = new MapFairySyncPathMsg_4_46();
+            msg.read(data.GetMemoryStream());
+            BaseDisplay display = AppMap.Instance.GetDisplay(msg.id.ToString(), EntityType.ET_ELF);
+            ActionControler controller = display == null ? null : display.Controller as ActionControler;
+            if (controller == null)
+            {
+                return;
+            }
+            controller.SetMovePath(msg.paths);
         }
     }
 }
