@@ -151,7 +151,16 @@ namespace Com.Game.Module.Boss
             //结束时间提示
             WorldBossEndTypeMsg_22_6 msg = new WorldBossEndTypeMsg_22_6();
             msg.read(data.GetMemoryStream());
-            Singleton<BossTipsView>.Instance.Over(msg.type);
+            // The end notice shows on the boss fight's panel (BattleView's); before that panel is open
+            // the fight is only marked over.
+            if (Singleton<BossTipsView>.Instance.IsOpened)
+            {
+                Singleton<BossTipsView>.Instance.Over(msg.type);
+            }
+            else
+            {
+                Singleton<BossMode>.Instance.IsOver = true;
+            }
         }
 
 

@@ -1,6 +1,10 @@
 using System.Collections;
+using com.game.module.battle;
 using com.game.module.test;
 using com.game.vo;
+using com.net.interfaces;
+using PCustomDataType;
+using Proto;
 
 namespace com.game.module.map
 {
@@ -14,6 +18,23 @@ namespace com.game.module.map
             if (master != null && master.CurHp > 0)
             {
                 CanChangeBody = true;
+            }
+        }
+
+        // 4_51: the monsters' shields (the fight's target shows its own); a monster not on the map changes nothing.
+        private void ReceiveMonShield(INetData data)
+        {
+            MapMonShieldMsg_4_51 msg = new MapMonShieldMsg_4_51();
+            msg.read(data.GetMemoryStream());
+            foreach (PMonShield shield in msg.list)
+            {
+                MonsterVo vo = Singleton<MonsterMgr>.Instance.GetMonster(shield.id.ToString());
+                if (vo != null)
+                {
+                    vo.CurSheldDef = (int) shield.shield;
+                    vo.MaxShielDef = (int) shield.shieldFull;
+                    Singleton<BattleMode>.Instance.UpdateShield(vo);
+                }
             }
         }
 

@@ -160,6 +160,7 @@ namespace com.game.module.map
             AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
             ListenInspire();
             ListenLive();
+            AppNet.main.addCMD(1075, new NetMsgCallback(ReceiveMonShield));
         }
 
         private void ReceiveMapSwitch(INetData data)
@@ -296,10 +297,12 @@ namespace com.game.module.map
         // The scene entry opened the battle view (the escort and the resource fight open their own).
         private bool battleViewOpened;
 
-        // A fight map (neither city nor wild) opens the fight HUD over the HUD; leaving one closes it.
+        // A fight map (neither city nor wild) opens the fight HUD over the HUD; leaving one closes it. The
+        // target's portrait shows where the map's row displays it (is_display; 0: a boss's bar alone).
         private void OpenBattleView()
         {
             MapParser map = MapParser.Instance;
+            Singleton<MapMode>.Instance.isShowHead = map.MapVo == null ? (byte) 0 : (byte) map.MapVo.is_display;
             if (map.MapVo != null && !map.IsCityMap && !map.IsWildMap)
             {
                 battleViewOpened = true;

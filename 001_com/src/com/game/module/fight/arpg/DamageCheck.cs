@@ -1,4 +1,5 @@
 using com.game.data;
+using com.game.module.battle;
 using com.game.module.fight.vo;
 using com.game.module.test;
 using com.game.vo;
@@ -118,12 +119,21 @@ namespace com.game.module.fight.arpg
             Singleton<BuffMode>.Instance.AddBuff((uint) skill.buff_id[0], (uint) skill.buff_id[1], target, needSyn, attacker, (uint) skill.id);
         }
 
-        /// <summary>Takes hurt off another role (its bar follows), shows the number over it and lets its portrait show.</summary>
+        /// <summary>
+        /// Takes hurt off another role (its bar follows), shows the number over it and lets its portrait show; a
+        /// monster the hero hits is the fight's target (BattleMode).
+        /// </summary>
         public void OtherReduceHp(BaseRoleVo vo, ActionDisplay display, Transform attacker, ulong hurt, ulong curHp, Damage damage, bool crit, bool dodge)
         {
             vo.CurHp = curHp > hurt ? curHp - hurt : 0;
             this.ShowOtherHead = true;
             vo.DataUpdate(BaseRoleVo.DATA_HP_UPDATE);
+            MonsterVo monster = vo as MonsterVo;
+            if (monster != null && attacker != null && AppMap.Instance.me != null && AppMap.Instance.me.Controller.SkillController != null
+                && attacker == AppMap.Instance.me.Controller.SkillController.transform)
+            {
+                Singleton<BattleMode>.Instance.SetTarget(monster, curHp);
+            }
             if (display != null && display.Controller != null && display.Controller.AiController != null)
             {
                 display.Controller.AiController.AddHudView(crit, dodge, false, false, (long) hurt, (long) vo.CurHp, Color.red);
