@@ -65,9 +65,11 @@ namespace com.game.utils
             return items.ToArray();
         }
 
+        /// <summary>The numbers of a list, those of nested lists in order ("[[1,2],[3]]" gives 1, 2, 3): the
+        /// task tracker reads each tower floor's goods so, the stage's last floor's kept one list a job.</summary>
         public static int[] GetArrayStringToInt(this string text)
         {
-            return Array.ConvertAll(Items(text), int.Parse);
+            return Array.ConvertAll(Items(text == null ? null : text.Replace("[", string.Empty).Replace("]", string.Empty)), int.Parse);
         }
 
         public static int[] GetStringToInt(string text)

@@ -2,13 +2,15 @@ using com.game;
 using com.game.module.test;
 using com.game.vo;
 using com.net.interfaces;
+using Com.Game.Module.ClimbTower;
 using Proto;
 
 namespace Com.Game.Module.Copy
 {
     /// <summary>
     /// A copy's reward (8_5): read into AwardMode, the player's win action plays, then the
-    /// award view opens; play can't be interrupted from the reward until the award is taken.
+    /// award view opens; play can't be interrupted from the reward until the award is taken. On a
+    /// tower floor it is the floor's result, handed to ClimbTowerControl.
     /// </summary>
     public class AwardControl : BaseControl<AwardControl>
     {
@@ -29,6 +31,13 @@ namespace Com.Game.Module.Copy
             msg.read(data.GetMemoryStream());
             Singleton<AwardMode>.Instance.UpdateAwardData(msg);
             Singleton<CopyPointMode>.Instance.UpdateStar((uint)MeVo.instance.mapId, msg.grade);
+            // A tower floor's end is its result (a grade: cleared, none: failed): the tower goes
+            // on to the next floor or shows its fail, with no award view.
+            if (Singleton<ClimbTowerMode>.Instance.IsTowerMapId(MapParser.Instance.MapId))
+            {
+                Singleton<ClimbTowerControl>.Instance.ReciveChallengeResult((byte)(msg.grade > 0 ? 1 : 0));
+                return;
+            }
             CanInterrupt = false;
             bWaitPlayWinAnim = true;
             PlayWinAnim();

@@ -20,6 +20,7 @@ namespace Com.Game.Module.Copy
             AppNet.main.addCMD(2051u, Fun_8_3);
             AppNet.main.addCMD(2054u, Fun_8_6);
             AppNet.main.addCMD(2055u, Fun_8_7);
+            AppNet.main.addCMD(2056u, Fun_8_8);
             AppNet.main.addCMD(2061u, Fun_8_13);
             AppNet.main.addCMD(2063u, Fun_8_15);
             AppNet.main.addCMD(2064u, Fun_8_16);
@@ -107,6 +108,19 @@ namespace Com.Game.Module.Copy
             {
                 ErrorCodeManager.ShowError(msg.code);
             }
+        }
+
+        /// <summary>
+        /// The copy's time (8_8): its length in seconds (999999: no limit), and its end from now;
+        /// the fight views count down to it (MapMode code 2).
+        /// </summary>
+        private void Fun_8_8(INetData data)
+        {
+            DungeonInfoMsg_8_8 msg = new DungeonInfoMsg_8_8();
+            msg.read(data.GetMemoryStream());
+            com.game.module.map.MapMode.expire = msg.expire;
+            Singleton<com.game.module.map.MapControl>.Instance.ChangeDungeonLeftTime(msg.expire);
+            Singleton<com.game.module.map.MapMode>.Instance.DataUpdate(2);
         }
 
         private void Fun_8_13(INetData data)

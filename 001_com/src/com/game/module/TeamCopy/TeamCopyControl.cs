@@ -21,6 +21,8 @@ namespace Com.Game.Module.TeamCopy
             com.game.AppNet.main.addCMD((ushort) TeamDungeonInfoMsg_49_1.TYPE,new com.net.NetMsgCallback(Fun_49_1));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonMatchMsg_49_2.TYPE,new com.net.NetMsgCallback(Fun_49_2));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonCancelMatchMsg_49_3.TYPE,new com.net.NetMsgCallback(Fun_49_3));
+            com.game.AppNet.main.addCMD((ushort) TeamDungeonTeamInfoMsg_49_5.getCode(), new com.net.NetMsgCallback(Fun_49_5));
+            com.game.AppNet.main.addCMD((ushort) TeamDungeonCanInvitePeopleMsg_49_12.getCode(), new com.net.NetMsgCallback(Fun_49_12));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonMemberDamageMsg_49_7.TYPE, new com.net.NetMsgCallback(CMD_49_7));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonFirstKillerMsg_49_11.TYPE, new com.net.NetMsgCallback(CMD_49_11));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonActivityStateMsg_49_13.TYPE, new com.net.NetMsgCallback(CMD_49_13));
@@ -36,6 +38,22 @@ namespace Com.Game.Module.TeamCopy
             com.game.AppNet.main.addCMD((ushort) TeamDungeonNotifyEnterMapMsg_49_28.TYPE, new com.net.NetMsgCallback(Fun_49_28));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonHalfwayEnterMapMsg_49_29.TYPE, new com.net.NetMsgCallback(Fun_49_29));
             com.game.AppNet.main.addCMD((ushort) TeamDungeonQuitFlagMsg_49_30.TYPE, new com.net.NetMsgCallback(Fun_49_30));
+        }
+
+        // The team copy's team (49_5): its members and map.
+        private void Fun_49_5(com.net.interfaces.INetData receiveData)
+        {
+            TeamDungeonTeamInfoMsg_49_5 msg = new TeamDungeonTeamInfoMsg_49_5();
+            msg.read(receiveData.GetMemoryStream());
+            Singleton<TeamCopyMode>.Instance.TeamInfo = msg;
+        }
+
+        // The friends and guild members that may be invited (49_12).
+        private void Fun_49_12(com.net.interfaces.INetData receiveData)
+        {
+            TeamDungeonCanInvitePeopleMsg_49_12 msg = new TeamDungeonCanInvitePeopleMsg_49_12();
+            msg.read(receiveData.GetMemoryStream());
+            Singleton<TeamCopyMode>.Instance.UpdateCanInviteList(msg.relationList, msg.guildMemberList);
         }
 
         private void Fun_49_30(com.net.interfaces.INetData receiveData)

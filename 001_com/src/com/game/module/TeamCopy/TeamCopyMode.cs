@@ -159,6 +159,7 @@ namespace Com.Game.Module.TeamCopy
         {
             // Clear the flag first so a later EnterSceneOk does not show the view a second time.
             bShowTeamNext = false;
+            Singleton<TeamCopyMatchView>.Instance.OpenView();
             ViewManager.resetAllDepth();
         }
 
