@@ -4,6 +4,7 @@ using com.game.module.login.rolecreate;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
+using com.u3d.bases.display.character;
 using PCustomDataType;
 using Proto;
 
@@ -69,9 +70,22 @@ namespace Com.Game.Module.Arena
             IsGetNewRank = false;
         }
 
+        /// <summary>The rival of a challenge (19_10): a robot that comes onto the arena map with the hero (PlayerRobotMgr).</summary>
         public void SetVsInfo(PRobot robot)
         {
             baseVsPlayerAttr = VoUtils.ToPlayerVo(robot);
+            PlayerRobotMgr.Instance.SetRobot(new List<PRobot> { robot }, SetRobotAi);
+        }
+
+        /// <summary>The rival fights the hero on his own (his AI), from the other fight camp, on a map the server does not sync.</summary>
+        private void SetRobotAi(PlayerDisplay enemyDisplay)
+        {
+            if (enemyDisplay != null)
+            {
+                MapParser.Instance.NeedSyn = false;
+                enemyDisplay.Controller.AiController.SetAi(true);
+                enemyDisplay.GetMeVoByType<PlayerVo>().fightCamp = (byte)(MeVo.instance.fightCamp == 1 ? 2 : 1);
+            }
         }
 
         /// <summary>A rival without a name (a robot) gets a random one of his sex.</summary>

@@ -16,9 +16,10 @@ namespace com.game.module.GuildBattle
 		protected override void NetListener()
 		{
 			// Command ids 14081 to 14100 map to protocol 55 subcommands 1 to 20 (14081 is 55-1,
-			// 14100 is 55-20). Func_55_2 and Func_55_3 are not registered here, so their messages
-			// never reach this class.
+			// 14100 is 55-20).
 			AppNet.main.addCMD(14081u, Func_55_1);
+			AppNet.main.addCMD(14082u, Func_55_2);
+			AppNet.main.addCMD(14083u, Func_55_3);
 			AppNet.main.addCMD(14084u, Func_55_4);
 			AppNet.main.addCMD(14085u, Func_55_5);
 			AppNet.main.addCMD(14086u, Func_55_6);

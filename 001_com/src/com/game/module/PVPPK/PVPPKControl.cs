@@ -1,11 +1,12 @@
 namespace com.game.module.PVPPK
 {
     using com.game.module.test;
+    using com.game.Public.Message;
     using com.net.interfaces;
     using Proto;
 
     /// <summary>
-    /// Maps module 82 replies (82_n is command 0x5200 + n) to PVPPKMode and sends the duel room
+    /// Maps module 82 replies (82_n is command 0x5200 + n) to PVPPKMode (82_5 a player joined, 82_10 the room is full) and sends the duel room
     /// requests; a request 82_n is answered by the reply of the same number.
     /// </summary>
     public class PVPPKControl : BaseControl<PVPPKControl>
@@ -14,8 +15,10 @@ namespace com.game.module.PVPPK
         {
             AppNet.main.addCMD(0x5201u, Fun_82_1);
             AppNet.main.addCMD(0x5202u, Fun_82_2);
+            AppNet.main.addCMD(0x5205u, Fun_82_5);
             AppNet.main.addCMD(0x5206u, Fun_82_6);
             AppNet.main.addCMD(0x5208u, Fun_82_8);
+            AppNet.main.addCMD(0x520au, Fun_82_10);
             AppNet.main.addCMD(0x520bu, Fun_82_11);
         }
 
@@ -31,6 +34,20 @@ namespace com.game.module.PVPPK
             PvpPkRoomInfoMsg_82_2 msg = new PvpPkRoomInfoMsg_82_2();
             msg.read(data.GetMemoryStream());
             Singleton<PVPPKMode>.Instance.UpdateRoomInfo(msg.id, msg.players);
+        }
+
+        /// <summary>A player joined the room (the notice carries nothing): the room is asked for again (82_2).</summary>
+        private void Fun_82_5(INetData data)
+        {
+            new PvpPkJoinNotifyMsg_82_5().read(data.GetMemoryStream());
+            ReqRoomInfo();
+        }
+
+        /// <summary>The room asked to join is full.</summary>
+        private void Fun_82_10(INetData data)
+        {
+            new PvpPkPlayerFullMsg_82_10().read(data.GetMemoryStream());
+            MessageManager.Show(LanguageManager.GetWord("PVPPKControl_100"));
         }
 
         /// <summary>Own quit: a reply with an error code leaves the room as it was.</summary>

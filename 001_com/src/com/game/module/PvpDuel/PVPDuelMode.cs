@@ -318,8 +318,10 @@ namespace Com.Game.Module.PvpDuel
             {
 				Enemy = VoUtils.ToPlayerVo(list[0]);
 				Enemy.Name = string.IsNullOrEmpty(Enemy.Name) ? (robotName ?? Singleton<RoleRandomNameMode>.Instance.getRandomName(1, 0)) : Enemy.Name;
+				list[0].name = Enemy.Name;
 			}
-			
+			// The robot comes onto the duel's map with the hero (PlayerRobotMgr.CreateRobot) and is the enemy (SetEnemy).
+			PlayerRobotMgr.Instance.SetRobot(list, SetEnemy);
         }
 
         public bool StartAi;

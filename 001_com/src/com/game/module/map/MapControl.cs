@@ -208,13 +208,31 @@ namespace com.game.module.map
                 }
                 else if (role.id != MeVo.instance.Id)
                 {
-                    // Another role: a player on the map (PlayerMgr shows him), his look by his job.
+                    // Another role: a player on the map (PlayerMgr shows him), his look by his job, his hp and
+                    // what his head and name read from the role (as 3_1 gives the hero his own).
                     PlayerVo vo = new PlayerVo { Id = role.id, Name = role.name, job = role.job, vip = role.vip, fightPoint = role.fightPoint, guildName = role.guildName };
+                    vo.sex = role.sex;
+                    vo.guildId = role.guildId;
+                    vo.guildPosition = role.guildPosition;
+                    vo.loveId = role.loveId;
+                    vo.loveName = role.loveName;
+                    vo.titleList = role.titleList;
+                    vo.Evil = role.evil;
+                    vo.campGroup = role.campGroup;
+                    vo.servId = role.servId;
+                    vo.mapId = role.mapId;
+                    vo.Hp = role.hpFull;
+                    vo.CurHp = role.hp;
                     vo.Level = role.level;
                     vo.X = role.x * 0.62225395f;
                     vo.Y = role.y * 0.62225395f;
                     vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
                     PlayerMgr.instance.addPlayer(vo);
+                }
+                // The hero is on the map: the robots a fight's mode set for it (PlayerRobotMgr.SetRobot) come in.
+                if (role.id == MeVo.instance.Id)
+                {
+                    PlayerRobotMgr.Instance.CreateRobot();
                 }
             }
         }

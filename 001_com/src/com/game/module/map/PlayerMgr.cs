@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using com.game.vo;
+using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using UnityEngine;
 
@@ -44,11 +45,19 @@ namespace com.game.module.map
                 this.removePlayer(vo.Id, true, true);
             }
             this._players[vo.Id] = vo;
+            // His name and hp bar hang over him once his model is in.
+            vo.ModelLoadCallBack -= InitHudOnModel;
+            vo.ModelLoadCallBack += InitHudOnModel;
             PlayerDisplay display = DisplayCreater.CreatePlayer(vo);
             if (vo.CreateCallBack != null)
             {
                 vo.CreateCallBack(display);
             }
+        }
+
+        private static void InitHudOnModel(BaseDisplay display)
+        {
+            InitPlayerHud(display as PlayerDisplay);
         }
 
         public PlayerVo getPlayer(ulong id)

@@ -329,6 +329,13 @@ namespace com.u3d.bases.controller
                 {
                     if (IsAlive(monster)) list.Add(monster);
                 }
+                // Players of another fight camp (the rival of an arena challenge or a duel, the hero for him) fight each other.
+                PlayerVo meVo = me == null ? null : me.GetVo() as PlayerVo;
+                foreach (PlayerDisplay player in AppMap.Instance.playerList)
+                {
+                    PlayerVo vo = player.GetVo() as PlayerVo;
+                    if (meVo != null && vo != null && vo.fightCamp != meVo.fightCamp && IsAlive(player)) list.Add(player);
+                }
             }
             return list;
         }

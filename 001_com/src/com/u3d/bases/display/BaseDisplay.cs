@@ -355,6 +355,11 @@ namespace com.u3d.bases.display
 
         public virtual void Dispose()
         {
+            // The controller takes its overhead items (name, hp bar) and its parts with it.
+            if (this.Controller != null)
+            {
+                this.Controller.Dispose();
+            }
             if (this.GoBase != null)
             {
                 Object.Destroy(this.GoBase);
