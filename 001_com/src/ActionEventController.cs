@@ -284,6 +284,8 @@ public class ActionEventController : MonoBehaviour
                         TeamCopyMode.Instance.PlayerDeath(MeControler.Me);
                     else if (MapParser.Instance.isBraveDuel)
                         Singleton<BraveDuelControl>.Instance.PlayerDeath(MeControler.Me as PlayerDisplay);
+                    else if (MapParser.Instance.IsJobDuel)
+                        Singleton<com.game.module.JobDuel.JobDuelControl>.Instance.PlayerDeath(MeControler.Me as PlayerDisplay);
                 }
             }
 

@@ -318,10 +318,8 @@ namespace Com.Game.Module.PvpDuel
             {
 				Enemy = VoUtils.ToPlayerVo(list[0]);
 				Enemy.Name = string.IsNullOrEmpty(Enemy.Name) ? (robotName ?? Singleton<RoleRandomNameMode>.Instance.getRandomName(1, 0)) : Enemy.Name;
-				list[0].name = Enemy.Name;
 			}
-			// The robot comes onto the duel's map with the hero (PlayerRobotMgr.CreateRobot) and is the enemy (SetEnemy).
-			PlayerRobotMgr.Instance.SetRobot(list, SetEnemy);
+			
         }
 
         public bool StartAi;
@@ -329,6 +327,11 @@ namespace Com.Game.Module.PvpDuel
         internal void SetEnemy(PlayerDisplay playerDisplay)
         {
             enemyDisplay = playerDisplay;
+            // The robot fights from the camp opposite the hero's, as the other duels' robots do.
+            if (playerDisplay != null)
+            {
+                playerDisplay.GetMeVoByType<PlayerVo>().fightCamp = (byte)(MeVo.instance.fightCamp == 1 ? 2 : 1);
+            }
             SetRobotAi();
         }
 

@@ -229,10 +229,17 @@ namespace com.game.module.map
                     vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
                     PlayerMgr.instance.addPlayer(vo);
                 }
-                // The hero is on the map: the robots a fight's mode set for it (PlayerRobotMgr.SetRobot) come in.
+                // The hero is on the map: the robots a fight's mode set for it (PlayerRobotMgr.SetRobot) come in,
+                // and on a duel's map the duel's robot (PVPDuelMode.Enemy of 36_15), its enemy.
                 if (role.id == MeVo.instance.Id)
                 {
                     PlayerRobotMgr.Instance.CreateRobot();
+                    Com.Game.Module.PvpDuel.PVPDuelMode duel = Singleton<Com.Game.Module.PvpDuel.PVPDuelMode>.Instance;
+                    if (MapParser.Instance.IsPVPMap && duel.IsVSRobot())
+                    {
+                        duel.Enemy.CreateCallBack = duel.SetEnemy;
+                        PlayerMgr.instance.addPlayer(duel.Enemy);
+                    }
                 }
             }
         }
