@@ -327,6 +327,11 @@ namespace Com.Game.Module.PvpDuel
         internal void SetEnemy(PlayerDisplay playerDisplay)
         {
             enemyDisplay = playerDisplay;
+            // The robot fights from the camp opposite the hero's, as the other duels' robots do.
+            if (playerDisplay != null)
+            {
+                playerDisplay.GetMeVoByType<PlayerVo>().fightCamp = (byte)(MeVo.instance.fightCamp == 1 ? 2 : 1);
+            }
             SetRobotAi();
         }
 
