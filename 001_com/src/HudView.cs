@@ -4,7 +4,8 @@ using UnityEngine;
 /// The items that float over the scene objects: names, hp bars, speech bubbles, titles. Each
 /// item hangs under one root and follows its target (UIFollowTarget) until the target is gone. The kinds of role
 /// (Monster, Pet) take the item of that name from Resources/Hud, an escort fairy's head (NPC) the
-/// item Hud/npcHead (its name in "label", its goods icon and count); the others are a label
+/// item Hud/npcHead (its name in "label", its goods icon and count), a dancer's head the item
+/// Hud/dancerHead (its master's name in "label", its own in "playerName"); the others are a label
 /// showing the given text in the given font size.
 /// </summary>
 public class HudView
@@ -38,14 +39,14 @@ public class HudView
 
     public GameObject AddItem(string name, Transform target, Type type, int fontSize, Vector3 offset = default(Vector3))
     {
-        GameObject item = type == Type.Monster || type == Type.Pet ? this.FromTemplate(name) : type == Type.NPC ? this.FromTemplate("npcHead") : new GameObject(name);
+        GameObject item = type == Type.Monster || type == Type.Pet ? this.FromTemplate(name) : type == Type.NPC ? this.FromTemplate("npcHead") : type == Type.Dancer ? this.FromTemplate("dancerHead") : new GameObject(name);
         item.transform.SetParent(this.Root.transform, false);
         item.transform.localPosition = offset;
         UIFollowTarget follow = item.GetComponent<UIFollowTarget>() ?? item.AddComponent<UIFollowTarget>();
         follow.target = target;
         // The item goes with its target (a display removed from the map takes its name and bar).
         follow.handler = delegate(UIFollowTarget followed) { if (followed.target == null) Object.Destroy(followed.gameObject); };
-        if (type == Type.NPC)
+        if (type == Type.NPC || type == Type.Dancer)
         {
             item.name = name;
             UILabel nameLabel = NGUITools.FindInChild<UILabel>(item, "label");

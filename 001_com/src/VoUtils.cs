@@ -250,7 +250,6 @@ public static class VoUtils
         // Where he stands (tiles, as 4_4's), his look by his job and the skills he fights with.
         vo.X = robot.x * 0.62225395f;
         vo.Y = robot.y * 0.62225395f;
-        vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(robot.job);
         vo.SetSkillList(robot.skills);
         return vo;
     }

@@ -556,6 +556,10 @@ namespace Com.Game.Module.Elf
             m_elfList = msg.elfList;
             NeedReCheckTips = true;
             DataUpdate(UPDATE_ELF_ELFLIST);
+            // The elf the hero shows (ID's: his team's first, or the one he chose) goes with him on the map (50003: PlayerDisplay.ResetElfNDisplay).
+            PElf shown = m_elfList.Find(e => e.id == ID) ?? GetElfByID(ID);
+            MeVo.instance.m_ElfVo = shown == null ? null : new ElfNVo { m_ElfId = shown.elfId };
+            MeVo.instance.DataUpdate(50003);
             // Team skills are those whose whole elf_team is on the team, so the list is cleared
             // and refilled on every team update.
             com.game.vo.MeVo.instance.m_ElfNSkillList.Clear();

@@ -33,6 +33,20 @@ namespace Com.Game.Module.Trump
 			Singleton<LingBaoGroupMode>.Instance.initConfig();
 			AppNet.main.addCMD(9746u, Func_38_18);
 			AppNet.main.addCMD(9737u, Func_38_9);
+			AppNet.main.addCMD(9742u, Func_38_14);
+		}
+
+		/// <summary>A group type's sets and its pets' kept hp.</summary>
+		void Func_38_14(INetData data)
+		{
+			TrumpActiveMsg_38_14 info = new TrumpActiveMsg_38_14();
+			info.read(data.GetMemoryStream());
+			if (info.code != 0)
+			{
+				ErrorCodeManager.ShowError(info.code);
+				return;
+			}
+			Singleton<LingBaoGroupMode>.Instance.UpdateGroupSet((TRUMP_GROUP_TYPE)info.type, info.activeList, info.petHpInfo);
 		}
 
 		public void RequestActive(uint trumpId,byte grade)

@@ -21,6 +21,7 @@ namespace Com.Game.Module.Trump
         public List<List<TrumpVo>> PetGroup = new List<List<TrumpVo>>();
         public Dictionary<TRUMP_GROUP_TYPE, LingBaoGroupVO> groupDic = new Dictionary<TRUMP_GROUP_TYPE, LingBaoGroupVO>();
         private Dictionary<TRUMP_GROUP_TYPE, List<PTrumpSet>> setDic = new Dictionary<TRUMP_GROUP_TYPE, List<PTrumpSet>>();
+        private Dictionary<TRUMP_GROUP_TYPE, Dictionary<uint, uint>> petHpDic = new Dictionary<TRUMP_GROUP_TYPE, Dictionary<uint, uint>>();
         private int activeSet = 1;
 
         public void initConfig()
@@ -86,10 +87,25 @@ namespace Com.Game.Module.Trump
             setDic.Remove(TRUMP_GROUP_TYPE.Temp);
         }
 
-        /// <summary>No HP is kept for any pet here, so every pet starts full.</summary>
+        /// <summary>The hp (ten-thousandths of full) kept for a pet in a group type (38_14); one with none kept is full.</summary>
         public uint getPetHp(TRUMP_GROUP_TYPE type, uint trumpId)
         {
-            return FULL_HP;
+            Dictionary<uint, uint> hps;
+            uint hp;
+            return petHpDic.TryGetValue(type, out hps) && hps.TryGetValue(trumpId, out hp) ? hp : FULL_HP;
+        }
+
+        /// <summary>A group type's sets and its pets' kept hp (38_14: each pair the trump id and its hp).</summary>
+        public void UpdateGroupSet(TRUMP_GROUP_TYPE type, List<PTrumpSet> sets, List<PKeyValue> petHps)
+        {
+            setDic[type] = sets;
+            Dictionary<uint, uint> hps = new Dictionary<uint, uint>();
+            foreach (PKeyValue kv in petHps)
+            {
+                hps[kv.key] = kv.val;
+            }
+            petHpDic[type] = hps;
+            DataUpdate(UPDATE_GROUP);
         }
 
         /// <summary>The first trump ever got leads the first group.</summary>
