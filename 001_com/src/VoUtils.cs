@@ -111,10 +111,12 @@ public static class VoUtils
         return RoleAttrFormat((PropertyConst)attr[0], attr[attr.Length - 1]);
     }
 
-    /// <summary>How many attribute points one point of training gives.</summary>
+    /// <summary>How many attribute points one point of training gives: the `factor` of the
+    /// attribute's SysMountFactorVo row (its id the attribute), 1 for an attribute with no row.</summary>
     public static float GetFactor(uint type)
     {
-        return 1f;
+        SysMountFactorVo row = BaseDataMgr.instance.GetDataListByType<SysMountFactorVo>().Find(vo => vo.id == type);
+        return row == null ? 1f : row.factor;
     }
 
     public static string GetStringValue(ulong value)
@@ -245,6 +247,11 @@ public static class VoUtils
         {
             vo.setAttrByPBase(robot.attr);
         }
+        // Where he stands (tiles, as 4_4's), his look by his job and the skills he fights with.
+        vo.X = robot.x * 0.62225395f;
+        vo.Y = robot.y * 0.62225395f;
+        vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(robot.job);
+        vo.SetSkillList(robot.skills);
         return vo;
     }
 }
