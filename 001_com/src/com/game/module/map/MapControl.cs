@@ -160,6 +160,7 @@ namespace com.game.module.map
             AppNet.main.addCMD(1074, new NetMsgCallback(ReceiveEnemyLocal));
             ListenInspire();
             ListenLive();
+            AppNet.main.addCMD(1075, new NetMsgCallback(ReceiveMonShield));
         }
 
         private void ReceiveMapSwitch(INetData data)
@@ -208,13 +209,38 @@ namespace com.game.module.map
                 }
                 else if (role.id != MeVo.instance.Id)
                 {
-                    // Another role: a player on the map (PlayerMgr shows him), his look by his job.
+                    // Another role: a player on the map (PlayerMgr shows him), his look by his job, his hp and
+                    // what his head and name read from the role (as 3_1 gives the hero his own).
                     PlayerVo vo = new PlayerVo { Id = role.id, Name = role.name, job = role.job, vip = role.vip, fightPoint = role.fightPoint, guildName = role.guildName };
+                    vo.sex = role.sex;
+                    vo.guildId = role.guildId;
+                    vo.guildPosition = role.guildPosition;
+                    vo.loveId = role.loveId;
+                    vo.loveName = role.loveName;
+                    vo.titleList = role.titleList;
+                    vo.Evil = role.evil;
+                    vo.campGroup = role.campGroup;
+                    vo.servId = role.servId;
+                    vo.mapId = role.mapId;
+                    vo.Hp = role.hpFull;
+                    vo.CurHp = role.hp;
                     vo.Level = role.level;
                     vo.X = role.x * 0.62225395f;
                     vo.Y = role.y * 0.62225395f;
                     vo.SysRoleBaseInfo = BaseDataMgr.instance.GetSysRoleBaseInfo(role.job);
                     PlayerMgr.instance.addPlayer(vo);
+                }
+                // The hero is on the map: the robots a fight's mode set for it (PlayerRobotMgr.SetRobot) come in,
+                // and on a duel's map the duel's robot (PVPDuelMode.Enemy of 36_15), its enemy.
+                if (role.id == MeVo.instance.Id)
+                {
+                    PlayerRobotMgr.Instance.CreateRobot();
+                    Com.Game.Module.PvpDuel.PVPDuelMode duel = Singleton<Com.Game.Module.PvpDuel.PVPDuelMode>.Instance;
+                    if (MapParser.Instance.IsPVPMap && duel.IsVSRobot())
+                    {
+                        duel.Enemy.CreateCallBack = duel.SetEnemy;
+                        PlayerMgr.instance.addPlayer(duel.Enemy);
+                    }
                 }
             }
         }
@@ -296,10 +322,12 @@ namespace com.game.module.map
         // The scene entry opened the battle view (the escort and the resource fight open their own).
         private bool battleViewOpened;
 
-        // A fight map (neither city nor wild) opens the fight HUD over the HUD; leaving one closes it.
+        // A fight map (neither city nor wild) opens the fight HUD over the HUD; leaving one closes it. The
+        // target's portrait shows where the map's row displays it (is_display; 0: a boss's bar alone).
         private void OpenBattleView()
         {
             MapParser map = MapParser.Instance;
+            Singleton<MapMode>.Instance.isShowHead = map.MapVo == null ? (byte) 0 : (byte) map.MapVo.is_display;
             if (map.MapVo != null && !map.IsCityMap && !map.IsWildMap)
             {
                 battleViewOpened = true;
