@@ -45,19 +45,24 @@ namespace com.game.module.map
                 this.removePlayer(vo.Id, true, true);
             }
             this._players[vo.Id] = vo;
-            // His name and hp bar hang over him once his model is in.
-            vo.ModelLoadCallBack -= InitHudOnModel;
-            vo.ModelLoadCallBack += InitHudOnModel;
-            PlayerDisplay display = DisplayCreater.CreatePlayer(vo);
-            if (vo.CreateCallBack != null)
-            {
-                vo.CreateCallBack(display);
-            }
+            vo.ModelLoadCallBack -= OnModelIn;
+            vo.ModelLoadCallBack += OnModelIn;
+            DisplayCreater.CreatePlayer(vo);
         }
 
-        private static void InitHudOnModel(BaseDisplay display)
+        // His model is in, and with it his controllers: his name and hp bar hang over him, and the maker of a robot
+        // is told once (CreateCallBack: his AI and camp).
+        private static void OnModelIn(BaseDisplay model)
         {
-            InitPlayerHud(display as PlayerDisplay);
+            PlayerDisplay display = model as PlayerDisplay;
+            InitPlayerHud(display);
+            PlayerVo vo = display == null ? null : display.GetMeVoByType<PlayerVo>();
+            if (vo != null && vo.CreateCallBack != null)
+            {
+                System.Action<PlayerDisplay> created = vo.CreateCallBack;
+                vo.CreateCallBack = null;
+                created(display);
+            }
         }
 
         public PlayerVo getPlayer(ulong id)
