@@ -83,7 +83,7 @@ namespace Tests.Fight
         // The hero (attack 100, normal attack 1001: 100% of it + 50, three units ahead) and two Field Slimes (model 6001 with
         // its role of the data's action table) made as the map makes them, one a unit ahead of him and one ten units ahead;
         // then the hero's normal attack and its hit.
-        static void Fight(ulong nearHp, Action<SentPackets, MonsterVo, MonsterVo> check)
+        static void Fight(ulong nearHp, Action<SentPackets, MonsterVo, MonsterVo, SkillController> check)
         {
             BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/SysData.bytes")));
             BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/MapData.bytes")));
@@ -127,7 +127,7 @@ namespace Tests.Fight
                 Assert.Equal(1001, skills.RequestUseSkill(0));
                 Assert.Single(Of(socket, 13, 11));
                 skills.CheckDamage(1);
-                check(socket, vos[0], vos[1]);
+                check(socket, vos[0], vos[1], skills);
             }
             finally
             {
@@ -146,7 +146,7 @@ namespace Tests.Fight
         [Fact]
         public void TheHitTakesItsDamageOffTheMonsterInItsCoverAndReportsIt()
         {
-            Fight(1000, (socket, near, far) =>
+            Fight(1000, (socket, near, far, skills) =>
             {
                 Assert.Equal(850ul, near.CurHp);
                 Assert.Equal(1000ul, far.CurHp);
@@ -160,7 +160,7 @@ namespace Tests.Fight
         [Fact]
         public void AMonsterAtNoHpDiesAndTheServerIsTold()
         {
-            Fight(100, (socket, near, far) =>
+            Fight(100, (socket, near, far, skills) =>
             {
                 Assert.Equal(0ul, near.CurHp);
                 Frames(() => Of(socket, 4, 12).Count > 0);
@@ -168,6 +168,19 @@ namespace Tests.Fight
                 byte[] death = Assert.Single(Of(socket, 4, 12));
                 Assert.Equal(new byte[] { 0, 0, 3, 0x85, 1 }, death[2..7]);
                 Assert.Equal(1000ul, far.CurHp);
+            });
+        }
+
+        [Fact]
+        public void AMonsterTakenOffTheMapIsNoLongerTheHerosTarget()
+        {
+            Fight(1000, (socket, near, far, skills) =>
+            {
+                MonsterDisplay locked = AppMap.Instance.monsterList.Find(m => m.GetVo() == near);
+                Assert.Same(locked, Assert.Single(skills.GetEnemyDisplay(null, true)));
+                // The monster leaves the map as 4_8 takes it off (AppMap.remove: into MonsterMgr's cache) while the hero's skill is locked on it.
+                AppMap.Instance.remove(locked);
+                Assert.DoesNotContain(locked, skills.GetEnemyDisplay(null, true));
             });
         }
     }

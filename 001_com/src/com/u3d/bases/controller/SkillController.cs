@@ -393,7 +393,8 @@ namespace com.u3d.bases.controller
 
         private static bool IsAlive(ActionDisplay display)
         {
-            if (display == null || display.GoBase == null) return false;
+            // A display taken off the map (AppMap.remove: IsUsing false, a monster kept in MonsterMgr's cache) is no enemy.
+            if (display == null || display.GoBase == null || !display.IsUsing) return false;
             BaseRoleVo vo = display.GetVo() as BaseRoleVo;
             return vo != null && !vo.isDie && vo.CurHp > 0;
         }
