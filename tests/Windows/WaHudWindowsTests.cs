@@ -18,13 +18,13 @@ namespace Tests.Windows
     /// The rules of the windows reached from the HUD (WINDOWS-3): a server message through Main's dispatch to the
     /// controller and mode, and the view the code then opens, built from the data folder's placeholders.
     /// </summary>
-    [Collection("windows")]
-    public class WindowsTests
+    [Collection("windows-hud")]
+    public class HudWindowsTests
     {
         private static Main main;
         private readonly SentPackets net = new SentPackets();
 
-        public WindowsTests()
+        public HudWindowsTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;
