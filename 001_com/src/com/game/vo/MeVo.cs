@@ -92,7 +92,8 @@ namespace com.game.vo
             get { return (this.gold / 10000) + "w"; }
         }
 
-        /// <summary>Tells the hero's listeners of each hp change, and of a loss of more than a tenth of the full hp.</summary>
+        /// <summary>Tells the hero's listeners of each hp change (as an hp change and as an hp/mp change: the fight
+        /// panels' bars), and of a loss of more than a tenth of the full hp.</summary>
         public override ulong CurHp
         {
             get { return base.CurHp; }
@@ -103,6 +104,7 @@ namespace com.game.vo
                 if (old != value)
                 {
                     this.DataUpdate(DataHpUpdate);
+                    this.DataUpdate(DataHpMpUpdate);
                     if (value < old && (old - value) * 10 > this.Hp)
                     {
                         this.DataUpdate(DataHurtOverPercent10Update);

@@ -58,7 +58,8 @@ namespace Com.Game.Module.Arena
             Singleton<ArenaMode>.Instance.UpdateMyRank(msg.pos);
         }
 
-        /// <summary>A challenge starts: the rival is kept for the fight.</summary>
+        /// <summary>A challenge starts: the rival is kept for the fight; the arena window and the activity hall close
+        /// before the switch to the arena map, as the other windows that start a fight close.</summary>
         private void Fun_19_10(INetData data)
         {
             HeroesChallengeBeginMsg_19_10 msg = new HeroesChallengeBeginMsg_19_10();
@@ -68,6 +69,8 @@ namespace Com.Game.Module.Arena
                 ErrorCodeManager.ShowError(msg.code);
                 return;
             }
+            Singleton<ArenaView>.Instance.CloseView();
+            Singleton<ExperienceView>.Instance.CloseView();
             resultSent = false;
             Singleton<ArenaMode>.Instance.SetVsInfo(msg.vsInfo);
         }

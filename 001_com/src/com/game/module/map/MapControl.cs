@@ -226,6 +226,9 @@ namespace com.game.module.map
                     vo.Level = role.level;
                     vo.X = role.x * 0.62225395f;
                     vo.Y = role.y * 0.62225395f;
+                    // His elf and dancer (none when 0), as the hero's come by 110_1 and 124_13.
+                    vo.m_ElfVo = role.elfId == 0 ? null : new ElfNVo { m_ElfId = role.elfId };
+                    vo.dancerVo = role.dancerLvl == 0 ? null : new DancerVo { dancerId = role.dancerLvl, Name = role.dancerName, MasterVo = vo };
                     PlayerMgr.instance.addPlayer(vo);
                 }
                 // The hero is on the map: the robots a fight's mode set for it (PlayerRobotMgr.SetRobot) come in,
@@ -315,6 +318,14 @@ namespace com.game.module.map
             }
             TrapSpawnMgr.instance.start();
             AutoRoad.intance.CheckCrossMove();
+            // Back in a city: the duels' automatic next match (each mode's OnEnterCity).
+            if (MapParser.Instance.IsCityMap)
+            {
+                Singleton<Com.Game.Module.PvpDuel.PVPDuelMode>.Instance.OnEnterCity();
+                Singleton<com.game.module.JobDuel.JobDuelMode>.Instance.OnEnterCity();
+                Singleton<com.game.module.BraveDuel.BraveDuelMode>.Instance.OnEnterCity();
+                Singleton<Assets.Scripts.com.game.module.KingWar.KingWarMode>.Instance.OnEnterCity();
+            }
         }
 
         // The scene entry opened the battle view (the escort and the resource fight open their own).

@@ -50,13 +50,21 @@ namespace com.game.module.map
             DisplayCreater.CreatePlayer(vo);
         }
 
-        // His model is in, and with it his controllers: his name and hp bar hang over him, and the maker of a robot
-        // is told once (CreateCallBack: his AI and camp).
+        // His model is in, and with it his controllers: his name and hp bar hang over him, his elf and dancer come
+        // beside him (50003, 500004: as the hero's), and the maker of a robot is told once (CreateCallBack: his AI and camp).
         private static void OnModelIn(BaseDisplay model)
         {
             PlayerDisplay display = model as PlayerDisplay;
             InitPlayerHud(display);
             PlayerVo vo = display == null ? null : display.GetMeVoByType<PlayerVo>();
+            if (vo != null && vo.m_ElfVo != null)
+            {
+                vo.DataUpdate(50003);
+            }
+            if (vo != null && vo.dancerVo != null)
+            {
+                vo.DataUpdate(500004);
+            }
             if (vo != null && vo.CreateCallBack != null)
             {
                 System.Action<PlayerDisplay> created = vo.CreateCallBack;
