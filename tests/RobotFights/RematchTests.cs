@@ -86,6 +86,10 @@ namespace Tests.RobotFights
 
         public void Dispose()
         {
+            // A story an earlier test's monsters start in these frames (the slime's birth) ends, as the story tests end
+            // one, before its view is closed with the rest.
+            Singleton<Com.Game.Module.Story.StoryMode>.Instance.DataUpdate(Singleton<Com.Game.Module.Story.StoryMode>.Instance.FORCE_STOP_STORY);
+            Frames(() => !Singleton<Com.Game.Module.Story.StoryView>.Instance.IsOpened);
             ViewManager.CloseAllView(true);
             DebugField.SetValue(null, shippedDebug);
         }
