@@ -258,6 +258,16 @@ public class ActionEventController : MonoBehaviour
             {
                 Singleton<Com.Game.Module.Arena.ArenaControl>.Instance.OneHeroDeath(MeControler.Me as PlayerDisplay);
                 Singleton<com.game.module.PVPLd.LuanDouMiniMode>.Instance.OnePlayerDeth(MeControler.Me as PlayerDisplay);
+                // The god challenge's end as the arena's: the hero's death a loss, his defender's a win (64_2 reads 0 as won);
+                // in the guild rift a rival's death is a kill (103_7).
+                if (MapParser.Instance.IsShenMoDian)
+                {
+                    Singleton<ShenMoDianMode>.Instance.SendChallengeResult((byte)(roleVo.Id == MeVo.instance.Id ? Com.Game.Module.Arena.ChallengeResult.Fail : Com.Game.Module.Arena.ChallengeResult.Success));
+                }
+                if (MapParser.Instance.IsGuildRift && roleVo.Id != MeVo.instance.Id)
+                {
+                    Singleton<Assets.Scripts.com.game.module.GuildRift.GuildRiftControl>.Instance.SendChallengeResult((byte)Com.Game.Module.Arena.ChallengeResult.Success);
+                }
                 if (MapParser.Instance.MapVo.type == 3 && MapParser.Instance.MapVo.subtype == 7)
                 {
                     Singleton<Com.Game.Module.Adventure.AdventureControl>.Instance.OneHeroDeath(MeControler.Me as PlayerDisplay);

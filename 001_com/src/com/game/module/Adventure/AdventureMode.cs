@@ -282,5 +282,15 @@ namespace Com.Game.Module.Adventure
             // player. The byte cast wraps if the sum goes past 255.
             vsPlayerAttr.fightCamp = baseVsPlayerAttr.fightCamp = (byte) (MeVo.instance.fightCamp + 2);
         }
+
+        /// <summary>The rival on the adventure's map fights the hero on his own (his AI), on a map the server does not sync.</summary>
+        public void SetRobotAi(com.u3d.bases.display.character.PlayerDisplay enemyDisplay)
+        {
+            if (enemyDisplay != null)
+            {
+                com.game.MapParser.Instance.NeedSyn = false;
+                enemyDisplay.Controller.AiController.SetAi(true);
+            }
+        }
     }
 }

@@ -239,6 +239,23 @@ namespace com.game.module.map
                         duel.Enemy.CreateCallBack = duel.SetEnemy;
                         PlayerMgr.instance.addPlayer(duel.Enemy);
                     }
+                    // The god challenge's defender of 64_1 (none when the floor has none) and the adventure's rival of 40_2.
+                    if (MapParser.Instance.IsShenMoDian)
+                    {
+                        com.game.module.ShenMoDian.ShenMoDianMode god = Singleton<com.game.module.ShenMoDian.ShenMoDianMode>.Instance;
+                        if (god.infoMsg != null && god.infoMsg.defendRole.Count > 0)
+                        {
+                            god.vsPlayerAttr.CreateCallBack = god.setChallenger;
+                            PlayerMgr.instance.addPlayer(god.vsPlayerAttr);
+                        }
+                    }
+                    Com.Game.Module.Adventure.AdventureMode adventure = Singleton<Com.Game.Module.Adventure.AdventureMode>.Instance;
+                    SysMapVo mapVo = MapParser.Instance.MapVo;
+                    if (mapVo != null && mapVo.type == 3 && mapVo.subtype == 7 && adventure.vsPlayerAttr != null)
+                    {
+                        adventure.vsPlayerAttr.CreateCallBack = adventure.SetRobotAi;
+                        PlayerMgr.instance.addPlayer(adventure.vsPlayerAttr);
+                    }
                 }
             }
         }

@@ -39,6 +39,8 @@ namespace Assets.Scripts.com.game.module.GuildRift
         {
             Singleton<GuildRiftMode>.Instance.Score = 0;
             Singleton<GuildRiftMode>.Instance.IsBattleEnd = false;
+            // The fight starts: the rivals of 103_6 come in from now (HandleBeforeCloseView ends it).
+            Singleton<GuildRiftMode>.Instance.CountdownArena();
             labPoint.text = string.Format(LanguageManager.GetWord("GuildRiftFightView_100"), 0, 0, 10);
         }
 

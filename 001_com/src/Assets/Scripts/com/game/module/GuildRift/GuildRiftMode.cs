@@ -168,7 +168,8 @@ namespace Assets.Scripts.com.game.module.GuildRift
             if (enemyDisplay != null)
             {
                 MapParser.Instance.NeedSyn = false;
-                enemyDisplay.Controller.AiController.SetAi(true);
+                // The rival of the fight: the last one (dead) goes, this one fights.
+                setChallenger(enemyDisplay);
                 // Display camp is the opposite of the player's: camp 1 gives 2, anything else
                 // gives 1.
                 enemyDisplay.GetMeVoByType<PlayerVo>().fightCamp = (byte)(MeVo.instance.fightCamp == 1 ? 2 : 1);
