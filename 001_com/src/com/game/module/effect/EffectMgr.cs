@@ -19,7 +19,8 @@ namespace com.game.module.effect
         /// <summary>
         /// Loads url (an effect's id alone: UrlUtils' UI effect of that id), puts a copy at position
         /// under the UI root, hands it, with its EffectControler, to callback, then tells
-        /// finishCallback that it has played (the stand-in plays nothing, so at once). autoDestroy and
+        /// finishCallback that it has played: after its EffectTime's length when it carries one
+        /// and does not loop, else at once (the stand-in plays nothing). autoDestroy and
         /// the last three flags change nothing here.
         /// </summary>
         public void CreateUIEffect(string url, Vector3 position, Effect.EffectCallback finishCallback = null, bool autoDestroy = true, Effect.EffectCreateCallback callback = null, bool a = false, bool b = false, bool c = false)
@@ -143,12 +144,27 @@ namespace com.game.module.effect
                 {
                     callback(effect);
                 }
-                // A callback taken off the effect in the meantime is not told.
-                if (controler.Effect.PlayedCallback != null)
+                // An effect that carries its length (EffectTime) and does not loop has played after
+                // that length; any other at once.
+                EffectTime length = effect.GetComponent<EffectTime>();
+                if (length != null && !length.loop)
                 {
-                    controler.Effect.PlayedCallback();
+                    vp_Timer.In(length.time, delegate { TellPlayed(controler); });
+                }
+                else
+                {
+                    TellPlayed(controler);
                 }
             });
+        }
+
+        // A callback taken off the effect in the meantime, or an effect destroyed, is not told.
+        private static void TellPlayed(EffectControler controler)
+        {
+            if (controler != null && controler.Effect.PlayedCallback != null)
+            {
+                controler.Effect.PlayedCallback();
+            }
         }
     }
 }
