@@ -611,6 +611,8 @@ namespace Com.Game.Module.Role
             }
             // This runs after every goods-info packet, whatever repos it carries.
             Singleton<Com.Game.Module.Equip.Equip1Control>.Instance.AutoEquipDestory();
+            // The first goods-info update is over: later gains show in GetItemView.
+            isFirstUpdateGoodsInfo = false;
         }
 
  
