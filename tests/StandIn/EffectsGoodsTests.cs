@@ -98,14 +98,14 @@ namespace Tests.StandIn
                 Assert.NotNull(GameObject.Find("20045(Clone)"));
                 Assert.True(view.IsOpened);
 
-                Time.timeScale = 10f;
+                Time.timeScale = 5f; // game time five times the real clock's (a slow frame may jump a second of it)
                 GameObject flower = view.gameObject.transform.Find("flower/0").gameObject;
                 Frames(() => flower.activeSelf);
                 AppNet.gameNet = net; // Main's start, run in the frames when it is new, puts its own socket there
                 UICamera.Notify(flower, "OnClick", null);
                 Assert.Equal(new byte[] { 52, 10, 0, 0, 0, 7, 0, 1, 0x86, 0xA1 }, net.sent.Last().Take(10).ToArray());
 
-                Frames(() => Time.time > opened + 12f);
+                Frames(() => Time.time > opened + 10f);
                 Assert.True(view.IsOpened);
                 Frames(() => !view.IsOpened);
                 Assert.False(view.IsOpened);
