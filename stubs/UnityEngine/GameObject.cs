@@ -110,7 +110,9 @@ namespace UnityEngine
             return result;
         }
 
-        // As the engine: the object called on is always searched; includeInactive decides which children are.
+        // As the engine: the object called on is always searched; below it, without includeInactive, a child
+        // (and all under it) is left out when its own active flag is off. The objects above the one called on
+        // don't count: a shown tip under a hidden panel is found when the search starts below the panel.
         List<Component> Collect(Type type, bool children, bool includeInactive)
         {
             List<Component> found = new List<Component>();
@@ -123,7 +125,7 @@ namespace UnityEngine
 
         void CollectInto(List<Component> found, Type type, bool children, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !active) return;
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
             if (!children) return;
