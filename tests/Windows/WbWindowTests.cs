@@ -6,6 +6,7 @@ using com.game.consts;
 using com.game.module.ElfAdventure;
 using com.game.module.SkillViewNew;
 using com.game.module.test;
+using Com.Game.Module.Role;
 using com.game.vo;
 using com.net;
 using Com.Game.Module.Elf;
@@ -138,6 +139,64 @@ namespace Tests.Windows
             Assert.Equal(new List<uint> { 4, 3, 2 }, chosen);
             Assert.Equal(new List<uint> { 4, 3, 2 }, Singleton<ElfAdventureMode>.Instance.usedElfId);
             Assert.False(view.IsOpened);
+        }
+
+        // PEquipAppraise a roll: hp and min attack (types 1 and 3) of the colours given.
+        private static void Roll(MemoryStream ms, byte hpColor, byte attColor)
+        {
+            proto_util.writeShort(ms, 2);
+            foreach (byte[] a in new[] { new byte[] { 1, hpColor }, new byte[] { 3, attColor } })
+            {
+                proto_util.writeUByte(ms, a[0]);
+                proto_util.writeBool(ms, false);
+                proto_util.writeUInt(ms, 10u * a[1]);
+                proto_util.writeUByte(ms, a[1]);
+            }
+        }
+
+        // Five identifies at once (SmeltAppraiseMsg_14_20 through Main's dispatch) show the rolls best first; the kept
+        // roll goes to the server by the slot it came in, and the current roll (first row) sends nothing.
+        [Fact]
+        public void TheMultiIdentifyKeepsTheChosenRollByItsServerSlot()
+        {
+            Assets.Scripts.com.game.module.Identify.IdentifyControl.Instance.ToString();
+            World.SentPackets net = (World.SentPackets)AppNet.gameNet;
+            PCustomDataType.PGoods blade = new PCustomDataType.PGoods { id = 921, goodsId = 20011, count = 1 };
+            blade.equip.Add(new PCustomDataType.PEquip { pos = 1, wingAttr = new List<PCustomDataType.PKeyValue>(),
+                appraiseAttr = new List<PCustomDataType.PEquipAppraise> { new PCustomDataType.PEquipAppraise { type = 1, val = 30, color = 3 } },
+                ringStrenAttr = new List<uint>() });
+            Singleton<RoleMode>.Instance.equipList.Add(blade);
+            Singleton<Assets.Scripts.com.game.module.Identify.IdentifyView>.Instance.identifyViewType =
+                Assets.Scripts.com.game.module.Identify.IdentifyView.IdentifyViewType.again;
+            com.game.module.Identify.MultiIdentifyView view = Singleton<com.game.module.Identify.MultiIdentifyView>.Instance;
+            view.OpenView(blade);
+            Frames(() => view.gameObject != null);
+            GameObject go = view.gameObject;
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, 14);
+            proto_util.writeUByte(ms, 20);
+            proto_util.writeUShort(ms, 0);
+            proto_util.writeUInt(ms, 921);
+            proto_util.writeUByte(ms, 2);
+            proto_util.writeShort(ms, 5);
+            Roll(ms, 2, 2);
+            Roll(ms, 1, 1);
+            Roll(ms, 5, 4);
+            Roll(ms, 4, 4);
+            Roll(ms, 3, 1);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            main.Dispatch(data);
+            Assert.Equal("[FF6600]生命：50[-]\n[dc36ff]最小物攻：40[-]\n", go.transform.Find("grid/1/attr").GetComponent<UILabel>().text);
+            net.sent.Clear();
+            Click(go, "btnSubmit");
+            Assert.Empty(net.sent);
+            Click(go, "grid/2");
+            Click(go, "btnSubmit");
+            Assert.Equal(new byte[] { 14, 34, 2, 0, 0, 3, 0x99, 4 }, net.Last);
+            view.CloseView();
+            Singleton<RoleMode>.Instance.equipList.Remove(blade);
         }
     }
 }
