@@ -809,6 +809,7 @@ namespace Assets.Scripts.com.game.module.Love
             }
             checkRewardCanGet();
             DataUpdate(UPDATE_INTIMATE_REWARD_SUCCED);
+            DataUpdateWithParam(UPDATE_INTIMATE_REWARD_SUCCED, id);
         }
 
         internal void UpdateCallCount(byte leftCount)
