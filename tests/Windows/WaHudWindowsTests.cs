@@ -168,5 +168,20 @@ namespace Tests.Windows
             Receive(77, 20, ms => proto_util.writeLoopUByte(ms, new System.Collections.Generic.List<byte> { 1 }));
             Assert.False(mode.ShowTips);
         }
+
+        [Fact]
+        public void TheIntimacyRewardsClaimMarksItTakenAndGivesItsIdToTheRewardView()
+        {
+            Assets.Scripts.com.game.module.Love.LoveControl.Instance.ToString();
+            Assets.Scripts.com.game.module.Love.LoveMode mode = Assets.Scripts.com.game.module.Love.LoveMode.Instance;
+            Receive(77, 12, ms => proto_util.writeLoopUByte(ms, new System.Collections.Generic.List<byte> { 1 }));
+            object claimed = null;
+            mode.dataUpdatedWithParam += (sender, code, param) => { if (code == 13) claimed = param; };
+            // LoveGetLoveIntimateMsg_77_13: code u32, the reward's id u8; LoveIntimateRewardView reads the id as a byte.
+            Receive(77, 13, ms => { proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 2); });
+            Assert.Equal((byte)2, (byte)claimed);
+            var reward = com.game.manager.BaseDataMgr.instance.GetDataById<com.game.data.SysLoveRewardVo>(2);
+            Assert.Equal(Assets.Scripts.com.game.module.Love.LoveMode.GetStatus.geted, mode.getRewardGetStatus(reward, 720));
+        }
     }
 }
