@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using com.game;
+using com.game.module.map;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.vo;
@@ -139,6 +140,35 @@ namespace Tests.FightMaps
             });
             Assert.Equal(new List<ulong> { 3001, 3002 }, team.friendList);
             Assert.Empty(team.guildMemberList);
+        }
+
+        // A job 3 hero's team copy tab (49_1): the Bandit Camp row shows the third entry of its reward_show.
+        [Fact]
+        public void AJob3HerosTeamCopyRowShowsItsJobsReward()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<TeamCopyControl>.Instance.ToString();
+            // The camera the scene's load makes (MapControl.SceneLoaded), which the row reads.
+            typeof(MapControl).GetProperty("MyCamera").SetValue(Singleton<MapControl>.Instance, new GameObject("MyCamera").AddComponent<MyCamera>());
+            MeVo.instance.job = 3;
+            GameObject copies = (GameObject)UnityEngine.Object.Instantiate(new WWW(Path.Combine(Application.streamingAssetsPath, "UI/CopyMain/CopyMainView.assetbundle")).assetBundle.mainAsset);
+            TeamCopyView view = Singleton<TeamCopyView>.Instance;
+            view.gameObject = copies.transform.Find("TeamCopyView").gameObject;
+            view.OpenView();
+            Receive(49, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 73301);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUByte(ms, 3);
+                proto_util.writeUByte(ms, 1);
+            });
+            TeamCopyItem row = Array.Find(view.gameObject.GetComponentsInChildren<TeamCopyItem>(), r => r.TeamCopyVo != null && r.TeamCopyVo.id == 73301);
+            Assert.Equal(100003u, row.transform.Find("item1").GetComponent<ItemContainer>().GoodsId);
+            MeVo.instance.job = 1;
         }
     }
 }
