@@ -143,6 +143,76 @@ namespace Tests.Fight
             }
         }
 
+        // A job 3 hero as the map makes him (his model 103 and its action role, MapControl's CreateMe) with Quick Shot and
+        // Multi Shot, attack 100, and a Field Slime a unit ahead of him on Starting Town: Multi Shot's action (skill1) plays
+        // and its event hits the slime for 150% of the attack plus 100.
+        [Fact]
+        public void AJob3HerosSkillHitsAMonsterThroughTheActionTable()
+        {
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Here(), "../../data/StreamingAssets"));
+            BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/MapData.bytes")));
+            ActionMgr.initActData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/ActionData.bytes")));
+            if (com.game.start.AppStart.MainCamera == null)
+            {
+                com.game.start.AppStart.MainCamera = new GameObject("camera").AddComponent<Camera>();
+            }
+            SentPackets socket = new SentPackets();
+            ISocket shippedNet = AppNet.gameNet;
+            AppNet.gameNet = socket;
+            uint shippedMap = MeVo.instance.mapId;
+            byte shippedJob = MeVo.instance.job;
+            MeDisplay shippedMe = AppMap.Instance.me;
+            MeVo.instance.mapId = 10001;
+            // As the scene entry sets it from Starting Town's row (is_display 1).
+            com.game.module.test.Singleton<com.game.module.map.MapMode>.Instance.isShowHead = 1;
+            MonsterVo slime = new MonsterVo { Id = 903, Type = 400, MonsterVO = BaseDataMgr.instance.GetDataById<SysMonsterVo>(20001), X = 0f, Y = 1f };
+            slime.Hp = slime.CurHp = 1000;
+            MonsterDisplay monster = MonsterDisplay.CreateMonster(slime);
+            AppMap.Instance.monsterList.Add(monster);
+            try
+            {
+                MeVo.instance.job = 3;
+                MeVo.instance.X = MeVo.instance.Y = 0f;
+                MeVo.instance.Hp = MeVo.instance.CurHp = 1000;
+                MeVo.instance.SetSkillList(new List<uint> { 3001, 3002 });
+                MeVo.instance.AttPMin = MeVo.instance.AttPMax = MeVo.instance.AttMMin = MeVo.instance.AttMMax = 100;
+                AppMap.Instance.me = null;
+                DisplayCreater.InitMeVoChange(MeVo.instance);
+                DisplayCreater.CreateMe(MeVo.instance);
+                MeDisplay me = AppMap.Instance.me;
+                Frames(() => me.GoCloth != null && me.Controller.SkillController != null && monster.Controller != null && monster.Controller.AiController != null);
+                Assert.Equal("103", me.GoCloth.name.Replace("(Clone)", ""));
+                EngineLoop.Frame();
+                AppNet.gameNet = socket;
+                Assert.Equal(3002, me.Controller.SkillController.RequestUseSkill(4));
+                // 13_11: the skill used, 3002 (after the hero's id and the kind 1).
+                byte[] use = Assert.Single(Of(socket, 13, 11));
+                Assert.Equal(new byte[] { 0, 0, 0x0B, 0xBA }, use[15..19]);
+                Frames(() => slime.CurHp < 1000);
+                Assert.Equal(750ul, slime.CurHp);
+                // Starting Town syncs: the hit goes to the server (13_12).
+                Assert.Single(Of(socket, 13, 12));
+            }
+            finally
+            {
+                AppMap.Instance.monsterList.Remove(monster);
+                monster.GoBase.SetActive(false);
+                UnityEngine.Object.Destroy(monster.GoBase);
+                if (AppMap.Instance.me != shippedMe)
+                {
+                    GameObject hero = AppMap.Instance.me.GoBase;
+                    AppMap.Instance.remove(AppMap.Instance.me, true);
+                    hero.SetActive(false);
+                    UnityEngine.Object.Destroy(hero);
+                    AppMap.Instance.me = shippedMe;
+                }
+                MeVo.instance.job = shippedJob;
+                MeVo.instance.mapId = shippedMap;
+                AppNet.gameNet = shippedNet;
+            }
+        }
+
         [Fact]
         public void TheHitTakesItsDamageOffTheMonsterInItsCoverAndReportsIt()
         {
