@@ -80,19 +80,25 @@ namespace Tests.Fight
             UnityEngine.Object.Destroy(model);
         }
 
-        // The hero (attack 100, normal attack 1001: 100% of it + 50, three units ahead) and two Field Slimes (model 6001 with
-        // its role of the data's action table) made as the map makes them, one a unit ahead of him and one ten units ahead;
-        // then the hero's normal attack and its hit.
-        static void Fight(ulong nearHp, Action<SentPackets, MonsterVo, MonsterVo, SkillController> check)
+        // The shipped tables, map file and action table, and the camera the displays face.
+        static void LoadShippedData()
         {
-            BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/SysData.bytes")));
-            BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Here(), "../../data/StreamingAssets/Design/MapData.bytes")));
             Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Here(), "../../data/StreamingAssets"));
+            BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/MapData.bytes")));
             ActionMgr.initActData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/ActionData.bytes")));
             if (com.game.start.AppStart.MainCamera == null)
             {
                 com.game.start.AppStart.MainCamera = new GameObject("camera").AddComponent<Camera>();
             }
+        }
+
+        // The hero (attack 100, normal attack 1001: 100% of it + 50, three units ahead) and two Field Slimes (model 6001 with
+        // its role of the data's action table) made as the map makes them, one a unit ahead of him and one ten units ahead;
+        // then the hero's normal attack and its hit.
+        static void Fight(ulong nearHp, Action<SentPackets, MonsterVo, MonsterVo, SkillController> check)
+        {
+            LoadShippedData();
             SentPackets socket = new SentPackets();
             ISocket shippedNet = AppNet.gameNet;
             AppNet.gameNet = socket;
@@ -149,14 +155,7 @@ namespace Tests.Fight
         [Fact]
         public void AJob3HerosSkillHitsAMonsterThroughTheActionTable()
         {
-            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Here(), "../../data/StreamingAssets"));
-            BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
-            BaseDataMgr.instance.LoadMapData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/MapData.bytes")));
-            ActionMgr.initActData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/ActionData.bytes")));
-            if (com.game.start.AppStart.MainCamera == null)
-            {
-                com.game.start.AppStart.MainCamera = new GameObject("camera").AddComponent<Camera>();
-            }
+            LoadShippedData();
             SentPackets socket = new SentPackets();
             ISocket shippedNet = AppNet.gameNet;
             AppNet.gameNet = socket;
