@@ -204,6 +204,8 @@ namespace com.game.module.map
                     MeVo.instance.X = role.x * 0.62225395f;
                     MeVo.instance.Y = role.y * 0.62225395f;
                     com.u3d.bases.display.character.DisplayCreater.InitMeVoChange(MeVo.instance);
+                    // His name over his head and his bar, as another player's, once his model is in (and at each new model).
+                    MeVo.instance.ModelLoadCallBack = model => PlayerMgr.InitPlayerHud(model as com.u3d.bases.display.character.PlayerDisplay);
                     com.u3d.bases.display.character.DisplayCreater.CreateMe(MeVo.instance);
                 }
                 else if (role.id != MeVo.instance.Id)

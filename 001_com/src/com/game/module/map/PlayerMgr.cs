@@ -3,6 +3,7 @@ using System.Globalization;
 using com.game.vo;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
+using com.u3d.bases.display.controler;
 using UnityEngine;
 
 namespace com.game.module.map
@@ -19,14 +20,25 @@ namespace com.game.module.map
         private readonly Dictionary<ulong, PlayerVo> _players = new Dictionary<ulong, PlayerVo>();
         private readonly List<PlayerVo> _follows = new List<PlayerVo>();
 
-        /// <summary>The name over a player and his hp bar.</summary>
+        /// <summary>The name over a player (his head, Hud/playerHead: his name, guild, vip and medal lines) and his hp bar.</summary>
         public static void InitPlayerHud(PlayerDisplay display)
         {
             if (display == null || display.Controller == null)
             {
                 return;
             }
-            display.InitNameObj();
+            GameObject name = display.InitNameObj();
+            if (display.Controller.GoName == null && name != null)
+            {
+                PlayerVo vo = display.GetMeVoByType<PlayerVo>();
+                display.Controller.GoName = HudView.Instance.AddItem("playerHead", name.transform, HudView.Type.Monster, 18, new Vector3());
+                display.ResetName(vo.Name);
+                (display.Controller as PlayerControler).ResetNameColor();
+                display.SetGuildName(vo.guildName, vo.guildPosition);
+                display.SetVip(vo.vip);
+                display.SetMedal(vo.medalID);
+                display.Controller.SetGoNameVisible(true);
+            }
             if (display.Controller.GoHealth == null)
             {
                 display.Controller.GoHealth = HudView.Instance.AddItem("health", display.Controller.transform, HudView.Type.Monster, 18, new Vector3());
