@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value, a Vector3 as x,y,z]" (value "@": that child's own component of the member's type; "@path/of/child": that child's, a path from the root) (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
+// Stand-in for UnityEngine.AssetBundle: a file where a bundle is expected. Text gives a TextAsset; a text starting "#prefab [root name]" gives a placeholder GameObject, one line a child: "path/of/child [Component types] [Type.member=value, a Vector3 as x,y,z]" (value "@": that child's own component of the member's type; "@path/of/child": that child's, a path from the root; a GameObject member takes the child itself; a list member gets one element a word) (split at tabs instead when the line has one, for names with spaces); anything else a blank GameObject.
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -69,8 +70,11 @@ namespace UnityEngine
             FieldInfo f = c.GetType().GetField(name);
             PropertyInfo p = f == null ? c.GetType().GetProperty(name) : null;
             Type type = f != null ? f.FieldType : p.PropertyType;
-            object v = value == "@" ? c.gameObject.GetComponent(type) : value.StartsWith("@") ? root.Find(value.Substring(1)).GetComponent(type) : type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
-            if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+            IList list = type.IsGenericType && typeof(IList).IsAssignableFrom(type) ? (IList)(f != null ? f.GetValue(c) : p.GetValue(c)) : null;
+            if (list != null) type = type.GetGenericArguments()[0];
+            Transform at = value == "@" ? c.transform : value.StartsWith("@") ? root.Find(value.Substring(1)) : null;
+            object v = at != null ? (type == typeof(GameObject) ? at.gameObject : (object)at.GetComponent(type)) : type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            if (list != null) list.Add(v); else if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
         }
 
         // "x,y,z", e.g. UnityEngine.Transform.localPosition=0,80,0.

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.GameObject: a named node of the Transform tree holding components; active state, lookups, copies.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -194,6 +195,15 @@ namespace UnityEngine
                         // A project field that is neither public nor [SerializeField] starts as a new component's does.
                         if (!f.IsPublic && t.Assembly != typeof(Component).Assembly && !f.IsDefined(typeof(SerializeFieldAttribute), false))
                         { f.SetValue(c, f.GetValue(fresh = fresh ?? (Component)Activator.CreateInstance(c.GetType(), true))); continue; }
+                        // A list of objects is copied as Unity copies a serialized list, each of them mapped as below.
+                        IList list = f.FieldType.IsGenericType && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]) ? f.GetValue(c) as IList : null;
+                        if (list != null)
+                        {
+                            IList own = (IList)Activator.CreateInstance(f.FieldType);
+                            foreach (Object o in list) own.Add(!ReferenceEquals(o, null) && map.ContainsKey(o) ? map[o] : o);
+                            f.SetValue(c, own);
+                            continue;
+                        }
                         Object value = f.GetValue(c) as Object;
                         Object mapped;
                         if (!ReferenceEquals(value, null) && map.TryGetValue(value, out mapped)) f.SetValue(c, mapped);
