@@ -68,6 +68,10 @@ namespace GameServer
                     SendAll(ns, script, cmd, ref seq);
                     times[cmd] = times.TryGetValue(cmd, out int n) ? n + 1 : 1;
                     SendAll(ns, script, cmd + " " + times[cmd], ref seq);
+                    string body = Hex(frame, 8) + " ";
+                    foreach (string trigger in script.Messages.Keys)
+                        if (trigger.StartsWith(cmd + " body ") && body.StartsWith(trigger.Substring(cmd.Length + 6) + " "))
+                            SendAll(ns, script, trigger, ref seq);
                 }
             }
             catch (IOException) { }

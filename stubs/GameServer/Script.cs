@@ -7,7 +7,8 @@ using System.Text;
 namespace GameServer
 {
     /// <summary>
-    /// The messages a script lists, by trigger: "connect", a client command "M_S", or "M_S N" (its Nth time).
+    /// The messages a script lists, by trigger: "connect", a client command "M_S", "M_S N" (its Nth time), or
+    /// "M_S body XX YY" (the command whose body starts with those bytes).
     /// Each message is its command (module, sub) and its body, written as proto_util writes:
     /// big-endian integers, a string as a u16 byte count then UTF-8, a list as an i16 count.
     /// </summary>
@@ -31,6 +32,8 @@ namespace GameServer
                     trigger = tokens[1];
                 else if (tokens[0] == "on" && tokens.Count == 3)
                     trigger = tokens[1] + " " + int.Parse(tokens[2]);
+                else if (tokens[0] == "on" && tokens.Count > 3 && tokens[2] == "body")
+                    trigger = tokens[1] + " body " + string.Join(" ", tokens.GetRange(3, tokens.Count - 3)).ToUpperInvariant();
                 else if (tokens[0] == "send" && tokens.Count >= 2 && trigger != null)
                 {
                     if (!script.Messages.ContainsKey(trigger))
