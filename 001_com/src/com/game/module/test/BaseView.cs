@@ -1,3 +1,4 @@
+using System.Reflection;
 using com.game.manager;
 using UnityEngine;
 
@@ -7,7 +8,7 @@ namespace com.game.module.test
     /// A window of the game, one instance a type (Singleton). OpenView loads url once (the prefab
     /// goes under ViewTree by viewType), runs Init once, then on every open RegisterUpdateHandler
     /// and HandleAfterOpenView; CloseView runs HandleBeforeCloseView and CancelUpdateHandler,
-    /// hides the object and, when isDestroy, destroys it. ViewManager lists the open views.
+    /// hides the object and, when isDestroy, clears and destroys it. ViewManager lists the open views.
     /// </summary>
     public class BaseView<T> : Singleton<T>, IView where T : new()
     {
@@ -254,6 +255,7 @@ namespace com.game.module.test
             this.gameObject.SetActive(false);
             if (this.isDestroy || this.isClearCached)
             {
+                this.Clear();
                 this.Destroy();
             }
         }
@@ -290,9 +292,32 @@ namespace com.game.module.test
         {
         }
 
-        /// <summary>Drops the view's own state; the next open starts from it.</summary>
+        /// <summary>Drops the view's own state; the next open starts from it. The code that closed the view
+        /// still reads its fields, so they go back to a new view's in the next frame, unless it opened again.</summary>
         public override void Clear()
         {
+            vp_Timer.In(0f, this.DropState);
+        }
+
+        // The fields of the view's own classes as a new one has them; the handlers others hung on it stay.
+        private void DropState()
+        {
+            if (this.opened)
+            {
+                return;
+            }
+            this.initedFor = null;
+            object fresh = System.Activator.CreateInstance(this.GetType(), true);
+            for (System.Type type = this.GetType(); type != typeof(BaseView<T>); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!typeof(System.Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        field.SetValue(this, field.GetValue(fresh));
+                    }
+                }
+            }
         }
 
         /// <summary>Destroys the loaded object and lets its asset go: the next open loads and inits again.</summary>
