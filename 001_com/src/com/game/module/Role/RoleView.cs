@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Assets.Scripts.com.game.module.Role.Fame;
 using com.game.module.GuardSprite;
 using com.game.module.RebornMask;
@@ -12,8 +13,8 @@ namespace Com.Game.Module.Role
     /// <summary>
     /// The player's own role screen, the prefab that OtherInfoView shows for another player: a
     /// title, the tabs on the left and one panel each (Property, GuardSpriteView, RebornMask,
-    /// Halidom, Closet, DragonSpirit). Each OpenX opens the screen on that panel; OpenView alone
-    /// opens it on the properties.
+    /// Halidom, Closet, DragonSpirit, and Wing, Soul, Shenbing that no view draws). Each OpenX opens the
+    /// screen on that panel; OpenView alone opens it on the properties; a tab switches to its panel.
     /// </summary>
     public class RoleView : BaseView<RoleView>
     {
@@ -48,12 +49,51 @@ namespace Com.Game.Module.Role
             Singleton<ClosetView>.Instance.gameObject = FindChild("Closet");
             Singleton<DragonSpiritView>.Instance.gameObject = FindChild("DragonSpirit");
             Singleton<DragonVienView>.Instance.gameObject = FindChild("DragonSpirit");
+            // Every page starts hidden: the one opened shows itself, and a page no view draws is shown by its tab.
+            foreach (string page in new[] { "Property", "GuardSpriteView", "RebornMask", "Halidom", "Closet", "DragonSpirit", "Wing", "Soul", "Shenbing" })
+            {
+                FindChild(page).SetActive(false);
+            }
+            // The tabs on the left (one group in the placeholder): a tab turned on shows its page alone.
+            Tab("left/ckb_shuxing", () => Singleton<RolePropView>.Instance.OpenView());
+            Tab("left/ckb_wing", () => FindChild("Wing").SetActive(true));
+            Tab("left/ckb_sprite", () => Singleton<GuardSpriteView>.Instance.OpenView());
+            Tab("left/ckb_soul", () => FindChild("Soul").SetActive(true));
+            Tab("left/ckb_shenbing", () => FindChild("Shenbing").SetActive(true));
+            Tab("left/ckb_Halidom", () => Singleton<HalidomView>.Instance.OpenView());
+            Tab("left/ckb_RebornMask", () => Singleton<RebornMaskView>.Instance.OpenView());
+        }
+
+        private readonly List<UIToggle> tabs = new List<UIToggle>();
+
+        private void Tab(string path, Action open)
+        {
+            UIToggle tab = FindInChild<UIToggle>(path);
+            tabs.Add(tab);
+            tab.onStateChange = on =>
+            {
+                if (on && IsOpened)
+                {
+                    HandleBeforeCloseView();
+                    open();
+                }
+            };
+        }
+
+        // A page opened by code and not by its tab: no tab stays on, so each tab opens its page again.
+        private void TabsOff()
+        {
+            foreach (UIToggle tab in tabs)
+            {
+                tab.value = false;
+            }
         }
 
         protected override void HandleAfterOpenView()
         {
             Action open = openPanel ?? (() => Singleton<RolePropView>.Instance.OpenView());
             openPanel = null;
+            TabsOff();
             open();
         }
 
@@ -66,6 +106,9 @@ namespace Com.Game.Module.Role
             Singleton<ClosetView>.Instance.CloseView();
             Singleton<DragonSpiritView>.Instance.CloseView();
             Singleton<DragonVienView>.Instance.CloseView();
+            FindChild("Wing").SetActive(false);
+            FindChild("Soul").SetActive(false);
+            FindChild("Shenbing").SetActive(false);
         }
 
         // Opens the screen on one panel, or switches to it when the screen is open already.
@@ -74,6 +117,7 @@ namespace Com.Game.Module.Role
             if (IsOpened)
             {
                 HandleBeforeCloseView();
+                TabsOff();
                 open();
             }
             else
