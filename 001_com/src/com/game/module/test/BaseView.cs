@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using com.game.manager;
 using UnityEngine;
@@ -117,6 +118,7 @@ namespace com.game.module.test
 
         public virtual void OpenView()
         {
+            this.DropState();
             this.opened = true;
             ViewManager.Register(this);
             if (this.gameObject != null)
@@ -257,6 +259,10 @@ namespace com.game.module.test
             {
                 this.Clear();
                 this.Destroy();
+                if (this.leftState != null)
+                {
+                    this.leftState = this.State();
+                }
             }
         }
 
@@ -292,32 +298,62 @@ namespace com.game.module.test
         {
         }
 
-        /// <summary>Drops the view's own state; the next open starts from it. The code that closed the view
-        /// still reads its fields, so they go back to a new view's in the next frame, unless it opened again.</summary>
+        /// <summary>Drops the view's own state; the next open starts from it. The code that closed the view still
+        /// reads its fields, so they go back to a new view's in the next frame, or when it opens again before.</summary>
         public override void Clear()
         {
+            this.leftState = this.State();
             vp_Timer.In(0f, this.DropState);
         }
 
-        // The fields of the view's own classes as a new one has them; the handlers others hung on it stay.
-        private void DropState()
+        // The fields of the view's own classes as its close left them, while their drop waits.
+        private object[] leftState;
+
+        // The fields of the view's own classes; the handlers others hung on it are none of them.
+        private FieldInfo[] OwnFields()
         {
-            if (this.opened)
-            {
-                return;
-            }
-            this.initedFor = null;
-            object fresh = System.Activator.CreateInstance(this.GetType(), true);
+            List<FieldInfo> fields = new List<FieldInfo>();
             for (System.Type type = this.GetType(); type != typeof(BaseView<T>); type = type.BaseType)
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!typeof(System.Delegate).IsAssignableFrom(field.FieldType))
                     {
-                        field.SetValue(this, field.GetValue(fresh));
+                        fields.Add(field);
                     }
                 }
             }
+            return fields.ToArray();
+        }
+
+        private object[] State()
+        {
+            return System.Array.ConvertAll(this.OwnFields(), field => field.GetValue(this));
+        }
+
+        // Each field that nothing set since the close (an open's caller sets its own) goes back to a new view's,
+        // and the next open runs Init. A view open again keeps its state.
+        private void DropState()
+        {
+            if (this.opened)
+            {
+                this.leftState = null;
+            }
+            if (this.leftState == null)
+            {
+                return;
+            }
+            FieldInfo[] fields = this.OwnFields();
+            object fresh = System.Activator.CreateInstance(this.GetType(), true);
+            for (int i = 0; i < fields.Length; i++)
+            {
+                if (Equals(fields[i].GetValue(this), this.leftState[i]))
+                {
+                    fields[i].SetValue(this, fields[i].GetValue(fresh));
+                }
+            }
+            this.leftState = null;
+            this.initedFor = null;
         }
 
         /// <summary>Destroys the loaded object and lets its asset go: the next open loads and inits again.</summary>
