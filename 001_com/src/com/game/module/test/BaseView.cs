@@ -332,10 +332,10 @@ namespace com.game.module.test
         }
 
         // Each field that nothing set since the close (an open's caller sets its own) goes back to a new view's,
-        // and the next open runs Init. A view open again keeps its state.
+        // and the next open runs Init. A view open again, or whose object Init built on is still there, keeps it.
         private void DropState()
         {
-            if (this.opened)
+            if (this.opened || (this.gameObject != null && ReferenceEquals(this.gameObject, this.initedFor)))
             {
                 this.leftState = null;
             }
