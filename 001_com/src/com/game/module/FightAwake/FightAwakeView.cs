@@ -1115,6 +1115,8 @@ namespace com.game.module.FightAwake
         /// </summary>
         public override void CloseView()
         {
+            // A page not open has nothing to stop (the imprint tab closes it before any open), as BaseView's.
+            if (!IsOpened) return;
             this.OnStopClick(null);
             foreach (UISprite t in this.m_AttrSprites)
             {
