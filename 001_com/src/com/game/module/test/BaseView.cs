@@ -118,7 +118,7 @@ namespace com.game.module.test
 
         public virtual void OpenView()
         {
-            this.DropState();
+            this.DropState(false);
             this.opened = true;
             ViewManager.Register(this);
             if (this.gameObject != null)
@@ -303,7 +303,7 @@ namespace com.game.module.test
         public override void Clear()
         {
             this.leftState = this.State();
-            vp_Timer.In(0f, this.DropState);
+            vp_Timer.In(0f, () => this.DropState(true));
         }
 
         // The fields of the view's own classes as its close left them, while their drop waits.
@@ -332,8 +332,10 @@ namespace com.game.module.test
         }
 
         // Each field that nothing set since the close (an open's caller sets its own) goes back to a new view's,
-        // and the next open runs Init. A view open again, or whose object Init built on is still there, keeps it.
-        private void DropState()
+        // and the next open runs Init. Opened again in the frame of its close, its caller has just set what it opens
+        // with, maybe as before: numbers, flags and names stay, the objects the last open built go. A view open
+        // again, or whose object Init built on is still there, keeps it.
+        private void DropState(bool all)
         {
             if (this.opened || (this.gameObject != null && ReferenceEquals(this.gameObject, this.initedFor)))
             {
@@ -347,7 +349,7 @@ namespace com.game.module.test
             object fresh = System.Activator.CreateInstance(this.GetType(), true);
             for (int i = 0; i < fields.Length; i++)
             {
-                if (Equals(fields[i].GetValue(this), this.leftState[i]))
+                if (Equals(fields[i].GetValue(this), this.leftState[i]) && (all || !(fields[i].FieldType.IsValueType || fields[i].FieldType == typeof(string))))
                 {
                     fields[i].SetValue(this, fields[i].GetValue(fresh));
                 }
