@@ -63,11 +63,10 @@ namespace com.game.module.Task
                 EffectMgr.Instance.CreateStorySceneEffect(specialVo.effect.ToString(), point);
             }
             // The follow-up action is delayed by two seconds on a timer, which keeps running after
-            // this view, destroyed on close, is gone with its state: it keeps the task's key.
-            var unikey = specialVo.unikey;
+            // this view, destroyed on close, is gone.
             vp_Timer.In(2f, () =>
             {
-                Singleton<TaskModel>.Instance.PlayAction(unikey);
+                Singleton<TaskModel>.Instance.PlayAction(specialVo.unikey);
             });
         }
 

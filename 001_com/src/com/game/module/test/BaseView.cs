@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
 using com.game.manager;
 using UnityEngine;
 
@@ -9,7 +7,7 @@ namespace com.game.module.test
     /// A window of the game, one instance a type (Singleton). OpenView loads url once (the prefab
     /// goes under ViewTree by viewType), runs Init once, then on every open RegisterUpdateHandler
     /// and HandleAfterOpenView; CloseView runs HandleBeforeCloseView and CancelUpdateHandler,
-    /// hides the object and, when isDestroy, clears and destroys it. ViewManager lists the open views.
+    /// hides the object and, when isDestroy, clears (a new Instance next) and destroys it. ViewManager lists the open views.
     /// </summary>
     public class BaseView<T> : Singleton<T>, IView where T : new()
     {
@@ -118,7 +116,6 @@ namespace com.game.module.test
 
         public virtual void OpenView()
         {
-            this.DropState(false);
             this.opened = true;
             ViewManager.Register(this);
             if (this.gameObject != null)
@@ -259,10 +256,6 @@ namespace com.game.module.test
             {
                 this.Clear();
                 this.Destroy();
-                if (this.leftState != null)
-                {
-                    this.leftState = this.State();
-                }
             }
         }
 
@@ -298,64 +291,10 @@ namespace com.game.module.test
         {
         }
 
-        /// <summary>Drops the view's own state; the next open starts from it. The code that closed the view still
-        /// reads its fields, so they go back to a new view's in the next frame, or when it opens again before.</summary>
+        /// <summary>Drops the view's own state: the next Instance is a new view, whose open starts from it.</summary>
         public override void Clear()
         {
-            this.leftState = this.State();
-            vp_Timer.In(0f, () => this.DropState(true));
-        }
-
-        // The fields of the view's own classes as its close left them, while their drop waits.
-        private object[] leftState;
-
-        // The fields of the view's own classes; the handlers others hung on it are none of them.
-        private FieldInfo[] OwnFields()
-        {
-            List<FieldInfo> fields = new List<FieldInfo>();
-            for (System.Type type = this.GetType(); type != typeof(BaseView<T>); type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!typeof(System.Delegate).IsAssignableFrom(field.FieldType))
-                    {
-                        fields.Add(field);
-                    }
-                }
-            }
-            return fields.ToArray();
-        }
-
-        private object[] State()
-        {
-            return System.Array.ConvertAll(this.OwnFields(), field => field.GetValue(this));
-        }
-
-        // Each field that nothing set since the close (an open's caller sets its own) goes back to a new view's,
-        // and the next open runs Init. Opened again in the frame of its close, its caller has just set what it opens
-        // with, maybe as before: numbers, flags and names stay, the objects the last open built go. A view open
-        // again, or whose object Init built on is still there, keeps it.
-        private void DropState(bool all)
-        {
-            if (this.opened || (this.gameObject != null && ReferenceEquals(this.gameObject, this.initedFor)))
-            {
-                this.leftState = null;
-            }
-            if (this.leftState == null)
-            {
-                return;
-            }
-            FieldInfo[] fields = this.OwnFields();
-            object fresh = System.Activator.CreateInstance(this.GetType(), true);
-            for (int i = 0; i < fields.Length; i++)
-            {
-                if (Equals(fields[i].GetValue(this), this.leftState[i]) && (all || !(fields[i].FieldType.IsValueType || fields[i].FieldType == typeof(string))))
-                {
-                    fields[i].SetValue(this, fields[i].GetValue(fresh));
-                }
-            }
-            this.leftState = null;
-            this.initedFor = null;
+            base.Clear();
         }
 
         /// <summary>Destroys the loaded object and lets its asset go: the next open loads and inits again.</summary>
