@@ -335,6 +335,7 @@ namespace com.game
             // created in Init.
             Singleton<FiveRefineMode>.Instance.RequestRefineInfo();
             Singleton<RebornMaskControl>.Instance.RequestRebirthMaskInfoMsg();
+            Singleton<DragonVienControl>.Instance.Sen_5_42();
             Singleton<TwelveHolyWarControl>.Instance.RequestHolyWarStateMsg();
             Singleton<WildBossControl>.Instance.RequestFieldBossFollowListMsg();
             Singleton<MarkControl>.Instance.request13(0u);

@@ -251,7 +251,11 @@ namespace com.game.module.test
             {
                 Singleton<com.game.module.main.MoneyView>.Instance.CloseView();
             }
-            this.gameObject.SetActive(false);
+            // A node two views share (RoleView's DragonSpirit) stays shown while the other one is open.
+            if (!ViewManager.openViewList.Exists(v => ReferenceEquals(v.gameObject, this.gameObject)))
+            {
+                this.gameObject.SetActive(false);
+            }
             if (this.isDestroy || this.isClearCached)
             {
                 this.Clear();
