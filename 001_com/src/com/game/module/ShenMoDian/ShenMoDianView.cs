@@ -553,6 +553,15 @@ namespace com.game.module.ShenMoDian {
 					itemContainer.updateGoodsSprite(true);
 				}
 				curr_reward.Reposition();
+				// The next floor's row (dataById2) fills next_reward as this floor's fills curr_reward; none after the last floor.
+				for (int i = 0; dataById2 != null && i < dataById2.goods_reward.Length; i++) {
+					ItemContainer itemContainer = next_reward.itemList.Count > i ? next_reward.itemList[i].GetComponent<ItemContainer>() : next_reward.Add<ItemContainer>().initContainer();
+					itemContainer.SetActive(true);
+					itemContainer.setGoods((uint)dataById2.goods_reward[i][0], 0u, true, 0);
+					itemContainer.setItemCount((uint)dataById2.goods_reward[i][1], true, false);
+					itemContainer.updateGoodsSprite(true);
+				}
+				next_reward.Reposition();
 			}
 		}
 
