@@ -1,0 +1,75 @@
+using System.IO;
+using System.Linq;
+using com.game;
+using com.game.module.ShenMoDian;
+using com.game.module.test;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Tests.Dungeon.Net;
+
+namespace Tests.Tables
+{
+    /// <summary>The god challenge's rewards (TABLES): 64_1 through Main's dispatch to the open ShenMoDianView, which shows
+    /// the SysChallengeGodVo row of the floor and the next one's, and no next reward after the last row.</summary>
+    [Collection("Engine")]
+    public class TablesGodTests
+    {
+        static void Frames(System.Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundles are read in the background
+            }
+        }
+
+        static void Floor(byte layer)
+        {
+            // ChallengeGodInfoMsg_64_1: code 0, the floor (also the current one), 0 of 5 tries, no defender, no first killer.
+            Receive(64, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, layer);
+                proto_util.writeUByte(ms, layer);
+                proto_util.writeUByte(ms, 0);
+                proto_util.writeUByte(ms, 5);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeShort(ms, 0);
+                proto_util.writeShort(ms, 0);
+            });
+        }
+
+        static string[] Counts(ItemAsynCreater rewards)
+        {
+            return rewards.itemList.Where(go => go.activeSelf).Select(go => go.transform.Find("num").GetComponent<UILabel>().text).ToArray();
+        }
+
+        [Fact]
+        public void AFloorShowsItsRowsRewardsAndTheNextFloorsNoneAfterTheLastRow()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<ShenMoDianControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            ShenMoDianView view = Singleton<ShenMoDianView>.Instance;
+            view.OpenView();
+            Frames(() => view.gameObject != null);
+            EngineLoop.Frame();
+
+            Floor(12);
+            Assert.Equal(new[] { "2", "12000" }, Counts(view.curr_reward));
+            Assert.Equal(new[] { "3", "6", "13000" }, Counts(view.next_reward));
+            Floor(13);
+            Assert.Equal(new[] { "3", "6", "13000" }, Counts(view.curr_reward));
+            Assert.Empty(Counts(view.next_reward));
+            view.CloseView();
+            AppNet.main.enabled = true;
+        }
+    }
+}
