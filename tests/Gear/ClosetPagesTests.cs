@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using com.game;
+using com.game.module.test;
+using Com.Game.Module.Closet;
+using Com.Game.Module.Role;
+using com.net;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Gear
+{
+    /// <summary>
+    /// ROLE-PAGES: the closet's four tabs (one group in the placeholder) each show their page alone, the role window
+    /// opening the closet as the "I want to be strong" list does (OpenCloset); built from the data folder's placeholders.
+    /// </summary>
+    [Collection("tabs-base")]
+    public class ClosetPagesTests
+    {
+        private static readonly string[] Pages = { "huanhua", "qianghua", "fumo", "infuse" };
+
+        public ClosetPagesTests()
+        {
+            AppNet.main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
+            AppNet.gameNet = new World.SentPackets();
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+        }
+
+        private static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+        }
+
+        private static void Shows(GameObject panel, string page)
+        {
+            foreach (string name in Pages)
+            {
+                Assert.True(name == page == panel.transform.Find(name).gameObject.activeSelf, name);
+            }
+        }
+
+        [Fact]
+        public void TheClosetsTabsEachShowTheirPageAlone()
+        {
+            Singleton<ClosetControl>.Instance.ToString();
+            // WardrobeInfoMsg_72_1: the Red Robe, worn, for ever, strengthened once.
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, 72);
+            proto_util.writeUByte(ms, 1);
+            proto_util.writeUByte(ms, 0);
+            proto_util.writeShort(ms, 1);
+            proto_util.writeUInt(ms, 50001); proto_util.writeUByte(ms, 2); proto_util.writeBool(ms, true);
+            proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 5);
+            proto_util.writeShort(ms, 0); proto_util.writeShort(ms, 0);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            AppNet.main.Dispatch(data);
+
+            ViewManager.CloseAllView();
+            RoleView.Instance.OpenCloset(ClosetSubViewType.huanhua);
+            for (int i = 0; i < 200 && RoleView.Instance.gameObject == null; i++) Frames(1);
+            Frames(2);
+            GameObject panel = RoleView.Instance.transform.Find("Closet/1/panel").gameObject;
+            Shows(panel, "huanhua");
+            foreach (string tab in new[] { "qianghua", "fumo", "guanzhu", "qianghua", "guanzhu", "fumo", "huanhua" })
+            {
+                UICamera.Notify(panel.transform.Find("function/" + tab).gameObject, "OnClick", null);
+                Frames(2);
+                Shows(panel, tab == "guanzhu" ? "infuse" : tab);
+            }
+            RoleView.Instance.CloseView();
+            Frames(1);
+        }
+    }
+}
