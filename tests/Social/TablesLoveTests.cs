@@ -1,0 +1,66 @@
+using System.IO;
+using Assets.Scripts.com.game.module.Love;
+using Com.Game.Module.Friend;
+using com.game;
+using com.game.module.marry;
+using com.game.module.test;
+using PCustomDataType;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Tests.Dungeon.Net;
+
+namespace Tests.Social
+{
+    /// <summary>The love copy tab (TABLES) of a married player, opened as the love window opens it, with the data folder's
+    /// placeholder and tables: the wave's monster and the reward the score reaches.</summary>
+    [Collection("Engine")]
+    public class TablesLoveTests
+    {
+        static void Frames(System.Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundles are read in the background
+            }
+        }
+
+        static void CopyInfo(uint score, ushort wave)
+        {
+            Receive(77, 33, ms => { proto_util.writeUShort(ms, 300); proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, score); proto_util.writeUShort(ms, wave); proto_util.writeUShort(ms, 3); });
+        }
+
+        [Fact]
+        public void TheCopyTabShowsTheNextWavesMonsterAndTheHighestRewardTheScoreReachesElseTheLast()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<MarryControl>.Instance.ToString();
+            Singleton<FriendControl>.Instance.ToString();
+            Singleton<LoveControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            Receive(61, 21, ms => { proto_util.writeUByte(ms, 2); proto_util.writeULong(ms, 3001); proto_util.writeString(ms, "Alice"); proto_util.writeUByte(ms, 1); });
+            Receive(7, 1, ms => { proto_util.writeShort(ms, 1); new PRelationInfo { roleId = 3001, name = "Alice", sex = 2, job = 1, lvl = 45, fightpoint = 5000, isOnline = 1 }.write(ms); proto_util.writeShort(ms, 0); });
+            MarryLifeView window = MarryLifeView.Instance;
+            window.OpenDetailView(MarryLifeView.NAVIGATION_TYPE.NAV_Copy);
+            Frames(() => window.gameObject != null && LoveCopyView.Instance.IsOpened);
+            Transform copy = window.gameObject.transform.Find("right/copy");
+
+            CopyInfo(200, 2);
+            Assert.Equal("Slime Chief", copy.Find("dogItem/name").GetComponent<UILabel>().text);
+            Assert.Equal("5000", copy.Find("loveItem/fight/fight").GetComponent<UILabel>().text);
+            Assert.Equal(new[] { "2", "5" }, new[] { copy.Find("rewardGrid/0/num").GetComponent<UILabel>().text, copy.Find("rewardGrid/1/num").GetComponent<UILabel>().text });
+
+            CopyInfo(20, 0);
+            Assert.Equal("Field Slime", copy.Find("dogItem/name").GetComponent<UILabel>().text);
+            Assert.Equal("3", copy.Find("rewardGrid/0/num").GetComponent<UILabel>().text);
+            window.CloseView();
+            AppNet.main.enabled = true;
+        }
+    }
+}
