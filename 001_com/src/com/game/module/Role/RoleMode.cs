@@ -88,6 +88,14 @@ namespace Com.Game.Module.Role
 
         public void SetEquipPos(List<PEquipPos> list)
         {
+            // A place already known keeps its object with the new values: PolishView holds it and redraws from it on UPDATE_EQUIP.
+            for (int i = 0; i < list.Count; i++)
+            {
+                PEquipPos known = GetEquipPos(list[i].pos);
+                if (known == null) continue;
+                foreach (var field in typeof(PEquipPos).GetFields()) field.SetValue(known, field.GetValue(list[i]));
+                list[i] = known;
+            }
             equipPos = list;
             DataUpdate(UPDATE_EQUIP);
         }
