@@ -61,6 +61,8 @@ namespace Tests.Social
             Assert.Equal("3", copy.Find("rewardGrid/0/num").GetComponent<UILabel>().text);
             window.CloseView();
             AppNet.main.enabled = true;
+            // The friend list's first arrival is another test's (ChatFriendArenaTests): this one's goes.
+            Singleton<FriendMode>.Instance.IsFriendListInit = false;
         }
     }
 }
