@@ -118,6 +118,8 @@ namespace Tests.Gear
             Click(page.gameObject, "Blue");
             Assert.Equal("+30", essence());
 
+            // A Main that an earlier test started may have made its own socket during the frames: this test's again.
+            AppNet.gameNet = net;
             net.sent.Clear();
             Click(page.gameObject, "btn_AllResolve");
             // 130_3: the picked ids, the Imprint of Guard alone.

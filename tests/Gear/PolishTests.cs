@@ -94,6 +94,8 @@ namespace Tests.Gear
             Assert.Equal("57", Text(page, "left/equipInfo/attribute/lab_fight1"));
             Assert.Equal("3/1", Text(page, "left/showItem/xilian/item/num"));
 
+            // A Main that an earlier test started may have made its own socket during the frames: this test's again.
+            AppNet.gameNet = Socket;
             UICamera.Notify(page.Find("left/btnxl/btn_polish").gameObject, "OnClick", null);
             Assert.Contains("14_11", Socket.sent);
             Receive(14, 2, ms => EquipPos(ms, new uint[] { 101, 102, 103 }, new uint[] { 102, 104, 105 }));
