@@ -331,8 +331,34 @@ namespace Tests.Shop
             socket.sent.Clear();
             object control = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketControl");
             object mode = Internal("Assets.Scripts.com.game.module.BlackMarket.BlackMarketMode");
-            Call(control, "request1", false);
-            Assert.Equal("70_1", LastSent());
+            // The world's tasks (6_1: the main task under way, and the silk road the mode adds), then the Merchant's
+            // dialog as reaching him opens it (ClickEventHandler) and its first function, as the player clicks it.
+            Singleton<com.game.module.Task.TaskControl>.Instance.ToString();
+            Receive(6, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 10002);
+                PCustomDataType.PTaskDoing.writeLoop(ms, new List<PCustomDataType.PTaskDoing> { new PCustomDataType.PTaskDoing { taskId = 10001, state = 1 } });
+                proto_util.writeShort(ms, 0);
+            });
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            Singleton<com.game.module.NpcDialog.NpcDialogModel>.Instance.CurrentNpcId = 10103;
+            Singleton<com.game.module.NpcDialog.NpcDialogView>.Instance.OpenView();
+            NewTaskOrNpc.NewTaskView dialog = Singleton<NewTaskOrNpc.NewTaskView>.Instance;
+            for (int i = 0; i < 200 && dialog.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            AppNet.main.enabled = true;
+            Transform function = dialog.gameObject.transform.Find("anchor/npc/btnList/0");
+            Assert.Equal("Black Market", function.Find("label").GetComponent<UILabel>().text);
+            UICamera.Notify(function.gameObject, "OnClick", null);
+            Assert.Equal(new[] { "70_1", "70_2" }, socket.sent.GetRange(socket.sent.Count - 2, 2));
             Receive(70, 1, ms => proto_util.writeUInt(ms, 12));
             Assert.Equal(12u, Get(mode, "coin"));
             socket.sent.Clear();
