@@ -63,7 +63,7 @@ namespace Tests.Dungeon
             UICamera.Notify(grid.GetChild(2).gameObject, "OnClick", null);
             Assert.Contains("等级达到", go.Find("window/right/txt2").GetComponent<UILabel>().text);
             Assert.Contains("12[-]级", go.Find("window/right/txt2").GetComponent<UILabel>().text);
-            Assert.Equal("[5b3818]Merchant[-]", go.Find("window/right/txt1").GetComponent<UILabel>().text);
+            Assert.Equal("[5b3818]Caravan Master[-]", go.Find("window/right/txt1").GetComponent<UILabel>().text);
             window.CloseView();
             EngineLoop.Frame();
             AppNet.main.enabled = true;
