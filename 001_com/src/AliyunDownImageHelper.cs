@@ -180,7 +180,8 @@ class AliyunDownImageHelper : MonoBehaviour {
         loadingUrl.Remove(this.loadUrl);
         if (!texture)
             yield break;
-        if (www.error != null || www.texture == null)
+        var loadedTexture = www.error == null ? www.texture : null;
+        if (www.error != null || loadedTexture == null)
         {
             if (errorCallBack != null)
                 errorCallBack();
@@ -189,9 +190,9 @@ class AliyunDownImageHelper : MonoBehaviour {
         }
         else
         {
-            www.texture.filterMode = FilterMode.Bilinear;
-            texture.mainTexture = www.texture;
-            cachedAssets.Add(this.loadUrl, www.texture);
+            loadedTexture.filterMode = FilterMode.Bilinear;
+            texture.mainTexture = loadedTexture;
+            cachedAssets.Add(this.loadUrl, loadedTexture);
             cachedLinks.Add(this.loadUrl, 1);
             isAdd = true;
         }

@@ -206,7 +206,8 @@ namespace com.game.module.main
                             yield break;
                         }
 
-                        if (www.error != null || www.texture == null)
+                        Texture2D loadedTexture = www.error == null ? www.texture : null;
+                        if (www.error != null || loadedTexture == null)
                         {
                             // On a failed load, the default sprite is shown only when eTag is "1";
                             // otherwise the current image stays as it is.
@@ -219,13 +220,13 @@ namespace com.game.module.main
                         {
                             spr_img.enabled = false;
                             tex_img.enabled = true;
-                            www.texture.filterMode = FilterMode.Bilinear;
+                            loadedTexture.filterMode = FilterMode.Bilinear;
                             loadETag = newETag;
                             if (newETag == eTag)
                             {
-                                tex_img.mainTexture = www.texture;
+                                tex_img.mainTexture = loadedTexture;
                                 hasTexture = true;
-                                cachedAssets.Add(newETag, www.texture);
+                                cachedAssets.Add(newETag, loadedTexture);
                                 cachedLinks.Add(newETag, 1);
                             }
                         }
