@@ -168,7 +168,7 @@ public class AliyunHelper
                     OssObject ossObject = client.EndGetObject(ar);
                     using (Stream stream = ossObject.Content)
                     {
-                        using (FileStream stream2 = File.Open(fileToDownload, FileMode.OpenOrCreate))
+                        using (FileStream stream2 = File.Open(fileToDownload, FileMode.Create))
                         {
                             buf = new byte[4096];
                             while ((readLength = stream.Read(buf, 0, 4096)) != 0)
