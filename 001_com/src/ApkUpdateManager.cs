@@ -377,8 +377,10 @@ class DownloadHelp1
     public void run()
     {
         long lStartPos = 0;
-        System.IO.FileStream fs;
+        System.IO.FileStream fs = null;
 
+        try
+        {
         if (System.IO.File.Exists(StrFileName))
         {
             fs = System.IO.File.OpenWrite(StrFileName);
@@ -389,6 +391,15 @@ class DownloadHelp1
         {
             fs = new System.IO.FileStream(StrFileName, System.IO.FileMode.Create);
             lStartPos = 0;
+        }
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex.ToString());
+            if (fs != null)
+                fs.Close();
+            err = ex.ToString();
+            return;
         }
 
         try

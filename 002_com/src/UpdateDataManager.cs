@@ -374,7 +374,9 @@ class DownloadHelp
     void run()
     {
         long lStartPos = 0;
-        FileStream writeFile;
+        FileStream writeFile = null;
+        try
+        {
         if (File.Exists(StrFileName))
         {
             writeFile = File.OpenWrite(StrFileName);
@@ -385,6 +387,15 @@ class DownloadHelp
         {
             writeFile = new FileStream(StrFileName, FileMode.Create);
             lStartPos = 0;
+        }
+        }
+        catch (Exception e)
+        {
+            if (writeFile != null)
+                writeFile.Close();
+            err = e.ToString();
+            SaveLogFile("down exception:" + err + "\n");
+            return;
         }
 
         try
