@@ -106,7 +106,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
                                         var costGold = Singleton<StrengthenMode>.Instance.GetStrenGoldCost(pgoods, equipPos);
                                         uint useId = (uint) Singleton<StrengthenMode>.Instance.getUseId(equipPos.stren);
                                         var bagCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag(useId);
-                                        _StrenShowTip = MeVo.instance.gold >= costGold;
+                                        _StrenShowTip = MeVo.instance.gold >= costGold && (ulong)bagCount >= Singleton<StrengthenMode>.Instance.GetStrenItemCost(pgoods, equipPos);
                                     }
                                     if (_StrenShowTip)
                                     {
