@@ -214,9 +214,10 @@ namespace Assets.Scripts.com.game.module.Alchemy.Forging
 
         protected override void HandleAfterOpenView()
         {
-            // The bag is opened here only if it has no gameObject yet; otherwise the tab handler
-            // reloads it.
-            if (!Singleton<SimpleBagView>.Instance.gameObject)
+            // The bag is opened here if it has no gameObject yet or chb_brave is already on;
+            // otherwise the tab handler reloads it.
+            bool braveOn = chb_brave.value;
+            if (!Singleton<SimpleBagView>.Instance.gameObject || braveOn)
             {
                 vp_Timer.In(0.02f, () => Singleton<SimpleBagView>.Instance.OpenView(
                     gameObject.GetComponent<UIPanel>(),
@@ -231,6 +232,12 @@ namespace Assets.Scripts.com.game.module.Alchemy.Forging
             // case setting it fires no state change.
             curSuitVo = BaseDataMgr.instance.GetDataById<SysSuitVo>(1);
             chb_brave.value = true;
+            if (braveOn)
+            {
+                curTab = 1;
+                openId = 0;
+                UpdateSuitInfo();
+            }
         }
 
         private void UpdateItem()
