@@ -431,9 +431,9 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
             }
             // Moves locked attributes to the lowest rows by swapping Attribute1 values with the
             // first unlocked row above them. After this, rows 0..attrLockNum-1 are the locked
-            // ones. The auto-stop check in showEuqipInfo relies on that when it skips i <
-            // attrLockNum. For example, locking only row 3 moves its attribute to row 0 and marks
-            // row 0 locked.
+            // ones. The auto-stop check in showEuqipInfo skips results whose saved attribute sits
+            // in a locked row. For example, locking only row 3 moves its attribute to row 0 and
+            // marks row 0 locked.
             for (int i = attrObjs.Length - 1; i >= 0; i--)
             {
                 if (attrObjs[i].isLock)
@@ -556,6 +556,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
                     }
                 }
                 m_zhiyinObj.SetActive(!(polId == 0));
+                bool rowLocked = tmp != null && tmp.isLock;
                 //放置试炼属性
                 foreach (var attr in attrObjs)
                 {
@@ -568,7 +569,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
                     }
                 }
                 //检查是否洗到高星
-                if (AutoPolish && i >= attrLockNum && polId2 != 0)
+                if (AutoPolish && !rowLocked && polId2 != 0)
                 {
                     SysPolishVo vo2 = BaseDataMgr.instance.GetDataById<SysPolishVo>(polId2);
                     if (Singleton<PolishMode>.Instance.autoSelectStar <= (int) vo2.color)
