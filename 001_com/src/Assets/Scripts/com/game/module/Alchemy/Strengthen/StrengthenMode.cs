@@ -60,7 +60,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
         strenLvl++;
         int baseAttr = getStrenValue(vo);
         SysStrenthVo strenVo = BaseDataMgr.instance.GetDataById<SysStrenthVo>(strenLvl);
-        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos.pos);
+        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos == null ? (byte)pGoods.pos : equipPos.pos);
         return value;
     }
 
@@ -155,7 +155,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
 
         strenLvl++;
 
-        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos.pos);
+        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos == null ? (byte)pGoods.pos : equipPos.pos);
         return value - bak;
     }
 
@@ -266,15 +266,15 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
         int cost = 0;
         ushort strenLvl = equipPos.stren;
 
-        // Each step moves one level up until the cap, and each step overwrites cost with that
-        // level's silver entry.
+        // Each step moves one level up until the cap, and each step adds that level's silver
+        // entry to cost.
         for (int i = 0; i < 10; ++i)
         {
             if (!IsStrenMax(strenLvl))
             {
                 strenLvl++;
                 SysStrenthVo vo = BaseDataMgr.instance.GetDataById<SysStrenthVo>(strenLvl);
-                cost = StringUtils.GetStringToInt(vo.silver)[pGoods.pos - 1];
+                cost += StringUtils.GetStringToInt(vo.silver)[pGoods.pos - 1];
             }
         }
 
