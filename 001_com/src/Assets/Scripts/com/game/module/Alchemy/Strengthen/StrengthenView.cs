@@ -236,7 +236,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
 
             // ChoiceEquip may then replace this choice with the first slot that can be
             // strengthened. If no slot is occupied, curSelectEquip stays null and ChoiceEquip
-            // dereferences it.
+            // returns without selecting anything.
             ChoiceEquip(true);
             Singleton<SimpleEquipList>.Instance.UpdateUpTip();
         }
@@ -259,6 +259,9 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                     break;
                 }
             }
+
+            if (curSelectEquip == null)
+                return;
 
             Singleton<SimpleEquipList>.Instance.curSelectPos = curSelectEquip.pos;
             Singleton<SimpleEquipList>.Instance.preSelectPos = curSelectEquip.pos;
@@ -331,10 +334,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                     // in doEquipStren clears isAuto, or the player presses stop.
                     if (isAuto)//自动强化
                     {
-                        // Two requests go out per success: a ten-times request and then the same
-                        // request with isAutoStrength set. doEquipStren ignores that flag, so both
-                        // calls take the same path.
-                        doEquipStren(null, 10);
+                        // One ten-times request goes out per success, with isAutoStrength set.
+                        // doEquipStren ignores that flag, so it takes the same path as a press.
                         doEquipStren(null, 10, true);
                     }
                 }
@@ -622,6 +623,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
 
         private void onCerClicked_10(GameObject go)
         {
+            if (curSelectEquip == null)
+                return;
             if (curSelectEquipVo.max_stren <= curSelectEquipPos.stren)
             {
                 MessageManager.Show(LanguageManager.GetWord("StrengthenView_1600"), MessageManager.ShowType.NORMAL);
@@ -657,9 +660,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
         /**装备强化**/
         private void doEquipStren(GameObject go, byte n, bool isAutoStrength = false)
         {
-            // This check reads curSelectEquipVo and curSelectEquipPos before the null check on
-            // curSelectEquip below.
-            if (curSelectEquipVo.max_stren <= curSelectEquipPos.stren)
+            // With nothing selected this check is skipped and the null check below returns.
+            if (curSelectEquip != null && curSelectEquipVo.max_stren <= curSelectEquipPos.stren)
             {
                 MessageManager.Show(LanguageManager.GetWord("StrengthenView_1600"), MessageManager.ShowType.NORMAL);
                 return;
