@@ -1293,7 +1293,7 @@ namespace com.game.module.ShenBing
                 {
                     blessExpire = shenbinginfo.blessExpire;
                 }
-                else if (Singleton<ShenBingMode>.Instance.jinjiemsg.blessExpire != 0)
+                else if (Singleton<ShenBingMode>.Instance.jinjiemsg != null && Singleton<ShenBingMode>.Instance.jinjiemsg.blessExpire != 0)
                 {
                     blessExpire = Singleton<ShenBingMode>.Instance.jinjiemsg.blessExpire;
                 }

@@ -1245,7 +1245,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 }
                 else
                 {
-                    if (Singleton<WingNewMode>.Instance.jinjiemsg.blessExpire != 0)
+                    if (Singleton<WingNewMode>.Instance.jinjiemsg != null && Singleton<WingNewMode>.Instance.jinjiemsg.blessExpire != 0)
                     {
                         expireTime = Singleton<WingNewMode>.Instance.jinjiemsg.blessExpire;
                     }
