@@ -190,7 +190,8 @@ namespace Assets.Scripts.com.game.module.Auction
 				inputPSell.value = price.ToString();
 				inputPSell.enabled = true;
 			}
-			inputPSell.value = priceLimit.ToString();
+			if(string.IsNullOrEmpty(inputPSell.value))
+				inputPSell.value = priceLimit.ToString();
 			updatePriceStall();
 		}
 		
