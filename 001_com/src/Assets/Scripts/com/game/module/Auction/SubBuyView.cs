@@ -751,7 +751,7 @@ namespace Assets.Scripts.com.game.module.Auction
             var list = Singleton<AuctionMode>.Instance.listTypeInfo;
             int typeCount = list.Count;
             // One child of tfTypes is excluded from the count of type slots. For example, 5 slots
-            // and 3 types gives count 2, and children 2 and 1 are then deactivated.
+            // and 3 types gives count 2, and children 5 and 4 are then deactivated.
             int c = tfTypes.childCount - 1;
             int count = c - typeCount; // 如果为负数表示需要增加，为正数表示删除
             // Child 1 is the template cloned for extra types, so at least one type slot must
@@ -763,7 +763,7 @@ namespace Assets.Scripts.com.game.module.Auction
             }
             for (; count > 0; count--)
             {
-                tfTypes.GetChild(count).gameObject.SetActive(false);
+                tfTypes.GetChild(typeCount + count).gameObject.SetActive(false);
             }
             for (int i = 0; i < typeCount; i++)
             {
