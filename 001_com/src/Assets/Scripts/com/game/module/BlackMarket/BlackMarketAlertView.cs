@@ -124,6 +124,7 @@ namespace Assets.Scripts.com.game.module.BlackMarket
 		{
 			shopItemVo = shopVo;
 			sysEquip = BaseDataMgr.instance.GetDataById<SysEquipVo>(shopVo.goodsId);
+			isEquip = sysEquip != null;
 			myMoney = Singleton<BlackMarketMode>.Instance.coin;
 			isOpen = true;
 			gameObject.SetActive(true);
