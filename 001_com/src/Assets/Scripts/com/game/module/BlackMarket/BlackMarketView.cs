@@ -158,13 +158,14 @@ namespace Assets.Scripts.com.game.module.BlackMarket
             for (i = 0; i < posList.Count; i++)
             {
                 GameObject go;
-                if (i < grid.transform.childCount)
+                // Child 0 is the hidden template, so slot i reuses child i + 1 when it exists.
+                if (i + 1 >= grid.transform.childCount)
                 {
                     go = NGUITools.AddChild(grid.gameObject, gridItemTemplate);
                 }
                 else
                 {
-                    go = grid.transform.GetChild(i).gameObject;
+                    go = grid.transform.GetChild(i + 1).gameObject;
                 }
                 // The slot name is the index into posInfo; OnShopItemClick parses it back.
                 go.name = i.ToString();
