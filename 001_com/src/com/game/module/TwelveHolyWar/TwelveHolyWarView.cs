@@ -510,7 +510,7 @@ namespace com.game.module.TwelveHolyWar
             tp.from = tempIcon.transform.localPosition;
             // The bag button's world position is converted into cloneParent's local space, because
             // TweenPosition works in local coordinates.
-            Vector3 target = cloneParent.transform.worldToLocalMatrix * MainTopRightView.Instance.btnBeibao.transform.position;
+            Vector3 target = cloneParent.transform.InverseTransformPoint(MainTopRightView.Instance.btnBeibao.transform.position);
             tp.to = target;
             // 缩放动画
             TweenScale ts = tempIcon.gameObject.AddComponent<TweenScale>();

@@ -190,6 +190,7 @@ namespace Assets.Scripts.com.game.module.Divination
         protected override void HandleAfterOpenView()
         {
             Singleton<DivinationControl>.Instance.request_79_1();
+            isFirstUpdate = true;
             // The view stays hidden behind the waiting view until the first code 1 update arrives.
             gameObject.SetActive(false);
             Singleton<WaitingView>.Instance.OpenView(true, null);
@@ -258,7 +259,7 @@ namespace Assets.Scripts.com.game.module.Divination
                 if (Singleton<DivinationMode>.Instance.hadDrawCount == cardsItemCount) // 12
                 {
                     diamIcon.SetActive(false);
-                    btn_reset.SetActive(false);
+                    btn_reset.SetActive(true);
                     NGUITools.SetActive(lbl_bottomDesc, false);
                 }
                 else
@@ -317,13 +318,17 @@ namespace Assets.Scripts.com.game.module.Divination
             uint lastValue = uint.Parse(lbl_bonous_pool.text);
 
             // This is an unsigned subtraction, so it is only meaningful when the pool grew. The
-            // check below starts the animation only in that case, and a shrunk pool leaves the
-            // label unchanged.
+            // check below starts the animation only in that case, and a shrunk pool is written to
+            // the label directly.
             uint addsumValue = Singleton<DivinationMode>.Instance.bonous_pool - lastValue;
 
             if (Singleton<DivinationMode>.Instance.bonous_pool > lastValue)
             {
                 effectTask = CoroutineManager.StartCoroutine(bonous_poolEffect(lastValue, addsumValue), true);
+            }
+            else
+            {
+                lbl_bonous_pool.text = Singleton<DivinationMode>.Instance.bonous_pool.ToString();
             }
 
             //添加玩家名字
@@ -819,7 +824,7 @@ namespace Assets.Scripts.com.game.module.Divination
             tpos.from = tempIcon.transform.localPosition;
             // The bag button's world position is converted into cloneParent's local space, because
             // the tween moves the copy in local coordinates.
-            Vector3 to = cloneParent.transform.worldToLocalMatrix * (Vector4)Singleton<MainTopRightView>.Instance.btnBeibao.transform.position;
+            Vector3 to = cloneParent.transform.InverseTransformPoint(Singleton<MainTopRightView>.Instance.btnBeibao.transform.position);
             tpos.to = to;
             TweenScale ts = tempIcon.gameObject.AddComponent<TweenScale>();
             ts.from = Vector3.one;
