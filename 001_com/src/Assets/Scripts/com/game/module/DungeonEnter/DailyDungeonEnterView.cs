@@ -224,6 +224,7 @@ namespace Assets.Scripts.com.game.module.DungeonEnter
                     child = NGUITools.AddChild(scrollgrid.gameObject, item);
                     child.name = i.ToString();
                 }
+                child.SetActive(true);
                 // The handler is attached before the value is set below. That way, switching row 0
                 // on also runs it and sets MapId and currentTog for the default stage.
                 child.GetComponent<UIToggle>().onStateChange = delegate (Boolean state)
@@ -254,7 +255,16 @@ namespace Assets.Scripts.com.game.module.DungeonEnter
                 // Only the first row starts selected. If the player is below that stage's level,
                 // MapId stays as it was.
                 if (i == 0)
-                    child.GetComponent<UIToggle>().value = true;
+                {
+                    UIToggle first = child.GetComponent<UIToggle>();
+                    SysMapVo firstMap = BaseDataMgr.instance.GetMapVo(sysDailyActivityDungeonVo.map_id[0]);
+                    if (first.value && MeVo.instance.Level >= firstMap.lvl)
+                    {
+                        MapId = (uint)firstMap.id;
+                        currentTog = first;
+                    }
+                    first.value = true;
+                }
                 else
                     child.GetComponent<UIToggle>().value = false;
                 int lvl = BaseDataMgr.instance.GetDataById<SysMapVo>(sysDailyActivityDungeonVo.map_id[i]).lvl;
@@ -275,6 +285,13 @@ namespace Assets.Scripts.com.game.module.DungeonEnter
                     bg.spriteName = iconUrl[i / 3] + "1";
                 }
                 bg.MakePixelPerfect();
+            }
+            for (int i = sysDailyActivityDungeonVo.need_lvl.Length; ; i++)
+            {
+                GameObject extra = NGUITools.FindChild(scrollgrid.gameObject, i.ToString());
+                if (extra == null)
+                    break;
+                extra.SetActive(false);
             }
             // Reposition lays out rows added in the loop, and ResetPosition then scrolls back to
             // the start.
