@@ -133,13 +133,14 @@ namespace Assets.Scripts.com.game.module.Equip.MarryRing
         private int sortList(PGoods a, PGoods b)
         {
             // Rings whose goodsId matches a worn item sort first; the rest are ordered by
-            // ascending goodsId. When both match, a is always placed first, so the comparison is
-            // not symmetric for that pair.
-            if (Singleton<RoleMode>.Instance.equipList.Find(j => j.goodsId == a.goodsId) != null)
+            // ascending goodsId. When both match, they are also ordered by ascending goodsId.
+            bool aWorn = Singleton<RoleMode>.Instance.equipList.Find(j => j.goodsId == a.goodsId) != null;
+            bool bWorn = Singleton<RoleMode>.Instance.equipList.Find(j => j.goodsId == b.goodsId) != null;
+            if (aWorn && !bWorn)
             {
                 return -1;
             }
-            if (Singleton<RoleMode>.Instance.equipList.Find(j => j.goodsId == b.goodsId) != null)
+            if (bWorn && !aWorn)
             {
                 return 1;
             }
