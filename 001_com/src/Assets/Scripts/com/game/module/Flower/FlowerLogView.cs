@@ -214,7 +214,7 @@ namespace Assets.Scripts.com.game.module.Flower
                 UpdateFlowerItem();
                 Singleton<WaitingView>.Instance.CloseView();
             }
-            else if (code == Singleton<FlowerMode>.Instance.UPDATE_CODE_2)
+            else if (code == Singleton<FlowerMode>.Instance.UPDATE_CODE_1)
             {
                 updateFlowerNum();
             }
