@@ -330,7 +330,7 @@ namespace Assets.Scripts.com.game.module.Flower
                 if (gridAll.transform.childCount <= data.Count)
                 {
                     go = NGUITools.AddChild(gridAll.gameObject, obj.gameObject);
-                    go.name = (i + 1).ToString();
+                    go.name = (gridAll.transform.childCount - 1).ToString();
                 }
             }
             for (int i = 0; i < data.Count; i++)
