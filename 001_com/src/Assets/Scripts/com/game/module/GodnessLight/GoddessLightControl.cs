@@ -140,7 +140,7 @@ namespace Assets.Scripts.com.game.module.GodnessLight
                 }
                 else
                 {
-                    UnityEngine.Object.Destroy(go); 
+                    UnityEngine.Object.Destroy(effectGoddess); 
                 }
             }
         }
