@@ -165,8 +165,9 @@ namespace Assets.Scripts.com.game.module.GodnessLight
 
         private void beginTimeR()
         {
-            // Not cancelled first, so repeated UpdateInfo calls in the Normal state can run
-            // several countdown timers together.
+            // Cancelling first keeps at most one countdown timer running however often
+            // UpdateInfo arrives in the Normal state.
+            vp_Timer.CancelAll("godnessLightTimeReduce");
             vp_Timer.In(1, godnessLightTimeReduce, 100000000);
         }
 
