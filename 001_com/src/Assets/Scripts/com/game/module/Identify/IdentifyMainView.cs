@@ -405,9 +405,9 @@ namespace  Assets.Scripts.com.game.module.Identify
             Singleton<global::com.game.module.Synthesis.SynthesisView>.Instance.CloseView();
             Singleton<Assets.Scripts.com.game.module.Alchemy.Forging.ForgingView>.Instance.CloseView();
             Singleton<Assets.Scripts.com.game.module.ChangeElement.ChangeElementView>.Instance.CloseView();
-            // Restore the bag only if it exists, whether or not this panel was opened from it, and
+            // Restore the bag only if this panel was opened from it and it still exists, and
             // reopen the money bar alongside it.
-            if (Singleton<GoodsView>.Instance.gameObject != null)
+            if (fromBag && Singleton<GoodsView>.Instance.gameObject != null)
             {
                 Singleton<GoodsView>.Instance.gameObject.SetActive(true);
                 Singleton<GoodsView>.Instance.UpdateComposeTips();
