@@ -207,7 +207,7 @@ namespace Assets.Scripts.com.game.module.Identify
         /// </summary>
         public void UpdateAppraiseSave(uint id)
         {
-            if (NewAppraiseAttrs.ContainsKey(id))
+            if (NewAppraiseAttrs != null && NewAppraiseAttrs.ContainsKey(id))
             {
                 NewAppraiseAttrs.Remove(id);
             }
