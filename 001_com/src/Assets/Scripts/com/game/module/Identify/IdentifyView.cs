@@ -195,7 +195,7 @@ namespace Assets.Scripts.com.game.module.Identify
                 // The current equipment is remembered before clear() nulls curEquip and Clear()
                 // zeroes openId. With openId at 0, selectOpenId reaches the branch that selects
                 // tsCurEquip again when its id matches curOpenId.
-                curOpenId = curEquip.id;
+                curOpenId = curEquip != null ? curEquip.id : 0;
                 tsCurEquip = curEquip;
                 // clear() empties the slot and reloads the bag. Clear() resets openId. Both must
                 // run before selectOpenId.
