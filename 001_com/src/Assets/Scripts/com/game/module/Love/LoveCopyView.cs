@@ -295,7 +295,7 @@ namespace Assets.Scripts.com.game.module.Love
                     }
                     else
                     {
-                        go.SetActive(true);
+                        temp.SetActive(true);
                         ItemContainer ic = NGUITools.AddMissingComponent<ItemContainer>(temp).initContainer();
                         ic.setGoods(rankRewardList[i].reward[j][0], 0, true);
                         ic.setItemCount(rankRewardList[i].reward[j][1], true);
