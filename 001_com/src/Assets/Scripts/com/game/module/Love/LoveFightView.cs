@@ -87,6 +87,10 @@ namespace Assets.Scripts.com.game.module.Love
                 // A positive time means a pause phase: auto-combat and the battle clock stop for 5
                 // seconds, then both resume.
                 isDownTime = data.time > 0;
+                if (isDownTime && copyDownTime == 0)
+                {
+                    copyDownTime = 6;
+                }
                 if (!isDownTime)
                 {
                     Singleton<BattleView>.Instance.StartLeftTime();
