@@ -205,6 +205,7 @@ namespace Assets.Scripts.com.game.module.Love
                 }
             }
             dicPetMode.Clear();
+            parent = null;
         }
         #endregion
 
