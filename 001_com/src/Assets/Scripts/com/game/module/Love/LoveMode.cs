@@ -328,9 +328,9 @@ namespace Assets.Scripts.com.game.module.Love
             {
                 return LanguageManager.GetWord("LoveMode_100");
             }
-            // The name and language text are joined before Format, so braces in a name would be
-            // read as a format item.
-            return string.Format(name + LanguageManager.GetWord("LoveMode_200") + GetLoveCallName(state));
+            // The name and language text are passed as Format arguments, so braces in a name are
+            // kept as plain text.
+            return string.Format("{0}{1}{2}", name, LanguageManager.GetWord("LoveMode_200"), GetLoveCallName(state));
         }
 
         public string GetLoveCallName(LoveState state)
