@@ -84,10 +84,10 @@ namespace Assets.Scripts.com.game.module.Love
             // vec stays zero, so this compares raw acceleration; any axis beyond 2 g counts as a
             // shake.
             Vector3 dir = Input.acceleration - vec;
-            if (Math.Abs(dir.x) > 2 || Math.Abs(dir.y) > 2 || Math.Abs(dir.z) > 2)
+            if (tween != null && !tween.enabled && (Math.Abs(dir.x) > 2 || Math.Abs(dir.y) > 2 || Math.Abs(dir.z) > 2))
             {
-                // Fires every frame the threshold holds, so one long shake can start several
-                // tweens and requests.
+                // Skipped while a shake is still playing, so one long shake starts only one
+                // tween and request at a time.
                 Handheld.Vibrate();
                 onShakeClick();
             }
