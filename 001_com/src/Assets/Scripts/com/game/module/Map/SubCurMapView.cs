@@ -885,12 +885,13 @@ namespace Assets.Scripts.com.game.module.Map
 
             for (; child > 0; child--)
             {
-                tfTypes.GetChild(child).gameObject.SetActive(false);
+                tfTypes.GetChild(size + child).gameObject.SetActive(false);
             }
 
             // 设置菜单类型
             for (int i = 0; i < size; i++)
             {
+                tfTypes.GetChild(i + 1).gameObject.SetActive(true);
                 setTypeInfo(tfTypes.GetChild(i + 1), i);
                 // The rows are also handed to the async creator that the scroll arrows use.
                 itemCreat.itemList.Add(tfTypes.GetChild(i + 1).gameObject);
