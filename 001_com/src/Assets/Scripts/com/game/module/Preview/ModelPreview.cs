@@ -117,6 +117,7 @@ namespace Assets.Scripts.com.game.module.Preview
     {
       // Digit count picks the kind: 3 for a pet, 4 for role wardrobe items, 5 for a mount. Any
       // other length builds nothing.
+      isMountModel = false;
       switch (goodsId.ToString().Length)
       {
         case 3:
