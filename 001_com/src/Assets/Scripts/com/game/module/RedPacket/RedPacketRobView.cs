@@ -205,7 +205,7 @@ namespace Assets.Scripts.com.game.module.RedPacket
             if (data != null && data.type <= (byte)RedPacketType.GUILD_DIAM)
                 Singleton<RedPacketControl>.Instance.request9(data.packetId);
             else
-                Singleton<GuildRedPacketMode>.Instance.SendRedPacketGrab(data.packetId);
+                Singleton<GuildRedPacketMode>.Instance.SendRedPacketGrab(GetRedPacketID());
         }
 
         void onFlowerClick(GameObject go)
@@ -217,12 +217,14 @@ namespace Assets.Scripts.com.game.module.RedPacket
         public void OpenView(PCustomDataType.PRecvRedPacket _data)
         {
             this.data = _data;
+            this.PayData = null;
             OpenView();
         }
 
         public void OpenView(PCustomDataType.PRecvPayRedPacket _data)
         {
             this.PayData = _data;
+            this.data = null;
             OpenView();
         }
 
@@ -260,7 +262,7 @@ namespace Assets.Scripts.com.game.module.RedPacket
 
         bool IsPayRedPacket()
         {
-            return data.type > (byte)RedPacketType.GUILD_DIAM;
+            return data == null || data.type > (byte)RedPacketType.GUILD_DIAM;
         }
 
         /// <summary>
@@ -302,12 +304,13 @@ namespace Assets.Scripts.com.game.module.RedPacket
         {
             // An empty greeting falls back to the default text, and both labels always show the
             // same greeting.
-            if (data.blessWords == string.Empty)
+            string blessWords = data != null ? data.blessWords : PayData.blessWords;
+            if (blessWords == string.Empty)
             {
                 txtContent.text = txtContent2.text = LanguageManager.GetWord("RedPacketRobView_500");
                 return;
             }
-            txtContent.text = txtContent2.text = data.blessWords;
+            txtContent.text = txtContent2.text = blessWords;
         }
 
         uint GetLuckRedPacketID()
@@ -442,8 +445,8 @@ namespace Assets.Scripts.com.game.module.RedPacket
             // The row's object name is its list index written as four digits, so "0007" parses
             // back to entry 7 of the lucky list.
             int index = int.Parse(go.transform.parent.name);
-            ulong RoleId = Singleton<RedPacketMode>.Instance.EveryOneLuckyData.list[index].roleId;
-            string RoleName = Singleton<RedPacketMode>.Instance.EveryOneLuckyData.list[index].name;
+            ulong RoleId = GetLuckRedPacketList()[index].roleId;
+            string RoleName = GetLuckRedPacketList()[index].name;
             Singleton<PlayerMenuView>.Instance.OpenView(RoleId, RoleName);
         }
 
@@ -454,9 +457,9 @@ namespace Assets.Scripts.com.game.module.RedPacket
             if (rightGo.transform.localPosition != twR.to)
             {
                 if (IsPayRedPacket())
-                    Singleton<GuildRedPacketMode>.Instance.SendRedPacketLuckList(data.packetId, 1);
+                    Singleton<GuildRedPacketMode>.Instance.SendRedPacketLuckList(GetRedPacketID(), 1);
                 else
-                    Singleton<RedPacketControl>.Instance.request6(data.packetId,1);
+                    Singleton<RedPacketControl>.Instance.request6(GetRedPacketID(),1);
             }
             else
             {
@@ -527,7 +530,7 @@ namespace Assets.Scripts.com.game.module.RedPacket
         void AddMore(GameObject obj)
         {
             if (IsPayRedPacket())
-                Singleton<GuildRedPacketMode>.Instance.SendRedPacketLuckList(PayData.packetId, (byte)(GetLuckRedPacketPage() + 1));
+                Singleton<GuildRedPacketMode>.Instance.SendRedPacketLuckList(GetLuckRedPacketID(), (byte)(GetLuckRedPacketPage() + 1));
             else
                 Singleton<RedPacketControl>.Instance.request6(Singleton<RedPacketMode>.Instance.EveryOneLuckyData.packetId, (byte)(Singleton<RedPacketMode>.Instance.EveryOneLuckyData.page + 1));
         }
