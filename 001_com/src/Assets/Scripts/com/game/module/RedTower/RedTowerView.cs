@@ -210,7 +210,7 @@ namespace Assets.Scripts.com.game.module.RedTower
                     // curState 0 picks str2 and any other state picks startStr as the prefix of
                     // the countdown text.
                     string tt = curState == 0 ? str2 : startStr;
-                    lbl_time.text = ColorConst.Color2Text(tt) + ColorConst.Color1Text(string.Format("{0:D2}", minute) + LanguageManager.GetWord("RedTowerView_900") + string.Format("{0:D2}", second) + LanguageManager.GetWord("RedTowerView_1000"));
+                    lbl_time.text = ColorConst.Color2Text(tt) + ColorConst.Color1Text((hour > 0 ? string.Format("{0:D2}", hour) + LanguageManager.GetWord("RedTowerView_400") : "") + string.Format("{0:D2}", minute) + LanguageManager.GetWord("RedTowerView_900") + string.Format("{0:D2}", second) + LanguageManager.GetWord("RedTowerView_1000"));
                 }
             }
         }
