@@ -331,6 +331,9 @@ namespace Assets.Scripts.com.game.module.Role.Equip
                     // Empty slots also lose their data, so clicks on them are ignored and the
                     // up-tip logic treats them as empty.
                     NGUITools.SetActive(equipItem.effectBackground, false);
+                    NGUITools.SetActive(equipItem.sprite, false);
+                    NGUITools.SetActive(equipItem.pzk, false);
+                    equipItem.bindTips.SetActive(false);
                     equipItem.polishGo.SetActive(false);
                     equipItem.element.enabled = false;
                     equipItem.stars.SetActive(false);
