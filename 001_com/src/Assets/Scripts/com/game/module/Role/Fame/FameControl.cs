@@ -63,9 +63,12 @@ namespace Assets.Scripts.com.game.module.Role.Fame
             }
 		    else
 		    {
-		        // Assumes the player is known locally; an unknown id gives null and the next line
-		        // throws.
+		        // A player not known locally gives null and the update is skipped.
 		        PlayerVo playerVo = PlayerMgr.instance.getPlayer(proto.id);
+		        if (playerVo == null)
+		        {
+		            return;
+		        }
 		        playerVo.FameTitleId = proto.lvl;
                 playerVo.UpdateTitleInfo();
 		    }
