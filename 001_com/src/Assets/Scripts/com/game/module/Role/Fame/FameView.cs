@@ -374,6 +374,14 @@ namespace Assets.Scripts.com.game.module.Role.Fame
 		public override void Clear()
 		{
 			itemList.Clear();
+			foreach (GameObject item in itemAllList)
+			{
+				if (item != null)
+				{
+					UnityEngine.Object.Destroy(item);
+				}
+			}
+			itemAllList.Clear();
 			base.Clear();
 		}
 		#endregion
