@@ -261,8 +261,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
 
 
             // Compound is off when nothing can be made (0/0) or when IsOwn is set. IsOwn is set
-            // only in CheckIsMerge and never cleared in this class, so once true it stays true for
-            // the life of this view instance.
+            // only in CheckIsMerge and is cleared each time showGoodsDetail starts.
             btnCompound.isEnabled = (current == 0 && total == 0) || IsOwn ? false : true;
 
             // This runs on every count change and puts the use button text back to the same word.
@@ -671,6 +670,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
             currentUseCount = 1;
             curCanUseMaxCount = 1;
             _IsMerge = false;//是否是生成
+            IsOwn = false;
 
 
 
@@ -862,9 +862,9 @@ namespace Assets.Scripts.com.game.module.Role.Goods
 
             //每次使用为1时  则不重置使用数量
             if (isMerge) { }
-            else {
-                // Outside merge mode this overwrites the gift-bag and subtype-19 caps worked out
-                // just above. A max_use of 0 means no limit beyond the number owned.
+            else if (!(sysItemVo.type == GoodsConst.BAG_TYPE_1 && sysItemVo.subtype != GoodsConst.GOODS_SUBTYPE_9)) {
+                // Outside merge mode, and apart from the gift-bag cap worked out just above, the
+                // cap is set here. A max_use of 0 means no limit beyond the number owned.
                 curCanUseMaxCount = sysItemVo.max_use != 0 ? Math.Min((int)sysItemVo.max_use, (int)goods.count) : (int)goods.count;
                 currentUseCount = curCanUseMaxCount;
             }
