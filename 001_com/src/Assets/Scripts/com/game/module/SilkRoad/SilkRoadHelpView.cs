@@ -145,14 +145,14 @@ namespace Assets.Scripts.com.game.module.SilkRoad
 				PCustomDataType.PSilkRoadsBox pbox = this.vo.boxes[i];
 				// A crate is listed only when it is not full and no help has been asked for it
 				// yet.
-				if (pbox.nowNum < pbox.num && pbox.isHelp == 0)
+				if (pbox.nowNum < pbox.num && pbox.isHelp == 0 && num < 3)
 				{
 					this.setItemInfo(this.items.transform.GetChild(num).gameObject, pbox);
 					num++;
 				}
 			}
-			// At most three crate slots exist; unused ones are hidden. More than three eligible
-			// crates would run past the children.
+			// At most three crate slots exist; unused ones are hidden. When more than three crates
+			// are eligible, only the first three are listed.
 			for (int j = num; j < 3; j++)
 			{
 				this.items.transform.GetChild(j).gameObject.SetActive(false);
