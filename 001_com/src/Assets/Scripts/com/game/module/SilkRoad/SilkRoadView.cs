@@ -212,8 +212,11 @@ namespace Assets.Scripts.com.game.module.SilkRoad
         {
             if (sender == Singleton<SilkRoadMode>.Instance && code == SilkRoadMode.UPDATE_INFO)
             {
-                // Handles every role's update; param is the roleId passed by the mode.
-                updateInfo((ulong) param);
+                // Handles only the shown role's update; param is the roleId passed by the mode.
+                if ((ulong) param == roleId)
+                {
+                    updateInfo((ulong) param);
+                }
             }
         }
 
