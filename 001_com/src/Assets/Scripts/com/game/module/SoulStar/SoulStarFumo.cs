@@ -543,7 +543,7 @@
                   Singleton<SoulStarMode>.Instance.getCarveRate(goods.starSoul[0].carveColor)));
               int num = 0;
               SysStarSoulRefineVo refineVo = Singleton<SoulStarMode>.Instance.getRefineVo(int.Parse(sysItem.value), lvl);
-              isfull = refineVo.gold == 0;
+              isfull = refineVo.gold != 0;
               SysStarSoulChangeVo starVo = BaseDataMgr.instance.GetDataById<SysStarSoulChangeVo>(star);
               if (isfull)
               {
