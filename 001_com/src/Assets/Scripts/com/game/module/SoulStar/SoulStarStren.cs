@@ -258,6 +258,9 @@ namespace Assets.Scripts.com.game.module.SoulStar {
 			uint lvl = curEquipPos.starSoulLvl;
 			lvl1.text = "Lv." + lvl;
 			SysStarSoulExpVo next = BaseDataMgr.instance.GetDataById<SysStarSoulExpVo>(lvl);
+			if (next == null) {
+				return true;
+			}
 			float totalExp = curEquipPos.starSoulExp + exp;
 			// 显示进度条
 			progressLabel.text = totalExp + "/" + next.exp;
@@ -322,10 +325,16 @@ namespace Assets.Scripts.com.game.module.SoulStar {
 			uint lvl = curEquipPos.starSoulLvl;
 			lvl1.text = "Lv." + lvl;
 			SysStarSoulExpVo next = BaseDataMgr.instance.GetDataById<SysStarSoulExpVo>(lvl);
-			grade.text = "[4e321e]Lv." + lvl + "([-][279800]+" + next.percent / 100 + "%[-][4e321e])[-]";
-			// 当前进度
-			float temp = (float)curEquipPos.starSoulExp * 1F / next.exp;
-			progressLabel.text = curEquipPos.starSoulExp + "/" + next.exp;
+			float temp = 1F;
+			if (next != null) {
+				grade.text = "[4e321e]Lv." + lvl + "([-][279800]+" + next.percent / 100 + "%[-][4e321e])[-]";
+				// 当前进度
+				temp = (float)curEquipPos.starSoulExp * 1F / next.exp;
+				progressLabel.text = curEquipPos.starSoulExp + "/" + next.exp;
+			} else {
+				grade.text = "[4e321e]Lv." + lvl + "[-]";
+				progressLabel.text = curEquipPos.starSoulExp.ToString();
+			}
 			// A new refresh while the tween runs snaps the bar to the old target before starting
 			// anew, so animations never stack.
 			if (isRunning) {
