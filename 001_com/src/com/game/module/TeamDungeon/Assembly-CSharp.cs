@@ -96,8 +96,9 @@ namespace com.game.module.TeamDungeon
             if (this.gameObject != null)
             {
                 NGUITools.SetActive(this.gou, Singleton<TeamCopyMode>.Instance.TeamDungeonQuitFlag);
-                // Handlers are added on each open without being removed first. A single Clear
-                // removes only one subscription of each.
+                // Init already registered the handlers; each open removes them before adding them
+                // again, so only one copy of each stays and Clear takes it off.
+                this.RemoveEvent();
                 this.RegisterEvent();
                 this.SetAllTask(false);
             }

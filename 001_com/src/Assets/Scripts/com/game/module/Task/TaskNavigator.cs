@@ -218,6 +218,7 @@ namespace Assets.Scripts.com.game.module.Task
         {
             if (gameObject != null)
             {
+                RemoveEvent();
                 RegisterEvent();
                 SetAllTask();
             }
