@@ -37,10 +37,9 @@ namespace Assets.Scripts.com.game.module.Tips
         }
 
         /// <summary>
-        /// This is declared virtual rather than override, so it adds a new member instead of
-        /// overriding any base property.
+        /// This overrides the base property, so the base view places the tip adaptively.
         /// </summary>
-        public virtual bool IsAdaptive
+        public override bool IsAdaptive
         {
             get
             {
