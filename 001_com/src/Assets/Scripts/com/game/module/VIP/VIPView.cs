@@ -256,7 +256,7 @@ namespace Assets.Scripts.com.game.module.VIP
                         }
                         Singleton<MallMode>.Instance.ApplyBuyGoods(3, plVipInfo.id, 1);
                     };
-                    // Slots past the pack's item count keep whatever they held before. There are 8
+                    // Slots past the pack's item count are hidden. There are 8
                     // slots, so a pack with more than 8 items would go out of range here.
                     for (int i = 0; i < plVipInfo.items.Count; i++)
                     {
@@ -269,6 +269,10 @@ namespace Assets.Scripts.com.game.module.VIP
                         item.updateGoodsSprite(true);
                         item.transform.localScale = new Vector3(1f, 1f, 1f);
                         item.gameObject.SetActive(true);
+                    }
+                    for (int i = plVipInfo.items.Count; i < items.Count; i++)
+                    {
+                        items[i].gameObject.SetActive(false);
                     }
                     cur_icon.spriteName = old_icon.spriteName = StoreShopConst.getMoneyIconByMoneyType((StoreShopConst.MoneyType)plVipInfo.moneyType);
                     cur_icon.MakePixelPerfect();
@@ -480,6 +484,11 @@ namespace Assets.Scripts.com.game.module.VIP
                     labWeaponName.text = itemVo.name;
                     BatchLoader.LoadUnit("Effect/UI/" + showGiftVo.model[0]+".assetbundle", null, new LoadAssetFinish<GameObject>(delegate(GameObject go)
                     {
+						if (oldShowVipLevel != currentShownVipLevel)
+						{
+							Destroy (go);
+							return;
+						}
 						// A load started earlier may have already set an effect; only the latest
 						// one is kept.
 						if (effect != null)
@@ -704,6 +713,7 @@ namespace Assets.Scripts.com.game.module.VIP
             // There is no level 0 page (spriteList index and the left-arrow stop both start at 1),
             // so a non-VIP player is shown level 1.
             if (vipLevel == 0) { vipLevel = 1; }
+            lastShowVipLevel = currentShownVipLevel;
             currentShownVipLevel = vipLevel;
             updateVipDescription((byte)vipLevel);
         }
@@ -734,7 +744,7 @@ namespace Assets.Scripts.com.game.module.VIP
                 if (i < descriptions.Length)
                 {
                     string str = descriptions[i];
-                    // An empty line keeps its existing label unchanged and does not move pst, so
+                    // An empty line hides its existing label and does not move pst, so
                     // it leaves no gap.
                     if (!string.IsNullOrEmpty(str))
                     {
@@ -755,6 +765,10 @@ namespace Assets.Scripts.com.game.module.VIP
                         pst.y -= (label.height + 5);
                         label.gameObject.SetActive(true);
                     }
+                    else if (i < labels.Length)
+                    {
+                        labels[i].gameObject.SetActive(false);
+                    }
                 }
                 else
                 {
@@ -767,7 +781,7 @@ namespace Assets.Scripts.com.game.module.VIP
             // arrow stays up to level 8. Level 22 never shows it.
             if (vipLevel > 11)
             {
-                btnRightArrow.SetActive((MeVo.instance.vip >= vipLevel));
+                btnRightArrow.SetActive((MeVo.instance.vip >= vipLevel) && currentShownVipLevel != 22);
             }
             else
             {
@@ -1121,7 +1135,7 @@ namespace Assets.Scripts.com.game.module.VIP
             // Title sprites are indexed by level-1. Only the previous level's sprite is hidden, so
             // lastShowVipLevel must be set before the level changes.
             spriteList[(int)currentShownVipLevel - 1].SetActive(true);
-            if (lastShowVipLevel >= 1)
+            if (lastShowVipLevel >= 1 && lastShowVipLevel != currentShownVipLevel)
                 spriteList[(int)lastShowVipLevel - 1].SetActive(false);
         }
 
