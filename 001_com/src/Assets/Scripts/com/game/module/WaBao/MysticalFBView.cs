@@ -77,6 +77,7 @@ namespace Assets.Scripts.com.game.module.WaBao
             bgx.initContainer();
             item.SetActive(false);
 
+            goodsList.Clear();
             for (int i = 0; i < 12; i++)
             {
                 var o = NGUITools.AddChild(grid.gameObject, item);
@@ -103,6 +104,7 @@ namespace Assets.Scripts.com.game.module.WaBao
             // check.
             if (NpcId == Singleton<DiggerModle>.Instance.myNpcId)
             {
+                down = 10;
                 NGUITools.SetActive(downTime, true);
                 downTime.text = "[9d7354]" + string.Format(LanguageManager.GetWord("MysticalFBView_400"), down);
             }
