@@ -429,14 +429,14 @@ namespace Assets.Scripts.com.game.utils.Tile {
                 int target = parent;
                 int left = target << 1;
 
-                if (left < openCount) {
+                if (left <= openCount) {
                     if (getScore(parent) > getScore(left)) {
                         parent = left;
                     }
 
                     int right = left + 1;
 
-                    if (right < openCount) {
+                    if (right <= openCount) {
                         if (getScore(parent) > getScore(right)) {
                             parent = right;
                         }
