@@ -426,7 +426,7 @@ public class AttributeTipsView : BaseView<AttributeTipsView>
 	{
 		// Any pending message, visible line or running count-up clears this flag and keeps the
 		// view open for the frame.
-		bool closable = true;
+		bool closable = msgQueue.Count == 0;
 		// Shows at most one queued message every 0.5 seconds so that lines stack instead of
 		// overlapping.
 		if(msgQueue.Count > 0 && Time.time >= this.nextTime)
