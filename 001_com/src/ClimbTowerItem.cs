@@ -151,6 +151,7 @@ public class ClimbTowerItem : MonoBehaviour
         // The chest model is created only once. Later calls only update CanOpenBox.
         if (IsBaoXiang) return;
         IsBaoXiang = true;
+        Destroy();
         AddMonster(980003u);
     }
     public void SetRoleMode()
