@@ -94,9 +94,15 @@ public class DragonSpiritEquiptTipsView : BaseView<DragonSpiritEquiptTipsView>
         btn_replace.onClick = delegate(GameObject r)
         {
             var vo = BaseDataMgr.instance.GetDataById<SysEquipVo>(pgoodsShow.goodsId);
-            // Find returns null when no piece occupies the shown item's slot; rVo below reads from
-            // it.
+            // Find returns null when no piece occupies the shown item's slot; the slot is then
+            // locked, as DragonSpiritView.onEquipClicked tells.
             PCustomDataType.PGoods repalceEquit = RoleMode.Instance.GetCurEquipSetList(0).Find(pg => pg.pos == this.pgoodsShow.pos);
+            if (repalceEquit == null)
+            {
+                com.game.Public.Message.MessageManager.Show(LanguageManager.GetWord("DragonSpiritView_100"), com.game.Public.Message.MessageManager.ShowType.NORMAL);
+                CloseView();
+                return;
+            }
             var rVo = BaseDataMgr.instance.GetDataById<SysEquipVo>(repalceEquit.goodsId);
             DragonSpiritView.Instance.ChoiceEquiptipTrue();
             // Passes the slot from the shown item's data and the colour of the piece worn in that
