@@ -56,7 +56,7 @@ public class DragonSpiritMode : BaseMode<DragonSpiritMode>
         else
         {
             // A zero or negative count means the item at that slot was taken off; the method
-            // returns early, so the refresh below is skipped.
+            // refreshes and returns early.
             if (goodsInfo[0].count <= 0)
             {
                 for (int i = 0; i < DragonSpiritEquipList.Count; i++)
@@ -66,6 +66,9 @@ public class DragonSpiritMode : BaseMode<DragonSpiritMode>
                     if (VoUtils.GetEquiptVo(goodsInfo[0]).pos == VoUtils.GetEquiptVo(dragonSpiritEquipList).pos)
                     {
                         DragonSpiritEquipList.RemoveAt(i);
+                        Singleton<IdentifyMode>.Instance.ShowComposeTip();
+                        NeedReCheckTips = true;
+                        DataUpdate(UPDATE_CODE_1);
                         return;
                     }
                 }
