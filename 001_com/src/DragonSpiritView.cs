@@ -495,7 +495,7 @@ public class DragonSpiritView : BaseView<DragonSpiritView>
     public int compareTo(PGoods p1, PGoods p2)
     {
         // Sorts by fight value from high to low, then by grade from high to low. Equal items
-        // return 1 rather than 0, so their relative order is not stable.
+        // return 0.
         int result = FightValueCC(p2).CompareTo(FightValueCC(p1));
         if (result != 0)
         {
@@ -508,7 +508,7 @@ public class DragonSpiritView : BaseView<DragonSpiritView>
         {
             return result;
         }
-        return 1;
+        return 0;
     }
 
     private uint FightValue()
