@@ -78,6 +78,9 @@ public class DrawGiftView : BaseView<DrawGiftView>
 
         openCardList = new List<int>();
         cards = new List<Transform>();
+        cardButtons = new List<Button>();
+        hadDraw = false;
+        hadShuffle = false;
         topMask = FindChild("toppanel");
         cardsObj = FindChild("cards");
 
