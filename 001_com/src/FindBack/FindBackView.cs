@@ -347,7 +347,11 @@ namespace FindBack{
 						return l.id == temp[j].id && l.bind == temp[j].bind;
 					});
 					if (pg == null) {
-						result.Add (temp [j]);
+						PCustomDataType.PGoodsSimple copy = new PCustomDataType.PGoodsSimple ();
+						copy.id = temp [j].id;
+						copy.count = temp [j].count;
+						copy.bind = temp [j].bind;
+						result.Add (copy);
 					} else {
 						pg.count += temp[j].count;
 					}
