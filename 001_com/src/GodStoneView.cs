@@ -275,6 +275,8 @@ public class GodStoneView:BaseView<GodStoneView>
 							Singleton<com.game.module.Experience.ExperienceControl>.Instance.Send_53_6((uint)id);
 						}
 					};
+				} else {
+					showEffect(go,false);
 				}
 			} else if(Singleton<com.game.module.Experience.ExperienceMode>.Instance.Infos.ContainsKey((uint)vos [i].id)){
 				showEffect (go, false);
