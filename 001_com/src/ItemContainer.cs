@@ -247,6 +247,12 @@ public class ItemContainer : Button
             {
                 if (obj1 != null)
                 {
+                    // A load for an id since changed or cleared is stale; so is a second load
+                    // of the same id (cleared and set again) once the first has placed its effect.
+                    if (strenEffectId != effectId || effect != null)
+                    {
+                        return;
+                    }
                     if (isDestroy || this._goodsId == 0)
                     {
                         strenEffectId = string.Empty;
@@ -493,8 +499,8 @@ public class ItemContainer : Button
         {
             GameObject.Destroy(effect);
             effect = null;
-            strenEffectId = string.Empty;
         }
+        strenEffectId = string.Empty;
     }
 
     void Start()
