@@ -65,12 +65,12 @@ public class MainCopyBattleView : BaseView<MainCopyBattleView>, BattleViewNode
         {
             // Slides the outer container along x between -250 (hidden) and 0 (shown) over 0.5
             // seconds, keeping y and z as they are.
-            var localPos = container.transform.localPosition;
+            var localPos = mainContainer.transform.localPosition;
             TweenUtils.AddTweenPositionComponent(mainContainer, new Vector3(-250, localPos.y, localPos.z),new Vector3(0, localPos.y, localPos.z), 0.5f, true);
         }
         else
         {
-            var localPos = container.transform.localPosition;
+            var localPos = mainContainer.transform.localPosition;
             TweenUtils.AddTweenPositionComponent(mainContainer, new Vector3(0, localPos.y, localPos.z), new Vector3(-250, localPos.y, localPos.z), 0.5f, true);
         }
     }
