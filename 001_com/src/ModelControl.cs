@@ -23,6 +23,7 @@ public class ModelControl : MonoBehaviour
     {
         mTrans = transform;
     	animator = GetComponent<Animator>();
+        animation = GetComponent<Animation>();
     }
 
     void Update()
