@@ -165,8 +165,8 @@ public class MountSkillTipsView : BaseView<MountSkillTipsView>
             uint skil = (uint)skillIsActive.next;
             skillbase = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>(skil);
             active.text = LanguageManager.GetWord("SkilltipsView_400");
-            // The cost comes from the level-zero entry, but the empty-cost check below reads
-            // skillbase, the next entry, so the two can differ.
+            // The cost comes from the level-zero entry, and the empty-cost check below reads
+            // the same array.
             goodsneeds = skillIsActive.goods_need;
             btn_use.label.text = LanguageManager.GetWord("SkilltipsView_1200");
             upgradelabel.text = LanguageManager.GetWord("SkilltipsView_1400");
@@ -174,7 +174,7 @@ public class MountSkillTipsView : BaseView<MountSkillTipsView>
 
 
         //升级条件
-        if (skillbase.goods_need.Length == 0)
+        if (goodsneeds.Length == 0)
         {
             uptj.text = LanguageManager.GetWord("SkilltipsView_200");
         }
@@ -285,7 +285,7 @@ public class MountSkillTipsView : BaseView<MountSkillTipsView>
     private void OnUseClick(GameObject obj)
     {
         // An empty cost list means no further level, so a message is shown and nothing is sent.
-        if (skillbase.goods_need.Length == 0)
+        if (goodsneeds.Length == 0)
         {
             MessageManager.Show(LanguageManager.GetWord("SkilltipsView_1100"), MessageManager.ShowType.NORMAL);
             return;

@@ -106,10 +106,8 @@ namespace com.game.module.Spellbook
  
             }
 
-            // The empty check reads skillbase (the next level when inactive) while the item shown
-            // comes from goodsneeds (the current level), so the two can describe different skill
-            // rows.
-            if (skillbase.goods_need.Length == 0)
+            // The empty check reads goodsneeds, the same array the item shown comes from.
+            if (goodsneeds.Length == 0)
             {
                 uptj.text = LanguageManager.GetWord("SkilltipsView_200");//"无";
                 
@@ -212,12 +210,12 @@ namespace com.game.module.Spellbook
         }
 
         /// <summary>
-        /// Both checks use the current skillbase and goodsneeds, so they follow whichever of
+        /// Both checks use the current goodsneeds, so they follow whichever of
         /// HandleAfterOpenView or Update ran last.
         /// </summary>
         void OnUseClick(GameObject obj)
         {
-            if(skillbase.goods_need.Length==0)
+            if(goodsneeds.Length==0)
             {
                 MessageManager.Show(LanguageManager.GetWord("SkilltipsView_1100"),MessageManager.ShowType.NORMAL);
                 return;
