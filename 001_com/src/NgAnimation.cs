@@ -6,7 +6,7 @@ public class NgAnimation
 	public static AnimationClip SetAnimation(Animation tarAnimation, int tarIndex, AnimationClip srcClip)
 	{
 		int i=0;
-		AnimationClip[] animationClipList = new AnimationClip[tarAnimation.GetClipCount()-tarIndex+1];
+		AnimationClip[] animationClipList = new AnimationClip[tarAnimation.GetClipCount()-tarIndex-1];
 		foreach (AnimationState anim in tarAnimation )
 		{ 
 			if (tarIndex == i)
@@ -18,6 +18,7 @@ public class NgAnimation
 				animationClipList[i-tarIndex-1] = anim.clip;
 				tarAnimation.RemoveClip(anim.clip);
 			}
+			i++;
 		}
 		// The clip is added under its own name, which becomes its key in the Animation.
 		tarAnimation.AddClip(srcClip,srcClip.name);
