@@ -25,6 +25,8 @@ internal class EquiptTipsCompareView : BaseView<EquiptTipsCompareView>
 
     private byte curSet;
 
+    private Transform bagTipsParent;
+
     public override string url
     {
         get
@@ -77,7 +79,12 @@ internal class EquiptTipsCompareView : BaseView<EquiptTipsCompareView>
         // centred.
         bagEquipTips.openCallBack = delegate
         {
-            bagEquipTips.gameObject.transform.parent = FindChild("left").transform;
+            Transform left = FindChild("left").transform;
+            if (bagEquipTips.gameObject.transform.parent != left)
+            {
+                bagTipsParent = bagEquipTips.gameObject.transform.parent;
+            }
+            bagEquipTips.gameObject.transform.parent = left;
             bagEquipTips.gameObject.transform.localPosition = Vector3.zero;
         };
         roleEquipTips.openCallBack = delegate
@@ -104,8 +111,8 @@ internal class EquiptTipsCompareView : BaseView<EquiptTipsCompareView>
 
     private void ClearAll()
     {
-        // The private panel is closed, cleared and destroyed. The singleton is only closed, since
-        // other views may still use it.
+        // The private panel is closed, cleared and destroyed. The singleton is only closed and put
+        // back under its own parent, since other views may still use it.
         if (roleEquipTips != null)
         {
             if (roleEquipTips.IsOpened)
@@ -123,6 +130,11 @@ internal class EquiptTipsCompareView : BaseView<EquiptTipsCompareView>
             {
                 bagEquipTips.BaseCloseView();
             }
+            if (bagEquipTips.gameObject != null)
+            {
+                bagEquipTips.gameObject.transform.parent = bagTipsParent;
+            }
+            bagTipsParent = null;
             bagEquipTips = null;
         }
         bagGoodsSource = null;

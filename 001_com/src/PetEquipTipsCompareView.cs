@@ -47,6 +47,7 @@ class PetEquipTipsCompareView : BaseView<PetEquipTipsCompareView>
 
     uint petGoodsId;
     uint trumpId;
+    Transform bagTipsParent;
 
 
     protected override void Init()
@@ -72,7 +73,13 @@ class PetEquipTipsCompareView : BaseView<PetEquipTipsCompareView>
     {
         // The callbacks reparent each tip under the left or right anchor once it has loaded, and
         // then zero its position.
-        bagEquipTips.openCallBack = delegate { bagEquipTips.gameObject.transform.parent = FindChild("left").transform; bagEquipTips.gameObject.transform.localPosition = Vector3.zero; };
+        bagEquipTips.openCallBack = delegate
+        {
+            Transform left = FindChild("left").transform;
+            if (bagEquipTips.gameObject.transform.parent != left)
+                bagTipsParent = bagEquipTips.gameObject.transform.parent;
+            bagEquipTips.gameObject.transform.parent = left; bagEquipTips.gameObject.transform.localPosition = Vector3.zero;
+        };
         petEquipTips.openCallBack = delegate { petEquipTips.gameObject.transform.parent = FindChild("right").transform; petEquipTips.gameObject.transform.localPosition = Vector3.zero; };
 
         petEquipTips.OpenViewById(trumpId, petGoodsId, 0, EquiptTipsState.BagShowCompare);
@@ -92,8 +99,8 @@ class PetEquipTipsCompareView : BaseView<PetEquipTipsCompareView>
 
     private void ClearAll()
     {
-        // The private pet instance is fully destroyed. The shared singleton is only closed and its
-        // reference dropped, so other users can keep using it.
+        // The private pet instance is fully destroyed. The shared singleton is only closed, put back
+        // under its own parent and its reference dropped, so other users can keep using it.
         if (petEquipTips != null)
         {
             if (petEquipTips.IsOpened)
@@ -109,6 +116,9 @@ class PetEquipTipsCompareView : BaseView<PetEquipTipsCompareView>
         {
             if (bagEquipTips.IsOpened)
                 bagEquipTips.BaseCloseView();
+            if (bagEquipTips.gameObject != null)
+                bagEquipTips.gameObject.transform.parent = bagTipsParent;
+            bagTipsParent = null;
             bagEquipTips = null;
         }
         bagGood = null;
