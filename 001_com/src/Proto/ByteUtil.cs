@@ -10,7 +10,7 @@ namespace Proto
             int result = 0;
             for(int i=0; i < data.Length - 1; i++)
             {
-                result += data[i] * 256 * (data.Length - i - 1); ;
+                result += data[i] << (8 * (data.Length - i - 1)); ;
             }
             result += data[data.Length -1];
             return result;
