@@ -124,7 +124,7 @@ namespace Proto
         
     }
     // 鲜花接收记录
-    public class FlowerReceiveMsg_52_5
+    public class FlowerReceiveMsg_52_5 : BaseProto 
     {
         /// <summary>
         /// Entries are PFlowerRecv, the same element type that FlowerSelfHistoryMsg_52_7 reads.
