@@ -129,9 +129,9 @@ public class ShenBingSkillTipsView : BaseView<ShenBingSkillTipsView>
             btn_use.label.text = LanguageManager.GetWord("SkilltipsView_1200");
             upgradelabel.text = LanguageManager.GetWord("SkilltipsView_1400");
         }
-        // The empty check reads skillbase but the cost comes from goodsneeds, which can be a
-        // different entry when the skill is unlearned.
-        if (skillbase.goods_need.Length == 0)
+        // The empty check and the cost both read goodsneeds, which can be a different entry from
+        // skillbase when the skill is unlearned.
+        if (goodsneeds.Length == 0)
         {
             uptj.text = LanguageManager.GetWord("SkilltipsView_200");
         }
@@ -222,7 +222,7 @@ public class ShenBingSkillTipsView : BaseView<ShenBingSkillTipsView>
     private void OnUseClick(GameObject obj)
     {
         // An empty cost array is treated as the top level, so no request is sent.
-        if (skillbase.goods_need.Length == 0)
+        if (goodsneeds.Length == 0)
         {
             MessageManager.Show(LanguageManager.GetWord("SkilltipsView_1100"), MessageManager.ShowType.NORMAL);
         }
