@@ -111,9 +111,9 @@ public class SkilltipsView : BaseView<SkilltipsView> {
             btn_use.label.text = LanguageManager.GetWord("SkilltipsView_1200");
             upgradelabel.text = LanguageManager.GetWord("SkilltipsView_1400");
         }
-        // The empty check reads skillbase, but the item shown comes from goodsneeds. When the two
-        // records differ, this check and the material line can describe different skills.
-        if ((skillbase.goods_need.Length == 0)) {
+        // The empty check and the item shown both read goodsneeds, so they describe the same
+        // record.
+        if ((goodsneeds.Length == 0)) {
             uptj.text = LanguageManager.GetWord("SkilltipsView_200");
         }
         else {
@@ -192,7 +192,7 @@ public class SkilltipsView : BaseView<SkilltipsView> {
     private void OnUseClick(GameObject obj) {
 		// An empty goods_need blocks the request with a message. Without this return, indexing
 		// goodsneeds would throw.
-		if ((skillbase.goods_need.Length == 0))
+		if ((goodsneeds.Length == 0))
 		{
 			MessageManager.Show(LanguageManager.GetWord("SkilltipsView_1100"));
 			return;
