@@ -200,6 +200,7 @@ public class TrumpAdvanceTipsView : com.game.module.test.BaseView<TrumpAdvanceTi
 			return;
 		}
 #endif
+		sumPoint = 0;
 		foreach (com.game.vo.TrumpVo trumpVo in com.game.module.test.Singleton<Com.Game.Module.Trump.TrumpMode>.Instance.AllTrumps)
 		{
 			sumPoint += trumpVo.pTrump.fightPoint;
