@@ -222,6 +222,7 @@ public class TwelveHolyWarBattleView : BaseView<TwelveHolyWarBattleView>, Battle
         lab_daojishi.text = string.Empty;
         lab_daojishi.gameObject.SetActive(false);
         reviveTime = 0;
+        NGUITools.SetActive(lab_reviveTime, false);
     }
 
     public bool TryOpen(BattleView battle)

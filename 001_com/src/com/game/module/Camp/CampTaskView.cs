@@ -172,6 +172,7 @@ namespace Com.Game.Module.Camp
         {
 			
 			
+            NGUITools.SetActive(this.lab_reviveTime, false);
         }
 
         public override void RegisterUpdateHandler()
