@@ -43,6 +43,12 @@ namespace com.game.Public.UICommon
             Transform item0 = itemGroups.Find("1");
             Transform point0 = fanye.Find("1");
 
+            int shownPointNum = 0;
+            for (int i = 0; i < fanye.childCount; i++)
+            {
+                if (fanye.GetChild(i).gameObject.activeSelf) shownPointNum++;
+            }
+
             // Groups and dots are created in pairs; this assumes both parents start with the same
             // child count, since only itemGroups is counted.
             while (itemGroupsNum < needGroupNum)
@@ -62,6 +68,8 @@ namespace com.game.Public.UICommon
                 if (i <= needGroupNum)
                 {
                     itemGroups.Find(i.ToString()).gameObject.SetActive(true);
+                    for (int j = 1; j <= itemNumPerGroup; j++)
+                        itemGroups.Find(i + "/Items/" + j).gameObject.SetActive(true);
                     fanye.Find(i.ToString()).gameObject.SetActive(true);
                 }
                 else
@@ -79,9 +87,8 @@ namespace com.game.Public.UICommon
             // 4 slots shown rather than none.
             int lastItemNum = itemNum % itemNumPerGroup > 0 ? itemNum % itemNumPerGroup : itemNumPerGroup;
 
-            // Only the last group is trimmed. Slots hidden here in an earlier call are never
-            // turned back on by this method, so a group that later stops being last keeps its
-            // hidden slots.
+            // Only the last group is trimmed. Slots hidden here in an earlier call are turned
+            // back on above for every shown group before this trim.
             for (int i = lastItemNum + 1; i <= itemNumPerGroup; i++)
             {
                 lastGroup.Find("Items/" + i).gameObject.SetActive(false);
@@ -91,9 +98,9 @@ namespace com.game.Public.UICommon
             itemGroups.GetComponent<UICenterOnChild>().CenterOn(itemGroups.Find("1"));
 
             // Shifts the dot row left by half its width so it stays centered: 3 dots at 20 cell
-            // width move it 20 units left. Every call shifts it again from the current position,
-            // and the count includes inactive dots.
-            fanye.localPosition = new Vector3(fanye.localPosition.x - (itemGroupsNum - 1) * fanye.GetComponent<UIGrid>().cellWidth / 2, fanye.localPosition.y, 0);
+            // width move it 20 units left. Each call first undoes the shift for the dots shown
+            // before it, and only shown dots are counted.
+            fanye.localPosition = new Vector3(fanye.localPosition.x + (shownPointNum - needGroupNum) * fanye.GetComponent<UIGrid>().cellWidth / 2, fanye.localPosition.y, 0);
             fanye.GetComponent<UIGrid>().Reposition();
             // Selects the first dot to match centering on group "1" above.
             fanye.Find("1").GetComponent<UIToggle>().value = true;
