@@ -166,9 +166,9 @@ namespace com.game.SkillLogic
                 // released.
                 if (obj == null)
                 {
-                    curNum--;
                     if (linkActionDisplays.Contains(ld))
                     {
+                        curNum--;
                         linkActionDisplays.Remove(ld);
                     }
                     return;
@@ -189,7 +189,6 @@ namespace com.game.SkillLogic
                     {
                         Destroy(obj);
                     }
-                    curNum--;
                 }
             };
         }
