@@ -1158,10 +1158,14 @@ namespace com.game.consts
             int behind = (int) _equipVo.att_m_min*multiplier;
             dict[PropertyConst.att_m_min] = behind;
 
-            // Unlike GetEquipProperty, this adds every extra_attr value on top of the base stats,
-            // so its result may differ for the same item.
+            // Unlike GetEquipProperty, this adds every extra_attr value except luck on top of the
+            // base stats, so its result may differ for the same item.
             foreach (uint[] extra in _equipVo.extra_attr)
             {
+                if ((PropertyConst)extra[0] == PropertyConst.luck)
+                {
+                    continue;
+                }
                 if (dict.ContainsKey((PropertyConst)extra[0]))
                 {
                     dict[(PropertyConst)extra[0]] += (int)extra[2];
@@ -1192,13 +1196,16 @@ namespace com.game.consts
                 dict[PropertyConst.att_m_max] = (int)(equipVo.att_m_max * rate);
                 dict[PropertyConst.att_p_min] = (int)(equipVo.att_p_min * rate);
                 dict[PropertyConst.att_m_min] = (int)(equipVo.att_m_min * rate);
-                // Luck is taken from the raw extra_attr row, then that same row's value is added
-                // again by the loop below, so luck can be counted twice.
+                // Luck is taken from the raw extra_attr row, and the loop below skips luck rows.
                 dict[PropertyConst.luck] = calcuEquipExtraAttr(equipVo.extra_attr, _pGoodsInfo);
                 // extra_attr values are multiplied by the same rate and summed into keys already
                 // set above, so an extra hp row stacks onto the scaled base hp.
                 foreach (uint[] extra in equipVo.extra_attr)
                 {
+                    if ((PropertyConst)extra[0] == PropertyConst.luck)
+                    {
+                        continue;
+                    }
                     if (dict.ContainsKey((PropertyConst)extra[0]))
                     {
                         dict[(PropertyConst)extra[0]] += (int)(extra[2] * rate);
