@@ -211,7 +211,7 @@ namespace com.game.manager
 	        
 	        if (_isLoading)
 	        {
-	            if (_currentResultStr != null && Handler != null)
+	            if (!string.IsNullOrEmpty(_currentResultStr) && Handler != null)
 	            {
 	                _downloadFinish = true;
 	                Handler(_currentResultStr);
@@ -385,7 +385,7 @@ namespace com.game.manager
 		{
 			if (a.level == b.level) 
 			{
-				return a.id < b.id ? 1 : -1;
+				return a.id == b.id ? 0 : (a.id < b.id ? 1 : -1);
 			}
 			return a.level < b.level ? 1 : -1;
 		}
