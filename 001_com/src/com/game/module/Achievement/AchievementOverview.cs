@@ -383,9 +383,8 @@ namespace com.game.module.Achievement
             // 页签比现有数量少，隐藏掉
             for (; dis > 0; dis--)
             {
-                // Hides from index dis downward, so the surplus children nearest the front are the
-                // ones hidden.
-                tfTypes.GetChild(dis).gameObject.SetActive(false);
+                // Hides the surplus children after the last filled tab (child typeNum).
+                tfTypes.GetChild(typeNum + dis).gameObject.SetActive(false);
             }
 
             for (int i = 0; i < typeNum; i++)
@@ -501,6 +500,7 @@ namespace com.game.module.Achievement
                 curType = vo.type;
                 // NO_TYPE is never assigned, so it stays 0, which means no subtab.
                 curSubType = NO_TYPE;
+                istwoOnClick = NO_TYPE;
                 updateSubType(GetSubtypeData(curType));
                 ChangeRight(curType);
                 SetLeftTips();
