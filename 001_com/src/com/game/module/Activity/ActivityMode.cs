@@ -1059,15 +1059,10 @@ namespace Com.Game.Module.Activity
             // The incoming string must use the same "#@$" separator as the stored lists.
             Singleton<ActivityMode>.Instance.TempInviteUsers = s;
             string[] strArray2 = Singleton<ActivityMode>.Instance.TempInviteUsers.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-            // The invitable list is rebuilt from the users just invited. The inner loop below then
-            // removes each of them again, so it ends up with only repeated ids beyond their first
-            // copy.
-            this.InvitableFbfriends = new List<InviteFriend>();
-            foreach (string str3 in strArray2)
+            // The inner loop below removes each of the users just invited from the invitable list.
+            if (this.InvitableFbfriends == null)
             {
-                InviteFriend item = new InviteFriend();
-                item.userid = str3;
-                this.InvitableFbfriends.Add(item);
+                this.InvitableFbfriends = new List<InviteFriend>();
             }
             string[] strArray3 = str.Split(separator, StringSplitOptions.RemoveEmptyEntries);
             string[] strArray4 = str2.Split(separator, StringSplitOptions.RemoveEmptyEntries);
