@@ -153,6 +153,8 @@ namespace Com.Game.Module.Activity
             // viewDic is cleared because Init adds the same fixed keys again, and Dictionary.Add
             // throws on a duplicate key if the view is rebuilt.
             viewDic.Clear();
+            listGiftReturnTog.Clear();
+            dicGiftReturn.Clear();
             paybackObj = null;
             tabGongGao = null;
             // These singletons are pointed at child objects of this view in Init, so they are
@@ -534,9 +536,12 @@ namespace Com.Game.Module.Activity
                             {
                                 giftView.setItemStatus(i, StatusReward.Get);
                             }
-                            tab_zx.value = true;
-                            gongGaoObj.SetActive(false);
-                            descObj.SetActive(true);
+                            if (defType == ActivityType.ONLINE && curTab == null)
+                            {
+                                tab_zx.value = true;
+                                gongGaoObj.SetActive(false);
+                                descObj.SetActive(true);
+                            }
                         }
                     }
 
