@@ -379,10 +379,15 @@ namespace Com.Game.Module.Activity
         {
             byte day = Singleton<ActivityMode>.Instance.GetOpenDay();
             if (day == 10)
-                vp_Timer.In(0.04f, () =>
-                {
-                    NGUITools.FindInChild<UIToggle>(grid_day, Singleton<ActivityMode>.Instance.Day + "/select").value = true;
-                });
+            {
+                if (Singleton<ActivityMode>.Instance.Day < 7)
+                    vp_Timer.In(0.04f, () =>
+                    {
+                        NGUITools.FindInChild<UIToggle>(grid_day, Singleton<ActivityMode>.Instance.Day + "/select").value = true;
+                    });
+                else
+                    UpdateInfo(6);
+            }
             else
                 vp_Timer.In(0.04f, () =>
                 {
