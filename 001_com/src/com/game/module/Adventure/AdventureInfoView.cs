@@ -116,10 +116,10 @@ namespace Com.Game.Module.Adventure
                     {
                         if (_PAdventureInfo.trumps.Count > i)
                         {
-                            DefTrumpObjs[0].gameObject.SetActive(true);
+                            DefTrumpObjs[i].gameObject.SetActive(true);
                             PCustomDataType.PTrumpSnapshot pTrumpMagic = _PAdventureInfo.trumps[i];
 
-                            int index = 0;
+                            int index = i;
                             TrumpContainer container = DefTrumpObjs[index];
                             TrumpVo trumpVo = TrumpLogic.CreateTrumpVo(pTrumpMagic.trumpId, pTrumpMagic.grade);
                             container.setTrumpVO(trumpVo, true);
