@@ -194,13 +194,15 @@ namespace com.game.module.Alchemy.Gem
                 BaseDataMgr.instance.getCompositeRelations();
             SysItemVo gemData = BaseDataMgr.instance.GetDataById<SysItemVo>(this.gemGoodsID);
             uint uint_;
-            // A bag gem combines straight from the inventory. Here the indexer throws if the gem
-            // has no composite entry.
+            // A bag gem combines straight from the inventory, and only when a composite
+            // target exists.
             if (!this.isUesd)
             {
-                uint_ = compositeRelations[(uint)gemData.id];
-                Singleton<GoodsControl>.Instance.combineGoods(uint_, 1, isbind);
-                base.CloseView();
+                if (compositeRelations.TryGetValue((uint)gemData.id, out uint_))
+                {
+                    Singleton<GoodsControl>.Instance.combineGoods(uint_, 1, isbind);
+                    base.CloseView();
+                }
             }
             else
             {
