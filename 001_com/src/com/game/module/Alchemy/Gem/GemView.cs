@@ -387,11 +387,10 @@ namespace com.game.module.Alchemy.Gem
 			ItemContainer lastItem = slotList[5].item;
 			if (!slotList[5].isLock)
 			{
-				// The sixth slot takes the gem at index filledCount. For example, with three
-				// filled slots and four gems, it shows gemList[3].
-				if (equipPos.gemList.Count > filledCount)
+				// The sixth slot takes the gem at index 5, shown only when that id is non-zero.
+				if (equipPos.gemList.Count > 5 && equipPos.gemList[5] != 0u)
 				{
-					uint gemId = equipPos.gemList[filledCount];
+					uint gemId = equipPos.gemList[5];
 					lastItem.setGoods(gemId, 0u, true, 0);
 					lastItem.setGemEffect(gemId);
 					lastItem.SetBind(1);
