@@ -389,10 +389,12 @@ namespace com.game.module.Alchemy.SimpleBag
                     item.setTipsActive(false);
                     item.setGoods(goodsId, id, true);
                     item.SetBind(good.bind);
-                    // Reads equip[0] for every item, so each listed PGoods needs a non-empty equip
-                    // array; the gem entries built from bare ids in GetGemListFromBody set no
-                    // equip.
-                    item.SetElement(good.equip[0].elemType);
+                    // Reads equip[0] only when the PGoods has a non-empty equip array; the gem
+                    // entries built from bare ids in GetGemListFromBody set no equip.
+                    if (good.equip != null && good.equip.Any())
+                    {
+                        item.SetElement(good.equip[0].elemType);
+                    }
                     item.updateGoodsSprite(true);
                     item.setGemEffect(goodsId);
                     if (showArrowRule != null && showArrowRule(good))
@@ -536,6 +538,10 @@ namespace com.game.module.Alchemy.SimpleBag
                     UpdateEquipList(dragonEquipList);
                 }
             }
+            PurpleEquipCountDic.Clear();
+            GetItemListFromBody();
+            GetItemListFromBag();
+            GetItemListFromDragon();
         }
 
         /// <summary>
@@ -634,6 +640,10 @@ namespace com.game.module.Alchemy.SimpleBag
                 constellationEquipList.Remove(goods);
                 equipList.Clear();
             }
+            else if (equipGemList.Contains(goods))
+            {
+                equipGemList.Remove(goods);
+            }
             else if (dragonEquipList.Contains(goods))
             {
                 dragonEquipList.Remove(goods);
@@ -641,7 +651,7 @@ namespace com.game.module.Alchemy.SimpleBag
 
             if (curType == ShowType.Body)
             {
-                UpdateEquipList(equipList);
+                UpdateEquipList(GetListByType(curType));
             }
             else if (curType == ShowType.Bag)
             {
