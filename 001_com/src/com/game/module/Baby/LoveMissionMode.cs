@@ -91,7 +91,7 @@ namespace com.game.module.Baby
 
         /// <summary>
         /// A task counts as done only when both partners finished it. Task ids are assumed to run
-        /// 1..N with no gaps. LoveTasks must already be set, or Find throws.
+        /// 1..N with no gaps. While LoveTasks is not yet set, no task counts as done.
         /// </summary>
         public void checkTips()
         {
@@ -99,7 +99,7 @@ namespace com.game.module.Baby
             uint[][] rewardinfo = GetLoveMissionReward();          
             uint taskFininshCount = 0;
             Dictionary<uint, object> dic = BaseDataMgr.instance.GetDicByType<SysLoveTaskVo>();
-            for (byte i = 1; i <= dic.Count; i++)
+            for (byte i = 1; Singleton<LoveMissionMode>.Instance.LoveTasks != null && i <= dic.Count; i++)
             {
                 PLoveTask lt = Singleton<LoveMissionMode>.Instance.LoveTasks.Find(o => o.id == i);
                 if (lt != null)

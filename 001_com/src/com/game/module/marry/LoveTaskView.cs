@@ -95,7 +95,8 @@ namespace com.game.module.marry
 				UISprite spr = NGUITools.FindInChild<UISprite>(tf.gameObject,"bg");
 				spr.spriteName = (i % 2 == 0)?"L_suk":"L_suk1";
 				UISprite wanc = NGUITools.FindInChild<UISprite>(tf.gameObject,"over");
-				PCustomDataType.PLoveTask item = Singleton<LoveMissionMode>.Instance.LoveTasks.Find(
+				List<PCustomDataType.PLoveTask> loveTasks = Singleton<LoveMissionMode>.Instance.LoveTasks;
+				PCustomDataType.PLoveTask item = loveTasks == null ? null : loveTasks.Find(
 					(PCustomDataType.PLoveTask o)=>{ return o.id==i; });
 				if (item != null)
 				{
