@@ -174,9 +174,10 @@ namespace com.game.module.Baby
                 label.text = vo.desc;
                 amount += vo.reward;
                 UISprite xin = NGUITools.FindInChild<UISprite>(trans.gameObject, "xin");
-                // LoveTasks must already be set here; Init runs before the task request is
+                // LoveTasks may still be unset here; Init runs before the task request is
                 // answered.
-                PLoveTask lt = Singleton<LoveMissionMode>.Instance.LoveTasks.Find(o => o.id == i);
+                var loveTasks = Singleton<LoveMissionMode>.Instance.LoveTasks;
+                PLoveTask lt = loveTasks == null ? null : loveTasks.Find(o => o.id == i);
 
                 if (lt != null)
                 {
