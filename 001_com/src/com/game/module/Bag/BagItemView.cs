@@ -110,12 +110,11 @@ namespace com.game.module.Bag
         {
             set
             {
-                // Setting this before the item exists is ignored and not stored, so it has no
-                // effect until called again after init.
+                // Setting this before the item exists stores it in _onClick, and init applies it.
+                this._onClick = value;
                 if (this.item != null)
                 {
                     this.item.onClick = value;
-                    this._onClick = value;
                 }
             }
         }
@@ -214,11 +213,15 @@ namespace com.game.module.Bag
                     bool flag2 = VoUtils.IsJobCanEquip(pGoods);
                     NGUITools.SetActive(this.identify, flag);
                     // The gray mask is set only when the item is both
-                    // identifiable-but-unidentified and wearable by the job; it is reset to white
-                    // only when the slot is emptied.
+                    // identifiable-but-unidentified and wearable by the job; otherwise it is reset
+                    // to white.
                     if ((flag2 && flag))
                     {
                         this.item.setMaskColor(ColorConst.GRAY_COLOR);
+                    }
+                    else
+                    {
+                        this.item.setMaskColor(ColorConst.WHITE_COLOR);
                     }
                     // The prefab must contain a "hecheng" child, otherwise this call throws.
                     NGUITools.FindChild(this.item.gameObject, "hecheng").SetActive(Singleton<GoodsMode>.Instance.ShowCombinTips(vo.goodsId));
