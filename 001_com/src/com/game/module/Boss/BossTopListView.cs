@@ -84,7 +84,7 @@ namespace Com.Game.Module.Boss
                 labMyNum.text = (rank).ToString();
                 labMyFight.text = hurtRank.myTotalDamge.ToString();
                 // Rows are matched by index name and created only when missing. Rows beyond a
-                // shorter new list keep their old content.
+                // shorter new list are hidden.
                 for (int i = 0; i < hurtRank.rankList.Count; i++)
                 {
                     var item = grid.gameObject.FindChild(i.ToString());
@@ -94,6 +94,10 @@ namespace Com.Game.Module.Boss
                         item.name = i.ToString();
                     }
                     InitItem(item,hurtRank.rankList[i],i);
+                }
+                for (int i = hurtRank.rankList.Count; grid.gameObject.FindChild(i.ToString()) != null; i++)
+                {
+                    grid.gameObject.FindChild(i.ToString()).SetActive(false);
                 }
                 grid.Reposition();
             }
