@@ -170,22 +170,27 @@ namespace Com.Game.Module.Boss
 			go_logItem.SetActive(logList.Count > 0);
 			for (int i = 0; i < logList.Count; i++)
 			{
-				// Rows are reused by name, so reopening with fewer entries leaves older rows
-				// beyond logList.Count in place.
+				// Rows are reused by name; rows beyond logList.Count are hidden after the loop.
 				GameObject b = gri_log.FindChild(i.ToString());
 				if (b == null)
 				{
 					b = NGUITools.AddChild(gri_log.gameObject, go_logItem);
 					b.name = i.ToString();
 				}
+				b.SetActive(true);
 
-				// Only the first wild boss row for the log's map is used. If no row matches, bvo
-				// stays null and the next two lookups dereference it.
+				// Only the first wild boss row for the log's map is used. If no row matches, the
+				// entry's row is hidden.
 				List<SysWildBossVo> vos = BaseDataMgr.instance.GetDataListByType<SysWildBossVo>().FindAll(o => { return o.map == logList[i].mapId; });
 				SysWildBossVo bvo = null;
 				if (vos.Count > 0)
 				{
 					bvo = vos[0];
+				}
+				if (bvo == null)
+				{
+					b.SetActive(false);
+					continue;
 				}
 				// The map and monster names fill the "HellBossView_700" format and follow it in
 				// the line.
@@ -210,6 +215,10 @@ namespace Com.Game.Module.Boss
 				// Rows alternate backgrounds by index: even rows use "liebiaodi2" and odd rows use
 				// "liebiaodi1".
 				NGUITools.FindInChild<UISprite>(b, "diban").spriteName = i % 2 == 0 ? "liebiaodi2" : "liebiaodi1";
+			}
+			for (int j = logList.Count; gri_log.FindChild(j.ToString()) != null; j++)
+			{
+				gri_log.FindChild(j.ToString()).SetActive(false);
 			}
 			gri_log.Reposition();
 		}
@@ -249,6 +258,8 @@ namespace Com.Game.Module.Boss
                 else {
                     this.tag_RandEvel.value = true;
                 }
+
+                defaultGuideID = 0;
 
                 this.SetToggleFalse(this.tag_HellBoss);
                 this.SetToggleFalse(this.tag_CrossServer);
@@ -357,8 +368,9 @@ namespace Com.Game.Module.Boss
                     }
                     else {
 
-                        // If no tab has been accepted yet, tog_last is null here.
-                        tog_last.value = true;
+                        // Before any tab has been accepted there is nothing to restore.
+                        if (null != tog_last)
+                            tog_last.value = true;
 
                     }
                    
@@ -384,7 +396,8 @@ namespace Com.Game.Module.Boss
                     }
                     else {
 
-                        tog_last.value = true;
+                        if (null != tog_last)
+                            tog_last.value = true;
                     }
 
                     
@@ -410,7 +423,8 @@ namespace Com.Game.Module.Boss
                     }
                     else {
 
-                        tog_last.value = true;
+                        if (null != tog_last)
+                            tog_last.value = true;
                     }
 					
 				}
@@ -432,7 +446,8 @@ namespace Com.Game.Module.Boss
 
                     }else {
 
-                        tog_last.value = true;
+                        if (null != tog_last)
+                            tog_last.value = true;
                     }
 
 				}
@@ -457,14 +472,15 @@ namespace Com.Game.Module.Boss
                     else
 					{
 
-						tog_last.value = true;
+						if (null != tog_last)
+							tog_last.value = true;
 					}
 
 				}
                 else if (current == this.tag_CrossServer)
                 {
-                    // The cross-server tab is gated by the boss home panel's unlock state.
-                    if (OpenLevelLimitManager.CheckOpenState(Singleton<BossHomeView>.Instance.panelID, true))
+                    // The cross-server tab is gated by the cross-server unlock state.
+                    if (OpenLevelLimitManager.CheckOpenState((int)ModuleID.OTHERBOSS, true))
                     {
                         tog_last = current;
                         this.lab_title.text = LanguageManager.GetWord("DungeonBossView_700");
@@ -478,7 +494,8 @@ namespace Com.Game.Module.Boss
                     }
                     else {
 
-						tog_last.value = true;
+						if (null != tog_last)
+							tog_last.value = true;
 					}
 
 				}
