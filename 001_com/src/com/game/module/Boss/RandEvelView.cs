@@ -259,6 +259,10 @@ namespace Com.Game.Module.Boss
                 this.lab_num.text = string.Format(LanguageManager.GetWord("RandEvelView_100"), 5 - Singleton<BossMode>.Instance.m_RandEvelInfo.times);
                 this.UpdateMapListInfo();
                 this.m_CopyGrid.Reposition();
+                if ((this.thisOrUp ? Singleton<BossMode>.Instance.m_RandEvelInfo.list : Singleton<BossMode>.Instance.m_RandEvelInfo.preList).Count == 0)
+                {
+                    return;
+                }
                 // Turning the default row on fires its state-change handler, which sets
                 // m_curRandEvil and fills the map panel. This runs after the rows are built so the
                 // handler bound in UpdateMapListInfo is the one that fires.
@@ -266,8 +270,8 @@ namespace Com.Game.Module.Boss
                 if (this.m_Model == null)
                 {
                     // This assignment runs only when no model exists. It reads from the same list
-                    // UpdateMapListInfo used, and it indexes with m_selMonstIndex, so it throws
-                    // when that list is empty.
+                    // UpdateMapListInfo used, and it indexes with m_selMonstIndex; an empty list
+                    // returns before this point.
                     this.m_curRandEvil = !this.thisOrUp ? Singleton<BossMode>.Instance.m_RandEvelInfo.preList[this.m_selMonstIndex] : Singleton<BossMode>.Instance.m_RandEvelInfo.list[this.m_selMonstIndex];
                     this.UpdateMapInfo(this.m_curRandEvil.mapid);
                 }
