@@ -73,7 +73,7 @@ namespace com.game.module.BraveDuel
                 item.onStateChange = new UIToggle.OnStateChange(this.OnStateChange);
                 // Pre-selects the player's own tier; with section 0, or any value outside 1 to 5,
                 // no toggle starts active.
-                if ((i + 1) == Singleton<BraveDuelMode>.Instance.braveDuelInfo.section)
+                if ((Singleton<BraveDuelMode>.Instance.braveDuelInfo != null) && ((i + 1) == Singleton<BraveDuelMode>.Instance.braveDuelInfo.section))
                 {
                     item.startsActive = true;
                 }
