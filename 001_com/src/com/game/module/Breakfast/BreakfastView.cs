@@ -257,6 +257,10 @@ namespace Com.Game.Module.Breakfast
 
             SysSideBreakfastVo tomorrowVo =
                 BaseDataMgr.instance.GetDataById<SysSideBreakfastVo>(breakfastInfo.orderId);
+            if (tomorrowVo == null)
+            {
+                return;
+            }
             
             // The price and limit come from the table row for orderId, while the counts come from
             // the server reply. The label reads booked/limit.
