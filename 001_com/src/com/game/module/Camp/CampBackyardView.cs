@@ -60,13 +60,13 @@ namespace Com.Game.Module.Camp
         private List<SysBackyardElfVo> backyardElfs;
 
         private float lastUpdateDownCountTime;
-        private List<int> removeL;
+        private List<UILabel> removeL;
         int time;
         float Alltime;
         uint jcXL;
 
 
-        private Dictionary<int, UILabel> GoodsTimes;
+        private Dictionary<UILabel, int> GoodsTimes;
 
         public CampBackyardView()
         {
@@ -74,11 +74,11 @@ namespace Com.Game.Module.Camp
             backyardElfs = BaseDataMgr.instance.GetDataListByType<SysBackyardElfVo>();
 
             lastUpdateDownCountTime = -1f;
-            removeL = new List<int>();
+            removeL = new List<UILabel>();
             Alltime = 72000;
             jcXL = 5;
 
-            GoodsTimes = new Dictionary<int, UILabel>();
+            GoodsTimes = new Dictionary<UILabel, int>();
         }
         public override string url
         {
@@ -424,10 +424,10 @@ namespace Com.Game.Module.Camp
                         aa.setGoods(v.key, 0, true, 0);
                         aa.updateGoodsSprite();
 
-                        // Each entry is keyed by its end time as an absolute timestamp, so the
-                        // countdown is the key minus the current server time. Each value is that
-                        // row's time label.
-                        GoodsTimes.Add((int)v.val + ServerTime.Instance.Timestamp, NGUITools.FindInChild<UILabel>(obj.gameObject, "time"));
+                        // Each entry is keyed by that row's time label, and its value is the end
+                        // time as an absolute timestamp, so the countdown is the value minus the
+                        // current server time. Two boosts with the same end time keep one entry each.
+                        GoodsTimes[NGUITools.FindInChild<UILabel>(obj.gameObject, "time")] = (int)v.val + ServerTime.Instance.Timestamp;
 
                         UILabel lanel1 = NGUITools.FindInChild<UILabel>(obj.gameObject, "desc");
                         lanel1.text = string.Format(LanguageManager.GetWord("CampBackyardView_200"), sys.other);
@@ -499,10 +499,10 @@ namespace Com.Game.Module.Camp
                 // removing from a Dictionary while enumerating it throws.
                 foreach (var v in GoodsTimes)
                 {
-                    int timeA = v.Key - ServerTime.Instance.Timestamp;
-                    if (v.Key - ServerTime.Instance.Timestamp >= 0)
+                    int timeA = v.Value - ServerTime.Instance.Timestamp;
+                    if (v.Value - ServerTime.Instance.Timestamp >= 0)
                     {
-                        v.Value.text = TimeUtil.GetTimeHhmmss(timeA);
+                        v.Key.text = TimeUtil.GetTimeHhmmss(timeA);
 
                     }
                     //如果刷到了，移除
@@ -515,7 +515,7 @@ namespace Com.Game.Module.Camp
                 {
                     // The label's parent is the boost row, so hiding it removes the row from the
                     // grid. The grid is repositioned once, after the last removal.
-                    GoodsTimes[removeL[i]].transform.parent.gameObject.SetActive(false);
+                    removeL[i].transform.parent.gameObject.SetActive(false);
                     GoodsTimes.Remove(removeL[i]);
                     if (i == removeL.Count - 1)
                     {
