@@ -120,6 +120,10 @@ namespace Com.Game.Module.Camp
                     return vo.qlty == m_Curfilter;
                 });
             }
+            else
+            {
+                m_list = new List<PElf>();
+            }
             // Order: the creature at the current position sorts first, then those already housed,
             // then by descending quality. For example, qualities 3 and 5 with equal housing state
             // give 3 - 5 = -2, so the quality 5 creature comes before the quality 3 one.

@@ -206,8 +206,8 @@ namespace Com.Game.Module.Elf
             if (Singleton<ElfMode>.Instance.m_ElfStoreList != null)
             {
                 // Elves in slot 1 are hidden when editing another slot, so the leader cannot also
-                // fill a support slot. If the store list is null, m_list keeps its earlier value
-                // and may still be null at the Sort.
+                // fill a support slot. If the store list is null, m_list keeps its earlier value,
+                // or starts empty if there is none yet.
                 m_list = Singleton<ElfMode>.Instance.m_ElfStoreList.FindAll(o =>
                 {
                     if (m_CurPos != 1 && o.pos == 1)
@@ -224,6 +224,10 @@ namespace Com.Game.Module.Elf
                         return tmp.qlty == m_Curfilter;
                     }
                 });
+            }
+            else if (m_list == null)
+            {
+                m_list = new List<PCustomDataType.PElf>();
             }
 
             // Order: the elf in the slot being edited comes first, then elves already placed, then
