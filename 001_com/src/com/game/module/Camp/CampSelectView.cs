@@ -187,7 +187,7 @@ namespace Com.Game.Module.Camp
         {
             item.SetActive(false);
             bg.SetActive(true);
-            btn_close.SetActive(true);
+            btn_close.gameObject.SetActive(true);
             if (MeVo.instance.campGroup == 1)
             {
                 tangpai.SetActive(true);
