@@ -75,8 +75,9 @@ namespace Com.Game.Module.Camp
             {
                 return;
             }
-            // Init already registered the handlers; each OpenView adds them again, and RemoveEvent
-            // in Clear takes off only one copy of each.
+            // Init already registered the handlers; each OpenView removes them before adding them
+            // again, so only one copy of each stays and RemoveEvent in Clear takes it off.
+            this.RemoveEvent();
             this.RegisterEvent();
             this.SetAllTask(false);
         }
