@@ -169,7 +169,7 @@ namespace com.game.module.Chapter
                 // The claim button shows only once the main task is past this chapter's
                 // task_finish and the companion is unclaimed; the condition text shows only when
                 // neither the button nor a claim applies.
-                this.btn_call.SetActive((currentMainTaskVo.TaskId > this.dataVo.task_finish) && !flag);
+                this.btn_call.SetActive(((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.dataVo.task_finish)) && !flag);
                 NGUITools.SetActive(this.labCondition, !flag && !this.btn_call.gameObject.activeSelf);
             }
             else

@@ -309,7 +309,7 @@ namespace com.game.module.Chapter
                 if (vo2.task_finish > 0)
                 {
                     this.selectVo = vo2;
-                    if ((vo2.task_finish >= currentMainTaskVo.TaskId) || !Singleton<TaskModel>.Instance.taskChapters.Contains(vo2.id))
+                    if ((currentMainTaskVo == null) || (vo2.task_finish >= currentMainTaskVo.TaskId) || !Singleton<TaskModel>.Instance.taskChapters.Contains(vo2.id))
                     {
                         break;
                     }
@@ -321,7 +321,7 @@ namespace com.game.module.Chapter
             for (int j = 0; j < dataListByType.Count; j++)
             {
                 SysChapterVo vo3 = dataListByType[j];
-                if ((vo3.task_finish > 0) && (vo3.task_finish >= currentMainTaskVo.TaskId))
+                if ((vo3.task_finish > 0) && ((currentMainTaskVo == null) || (vo3.task_finish >= currentMainTaskVo.TaskId)))
                 {
                     this.ChapterTrueId = vo3.id;
                     return;
@@ -367,7 +367,7 @@ namespace com.game.module.Chapter
                     taskID = list[j - 1].task_id;
                 }
                 this.items[j].SetChapterVo(list[j], flag, taskID);
-                if ((currentMainTaskVo.TaskId < list[j].task_id) || ((currentMainTaskVo.TaskId == list[j].task_id) && !currentMainTaskVo.CanCommit))
+                if ((currentMainTaskVo == null) || (currentMainTaskVo.TaskId < list[j].task_id) || ((currentMainTaskVo.TaskId == list[j].task_id) && !currentMainTaskVo.CanCommit))
                 {
                     flag = false;
                 }
@@ -432,18 +432,18 @@ namespace com.game.module.Chapter
                 // A chapter is marked when its companion is claimable (main task past task_finish,
                 // not yet claimed) or, once claimed, when any of its gift rewards is in state 1.
                 // Reward ids map four per chapter: 1-4, 5-8, 9-12.
-                bool claimable1 = !taskModel.taskChapters.Contains(1u) && (currentMainTaskVo.TaskId > this.task_finish[0].task_finish);
+                bool claimable1 = !taskModel.taskChapters.Contains(1u) && ((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.task_finish[0].task_finish));
                 bool rewards1 = taskModel.taskChapters.Contains(1u) && (Singleton<ChapterMode>.Instance.GiftChapterRewardInfo.FindAll(o => (o.id <= 4) && (o.state == 1)).Count > 0);
                 this.tips1.SetActive(claimable1 || rewards1);
-                bool claimable2 = !taskModel.taskChapters.Contains(2u) && (currentMainTaskVo.TaskId > this.task_finish[1].task_finish);
+                bool claimable2 = !taskModel.taskChapters.Contains(2u) && ((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.task_finish[1].task_finish));
                 bool rewards2 = taskModel.taskChapters.Contains(2u) && (Singleton<ChapterMode>.Instance.GiftChapterRewardInfo.FindAll(o => (o.id > 4) && (o.id <= 8) && (o.state == 1)).Count > 0);
                 this.tips2.SetActive(claimable2 || rewards2);
-                bool claimable3 = !taskModel.taskChapters.Contains(3u) && (currentMainTaskVo.TaskId > this.task_finish[2].task_finish);
+                bool claimable3 = !taskModel.taskChapters.Contains(3u) && ((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.task_finish[2].task_finish));
                 bool rewards3 = taskModel.taskChapters.Contains(3u) && (Singleton<ChapterMode>.Instance.GiftChapterRewardInfo.FindAll(o => (o.id > 8) && (o.id <= 12) && (o.state == 1)).Count > 0);
                 this.tips3.SetActive(claimable3 || rewards3);
                 // Chapters 4 and 5 are only marked for an unclaimed companion.
-                this.tips4.SetActive(!taskModel.taskChapters.Contains(4u) && (currentMainTaskVo.TaskId > this.task_finish[3].task_finish));
-                this.tips5.SetActive(!taskModel.taskChapters.Contains(5u) && (currentMainTaskVo.TaskId > this.task_finish[4].task_finish));
+                this.tips4.SetActive(!taskModel.taskChapters.Contains(4u) && ((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.task_finish[3].task_finish)));
+                this.tips5.SetActive(!taskModel.taskChapters.Contains(5u) && ((currentMainTaskVo != null) && (currentMainTaskVo.TaskId > this.task_finish[4].task_finish)));
             }
         }
     }
