@@ -64,7 +64,7 @@ namespace com.game.module.Chapter
                 bool handled = Singleton<TaskModel>.Instance.taskChapters.Contains(chapters[i].id);
                 // A chapter counts as finished when the current main task id is past its
                 // task_finish, and it needs the badge until it appears in taskChapters.
-                if (mainTask.TaskId > chapters[i].task_finish && !handled)
+                if (mainTask != null && mainTask.TaskId > chapters[i].task_finish && !handled)
                 {
                     _showTis = true;
                     return;
