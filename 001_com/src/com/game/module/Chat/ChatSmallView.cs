@@ -372,12 +372,17 @@ namespace Com.Game.Module.Chat
         /// </summary>
         private IEnumerator ShowMsgs()
         {
+            nextPosY = 0;
+            for (int i = 0; i < msgList.Count; i++)
+            {
+                msgList[i].SetActive(false);
+            }
             for (int index = 0; index < RecMsgList.Count; index++)
             {
                 ChatVo chatVo = RecMsgList[index];
                 GameObject msgObj = null;
-                // Reuses the first inactive slot. If all five are active, a new copy of the first
-                // slot is cloned and kept, so msgList can grow past five.
+                // Reuses the first inactive slot. If all slots are active, a new copy of the first
+                // slot is cloned and kept.
                 for (int i = 0; i < msgList.Count; i++)
                 {
                     if (!msgList[i].activeSelf)
@@ -428,7 +433,7 @@ namespace Com.Game.Module.Chat
                 float height = ((UITextList)lb_chat.text_list).lines.Count * 27;
                 float posY = starPosYDef;
                 // The starPosYDef value is overwritten at once. The position comes only from
-                // nextPosY, which is never reset here, so it keeps growing across redraws.
+                // nextPosY, which is reset at the start of each redraw.
                 posY = nextPosY + height + 10;
                 msgObj.transform.localPosition = new Vector3(0, posY, 0);
 
