@@ -103,6 +103,10 @@ namespace Com.Game.Module.ClimbTower
                 monsterContainerList[index].SetActive(true);
                 index++;
             }
+            for (; index < monsterContainerList.Count; index++)
+            {
+                monsterContainerList[index].SetActive(false);
+            }
         }
 
         private void OpenFight(GameObject obj)
