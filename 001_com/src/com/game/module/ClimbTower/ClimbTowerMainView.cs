@@ -156,6 +156,11 @@ namespace Com.Game.Module.ClimbTower
         private void UpdateSlider()
         {
             SysThroughVo throughvo = BaseDataMgr.instance.GetTower(Singleton<ClimbTowerMode>.Instance.MapId);
+            if (throughvo == null)
+            {
+                intArr = new int[0][];
+                return;
+            }
             // The final-floor rewards come from the layer 9 entry of the same stage as the current
             // map, so the preview always shows that stage's last floor.
             SysThroughVo obj = BaseDataMgr.instance.GetTowerList().Find(o => o.stage == throughvo.stage && o.layer == 9);
@@ -494,6 +499,7 @@ namespace Com.Game.Module.ClimbTower
             if (Singleton<ClimbTowerMode>.Instance.UPDATE_RESET_TIMES == type)
             {
                 UpdateTowerStatus();
+                itemList.Clear();
                 InitItemList();
                 UpdateSlider();
             }
