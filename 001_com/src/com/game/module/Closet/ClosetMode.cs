@@ -344,10 +344,10 @@ namespace Com.Game.Module.Closet
                 {
                     if (this.timePass.ContainsKey(@j.id))
                     {
-                        // Here the remaining time is also reduced by that item's accumulated
-                        // timePass. Once an item is queued for notice, it leaves timePass, so
+                        // Here the remaining time is measured against the current server
+                        // time. Once an item is queued for notice, it leaves timePass, so
                         // later timer ticks never reconsider it.
-                        if ((long)@j.expire - ServerTime.Instance.Timestamp - this.timePass[@j.id] <= 3600L)
+                        if ((long)@j.expire - ServerTime.Instance.Timestamp <= 3600L)
                         {
                             if (this.listNoticeIds.Contains(@j.id) == false)
                             {
@@ -358,10 +358,10 @@ namespace Com.Game.Module.Closet
                         }
                         else
                         {
-                            // This subtracts timePass from the stored expire in unsigned
+                            // This subtracts the current time from the stored expire in unsigned
                             // arithmetic. It relies on the branch above having already taken every
-                            // item whose adjusted remaining time is one hour or less.
-                            var delay = @j.expire - this.timePass[@j.id] - (uint)ServerTime.Instance.Timestamp
+                            // item whose remaining time is one hour or less.
+                            var delay = @j.expire - (uint)ServerTime.Instance.Timestamp
                                         - 3600u;
                             if (delay < this.expireMin)
                             {
