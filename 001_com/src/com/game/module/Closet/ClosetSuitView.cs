@@ -105,8 +105,9 @@ namespace Com.Game.Module.Closet
             {
                 goItems = NGUITools.FindChild(go, "items/" + (i + 1));
                 Singleton<Com.Game.Module.Manager.ItemManager>.Instance.InitItemToObj(goItems, sysSuit.form[i], (int)ContainerType.FORGE_CONTAINER);
-                // Grayed icons are not reset here, so a reused row can keep gray from an earlier
+                // Grayed icons are reset here, so a reused row does not keep gray from an earlier
                 // suit.
+                NGUITools.FindInChild<UISprite>(goItems, "icon").IsGray = false;
                 if (!active)
                 {
                     //没有激活时，灰掉未激活的装备
