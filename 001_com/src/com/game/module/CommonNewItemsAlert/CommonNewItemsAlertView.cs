@@ -376,7 +376,6 @@ namespace Com.Game.Module.CommonNewItemsAlert
 
         public void setGoodsList(List<ItemContainer> goodsList)
         {
-            _needReShow = false;
             foreach (var shi in goodsList)
             {
                 // Rebuilds plain goods data from each container, so the queued entries do not
@@ -398,7 +397,6 @@ namespace Com.Game.Module.CommonNewItemsAlert
 
         public void addOneGoods(uint tgoodsId, uint tcount, byte tbind = 0, int keyId = 0)
         {
-            _needReShow = false;
             PGoodsSimple data = new PGoodsSimple() { id = tgoodsId, count = tcount, bind = tbind };
             ShowReward sr = new ShowReward(data, keyId);
             tempItemDataList.Add(sr);
