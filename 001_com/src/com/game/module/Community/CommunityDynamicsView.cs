@@ -385,6 +385,7 @@ namespace com.game.module.Community
                     else
                     {
                         MessageManager.ShowError(LanguageManager.GetWord("CommunityDynamicsView_700"));
+                        WaitingView.Instance.CloseView();
                         yield break;
                     }
                     // A slot is cleared only after its upload succeeded, so a failed slot keeps
