@@ -150,8 +150,13 @@ namespace com.game.module.Community {
                 momentsMsg = msg;
                 // Only the tag 1 first page is cached in MyMomentsMsg for reuse by
                 // GetNextZoneMomentsPage.
-                if (msg.tag == 1) {
+                if (msg.tag == 1 && msg.page == 1) {
                     MyMomentsMsg = msg;
+                    momentsMsg = new ZoneMomentsMsg_76_21();
+                    momentsMsg.tag = msg.tag;
+                    momentsMsg.list = new List<PZoneMoment>(msg.list);
+                    momentsMsg.page = msg.page;
+                    momentsMsg.pageSum = msg.pageSum;
                 }
             } else {
                 momentsMsg.list.AddRange(msg.list);
@@ -214,8 +219,8 @@ namespace com.game.module.Community {
         internal void OnMessage(ZoneMessageMsg_76_2 msg) {
             messageCurPage = msg.page;
             messageMaxPage = msg.pageSum;
-            // Page 0 from the server resets the list; any other page is appended.
-            if (messageCurPage == 0) {
+            // Page 0 or 1 from the server resets the list; any other page is appended.
+            if (messageCurPage <= 1) {
                 messagelist.Clear();
             }
             messagelist.AddRange(msg.message);
