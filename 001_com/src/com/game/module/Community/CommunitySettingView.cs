@@ -266,6 +266,8 @@ namespace com.game.module.Community
             }
             this.labProvincial.text = null;
             this.labCity.text = null;
+            this.curProvincial = null;
+            this.curCity = null;
             uint city = Singleton<CommunityMode>.Instance.Info.city;
             // The city code packs the province id times 10000 plus the city id modulo 10000. For
             // example, 120045 decodes to province 12 and city 45.
