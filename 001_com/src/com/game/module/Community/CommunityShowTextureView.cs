@@ -37,6 +37,7 @@ namespace com.game.module.Community
                 }
                 else
                 {
+                    Singleton<WaitingView>.Instance.CloseView();
                     Debug.LogError(texture.error);
                 }
             }
@@ -65,7 +66,7 @@ namespace com.game.module.Community
         {
             Singleton<WaitingView>.Instance.OpenView(false, null);
             // If the local load fails, the object is downloaded to the same path and loaded again.
-            // The retry has no error callback, so a second failure is only logged.
+            // The retry has no error callback, so a second failure is logged and the waiting view is closed.
             this.LoadFilePath(path, delegate {
                 AliyunHelper.Instance.AsyncGetObject(path, (AliyunHelper.EtagCallback) (parm => this.OnDownloadAvatarResult(path)), 0, 0);
             });
