@@ -118,10 +118,10 @@ namespace com.game.module.Community {
 			// post leaves unused.
 			for (int i = 0; i < items.Length; i++) {
 				items[i].mainTexture = null;
+				wcItems[i].onClick = null;
 				if (i < zone.pictures.Count) {
 					// An empty result from HeadIconCheck means the file is not loaded; the slot
-					// then shows the bundled placeholder and keeps whatever click handler it had
-					// before.
+					// then shows the bundled placeholder and has no click handler.
 					bool yes = Singleton<Com.Game.Module.Role.RoleMode>.Instance.HeadIconCheck(zone.pictures[i]) != string.Empty;
 					if (yes) {
 						var fileName = zone.pictures[i];

@@ -366,8 +366,8 @@ namespace com.game.module.Community
                 {
                     if (i < zone.pictures.Count)
                     {
-                        // Pictures that fail HeadIconCheck get the bundled placeholder and keep no
-                        // enlarge handler from this pass.
+                        // Pictures that fail HeadIconCheck get the bundled placeholder and no
+                        // enlarge handler.
                         this.isPass = (Singleton<RoleMode>.Instance.HeadIconCheck(zone.pictures[i]) != string.Empty);
                         if (this.isPass)
                         {
@@ -385,6 +385,7 @@ namespace com.game.module.Community
                             string text = "sq/sq";
                             Texture2D texture2D = Resources.Load(text) as Texture2D;
                             this.items[i].mainTexture = texture2D;
+                            this.wcItems[i].onClick = null;
                         }
                     }
                     else
@@ -392,6 +393,7 @@ namespace com.game.module.Community
                         // Unused slots are cleared so pictures from a previously bound moment do
                         // not linger.
                         this.items[i].mainTexture = null;
+                        this.wcItems[i].onClick = null;
                     }
                 }
                 if (zone.forwards.Count > 0)

@@ -151,12 +151,14 @@ namespace com.game.module.Community
                             string text = "sq/sq";
                             Texture2D texture2D = Resources.Load(text) as Texture2D;
                             this.items[i].mainTexture = texture2D;
+                            this.wcItems[i].onClick = null;
                         }
                     }
                     else
                     {
                         // Unused slots are cleared so pictures from an earlier quote do not show.
                         this.items[i].mainTexture = null;
+                        this.wcItems[i].onClick = null;
                     }
                 }
             }
