@@ -591,10 +591,10 @@ namespace com.game.module.Constellation
         {
             if (null != curSelectItem)
             {
-                // The target position is page * 24 + slot name + 1. For example, slot "5" on page
+                // The target position is the slot's page * 24 + slot name + 1. For example, slot "5" on page
                 // 0 gives 6, and slot "3" on page 1 gives 28. This relies on slot object names
                 // being their index within the page.
-                ConstellationControl.Instance.SetGoods(1, pGoods.id, (byte)(24 * pageCur + byte.Parse(curSelectItem.name) + 1));
+                ConstellationControl.Instance.SetGoods(1, pGoods.id, (byte)(24 * byte.Parse(curSelectItem.transform.parent.name) + byte.Parse(curSelectItem.name) + 1));
             }
         }
 
@@ -607,9 +607,9 @@ namespace com.game.module.Constellation
             Singleton<EquiptTipsView>.Instance.AddFuncBtns(LanguageManager.GetWord("ConstellationView_500"), ojj =>
             {
                 Singleton<EquiptTipsView>.Instance.CloseView();
-                // The take-off uses the slot name + 1 with no page offset. For an extra slot named
+                // The take-off uses the slot's page * 24 + slot name + 1. For an extra slot named
                 // "14" on page 0 this gives 15.
-                ConstellationControl.Instance.SetGoods(2, item.GoodsInfo.id, (byte)(byte.Parse(item.name) + 1));
+                ConstellationControl.Instance.SetGoods(2, item.GoodsInfo.id, (byte)(24 * byte.Parse(item.transform.parent.name) + byte.Parse(item.name) + 1));
             });
             Singleton<EquiptTipsView>.Instance.OpenViewByVo(item.GoodsInfo, EquiptTipsState.FuncBtns
                 , Com.Game.Module.Tips.PopupRule.A_AutoRule, item.gameObject);
