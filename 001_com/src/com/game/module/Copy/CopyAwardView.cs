@@ -144,6 +144,7 @@ namespace Com.Game.Module.Copy
 			this.gold = FindInChild<UILabel>("win/awardItems/gold/Label");
 			this.openCardList = new List<int>();
 			this.cards = new List<Transform>();
+			this.cardButtons.Clear();
 			this.topMask = base.FindChild("toppanel");
 			this.topGo = base.FindChild("win/top");
 			this.bottomGo = base.FindChild("win/bottom");
@@ -1065,18 +1066,18 @@ namespace Com.Game.Module.Copy
 		/// Fills the face-down side of each card slot with a reward from cardList in shuffled
 		/// order, so the board shows what could be won before the cards turn over. Returns one flag
 		/// per card, set for colour 5 and above, that the caller uses to light the rare-card
-		/// effect. randArr always holds five indices, so if cardList has more than five entries
+		/// effect. randArr holds at most five indices, so if cardList has more than five entries
 		/// this indexes past its end.
 		/// </summary>
 		private bool[] showDrawItem()
 		{
 			bool[] containers = new bool[ awards.cardList.Count];
 
-			int[] randArr = this.getRandomArr();
+			int[] randArr = Array.FindAll(this.getRandomArr(), n => n < this.awards.cardList.Count);
 			for (int i = 0; i < awards.cardList.Count; i++)
 			{
-				// randArr[i] must be below cardList.Count. With fewer than five cards, the shuffle
-				// can produce an index that is out of range here.
+				// randArr[i] is below cardList.Count, because indices past the card list are
+				// dropped from the shuffle.
 				uint id = this.awards.cardList[randArr[i]].id;
 				uint count = this.awards.cardList[randArr[i]].count;
 				GameObject gameObject = this.FindChild("cards/" + (i + 1) + "/kapai/item");
