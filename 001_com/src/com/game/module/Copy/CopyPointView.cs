@@ -146,7 +146,7 @@ namespace Com.Game.Module.Copy
             for (int i = 0; i < Ids.Length; i++) {
                 uint Id = Ids[i];
                 // Row objects are reused by index name and created from the template only when
-                // missing. Rows left over from a longer category are not hidden here.
+                // missing. Rows left over from a longer category are hidden after the loop.
                 GameObject item_ = NGUITools.FindChild(itemGrid.gameObject, i.ToString());
                 if (item_ == null)
                 {
@@ -295,6 +295,10 @@ namespace Com.Game.Module.Copy
                     }
                 }
             }
+            for (int i = Ids.Length; NGUITools.FindChild(itemGrid.gameObject, i.ToString()) != null; i++)
+            {
+                NGUITools.FindChild(itemGrid.gameObject, i.ToString()).SetActive(false);
+            }
             saodangjuan.text = string.Format(LanguageManager.GetWord("CopyPointView_2500"), TotalNum);
             // Resets left = VIP free resets + reset items in the bag − resets already used.
             reset.text = (int.Parse(BaseDataMgr.instance.GetGrowFreeTime(MeVo.instance.vip, 37u).value) + Singleton<GoodsMode>.Instance.getGoodsCountInBag(100298u) -  Singleton<CopyPointMode>.Instance.ResetNum).ToString();
@@ -319,8 +323,12 @@ namespace Com.Game.Module.Copy
 
                 var sysDungeonTreeVo = BaseDataMgr.instance.GetSysDungeonTree(uint.Parse(obj.name));
                 uint[] ids = sysDungeonTreeVo.list.GetStringToUInt();
-                // Assumes every category has at least one stage, because ids[0] is read without a
-                // length check.
+                // A category with no stages gets no marker.
+                if (ids.Length == 0)
+                {
+                    temp.SetActive(false);
+                    continue;
+                }
                 SysMapVo copyMap = BaseDataMgr.instance.GetDataById<SysMapVo>(ids[0]);
 
                 temp.SetActive(2 - Singleton<CopyPointMode>.Instance.GetTimes(ids[0]) > 0 && !(MeVo.instance.Level < copyMap.lvl));
