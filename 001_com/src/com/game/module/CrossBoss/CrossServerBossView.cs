@@ -273,9 +273,9 @@ namespace com.game.module.CrossBoss
                 // Copies the loop index so each toggle closure captures its own row number rather
                 // than the shared counter.
                 int layer = index;
-                if (index == 0)
+                if (index == 0 || index == m_selMonstIndex)
                 {
-                    // Row 0 is the default selection until a toggle says otherwise.
+                    // Row 0 is the default selection, and the stored selected row overrides it.
                     wildBossVo = sysInfo;
                 }
                 item.tog_item.onStateChange = (selected) =>
