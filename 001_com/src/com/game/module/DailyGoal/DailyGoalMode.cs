@@ -394,7 +394,7 @@ namespace com.game.module.DailyGoal
         {
             _ShowTipsGrow = false;
             // The dot shows when any task has state 1. The loop stops at the first one found.
-            for (int i = 0; i < growTaskList.Count; i++)
+            for (int i = 0; growTaskList != null && i < growTaskList.Count; i++)
             {
                 if (growTaskList[i].state == 1)
                 {
@@ -407,7 +407,7 @@ namespace com.game.module.DailyGoal
         public void UpdateGrowReward(uint id)
         {
             GrowRewardId = id;
-            for (int i = 0; i < growTaskList.Count; i++)
+            for (int i = 0; growTaskList != null && i < growTaskList.Count; i++)
             {
                 if (growTaskList[i].id == id)
                 {
