@@ -675,13 +675,16 @@ namespace Com.Game.Module.Dancer
             SysDancerAdvanceVo vo = Singleton<DancerMode>.Instance.GetDancerAdvanceInfo((uint)m_CurViewDancerLvl);
             m_SkillSprite[0].atlas = AtlasManager.Instance.GetAtlas("SkillIcon");
 
-            // The placeholder icon set here is always overwritten just below.
+            // The placeholder icon is used when the stage has no talent skill.
             if (vo.talent_skill == 0)
             {
                 m_SkillSprite[0].spriteName = BaseDataMgr.instance.GetSysSkillBaseVo(61000).icon.ToString();
             }
+            else
+            {
 			m_SkillSprite[0].spriteName = BaseDataMgr.instance.GetSysSkillBaseVo(vo.talent_skill).icon.ToString();
             talentName.text = BaseDataMgr.instance.GetSysSkillBaseVo(vo.talent_skill).name;
+            }
 			m_SkillBtns[0].name = vo.talent_skill.ToString();
             m_SkillBtns[0].onClick = delegate (UnityEngine.GameObject f) {
                 this.OnSkillClick(vo.talent_skill, false);
@@ -951,6 +954,7 @@ namespace Com.Game.Module.Dancer
             }
             // idList has four entries, so slot names must stay between 1 and 4 or the lookup goes
             // out of range.
+            equippos = byte.Parse(obj.name);
             ChoiceequipView.Instance.OpenView(byte.Parse(obj.name), AdvancetipsView.Tipstype.Dancer, idList[byte.Parse(obj.name) - 1]);
         }
 		//更新进阶界面
