@@ -52,9 +52,13 @@ namespace  Com.Game.Module.Dancer
 				ErrorCodeManager.ShowError(dataMsg.code);
                 return;
 			}
-            // The message can concern another player, so the target is looked up; a null player is
-            // not handled.
+            // The message can concern another player, so the target is looked up; a player that is
+            // not loaded is skipped.
             PlayerVo vo = dataMsg.id == MeVo.instance.Id ? MeVo.instance : PlayerMgr.instance.getPlayer(dataMsg.id);
+            if (vo == null)
+            {
+                return;
+            }
 
             // Level 0 clears the shown companion; any other level rebuilds its DancerVo with the
             // new name and links it back to its owner.
