@@ -69,7 +69,7 @@ namespace Com.Game.Module.DaysGift
                 {
                     // Reward cells are looked up by index name, so renaming each cell to its index
                     // lets the next refresh reuse it instead of cloning again.
-                    GameObject item = gameObject.FindChild("get/items/" + i);
+                    GameObject item = gameObject.FindChild("items/" + i);
                     ItemContainer boundItem;
                     if (item)
                     {
