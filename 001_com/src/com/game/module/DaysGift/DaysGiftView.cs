@@ -70,6 +70,7 @@ namespace Com.Game.Module.DaysGift
             };
 
             Grid = FindInChild<UIGrid>("Grid");
+            ItemList.Clear();
             // Exactly three slots named "0", "1" and "2" must exist under Grid; gifts beyond the
             // third are not shown.
             for (int i = 0; i < 3; i++)
