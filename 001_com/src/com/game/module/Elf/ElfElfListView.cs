@@ -146,8 +146,16 @@ namespace Com.Game.Module.Elf
                     {
                         int index = int.Parse(UIToggle.current.gameObject.name);
                         m_Curfilter = index;
+                        uint shownID = m_CurElfID;
                         UpdateListInfo();
                         UpdateEarn();
+                        // The shown creature changes only when the tier's first one differs; an
+                        // empty tier keeps it.
+                        if (m_CurElfID != shownID)
+                        {
+                            isJiHuo = !m_ElfItems[0].gameobject.FindChild("zhezhao").activeSelf;
+                            UpdateElfInfo();
+                        }
 
                         // Jump back to the top so that a shorter filtered list does not leave the
                         // view scrolled past its end.
@@ -186,11 +194,16 @@ namespace Com.Game.Module.Elf
             List<SysElfVo> list = BaseDataMgr.instance.GetDataListByType<SysElfVo>();
 
             int curise = 0;
+            uint firstID = 0;
             for (int i = 0; i < list.Count; i++)
             {
                 if (m_Curfilter != 0 && list[i].qlty != m_Curfilter)
                 {
                     continue;
+                }
+                if (curise == 0)
+                {
+                    firstID = list[i].id;
                 }
                 // This reads slot 0 before it is reassigned. It only gives a default for isJiHuo
                 // until the player clicks an item.
@@ -215,9 +228,12 @@ namespace Com.Game.Module.Elf
                 m_ElfItems[curise].gameobject.SetActive(false);
             }
             m_ListGrid.Reposition();
-            // Selection falls back to the first creature in the whole table, not the first one
-            // that passed the filter. An empty table throws here.
-            m_CurElfID = list[0].id;
+            // Selection falls back to the first creature that passed the filter. If none passed,
+            // the current selection is kept.
+            if (firstID != 0)
+            {
+                m_CurElfID = firstID;
+            }
         }
 
         void UpdateElfInfo()
