@@ -71,6 +71,7 @@ namespace Com.Game.Module.Elf
             // Clones copy this inactive state, so reused and new rows are activated in
             // UpdateEquip.
             item.SetActive(false);
+            Gobjects.Clear();
             
         }
         
@@ -91,7 +92,7 @@ namespace Com.Game.Module.Elf
                 // rather than a shared loop index.
                 PCustomDataType.PGoods goods = pGoods[i];
                 GameObject g=null;
-                // Rows are pooled by index and reused across openings; the pool only grows.
+                // Rows are pooled by index and reused across refreshes of this view instance; the pool only grows.
                 if (Gobjects.Count> i)
                 {
                     g = Gobjects[i];
