@@ -175,6 +175,7 @@ namespace Com.Game.Module.Elf
                     // Code 18 matches the Send_110_18 request made on open, so the list redraws
                     // once server data arrives.
                     case 018:
+                        m_CurSkillID = 0;
                         UpdateInfo();
                         break;
                 }
