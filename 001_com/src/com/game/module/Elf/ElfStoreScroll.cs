@@ -217,12 +217,11 @@ namespace Com.Game.Module.Elf
                 }
             }
 			// Fallback: take the first item in the dictionary and trigger it through its button
-			// handler. This assumes that item is an owned entry, since m_ElfVo is read without a
-			// null check.
+			// handler. The item may be an owned entry or a soul fragment.
 			foreach (var o in m_PageItemDic)
 			{
 				cur = o.Value;
-				i_SelectID = o.Value.m_ElfVo.id;
+				i_SelectID = o.Value.m_ElfVo != null ? o.Value.m_ElfVo.id : o.Value.m_SysElfVo.id;
 				o.Value.m_button.onClick(null);
 				Scroll();
 				break;
@@ -417,14 +416,14 @@ namespace Com.Game.Module.Elf
                 SetSelect();
                 return;
             }
-            // With a non-empty list, every owned entry is marked selected and every fragment is
-            // unmarked, whatever ids the list holds.
+            // With a non-empty list, owned entries whose ids are in the list are marked selected
+            // and every fragment is unmarked.
             foreach (var o in m_PageItemDic)
             {
                 if (o.Value.m_ElfVo != null)
                 {
                    
-                    o.Value.Select = true;
+                    o.Value.Select = m_SelectList.Contains(o.Value.m_ElfVo.id);
                 }
                 else {
                     o.Value.Select = false;
@@ -446,9 +445,10 @@ namespace Com.Game.Module.Elf
         /// </summary>
         public void Reset()
         {
-            // Only drops the item map. Pages, shown flags and game objects stay, so the next
+            // Drops the item map and shown flags. Pages and game objects stay, so the next
             // UpdatePage creates fresh ElfItem wrappers over the existing child objects.
             m_PageItemDic.Clear();
+            m_PageState.Clear();
         }
 
     }
