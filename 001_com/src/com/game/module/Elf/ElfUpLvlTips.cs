@@ -257,6 +257,7 @@ namespace Com.Game.Module.Elf
                         }
                         if (exp < 0)
                         {
+                            exp += tmp.exp;
                             break;
                         }
                     }
