@@ -462,8 +462,7 @@ namespace Com.Game.Module.Elf
                 }
                 // The star bonus is added only when the number of selected feeders equals the
                 // target's current star count. It reads row star-1, so a creature with 3 stars
-                // uses star[2]. A star count of 0 never matches a non-empty selection, so index -1
-                // is not read here.
+                // uses star[2]. Stars start at 1, so index -1 is not read here.
                 if (m_SelectList.Count == m_CurElf.star)
                 {
                     foreach (var arr in elf.star[m_CurElf.star - 1])
@@ -492,6 +491,7 @@ namespace Com.Game.Module.Elf
             else
                 this.count = pos.Count;
             m_OpenType = t;
+            m_SelectList.Clear();
             m_CurID = id;
             m_CurElf = Singleton<ElfMode>.Instance.GetElfByID(m_CurID);
             base.OpenView();
