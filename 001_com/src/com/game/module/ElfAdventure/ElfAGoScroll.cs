@@ -76,7 +76,7 @@ namespace com.game.module.ElfAdventure
 			}else
 			{
 				// In single-page mode every owned elf and soul entry goes on page 0, so UpdatePage
-				// and UpdateInfo loop over m_InfoList.Count instead of PAGE_SIZE.
+				// and UpdateInfo loop over all entries and the page's existing slots instead of PAGE_SIZE.
 				i_PageCount = 1;
 			}
 			// Pages built for an earlier, longer list stay in m_PageDic and are only hidden here,
@@ -200,7 +200,8 @@ namespace com.game.module.ElfAdventure
 				// With a single page n is 0, so the keys start at 0.
 				int count = n * m_InfoList.Count;
 				
-				for (int i = 0 ; i < m_InfoList .Count; i ++)
+				int num = Mathf.Max(i_Count, page.transform.childCount);
+				for (int i = 0 ; i < num; i ++)
 				{
 					if (m_PageItemDic.ContainsKey( count ))
 					{
@@ -319,7 +320,8 @@ namespace com.game.module.ElfAdventure
 			{
 				int count = n * m_InfoList.Count;
 				
-				for (int i = 0 ; i < m_InfoList .Count; i ++)
+				int num = Mathf.Max(i_Count, m_PageDic[n].transform.childCount);
+				for (int i = 0 ; i < num; i ++)
 				{
 					int temindex = count;
 					if (count < m_InfoList.Count)
