@@ -119,6 +119,7 @@ namespace com.game.module.ElfAdventure
             this.needFight = needFight;
             this.callback = callback;
             this.vo = vo;
+            m_SelectList = new List<uint>();
 
             base.OpenView();
         }
