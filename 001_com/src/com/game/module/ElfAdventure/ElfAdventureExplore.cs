@@ -267,6 +267,10 @@ namespace com.game.module.ElfAdventure
 				btn_get.label.text = LanguageManager.GetWord("ElfAdventureExplore_1300");
 			}
 
+			for (int i = 0; i < ics.Length; i++)
+			{
+				ics[i].gameObject.SetActive(i < vo.reward.Length);
+			}
 			for (int i = 0; i < vo.reward.Length; i++)
 			{
 				ics[i].setGoods((uint)vo.reward[i][0], 0, true);
