@@ -332,6 +332,8 @@ namespace Com.Game.Module.Exchange
 			}
 			if(bSetNum)
 			{
+				if(num>(ulong)maxNum)
+					inpNum.value=maxNum.ToString();
 				ShowNumInfo(false);
 			}
 		}
