@@ -387,13 +387,12 @@ namespace com.game.module.Experience
         {
             bool lState = CheckIsOpen(l.id);
             bool rState = CheckIsOpen(r.id);
-            // Finished activities sort last. When both are finished, l is still put after r, so
-            // this comparer is not symmetric for such pairs.
-            if(CheckIsEnd(l))
+            // Finished activities sort last. When both are finished, the rules below decide.
+            if(CheckIsEnd(l) && !CheckIsEnd(r))
             {
                 return 1;
             }
-            if(CheckIsEnd(r))
+            if(CheckIsEnd(r) && !CheckIsEnd(l))
             {
                 return -1;
             }
