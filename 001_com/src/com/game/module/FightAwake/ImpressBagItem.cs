@@ -66,7 +66,7 @@ namespace com.game.module.FightAwake
                     SysImprinting imprintVo = BaseDataMgr.instance.GetDataById<SysImprinting>((uint) vo.id);
                     // grow[0][0] is used as the attribute key and grow[0][lvl] as the bonus for
                     // the item's level.
-                    this.property.text = string.Format("[5b3818]{0}[-]", LanguageManager.GetWord("Role.Attr" + imprintVo.grow[0][0])) + string.Format("[09C600]{0}[-]", " +" + imprintVo.grow[0][vo.lvl]);
+                    this.property.text = string.Format("[5b3818]{0}[-]", LanguageManager.GetWord("Role.Attr" + imprintVo.grow[0][0])) + string.Format("[09C600]{0}[-]", " +" + imprintVo.grow[0][goods.imprintLvl]);
                     // Replaces any earlier handler, so a reused row acts only on its latest goods.
                     this.itSelf.onClick = o => {
                         // Refuses to equip when an imprint with the same item id is already worn,
