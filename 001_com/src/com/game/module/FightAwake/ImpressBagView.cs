@@ -166,6 +166,10 @@ namespace com.game.module.FightAwake
                 this.BagScrollView.gameObject.SetActive(true);
                 // Ceiling division: 13 items gives (13 + 5) / 6 = 3 pages.
                 this.currentMaxPage = (goodsList.Count + MAX_BAGNUM - 1) / MAX_BAGNUM;
+                if (this.currentPage > this.currentMaxPage)
+                {
+                    this.currentPage = this.currentMaxPage;
+                }
                 int showCount = MAX_BAGNUM;
                 // These three checks set the visible count: with 13 items, page 3 shows 13 % 6 =
                 // 1, and pages 1 and 2 show 6.
