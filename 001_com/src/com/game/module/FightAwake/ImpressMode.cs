@@ -49,7 +49,7 @@ namespace com.game.module.FightAwake
 		/// </summary>
 		public void GetShowHHHD()
 		{
-			// GetOpenNum indexes the last entry of FightIdList, so this throws while that list is
+			// GetOpenNum indexes the last entry of FightIdList and gives 0 while that list is
 			// empty.
 			int count = getCurNum();
 			int opencount = GetOpenNum();
@@ -123,6 +123,8 @@ namespace com.game.module.FightAwake
             int count = 0;
             int FSPSlvl = 0;
             List<SysImprintingOpen> vos = BaseDataMgr.instance.GetDataListByType<SysImprintingOpen>();
+            if (Singleton<ImpressMode>.Instance.FightIdList.Count == 0)
+                return 0;
             FSPSlvl = Singleton<ImpressMode>.Instance.FightIdList[Singleton<ImpressMode>.Instance.FightIdList.Count - 1].fsLvl;
             for (int i = 0; i < Singleton<ImpressMode>.Instance.FightIdList.Count; i++)
             {
@@ -222,6 +224,10 @@ namespace com.game.module.FightAwake
 				}else{
 					var betfore=EquipList[index];
 					EquipList.RemoveAt(index);
+					if(goods.count>0)
+					{
+						EquipList.Insert(index, goods);
+					}
 				}
 				
 			}
