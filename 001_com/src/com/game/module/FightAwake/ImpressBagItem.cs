@@ -35,9 +35,9 @@ namespace com.game.module.FightAwake
             this.name = NGUITools.FindInChild<UILabel>(this.obj, "name");
             this.num = NGUITools.FindInChild<UILabel>(this.obj, "num");
             this.property = NGUITools.FindInChild<UILabel>(this.obj, "property");
-            // Adds a new ItemContainer each time a wrapper is made, and the view makes a new
-            // wrapper for every row on every refresh.
-            this.icon = NGUITools.FindChild(this.obj, "icon").AddComponent<ItemContainer>().initContainer();
+            // The view makes a new wrapper for every row on every refresh, so the row's
+            // ItemContainer is added only once.
+            this.icon = NGUITools.FindChild(this.obj, "icon").AddMissingComponent<ItemContainer>().initContainer();
             this.effect = NGUITools.FindInChild<UISprite>(this.obj, "effect");
         }
 

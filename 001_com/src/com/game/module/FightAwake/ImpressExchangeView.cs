@@ -105,8 +105,8 @@ namespace com.game.module.FightAwake
                 }
                 if (i < rItemCount)
                 {
-                    // A new ExchangeItem wrapper is built on every refresh, and each one adds
-                    // another ItemContainer to the row's "item" child.
+                    // A new ExchangeItem wrapper is built on every refresh; the row's "item" child
+                    // keeps its one ItemContainer.
                     ExchangeItem item = new ExchangeItem(itemGo);
                     item.SetDate(vos[i]);
                 }
@@ -188,7 +188,7 @@ namespace com.game.module.FightAwake
 
             obj = go;
             btn_exchange = obj.FindInChild<Button>("btn_exchange");
-            obj.FindChild("item").gameObject.AddComponent<ItemContainer>().initContainer();
+            obj.FindChild("item").gameObject.AddMissingComponent<ItemContainer>().initContainer();
             item = obj.FindInChild<ItemContainer>("item");
             itemName = obj.FindInChild<UILabel>("itemName");
             impressExp = obj.FindInChild<UILabel>("impressExp");

@@ -22,9 +22,9 @@ namespace com.game.module.FightAwake
         public ImpressItemAll(GameObject go)
         {
             this.obj = go;
-            // Attaches and initialises a fresh ItemContainer; building the row twice on the same
-            // object adds a second component.
-            NGUITools.FindChild(this.obj, "item").AddComponent<ItemContainer>().initContainer();
+            // Attaches and initialises the ItemContainer once; building the row again on the same
+            // object reuses it.
+            NGUITools.FindChild(this.obj, "item").AddMissingComponent<ItemContainer>().initContainer();
             this.item = NGUITools.FindChild(this.obj, "item").GetComponent<ItemContainer>();
             this.lv = NGUITools.FindInChild<UILabel>(this.obj, "lv");
             this.name = NGUITools.FindInChild<UILabel>(this.obj, "name");

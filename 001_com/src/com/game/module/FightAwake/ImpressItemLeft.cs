@@ -28,7 +28,7 @@ namespace com.game.module.FightAwake
             this.obj = go;
             this.itSelf = this.obj.GetComponent<Button>();
             this.lv = NGUITools.FindInChild<UILabel>(this.obj, "lvl");
-            this.icon = NGUITools.FindChild(this.obj, "icon").AddComponent<ItemContainer>().initContainer();
+            this.icon = NGUITools.FindChild(this.obj, "icon").AddMissingComponent<ItemContainer>().initContainer();
             this.suo = NGUITools.FindInChild<UISprite>(this.obj, "suo");
             this.effect = NGUITools.FindInChild<UISprite>(this.obj, "effect");
             this.Select = NGUITools.FindInChild<UISprite>(this.obj, "Select");

@@ -385,7 +385,9 @@ using com.game.Public.Confirm;
             name = NGUITools.FindInChild<UILabel>(obj, "itemName");
             num = NGUITools.FindInChild<UILabel>(obj, "num");
             property = NGUITools.FindInChild<UILabel>(obj, "property");
-            icon = NGUITools.FindChild(obj, "icon").AddComponent<ItemContainer>().initContainer();
+            GameObject iconGo = NGUITools.FindChild(obj, "icon");
+            icon = iconGo.GetComponent<ItemContainer>();
+            if (icon == null) icon = iconGo.AddComponent<ItemContainer>().initContainer();
             effect = NGUITools.FindInChild<UISprite>(obj, "effect");
             gou = NGUITools.FindChild(obj, "gou");
         }
