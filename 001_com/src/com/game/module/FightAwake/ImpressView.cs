@@ -514,7 +514,10 @@ namespace com.game.module.FightAwake
                         MessageManager.Show(LanguageManager.GetWord("ImpressView_900"), MessageManager.ShowType.NORMAL);//该运势尚未激活
                         // curTab is only set when an activated spirit is chosen. Choosing an
                         // inactive spirit shows the message and restores the previous tab.
-                        curTab.value = UIToggle.current;
+                        if (curTab != null)
+                        {
+                            curTab.value = UIToggle.current;
+                        }
                     }
                 }
             };
@@ -738,7 +741,7 @@ namespace com.game.module.FightAwake
             {
                 if (gameObject != null && gameObject.activeSelf == true)
                 {
-                    UpdateLeftItem(Singleton<ImpressMode>.Instance.CurPFightSpirit.list);
+                    UpdateLeftItem(Singleton<ImpressMode>.Instance.CurPFightSpirit != null ? Singleton<ImpressMode>.Instance.CurPFightSpirit.list : null);
                     if (spList != null)
                     {
                         UpdateUpByFsView();
