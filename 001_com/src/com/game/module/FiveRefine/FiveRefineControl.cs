@@ -65,6 +65,8 @@ namespace Com.Game.Module.FiveRefine
             Singleton<MapControl>.Instance.PickDropItems();
             resultMessage = new DungeonTrialRewardMsg_8_42();
             resultMessage.read(data.GetMemoryStream());
+            Singleton<MapMode>.Instance.dataUpdated -= OnMapChangeOver;
+            Singleton<MapMode>.Instance.dataUpdated += OnMapChangeOver;
             if (resultMessage.info != null && Singleton<FiveRefineMode>.Instance.refineList != null)
             {
                 for (int i = 0; i < Singleton<FiveRefineMode>.Instance.refineList.Count; i++)
