@@ -62,7 +62,7 @@ namespace Com.Game.Module.FiveRefine
 				// The trial list can still be null when CheckOpenState passes, so this null test
 				// must come before GetRefineInfo, which then returns null for a map absent from
 				// the list.
-				if (OpenLevelLimitManager.CheckOpenState(53, false) && CurEnergy > 30 && refineList != null && Singleton<FiveRefineMode>.Instance.GetRefineInfo(93001u).wave < Singleton<FiveRefineMode>.Instance.GetRefineInfo(93001u).waveSum)
+				if (OpenLevelLimitManager.CheckOpenState(53, false) && CurEnergy > 30 && refineList != null && Singleton<FiveRefineMode>.Instance.GetRefineInfo(93001u) != null && Singleton<FiveRefineMode>.Instance.GetRefineInfo(93001u).wave < Singleton<FiveRefineMode>.Instance.GetRefineInfo(93001u).waveSum)
 				{
 					return true;
 				}
