@@ -505,9 +505,13 @@ namespace com.game.module.Fortunecat
                 this.isPlaying = true;
                 uint price = 0;
                 // The clicked button's name is the 1-based price tier, so buttons "1", "2" and "3"
-                // pick priceList[0..2]. A name that isn't a byte throws, and a tier beyond
-                // priceList.Count is out of range.
-                this.type = byte.Parse(obj.name);
+                // pick priceList[0..2]. A name that isn't a byte keeps the tier chosen by the
+                // toggles, and a tier beyond priceList.Count is out of range.
+                byte tier;
+                if (byte.TryParse(obj.name, out tier))
+                {
+                    this.type = tier;
+                }
                 price = Singleton<FortunecatMode>.Instance.pLuckyVo.priceList[this.type - 1];
                 NGUITools.SetActive(this.choicedesc1, false);
                 NGUITools.SetActive(this.choicedesc2, true);
