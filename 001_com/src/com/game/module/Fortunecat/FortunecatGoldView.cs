@@ -226,6 +226,7 @@ namespace com.game.module.Fortunecat
                     string strTips = string.Format(LanguageManager.GetWord("FortunecatGoldView_3200"), this.Cost((int)this.m_CurGoldRoulette.maxTimes - (int)this.m_CurGoldRoulette.times, this.m_CurGoldRoulette.priceList), StoreShopConst.getMoneyNameByMoneyType((StoreShopConst.MoneyType)this.m_CurGoldRoulette.moneyType));
                     ConfirmMgr.Instance.ShowCommonAlert2(strTips, "GoldView" + this.m_CurGoldRoulette.id + this.m_CurGoldRoulette.moneyType, delegate
                     {
+                        this.isPlaying = true;
                         Singleton<FortunecatControl>.Instance.Send_79_6(Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].id, 2);
                     }, string.Empty, null, string.Empty);
                     return;
@@ -287,10 +288,10 @@ namespace com.game.module.Fortunecat
                         uint sumCost = 0;
                         int time = (int)com.game.module.test.Singleton<FortunecatGoldView>.Instance.Cost((int)Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - (int)Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times,
                             Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].priceList);
-                        // The ten-spin estimate adds ten single-spin prices. Each one is capped at
-                        // 50, and the price goes up by 2 after every spin whose running number
-                        // comes out even.
-                        for (int i = 0; i < 10; i++)
+                        // The ten-spin estimate adds one single-spin price per spin requested, up
+                        // to ten. Each one is capped at 50, and the price goes up by 2 after every
+                        // spin whose running number comes out even.
+                        for (int i = 0; i < sum; i++)
                         {
                             sumCost += time > 50 ? 50 : (uint)time;
                             if ((Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times + i + 1) % 2 == 0)

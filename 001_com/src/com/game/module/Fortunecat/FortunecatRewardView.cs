@@ -119,7 +119,7 @@ namespace com.game.module.Fortunecat
 
                 //精细计算
                 isShow2 = false;
-                // The price is always summed over ten draws, even when fewer remain. Each draw is
+                // The price is summed over the draws asked, at most ten. Each draw is
                 // capped at 50. The price rises by 2 after every draw whose running index
                 // (maxTimes - times + k + 1) is even. Example: start price 10 and maxTimes - times
                 // = 0 gives 10+10+12+12+14+14+16+16+18+18 = 140.
@@ -127,7 +127,7 @@ namespace com.game.module.Fortunecat
                 {
                     int lastcost = 0;
                     int count3 = (int)Singleton<FortunecatGoldView>.Instance.Cost(Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times, Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].priceList);
-                    for (int k = 0; k < 10; k++)
+                    for (int k = 0; k < count2; k++)
                     {
                         lastcost += count3 > 50 ? 50 : count3;
                         if ((Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times + k + 1) % 2 == 0)
@@ -331,11 +331,11 @@ namespace com.game.module.Fortunecat
             // it is shown.
             FindChild("desc2").SetActive(false); 
             FindInChild<UISprite>("desc1/Sprite").spriteName = StoreShopConst.getMoneyIconByMoneyType((StoreShopConst.MoneyType)Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].moneyType);
-            // Same ten-draw price sum as the "again" confirm, so the label matches the total the
-            // confirm shows.
+            // Same price sum as the "again" confirm (the draws left, at most ten), so the label
+            // matches the total the confirm shows.
             int lastcost = 0;
             int count3 = (int)Singleton<FortunecatGoldView>.Instance.Cost(Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times, Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].priceList);
-            for (int k = 0; k < 10; k++)
+            for (int k = 0; k < Math.Min(GetCountTime(), 10u); k++)
             {
                 lastcost += count3 > 50 ? 50 : count3;
                 if ((Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].maxTimes - Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].times + k + 1) % 2 == 0)
