@@ -40,6 +40,7 @@ namespace com.game.module.Fortunecat
         private CoroutineTask task1;
         private float nextShowTipsTimeVip;
         private float canCloseTime = 1f;
+        private bool playingHooked;
 
         public override string url
         {
@@ -230,6 +231,7 @@ namespace com.game.module.Fortunecat
                 }
             };      
 
+            playingHooked = false;
             playing();
 
             if (reward != null)
@@ -468,7 +470,8 @@ namespace com.game.module.Fortunecat
         /// </summary>
         private void playing()
         {
-          
+            if (playingHooked) return;
+            playingHooked = true;
             for (int i = 0; i < rewardNum; i++)
             {
                 TweenPosition tp = this.FindInChild<TweenPosition>("icon/" + i);
@@ -496,10 +499,10 @@ namespace com.game.module.Fortunecat
                             }
                         });
 
-                        // After the second-to-last icon lands (num is one past the finished
+                        // After the second-to-last (or only) icon lands (num is one past the finished
                         // index), closing unlocks canCloseTime seconds later and any leftover
                         // effects are destroyed.
-                        if (num == reward.Count - 1)
+                        if (num == Math.Max(reward.Count - 1, 1))
                         {
                             vp_Timer.In(canCloseTime, delegate
                             {

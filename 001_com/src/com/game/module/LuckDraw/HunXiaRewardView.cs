@@ -54,6 +54,7 @@ namespace Com.Game.Module.LuckDraw
         private GameObject items;
         private TweenRotation pic2tr;
         private bool canClose=false;
+        private bool playingHooked;
         /// <summary>
         /// Icon slots used: 8 by default, 10 for every ten-draw type. The prefab needs children
         /// icon/0 up to icon/(rewardNum-1).
@@ -229,7 +230,9 @@ namespace Com.Game.Module.LuckDraw
 
             };
 
-            // Wires the finish chain on first open. DelayInitItem calls it again on every replay.
+            // Wires the finish chain on first open. DelayInitItem calls it again on every replay,
+            // which then adds nothing.
+            playingHooked = false;
             playing();
         }
         #region 刷出奖励
@@ -360,9 +363,7 @@ namespace Com.Game.Module.LuckDraw
                     tp.ResetToBeginning();
                     tp.PlayForward();
                 }
-                // playing() adds more finish handlers each time it is called. It is not clear from
-                // here that handlers from earlier draws get removed, so later draws may stack
-                // them.
+                // playing() adds the finish handlers once for this view's icons.
                 playing();
             }
         }
@@ -501,6 +502,8 @@ namespace Com.Game.Module.LuckDraw
         /// </summary>
         private void playing()
         {
+            if (playingHooked) return;
+            playingHooked = true;
             // The chain goes from slot rewardNum-1 down to 1. Finishing slot i reveals reward i
             // and then shows icon/(i-1), whose own finish continues the chain. Slot 0's finish is
             // handled in Init.
