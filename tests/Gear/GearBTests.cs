@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.com.game.consts;
+using Assets.Scripts.com.game.module.Alchemy;
 using Assets.Scripts.com.game.module.Alchemy.Strengthen;
 using Assets.Scripts.com.game.module.Alchemy.Wing;
 using Com.Game.Module.Role;
@@ -204,6 +205,82 @@ namespace Tests.Gear
             Assert.True(stren.IsStrenMax(10));
             WornSword(0);
             Assert.Empty(role.GetCurEquipSetList());
+        }
+
+        // Auto strengthening (VIP 3) on the strengthen page: the press sends one ten-times request,
+        // and each success sends the next one, once.
+        [Fact]
+        public void Auto_strengthen_sends_one_ten_times_request_per_success()
+        {
+            Fresh<GoodsControl>();
+            Fresh<RoleControl>();
+            Singleton<StrengthenControl>.Instance.ToString(); // made once: a second one would answer 14_1 too
+            // The views and the language text of the data folder.
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets"));
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            com.game.vo.MeVo.instance.job = 1;
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            WornSword(1);
+            Receive(14, 2, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                PEquipPos place = new PEquipPos();
+                place.pos = 1;
+                place.stren = 5;
+                place.write(ms);
+            });
+            // The bag: the six Gem Shards that level 6 takes.
+            Receive(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1);
+                PGoods shards = new PGoods();
+                shards.id = 914;
+                shards.goodsId = 100003;
+                shards.pos = 1;
+                shards.count = 6;
+                shards.write(ms);
+            });
+            com.game.vo.MeVo me = com.game.vo.MeVo.instance;
+            ulong gold = me.gold;
+            byte vip = me.vip;
+            int level = me.Level;
+            me.gold = 5000;
+            me.vip = 3;
+            me.Level = 20; // the strengthen tab opens from level 20 (SysGuideLimitVo 2)
+            // The frames below run only the views: Main's own start is not this test's.
+            main.enabled = false;
+            AlchemyView.Instance.currentClickNavID = AlchemyView.NAVIGATION_TYPE.NAV_ALCHEMY;
+            AlchemyView.Instance.OpenView();
+            for (int i = 0; i < 200 && !(StrengthenView.Instance.gameObject != null && StrengthenView.Instance.gameObject.activeSelf); i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundles are read in the background
+            }
+            AppNet.gameNet = net;
+            net.sent.Clear();
+            Transform page = StrengthenView.Instance.transform;
+            UICamera.Notify(page.Find("info/btnContainer/btn_auto").gameObject, "OnClick", null);
+            Assert.Single(net.sent.FindAll(b => b[0] == 14 && b[1] == 1));
+            Receive(14, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeBool(ms, true);
+                proto_util.writeUShort(ms, 6);
+                proto_util.writeUByte(ms, 0);
+            });
+            Assert.Equal(2, net.sent.FindAll(b => b[0] == 14 && b[1] == 1).Count);
+            UICamera.Notify(page.Find("info/btnContainer/btn_stop").gameObject, "OnClick", null);
+            AlchemyView.Instance.CloseView();
+            EngineLoop.Frame();
+            main.enabled = true;
+            me.gold = gold;
+            me.vip = vip;
+            me.Level = level;
         }
         private void MountAdvance(byte lvl, uint bless)
         {
