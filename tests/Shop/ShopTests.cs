@@ -218,6 +218,43 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void DivinationShowsItsResetButtonOnceAllTwelveCardsAreDrawn()
+        {
+            AppNet.gameNet = socket;
+            DivinationControl.Instance.ToString();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            DivinationView view = DivinationView.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            List<PCustomDataType.PDivineItem> cards = new List<PCustomDataType.PDivineItem>();
+            for (byte pos = 1; pos <= 12; pos++)
+            {
+                cards.Add(new PCustomDataType.PDivineItem { pos = pos, goodsId = 100001, num = 1 });
+            }
+            Receive(79, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 5000);
+                PCustomDataType.PDivineItem.writeLoop(ms, cards);
+                proto_util.writeShort(ms, 0);   // winners
+                proto_util.writeShort(ms, 0);   // log
+                proto_util.writeUShort(ms, 2);
+            });
+            Assert.Equal(12, DivinationMode.Instance.hadDrawCount);
+            Assert.True(view.gameObject.transform.Find("right/btn_reset").gameObject.activeSelf);
+            view.CloseView();
+            EngineLoop.Frame();
+            AppNet.main.enabled = true;
+        }
+
+        [Fact]
         public void TreasureBagInfoReachesTheModeAndOnlyAnAcceptedDrawCountsAndUnlocksItsReward()
         {
             AppNet.gameNet = socket;
