@@ -324,6 +324,15 @@ namespace Tests.Gear
         }
 
         [Fact]
+        public void Fame_title_of_a_player_not_known_here_is_skipped()
+        {
+            Fresh<FameControl>();
+            byte title = com.game.vo.MeVo.instance.FameTitleId;
+            Receive(84, 3, ms => { proto_util.writeULong(ms, 987654321UL); proto_util.writeUByte(ms, 3); });
+            Assert.Equal(title, com.game.vo.MeVo.instance.FameTitleId);
+        }
+
+        [Fact]
         public void Power_bag_reaches_the_mode_and_is_asked_again_only_when_forced()
         {
             Fresh<PowerControl>();
