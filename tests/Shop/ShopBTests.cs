@@ -141,6 +141,26 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheBlessingsTimeLeftDropsOneSecondASecondHoweverOftenItsInfoComes()
+        {
+            Internal("Assets.Scripts.com.game.module.GodnessLight.GoddessLightControl");
+            object mode = Internal("Assets.Scripts.com.game.module.GodnessLight.GoddessLightMode");
+            // GoddnessLightInfoMsg_75_2: the normal light (1), 600 s of blessing left, no exp, praying (1), no couple bonus.
+            System.Action<byte> info = praying => Receive(75, 2, ms => { proto_util.writeUByte(ms, 1); proto_util.writeUInt(ms, 600); proto_util.writeUInt(ms, 0); proto_util.writeUByte(ms, praying); proto_util.writeUByte(ms, 0); });
+            info(1);
+            info(1);
+            AppNet.main.enabled = false;   // the frames below run the timers, not the game's start
+            for (System.DateTime end = System.DateTime.UtcNow.AddSeconds(3); (uint)Get(mode, "blessLeftTime") == 600 && System.DateTime.UtcNow < end; )
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+            AppNet.main.enabled = true;
+            Assert.Equal(599u, Get(mode, "blessLeftTime"));
+            info(0);   // the prayer over: its timers stop
+        }
+
+        [Fact]
         public void TheEscortsCountsReachTheModeAndARefusedStartKeepsThem()
         {
             Internal("Assets.Scripts.com.game.module.Convoy.ConvoyControl");
