@@ -736,6 +736,33 @@ namespace Tests.Shop
             Assert.True(BaseDataMgr.instance.GetVIPInfoVo(VIPModel.Instance.vipLevel + 1).exp > (int)VIPModel.Instance.exp);
         }
 
+        // At the top level (22) the view's page is the last one: no right arrow (it led to a level 23 with no title and no row).
+        [Fact]
+        public void AtTheTopVipLevelTheViewShowsNoRightArrow()
+        {
+            AppNet.gameNet = socket;
+            Singleton<VIPControl>.Instance.ToString();
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 22); proto_util.writeUInt(ms, 100000); proto_util.writeShort(ms, 0); });
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            VIPView view = Singleton<VIPView>.Instance;
+            view.OpenView(0);
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundle is read in the background
+            }
+            AppNet.main.enabled = true;
+            Assert.Equal("22", view.FindInChild<UILabel>("right/vip_level").text);
+            Assert.True(view.FindChild("vipSprite/22").activeSelf);
+            Assert.False(view.FindChild("btn_right_arrow").activeSelf);
+            view.CloseView();
+            Receive(32, 1, ms => { proto_util.writeUByte(ms, 2); proto_util.writeUInt(ms, 320); proto_util.writeShort(ms, 0); });
+        }
+
         [Fact]
         public void SubBuyViewShowsItsBuyTagBeforeItFirstOpens()
         {
