@@ -60,6 +60,48 @@ namespace Tests.Gear
             main.Dispatch(data);
         }
 
+        // GoodsInfoMsg_5_1 of one piece through Main's dispatch (a count of 0 takes it off).
+        private static void Goods(byte repos, uint id, uint count, uint fightPoint)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, 5);
+            proto_util.writeUByte(ms, 1);
+            proto_util.writeUByte(ms, repos);
+            PCustomDataType.PGoods goods = new PCustomDataType.PGoods { id = id, goodsId = 20011, pos = 1, count = count, bind = 1, durability = 100 };
+            goods.equip.Add(new PCustomDataType.PEquip { pos = 1, fightPoint = fightPoint });
+            PCustomDataType.PGoods.writeLoop(ms, new System.Collections.Generic.List<PCustomDataType.PGoods> { goods });
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            main.Dispatch(data);
+        }
+
+        // The dragon spirit piece's tip from its place, then the orange piece worn there is taken off: the tip's replace
+        // says the place is locked and closes (it threw on the worn piece no longer there).
+        [Fact]
+        public void TheReplaceOfAPieceWhoseWornPieceWasTakenOffSaysThePlaceIsLocked()
+        {
+            GoodsControl.Instance.ToString();
+            ViewManager.CloseAllView();
+            // Earlier tests' bag and worn pieces carry no equip record, which the page reads of every candidate.
+            GoodsMode.Instance.Clear();
+            RoleMode.Instance.Clear();
+            Goods(2, 821, 1, 300);
+            Goods(16, 822, 1, 260);
+            DragonSpiritMode.Instance.OpenId = 1;
+            RoleView.Instance.OpenDragonSpirit();
+            Frames(() => DragonSpiritView.Instance.IsOpened);
+            UICamera.Notify(RoleView.Instance.transform.Find("DragonSpirit/Equipt/1").gameObject, "OnClick", null);
+            DragonSpiritEquiptTipsView tips = DragonSpiritEquiptTipsView.Instance;
+            Frames(() => tips.gameObject != null);
+            Goods(2, 821, 0, 300);
+            UICamera.Notify(tips.transform.Find("btnGrid/btn_replace").gameObject, "OnClick", null);
+            Assert.False(tips.IsOpened);
+            RoleView.Instance.CloseView();
+            Goods(16, 822, 0, 260);
+            Frames(() => false);
+        }
+
         [Fact]
         public void TheDragonVeinShowsTheRowAfterTheLastPointLitUnderTheNextPoint()
         {
