@@ -719,6 +719,35 @@ namespace Tests.Shop
             Assert.False(ActivityMode.Instance.LoginTips);
             Assert.Equal(10, ActivityMode.Instance.GetOpenDay());   // none left
         }
+
+        [Fact]
+        public void TheSevenDayPanelOpenedWithEveryDayTakenShowsTheSeventhDay()
+        {
+            AppNet.gameNet = socket;
+            Singleton<ActivityControl>.Instance.ToString();
+            Receive(29, 0, ms => { proto_util.writeUByte(ms, 7); proto_util.writeLoopUByte(ms, new List<byte> { 1, 2, 3, 4, 5, 6, 7 }); });
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            com.game.vo.MeVo.instance.job = 1;
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            LoginSevenDayView view = Singleton<LoginSevenDayView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                EngineLoop.Frame();   // the selection waits 0.04 s
+            }
+            AppNet.main.enabled = true;
+            // No slot follows the seventh day: the panel shows day 7 itself.
+            Assert.Equal("[i]Day 7[/i]", view.gameObject.transform.Find("desc/day").GetComponent<UILabel>().text);
+            view.CloseView();
+        }
     
 
         [Fact]
