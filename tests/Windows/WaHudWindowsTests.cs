@@ -170,6 +170,24 @@ namespace Tests.Windows
         }
 
         [Fact]
+        public void TheCouplesTaskWindowBuildsBeforeAnyTaskListArrives()
+        {
+            LoveMissionControl.Instance.ToString();
+            LoveMissionMode.Instance.LoveTasks = null;   // the window asks for the list as it opens
+            LoveMissionView view = LoveMissionView.Instance;
+            main.enabled = false;   // the frames run the view, not Main's start
+            view.OpenView(new GameObject("love").AddComponent<UIPanel>());
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundle is read in the background
+            }
+            main.enabled = true;
+            Assert.Equal("共同完成任务：0", view.gameObject.transform.Find("lab_finishNum").GetComponent<UILabel>().text);
+            view.CloseView();
+        }
+
+        [Fact]
         public void TheIntimacyRewardsClaimMarksItTakenAndGivesItsIdToTheRewardView()
         {
             Assets.Scripts.com.game.module.Love.LoveControl.Instance.ToString();
