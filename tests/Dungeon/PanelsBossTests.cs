@@ -65,5 +65,53 @@ namespace Tests.Dungeon
             waiting.CloseView();
             AppNet.main.enabled = true;
         }
+
+        // DungeonVipBossLogMsg_8_66 of the hell group (type 4): one log a map (time, role, map, goods).
+        static void Log(params uint[] maps)
+        {
+            Receive(8, 66, ms =>
+            {
+                proto_util.writeUByte(ms, 4);
+                proto_util.writeUInt(ms, 1700000000);
+                proto_util.writeShort(ms, (short)maps.Length);
+                foreach (uint map in maps)
+                {
+                    proto_util.writeUInt(ms, 1700000000);
+                    proto_util.writeString(ms, "Ranger");
+                    proto_util.writeUInt(ms, map);
+                    proto_util.writeUInt(ms, 100004);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheLogShowsOnlyItsNewRowsAndLeavesOutAMapWithNoBoss()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<BossControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            DungeonBossView window = DungeonBossView.Instance;
+            window.OpenView(0);
+            Frames(() => window.gameObject != null);
+            EngineLoop.Frame(); // the tabs start
+            Transform grid = window.gameObject.transform.Find("log/scrollView/grid");
+            Log(40201, 40202);
+            window.OpenLog(4);
+            Assert.True(grid.Find("1").gameObject.activeSelf);
+            Log(10001);   // a map that no wild boss row names
+            window.OpenLog(4);
+            Assert.False(grid.Find("0").gameObject.activeSelf);
+            Assert.False(grid.Find("1").gameObject.activeSelf);
+            window.CloseView();
+            var waiting = Singleton<Com.Game.Module.Waiting.WaitingView>.Instance;
+            Frames(() => waiting.gameObject != null);
+            waiting.CloseView();
+            AppNet.main.enabled = true;
+        }
     }
 }
