@@ -996,6 +996,35 @@ namespace Tests.Shop
             Receive(115, 33, ms => proto_util.writeUShort(ms, 0));
             Assert.Equal("115_31", LastSent());
         }
+
+        [Fact]
+        public void TheBreakfastWindowSetsItsSignButtonWhenNoBreakfastIsOfferedForTomorrow()
+        {
+            AppNet.gameNet = socket;
+            Com.Game.Module.Breakfast.BreakfastControl.Instance.ToString();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Com.Game.Module.Breakfast.BreakfastView view = Singleton<Com.Game.Module.Breakfast.BreakfastView>.Instance;
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            AppNet.main.enabled = true;
+            Receive(115, 31, ms =>
+            {
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 0); proto_util.writeUByte(ms, 0);   // no order id
+                proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 100); proto_util.writeUShort(ms, 3); proto_util.writeUShort(ms, 5); proto_util.writeUByte(ms, 2);
+                PCustomDataType.PCampBreakfast.writeLoop(ms, new List<PCustomDataType.PCampBreakfast> { new PCustomDataType.PCampBreakfast { camp = 1, orderNum = 10, signNum = 8, perReward = 12 }, new PCustomDataType.PCampBreakfast { camp = 2, orderNum = 6, signNum = 3, perReward = 20 } });
+            });
+            Assert.Equal("打卡", view.FindInChild<UILabel>("body/BottomRight/btn_daka/title").text);
+            Assert.Equal("3/5", view.FindInChild<UILabel>("body/BottomRight/daka/renshu").text);
+            view.CloseView();
+        }
     
 
         [Fact]
