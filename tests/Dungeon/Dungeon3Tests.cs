@@ -3,6 +3,7 @@ using System.IO;
 using com.game.module.test;
 using PCustomDataType;
 using Proto;
+using UnityEngine;
 using Xunit;
 using static Tests.Dungeon.Net;
 
@@ -176,6 +177,49 @@ namespace Tests.Dungeon
             Assert.Equal(1, chapters.GiftChapterRewardInfo[0].state);
             take(0);
             Assert.Equal(2, chapters.GiftChapterRewardInfo[0].state);
+        }
+
+        [Fact]
+        public void AChapterRewardListReachesItsModeWhenNoMainTaskIsCurrent()
+        {
+            Setup();
+            Tables();
+            Singleton<com.game.module.Task.TaskControl>.Instance.ToString();
+            Singleton<com.game.module.Chapter.ChapterControl>.Instance.ToString();
+            Receive(6, 1, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                PTaskDoing.writeLoop(ms, new List<PTaskDoing> { new PTaskDoing { taskId = 30001 } });   // a branch task alone
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Null(Singleton<com.game.module.Task.TaskModel>.Instance.CurrentMainTaskVo);
+            Receive(29, 90, ms => PChapterReward.writeLoop(ms, new List<PChapterReward>
+            {
+                new PChapterReward { id = 9, cur = 1, max = 3 }, new PChapterReward { id = 10, cur = 1, max = 5 }
+            }));
+            var chapters = Singleton<com.game.module.Chapter.ChapterMode>.Instance;
+            Assert.Equal(2, chapters.GiftChapterRewardInfo.Count);
+            Assert.False(chapters.ShowTips);
+
+            // The chapters' window (the HUD's chapter button), from its placeholder: it opens on chapter 1, whose tab
+            // shows its stages and its companion without a claim.
+            var window = Singleton<com.game.module.Chapter.ChapterView>.Instance;
+            window.gameObject = (GameObject)Object.Instantiate(new WWW(Path.Combine(Application.streamingAssetsPath, "UI/Chapter/ChapterView.assetbundle")).assetBundle.mainAsset);
+            window.OpenView();
+            Assert.True(window.FindInChild<UIToggle>("ckbs/1").value);
+            window.SetItem(com.game.manager.BaseDataMgr.instance.GetDataById<com.game.data.SysChapterVo>(1));
+            Assert.Equal("The Village", window.FindInChild<UILabel>("panal/view/title").text);
+            Assert.False(window.FindChild("panal/btn_call").activeSelf);
+            Assert.Equal("Finish the main task of chapter 1", window.FindInChild<UILabel>("panal/condition").text);
+            // Its close reads the scene's cameras, which this test makes and takes away again.
+            com.game.module.map.MyCamera cameras = com.game.module.map.MyCamera.Instance;
+            Camera main = com.game.start.AppStart.MainCamera;
+            new GameObject("MyCamera").AddComponent<com.game.module.map.MyCamera>();
+            window.CloseView();
+            Object.Destroy(com.game.module.map.MyCamera.Instance.gameObject);
+            com.game.module.map.MyCamera.Instance = cameras;
+            com.game.start.AppStart.MainCamera = main;
         }
     }
 }
