@@ -142,6 +142,47 @@ namespace Tests.FightMaps
             Assert.Empty(team.guildMemberList);
         }
 
+        // A copy's reward with three cards (fewer than the five places, 8_5 on copy 20001): each time the award view
+        // opens, the three cards lie face down in the first three places.
+        [Fact]
+        public void ACopysRewardWithThreeCardsOpensTheAwardViewOnThem()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<AwardControl>.Instance.ToString();
+            MeVo.instance.mapId = 20001;
+            AppNet.main.enabled = false; // the frames run the views only
+            for (int open = 0; open < 4; open++)
+            {
+                Receive(8, 5, ms =>
+                {
+                    proto_util.writeUByte(ms, 0);
+                    proto_util.writeUByte(ms, 3);
+                    proto_util.writeUByte(ms, 0);
+                    proto_util.writeUShort(ms, 95);
+                    proto_util.writeUByte(ms, 0);
+                    PGoodsSimple.writeLoop(ms, new List<PGoodsSimple> { new PGoodsSimple { id = 100001, count = 3 }, new PGoodsSimple { id = 100004, count = 1 }, new PGoodsSimple { id = 900003, count = 800 } });
+                    PGoodsSimple.writeLoop(ms, new List<PGoodsSimple>());
+                });
+                Frames(() => Singleton<CopyAwardView>.Instance.gameObject != null);
+                Transform view = Singleton<CopyAwardView>.Instance.gameObject.transform;
+                Assert.Equal("500", view.Find("win/awardItems/exp/Label").GetComponent<UILabel>().text);
+                List<string> names = new List<string>();
+                for (int card = 1; card <= 3; card++)
+                {
+                    names.Add(view.Find("cards/" + card + "/kapai/itemName").GetComponent<UILabel>().text);
+                }
+                names.Sort(StringComparer.Ordinal);
+                Assert.Equal(new[] { "Gem", "Gold", "Health Potion" }, names.ToArray());
+                Singleton<CopyAwardView>.Instance.CloseView();
+            }
+            AppNet.main.enabled = true;
+        }
+
         // A job 3 hero's team copy tab (49_1): the Bandit Camp row shows the third entry of its reward_show.
         [Fact]
         public void AJob3HerosTeamCopyRowShowsItsJobsReward()
