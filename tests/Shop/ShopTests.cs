@@ -978,6 +978,43 @@ namespace Tests.Shop
             Assert.True(Com.Game.Module.DaysGift.DaysGiftMode.Instance.IsGiftClear);
         }
 
+        // The daily gifts twice (29_102, two rewards a gift) with the gift window open: each gift's reward cells are the
+        // window's own two, the first the placeholder's, filled again and not added to.
+        [Fact]
+        public void TheDailyGiftsFillTheirRewardCellsAgainOnEachUpdate()
+        {
+            AppNet.gameNet = socket;
+            Com.Game.Module.DaysGift.DaysGiftControl.Instance.ToString();
+            System.Action gifts = () => Receive(29, 102, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUInt(ms, 30);
+                PCustomDataType.PGoodsSimple.writeLoop(ms, new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100001, count = 5 }, new PCustomDataType.PGoodsSimple { id = 100003, count = 10 } });
+                proto_util.writeString(ms, "gift");
+                proto_util.writeUByte(ms, 0);
+            });
+            gifts();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            Com.Game.Module.DaysGift.DaysGiftView view = Com.Game.Module.DaysGift.DaysGiftView.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            AppNet.main.enabled = true;
+            gifts();
+            Transform items = view.gameObject.transform.Find("Grid/0/items");
+            Assert.Equal(2, items.childCount);
+            Assert.Equal("5", items.Find("0/num").GetComponent<UILabel>().text);
+            Assert.Equal("10", items.Find("1/num").GetComponent<UILabel>().text);
+            view.CloseView();
+        }
+
         [Fact]
         public void TheBreakfastReachesItsModeAndOnlyAnAcceptedSignAsksForItAgain()
         {
