@@ -330,6 +330,37 @@ namespace Tests.Gear
             Assert.Equal(4, mode.getConstellationOpenCount());
         }
 
+        // The constellation window with its first free place (Taurus, place 2) chosen, swiped to its second page: the
+        // bag's Dragon Blade chosen goes to that place (5_20 put on, place 2), not to the centred page's.
+        [Fact]
+        public void Constellation_piece_goes_to_the_chosen_place_whatever_page_is_centred()
+        {
+            net.sent.Clear();
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../data/StreamingAssets"));
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Fresh<com.game.module.Constellation.ConstellationControl>();
+            Singleton<com.game.module.Constellation.ConstellationMode>.Instance.equipList.Clear();
+            com.game.vo.MeVo.instance.Level = 12;
+            ReceiveGoods(9, new PGoods { id = 851, goodsId = 20012, pos = 1, count = 1, durability = 100, equip = new System.Collections.Generic.List<PEquip> { new PEquip() } });
+            Receive(5, 24, ms => proto_util.writeUByte(ms, 0));
+            com.game.module.Constellation.ConstellationView view = Fresh<com.game.module.Constellation.ConstellationView>();
+            view.gameObject = (GameObject)UnityEngine.Object.Instantiate(new WWW(Path.Combine(Application.streamingAssetsPath, "UI/Constellation/ConstellationView.assetbundle")).assetBundle.mainAsset);
+            view.OpenView();
+            // The grid springs to its second page, as a swipe leaves it.
+            UICenterOnChild pages = view.gameObject.transform.Find("svGrid/grid").GetComponent<UICenterOnChild>();
+            pages.centeredObject = pages.transform.Find("1").gameObject;
+            pages.onCenterFinish();
+            // The bag's pick (SimpleBagView hands the chosen goods to the window).
+            typeof(com.game.module.Constellation.ConstellationView).GetMethod("BagSelectCallBack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(view, new object[] { new PGoods { id = 822, goodsId = 20011, pos = 1, count = 1 } });
+            Assert.Equal(new byte[] { 5, 20, 1, 0, 0, 3, 0x36, 2 }, Last(5, 20));
+            view.CloseView();
+        }
+
         // The owned mounts (66_1) hold the rebirth level the train page reads; a rebirth (66_10) raises
         // it, a refusal leaves it.
         [Fact]
