@@ -81,6 +81,30 @@ namespace Tests.Gear
             main.Dispatch(data);
         }
 
+        // The imprint bag is asked on entering the world, the battle spirit's imprints only after 108_1: a bag that
+        // comes first is kept and its update raised.
+        [Fact]
+        public void TheImprintBagBeforeTheSpiritsImprintsIsKept()
+        {
+            GoodsControl.Instance.ToString();
+            ImpressControl.Instance.ToString();
+            ImpressMode.Instance.BagList.Clear();
+            ImpressMode.Instance.FightIdList.Clear();
+            int raised = 0;
+            DataUpateHandler count = (sender, code) => { if (code == ImpressMode.UPDATE_BAG_IMPRESS) raised++; };
+            ImpressMode.Instance.dataUpdated += count;
+            try
+            {
+                ImprintBag(981, 620002, 1);
+            }
+            finally
+            {
+                ImpressMode.Instance.dataUpdated -= count;
+            }
+            Assert.Single(ImpressMode.Instance.BagList);
+            Assert.True(raised > 0);
+        }
+
         [Fact]
         public void TheResolvePagePicksTheBagsImprintsByColourAndSendsTheirIds()
         {
