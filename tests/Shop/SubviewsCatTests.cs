@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using com.game;
 using com.game.module.Fortunecat;
@@ -99,6 +100,50 @@ namespace Tests.Shop
             Assert.EndsWith("8[-]", Text(cat, "diam/choujiang/times"));
             Assert.Equal(new byte[] { 29, 120 }, new[] { net.Last[0], net.Last[1] }); // the page asks for its round
             Fortunecatview.Instance.CloseView();
+        }
+
+        // A ten-spin that gives one reward (one spin left): the reward view lets itself be closed once its icon lands.
+        [Fact]
+        public void TheRewardViewOfOneRewardCanBeClosed()
+        {
+            FortunecatControl.Instance.ToString();
+            PCustomDataType.PGoldRoulette pool = new PCustomDataType.PGoldRoulette { id = 1, times = 1, pool = 88888, maxTimes = 10 };
+            Receive(79, 5, ms => PCustomDataType.PGoldRoulette.writeLoop(ms, new List<PCustomDataType.PGoldRoulette> { pool }));
+            // DivineDrawGoldRouletteMsg_79_6: the last spin, one reward of 20000 gold.
+            List<PCustomDataType.PGoodsSimple> reward = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 900003, count = 20000 } };
+            Receive(79, 6, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 1);
+                proto_util.writeUByte(ms, 3);
+                foreach (ushort left in new ushort[] { 0, 0, 0 })
+                {
+                    proto_util.writeUShort(ms, left);
+                }
+                proto_util.writeUInt(ms, 20000);
+                proto_util.writeUInt(ms, 68888);
+                PCustomDataType.PGoodsSimple.writeLoop(ms, reward);
+                for (int i = 0; i < 4; i++) proto_util.writeShort(ms, 0);   // grand and bless rewards, winners, log
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUByte(ms, 0);
+            });
+            // The money bar the view shows once closing is allowed (the HUD's, here on its own).
+            com.game.module.main.MoneyView.Instance.OpenView();
+            FortunecatRewardView view = FortunecatRewardView.Instance;
+            view.OpenView(reward);
+            // The icon flies in for 0.2 s, closing is allowed 1 s after it lands.
+            for (int i = 0; i < 400 && view.IsOpened; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(10);
+                if (view.gameObject != null && i % 20 == 19)
+                {
+                    UICamera.Notify(view.gameObject.transform.Find("btn_ok").gameObject, "OnClick", null);
+                }
+            }
+            Assert.False(view.IsOpened);
+            com.game.module.main.MoneyView.Instance.CloseView();
         }
     }
 }
