@@ -180,6 +180,19 @@ namespace Tests.Gear
             });
         }
 
+        // The places' strengthening (14_2): place 1 at level 5.
+        private void PlaceOneStrengthenedToFive()
+        {
+            Receive(14, 2, ms =>
+            {
+                proto_util.writeShort(ms, 1);
+                PEquipPos place = new PEquipPos();
+                place.pos = 1;
+                place.stren = 5;
+                place.write(ms);
+            });
+        }
+
         // The Bronze Sword of the tables worn in place 1, strengthened to 5: the next level costs
         // the gold of row 6 for place 1; row 10 is the last level.
         [Fact]
@@ -189,14 +202,7 @@ namespace Tests.Gear
             Fresh<RoleControl>();
             RoleMode role = Singleton<RoleMode>.Instance;
             WornSword(1);
-            Receive(14, 2, ms =>
-            {
-                proto_util.writeShort(ms, 1);
-                PEquipPos place = new PEquipPos();
-                place.pos = 1;
-                place.stren = 5;
-                place.write(ms);
-            });
+            PlaceOneStrengthenedToFive();
             PGoods sword = Assert.Single(role.GetCurEquipSetList());
             PEquipPos pos = role.GetEquipPos(1);
             StrengthenMode stren = Singleton<StrengthenMode>.Instance;
@@ -224,14 +230,7 @@ namespace Tests.Gear
                 com.game.module.ViewTree.go = new GameObject("viewtree");
             }
             WornSword(1);
-            Receive(14, 2, ms =>
-            {
-                proto_util.writeShort(ms, 1);
-                PEquipPos place = new PEquipPos();
-                place.pos = 1;
-                place.stren = 5;
-                place.write(ms);
-            });
+            PlaceOneStrengthenedToFive();
             // The bag: the six Gem Shards that level 6 takes.
             Receive(5, 1, ms =>
             {

@@ -83,6 +83,19 @@ namespace Tests.Shop
             AppNet.main.Dispatch(data);
         }
 
+        /// <summary>The divination's info (79_1): a pool of 5000, the opened cards, no winners, no log, 2 refreshes.</summary>
+        static void ReceiveDivination(List<PCustomDataType.PDivineItem> cards)
+        {
+            Receive(79, 1, ms =>
+            {
+                proto_util.writeUInt(ms, 5000);
+                PCustomDataType.PDivineItem.writeLoop(ms, cards);
+                proto_util.writeShort(ms, 0);   // winners
+                proto_util.writeShort(ms, 0);   // log
+                proto_util.writeUShort(ms, 2);
+            });
+        }
+
         /// <summary>The one instance of a class the game keeps to itself (internal), by its full name.</summary>
         static object Internal(string type)
         {
@@ -190,14 +203,7 @@ namespace Tests.Shop
                 new PCustomDataType.PDivineItem { pos = 5, goodsId = 100001, num = 2 },
                 new PCustomDataType.PDivineItem { pos = 0, goodsId = 100002, num = 3 },
             };
-            Receive(79, 1, ms =>
-            {
-                proto_util.writeUInt(ms, 5000);
-                PCustomDataType.PDivineItem.writeLoop(ms, cards);
-                proto_util.writeShort(ms, 0);   // winners
-                proto_util.writeShort(ms, 0);   // log
-                proto_util.writeUShort(ms, 2);
-            });
+            ReceiveDivination(cards);
             Assert.Equal(5000u, DivinationMode.Instance.bonous_pool);
             Assert.Equal(1, DivinationMode.Instance.hadDrawCount);   // only a card with a place is opened
             Assert.DoesNotContain((byte)5, DivinationMode.Instance.list_closePos);
@@ -239,14 +245,7 @@ namespace Tests.Shop
             {
                 cards.Add(new PCustomDataType.PDivineItem { pos = pos, goodsId = 100001, num = 1 });
             }
-            Receive(79, 1, ms =>
-            {
-                proto_util.writeUInt(ms, 5000);
-                PCustomDataType.PDivineItem.writeLoop(ms, cards);
-                proto_util.writeShort(ms, 0);   // winners
-                proto_util.writeShort(ms, 0);   // log
-                proto_util.writeUShort(ms, 2);
-            });
+            ReceiveDivination(cards);
             Assert.Equal(12, DivinationMode.Instance.hadDrawCount);
             Assert.True(view.gameObject.transform.Find("right/btn_reset").gameObject.activeSelf);
             view.CloseView();

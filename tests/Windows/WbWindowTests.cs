@@ -92,30 +92,7 @@ namespace Tests.Windows
         [Fact]
         public void TheElfTeamGoesOnlyWhenItsFightReachesTheNeed()
         {
-            ElfControl.Instance.ToString();
-            MemoryStream ms = new MemoryStream();
-            proto_util.writeUByte(ms, 110);
-            proto_util.writeUByte(ms, 2);
-            proto_util.writeShort(ms, 4);
-            for (uint id = 1; id <= 4; id++)
-            {
-                proto_util.writeUInt(ms, id);
-                proto_util.writeUInt(ms, 1001);
-                proto_util.writeUInt(ms, 0);
-                proto_util.writeUByte(ms, 1);
-                proto_util.writeUInt(ms, 10 + id);
-                proto_util.writeUInt(ms, 0);
-                proto_util.writeUByte(ms, 0);
-                proto_util.writeUByte(ms, 0);
-                proto_util.writeShort(ms, 0);
-                proto_util.writeShort(ms, 0);
-                proto_util.writeUByte(ms, 0);
-            }
-            proto_util.writeUByte(ms, 0);
-            byte[] bytes = ms.ToArray();
-            NetData data = new NetData(bytes.Length);
-            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
-            main.Dispatch(data);
+            ReceiveElfStore(4);
             List<PCustomDataType.PElf> elves = Singleton<ElfMode>.Instance.m_ElfStoreList;
             Assert.Equal(4, elves.Count);
             // The list sorts by level, highest first: items 0 and 1 are elves 4 and 3.
@@ -146,12 +123,33 @@ namespace Tests.Windows
         [Fact]
         public void TheElfPickerOpenedAgainStartsWithNothingChosen()
         {
+            ReceiveElfStore(2);
+
+            Singleton<ElfAdventureMode>.Instance.usedElfId.Clear();
+            List<uint> chosen = null;
+            ElfAGoView view = Singleton<ElfAGoView>.Instance;
+            // The list sorts by level, highest first: elf 2, then (elf 2 used) elf 1.
+            foreach (uint id in new uint[] { 2, 1 })
+            {
+                view.OpenView(0, list => chosen = new List<uint>(list), null);
+                Frames(() => view.gameObject != null);
+                Click(view.gameObject, "storelist/PageView/0/0");
+                Click(view.gameObject, "btn_go");
+                Assert.Equal(new List<uint> { id }, chosen);
+                Assert.False(view.IsOpened);
+            }
+            Assert.Equal(new List<uint> { 2, 1 }, Singleton<ElfAdventureMode>.Instance.usedElfId);
+        }
+
+        // The elf store (110_2) through Main's dispatch: elves 1..count of kind 1001, elf N at level 10 + N.
+        private static void ReceiveElfStore(short count)
+        {
             ElfControl.Instance.ToString();
             MemoryStream ms = new MemoryStream();
             proto_util.writeUByte(ms, 110);
             proto_util.writeUByte(ms, 2);
-            proto_util.writeShort(ms, 2);
-            for (uint id = 1; id <= 2; id++)
+            proto_util.writeShort(ms, count);
+            for (uint id = 1; id <= count; id++)
             {
                 proto_util.writeUInt(ms, id);
                 proto_util.writeUInt(ms, 1001);
@@ -170,21 +168,6 @@ namespace Tests.Windows
             NetData data = new NetData(bytes.Length);
             Array.Copy(bytes, data.GetBuffer(), bytes.Length);
             main.Dispatch(data);
-
-            Singleton<ElfAdventureMode>.Instance.usedElfId.Clear();
-            List<uint> chosen = null;
-            ElfAGoView view = Singleton<ElfAGoView>.Instance;
-            // The list sorts by level, highest first: elf 2, then (elf 2 used) elf 1.
-            foreach (uint id in new uint[] { 2, 1 })
-            {
-                view.OpenView(0, list => chosen = new List<uint>(list), null);
-                Frames(() => view.gameObject != null);
-                Click(view.gameObject, "storelist/PageView/0/0");
-                Click(view.gameObject, "btn_go");
-                Assert.Equal(new List<uint> { id }, chosen);
-                Assert.False(view.IsOpened);
-            }
-            Assert.Equal(new List<uint> { 2, 1 }, Singleton<ElfAdventureMode>.Instance.usedElfId);
         }
 
         // PEquipAppraise a roll: hp and min attack (types 1 and 3) of the colours given.
