@@ -93,7 +93,7 @@ namespace com.game.module.GemRefine
 
         /// <summary>
         /// Turns a swipe vector into a move code: 0 left, 1 right, 2 up, 3 down. The horizontal
-        /// checks run last, so they override the vertical result whenever both pass. The thresholds
+        /// checks run last and override the vertical result when the horizontal part dominates. The thresholds
         /// are uneven: 0.25 for up and right, -0.75 for down and left. A weak or diagonal swipe
         /// that fits no band stays at 0.
         /// </summary>
@@ -110,7 +110,7 @@ namespace com.game.module.GemRefine
             {
                 moveDir = 3;
             }
-            if (num2 > 0.25f)
+            if (num2 > 0.25f && num2 > Mathf.Abs(num))
             {
                 moveDir = 1;
             }
