@@ -96,6 +96,11 @@ namespace com.game.module.GiftSevenDay
 
         protected override void Init()
         {
+            leftToggle.Clear();
+            items.Clear();
+            dailyRewards.Clear();
+            gameObjs.Clear();
+            hhhds.Clear();
             spin = FindInChild<SpinWithMouse>("activities/model/roleBg");
             modelContainer = FindChild("activities/model/modelContainer");
             mode = FindChild("type/1");
@@ -133,6 +138,7 @@ namespace com.game.module.GiftSevenDay
         protected override void HandleAfterOpenView()
         {
             Singleton<RankControl>.Instance.Send20_2();
+            curDay = 0;
             UpdateInfo();
             UpdateLefthhhd();
             DailyRewards();
@@ -171,8 +177,7 @@ namespace com.game.module.GiftSevenDay
                 return;
 
             // achieve may be null when no progress record matches this day and subtype;
-            // SevenDayComparison reads achieve.doneList for every pair, so the sort relies on a
-            // record being present whenever sDay has two or more entries.
+            // SevenDayComparison then orders the rows by condition alone.
             var achieve = Info.list.Find(p => p.type == curDay && p.subtype == curType);
             var sDay =  sDayVos.FindAll(d=>d.type == curDay && d.subtype == curType);
             // Rows not in doneList sort first because false compares below true; ties fall back to
@@ -219,7 +224,7 @@ namespace com.game.module.GiftSevenDay
         int SevenDayComparison(SysSevenDayVo x,SysSevenDayVo y ,PAchieve achieve)
         {
             // bool.CompareTo orders false before true, e.g. an undone x against a done y gives -1.
-            var ret = achieve.doneList.Contains(x.id).CompareTo(achieve.doneList.Contains(y.id));
+            var ret = achieve == null ? 0 : achieve.doneList.Contains(x.id).CompareTo(achieve.doneList.Contains(y.id));
             if (ret == 0)
                 return x.condition.CompareTo(y.condition);
             else
