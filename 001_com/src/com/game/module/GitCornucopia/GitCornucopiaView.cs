@@ -427,6 +427,9 @@ namespace com.game.module.GitCornucopia
                 itemContainer.updateGoodsSprite();
             }
 
+            for( ; index < m_TipGrid.transform.childCount; ++index )
+                m_TipGrid.transform.GetChild(index).gameObject.SetActive( false );
+
             m_TipObj.SetActive( true );
             m_TipGrid.Reposition();
         }
