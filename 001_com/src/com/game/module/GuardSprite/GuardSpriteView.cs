@@ -1142,11 +1142,14 @@ namespace com.game.module.GuardSprite
                     }
                 }
                 // Unlike GuardAttr, the preview adds the value of the previewed tier's own skill
-                // to every attribute row. For slot 0 it also uses att_p_max instead of extra_attr.
-                if (lsguard.skill.Length > 0)
+                // to the attribute row whose key matches. For slot 0 it also uses att_p_max instead of extra_attr.
+                if (lsguard.skill.Length > 0 && lsguard.skill[1] != 0)
                 {
                     var skillvo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>((uint)lsguard.skill[1]);
-                    attr += skillvo.value;
+                    if (skillvo.key == lsguardgrowvalue[i].key)
+                    {
+                        attr += skillvo.value;
+                    }
                 }
                 NGUITools.SetActive(attrgridsprites[i], true);
                 NGUITools.SetActive(attrgridlsattrs[i], true);
