@@ -73,18 +73,16 @@ namespace com.game.module.Guide
 
         public void CheckSkillData()
         {
-            // Off the first guide map, slots 0, 1 and 5 are always marked open. IsSkillOpen
-            // returns true for 0 and 5, so both are rewritten with 1 on every call.
+            // Off the first guide map, slots 0, 1 and 5 are always marked open, rewritten with 1
+            // on every call.
             if (!GuideModel.Instance.IsFirstGuideMap(MeVo.instance.mapId))
             {
                 for (int i = 0; i <= 1; ++i)
                 {
-                    if(!IsSkillOpen(i))
-                        SetSkillOpen(i, 1);
+                    SetSkillOpen(i, 1);
                 }
 
-                if (!IsSkillOpen(5))
-                    SetSkillOpen(5, 1);
+                SetSkillOpen(5, 1);
             }
 
             // Slots 2 to 4 are re-checked against their stage stars on every call, including on
@@ -102,15 +100,13 @@ namespace com.game.module.Guide
             if (MeVo.instance.mapId == mapId || !CopyPointMode.Instance.bCopyInfoComplete)
                 return;
 
-            var open = IsSkillOpen(index);
             // The flag follows the stage's stars both ways: any star opens the slot, and zero
             // stars closes it again.
             if(CopyPointMode.Instance.GetStarNum(mapId) > 0)
             {
-                if(!open)
-                    SetSkillOpen(index, 1);
+                SetSkillOpen(index, 1);
             }
-            else if(open)
+            else
             {
                 SetSkillOpen(index, 0);
             }
