@@ -184,8 +184,8 @@ namespace Com.Game.Module.Guild
             else if (this.memberInfo.id == 7)
             {
                 Proto.GuildShakeInfoMsg_31_47 luckDiceInfo = Singleton<GuildMode>.Instance.LuckDiceInfo;
-                // Unlike SetInfo, this reads LuckDiceInfo without a null check.
-                if (luckDiceInfo.count <= 0)
+                // As in SetInfo, missing LuckDiceInfo does not stop the roll.
+                if ((luckDiceInfo != null) && (luckDiceInfo.count <= 0))
                 {
                     MessageManager.ShowError(LanguageManager.GetWord("GuildActivityItem_600"));
                 }
