@@ -89,6 +89,7 @@ namespace Com.Game.Module.Guild.GuildBoss
             // seconds old, so repeated opens of the rank screen do not flood the server.
             if (Singleton<GuildBossMode>.Instance.bossRank != null &&
                 Singleton<GuildBossMode>.Instance.bossRank.seqId == Singleton<GuildBossMode>.Instance.bossSeq &&
+                seqId == Singleton<GuildBossMode>.Instance.bossSeq &&
                 Time.time - rankCdTime < 60)
                 return;
             // The cooldown starts when a request is sent, not when the reply arrives.
