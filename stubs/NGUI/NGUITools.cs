@@ -55,6 +55,13 @@ public static class NGUITools
 
     public static T AddChild<T>(this GameObject parent, T prefab) where T : Component { return AddChild(parent, prefab.gameObject).GetComponent<T>(); }
 
+    public static void Destroy(Object obj)
+    {
+        GameObject go = obj as GameObject;
+        if (go != null) go.transform.parent = null;
+        Object.Destroy(obj);
+    }
+
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 
     public static void SetActive(this Component c, bool state) { if (c != null) c.gameObject.SetActive(state); }

@@ -254,6 +254,17 @@ namespace Com.Game.Module.Guild
 				Singleton<WaitingView>.Instance.OpenView();
 				return;
 			}
+			// Cells from an earlier fill are removed first, so an update rebuilds the grid.
+			itemDic.Clear();
+			Transform gridRoot = FindChild("left/content/grid").transform;
+			for (int c = gridRoot.childCount - 1; c >= 0; c--)
+			{
+				GameObject child = gridRoot.GetChild(c).gameObject;
+				if (child != itemTemplete)
+				{
+					NGUITools.Destroy(child);
+				}
+			}
 			// Fills every slot up to the depot capacity. Slots past the item count get a null item
 			// and show as empty cells.
 			for (int i = 0; i < Singleton<GuildMode>.Instance.MaxDepotItemNum(); i++)
