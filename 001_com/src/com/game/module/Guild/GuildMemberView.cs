@@ -573,8 +573,11 @@ namespace Com.Game.Module.Guild
         private void UpdateApplyInfo()
         {
             var guildInfo = Singleton<GuildMode>.Instance.GetGuildItem(MeVo.instance.guildId);
-            // This assumes the guild item is cached; unlike AutoAcceptOnClick, there is no null
-            // check here.
+            // Nothing is drawn until the guild item is cached.
+            if (guildInfo == null)
+            {
+                return;
+            }
             labAcceptTip.text = string.Format(LanguageManager.GetWord("GuildMemberView_700"), guildInfo.other.lvlLimit);
 
             togAutoAccept.value = (guildInfo.other.autoAcceptStudent == 1);
