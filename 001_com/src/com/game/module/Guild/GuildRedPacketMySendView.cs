@@ -204,11 +204,12 @@ namespace Com.Game.Module.Guild
             for (int i = 0; i < msg.list.Count; i++)
             {
                 // i_LuckListCount runs across replies, so rows are matched by a running index.
-                // Newly added rows keep the template's name and are not found again by that index.
+                // Newly added rows are named after that index so later replies find them again.
                 GameObject vItemObj = NGUITools.FindChild(m_rightGrid.gameObject, i_LuckListCount.ToString());
                 if (vItemObj == null)
                 {
                     vItemObj = NGUITools.AddChild(m_rightGrid.gameObject, m_rightGridItem);
+                    vItemObj.name = i_LuckListCount.ToString();
                 }
                 vItemObj.SetActive(true);
 
