@@ -183,6 +183,7 @@ namespace Com.Game.Module.Guild
 
                 m_RedPacketNotice = new Dictionary<int, List<PGuildRedPacketNotice>>();
                 m_RedPacket = new Dictionary<int, List<PGuildRedPacket>>();
+                m_RedPacketList = null;
 
                 FindInChild<Button>("btn_close").onClick = (o) => { CloseView(); };
                 FindInChild<UIWidgetContainer>("help").onClick = (o) =>
