@@ -72,6 +72,7 @@ namespace Com.Game.Module.Guild
                 bool isHasTimes = true;
                 SysGuildShopVo shopItem = this.GuildShopList[i];
                 GameObject go = NGUITools.AddChild(this.items.gameObject, this.itemModel);
+                go.SetActive(true);
                 go.name = shopItem.id.ToString();
                 NGUITools.FindInChild<UILabel>(go, "ItemName").text = shopItem.name;
                 NGUITools.FindInChild<UILabel>(go, "price").text = shopItem.cost.ToString();
@@ -335,8 +336,16 @@ namespace Com.Game.Module.Guild
             if ((Singleton<GuildShopMode>.Instance == sender) && (code == Singleton<GuildShopMode>.Instance.UPDATE_GUILDSHOP))
             {
                 this.UpdateGuildInfo();
-                // initShopItems adds new rows without removing the old ones, so each refresh
-                // appends another set of clones to the grid.
+                // Old clones are removed first, keeping the template, since initShopItems only
+                // adds new rows.
+                for (int j = this.items.transform.childCount - 1; j >= 0; j--)
+                {
+                    Transform oldRow = this.items.transform.GetChild(j);
+                    if (oldRow.gameObject != this.itemModel)
+                    {
+                        NGUITools.Destroy(oldRow.gameObject);
+                    }
+                }
                 this.initShopItems();
             }
             if (Singleton<GuildMode>.Instance == sender)
