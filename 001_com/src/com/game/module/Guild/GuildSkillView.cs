@@ -110,6 +110,10 @@ namespace Com.Game.Module.Guild
         private void LearnOnClick(GameObject go)
         {
             SysSkillBaseVo skillVo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>(selectSkillId);
+            if (skillVo == null)
+            {
+                return;
+            }
             // Not enough gold stops here with no feedback from this view; only a contribution
             // shortfall redirects, closing this view and opening the donate view.
             if (!GoodsConst.isGoldEnough((ulong)skillVo.beiley))
