@@ -79,6 +79,8 @@ namespace com.game.module.GuildBattle
 
             this.FindInChild<Button>("btn_close").onClick = new UIWidgetContainer.VoidDelegate(obj => { this.CloseView();});
 
+            rankList.Clear();
+
             for (int i = 0; i < MaxCount; i++)
 			{
                 GuildWarRankItem item = new GuildWarRankItem();
