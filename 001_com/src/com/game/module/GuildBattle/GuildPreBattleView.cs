@@ -290,7 +290,7 @@ namespace com.game.module.GuildBattle
             // completely exactly when the next bar's first goal is reached.
             int[] part0 = new int[partCount + 1];
             int[] part1 = new int[partCount + 1];
-            int[] part2 = new int[partCount + 1];
+            int[] part2 = new int[listReward.Count - 2 * partCount + 1];
             for (int i = 0; i < listReward.Count; i++)
             {
                 if (i < partCount)
@@ -303,8 +303,8 @@ namespace com.game.module.GuildBattle
                 }
                 else
                 {
-                    // Only part2 can receive more than partCount values, so with a remainder its
-                    // later entries overwrite the slot meant for the closing threshold.
+                    // Only part2 can receive more than partCount values, so it is sized to hold its
+                    // whole run plus the slot for the closing threshold.
                     part2[i - 2 * partCount] = (listReward[i].Data as SysGuildGoalReward).id;
                 }
             }
@@ -315,7 +315,7 @@ namespace com.game.module.GuildBattle
             // The last bar has no following run, so its end is placed 300 past a goal near the end
             // of its run; for example, with partCount 3 and part2 holding 900, 1000, 1100, the end
             // is 1000 + 300 = 1300.
-            part2[partCount] = part2[partCount - 2] + 300;
+            part2[part2.Length - 1] = part2[part2.Length - 3] + 300;
 
             // val1 and val2 are the first goals of the second and third runs, the scores at which
             // bar2 and bar3 begin to move.
