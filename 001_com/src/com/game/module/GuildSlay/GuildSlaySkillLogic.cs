@@ -276,12 +276,17 @@ namespace com.game.module.GuildSlay
             // Starts from the first element-1 tile. A single pass then adds each later tile in
             // child order that touches the current chain end, so the chain found may be shorter
             // than the longest one possible.
-            list.Add(this.items.Find((GuildSlaySkillItem t) => t.Data.type == 1));
+            GuildSlaySkillItem first = this.items.Find((GuildSlaySkillItem t) => t.Data != null && t.Data.type == 1);
+            if (first == null)
+            {
+                return;
+            }
+            list.Add(first);
             int num = 0;
             foreach (GuildSlaySkillItem current in this.items)
             {
                 GuildSlaySkillItem guildSlaySkillItem = list[num];
-                bool flag = current != guildSlaySkillItem && !list.Contains(current) && guildSlaySkillItem.Data.type == current.Data.type && Mathf.Abs(guildSlaySkillItem.Data.x - current.Data.x) <= 1 && Mathf.Abs(guildSlaySkillItem.Data.y - current.Data.y) <= 1;
+                bool flag = current != guildSlaySkillItem && !list.Contains(current) && current.Data != null && guildSlaySkillItem.Data.type == current.Data.type && Mathf.Abs(guildSlaySkillItem.Data.x - current.Data.x) <= 1 && Mathf.Abs(guildSlaySkillItem.Data.y - current.Data.y) <= 1;
                 if (flag)
                 {
                     list.Add(current);
