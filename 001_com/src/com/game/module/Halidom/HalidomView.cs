@@ -229,12 +229,12 @@ namespace Com.Game.Module.Halidom
                     }
                     uint[][] att = o.att;
                     // Hides the attribute rows above the count this holy uses, counting down from
-                    // row 5; with 3 attributes, atts5 and atts4 are hidden. Hidden rows are never
-                    // re-shown here.
-                    for (int i = 5; i > att.Length; i--)
+                    // row 5; with 3 attributes, atts5 and atts4 are hidden. Rows within the count
+                    // are shown.
+                    for (int i = 5; i > 0; i--)
                     {
                         GameObject tmp = FindChild("right/attr/atts" + i);
-                        tmp.SetActive(false);
+                        tmp.SetActive(i <= att.Length);
                     }
 
                     //属性
