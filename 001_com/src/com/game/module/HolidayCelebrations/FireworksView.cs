@@ -49,6 +49,10 @@ namespace com.game.module.HolidayCelebrations
             // goods.
             btn_get.onClick = (obj1) =>
                 {
+                    if (pgoods == null)
+                    {
+                        return;
+                    }
                     Singleton<MallMode>.Instance.ApplyBuyGoods(9, pgoods.id, 1);
                 };
         }
