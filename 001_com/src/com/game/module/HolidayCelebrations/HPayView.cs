@@ -71,7 +71,7 @@ namespace com.game.module.HolidayCelebrations
                 SetData();
             }
 
-            else if (code == Singleton<InvestPlanMode>.Instance.UPDATE_ACTIVITIES_REWARD)
+            else if (code == Singleton<InvestPlanMode>.Instance.UPDATE_ACTIVITIES_REWARD && activityInfo != null)
             {
                 // Reuses the activityInfo reference from the last SetData, so the state shown is
                 // whatever that object holds when the reward update arrives.
