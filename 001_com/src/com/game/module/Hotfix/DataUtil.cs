@@ -410,7 +410,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num = (sbyte) obj;
+                        num = Convert.ToSByte(obj);
                     }
                     proto_util.writeByte(stream, num);
                     return;
@@ -424,7 +424,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num2 = (byte) obj;
+                        num2 = Convert.ToByte(obj);
                     }
                     proto_util.writeUByte(stream, num2);
                     return;
@@ -438,7 +438,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num3 = (short) obj;
+                        num3 = Convert.ToInt16(obj);
                     }
                     proto_util.writeShort(stream, num3);
                     return;
@@ -452,7 +452,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num4 = (ushort) obj;
+                        num4 = Convert.ToUInt16(obj);
                     }
                     proto_util.writeUShort(stream, num4);
                     return;
@@ -466,7 +466,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num5 = (int) obj;
+                        num5 = Convert.ToInt32(obj);
                     }
                     proto_util.writeInt(stream, num5);
                     return;
@@ -480,7 +480,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num6 = (uint) obj;
+                        num6 = Convert.ToUInt32(obj);
                     }
                     proto_util.writeUInt(stream, num6);
                     return;
@@ -494,7 +494,7 @@ namespace com.game.module.Hotfix
                     }
                     else
                     {
-                        num7 = (ulong) obj;
+                        num7 = Convert.ToUInt64(obj);
                     }
                     proto_util.writeULong(stream, num7);
                     return;
