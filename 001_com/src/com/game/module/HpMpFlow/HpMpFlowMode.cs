@@ -14,9 +14,9 @@ namespace com.game.module.HpMpFlow
         {
             get
             {
-                // GetRecoverInfo returns null when a type is not in the list, so this throws until
-                // both types have been received.
-                return (GetRecoverInfo(1).n == 0) || (GetRecoverInfo(2).n == 0);
+                // GetRecoverInfo returns null when a type is not in the list; a missing type
+                // counts as an empty reserve.
+                return IsReserveEmpty(1) || IsReserveEmpty(2);
             }
         }
         public bool ShowBottomTips
@@ -25,8 +25,8 @@ namespace com.game.module.HpMpFlow
             {
                 // Warns only when a reserve is empty, both potion items are absent from the bag
                 // and auto-buy for that kind is off.
-                return IsShowQiPao && ((GetRecoverInfo(1).n == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(hpgoods1) == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(hpgoods2) == 0 && !Com.Game.Module.SystemSetting.SystemSettingMode.Instance.AutoBuyHp) ||
-                                        (GetRecoverInfo(2).n == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(mpgoods1) == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(mpgoods2) == 0 && !Com.Game.Module.SystemSetting.SystemSettingMode.Instance.AutoBuyMp));
+                return IsShowQiPao && ((IsReserveEmpty(1) && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(hpgoods1) == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(hpgoods2) == 0 && !Com.Game.Module.SystemSetting.SystemSettingMode.Instance.AutoBuyHp) ||
+                                        (IsReserveEmpty(2) && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(mpgoods1) == 0 && Com.Game.Module.Role.GoodsMode.Instance.getGoodsCountInBag(mpgoods2) == 0 && !Com.Game.Module.SystemSetting.SystemSettingMode.Instance.AutoBuyMp));
             }
         }
         public readonly int UPDATE_CODE_1 = 1;
@@ -114,6 +114,12 @@ namespace com.game.module.HpMpFlow
                 }
             }
             return null;
+        }
+
+        private bool IsReserveEmpty(byte type)
+        {
+            PCustomDataType.PBottle bottle = GetRecoverInfo(type);
+            return bottle == null || bottle.n == 0;
         }
 
         public bool IsShowQiPao = true;
