@@ -87,9 +87,9 @@ namespace com.game.module.InvestPlan
             labNumTip.text = string.Format(LanguageManager.GetWord("HaoliItem_400"), data.vip, leftCnt, data.limit);
 
 
-            // Sold out only when count is strictly greater than limit. When count equals limit the
-            // button stays visible, and the click check below covers that case.
-            if (data.count > data.limit)
+            // Sold out once count reaches limit, unless a bought pack still waits to be claimed.
+            // When count equals limit the buy button is hidden and the sold-out label is shown.
+            if (data.count >= data.limit && data.state == InvestPlanMode.STATE_CAN_BUY)
             {
                 sellout.SetActive(true);
                 btnGet.SetActive(false);
