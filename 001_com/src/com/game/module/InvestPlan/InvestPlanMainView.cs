@@ -318,8 +318,8 @@ public class InvestPlanMainView : BaseView<InvestPlanMainView>
 
 	    void InitHaoliToggle()
 	    {
-            // The check is on ActivitiesData, while the loop walks HaoliInfo.
-            if (Singleton<InvestPlanMode>.Instance.ActivitiesData != null)
+            // The check is on HaoliInfo, the list the loop walks.
+            if (Singleton<InvestPlanMode>.Instance.HaoliInfo != null)
 	        {
                 foreach (var item in Singleton<InvestPlanMode>.Instance.HaoliInfo)
                 {
