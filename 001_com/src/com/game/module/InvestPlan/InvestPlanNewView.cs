@@ -219,6 +219,8 @@ namespace com.game.module.InvestPlan
                     var tweenScale = TweenUtils.AddTweenScaleComponent(gameObject, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.5f);
                 });
             }
+            IsInit = true;
+            isOperation = false;
             InitPlanToggle();
         }
 
