@@ -158,9 +158,9 @@ namespace com.game.module.JobDuel
             curJobDuelVs = it.data;
             labAllDiam.text = "0";
 
-            // Betting is open only for a selected matchup with state 1 while the event is in the
-            // finals betting phase; the countdown is shown under the same rule.
-            bool enable = curJobDuelVs != null && curJobDuelVs.state == 1 && Singleton<JobDuelMode>.Instance.state == JobDuelState.finalsBet;
+            // Betting is open only for a selected priced matchup (type above 0) with state 1 while
+            // the event is in the finals betting phase; the countdown is shown under the same rule.
+            bool enable = curJobDuelVs != null && curJobDuelVs.type > 0 && curJobDuelVs.state == 1 && Singleton<JobDuelMode>.Instance.state == JobDuelState.finalsBet;
             btn_bet.isEnabled = enable;
             NGUITools.SetActive(labCountdown, enable);
             // Type 0 gets no price lookup, which keeps 3 - type inside the price row and skips the
@@ -171,7 +171,7 @@ namespace com.game.module.JobDuel
                 labCurDiam.text = (price[3 - curJobDuelVs.type] * betCounts[betCountIndex]).ToString();
                 Singleton<JobDuelControl>.Instance.SeeTotalBet(curJob, curSection, curJobDuelVs.type, curJobDuelVs.index);
             }
-            btn_left.isEnabled = btn_right.isEnabled = curJobDuelVs != null;
+            btn_left.isEnabled = btn_right.isEnabled = curJobDuelVs != null && curJobDuelVs.type > 0;
         }
 
         void OnSectionChange(byte section)
@@ -251,6 +251,10 @@ namespace com.game.module.JobDuel
             {
                 it.Clear();
             }
+            // The selection is dropped with the slots; a refilled toggled slot selects again.
+            curJobDuelVs = null;
+            btn_bet.isEnabled = btn_left.isEnabled = btn_right.isEnabled = false;
+            NGUITools.SetActive(labCountdown, false);
             var tp = VsTable[index];
             foreach (var vs in tp)
             {
