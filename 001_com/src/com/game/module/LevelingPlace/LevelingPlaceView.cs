@@ -94,7 +94,8 @@ namespace Com.Game.Module.LevelingPlace
             UpdateLevelMsg();
             // Taken after UpdateLevelMsg, so the one-minute recharge check counts from the time
             // reported when the view opened.
-            time = Singleton<LevelingPlaceMode>.Instance.Levelmsg.time;
+            if (Singleton<LevelingPlaceMode>.Instance.Levelmsg != null)
+                time = Singleton<LevelingPlaceMode>.Instance.Levelmsg.time;
         }
 
         public override void CancelUpdateHandler()
