@@ -373,9 +373,9 @@ namespace com.game.module.LoginAward
 
         private int GetVipValue(ItemContainer item)
         {
-            // Looks up row name+1 without the month offset, so it reads the first block of rows
-            // whatever the current month is.
-            SysSignVo signVo = BaseDataMgr.instance.GetDataById<SysSignVo>((uint.Parse(item.name)) + 1);
+            // Looks up row name+1 within the current month's block of rows, as setEverySignItemInfo does.
+            byte currentMonthDay = (byte)BaseDataMgr.instance.GetDataById<SysSignVo>((uint)Singleton<LoginAwardMode>.Instance.signInfo.times).time;
+            SysSignVo signVo = BaseDataMgr.instance.GetDataById<SysSignVo>((uint.Parse(item.name)) + 1 + (currentMonthDay - 1u) * signAwardDayMax);
             return signVo.vip;
         }
 
