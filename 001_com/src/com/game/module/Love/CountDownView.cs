@@ -48,6 +48,12 @@ namespace com.game.module.Love
 				return;
 			}
 
+			if (TimeCount <= 0)
+			{
+				OnComplete();
+				return;
+			}
+
 			// Shown before decrementing, so opening with 3 shows 3, 2, 1, one second apart.
 			int current = TimeCount;
 			TweenScale tween = lab_ds.GetComponent<TweenScale>();
@@ -57,14 +63,7 @@ namespace com.game.module.Love
 			lab_ds.text = current.ToString();
 
 			TimeCount = TimeCount - 1;
-			if (TimeCount > 0)
-			{
-				vp_Timer.In(1f, CommonCountDown);
-			}
-			else
-			{
-				OnComplete();
-			}
+			vp_Timer.In(1f, CommonCountDown);
 		}
 
 		private void OnComplete()
