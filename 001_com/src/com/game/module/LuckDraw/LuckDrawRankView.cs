@@ -21,6 +21,7 @@ namespace Com.Game.Module.LuckDraw
         private uint wingId;
         private Boolean TimeUpdate = false;
         private uint time_end;
+        private int timerChain;
 
 
         public override string url
@@ -152,14 +153,19 @@ namespace Com.Game.Module.LuckDraw
         #region 倒计时
         private void  ChangeTime()
         {
-            // Each tick schedules the next one only while TimeUpdate holds. The flag is set by the
-            // showTime call just before, so at most one chain runs per update once it has stopped.
-            if (TimeUpdate)
+            // Starts a new tick chain and ends the earlier one, so one chain runs at a time. Each
+            // tick schedules the next one only while TimeUpdate holds, as set by showTime.
+            timerChain++;
+            TimerTick(timerChain);
+        }
+
+        private void TimerTick(int chain)
+        {
+            if (TimeUpdate && chain == timerChain)
             {
                 showTime();
-                vp_Timer.In(1.0f, ChangeTime);
+                vp_Timer.In(1.0f, () => TimerTick(chain));
             }
-
         }
 
         private void showTime()
@@ -245,6 +251,8 @@ namespace Com.Game.Module.LuckDraw
 
         public override void Destroy()
         {
+            timerChain++;
+            TimeUpdate = false;
             if (RoleModel != null)
             {
                 // The model is disposed and cleared, so a reopened view creates a new one.
