@@ -266,8 +266,8 @@ namespace Com.Game.Module.LuckDraw {
             switch (currentType) {
                 case CurrentType.Diam:
                     // The free draw is used only when the cooldown is over and a free count is
-                    // left; otherwise it is a paid single draw. On Diam and Elf the free count is
-                    // the value cached when the view opened.
+                    // left; otherwise it is a paid single draw. On Diam the free count is the
+                    // value cached when the view opened; on Elf it is read from the live data.
                     if (LuckDrawMode.Instance.GoldFreeCd <= 0 && goldFreeTimes > 0) {
                         LuckDrawMode.Instance.LuckDraw(LuckDrawTypeEnum.DiamFree);
                     }
@@ -291,7 +291,7 @@ namespace Com.Game.Module.LuckDraw {
                     break;
 
                 case CurrentType.Elf:
-                    if (LuckDrawMode.Instance.ElfFreeCd <= 0 && elfFreeTimes > 0) {
+                    if (LuckDrawMode.Instance.ElfFreeCd <= 0 && LuckDrawMode.Instance.data.elfFreeTimes > 0) {
                         LuckDrawMode.Instance.LuckDraw(LuckDrawTypeEnum.ElfFree);
                     }
                     else if (myzhenbaoquan >= 1) {
@@ -354,8 +354,8 @@ namespace Com.Game.Module.LuckDraw {
         }
 
         /// <summary>
-        /// The free counts are cached here, when the view opens, and OneOnClick uses this cached
-        /// copy. The cooldown display reads the live data instead.
+        /// The free counts are cached here, when the view opens, and OneOnClick uses the cached
+        /// Diam copy. The cooldown display reads the live data instead.
         /// </summary>
         protected override void HandleAfterOpenView() {
             goldFreeTimes = LuckDrawMode.Instance.data.goldFreeTimes;
