@@ -174,6 +174,10 @@ namespace com.game.module.Mall
             {
                 Singleton<StoreShopView>.Instance.OpenView(StoreShopConst.StoreType.SHOPTYPE_CTD);
             }
+            else if (toggle1.value && toggle1.gameObject.activeSelf)
+            {
+                Singleton<StoreShopView>.Instance.OpenView(StoreShopConst.StoreType.SHOPTYPE_ARENA);
+            }
 
         }
 
