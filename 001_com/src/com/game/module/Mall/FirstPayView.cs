@@ -158,6 +158,10 @@ namespace com.game.module.Mall
 		{
 			// Any tier other than the current one, or a current tier that cannot be claimed yet,
 			// sends the player to payment. Only CANGET on the current tier claims.
+			if(Singleton<MallMode>.Instance.nextipGiftVo == null)
+			{
+				return;
+			}
 			if(Singleton<MallMode>.Instance.firstPayStatus == MallMode.FirstPayStatus.CANNOT || Singleton<MallMode>.Instance.nextipGiftVo.level != _showVipGiftLevel)
 			{
 				if(!Singleton<LoginMode>.Instance.PaymentOpened)
@@ -214,6 +218,12 @@ namespace com.game.module.Mall
 
 		private void SetButtonStatus()
 		{
+			if(Singleton<MallMode>.Instance.nextipGiftVo == null)
+			{
+				btnGet.label.text = LanguageManager.GetWord("FirstPayView_500");
+				NGUITools.SetButtonEnabled(btnGet, false);
+				return;
+			}
 			// The real status applies only when the current tier is shown. Other tiers always show
 			// an enabled pay button.
 			if(Singleton<MallMode>.Instance.nextipGiftVo.level == _showVipGiftLevel)
@@ -496,6 +506,12 @@ namespace com.game.module.Mall
 			}
 			else if(code == Singleton<MallMode>.Instance.UPDATE_FIRST_PAY_REWARD)
 			{
+				if(Singleton<MallMode>.Instance.nextipGiftVo != null)
+				{
+					_showVipGiftLevel = Singleton<MallMode>.Instance.nextipGiftVo.level;
+					initItems();
+					loadWeaponModel();
+				}
 				SetButtonStatus();
 			}
 		}
