@@ -498,7 +498,7 @@ using Assets.Scripts.com.game.utils;
                 nextTime = Time.time + 0.065f;
             }
 
-            if (stater && Time.time > nextTime)
+            if (stater && Time.time > nextTime && !(plGoods.saleType == 2 && MeVo.instance.vip < plGoods.vipLimit))
             {
                 BuyNum++;
                 nextTime = Time.time + 0.065f;
