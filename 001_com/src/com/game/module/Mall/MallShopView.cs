@@ -229,6 +229,7 @@ namespace com.game.module.Mall
                     this.btn_limit.SetActive(false);
                     this.btn_bind.SetActive(false);
                     this.btn_dh.SetActive(false);
+                    this.btn_vip.SetActive(false);
                 }
             }
         }
