@@ -348,8 +348,13 @@ namespace com.game.module.Mall
 			}
 			else
 			{
-				// An empty category only refreshes the tab list. Existing rows are left as they
-				// were.
+				// An empty category shows the placeholder, hides existing rows and refreshes the
+				// tab list.
+				NoneObj.SetActive(true);
+				for (var i = 0; i < grid.transform.childCount; i++)
+				{
+					grid.transform.GetChild(i).gameObject.SetActive(false);
+				}
 				UpdateLeftItem();
 				return;
 			}
