@@ -130,7 +130,7 @@ namespace com.game.module.MarrySeek
             // list end are hidden. Entries past the item count are dropped.
             for (int i = 0; i < list.Count || i < this.items.Count; i++)
             {
-                if (i < list.Count)
+                if (i < list.Count && i < this.items.Count)
                 {
                     this.items[i].SetData(list[i]);
                 }
