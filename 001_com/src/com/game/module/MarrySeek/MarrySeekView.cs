@@ -75,7 +75,7 @@ namespace com.game.module.MarrySeek
                 if (info.id == MeVo.instance.Id)
                 {
                     btn_Flower.SetActive(false);
-                    btn_ok.SetActive(false);
+                    btn_ok.SetActive(true);
                     // CD holds an absolute deadline in realtimeSinceStartup seconds, or 0 when
                     // idle, so any value of zero or below means a broadcast is allowed now.
                     if (Singleton<MarrySeekMode>.Instance.CD <= 0)
