@@ -159,8 +159,7 @@ namespace Com.Game.Module.Mount
             // Star rows are keyed as mountId * 100 + star, so star must stay below 100. For
             // example, mount 12 at star 3 reads row 1203 and the next star reads 1204.
             SysMountStar starCur = BaseDataMgr.instance.GetDataById<SysMountStar>(m_CurSelectTrump.mountId * 100 + m_CurSelectTrump.star);
-            // At the top star this lookup can return null. The owned branch and the label above
-            // handle that, but the unowned branch below reads starNext.plus without a check.
+            // At the top star this lookup can return null. Every use below checks it first.
             SysMountStar starNext = BaseDataMgr.instance.GetDataById<SysMountStar>(m_CurSelectTrump.mountId * 100 + m_CurSelectTrump.star + 1);
 
             m_Star = m_CurSelectTrump.star;
@@ -236,7 +235,7 @@ namespace Com.Game.Module.Mount
                     float trumpBase = VoUtils.GetFactor(m_CurSelectTrump.attrs[i][0]);
                     m_attrs[i].FindInChild<UILabel>("lab_name").text = string.Format("{0}:{1}", VoUtils.GetRoleAttr((int)m_CurSelectTrump.attrs[i][0]), (int)(m_CurSelectTrump.attrs[i][1] * trumpBase));
                     m_attrs[i].FindInChild<UILabel>("lab_cur").text = string.Format("+{0}", (int)(m_CurSelectTrump.attrs[i][1] * trumpBase * (starCur.plus / 10000f)));
-                    m_attrs[i].FindInChild<UILabel>("lab_next").text = string.Format("+{0}", (int)(m_CurSelectTrump.attrs[i][1] * trumpBase * (starNext.plus / 10000f)));
+                    m_attrs[i].FindInChild<UILabel>("lab_next").text = starNext != null ? string.Format("+{0}", (int)(m_CurSelectTrump.attrs[i][1] * trumpBase * (starNext.plus / 10000f))) : string.Empty;
                 }
                 btn_replace.isEnabled = false;
                 btn_auto.isEnabled = false;
@@ -367,17 +366,22 @@ namespace Com.Game.Module.Mount
         public void UpdatedDataWithParam(object sender, int code, object param)
         {
             // Code 3 is an upgrade result, and param carries the resulting star as a byte. In auto
-            // mode the next request is sent before the local star is updated, using the same
+            // mode the next request is sent after the local star is updated, using the same
             // mountId.
             if (sender == Singleton<MountMode>.Instance && code == 3)
             {
+                // The effect has to be shown before the star assignment on the next line, because
+                // ShowStarEffect compares against the old star.
+                ShowStarEffect(m_CurSelectTrump, (byte)param);
+                m_CurSelectTrump.star = (byte)param;
+                UpdateInfo();
                 if (isAutoClick)
                 {
                     if (CheckGoods())
                     {
                         Singleton<MountControl>.Instance.MountEvolv(m_CurSelectTrump.mountId, tog_auto_buy.value, tog_use_goods.value);
                     }
-                    else if(!tog_auto_buy.value)
+                    else if(!tog_auto_buy.value || m_Star >= MOUNT_STAR_MAX)
                     {
                         OnStopAuto();
                     }
@@ -386,11 +390,6 @@ namespace Com.Game.Module.Mount
                 {
                     OnStopAuto();
                 }
-                // The effect has to be shown before the star assignment on the next line, because
-                // ShowStarEffect compares against the old star.
-                ShowStarEffect(m_CurSelectTrump, (byte)param);
-                m_CurSelectTrump.star = (byte)param;
-                UpdateInfo();
             }
         }
 
