@@ -96,7 +96,10 @@ namespace Com.Game.Module.Mount
                 com.game.module.test.Singleton<MountMode>.Instance.DoMountRadio(this.m_CurSelectTrump.mountId, this.PetModel.GetVo());
                 this.PetModel.ChangeMount(this.m_CurSelectTrump.mountId, MountMode.GetGradeFromStar(this.m_CurSelectTrump.mountId, this.m_CurSelectTrump.star), 0, this.PetModel.GetVo().MountRatio, false);
                 float model_show = this.m_CurSelectTrump.sysMount.model_show;
-                this.PetModel.GoBase.transform.localScale = new Vector3(model_show, model_show, model_show);
+                if (this.PetModel.GoBase != null)
+                {
+                    this.PetModel.GoBase.transform.localScale = new Vector3(model_show, model_show, model_show);
+                }
             }
         }
 
