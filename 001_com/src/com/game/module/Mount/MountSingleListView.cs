@@ -328,7 +328,15 @@ namespace Com.Game.Module.Mount
             // isInit, the first grid slot is selected when nothing else is. After that, a rebuild
             // with no selection selects nothing.
             if (m_CurSelectTrump != null)
+            {
+                MountData sel = m_AllMountList.Find((MountData o) => { return o.mountId == m_CurSelectTrump.mountId; });
+                if (sel != null)
+                {
+                    m_CurSelectTrump = sel;
+                    m_CurSelectSysMount = sel.sysMount;
+                }
                 NGUITools.FindInChild<UIToggle>(m_TrumpGrid.gameObject, m_CurSelectTrump.mountId.ToString()).value = true;
+            }
             else if (!isInit)
                 NGUITools.FindInChild<UIToggle>(GetGridItem(0)).value = true;
         }
