@@ -181,7 +181,7 @@ namespace Com.Game.Module.Mount
                         // The pending value is read relative to 100. A stored 112 shows as "+12"
                         // in green. Anything treated as below 100, such as 93, shows as "-7" in
                         // red.
-                        if (Singleton<MountMode>.Instance.listTrain[i].val >= 100)
+                        if (m_Curpm.talentTmp[i].val >= 100)
                         {
                             m_attrs[i].m_addattr.text = ColorConst.GreenText("+" + ((int)m_Curpm.talentTmp[i].val - 100));
                         }
