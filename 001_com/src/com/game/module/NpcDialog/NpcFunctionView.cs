@@ -99,8 +99,8 @@ namespace com.game.module.NpcDialog
                     else
                     {
                         btn = NGUITools.AddChild(this._btnListGo, this._btnTemplate.gameObject).GetComponent<Button>();
-                        btn.name = i.ToString();
                     }
+                    btn.name = i.ToString();
                     btn.SetActive(true);
                     // num2 counts only visible buttons, so skipped or hidden functions leave no
                     // gap; e.g. the third visible button sits at y = 132.
@@ -135,9 +135,9 @@ namespace com.game.module.NpcDialog
                 vp_Timer.In(1f, delegate {
                     if (this.npcDialogView.IsOpened && (this.npcDialogView.gameObject != null))
                     {
-                        // btn is captured by reference, and with one function it is the button set
-                        // up for index 0.
-                        this.onFunctionClick(btn.gameObject);
+                        // No button was set up here, so the template named "0" stands for the one
+                        // function at index 0.
+                        this.onFunctionClick(this._btnTemplate.gameObject);
                     }
                 }, null);
                 return;
