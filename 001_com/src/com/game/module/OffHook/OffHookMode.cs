@@ -77,6 +77,10 @@ namespace Com.Game.Module.OffHook
             }
             PCustomDataType.PKeyValue kv = FindExpAddItem(fid);
             uint usedTime = (uint)(kv== null?0:kv.val);
+            if (usedTime >= info.remainTime)
+            {
+                return 0;
+            }
             uint count = (uint)((info.remainTime - usedTime) / time);
             return count;
         }
@@ -211,7 +215,7 @@ namespace Com.Game.Module.OffHook
             if (info != null && info.remainTime > 0)
             {
                 uint t1 = 0;
-                foreach (var kv in info.expAdd)
+                foreach (var kv in info.expAdd ?? new List<PCustomDataType.PKeyValue>())
                 {
                     t1 += kv.val;
                 }
@@ -275,7 +279,7 @@ namespace Com.Game.Module.OffHook
             while (rateArray != null)
             {
                 uint curtime = rateArray[1];
-                if (curtime == oldtime)
+                if (curtime <= oldtime)
                 {
                     break;
                 }
