@@ -93,6 +93,10 @@ namespace Com.Game.Module.OffHook
                 time = info.remainTime;
             }
             FindInChild<UILabel>("container/time").text = TimeUtil.GetTimeHhmm2(time);
+            if (info == null)
+            {
+                return;
+            }
             FindInChild<UILabel>("container/time2").text = TimeUtil.GetTimeHhmm2(info.hookTime);
             FindInChild<UILabel>("container/lvl1").text = RoleRebornMode.Instance.GetShowLv(info.lvlPre) + info.expPre / 100.0f + "%";
             FindInChild<UILabel>("container/lvl2").text = RoleRebornMode.Instance.GetShowLv(info.lvlNext) + info.expNext / 100.0f + "%";
