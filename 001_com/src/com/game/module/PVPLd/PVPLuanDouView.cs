@@ -340,6 +340,8 @@ namespace com.game.module.PVPLd
             bar_lab_num2.text = selfRank.score.ToString();
             NGUITools.SetActive(bar_lab_num2, false);
 
+            bar_lab_num3.text = selfRank.score.ToString();
+
             // Each bar is filled against its own line, starting from the end of the line before
             // it. Only the first bar that is not yet full shows the score label.
             float rate = Singleton<PVPLuanDouMode>.Instance.GetSBBarRate(line1, (int)selfRank.score, 0);
