@@ -178,11 +178,12 @@ namespace com.game.module.Party
         private bool isBest;
         /// <summary>
         /// Keys: 1 wings, 2 fashion, 3 mount, 4 pet; other keys are ignored. Ids not in the list
-        /// keep values from an earlier opening, since nothing resets them.
+        /// are reset to 0 on each opening.
         /// </summary>
         public void OpenView(List<PKeyValue> list, bool isBest)
         {
             this.isBest = isBest;
+            wingId = fashionId = mountId = petId = 0;
             foreach(PKeyValue o in list)
             {
                 switch(o.key)
