@@ -359,7 +359,13 @@ namespace Com.Game.Module.PvpDuel
 
             for (int i = start; i < end; i++)
             {
-                GameObject item = NGUITools.AddChild(rankGrid.gameObject, itemTemplate);
+                // A row hidden by an earlier refresh is reused, so names stay unique for updateInfo.
+                string childName = i + 1 >= 10 ? (i + 1).ToString() : "0" + (i + 1);
+                GameObject item = ((UIWidgetContainer)rankGrid).FindChild(childName);
+                if (item == null)
+                {
+                    item = NGUITools.AddChild(rankGrid.gameObject, itemTemplate);
+                }
                 // Row backgrounds alternate by list position so added rows keep the striping.
                 NGUITools.FindInChild<UISprite>(item, "Sprite").spriteName = i % 2 == 0 ? "liebiaodi1" : "liebiaodi2";
                 setRankItem(item, list[i]);
