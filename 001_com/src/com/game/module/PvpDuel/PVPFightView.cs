@@ -99,6 +99,7 @@ namespace Com.Game.Module.PvpDuel
 		protected override void HandleBeforeCloseView ()
 		{
             base.HandleBeforeCloseView();
+            vp_Timer.CancelAll("UpdatePvpduelFightViewLeftTime");
 			
 			//关闭界面时数据将不会自动刷新进行界面更新
             //此处将 needUpdateInfo 设置为 true 
