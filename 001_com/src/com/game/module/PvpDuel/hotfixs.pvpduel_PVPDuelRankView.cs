@@ -166,6 +166,7 @@ namespace Com.Game.Module.PvpDuel
                 // Sorted ascending so the reverse scan picks the highest type not above the
                 // player's level, e.g. types 30, 50, 70 at level 60 give 50.
                 this.fightTypes.Sort();
+                this.myFightType = this.fightTypes[0];
                 for (int i = this.fightTypes.Count - 1; i >= 0; i--)
                 {
                     if (MeVo.instance.Level >= this.fightTypes[i])
@@ -174,8 +175,8 @@ namespace Com.Game.Module.PvpDuel
                         break;
                     }
                 }
-                // If no type is at or below the player's level, myFightType keeps its previous
-                // value (0 on first use) and this lookup throws when no type 0 exists.
+                // If no type is at or below the player's level, myFightType stays at the lowest
+                // type, so this lookup always finds a tab.
                 this.toggleDic[this.myFightType].startsActive = true;
                 this.toggleDic[this.myFightType].value = true;
             }
