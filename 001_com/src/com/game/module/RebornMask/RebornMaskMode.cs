@@ -257,7 +257,7 @@ namespace com.game.module.RebornMask
             {
                 // Keeps the last matching entry, so if several qualify the one latest in the list
                 // wins; 0 means none applies.
-                if (rebirthLevel >= item.lvl && item.state == 0 && item.isOn == 1)
+                if (rebirthLevel >= item.lvl && item.state != 0 && item.isOn == 1)
                 {
                     rebornMaskId = item.lvl;
                 }
