@@ -135,7 +135,7 @@ namespace com.game.module.RebornMask
             none = FindChild("none");
             none.SetActive(false);
 
-            full = FindChild("none");
+            full = FindChild("full");
             full.SetActive(false);
         }
 
