@@ -63,9 +63,8 @@ namespace Com.Game.Module.RechangeAdd
             CloseTime = msg.time;
             ChargeValue = msg.value;
 
-            // Index list of tiers in state 1. It is appended to and never cleared here, so each
-            // info reply adds its indices again. Two replies each with tier 2 claimable leave {2,
-            // 2}.
+            // Index list of tiers in state 1. It is cleared and rebuilt on each info reply.
+            _canUseList.Clear();
             for (int i = 0; i < InfoList.Count; i++)
             {
                 if (InfoList[i].state == 1)
