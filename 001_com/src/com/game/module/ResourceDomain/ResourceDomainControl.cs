@@ -57,6 +57,7 @@ namespace com.game.module.ResourceDomain
             msg.read(receiveData.GetMemoryStream());
             if (msg.code != 0)
             {
+                resId = type = 0;
                 ErrorCodeManager.ShowError(msg.code);
                 return;
             }
