@@ -86,6 +86,7 @@ namespace com.game.module.ResourceFight
 
         void Fun_80_5(INetData receiveData)
         {
+            Singleton<WaitingView>.Instance.CloseView();
             ResourceRobMapInfoMsg_80_5 msg = new ResourceRobMapInfoMsg_80_5();
             msg.read(receiveData.GetMemoryStream());
             // The server's map reply opens the treasure view on panel 174 with that map.
