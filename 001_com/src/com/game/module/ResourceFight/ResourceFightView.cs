@@ -296,11 +296,28 @@ namespace com.game.module.ResourceFight
         }
 
         /// <summary>
-        /// Called on every updateInfo. Map lists are appended, not replaced, and are only emptied
-        /// in Clear. Index i must stay below 4, the size of trapIds, models and names.
+        /// Called on every updateInfo. Map lists and trap models are rebuilt on each call. Index i
+        /// must stay below 4, the size of trapIds, models and names.
         /// </summary>
         private void updateResource(List<PResourceRobItem> resourceNeed)
         {
+            foreach (var bd in this.listTrap)
+            {
+                bd.Dispose();
+            }
+            this.listTrap.Clear();
+            this.listMapIds.Clear();
+            for (int m = 0; m < this.models.Length; m++)
+            {
+                for (int c = this.models[m].childCount - 1; c >= 0; c--)
+                {
+                    var child = this.models[m].GetChild(c);
+                    if (child.name == "obj")
+                    {
+                        GameObject.Destroy(child.gameObject);
+                    }
+                }
+            }
 
             for (int i = 0; i < resourceNeed.Count; i++)
             {
@@ -443,7 +460,7 @@ namespace com.game.module.ResourceFight
                     // indexSlow is the slot eight steps before the target, wrapping around the
                     // wheel. With 12 slots: a target of 10 gives 2, and a target of 3 gives
                     // ceil(8/12)=1, so 12*1+3-8=7.
-                    if (indexTarget > COUNT_SLOW)
+                    if (indexTarget >= COUNT_SLOW)
                     {
                         this.indexSlow = (byte)(indexTarget - COUNT_SLOW);
                     }
