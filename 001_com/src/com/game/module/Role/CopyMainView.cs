@@ -281,10 +281,10 @@ namespace Com.Game.Module.Role
 				currentTab = ckb_TeamCopy;
 				ckb_TeamCopy.value = true;
 			}
-			else if (currentId == 0)
+			else if (currentId == 0 && ShunXu.Count > 0)
 			{
-				currentTab = ckb_FiveRefine;
-				ckb_FiveRefine.value = true;
+				currentTab = Buttons[ShunXu[0]];
+				currentTab.value = true;
 			}
 		}
 
