@@ -145,7 +145,7 @@ namespace Com.Game.Module.Role
                     this.btntime = Time.time;
                     this.IsRebirth = mode.IsRebirth;
                     if ((!mode.IsRebirth && Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)mode.CurVo.cost[0], -1) >= mode.CurVo.cost[1])
-                        || (mode.IsRebirth && Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)mode.CurVo.cost[0], -1) >= mode.CurVo.rebirth_cost[1]))
+                        || (mode.IsRebirth && Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)mode.CurVo.rebirth_cost[0], -1) >= mode.CurVo.rebirth_cost[1]))
                     {
                         Singleton<DragonVienControl>.Instance.Sen_5_43();
                     }
