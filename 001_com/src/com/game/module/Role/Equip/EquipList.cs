@@ -516,6 +516,7 @@ namespace Com.Game.Module.Role.Equip
 
         private void UpdateEquipInfo()
         {
+            this.InitDefalutEquipItem();
             List<PGoods> list = Singleton<RoleMode>.Instance.GetCurEquipSetList(0);
             List<PEquipPos> equipPos = Singleton<RoleMode>.Instance.equipPos;
             using (List<PGoods>.Enumerator enumerator = list.GetEnumerator())
@@ -555,6 +556,7 @@ namespace Com.Game.Module.Role.Equip
                         sprInChild.SetDimensions(70, 70);
                         if ((pEquipPos != null) && (pEquipPos.refine > 0))
                         {
+                            container.FindChild("refine").SetActive(true);
                             container.FindInChild<UILabel>("refine").text = "×" + pEquipPos.refine.ToString();
                         }
                         else
