@@ -528,10 +528,11 @@ namespace Com.Game.Module.Role
             itemView.isLock = this.IsShowLock ? (itemView.pos > Singleton<GoodsMode>.Instance.capacity) : false;
             PCustomDataType.PGoods pGoods = null;
             // The goods snapshot is used only if the category has not changed since the cell was
-            // queued; otherwise the cell is left empty.
-            if ((tuple.item5 == this.currentShowedCategory) && tuple.item4.ContainsKey(num2))
+            // queued; otherwise the goods of the shown category are read again.
+            Dictionary<int, PCustomDataType.PGoods> cellInfos = (tuple.item5 == this.currentShowedCategory) ? tuple.item4 : Singleton<GoodsMode>.Instance.GetPGoodsByCategory(this.currentShowedCategory);
+            if (cellInfos.ContainsKey(num2))
             {
-                pGoods = tuple.item4[num2];
+                pGoods = cellInfos[num2];
             }
             itemView.SetInfo(pGoods);
             // Icon size goes back to 64 when a cell is unlocked and shrinks to 30 for the lock
@@ -739,7 +740,7 @@ namespace Com.Game.Module.Role
                 pGoodsByGoodsId = Singleton<GoodsMode>.Instance.GetPGoodsByGoodsId(this.GuideGoodsId);
                 Debug.LogWarning("pos:" + pGoodsByGoodsId.pos);
                 // Guided goods jump to the page holding their position.
-                this.ChangePage((pGoodsByGoodsId.pos + 1) / this.PageItemNum);
+                this.ChangePage((pGoodsByGoodsId.pos - 1) / this.PageItemNum);
             }
             else
             {
