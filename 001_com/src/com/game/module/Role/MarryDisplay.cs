@@ -79,10 +79,10 @@ namespace Com.Game.Module.Role
                     (go) =>
                     {
 
-                        // B's controller reports to this display through Me, so actions on the
-                        // pair route through A.
+                        // B's controller reports to B's own display through Me, so B's actions
+                        // drive B.
                         m_RoleDisplayB.Controller = go.AddComponent<com.u3d.bases.display.controler.ActionControler>();
-                        m_RoleDisplayB.Controller.Me = this;
+                        m_RoleDisplayB.Controller.Me = m_RoleDisplayB;
 
                         // m_MarryAI is set in AddScript, which runs during A's load, before this
                         // callback, so it is non-null here.
