@@ -466,6 +466,7 @@ internal class OtherEquipList : BaseView<OtherEquipList>
             // Refine count shows as "×n" only when above 0; otherwise the label is hidden.
             if (equipPos != null && equipPos.refine > 0)
             {
+                item.FindChild("refine").SetActive(true);
                 item.FindInChild<UILabel>("refine").text = "×" + equipPos.refine;
             }
             else
