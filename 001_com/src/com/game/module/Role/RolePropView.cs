@@ -299,8 +299,8 @@ namespace Com.Game.Module.Role
             // EquipList is reparented under this view when the view opens. It is detached and
             // closed only while it still hangs under this view, so that it is not destroyed
             // together with this view's hierarchy. If the EquipList object exists but has no
-            // parent, reading parent.gameObject throws.
-            if (Singleton<EquipList>.Instance.gameObject != null && Singleton<EquipList>.Instance.gameObject.transform.parent.gameObject == this.gameObject)
+            // parent, it is left as it is.
+            if (Singleton<EquipList>.Instance.gameObject != null && Singleton<EquipList>.Instance.gameObject.transform.parent != null && Singleton<EquipList>.Instance.gameObject.transform.parent.gameObject == this.gameObject)
             {
                 Singleton<EquipList>.Instance.gameObject.transform.parent = null;
                 Singleton<EquipList>.Instance.CloseView();
