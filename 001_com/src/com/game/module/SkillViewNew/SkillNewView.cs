@@ -212,7 +212,8 @@ namespace com.game.module.SkillViewNew
         }
 
         /// <summary>
-        /// Codes 8, 5 and 6 refresh their own tab whatever tab is shown; code 7 refreshes the
+        /// Codes 8, 5 and 6 refresh their own tab only while it is shown, and always update its red
+        /// dot; code 7 refreshes the
         /// active tab and the refine red dot; code 10 only checks gold. Other codes do nothing.
         /// </summary>
         public void DataUpdatedParm(object sender, int code, object parm)
@@ -220,17 +221,20 @@ namespace com.game.module.SkillViewNew
             switch (code)
             {
                 case 8:
-                    UpdateViewByType(SkillViewType.Normal);
+                    if (skillViewType == SkillViewType.Normal)
+                        UpdateViewByType(SkillViewType.Normal);
                     SetRedPointActive(tab_normalSkill.gameObject,
                         Singleton<SkillMode>.Instance.CheckNormalSkillRedPoint());
                     break;
                 case 5:
-                    UpdateViewByType(SkillViewType.Pet);
+                    if (skillViewType == SkillViewType.Pet)
+                        UpdateViewByType(SkillViewType.Pet);
                     SetRedPointActive(tab_petSkill.gameObject,
                         Singleton<SkillMode>.Instance.CheckPetSkillRedPoint());
                     break;
                 case 6:
-                    UpdateViewByType(SkillViewType.Refine);
+                    if (skillViewType == SkillViewType.Refine)
+                        UpdateViewByType(SkillViewType.Refine);
                     SetRedPointActive(tab_refineSkill.gameObject,
                         Singleton<SkillMode>.Instance.CheckRefineSkillRedPoint());
                     break;
