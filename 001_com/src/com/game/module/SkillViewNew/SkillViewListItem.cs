@@ -100,6 +100,7 @@ namespace com.game.module.SkillViewNew
         public void SetPetInfo(SkillViewType viewType, SysTrumpVo sysVo, TrumpVo petVO)
         {
             ResetView();
+            this.skillVO = null;
             this.petVO = petVO;
             lab_petName.text = sysVo.name;
             lab_petName.SetActive(true);
@@ -107,6 +108,7 @@ namespace com.game.module.SkillViewNew
             // A missing companion instance means not owned, so the row shows as locked.
             IsLock = petVO == null;
             uint SkillPoint = Singleton<SkillMode>.Instance.GetPetSkillPoint();
+            CanUpGrade = petVO != null && SkillPoint > 0;
         }
 
         public void SetRefineInfo(SkillViewType viewType, SysSkillRefineVo skillVO)
