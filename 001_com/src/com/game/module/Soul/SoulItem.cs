@@ -49,6 +49,7 @@ namespace Com.Game.Module.Soul
             uint id = base.data.id;
             byte toRepos = component.GetRepos();
             byte since = component.pos;
+            uint toId = (component.data != null) ? component.data.id : 0;
             // An empty target means a plain move, except that a role-to-role move into an empty
             // slot sends no request.
             if (component.data == null)
@@ -70,7 +71,7 @@ namespace Com.Game.Module.Soul
                     string str = string.Format(LanguageManager.GetWord("SoulItem_700") , ColorUtils.GetEquipColor((int) component.sysSoul.color, (SoulMode.GetSoulName(component.data, component.sysSoul) + "Lv.") + component.data.lvl), ColorUtils.GetEquipColor((int) this.sysSoul.color, (SoulMode.GetSoulName(base.data, this.sysSoul) + "Lv.") + base.data.lvl));
                     // Resets the confirm dialog's checkbox default before each combine prompt.
                     ConfirmView2.defultCkbValue = false;
-                    ConfirmMgr.Instance.ShowOkCancelAlert2(str, "SoulCombine", () => SoulControl.Instance.request14(toRepos, component.data.id, curRepos, id));
+                    ConfirmMgr.Instance.ShowOkCancelAlert2(str, "SoulCombine", () => SoulControl.Instance.request14(toRepos, toId, curRepos, id));
                 }
                 else
                 {
@@ -85,7 +86,7 @@ namespace Com.Game.Module.Soul
                 uint num3 = SoulMode.Instance.calcExpAdd(data, base.data);
                 string str2 = string.Format(LanguageManager.GetWord("SoulItem_600") , ColorUtils.GetEquipColor((int) component.sysSoul.color, (SoulMode.GetSoulName(component.data, component.sysSoul) + "Lv.") + component.data.lvl), ColorUtils.GetEquipColor((int) this.sysSoul.color, (SoulMode.GetSoulName(base.data, this.sysSoul) + "Lv.") + base.data.lvl), num3);
                 ConfirmView2.defultCkbValue = false;
-                ConfirmMgr.Instance.ShowOkCancelAlert2(str2, "SoulEat", () => SoulControl.Instance.request4(toRepos, component.data.id, curRepos, id));
+                ConfirmMgr.Instance.ShowOkCancelAlert2(str2, "SoulEat", () => SoulControl.Instance.request4(toRepos, toId, curRepos, id));
             }
         }
 
