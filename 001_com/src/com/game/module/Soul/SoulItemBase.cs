@@ -126,9 +126,9 @@ namespace Com.Game.Module.Soul
                             // 1.067.
                             float num2 = (((float) Screen.width) / (Screen.height * 1f)) / 1.3333334f;
                             float num3 = num2 * 0.8f;
-                            // Looks under this component's object, not just the new effect, so
-                            // other particles below the slot are scaled too.
-                            ParticleSystem[] componentsInChildren = base.GetComponentsInChildren<ParticleSystem>(true);
+                            // Looks only under the new effect, so other particles below the slot
+                            // keep their scale.
+                            ParticleSystem[] componentsInChildren = obj2.GetComponentsInChildren<ParticleSystem>(true);
                             int index = 0;
                             while (index < componentsInChildren.Length)
                             {
