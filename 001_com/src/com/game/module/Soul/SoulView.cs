@@ -82,6 +82,10 @@ namespace Com.Game.Module.Soul
             btn_SoulUp = FindInChild<Button>("right/btn_SoulUp");
             btn_SoulUp.onClick = (o) =>
             {
+                if (ClickSoulData == null)
+                {
+                    return;
+                }
                 SysSoul mSVo = BaseDataMgr.instance.GetDataById<SysSoul>(ClickSoulData.soulId);
                 // The cost table is indexed by the current level minus 1, so the level must be at
                 // least 1. Element [1] of each row is the crystal amount.
