@@ -856,16 +856,16 @@ namespace com.game.module.SoulStar
                 view5.UpdateAutoRefine();
             }
 
-            // A press held for more than 0.5 seconds opens the item tips; isshow is set true each
-            // frame while held.
+            // A press held for more than 0.5 seconds opens the item tips once; isshow is set true
+            // when the press starts.
             if (isTipsActive)
             {
-                isshow = true;
                 times += Time.deltaTime;
                 if (times > 0.5f)
                 {
                     setItemTipsOpen();
                     times = 0;
+                    isTipsActive = false;
                 }
             }
 
@@ -1016,6 +1016,7 @@ namespace com.game.module.SoulStar
             {
              
                 times = 0;
+                isshow = true;
                 isPopTip = false;
                 isTipsActive = true;
                 showgo = go;
