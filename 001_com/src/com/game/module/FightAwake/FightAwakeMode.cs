@@ -127,8 +127,8 @@ namespace com.game.module.FightAwake
 
         public SysFightAwakeVo GetSysFightAwakeVo(uint lvl)
         {
-            // Level 0 has no row and returns null, and GetSpellbookAttrList then fails on vo.att,
-            // so callers must pass a real level.
+            // Level 0 has no row and returns null, and GetSpellbookAttrList then returns an empty
+            // list.
             if (lvl == 0) return null;
             return BaseDataMgr.instance.GetDataById<SysFightAwakeVo>(lvl);
         }
@@ -136,6 +136,7 @@ namespace com.game.module.FightAwake
         {
             var vo = GetSysFightAwakeVo(lvl);
             var attrs = new List<PCustomDataType.PKeyValue[]>();
+            if (vo == null) return attrs;
             for (int i = 0; i < vo.att.Length; i++)
             {
                 var list = vo.att[i];

@@ -423,12 +423,14 @@ namespace com.game.module.Spellbook
 
         /// <summary>
         /// Each att entry becomes one array of key/value pairs taken from the first two numbers of
-        /// each row. Level 0 yields a null config, so the loop below throws.
+        /// each row. Level 0 yields a null config, so the list is returned empty.
         /// </summary>
         public List<PKeyValue[]> GetSpellbookAttrList(uint lvl = 0)
         {
             var sysSpellbook = GetSpellbookAdvanceInfo(lvl);
             var sysInfoList = new List<PKeyValue[]>();
+            if (sysSpellbook == null)
+                return sysInfoList;
             for (int i = 0; i < sysSpellbook.att.Length; i++)
             {
                 var sysInfoArr = sysSpellbook.att[i];
