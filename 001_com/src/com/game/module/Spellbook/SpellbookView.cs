@@ -344,10 +344,10 @@ namespace com.game.module.Spellbook
 				return false;
 			if (Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.lvl >= 6)
 				return false;
-			SysSpellbook vo = BaseDataMgr.instance.GetDataById<SysSpellbook>((uint)SpellbookVo.SpellbookInfo.level);
+			SysSpellbook vo = BaseDataMgr.instance.GetDataById<SysSpellbook>((uint)Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.lvl);
 			if (vo == null)
 				return false;
-			SysSpellbook vo1 = BaseDataMgr.instance.GetDataById<SysSpellbook>((uint)(SpellbookVo.SpellbookInfo.level + 1));
+			SysSpellbook vo1 = BaseDataMgr.instance.GetDataById<SysSpellbook>((uint)(Singleton<SpellbookMode>.Instance.m_CurSpellbookAdvanceInfo.lvl + 1));
 			if (vo1 == null)
 				return false;
 			int[] goodsInfo = vo.goods;
@@ -1252,6 +1252,7 @@ namespace com.game.module.Spellbook
 				m_CurViewSpellbookLvl = 1;
 			}
 
+			UpdateSpellbookAttr();
 			UpdateAdvanceView();
 			UpdateSkillInfo();
 			LoadMode();
