@@ -82,6 +82,7 @@ namespace com.game.module.Store
 
 		protected override void Init()
 		{
+            isInstantiationAlertView = false;
             initView();
             initClick();
             initTextLanguage();
