@@ -562,10 +562,11 @@ namespace com.game.module.Store
             {
                 for (int i = 0; i < commonGoodsList.Count; i++)
                 {
-                    if (i == 0)
+                    if (i == 0 && storeItems.Count > 0)
                     {
                         commonGoodsList[i].gameObject.FindInChild<UIToggle>("bg").value = true;
                         clickOpenTips(storeItems[i].goodsId, 1, storeItems[i]);
+                        this.shopItemInfo = storeItems[i];
                     }
                     else
                     {
