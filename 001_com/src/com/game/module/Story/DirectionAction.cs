@@ -22,6 +22,7 @@ namespace Com.Game.Module.Story {
         /// </summary>
         public override bool CanInterrupt {
             get {
+                if (tf == null) return true;
                 curEulerAngles = Vector3.MoveTowards(curEulerAngles, eulerAngles, 15);
                 tf.eulerAngles = curEulerAngles;
                 var v = curEulerAngles.y - eulerAngles.y;
