@@ -95,7 +95,7 @@ namespace Com.Game.Module.Story {
             else if ("-2" == createId)
             {
                 var petDisplay = AppMap.Instance.me.StroyPetDisplay;
-                if (petDisplay == null) return;                
+                if (petDisplay == null) { Finish(); return; }
                 goBase = petDisplay.GoBase;
                 goCloth = petDisplay.GoCloth;
                 actionMgr = (petDisplay.Controller as ActionControler).ACTControler;
@@ -107,7 +107,7 @@ namespace Com.Game.Module.Story {
                 if (role_id > 0)
                 {
                     var roleDisplay = AppMap.Instance.GetPlayer(role_id.ToString());
-                    if (roleDisplay == null) return;
+                    if (roleDisplay == null) { Finish(); return; }
                     goBase = roleDisplay.GoBase;
                     goCloth = roleDisplay.GoCloth;
                     ac = roleDisplay.Controller as ActionControler;                    
@@ -115,7 +115,7 @@ namespace Com.Game.Module.Story {
                 else
                 {
                     var ca = StoryMode.Instance.GetCreateAction(createId);
-                    if (ca == null) return;              
+                    if (ca == null) { Finish(); return; }
                     var m = AppMap.Instance.GetMonster(ca.MonsterId);                    
                     goBase = m.GoBase;
                     goCloth = m.GoCloth;
