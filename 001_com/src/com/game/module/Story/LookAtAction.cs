@@ -25,6 +25,7 @@ namespace Com.Game.Module.Story {
         /// </summary>
         public override bool CanInterrupt {
             get {
+                if (tf == null) return true;
                 curEulerAngles = Vector3.MoveTowards(curEulerAngles, eulerAngles, 15);
                 tf.eulerAngles = curEulerAngles;
                 var v = curEulerAngles.y - eulerAngles.y;
@@ -52,7 +53,7 @@ namespace Com.Game.Module.Story {
                     if ("-2" == target)
                     {
                         var petDisplay = AppMap.Instance.me.StroyPetDisplay;
-                        if( petDisplay == null) return;
+                        if( petDisplay == null) { tf = null; return; }
                         t = petDisplay.Controller.transform;
                     }
                     else
