@@ -51,6 +51,7 @@ namespace Com.Game.Module.Story
 				// Without a story pet nothing is scaled and no timer is started.
 				if (AppMap.Instance.me.StroyPetDisplay == null)
 				{
+					Finish();
 					return;
 				}
 				
@@ -67,6 +68,7 @@ namespace Com.Game.Module.Story
 					
 					if (player == null)
 					{
+						Finish();
 						return;
 					}
 					
@@ -77,6 +79,11 @@ namespace Com.Game.Module.Story
 					// Falls back to the monster spawned by the create step registered under the
 					// same id.
 					CreateAction createAction = Singleton<StoryMode>.Instance.GetCreateAction(id);
+					if (createAction == null)
+					{
+						Finish();
+						return;
+					}
 					role = AppMap.Instance.GetMonster(createAction.MonsterId).Controller.gameObject;
 				}
 			}
