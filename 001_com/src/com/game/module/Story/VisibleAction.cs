@@ -56,7 +56,10 @@ namespace Com.Game.Module.Story {
             else
             {
                 var ca = StoryMode.Instance.GetCreateAction(createId);
-                AppMap.Instance.GetMonster(ca.MonsterId).Controller.gameObject.SetActive(visible);
+                if (ca == null) return;
+                var monster = AppMap.Instance.GetMonster(ca.MonsterId);
+                if (monster == null) return;
+                monster.Controller.gameObject.SetActive(visible);
             }
         }
     }
