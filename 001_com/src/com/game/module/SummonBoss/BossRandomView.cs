@@ -241,12 +241,21 @@ namespace Com.Game.Module.SummonBoss
             if (list_ranBoss == null || list_ranBoss.Count <= 0)
                 return;
 
-            // Items are added on each call without removing earlier ones, so this runs on open and
-            // on code 1.
+            // Items from an earlier call are removed before the list is rebuilt, so this runs on
+            // open and on code 1.
+            if (leftItems != null)
+            {
+                for (int i = 0; i < leftItems.Length; i++)
+                {
+                    if (leftItems[i] != null)
+                        NGUITools.Destroy(leftItems[i]);
+                }
+            }
             leftItems = new GameObject[list_ranBoss.Count];
             for (int i = 0; i < list_ranBoss.Count; i++)
             {
                 GameObject go = NGUITools.AddChild(leftobj, leftItem);
+                go.SetActive(true);
                 // Each left item is named after its round id.
                 go.name = list_ranBoss[i].id.ToString();
                 leftItems[i] = go;
@@ -324,6 +333,7 @@ namespace Com.Game.Module.SummonBoss
         /// </summary>
         public override void Destroy()
         {
+            vp_timeh.Cancel();
             base.Destroy();
             if (MonModel != null)
             {
