@@ -231,8 +231,8 @@ namespace com.game.module.Task
             {
                 return true;
             }
-            // For type 0, only a negative time counts as the end, and only when the id has an
-            // entry in the experience infos.
+            // For type 0, a negative time means no limit; otherwise the end is reached when the
+            // count meets time, and only when the id has an entry in the experience infos.
             if (tasktype == 0)//经验副本（特殊）
             {
                 if (Singleton<ExperienceMode>.Instance.Infos.ContainsKey((uint)id))
@@ -241,6 +241,10 @@ namespace com.game.module.Task
                     int count = info.count;
                     int value = info.value;
                     if (time < 0)//无上限
+                    {
+                        return false;
+                    }
+                    if (count >= time)
                     {
                         return true;
                     }
