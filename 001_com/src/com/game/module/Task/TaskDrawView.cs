@@ -117,6 +117,7 @@ namespace com.game.module.Task
             // Close stays hidden until at least one card is flipped, so the free card can't be
             // skipped.
             btn_ok.SetActive(false);
+            hadShuffle = false;
 			vp_Timer.In(0.5f, playCardsAnim);
 
 		} 
@@ -356,7 +357,7 @@ namespace com.game.module.Task
 				{
 					backScale.PlayForward();
 					effectScale.PlayReverse();
-				});
+				}, true);
 				cardScale.PlayForward();
 				effectScale.PlayForward();
 			}
