@@ -64,9 +64,10 @@ namespace com.game.module.Task
             }
             // The follow-up action is delayed by two seconds on a timer, which keeps running after
             // this view, destroyed on close, is gone.
+            var unikey = specialVo.unikey;
             vp_Timer.In(2f, () =>
             {
-                Singleton<TaskModel>.Instance.PlayAction(specialVo.unikey);
+                Singleton<TaskModel>.Instance.PlayAction(unikey);
             });
         }
 
