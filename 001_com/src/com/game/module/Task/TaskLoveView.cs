@@ -24,6 +24,8 @@ namespace com.game.module.Task
 
 		private float closeTime;
 
+		private bool closing;
+
 		public override string url
 		{
 			get { return "UI/Task/TaskLoveView.assetbundle"; }
@@ -70,6 +72,10 @@ namespace com.game.module.Task
 
 		private void OnGet(GameObject go)
 		{
+			if (closing)
+			{
+				return;
+			}
 			MyCloseView();
 
 			var effectName = "20045";
@@ -84,6 +90,11 @@ namespace com.game.module.Task
 
 		private void MyCloseView()
 		{
+			if (closing)
+			{
+				return;
+			}
+			closing = true;
 			FindInChild<UISprite>("mask").alpha = 0.1f;
 			// Reparenting under the button makes the zero-position tween fly the container onto
 			// that button.
@@ -96,6 +107,7 @@ namespace com.game.module.Task
 
 		private void MyOpenView()
 		{
+			closing = false;
 			FindInChild<UISprite>("mask").alpha = 0.1F;
 			// The container is set to zero position and scale in the button's space, then moved
 			// back under this view. It grows from the button's location.
@@ -111,8 +123,8 @@ namespace com.game.module.Task
 		{
 			if (Time.realtimeSinceStartup > closeTime)
 			{
-				// After the deadline, this runs every frame until the close completes, restarting
-				// the tweens and queuing more CloseView calls.
+				// After the deadline, this runs every frame until the close completes; MyCloseView
+				// only starts the close once.
 				MyCloseView();
 			}
 		}
