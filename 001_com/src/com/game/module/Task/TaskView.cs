@@ -195,6 +195,7 @@ namespace com.game.module.Task
             goldTimes = Singleton<TaskModel>.Instance.GoldTimes;
             // A task remembered from a one-click finish is preferred over the main task.
             selectTask = TaskUtil.m_CurrTask ?? Singleton<TaskModel>.Instance.GetTaskVoByType(TaskType.Main);
+            TaskUtil.m_CurrTask = null;
             showAll();
             
         }
@@ -257,7 +258,9 @@ namespace com.game.module.Task
             // The first child may be a hidden task row left over from a longer list, so the first
             // active row is searched for instead; daily rows count as candidates because they live
             // in the same grid.
-            GameObject gridItemFirstChild = grid.transform.GetChild(0).gameObject;
+            // The row of the selected task is preferred when it is shown.
+            Button selectedBtn = selectTask != null ? GetLeftGridItemByType(selectTask.type) : null;
+            GameObject gridItemFirstChild = selectedBtn != null ? selectedBtn.gameObject : grid.transform.GetChild(0).gameObject;
             if (!gridItemFirstChild.activeSelf)
             {
                 for (int i = 0; i < grid.transform.childCount; i++)
