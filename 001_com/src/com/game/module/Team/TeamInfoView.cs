@@ -432,10 +432,9 @@ namespace com.game.module.Team
                     avatarSpr.spriteName = RoleMode.Instance.GetPlayerHeadSpriteName(ts.job);
                     go.FindInChild<UILabel>("job").text = PlayerConst.getJobNameById((PlayerConst.PlayerJobConst)ts.job);
                     SysMapVo mapData = BaseDataMgr.instance.GetDataById<SysMapVo>(ts.mapId);
-                    // This reads the player's own team state rather than the viewed team's, and
-                    // calls mapData.type without a null check, so every member's mapId must
-                    // resolve to a map record.
-                    if (Singleton<TeamMode>.Instance.MyTeamInfo.state == 2 && mapData.type == 5 && mapData.subtype == 8)
+                    // This reads the viewed team's state, and calls mapData.type without a null
+                    // check, so every member's mapId must resolve to a map record.
+                    if (teamInfo.state == 2 && mapData.type == 5 && mapData.subtype == 8)
                     {
                         //组队竞技
                         go.FindInChild<UILabel>("state").text = ts.id == MeVo.instance.Id ? null : "[09C600]" + LanguageManager.GetWord("TeamInfoView_1500");
