@@ -204,13 +204,13 @@ namespace Com.Game.Module.TeamCopy {
         private void UpdateFriendList()
         {
             List<PRelationInfo> list = Singleton<TeamCopyMode>.Instance.GetCanInviteFriends();
-            // If the mode returns null, list stays null and list.Count below throws.
+            // If the mode returns null, list stays null and every pooled row is hidden.
             if(list != null) {
                 list = getFriendListOfMyLvl(list);
             }
 
             int old = friendObjs.Count;
-            int max = list.Count;
+            int max = list != null ? list.Count : 0;
 
             // Rows are only ever added, never destroyed. With 2 pooled rows and 5 players, 3
             // clones are made; with 5 pooled rows and 2 players, rows 3 to 5 are hidden.
@@ -277,7 +277,7 @@ namespace Com.Game.Module.TeamCopy {
             }
 
             int old = guildObjs.Count;
-            int max = members.Count;
+            int max = members != null ? members.Count : 0;
             for(int i = 0; i < max - old; i++) {
                 GameObject go = GameObject.Instantiate(guildObj) as GameObject;
                 go.gameObject.name = guildObj.gameObject.name;
