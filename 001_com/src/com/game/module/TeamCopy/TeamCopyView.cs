@@ -451,11 +451,11 @@ namespace Com.Game.Module.TeamCopy
                 int index = 0;
                 if (selectCopyId > 0)
                 {
-                    // Find also searches pooled items that are hidden, so an id left over from an
-                    // earlier group can still match.
+                    // Find only searches pooled items that are shown, so an id left over from an
+                    // earlier group does not match a hidden item.
                     GameObject obj = _itemList.itemList.Find(s =>
                     {
-                        return s.GetComponent<TeamCopyItem>().TeamCopyVo.id == selectCopyId;
+                        return s.activeSelf && s.GetComponent<TeamCopyItem>().TeamCopyVo.id == selectCopyId;
                     });
                     if (obj == null)
                     {
