@@ -132,7 +132,7 @@ namespace Com.Game.Module.Tips
             dictionary = ElfMode.ClaceElfLvlProperty(CurSelectPElfVo);
             foreach (KeyValuePair<PropertyConst, int> item in dictionary)
             {
-                m_text1.text = string.Format("[675446]{0}:[-][291E1C]{1}[-]", VoUtils.GetRoleAttr((int)item.Key), item.Value);
+                m_text1.text += string.Format("[675446]{0}:[-][291E1C]{1}[-]\n", VoUtils.GetRoleAttr((int)item.Key), item.Value);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Com.Game.Module.Tips
             dictionary = ElfMode.ClaceElfStarProperty(CurSelectPElfVo);
             foreach (KeyValuePair<PropertyConst, int> item in dictionary)
             {
-                m_text2.text = string.Format("[675446]{0}:[-][291E1C]{1}[-]", VoUtils.GetRoleAttr((int)item.Key), item.Value);
+                m_text2.text += string.Format("[675446]{0}:[-][291E1C]{1}[-]\n", VoUtils.GetRoleAttr((int)item.Key), item.Value);
             }
         }
 
