@@ -142,8 +142,8 @@ namespace Com.Game.Module.TopList
         protected override void HandleAfterOpenView()
         {
             UpdateTime();
-            // Passing null with RankInfoMsg still unset requests page 1. If the view is reused,
-            // the next page is requested instead.
+            // RankInfoMsg is cleared on every open, so passing null requests page 1.
+            RankInfoMsg = null;
             AddMore(null);
             var data = com.game.manager.BaseDataMgr.instance.GetDataById<com.game.data.SysGuideLimitVo>(359);
             if (data != null)
