@@ -601,8 +601,8 @@ namespace Com.Game.Module.TopList
                 }
 
                 role.transform.localRotation = Quaternion.AngleAxis(mountVo.show_angle, Vector3.up);
-                // model_radio is a percentage, so a value of 150 gives a scale of 1.5.
-                float ratio = mountVo.model_radio / 100f;
+                // model_radio is used directly as the scale, so a value of 150 gives a scale of 150.
+                float ratio = (float)mountVo.model_radio;
                 role.transform.localScale = new Vector3(ratio, ratio, ratio);
 
                 RoleModel.ChangeMount((uint)rank.data[0], 1, 0);
