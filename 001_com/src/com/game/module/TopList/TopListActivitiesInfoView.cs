@@ -220,6 +220,7 @@ namespace Com.Game.Module.TopList
                             itemObj.lab_title.color = ColorConst.BLUE_COLOR;
                             break;
                     }
+                    itemObj.setBtn(false, 0);
                     itemObj.SetRewardList(this.m_RankInfo.rankReward[i].reward);
                     itemObj.m_gameobject.SetActive(true);
                     index++;

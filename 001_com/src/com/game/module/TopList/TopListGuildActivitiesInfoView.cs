@@ -152,6 +152,7 @@ namespace Com.Game.Module.TopList
                 {
                     TopListActivitiesInfoView.TopActivitiesItemObj item = GetItemObj(index);
                     item.lab_title.text = ColorConst.Color1Text(string.Format(LanguageManager.GetWord("TopListGuildActivitiesInfoView_200"), "[00d124]", m_RankInfo.rankReward[i].pos));
+                    item.setBtn(false, 0);
                     item.SetRewardList(m_RankInfo.rankReward[i].reward);
                     item.m_gameobject.SetActive(true);
 
@@ -159,6 +160,7 @@ namespace Com.Game.Module.TopList
 
                     item = GetItemObj(index);
                     item.lab_title.text = ColorConst.Color1Text(string.Format(LanguageManager.GetWord("TopListGuildActivitiesInfoView_300"), "[00d124]", m_RankInfo.rankReward[i].pos));
+                    item.setBtn(false, 0);
                     item.SetRewardList(m_RankInfo.rankReward[i].rewardExtra);
                     item.m_gameobject.SetActive(true);
 
