@@ -99,11 +99,12 @@ namespace Com.Game.Module.TopList
         {
             if (code == 110)
             {
-                // The window closes when activities are no longer shown, but the tabs are still
+                // The window closes when activities are no longer shown, and the tabs are not
                 // rebuilt afterwards.
                 if (!Singleton<RankMode>.Instance.m_IsShowActivity)
                 {
                     CloseView();
+                    return;
                 }
                 UpdateFunction();
             }
