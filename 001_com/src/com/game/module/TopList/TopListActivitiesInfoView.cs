@@ -119,6 +119,10 @@ namespace Com.Game.Module.TopList
 
         private void UpdateTime()
         {
+            if (this.m_RankInfo == null)
+            {
+                return;
+            }
             // State 0 shows a fixed text instead of a countdown, so restTime is not read.
             if (this.m_RankInfo.state == 0)
             {

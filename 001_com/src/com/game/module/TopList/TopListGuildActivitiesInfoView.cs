@@ -91,7 +91,7 @@ namespace Com.Game.Module.TopList
             if (code == 111)
             {
                 // The param is unboxed as uint, and only a refresh for this panel's id redraws it.
-                if (m_GuideID == (uint)param)
+                if (m_RainID == (uint)param)
                 {
                     UpdateInfo();
                 }
@@ -111,6 +111,10 @@ namespace Com.Game.Module.TopList
         private PRankActivity m_RankInfo;
         private void UpdateTime()
         {
+            if (m_RankInfo == null)
+            {
+                return;
+            }
             if (m_RankInfo.state==0)
             {
                 lab_time.text = LanguageManager.GetWord("TopListGuildActivitiesInfoView_500");
@@ -167,9 +171,9 @@ namespace Com.Game.Module.TopList
                     index++;
                 }
 
-                // One goal row is written per goalReward entry, each showing the whole goal reward
+                // One goal row is written when goalReward has entries, showing the whole goal reward
                 // list.
-                for (int i = 0; i < m_RankInfo.goalReward.Count; i++)
+                if (m_RankInfo.goalReward.Count > 0)
                 {
                     TopListActivitiesInfoView.TopActivitiesItemObj item = GetItemObj(index);
                     item.lab_title.text = string.Format(LanguageManager.GetWord("TopListGuildActivitiesInfoView_400"), m_RankInfo.goalName, m_RankInfo.condition);
