@@ -284,7 +284,7 @@ namespace Com.Game.Module.Trump
                 int skillBtnIndex = int.Parse(go.name) - 1;
                 if (skillBtnIndex >= 1)
                 {
-                    if (trumpModelVo.normalSkillList[skillBtnIndex - 1].isOpen)
+                    if (skillBtnIndex <= trumpModelVo.normalSkillList.Count && trumpModelVo.normalSkillList[skillBtnIndex - 1].isOpen)
                         TrumpSkillTips.Instance.ShowNormalSkillTips(trumpModelVo.normalSkillList[skillBtnIndex - 1], skillBtnIndex,
                             -60 + (skillBtnIndex) * 45, -100);
                 }
