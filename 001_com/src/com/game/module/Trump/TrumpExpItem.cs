@@ -148,6 +148,12 @@ namespace Com.Game.Module.Trump
             }
             // A bag count of 0 gives a batch of 0.
             this.number = Mathf.Min((int)bagCount,this.number);
+            if (this.number <= 0)
+            {
+                this.totalExp = 0;
+                this.expUseFinished();
+                return 0;
+            }
             this.num += this.number;
             this.labNum.text = "×" + this.num;
             NGUITools.SetActive(this.labNum, true);
