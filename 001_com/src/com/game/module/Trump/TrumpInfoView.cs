@@ -564,7 +564,7 @@ namespace Com.Game.Module.Trump
         {
             if (currentTrumpVo != null)
             {
-                Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)currentTrumpVo.trumpId);
+                Singleton<GoodsGuideToGetView>.Instance.OpenTheView(currentTrumpVo.SysTrump.soul_id);
             }
         }
 
