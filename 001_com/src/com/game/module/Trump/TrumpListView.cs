@@ -1256,6 +1256,7 @@ namespace Com.Game.Module.Trump
             }
             GameObject head = NGUITools.FindChild(obj, "head");
             UISprite headIconTex = NGUITools.FindInChild<UISprite>(obj, "head/icon");
+            headIconTex.GetComponent<BoxCollider>().enabled = true;
             // Drag is off by default for reused items. Only the group tab turns it back on below,
             // so the pet and all-pet tabs never allow dragging.
             var drag = headIconTex.gameObject.GetComponent<MyUIDragDropItem>();
