@@ -282,7 +282,7 @@ namespace Com.Game.Module.Trump
 			SysMapVo map = BaseDataMgr.instance.GetMapVo(mapId);
 			// A dead pet gets no object at all when the map has no pet_revive value. Callers must
 			// handle a null return.
-			if (isDead && map.pet_revive == 0)
+			if (isDead && map != null && map.pet_revive == 0)
 				return null; // 宠物死亡，PVE下没有复活值，不需要生成宝物
 
 			// When no object is supplied, a new one is built. Otherwise the given object is filled
@@ -902,12 +902,12 @@ namespace Com.Game.Module.Trump
 		{
 			if (Singleton<TrumpMode>.Instance.IsOwnTrumpById(trump.trumpId) && OpenLevelLimitManager.CheckOpenState(TrumpEvolveOpenId))
 			{
-				// Pets whose star row has grade 2 or higher cannot evolve further.
-				if (GetTrumpGroupByIDStar(trump.trumpId, trump.star) >= 2)
-					return false;
-
 				SysTrumpStar trumpStar = GetSysTrumpStarByID((int)trump.trumpId, trump.star);
 				if (trumpStar == null || trumpStar.goods.Length <= 0)
+					return false;
+
+				// Pets whose star row has grade 2 or higher cannot evolve further.
+				if (GetTrumpGroupByIDStar(trump.trumpId, trump.star) >= 2)
 					return false;
 
 				int hasNum = Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)trumpStar.goods[0]);
