@@ -246,7 +246,7 @@ namespace Com.Game.Module.Trump
         {
             int effectId = 30062;
             // Effect 30063 plays when the star did not rise, 30062 when it did.
-            if (newStar <= data.pTrump.star)
+            if (data.pTrump.star <= newStar)
                 effectId = 30063;
 
             // Clamped to at least 1 so the effect is placed on star 0 when both values are zero.
@@ -315,6 +315,10 @@ namespace Com.Game.Module.Trump
                     if (m_CurSelectTrumpVo != null)
                         ShowStarEffect(m_CurSelectTrumpVo, m_Star);
 
+                    // Refresh runs after the effect used the old m_Star and before the next
+                    // request, so the checks use the new star.
+                    UpdateInfo();
+
                     if (isAutoClick)
                     {
                         // In auto mode each result triggers the next request until CheckGoods
@@ -333,10 +337,6 @@ namespace Com.Game.Module.Trump
                     {
                         OnStopAuto();
                     }
-
-                    // Refresh runs after the request so m_Star is updated only after the effect
-                    // used the old value.
-                    UpdateInfo();
                 }
             }
             else if (sender == GoodsMode.Instance)
