@@ -101,6 +101,7 @@ namespace Com.Game.Module.Trump
             // This also runs again after a code 3 update, putting the right side back to its empty
             // "add" state and showing the default hint.
             skillChoicePanel.gameObject.SetActive(false);
+            curSelctbookId = 0;
             spAdd.SetActive(true);
             this.addSkillItem.SetActive(false);
             this.txtDesc.text = string.Format("[ffffff]{0}[-]", LanguageManager.GetWord("TrumpSkillView_1200"));
@@ -141,8 +142,12 @@ namespace Com.Game.Module.Trump
 
         private void OnBtnLearnClick(GameObject go)
         {
-            // curSelctbookId stays 0 until a book is picked, and keeps the last pick after a
-            // learn.
+            // curSelctbookId stays 0 until a book is picked, and goes back to 0 when the panel
+            // returns to its empty state.
+            if (curSelctbookId == 0)
+            {
+                return;
+            }
             Singleton<TrumpControl>.Instance.SendLearnSkill(TrumpVo.long2int(currentTrumpVo.Id), curSelctbookId);
         }
 
