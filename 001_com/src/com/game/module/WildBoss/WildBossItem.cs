@@ -99,11 +99,10 @@ namespace com.game.module.WildBoss
                     mItemInfo = bossVO.show_reward[i];
             }
 
-            for (int i = 0; i < mItemInfo.Length; i++)
+            for (int i = 1; i < mItemInfo.Length; i++)
             {
-                // Every pass reads index 1, so the same goods id is added once per element of the
-                // chosen entry; a three-value entry gives three identical icons.
-                uint goodsID = mItemInfo[1];
+                // Index 0 holds the job; every later value is a goods id shown as its own icon.
+                uint goodsID = mItemInfo[i];
 
                 gr_items.Add<ItemContainer>((ItemContainer e) =>
                 {
