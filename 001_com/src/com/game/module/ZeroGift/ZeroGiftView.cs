@@ -200,9 +200,9 @@ namespace Com.Game.Module.ZeroGift
 
                 var lab = NGUITools.FindInChild<UILabel>(tog.gameObject, "label");
 
-                if (!leftDic.ContainsKey(index))
+                if (!leftDic.ContainsKey(index) || leftDic[index] != tog.gameObject)
                 {
-                    leftDic.Add(index, tog.gameObject);
+                    leftDic[index] = tog.gameObject;
                 }
 
                 // The handler first resets the label to the unselected colour and then restyles it
@@ -367,6 +367,7 @@ namespace Com.Game.Module.ZeroGift
                 rightObj1.SetActive(true);
 
                 bottom_btn_get.SetActive(true);
+                bottom_btn_get.isEnabled = true;
                 if (ZeroVo.state == 1)
                 {
                     bottom_btn_get.label.text = LanguageManager.GetWord("ZeroGiftView_200");
