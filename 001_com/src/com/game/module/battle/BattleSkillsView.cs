@@ -1456,7 +1456,7 @@ namespace com.game.module.battle
 			}
 			else
 			{
-				_currentGuideSkillBtn = _skillButtons[index - 1].gameObject;
+				_currentGuideSkillBtn = GetSkillBtnByIndex(index).gameObject;
 				skillIndex = index;
 			}
 			EffectMgr.Instance.CreateUIEffect("30059", _currentGuideSkillBtn.transform.position, null, true, delegate (GameObject effectObj)
