@@ -1516,9 +1516,8 @@ namespace com.game.module.battle
         public void CloseTopView(bool isAdventure = false)
         {
             _topRightGameObject.SetActive(false);
-            // Adds the handler again with no removal; calling this more than once subscribes
-            // UpdateHpMpHandler several times, and each duplicate runs on every update.
-            MeVo.instance.DataUpdated += UpdateHpMpHandler;
+            // UpdateHpMpHandler stays subscribed through RegisterUpdateHandler: the panel that
+            // claims the map shows the hero's health through it.
         }
 
         public void OpenTopView()
