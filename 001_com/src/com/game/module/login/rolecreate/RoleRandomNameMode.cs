@@ -201,7 +201,7 @@ namespace com.game.module.login.rolecreate
                     {
                         // Needs the special list to be loaded; before that this loop has nothing
                         // to iterate.
-                        foreach (var item in _specialName)
+                        foreach (var item in _specialName ?? new string[0])
                         {
                             if (item.Contains(string.Empty + ss[i]))
                             {
