@@ -55,6 +55,7 @@ namespace com.game.module.main
             eTag = EtagVal;
             // Only the player's own portrait in the community view uses the "sq" texture, and only
             // when the eTag is "1".
+            isShowSq = false;
             if(isCommunityView && roleID == MeVo.instance.Id)
             {
                 isShowSq = EtagVal == "1";
@@ -113,6 +114,7 @@ namespace com.game.module.main
 
         void OnDestroy()
         {
+            RoleMode.Instance.dataUpdatedWithParam -= OnImageUpdate;
             ClearCache();
         }
         
@@ -336,6 +338,8 @@ namespace com.game.module.main
                 string _roleID = (string)param;
                 if (ulong.Parse(_roleID) == this.roleID)
                 {
+                    hasTexture = false;
+                    ClearCache();
                     this.ShowNormalAvatar();
                 }
             }
