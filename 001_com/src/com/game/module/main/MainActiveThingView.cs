@@ -230,10 +230,9 @@ namespace com.game.module.main
                     wordtips.text = LanguageManager.GetWord("MainActiveThingView_400");
                     btn_FirstDay.onClick = delegate(GameObject f)
                     {
-                        // For the spellbook the paid confirm depends on the FirstDay field, not on
-                        // the spellbook mode's isFree flag that Update uses for the label, so the
-                        // dialog and the label can disagree.
-                        if (FirstDay)
+                        // For the spellbook the paid confirm depends on the spellbook mode's
+                        // isFree flag, the same flag Update uses for the label.
+                        if (!Singleton<com.game.module.Spellbook.SpellbookMode>.Instance.isFree)
                         {
                             ConfirmMgr.Instance.ShowCommonAlert(string.Format(LanguageManager.GetWord("MainActiveThingView_1000"), firstdaydiamcost), "OK_CANCEL", delegate()
                             {
