@@ -707,6 +707,10 @@ namespace com.game.module.main
             {
                 NGUITools.FindChild(autoRoad, "fly").SetActive(false);
             }
+            else
+            {
+                NGUITools.FindChild(autoRoad, "fly").SetActive(true);
+            }
         }
 
         /// <summary>
