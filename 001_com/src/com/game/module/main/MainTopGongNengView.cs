@@ -290,10 +290,9 @@ namespace com.game.module.main
         public override void CloseView()
         {
             base.CloseView();
-            // This hides btnBianQiang on close as well as on open, so the button stays hidden
-            // after the bar has been shown once.
+            // This shows btnBianQiang again, after OpenView hid it.
             if (MainTopLeftView.Instance.btnBianQiang != null)
-                MainTopLeftView.Instance.btnBianQiang.SetActive(false);
+                MainTopLeftView.Instance.btnBianQiang.SetActive(true);
             if (GlobalBuffView.Instance.gameObject != null)
                 GlobalBuffView.Instance.OpenView();
             if (MainTopLeftView.Instance.gameObject != null)
