@@ -54,13 +54,15 @@ namespace com.game.module.main
                 else
                 {
                     // Map 40001 uses its own boss prompt and returns early. Its accept asks
-                    // BossControl to quit, and neither resume nor timeScale is touched on this
-                    // path.
+                    // BossControl to quit, its cancel resumes the copy, and timeScale is not
+                    // touched on this path.
                     if (com.game.MapParser.Instance.MapId == 40001)
                     {
                         ConfirmMgr.Instance.ShowSelectOneAlert(LanguageManager.GetWord("BossTipsView_200"), "SELECT_ONE", delegate {
                             Singleton<BossControl>.Instance.RequestQuit();
-                        }, LanguageManager.GetWord("BossTipsView_300"), null, LanguageManager.GetWord("BossTipsView_400"));
+                        }, LanguageManager.GetWord("BossTipsView_300"), delegate {
+                            Singleton<CopyMode>.Instance.ResumeCopy();
+                        }, LanguageManager.GetWord("BossTipsView_400"));
                         return;
                     }
                     // The world is frozen only for the default message case. Both buttons reset
