@@ -292,7 +292,7 @@ namespace com.game.module.main
 						// animate. The others are queued on GuideView.moveButtons rather than
 						// moved here.
 						currentBtn.SetActive(currentBtn != flyBtn);
-						if (topPos.x != x || topPos.y != y) {
+						if (firstRow.IndexOf(currentBtn) == -1 && (topPos.x != x || topPos.y != y)) {
                             topPos.x = x;
                             topPos.y = y;
 							topPos.z = 0;
