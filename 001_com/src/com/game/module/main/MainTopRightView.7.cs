@@ -526,7 +526,7 @@ using com.game.module.test;
 			modifyButtonList(true, btn_LordTreasure, !Singleton<LordTreasureMode>.Instance.IsOpen, false);
 
 			//恶魔试炼
-			modifyButtonList(true, btn_devil, (Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon), false);
+			modifyButtonList(true, btn_devil, !(Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon), false);
 			//投资计划
 			modifyButtonList(true, btnTouZi, Singleton<InvestPlanMode>.Instance.AllGet || !Singleton<InvestPlanMode>.Instance.IsOpen, true);
 			//金箍棒抽奖

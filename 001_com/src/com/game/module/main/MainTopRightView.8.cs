@@ -238,7 +238,7 @@ namespace com.game.module.main
             {
                 // The button shows if either the random boss tips or the wild boss icon flag is
                 // set.
-                modifyButtonList(true, btn_devil, Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon, false);
+                modifyButtonList(true, btn_devil, !(Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon), false);
             }
         }
 
