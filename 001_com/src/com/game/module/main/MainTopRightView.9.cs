@@ -71,7 +71,7 @@ namespace com.game.module.main {
 				modifyButtonList(true, btnKFHD, !OpenLevelLimitManager.CheckOpenState(326) || !RankMode.Instance.m_IsShowActivity);
 				modifyButtonList(true, btn_mouthCard, !OpenLevelLimitManager.CheckOpenState(358));
 				modifyButtonList(true, btnTouZi, Singleton<InvestPlanMode>.Instance.AllGet || !Singleton<InvestPlanMode>.Instance.IsOpen);
-				modifyButtonList(true, btn_devil, Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon, false);
+				modifyButtonList(true, btn_devil, !(Singleton<BossRandomMode>.Instance.ShowTips || Singleton<WildBossMode>.Instance.isShowIcon), false);
 				modifyButtonList(true, btn_GodTree, !Singleton<GodTreeMode>.Instance.ShowGodTree);
 				modifyButtonList(true, btn_GiftLottery, !Singleton<GiftLotteryMode>.Instance.ShowGiftLottery);
 				modifyButtonList(true, btn_LimitTimeChallenge, !Singleton<LimitTimeChallengeMode>.Instance.ShowLimitTimeChallenge);
