@@ -716,9 +716,10 @@ namespace com.game.module.main
                                 this.lab_ViewCon.text = "[9d7354]" + string.Format(LanguageManager.GetWord("MainTrailer_200"), "[5b3818]" + vo3.SysTaskVo.name + "[-]");
                                 this.lab_ViewConLvl.text = string.Format(LanguageManager.GetWord("MainTrailer_300"), str6);
                             }
-                            // A condition of 0 means there is no quest requirement, so only the
-                            // level line is shown.
-                            if (this.m_CurrTrailervo.condition == 0)
+                            // A condition of 0 means there is no quest requirement, and a condition
+                            // below the current main quest id is already done, so only the level
+                            // line is shown.
+                            if ((this.m_CurrTrailervo.condition == 0) || (this.m_CurrTrailervo.condition < taskVoByType.TaskId))
                             {
                                 NGUITools.SetActive(this.lab_ViewCon, false);
                                 this.lab_ViewConLvl.text = string.Format(LanguageManager.GetWord("MainTrailer_300"), str6);
