@@ -436,9 +436,10 @@ namespace Com.Game.Module.Main
 
         protected override void HandleAfterOpenView()
         {
-            if (!isInit)
+            if (!isInit || type != 0)
             {
-                // The starting page is chosen a moment after the first open, not here. type from
+                // The starting page is chosen a moment after the first open or any open that
+                // requests a type, not here. type from
                 // TryOpenView picks evolve (347) or train (348) when they are unlocked, and falls
                 // back to info otherwise.
                 vp_Timer.In(0.1f, initOpenTips);
@@ -488,6 +489,7 @@ namespace Com.Game.Module.Main
                         break;
                     }
             }
+            type = 0;
         }
 
         protected override void HandleBeforeCloseView()
