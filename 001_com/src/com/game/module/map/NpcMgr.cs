@@ -73,11 +73,10 @@ namespace com.game.module.map
             uint mapId = MapParser.Instance.MapId;
             string key = mapId.ToString();
             ServerNpcDisplay display = AppMap.Instance.GetServerNpc(id);
-            if (display == null)
+            if (display != null)
             {
-                return;
+                AppMap.Instance.remove(display, true);
             }
-            AppMap.Instance.remove(display, true);
             // Only the current map's queue is searched; an entry queued for another map stays.
             IList<DisplayVo> voList = _serverNpcVoList.ContainsKey(key) ? _serverNpcVoList[key] : null;
             if (voList == null)
