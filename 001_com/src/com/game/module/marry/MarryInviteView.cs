@@ -157,6 +157,7 @@ using com.game.vo;
             /// </summary>
             private void SetOkBtnState()
             {
+                btn_ok.SetActive(true);
                 if (MapParser.Instance.IsMarryMap)
                 {
                     if (MarryMode.Instance.MarryWeddingStateMsg.state == 2)
