@@ -105,7 +105,7 @@ namespace com.game.module.marry
             // open.
             if (!MeVo.instance.IsSingleDog)
             {
-                icon2.atlas = atlas; icon2.spriteName = Singleton<RoleMode>.Instance.GetPlayerHeadSpriteName(friend.job);
+                icon2.atlas = atlas; if (friend != null) icon2.spriteName = Singleton<RoleMode>.Instance.GetPlayerHeadSpriteName(friend.job);
                 name2.text = MeVo.instance.loveName;
 
                 NGUITools.SetActive(qinmidu, true);
@@ -348,7 +348,7 @@ namespace com.game.module.marry
         {
             remindertxt = FindInChild<UILabel>("left/reminder");
             attrnames = new List<UILabel>();
-            advance = FindChild("right/advane");
+            advance = FindChild("right/advance");
             none = FindChild("right/none");
             xinyang = FindInChild<UILabel>("left/xinyang");
             xinyangadd = FindInChild<UILabel>("left/xinyangadd");
@@ -463,10 +463,10 @@ namespace com.game.module.marry
             xinyanggrade.text = ColorQText(LanguageManager.GetWord("LoveFaithView_200")) + ColorSText(myLvl + "");
             othergrade.text = ColorQText(LanguageManager.GetWord("LoveFaithView_300")) + ColorSText(loveLvl + "");
 
-            // The tier comes from the sum of both partners' levels. The first row whose lvl is at
+            // The tier comes from the sum of both partners' levels. The last row whose lvl is at
             // or below the sum wins, and the following row is shown as the next tier.
             SysLoveBeliefLvl nextlvl = lovelvl[0];
-            for (int i = 0; i < lovelvl.Count; i++)
+            for (int i = lovelvl.Count - 1; i >= 0; i--)
             {
                 if (myLvl + loveLvl >= lovelvl[i].lvl)
                 {
