@@ -56,9 +56,9 @@ namespace com.game.module.muse
         private void SendOnClick(GameObject go)
         {
 
-            // Sending needs a return-gift count greater than one. A count of exactly one shows the
+            // Sending needs at least one return gift. A count of zero shows the
             // message instead.
-            if (MuseMode.Instance.returnGiftCount > 1)
+            if (MuseMode.Instance.returnGiftCount > 0)
             {
                 MuseMode.Instance.ReturnGift();
             }
