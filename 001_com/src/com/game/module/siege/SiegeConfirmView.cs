@@ -23,6 +23,8 @@ namespace com.game.module.siege
             this.tips.SetActive(false);
             this.btnLable = FindInChild<UILabel>("btn/label");
             this.title = FindInChild<UILabel>("title/label");
+            this.attackBtnText = btnLable.text;
+            this.attackTitleText = title.text;
             this.btn_add = FindInChild<Button>("add");
             this.btn_add.onClick = this.BtnAdd;
             this.btn_sub = FindInChild<Button>("sub");
@@ -51,6 +53,8 @@ namespace com.game.module.siege
         uint flagHp;
         uint flagHpFull;
         private bool isReair;
+        private string attackBtnText;
+        private string attackTitleText;
 
         public void ShowView(GameObject go)
         {
@@ -83,6 +87,13 @@ namespace com.game.module.siege
                 title.text = LanguageManager.GetWord("SiegeConfirmView_200");
                 btn_ok.onClick = this.BtnRepair;
                 isReair = true;
+            }
+            else
+            {
+                tips.SetActive(false);
+                btnLable.text = attackBtnText;
+                title.text = attackTitleText;
+                btn_ok.onClick = this.BtnCommit;
             }
             slider.value = 0;
             // Reset after the slider so a count from an earlier opening is not shown before Update
