@@ -366,7 +366,10 @@ namespace com.game.module.surpriseChest
                     btn.SetActive(true);
                     NGUITools.FindChild(btn.gameObject, "hhhd").SetActive(false);
                     byte pos = (byte)i;
-                    test.Singleton<SurpriseChestMode>.Instance.UseChest(pos, dic[pos].goodsId);
+                    btn.onClick = delegate (GameObject o)
+                    {
+                        test.Singleton<SurpriseChestMode>.Instance.UseChest(pos, dic[pos].goodsId);
+                    };
                 }
             }
         }
@@ -460,8 +463,8 @@ namespace com.game.module.surpriseChest
                         MessageManager.Show(LanguageManager.GetWord("SurpriseChestView_900"));
                         return;
                     }
-                    // The placement is local only until UseChest is sent by UpdateItems; its time
-                    // 999999 marks it for the branch that starts it.
+                    // The placement is local only until UseChest is sent from the slot's button;
+                    // its time 999999 marks it for the branch that shows that button.
                     dic[psc.pos] = psc;
                     UpdateItems();
                     // The bag count is lowered by hand rather than reloaded, so the bag shows the
