@@ -300,6 +300,10 @@ namespace com.game.module.test
         {
             // Owned rings take rows named 0 to list.Count-1. Rows are reused by name and created
             // from the template only when missing, so calling this again does not duplicate them.
+            foreach (Transform child in this.grid.transform)
+            {
+                child.gameObject.SetActive(false);
+            }
             for (int i = 0; i < this.list.Count; i++)
             {
                 GameObject gameObject = this.grid.FindChild(i.ToString());
@@ -354,7 +358,7 @@ namespace com.game.module.test
                 GameObject gameObject2;
                 // Locked rows are named list.Count + j using the index into the whole config list,
                 // so the numbering can skip indices that belong to owned rings. Rows left over
-                // from an earlier, larger build are not hidden.
+                // from an earlier build were hidden above and stay hidden unless reused.
                 if (this.list.Find(t => t.goodsId == this.ringList[j].id) == null)
                 {
                     gameObject2 = this.grid.FindChild((this.list.Count + j).ToString());
