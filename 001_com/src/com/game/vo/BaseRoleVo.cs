@@ -1540,9 +1540,12 @@ namespace com.game.vo
 		static ulong AddAndMul(ulong val, int add, int percent)
 		{
 			// The fixed part is added before the percentage, which is in ten-thousandths. Example:
-			// val 1000, add 200, percent 500 gives 1200 * 1.05 = 1260. A negative add is cast to
-			// uint, so it is not a subtraction.
-			val += (uint)add;
+			// val 1000, add 200, percent 500 gives 1200 * 1.05 = 1260. A negative add is
+			// subtracted, stopping at 0.
+			if (add >= 0)
+				val += (uint)add;
+			else
+				val = val > (ulong)(-(long)add) ? val - (ulong)(-(long)add) : 0;
 			if (percent != 0)
 			{
 				val = (ulong)(val * (1 + percent / 10000f));
