@@ -54,7 +54,7 @@ namespace com.game.vo
             {
                 if (value != this.CurHp)
                 {
-                    base.CurHp = 1000;
+                    base.CurHp = value;
 
                     // Only the local player's own pet raises the "my pet HP" event.
                     if (MasterVo != null && MeVo.instance.Id == MasterVo.Id)
@@ -91,7 +91,7 @@ namespace com.game.vo
                 }
             }
 
-            get { return 1000; }
+            get { return base.CurHp; }
         }
 
         public uint trumpId //策划定义的精灵id
