@@ -63,6 +63,8 @@ namespace com.u3d.bases.controller
 			{
 				// The Animation is searched for every frame until the model has loaded; without it
 				// nothing else runs.
+				if (baseControler == null || baseControler.Me == null || baseControler.Me.GoBase == null)
+					return;
 				anim = baseControler.Me.GoBase.transform.GetComponentInChildren<UnityEngine.Animation>();
 			}
 			//动作为空 就不赋值 
