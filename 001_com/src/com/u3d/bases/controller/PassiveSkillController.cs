@@ -215,9 +215,15 @@ namespace com.u3d.bases.controller
                 reflectHp = max;
             }
 
-            // Unsigned health: a reflection larger than CurHp wraps around instead of going
-            // negative.
-            enemyVo.CurHp -= reflectHp;
+            // Unsigned health: a reflection larger than CurHp leaves the enemy at zero.
+            if (reflectHp >= enemyVo.CurHp)
+            {
+                enemyVo.CurHp = 0;
+            }
+            else
+            {
+                enemyVo.CurHp -= reflectHp;
+            }
             if (enemyVo.CurHp <= 0)
             {
                 ActionVo actVO = new ActionVo();
@@ -296,13 +302,20 @@ namespace com.u3d.bases.controller
 
         /// <summary>
         /// Runs every frame: ticks the shared cooldown, then each stored skill's own cooldown and
-        /// Update. Skills that are only in attackSkillList are never ticked here.
+        /// Update. Skills that are only in attackSkillList are ticked as well.
         /// </summary>
         private void Update() {
             commonCD.Loop();
             foreach (PassiveSkillBaseAction action in skillDic.Values)
             {
                 action.Loop();
+            }
+            for (int i = 0; i < attackSkillList.Count; ++i)
+            {
+                if (!skillDic.ContainsValue(attackSkillList[i]))
+                {
+                    attackSkillList[i].Loop();
+                }
             }
         }
     }
