@@ -1317,17 +1317,16 @@ namespace com.u3d.bases.controller
                 List<ActionDisplay> searchEnemies = new List<ActionDisplay>();
                 foreach (ActionDisplay display in enemyDisplays)
                 {
-                    // Distance is read before the null controller check below, so an enemy with no
-                    // controller would throw here.
+                    BaseRoleVo enemyVo = display.GetMeVoByType<BaseRoleVo>();
+                    if (display.Controller == null || enemyVo.CurHp == 0 || enemyVo.isNoBeAttack())
+                    {
+                        continue;
+                    }
+                    // Distance is read after the null controller check above.
                     float dis = Vector3.Distance(transform.position, display.Controller.transform.position);
                     // Ranges are configured in thousandths of a world unit: intArg3 = 3000 is 3
                     // units.
                     if (dis * 1000 > tsef_HP.intArg3)
-                    {
-                        continue;
-                    }
-                    BaseRoleVo enemyVo = display.GetMeVoByType<BaseRoleVo>();
-                    if (display.Controller == null || enemyVo.CurHp == 0 || enemyVo.isNoBeAttack())
                     {
                         continue;
                     }
@@ -1604,12 +1603,10 @@ namespace com.u3d.bases.controller
                     return;
                 }
                 ulong hurt = 0;
-                // Iterates once per entry in the whole special-effect dictionary, not once per
-                // reflect entry, and reads the same first REFLECT_DAMAGE entry each time; with
-                // three special types configured the reflected amount is tripled.
-                for (int i = 0; i < this._trumpVo.trumpSpecialEffects.Count; i++)
+                // Iterates once per REFLECT_DAMAGE entry and sums their reflected amounts.
+                for (int i = 0; i < this._trumpVo.trumpSpecialEffects[(int)TrumpSpecialType.REFLECT_DAMAGE].Count; i++)
                 {
-                    TrumpSpecialEffectVo specVo = this._trumpVo.trumpSpecialEffects[(int)TrumpSpecialType.REFLECT_DAMAGE][0];
+                    TrumpSpecialEffectVo specVo = this._trumpVo.trumpSpecialEffects[(int)TrumpSpecialType.REFLECT_DAMAGE][i];
                     // intArg1 is in ten-thousandths of the damage taken: intArg1 = 1500 and cutHp
                     // = 400 give ceil(60.0) = 60 per pass.
                     hurt += (ulong)Math.Ceiling((float)(specVo.intArg1 * (long)cutHp) / 10000f);
@@ -1678,9 +1675,9 @@ namespace com.u3d.bases.controller
                     }
                 }
             }
-            // Returns the unmodified damage argument; tempDamage is computed but not returned,
-            // while poisonHurt is still stored on the pet for CheckShowCrit to display.
-            return damage;
+            // Returns the damage with the bonuses; poisonHurt is also stored on the pet for
+            // CheckShowCrit to display.
+            return tempDamage;
         }
 
         /// <summary>
