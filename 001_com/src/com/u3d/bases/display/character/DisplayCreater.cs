@@ -50,7 +50,7 @@ namespace com.u3d.bases.display.character
                 // texture" apart from "no config", which returns an empty string.
                 if (vo.print != 0)
                 {
-                    return "Model/wing/" + vo.model + "/FBX/Materials/" + vo.print + ".assetbundle";
+                    return "Model/holy/" + vo.model + "/FBX/Materials/" + vo.print + ".assetbundle";
                 }
                 else
                 {
