@@ -40,6 +40,7 @@ namespace com.u3d.bases.display.character
                 this.Controller.BeAttackedController = controller3;
                 PlayerDeathController controller4 = go.AddComponent<PlayerDeathController>();
                 controller4.MeController = (ActionControler) this.Controller;
+                this.Controller.DeathController = controller4;
                 FollowAIController controller5 = go.AddComponent<FollowAIController>();
                 controller5.MeController = (ActionControler) this.Controller;
                 this.Controller.AiController = controller5;
