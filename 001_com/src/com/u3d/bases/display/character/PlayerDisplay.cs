@@ -1122,7 +1122,8 @@ namespace com.u3d.bases.display.character
             {
                 if (Controller.killer != null)
                     Controller.killer = null;
-                Controller.ACTControler.SetState(StateManager.STATE_ACT_NONE);
+                if (Controller.ACTControler != null)
+                    Controller.ACTControler.SetState(StateManager.STATE_ACT_NONE);
                 ShowInvincibleEffect();
                 ShowFootShadow(true);
 
