@@ -77,11 +77,19 @@ namespace com.u3d.bases.display.controler
             }
             set
             {
-                // Setting the position resets the scan counter and updates the arrow right away.
+                // Changing the position resets the scan counter and updates the arrow right away.
+                // A nonzero position also refreshes the arrow on every set.
                 // Vector3.zero means no guide position and hides the arrow.
+                bool changed = this._guidePos != value;
                 this._guidePos = value;
-                this._footArrowCheckCount = 0;
-                this.CheckGuideArrow();
+                if (changed)
+                {
+                    this._footArrowCheckCount = 0;
+                }
+                if (changed || (value != Vector3.zero))
+                {
+                    this.CheckGuideArrow();
+                }
             }
         }
 
