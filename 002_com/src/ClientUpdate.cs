@@ -577,6 +577,22 @@ public class ClientUpdate  {
                     download.Dispose();
                     yield break;
                 }
+                if (!string.Equals(GetFileMD5(download.downloadHandler.data), file.md5.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    Debug.LogError("文件MD5校验失败:" + download.url);
+                    view.SetDownLoading(null, 0);
+                    download.Dispose();
+                    yield break;
+                }
+                string targetFullPath = Path.GetFullPath(persistentDataPath + "/" + file.fileName);
+                string rootFullPath = Path.GetFullPath(persistentDataPath).TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+                if (!targetFullPath.StartsWith(rootFullPath, StringComparison.Ordinal))
+                {
+                    Debug.LogError("文件路径无效:" + file.fileName);
+                    view.SetDownLoading(null, 0);
+                    download.Dispose();
+                    yield break;
+                }
                 if (!CreateFile(persistentDataPath, file.fileName, download.downloadHandler.data))
                 {
                     Debug.LogError("存储下载的资源文件失败，请检查客户端空间:" + file.fileName);

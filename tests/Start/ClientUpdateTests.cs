@@ -75,9 +75,10 @@ namespace Tests.Start
         private void ServeUpdate(string assetVersion, string fileText)
         {
             byte[] file = Encoding.UTF8.GetBytes(fileText);
+            string md5 = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(file)).ToLowerInvariant();
             string xml = "<root assetVersion=\"" + assetVersion + "\" pkg_url=\"\" dir=\"res\" announce=\"\">" +
                 "<version id=\"1.1.0.0\"></version>" +
-                "<version id=\"1.2.0.0\"><item name=\"Design/notice.txt\" md5=\"m1\" size=\"" + file.Length + "\"/></version></root>";
+                "<version id=\"1.2.0.0\"><item name=\"Design/notice.txt\" md5=\"" + md5 + "\" size=\"" + file.Length + "\"/></version></root>";
             lock (served)
             {
                 served["/update_900000.xml"] = Encoding.UTF8.GetBytes(xml);
@@ -121,7 +122,7 @@ namespace Tests.Start
             RunStart();
             Assert.Equal("notice v2", Persistent("Design/notice.txt"));
             Assert.Equal("apk-version:1\r\nassetVersion:2", Persistent("LocalVersion.txt"));
-            Assert.Equal("m1", PlayerPrefs.GetString("md5_Design/notice.txt"));
+            Assert.Equal("d559e4686980bae9aa1138f27993af1d", PlayerPrefs.GetString("md5_Design/notice.txt"));
             Assert.True(ClientUpdate.updateFinish);
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
