@@ -54,6 +54,34 @@ namespace Tests.Social
             Assert.Equal((byte)GuildPosition.EliteMember, members.list[1].position);
         }
 
+        // A depot list that comes again while the depot is open rebuilds its cells, one set.
+        [Fact]
+        public void ADepotListWhileTheDepotIsOpenRebuildsItsCells()
+        {
+            Assert.NotNull(Singleton<GuildControl>.Instance);
+            string design = UnityEngine.Application.streamingAssetsPath + "/Design/";
+            LanguageManager.SetUp(System.IO.File.ReadAllText(design + "zh.assetbundle"));
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            GuildDepotView view = Singleton<GuildDepotView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            for (int n = 0; n < 2; n++)
+            {
+                Receive(31, 51, ms => PGuildItem.writeLoop(ms, new List<PGuildItem> { new PGuildItem { id = 1, goodsId = 100004 } }));
+            }
+            // 15 cells and the hidden template.
+            Assert.Equal(16, view.gameObject.transform.Find("left/content/grid").childCount);
+            view.CloseView();
+        }
+
         [Fact]
         public void GuildInfoWithAnErrorCodeLeavesTheGuildUnknown()
         {
