@@ -55,6 +55,7 @@ namespace Com.Game.Module.LuckDraw
         private TweenRotation pic2tr;
         private bool canClose=false;
         private bool playingHooked;
+        private vp_Timer.Handle initItemTimer = new vp_Timer.Handle();
         /// <summary>
         /// Icon slots used: 8 by default, 10 for every ten-draw type. The prefab needs children
         /// icon/0 up to icon/(rewardNum-1).
@@ -185,6 +186,11 @@ namespace Com.Game.Module.LuckDraw
                                 Singleton<MoneyView>.Instance.OpenView();
                             }
                             
+                            if (closeCallback != null)
+                            {
+                                closeCallback();
+                                closeCallback = null;
+                            }
                             canClose = true;
                             pic2tr.duration = 1f;
 
@@ -380,7 +386,7 @@ namespace Com.Game.Module.LuckDraw
                 ShowBoxOpenEffect();
                 vp_Timer.In(2f,()=> {
                     InitItem(reward);
-                });
+                }, initItemTimer);
             }
             else
             {
@@ -396,8 +402,9 @@ namespace Com.Game.Module.LuckDraw
                 _effectBoxControler = null;
             }
 
-            // Cancels the pending icon spawn so it does not run after the view closes.
+            // Cancels the pending icon spawns so they do not run after the view closes.
             vp_Timer.CancelAll("DelayInitItem");
+            initItemTimer.Cancel();
         }
 
         protected override void HandleAfterOpenView()
@@ -409,7 +416,7 @@ namespace Com.Game.Module.LuckDraw
             vp_Timer.In(2f, () =>
             {
                 InitItem(reward);
-            });
+            }, initItemTimer);
         }
 
         /// <summary>
@@ -534,18 +541,6 @@ namespace Com.Game.Module.LuckDraw
                                 Singleton<MoneyView>.Instance.OpenView();
                             }
                         });
-                    }
-
-                    // When the icon/1 tween finishes, closeCallback runs once and closing unlocks.
-                    // This can happen before the reveal of reward 1 has finished.
-                    if (iconIndex == 0)
-                    {
-                        if (closeCallback != null)
-                        {
-                            closeCallback();
-                            closeCallback = null;
-                        }
-                        canClose = true;
                     }
                 }));
             }
