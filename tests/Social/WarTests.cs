@@ -153,6 +153,49 @@ namespace Tests.Social
             Assert.Equal("Hera", mode.MyVsData.name);
         }
 
+        // JobDuelBetView: a matchup chosen, then another class whose bracket leaves its slot empty; the bet goes off
+        // rather than out for the new class with the old slot.
+        [Fact]
+        public void AMatchupLeftOutOfTheNextClasssBracketIsNoLongerBetOn()
+        {
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets/Design/SysData.bytes"));
+            LanguageManager.SetUp(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            com.game.vo.MeVo.instance.job = 1;
+            Assert.NotNull(Singleton<JobDuelControl>.Instance);
+            Receive(102, 1, ms => { proto_util.writeUByte(ms, (byte)JobDuelState.finalsBet); proto_util.writeUInt(ms, 600); });
+            Receive(102, 18, ms => proto_util.writeUByte(ms, 1));
+            // Job j's bracket in section 1: one semi final open to bets, in slot 2j (type 2, index j).
+            System.Action<byte> bracket = j => Receive(102, 12, ms =>
+            {
+                proto_util.writeUByte(ms, j);
+                proto_util.writeUByte(ms, 1);
+                proto_util.writeShort(ms, 1);
+                proto_util.writeUByte(ms, 2); proto_util.writeUByte(ms, j); proto_util.writeUByte(ms, 1);
+                proto_util.writeString(ms, "Alice"); proto_util.writeUShort(ms, 1); proto_util.writeUByte(ms, 1);
+            });
+            JobDuelBetView view = Singleton<JobDuelBetView>.Instance;
+            view.OpenView();
+            // The bundle is read in the background; the class and section tabs' Start then ask for the bracket.
+            for (int i = 0; i < 200 && !socket.sent.Contains("102_12"); i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+            UnityEngine.Transform root = view.gameObject.transform;
+            bracket(1);
+            UICamera.Notify(root.Find("list/21").gameObject, "OnClick", null);
+            Assert.True(root.Find("btn_bet").GetComponent<Button>().isEnabled);
+            // The second class's head; its bracket fills slot 22 only.
+            UICamera.Notify(root.Find("job/1").gameObject, "OnClick", null);
+            bracket(2);
+            Assert.False(root.Find("btn_bet").GetComponent<Button>().isEnabled);
+            view.CloseView();
+        }
+
         [Fact]
         public void TheResourceFightsDrawTakesOneOfEachResourceLeft()
         {
