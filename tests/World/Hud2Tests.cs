@@ -100,6 +100,20 @@ namespace Tests.World
         }
 
         [Fact]
+        public void AHookCardRunningPastTheIdleTimeEndsTheRatesList()
+        {
+            // Ten minutes of idle time left, the hook card (key 1) runs twenty.
+            Receive(3, 57, ms =>
+            {
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 600); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 100);
+                proto_util.writeUShort(ms, 12); proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 13); proto_util.writeUShort(ms, 0);
+                proto_util.writeBool(ms, false); proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 1200);
+                proto_util.writeShort(ms, 0);
+            });
+            Assert.Matches(@"^\[5e4641\]0-20分钟\[-\]\[5b3818\]\d+/min\n\[-\]$", OffHookMode.Instance.GetHookRateDesc());
+        }
+
+        [Fact]
         public void MatchingOpensOnItsStartAndClosesOnlyOnAStop()
         {
             Receive(111, 4, ms => proto_util.writeUShort(ms, 0));
