@@ -183,6 +183,26 @@ namespace Tests.FightMaps
             AppNet.main.enabled = true;
         }
 
+        // The HUD's copy button opens the window with id 0: its first shown tab (materials) is chosen, not the hidden five-refine one.
+        [Fact]
+        public void TheCopyButtonsWindowOpensOnItsFirstShownTab()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            AppNet.main.enabled = false; // the frames run the views only
+            Com.Game.Module.Role.CopyMainView window = Com.Game.Module.Role.CopyMainView.Instance;
+            window.OpenNavView(0, CopyType.Common);
+            Frames(() => window.ckb_materials != null && window.ckb_materials.value);
+            Assert.True(window.ckb_materials.value);
+            Assert.False(window.ckb_FiveRefine.value);
+            window.CloseView();
+            AppNet.main.enabled = true;
+        }
+
         // A job 3 hero's team copy tab (49_1): the Bandit Camp row shows the third entry of its reward_show.
         [Fact]
         public void AJob3HerosTeamCopyRowShowsItsJobsReward()
