@@ -188,5 +188,37 @@ namespace Tests.Dungeon
             Singleton<com.game.module.Team.TeamControl>.Instance.GetTeamList(10001);
             Assert.Contains("50_15", Socket.sent);
         }
+
+        [Fact]
+        public void AnotherTeamsInfoFillsItsRowsForAPlayerWithoutATeam()
+        {
+            Setup();
+            com.game.manager.BaseDataMgr.instance.LoadData(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets/Design/SysData.bytes"));
+            Singleton<com.game.module.Team.TeamControl>.Instance.ToString();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            Receive(50, 3, ms => proto_util.writeUByte(ms, 0));   // the player has no team
+            PTeam other = new PTeam { teamId = 9, mapId = 10001 };
+            other.list.Add(new PTeamMember { pos = 1, id = 77, name = "Partner", lvl = 30, job = 1, mapId = 10001 });
+            Receive(50, 16, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                proto_util.writeUInt(ms, 0);
+                other.write(ms);
+            });
+            var view = Singleton<com.game.module.Team.TeamInfoView>.Instance;
+            com.game.AppNet.main.enabled = false;   // the frames run only the view, not the game's start
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            UnityEngine.Transform row = view.gameObject.transform.Find("teamlist/grid/0");
+            Assert.Equal("Partner", row.Find("name").GetComponent<UILabel>().text);
+            Assert.Equal("[09C600]" + LanguageManager.GetWord("TeamInfoView_1000"), row.Find("state").GetComponent<UILabel>().text);
+            view.CloseView();
+        }
     }
 }
