@@ -207,9 +207,10 @@ namespace com.game.module.TeamDungeon
             {
                 UILabel label = NGUITools.FindInChild<UILabel>(taskItemGo, "tips");
                 UILabel label2 = NGUITools.FindInChild<UILabel>(taskItemGo, "tips/tips");
-                // The task counter reads teamDungeonTaskCount.n without a null check, unlike the
+                // The task counter falls back to 1 when no count has been received, like the
                 // code-2 handler. The total comes from daily-task row 0x119.
-                label2.text = $"{LanguageManager.GetWord("TeamTaskNavigator_200")}({(Singleton<TeamCopyMode>.Instance.teamDungeonTaskCount.n + 1)}/{BaseDataMgr.instance.GetDataById<SysDailyTaskVo>(0x119).number})";
+                uint count = (Singleton<TeamCopyMode>.Instance.teamDungeonTaskCount == null) ? 1 : ((uint) (((int) Singleton<TeamCopyMode>.Instance.teamDungeonTaskCount.n) + 1));
+                label2.text = $"{LanguageManager.GetWord("TeamTaskNavigator_200")}({count}/{BaseDataMgr.instance.GetDataById<SysDailyTaskVo>(0x119).number})";
                 label.text = this.GetTaskDescribe(task);
                 // A single-line description keeps the base layout. Both branches always set the
                 // position and size, so a shrinking description restores the short layout.
