@@ -220,5 +220,34 @@ namespace Tests.Dungeon
             Assert.Equal("[09C600]" + LanguageManager.GetWord("TeamInfoView_1000"), row.Find("state").GetComponent<UILabel>().text);
             view.CloseView();
         }
+
+        [Fact]
+        public void TheTeamSettingsOkWithoutAnEditSendsNoChange()
+        {
+            Setup();
+            Singleton<com.game.module.Team.TeamControl>.Instance.ToString();
+            PTeam team = new PTeam { teamId = 7, mapId = 10001, minLvl = 1, maxLvl = 100 };
+            team.list.Add(new PTeamMember { pos = 1, id = com.game.vo.MeVo.instance.Id, name = "Me" });
+            Receive(50, 2, ms => team.write(ms));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            com.game.AppNet.main.enabled = false;
+            com.game.module.Team.TeamSetView window = Singleton<com.game.module.Team.TeamSetView>.Instance;
+            window.OpenView();
+            for (int i = 0; i < 200 && window.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            UnityEngine.EngineLoop.Frame();
+            Socket.sent.Clear();
+            UICamera.Notify(window.gameObject.transform.Find("btn_ok").gameObject, "OnClick", null);
+            UnityEngine.EngineLoop.Frame();
+            com.game.AppNet.main.enabled = true;
+            // The team's own map and levels are kept: nothing is asked of the server.
+            Assert.DoesNotContain("50_11", Socket.sent);
+        }
     }
 }
