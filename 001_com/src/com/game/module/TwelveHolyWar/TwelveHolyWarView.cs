@@ -199,7 +199,7 @@ namespace com.game.module.TwelveHolyWar
 				HolyWarRankMsg_129_3 msg = param as HolyWarRankMsg_129_3;
 				// The first page replaces the stored message. Later pages keep the list and append
 				// to it, so the ranking grows page by page for as long as the view is open.
-				if (HolyWarRankMsg == null)
+				if (HolyWarRankMsg == null || msg.page == 1)
 				{
 					HolyWarRankMsg = msg;
 				}
