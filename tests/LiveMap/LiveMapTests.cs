@@ -127,5 +127,20 @@ namespace Tests.LiveMap
             Receive(4, 37, ms => proto_util.writeLoopUInt(ms, new System.Collections.Generic.List<uint> { 7 }));
             Assert.Null(AppMap.Instance.GetServerNpc("7"));
         }
+
+        [Fact]
+        public void A4_37TakesAQueuedServerNpcOffBeforeItIsPlaced()
+        {
+            AppNet.gameNet = new SentPackets();
+            MeVo.instance.mapId = 10001;
+            Singleton<NpcMgr>.Instance.start();
+            Receive(4, 36, ms => PMapNpc.writeLoop(ms, new System.Collections.Generic.List<PMapNpc> { new PMapNpc { id = 8, npcId = 100135, x = 21, y = 21 }, new PMapNpc { id = 9, npcId = 100135, x = 23, y = 21 } }));
+            Receive(4, 37, ms => proto_util.writeLoopUInt(ms, new System.Collections.Generic.List<uint> { 8 }));
+            // The queue is placed oldest first, so 8 would stand before 9 does.
+            Frames(() => AppMap.Instance.GetServerNpc("9") != null);
+            Assert.NotNull(AppMap.Instance.GetServerNpc("9"));
+            Assert.Null(AppMap.Instance.GetServerNpc("8"));
+            Receive(4, 37, ms => proto_util.writeLoopUInt(ms, new System.Collections.Generic.List<uint> { 8, 9 }));
+        }
     }
 }
