@@ -9,6 +9,7 @@ using com.game.module.battle;
 using com.game.module.main;
 using com.game.module.map;
 using com.game.module.test;
+using com.game.Public.Confirm;
 using com.game.vo;
 using com.net;
 using PCustomDataType;
@@ -145,6 +146,22 @@ namespace Tests.FightMaps
             Enter(10001);
             Assert.False(Singleton<BattleView>.Instance.IsOpened);
             Assert.False(Singleton<BattleView>.Instance.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void DecliningToLeaveTheWorldBossResumesTheCopyThatTheExitPaused()
+        {
+            Enter(40001);
+            Frames(() => BattleViewShown);
+            Singleton<Com.Game.Module.Copy.AwardControl>.Instance.CanInterrupt = true;   // an earlier copy's award may hold it
+            Button exit = Singleton<MainTopRightView>.Instance.btnExit;
+            exit.onClick(exit.gameObject);
+            Assert.Contains(net.sent, p => p[0] == 8 && p[1] == 6);
+            Frames(() => ConfirmMgr.Instance.CurrentConfirmView != null && ConfirmMgr.Instance.CurrentConfirmView.labTips != null && ConfirmMgr.Instance.CurrentConfirmView.labTips.text == LanguageManager.GetWord("BossTipsView_200"));
+            Button cancel = NGUITools.FindInChild<Button>(ConfirmMgr.Instance.CurrentConfirmView.gameObject, "tanchuang1/btn_quxiao");
+            cancel.onClick(cancel.gameObject);
+            Assert.Contains(net.sent, p => p[0] == 8 && p[1] == 7);
+            Enter(10001);
         }
 
         // The hero's normal attack (13_4: Slash) on the monster of monId beside him.
