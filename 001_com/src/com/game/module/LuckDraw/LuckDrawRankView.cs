@@ -21,7 +21,7 @@ namespace Com.Game.Module.LuckDraw
         private uint wingId;
         private Boolean TimeUpdate = false;
         private uint time_end;
-        private int timerChain;
+        private vp_Timer.Handle timeHandle = new vp_Timer.Handle();
 
 
         public override string url
@@ -153,18 +153,12 @@ namespace Com.Game.Module.LuckDraw
         #region 倒计时
         private void  ChangeTime()
         {
-            // Starts a new tick chain and ends the earlier one, so one chain runs at a time. Each
-            // tick schedules the next one only while TimeUpdate holds, as set by showTime.
-            timerChain++;
-            TimerTick(timerChain);
-        }
-
-        private void TimerTick(int chain)
-        {
-            if (TimeUpdate && chain == timerChain)
+            // Each tick schedules the next one only while TimeUpdate holds, as set by showTime.
+            // The ticks share one handle, so a new chain cancels the earlier one's pending tick.
+            if (TimeUpdate)
             {
                 showTime();
-                vp_Timer.In(1.0f, () => TimerTick(chain));
+                vp_Timer.In(1.0f, ChangeTime, timeHandle);
             }
         }
 
@@ -251,8 +245,7 @@ namespace Com.Game.Module.LuckDraw
 
         public override void Destroy()
         {
-            timerChain++;
-            TimeUpdate = false;
+            timeHandle.Cancel();
             if (RoleModel != null)
             {
                 // The model is disposed and cleared, so a reopened view creates a new one.
