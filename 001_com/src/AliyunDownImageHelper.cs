@@ -181,7 +181,7 @@ class AliyunDownImageHelper : MonoBehaviour {
         if (!texture)
             yield break;
         var loadedTexture = www.error == null ? www.texture : null;
-        if (www.error != null || loadedTexture == null)
+        if (loadedTexture == null)
         {
             if (errorCallBack != null)
                 errorCallBack();

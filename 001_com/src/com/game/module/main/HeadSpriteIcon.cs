@@ -209,7 +209,7 @@ namespace com.game.module.main
                         }
 
                         Texture2D loadedTexture = www.error == null ? www.texture : null;
-                        if (www.error != null || loadedTexture == null)
+                        if (loadedTexture == null)
                         {
                             // On a failed load, the default sprite is shown only when eTag is "1";
                             // otherwise the current image stays as it is.
