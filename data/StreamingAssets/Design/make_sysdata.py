@@ -3,7 +3,7 @@
 
 Usage: python3 make_sysdata.py [SOURCE.txt] [OUT.bytes]   (default SysData.txt -> SysData.bytes, beside this script)
 
-The table order and each table's fields come from SysDataRead.2.cs itself: one section a table in
+The table order and each table's fields come from SysDataRead.Read.cs itself: one section a table in
 Read's order, a name (u16 length + UTF-8), a u16 row count, then each row's fields in Read's order,
 big-endian as proto_util reads them; an array is a u8 count then its items, nested per level.
 The source: a line "[TableName]" starts a table; each following line is one row as a JSON object of
@@ -17,7 +17,7 @@ import struct
 import sys
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-READ = os.path.join(HERE, "../../../001_com/src/com/game/data/SysDataRead.2.cs")
+READ = os.path.join(HERE, "../../../001_com/src/com/game/data/SysDataRead.Read.cs")
 SCALAR = {"readUByte": ">B", "readByte": ">B", "readShort": ">h", "readUShort": ">H", "readUInt": ">I", "readInt": ">i", "readULong": ">Q", "readBool": ">?"}
 
 
