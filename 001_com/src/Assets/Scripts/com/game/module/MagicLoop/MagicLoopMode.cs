@@ -273,16 +273,16 @@ namespace Assets.Scripts.com.game.module.MagicLoop
 
         // --- new tips --- //
 
-        private bool fcv = false;
+        private bool _needReCheckTips = false;
         public bool NeedReCheckTips
         {
             get
             {
-                return fcv;
+                return _needReCheckTips;
             }
             set
             {
-                fcv = value;
+                _needReCheckTips = value;
             }
         }
 
