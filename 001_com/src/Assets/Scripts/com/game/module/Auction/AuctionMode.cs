@@ -139,7 +139,7 @@ namespace Assets.Scripts.com.game.module.Auction
         public const int LIMIT = 8;
         public const UIInput.Validation strict = UIInput.Validation.Alphanumeric;
 
-        private uint bwh;
+        private uint _buyLimit;
         /// <summary>
         /// 剩余可购额度
         /// </summary>
@@ -147,11 +147,11 @@ namespace Assets.Scripts.com.game.module.Auction
         {
             get
             {
-                return bwh;
+                return _buyLimit;
             }
             private set
             {
-                bwh = value;
+                _buyLimit = value;
             }
         }
         /// <summary>
