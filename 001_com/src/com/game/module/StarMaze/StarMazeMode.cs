@@ -32,7 +32,7 @@ namespace com.game.module.StarMaze
         public bool CanEnter;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private byte gpk;
+        private byte _pos;
 
         //代表上一个所在星星迷宫地图id
         public int lastStarMazeMapID;
@@ -61,8 +61,8 @@ namespace com.game.module.StarMaze
 
         public byte Pos
         {
-            set { gpk = value; }
-            get { return gpk; }
+            set { _pos = value; }
+            get { return _pos; }
         }
 
         /// <summary>
