@@ -18,11 +18,11 @@ namespace com.game.module.Party
 
         public Proto.BallStateMsg_94_1 State;
         private float endTime;
-        Proto.BallFireworksInfoMsg_94_3 fvs;
+        Proto.BallFireworksInfoMsg_94_3 _marryFireworksInfoMsg;
         public Proto.BallFireworksInfoMsg_94_3 MarryFireworksInfoMsg
         {
-            get { return fvs; }
-            private set { fvs = value; }
+            get { return _marryFireworksInfoMsg; }
+            private set { _marryFireworksInfoMsg = value; }
         }
 
         public float Countdown
