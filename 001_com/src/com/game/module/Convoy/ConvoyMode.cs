@@ -215,7 +215,7 @@ namespace com.game.module.Convoy
                 DataUpdate(UPDATE_ROB_TIMES);
             }
 
-            ElfVo falf = Singleton<ElfMgr>.Instance.GetElfVo(MeVo.instance.Id);
+            ElfVo myElf = Singleton<ElfMgr>.Instance.GetElfVo(MeVo.instance.Id);
             // Refreshes the goods count on that player's escort display if it is currently in the
             // scene.
             ElfDisplay display = AppMap.Instance.GetDisplay(Id.ToString(), 702) as ElfDisplay;
