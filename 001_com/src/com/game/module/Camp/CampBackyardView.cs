@@ -296,24 +296,24 @@ namespace Com.Game.Module.Camp
             //先创建全部
             for (int i = 0; i < pgoodsID.Count; i++)
             {
-                GameObject bb = null;
+                GameObject goodsItem = null;
                 // The first row reuses the template from Init. Further rows are cloned from it and
                 // kept, so reopening the view reuses them instead of adding more.
                 if (i < pgoodsItems.Count)
                 {
-                    bb = pgoodsItems[i];
+                    goodsItem = pgoodsItems[i];
                 }
                 else
                 {
-                    bb = NGUITools.AddChild(Grid.gameObject, item);
-                    pgoodsItems.Add(bb);
+                    goodsItem = NGUITools.AddChild(Grid.gameObject, item);
+                    pgoodsItems.Add(goodsItem);
                 }
-                ItemContainer aa = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(bb, "item")).initContainer();
-                aa.setGoods(pgoodsID[i], 0, true, 0);
-                aa.updateGoodsSprite();
-                bb.name = pgoodsID[i].ToString();
+                ItemContainer itemContainer = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(goodsItem, "item")).initContainer();
+                itemContainer.setGoods(pgoodsID[i], 0, true, 0);
+                itemContainer.updateGoodsSprite();
+                goodsItem.name = pgoodsID[i].ToString();
 
-                NGUITools.FindInChild<Button>(bb, "btn_use").onClick = o =>
+                NGUITools.FindInChild<Button>(goodsItem, "btn_use").onClick = o =>
                 {
 
                     // Boosts are refused while no companion is resting in the backyard.
@@ -334,12 +334,12 @@ namespace Com.Game.Module.Camp
                 // shows 60. Other items show their "other" field.
                 if (vo.subtype == 27)
                 {
-                    NGUITools.FindInChild<UILabel>(bb, "att").text = string.Format(LanguageManager.GetWord("CampBackyardView_100"), (uint.Parse(vo.value) / 60));
+                    NGUITools.FindInChild<UILabel>(goodsItem, "att").text = string.Format(LanguageManager.GetWord("CampBackyardView_100"), (uint.Parse(vo.value) / 60));
                 }
                 else
-                    NGUITools.FindInChild<UILabel>(bb, "att").text = string.Format(LanguageManager.GetWord("CampBackyardView_200"), vo.other);
+                    NGUITools.FindInChild<UILabel>(goodsItem, "att").text = string.Format(LanguageManager.GetWord("CampBackyardView_200"), vo.other);
 
-                bb.SetActive(true);
+                goodsItem.SetActive(true);
             }
             Grid.Reposition();
             itemsScroll.ResetPosition();
@@ -420,9 +420,9 @@ namespace Com.Game.Module.Camp
                             obj.name = index.ToString();
                         }
                         index++;
-                        ItemContainer aa = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(obj, "item")).initContainer();
-                        aa.setGoods(v.key, 0, true, 0);
-                        aa.updateGoodsSprite();
+                        ItemContainer itemContainer = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(obj, "item")).initContainer();
+                        itemContainer.setGoods(v.key, 0, true, 0);
+                        itemContainer.updateGoodsSprite();
 
                         // Each entry is keyed by that row's time label, and its value is the end
                         // time as an absolute timestamp, so the countdown is the value minus the
@@ -540,17 +540,17 @@ namespace Com.Game.Module.Camp
             pgoodss.AddRange(Singleton<GoodsMode>.Instance.GetPGoodsByTypeNew(GoodsMode.GoodsType.Other, 28));
             for (int i = 0; i < pgoodsID.Count; i++)
             {
-                ItemContainer aa = NGUITools.FindChild(pgoodsItems[i], "item").GetComponent<ItemContainer>();
+                ItemContainer itemContainer = NGUITools.FindChild(pgoodsItems[i], "item").GetComponent<ItemContainer>();
                 PGoods pp = pgoodss.Find(o => o.goodsId == pgoodsID[i]);
                 if (pp != null)
                 {
-                    aa.setItemCount(pp.count, true, false);
-                    aa.updateGoodsSprite();
+                    itemContainer.setItemCount(pp.count, true, false);
+                    itemContainer.updateGoodsSprite();
                 }
                 else
                 {
-                    aa.setItemCount(0, true, false);
-                    aa.updateGoodsSprite();
+                    itemContainer.setItemCount(0, true, false);
+                    itemContainer.updateGoodsSprite();
                 }
 
             }
