@@ -541,17 +541,17 @@ namespace com.game.module.marry
                 slidertxt.text = myFaith + "/" + lovebelief[myLvl].believe;
             }
             SysItemVo tem1 = BaseDataMgr.instance.GetDataById<SysItemVo>((uint)itemlb.goods[0]);
-            string aaa = GoodsConst.ConvertColorFormat(tem1.color);
+            string colorFormat = GoodsConst.ConvertColorFormat(tem1.color);
             // The cost line shows the required item and count, then the owned count. The wording
             // changes depending on whether the player has enough.
             int needcount = GoodsMode.Instance.getGoodsCountInBag((uint)itemlb.goods[0]);
             if (needcount < itemlb.goods[1])
             {
-                cost.text = string.Format(aaa, tem1.name + "x" + (uint)itemlb.goods[1]) + string.Format(LanguageManager.GetWord("LoveFaithView_600"), needcount);
+                cost.text = string.Format(colorFormat, tem1.name + "x" + (uint)itemlb.goods[1]) + string.Format(LanguageManager.GetWord("LoveFaithView_600"), needcount);
             }
             else
             {
-                cost.text = string.Format(aaa, tem1.name + "x" + (uint)itemlb.goods[1]) + string.Format(LanguageManager.GetWord("LoveFaithView_700"), needcount);
+                cost.text = string.Format(colorFormat, tem1.name + "x" + (uint)itemlb.goods[1]) + string.Format(LanguageManager.GetWord("LoveFaithView_700"), needcount);
             }
         }
 
