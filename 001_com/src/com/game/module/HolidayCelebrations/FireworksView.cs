@@ -119,11 +119,11 @@ namespace com.game.module.HolidayCelebrations
             SysItemVo itemdata = BaseDataMgr.instance.GetDataById<SysItemVo>((uint)pgoods.items[0].id);
             // The item's "other" field is read as rows of item id and count, giving the bundle
             // contents.
-            int[][] xxx = StringUtils.GetArrayStringToInt2(itemdata.other);
+            int[][] contents = StringUtils.GetArrayStringToInt2(itemdata.other);
 
-            // Shows at most 8 entries. The loop never goes past xxx.Length, so the hide branch
+            // Shows at most 8 entries. The loop never goes past contents.Length, so the hide branch
             // below is not reached in it.
-            for (int i = 0; i < xxx.Length && i<8;i++ )
+            for (int i = 0; i < contents.Length && i<8;i++ )
             {
                 GameObject obj = NGUITools.FindChild(grid.gameObject, i.ToString());
                 if (obj == null)
@@ -131,15 +131,15 @@ namespace com.game.module.HolidayCelebrations
                     obj = NGUITools.AddChild(grid.gameObject, item);
                     obj.name = i.ToString();
                 }
-                if (i >= xxx.Length)
+                if (i >= contents.Length)
                 {
                     obj.SetActive(false);
                     continue;
                 }
                 ItemContainer container1 = NGUITools.AddMissingComponent<ItemContainer>(obj);
                 container1 = container1.initContainer();
-                container1.setGoods((uint)xxx[i][0], 0, true);
-                container1.setItemCount((uint)xxx[i][1], true);
+                container1.setGoods((uint)contents[i][0], 0, true);
+                container1.setItemCount((uint)contents[i][1], true);
                 container1.updateGoodsSprite(true);
                 obj.SetActive(true);
             }
