@@ -268,7 +268,7 @@ namespace Assets.Scripts.com.game.module.BossBook
             }
         }
 
-        private void cdh(GameObject go)
+        private void onBtnCloseClick(GameObject go)
         {
             this.CloseView();
         }
