@@ -323,7 +323,7 @@ namespace com.game.module.DailyGoal
                     {
                         numLabel.text = pdg.value + "/" + dailyGoal.need_times;
                     }
-                    else doing1(pdg);
+                    else SetProgressTextWithoutCount(pdg);
                     NGUITools.SetActive(numLabel, true);
                     NGUITools.SetActive(noLabel, false);
                 }
@@ -366,7 +366,7 @@ namespace com.game.module.DailyGoal
         /// This chooses the progress text when no required count exists. It switches on the server
         /// id, not on dailyGoal.id.
         /// </summary>
-        private void doing1(PDailyGoal pdg)
+        private void SetProgressTextWithoutCount(PDailyGoal pdg)
         {
 			switch ((int)pdg.id)
             {
