@@ -331,8 +331,7 @@ namespace Assets.Scripts.com.game.module.BossBook
         /// </summary>
         public int GetMaxLevel(SysBossCard vo)
         {
-            var max = vo.number.Length;
-            return max;
+            return vo.number.Length;
         }
 
         /// <summary>
