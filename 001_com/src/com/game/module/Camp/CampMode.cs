@@ -134,8 +134,7 @@ namespace Com.Game.Module.Camp
         }
         public static SysSideJobVo GetSideJob(uint id)
         {
-            SysSideJobVo vo = BaseDataMgr.instance.GetDataById<SysSideJobVo>(id);
-            return vo;
+            return BaseDataMgr.instance.GetDataById<SysSideJobVo>(id);
         }
 
         /// <summary>
