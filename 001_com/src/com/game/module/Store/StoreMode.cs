@@ -222,8 +222,7 @@ namespace com.game.module.Store
             {
                 nextTime = nextTime.AddHours(3);
             }
-            uint time = TimeUtil.ConvertDateTimeInt(nextTime);
-            return time;
+            return TimeUtil.ConvertDateTimeInt(nextTime);
         }
         /// <summary>
         /// Must keep the same hour ranges as GetNextRefreshTime so the shown text matches the real
