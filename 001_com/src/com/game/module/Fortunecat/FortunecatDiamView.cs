@@ -106,12 +106,10 @@ namespace com.game.module.Fortunecat
             this.btn_one = this.FindInChild<Button>("choujiang/1");
             this.btn_two = this.FindInChild<Button>("choujiang/2");
             this.btn_three = this.FindInChild<Button>("choujiang/3");
-            UIWidgetContainer.VoidDelegate delegate3 = new UIWidgetContainer.VoidDelegate(this.OnYesClick);
-            UIWidgetContainer.VoidDelegate delegate2 = delegate3;
-            UIWidgetContainer.VoidDelegate delegate1 = delegate3;
-            this.btn_three.onClick = delegate3;
-            this.btn_two.onClick = delegate2;
-            this.btn_one.onClick = delegate1;
+            UIWidgetContainer.VoidDelegate onYesClick = new UIWidgetContainer.VoidDelegate(this.OnYesClick);
+            this.btn_three.onClick = onYesClick;
+            this.btn_two.onClick = onYesClick;
+            this.btn_one.onClick = onYesClick;
             this.arrow = this.FindInChild<UISprite>("choujiang/bg/bgTexture/arrow");
             this.timetext = this.FindInChild<UILabel>("choujiang/time");
             this.times = this.FindInChild<UILabel>("choujiang/times");
