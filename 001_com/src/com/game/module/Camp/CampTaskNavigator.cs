@@ -261,8 +261,8 @@ namespace Com.Game.Module.Camp
             // The panel is hidden on map types 7, 8 and 9 and while the war description view is
             // open.
             this.SetActive(MapParser.Instance.MapVo.type != 7
-                && MapParser.Instance.MapVo.type != 8
-                && MapParser.Instance.MapVo.type != 9
+                && MapParser.Instance.MapVo.type != MapType.MAP_HOUSE
+                && MapParser.Instance.MapVo.type != MapType.MAP_NEW_HOTSPRING
                 && !Singleton<CampDescView>.Instance.IsOpened);
             // Rows are found by the task-type name set in SetAllTask.
             GameObject taskItemGo = NGUITools.FindChild(grid.gameObject, (int)task.type + string.Empty);

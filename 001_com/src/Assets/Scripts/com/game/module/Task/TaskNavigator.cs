@@ -852,7 +852,7 @@ namespace Assets.Scripts.com.game.module.Task
             }
 
             // The panel is hidden on maps of type 7 or 8.
-            this.SetActive(MapParser.Instance.MapVo.type != 7 && MapParser.Instance.MapVo.type != 8);
+            this.SetActive(MapParser.Instance.MapVo.type != 7 && MapParser.Instance.MapVo.type != MapType.MAP_HOUSE);
 
             // The row is looked up by the numeric task type as its name. The main task always uses
             // mainGo instead.
