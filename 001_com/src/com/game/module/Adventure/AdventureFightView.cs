@@ -239,7 +239,7 @@ namespace Com.Game.Module.Adventure
         {
             // The view opens only on maps of type 3 with subtype 7; it takes over the battle
             // view's top timer label and the exit button.
-            if (com.game.MapParser.Instance.MapVo.type == 3 && com.game.MapParser.Instance.MapVo.subtype == 7)
+            if (com.game.MapParser.Instance.MapVo.type == com.game.MapType.FAIRY_LAND && com.game.MapParser.Instance.MapVo.subtype == 7)
             {
                 battle.CloseTopView(true);
                 Singleton<MainTopRightView>.Instance.SetShowExit(true);
