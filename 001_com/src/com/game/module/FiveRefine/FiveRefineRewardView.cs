@@ -197,7 +197,7 @@ namespace Com.Game.Module.FiveRefine
 			DamageInfoView.ClearCacheDamage();
 			// Map types 1 and 4 keep the player in place; any other map type quits the copy when
 			// the panel closes.
-			if (MapParser.Instance.MapVo.type != 1 && MapParser.Instance.MapVo.type != 4)
+			if (MapParser.Instance.MapVo.type != 1 && MapParser.Instance.MapVo.type != MapType.SCENE)
 			{
 				Singleton<CopyMode>.Instance.ApplyQuitCopy();
 			}

@@ -431,7 +431,7 @@ namespace com.game.module.Team
         {
             // On a map with type 4 and subtype 1, only the leader calls OutTeam(0). On a map with
             // type 5 and subtype 8, nothing is done. On every other map, OutTeam(1) is called.
-            if (MapParser.Instance.MapVo.type == 4 && MapParser.Instance.MapVo.subtype == 1)
+            if (MapParser.Instance.MapVo.type == MapType.SCENE && MapParser.Instance.MapVo.subtype == 1)
             {
                 if (IsLeader())
                 {
