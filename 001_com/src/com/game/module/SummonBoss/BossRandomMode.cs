@@ -386,6 +386,6 @@ namespace Com.Game.Module.SummonBoss
         }
 
         public bool IsSummonBossMap() => 
-            ((MapParser.Instance.MapVo.type == 6) && (MapParser.Instance.MapVo.subtype == 3));
+            ((MapParser.Instance.MapVo.type == MapType.MAP_FIGHT_STATUS) && (MapParser.Instance.MapVo.subtype == 3));
     }
 }
