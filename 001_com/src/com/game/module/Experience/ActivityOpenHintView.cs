@@ -102,7 +102,7 @@ namespace com.game.module.Experience
         {
             ViewManager.CloseAllView(false);
             // On a map of type 2 the jump is refused and a message is shown instead.
-            if (MapParser.Instance.MapVo.type == 2)
+            if (MapParser.Instance.MapVo.type == (int)SysMapVo.EType.Instance)
             {
                 ViewManager.CloseAllView(false);
                 MessageManager.Show(LanguageManager.GetWord("ActivityOpenHintView_100"));
