@@ -238,8 +238,8 @@ namespace Assets.Scripts.com.game.module.BossBook
             this.UpdateProgress();
             // Sends UPDATE_SLI and then UPDATE_UPLVL to listeners. The delayed badge refresh sends
             // UPDATE_UPLVL again about 0.2 seconds later.
-            base.DataUpdate(3, null);
-            base.DataUpdate(2, null);
+            base.DataUpdate(UPDATE_SLI, null);
+            base.DataUpdate(UPDATE_UPLVL, null);
            
             // Any call made while a wait is already pending exits at once, because readyUpdateLv
             // is set.
@@ -253,7 +253,7 @@ namespace Assets.Scripts.com.game.module.BossBook
                 this.readyUpdateLv = true;
                 yield return new WaitForSeconds(0.2f);
                 this.UpdateHhhd();
-                base.DataUpdate(2, null);
+                base.DataUpdate(UPDATE_UPLVL, null);
                 this.readyUpdateLv = false;
             }
         }
