@@ -44,7 +44,7 @@ namespace Assets.Scripts.com.game.module.Shop {
 				hotfix.__Gen_Delegate_Imp29(this, list);
 			} else {
 				this.infos = list;
-				base.DataUpdate(1);
+				base.DataUpdate(UPDATE_INFOS);
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace Assets.Scripts.com.game.module.Shop {
 					}
 					num++;
 				}
-				base.DataUpdate(2);
+				base.DataUpdate(UPDATE_BUY);
 			}
 		}
 
