@@ -169,7 +169,7 @@ namespace Com.Game.Module.Activity
                     break;
                 }
             }
-            DataUpdate(100);
+            DataUpdate(UPDATE_LOGIN_LIMIT_TIME);
         }
 
         public void UpdateReward(PLoginActivity pLoginActivity)
@@ -188,7 +188,7 @@ namespace Com.Game.Module.Activity
                     }
                 }
             }
-            DataUpdate(200);
+            DataUpdate(UPDATE_LOGIN_LIMIT_TIME2);
         }
 
         public bool IsOpen
@@ -709,13 +709,13 @@ namespace Com.Game.Module.Activity
             // LoginDays is the number of gift rows for id 1000001, read in the constructor. Once
             // every row has a claim, the event is over.
             LoginRewardIsEnd = Status.Count == LoginDays;
-            DataUpdate(1);
+            DataUpdate(UPDATE_AWARD_INFO);
         }
 
         public void UpdateReturnLangingInfo(GiftReturnLandingActivityMsg_29_59 msg)
         {
             ReturnLandingList = msg.list;
-            DataUpdate(20);
+            DataUpdate(UPDATE_RETURN_LANDING);
         }
 
         public void UpdateReturnLangingUpdate(GiftReturnLandingActivityUpdateMsg_29_61 msg)
@@ -741,7 +741,7 @@ namespace Com.Game.Module.Activity
         {
             ReturnLandingGiftDay = msg.day;
             ReturnLandingGiftType = msg.type;
-            DataUpdate(21);
+            DataUpdate(UPDATE_GIFT_RETURN_LANDING);
         }
 
         public void UpdateAward(GiftGetLoginGiftMsg_29_1 msg)
@@ -750,7 +750,7 @@ namespace Com.Game.Module.Activity
             // if it is already present.
             Status.Add(msg.day);
             MessageManager.Show(LanguageManager.GetWord("ActivityMode_200"), MessageManager.ShowType.NORMAL);
-            DataUpdate(2);
+            DataUpdate(UPDATE_GET_AWARD);
         }
 
         public void UpdateOnlineGift(GiftOnlineGiftMsg_29_5 msg)
@@ -854,7 +854,7 @@ namespace Com.Game.Module.Activity
             {
                 // State 2 marks the target as claimed here.
                 target.state = 2;
-                DataUpdate(14);
+                DataUpdate(UPDATE_INVITATIONCODE);
             }
         }
 
@@ -873,7 +873,7 @@ namespace Com.Game.Module.Activity
         public void UpdateInviteCodeTarget(List<PInviteCodeTarget> list)
         {
             CodeTargets = list;
-            DataUpdate(15);
+            DataUpdate(UPDATE_CODETARGETS);
         }
 
         public InviteCodeInfoMsg_89_1 ICode
@@ -891,7 +891,7 @@ namespace Com.Game.Module.Activity
         public void UpdateInvitationCode(InviteCodeInfoMsg_89_1 msg)
         {
             ICode = msg;
-            DataUpdate(14);
+            DataUpdate(UPDATE_INVITATIONCODE);
         }
 
         public bool ShowGongGaoTips
@@ -1136,7 +1136,7 @@ namespace Com.Game.Module.Activity
         {
             InviteNum = msg.hasInviteCount;
             FbInviteRewards = msg.inviteGoodsList;
-            DataUpdate(12);
+            DataUpdate(UPDATE_FACEBOOK_INVITE);
         }
 
         public void UpdateGetFbInviteReward(ushort id)
@@ -1152,7 +1152,7 @@ namespace Com.Game.Module.Activity
                     break;
                 }
             }
-            DataUpdate(13);
+            DataUpdate(UPDATE_FACEBOOK_INVITE_AWARD);
         }
 
         internal void UpdateSDKBindRewardState(byte state)
@@ -1234,7 +1234,7 @@ namespace Com.Game.Module.Activity
                 }
             }
             LoginRewardId = loginRewardId;
-            DataUpdate(18);
+            DataUpdate(UPDATE_LOGIN_REWARD_ID);
         }
 
         internal bool CanGetLoginReward()
@@ -1259,7 +1259,7 @@ namespace Com.Game.Module.Activity
             {
                 IsShowGiftReturnTips = false;
             }
-            DataUpdate(19);
+            DataUpdate(UPDATE_GIFT_RETURN);
         }
 
         internal void UpdateGiftReturnData(List<PCostReturnUpdate> list)
@@ -1281,7 +1281,7 @@ namespace Com.Game.Module.Activity
                     }
                 }
             }
-            DataUpdate(19);
+            DataUpdate(UPDATE_GIFT_RETURN);
         }
 
         public bool isGetHundred
@@ -1315,13 +1315,13 @@ namespace Com.Game.Module.Activity
             {
                 hundredGift = null;
             }
-            DataUpdate(23);
+            DataUpdate(UPDATE_HUNDRED_GIFT);
         }
 
         public void UpdateActivityId()
         {
             hundredGift = null;
-            DataUpdate(23);
+            DataUpdate(UPDATE_HUNDRED_GIFT);
         }
 
         public ActivityMode()
