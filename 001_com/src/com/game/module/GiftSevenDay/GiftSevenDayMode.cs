@@ -87,8 +87,8 @@ namespace com.game.module.GiftSevenDay
 			// The activity button is refreshed here only, so later partial updates never change
 			// its visibility.
 			Singleton<ExperienceMode>.Instance.UpdateActBtn(286, this.IsOpen);
-			base.DataUpdateWithParam(1, this.Info);
-			base.DataUpdateWithParam(2, this.Info);
+			base.DataUpdateWithParam(UPDATE_IINFO, this.Info);
+			base.DataUpdateWithParam(UPDATE_DAILY_REWARD, this.Info);
 		}
 
 		public void UpdateInfo(GiftSevenDayUpdateMsg_29_65 msg)
@@ -113,7 +113,7 @@ namespace com.game.module.GiftSevenDay
 				achieve.doList = msg.doList;
 				achieve.n = msg.n;
 			}
-			base.DataUpdateWithParam(1, this.Info);
+			base.DataUpdateWithParam(UPDATE_IINFO, this.Info);
 		}
 
 		public void UpdateDailyReward(GiftSevenDayDailyRewardUpdateMsg_29_67 msg)
@@ -131,7 +131,7 @@ namespace com.game.module.GiftSevenDay
 			}
 			reward.n = msg.n;
 			reward.state = msg.rewardState;
-			base.DataUpdateWithParam(2, this.Info);
+			base.DataUpdateWithParam(UPDATE_DAILY_REWARD, this.Info);
 		}
 
 		public void UpdateReward(ushort id)
@@ -147,7 +147,7 @@ namespace com.game.module.GiftSevenDay
 			{
 				p.doList.Remove((uint)id);
 				p.doneList.Add((uint)id);
-				base.DataUpdateWithParam(1, this.Info);
+				base.DataUpdateWithParam(UPDATE_IINFO, this.Info);
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace com.game.module.GiftSevenDay
 			PCustomDataType.PSevenDayDailyReward p = this.Info.dailyReward.Find((PCustomDataType.PSevenDayDailyReward r) => r.day == days);
 			// Assumes the claimed day exists in dailyReward; Find returns null otherwise.
 			p.state = 2;
-			base.DataUpdateWithParam(2, this.Info);
+			base.DataUpdateWithParam(UPDATE_DAILY_REWARD, this.Info);
 		}
 
 		public const byte UPDATE_IINFO = 1;
