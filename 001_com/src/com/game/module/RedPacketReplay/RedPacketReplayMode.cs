@@ -70,7 +70,7 @@ namespace com.game.module.RedPacketReplay
             // The list passed in is kept as the same object, not copied, so later changes by the
             // caller show up here.
             this.ListRoom = list;
-            base.DataUpdate(1);
+            base.DataUpdate(UPDATE_ROOMS);
         }
 
         public bool IsInRoom()
@@ -87,17 +87,17 @@ namespace com.game.module.RedPacketReplay
             // The first player in the list is taken as the room leader, so an empty list throws
             // here. The room id and player list are stored before the screens are told.
             this.roomLeaderId = list[0].id;
-            base.DataUpdate(2);
+            base.DataUpdate(UPDATE_ROOM_PLAYERS);
         }
 
         internal void UpdatePlayerState(ulong roleId, byte state)
         {
-            base.DataUpdateWithParam(3, new Tuple<ulong, byte>(roleId, state));
+            base.DataUpdateWithParam(UPDATE_PLAYER_STATE, new Tuple<ulong, byte>(roleId, state));
         }
 
         internal void GivingRedPacket(ushort round, byte num, uint ingot)
         {
-            base.DataUpdateWithParam(4, new Tuple<ushort, byte, uint>(round, num, ingot));
+            base.DataUpdateWithParam(UPDATE_GIVING_RED_PACKET, new Tuple<ushort, byte, uint>(round, num, ingot));
         }
 
         internal void UpdateWaitingInfo(ushort round, ulong roleId, string name, uint ingot)
@@ -107,12 +107,12 @@ namespace com.game.module.RedPacketReplay
             {
                 this.ListRecord.Clear();
             }
-            base.DataUpdateWithParam(5, new Tuple<ushort, ulong, string, uint>(round, roleId, name, ingot));
+            base.DataUpdateWithParam(UPDATE_WAITING_INFO, new Tuple<ushort, ulong, string, uint>(round, roleId, name, ingot));
         }
 
         internal void UpdateRedPacketInfo(ulong roleId, string name, byte job, string words)
         {
-            base.DataUpdateWithParam(6, new Tuple<ulong, string, byte, string>(roleId, name, job, words));
+            base.DataUpdateWithParam(UPDATE_RED_PACKET_INFO, new Tuple<ulong, string, byte, string>(roleId, name, job, words));
         }
 
         internal void UpdateRoundResult(ChainRoundResultMsg_91_13 msg)
@@ -120,14 +120,14 @@ namespace com.game.module.RedPacketReplay
             // The result is sent to the screens only when the local player is in the grabber list.
             if (msg.list.Find(o => (o.id == MeVo.instance.Id)) != null)
             {
-                base.DataUpdateWithParam(7, new Tuple<uint, byte, List<PChainPlayer>>(msg.totalAmount, msg.num, msg.list));
+                base.DataUpdateWithParam(UPDATE_ROUND_RESULT_INFO, new Tuple<uint, byte, List<PChainPlayer>>(msg.totalAmount, msg.num, msg.list));
             }
             // A round is added to the history only once the number of grabbers equals the packet
             // count, meaning every share has been taken.
             if (msg.list.Count == msg.num)
             {
                 this.ListRecord.Add(new Tuple<ushort, string, uint, List<PChainPlayer>, ulong>(msg.round, msg.sendName, msg.totalAmount, msg.list, msg.bestId));
-                base.DataUpdate(8);
+                base.DataUpdate(UPDATE_RECORD);
             }
         }
 
@@ -142,17 +142,17 @@ namespace com.game.module.RedPacketReplay
         internal void UpdateIngot(uint ingot)
         {
             this.Ingot = ingot;
-            base.DataUpdate(9);
+            base.DataUpdate(UPDATE_INGOT);
         }
 
         internal void UpdateExchangeSuccess()
         {
-            base.DataUpdate(10);
+            base.DataUpdate(UPDATE_EXCHANGE_SUCCESS);
         }
 
         internal void RobSuccess()
         {
-            base.DataUpdate(11);
+            base.DataUpdate(UPDATE_ROB_SUCCESS);
         }
 
         internal void QuitSuccess()
@@ -165,13 +165,13 @@ namespace com.game.module.RedPacketReplay
 
         internal void IngotLack()
         {
-            base.DataUpdate(12);
+            base.DataUpdate(UPDATE_INGOT_LACK);
         }
 
         public void UpdateIngotExchangeLeft(uint ingot)
         {
             this.IngotExchangeLeft = ingot;
-            base.DataUpdate(13);
+            base.DataUpdate(UPDATE_INGOT_EXCHANGE_LEFT);
         }
 
         public List<PChainRoom> ListRoom
