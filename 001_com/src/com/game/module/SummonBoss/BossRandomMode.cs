@@ -94,7 +94,7 @@ namespace Com.Game.Module.SummonBoss
             }
             this.UpdateTips();
             Singleton<ExperienceMode>.Instance.BossRandomNextTime(this.getListTimeShort(this.List_RandomBossInfo));
-            base.DataUpdate(1);
+            base.DataUpdate(UPDATE_FIRSTREQUEST);
         }
 
         public void UpdatePrandomBossInfo(SummonBossUpdateMsg_47_4 message)
@@ -146,7 +146,7 @@ namespace Com.Game.Module.SummonBoss
                 this.dictHistory.Add(message.bossList[0].id, this.bossHistoryVo);
             }
             this.UpdateTips();
-            base.DataUpdate(2);
+            base.DataUpdate(UPDATE_LEFTDATA);
         }
 
         public void GetRandomBossData(ushort id)
@@ -184,7 +184,7 @@ namespace Com.Game.Module.SummonBoss
             {
                 this.CureentRandomBossInfo.betRate = message.betRate;
                 this.CureentRandomBossInfo.betBoss = message.betBoss;
-                base.DataUpdate(3);
+                base.DataUpdate(UPDATE_BET);
             }
             if ((this.dictHistory != null) && (this.dictHistory.Count > 0))
             {
@@ -216,7 +216,7 @@ namespace Com.Game.Module.SummonBoss
             {
                 this.dictRightInfo.Add((uint) message.id, this.rightInfo);
             }
-            base.DataUpdate(4);
+            base.DataUpdate(UPDATE_RIGHTBOSS);
         }
 
         public void GetRewardChangeState(SummonBossGetRewardMsg_47_5 message)
@@ -233,7 +233,7 @@ namespace Com.Game.Module.SummonBoss
                 }
             }
             this.rewardType = message.type;
-            base.DataUpdate(5);
+            base.DataUpdate(UPDATE_REWARD);
         }
 
         public void OpenCommonNewItemsAlertView(ushort id, ushort rewardType)
