@@ -595,7 +595,7 @@ namespace Com.Game.Module.TeamCopy
             }
             }
             // Code 4 is UPDATE_TEAM_INFO, sent with the team info that now includes the robots.
-            DataUpdateWithParam(4, TeamMode.Instance.MyTeamInfo);
+            DataUpdateWithParam(UPDATE_TEAM_INFO, TeamMode.Instance.MyTeamInfo);
         }
 
         PCustomDataType.PTeamMember GetTeamMember(PlayerVo pr)
