@@ -61,14 +61,14 @@ namespace com.game.module.surpriseChest
                 this.chestDic.Add(i, list[i]);
             }
             // Listeners get the all-box update before the red-dot recompute sends code 4.
-            base.DataUpdate(2);
+            base.DataUpdate(UPDATE_ALLBOX);
             this.UpdateHhhd();
         }
 
         public void UpdateChestLog(List<PSurpriseChestLog> list)
         {
             this.logList = list;
-            base.DataUpdate(3);
+            base.DataUpdate(UPDATE_LOG);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace com.game.module.surpriseChest
         {
             this.canOpen = false;
             this.chestDic[info.pos] = info;
-            base.DataUpdate(1);
+            base.DataUpdate(UPDATE_BOX);
         }
 
         /// <summary>
@@ -97,19 +97,19 @@ namespace com.game.module.surpriseChest
                     this.canOpen = true;
                 }
             }
-            base.DataUpdate(4);
+            base.DataUpdate(UPDATE_HHHD);
         }
 
         public void UpdateOpen(PSurpriseChest info)
         {
             this.chestDic[info.pos] = info;
-            base.DataUpdate(1);
+            base.DataUpdate(UPDATE_BOX);
         }
 
         public void UpdateUse(PSurpriseChest info)
         {
             this.chestDic[info.pos] = info;
-            base.DataUpdate(1);
+            base.DataUpdate(UPDATE_BOX);
         }
 
         public void UseChest(byte pos, uint goodsId)
