@@ -68,7 +68,7 @@ namespace Assets.Scripts.com.game.module.Auction
         public override void DataUpdated(object sender, int code)
         {
             // Only code 4 from the mode refreshes this view; other codes and senders are ignored.
-            if(sender == Singleton<AuctionMode>.Instance && code == 4)
+            if(sender == Singleton<AuctionMode>.Instance && code == AuctionMode.UPDATE_RECORD_INFO)
             {
                 UpdateInfo(record.buy);
                 UpdateInfo(record.sell);

@@ -71,7 +71,7 @@ namespace Assets.Scripts.com.game.module.Auction
         /// </summary>
         public override void DataUpdated(object sender, int code)
         {
-            if(sender == Singleton<AuctionMode>.Instance && code == 6)
+            if(sender == Singleton<AuctionMode>.Instance && code == AuctionMode.UPDATE_SELL_ID)
             {
                 update();
             }

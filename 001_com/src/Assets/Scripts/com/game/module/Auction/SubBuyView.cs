@@ -343,7 +343,7 @@ namespace Assets.Scripts.com.game.module.Auction
         {
             // Code 7 is a follow change. In follow mode the whole follow list is fetched again,
             // because an unfollowed item must drop out of it.
-            if (sender == Singleton<AuctionMode>.Instance && code == 7)
+            if (sender == Singleton<AuctionMode>.Instance && code == AuctionMode.UPDATE_ATTENTION)
             {
                 if (isAttentionGoods)
                 {
