@@ -381,7 +381,7 @@ namespace Assets.Scripts.com.game.module.DungeonEnter
         private void DataUpdatedWithParam(System.Object sender, int code, System.Object param)
         {
             // Only code 2 from DailyDungeonMode carries a DailyDungeonInfoVo in param.
-            if (sender == (object)Singleton<DailyDungeonMode>.Instance && code == 2)
+            if (sender == (object)Singleton<DailyDungeonMode>.Instance && code == DailyDungeonMode.UPDATE_INFO)
             {
                 updateInfo(param as DailyDungeonInfoVo);
             }
