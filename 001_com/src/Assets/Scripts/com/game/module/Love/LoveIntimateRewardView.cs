@@ -247,7 +247,7 @@ namespace Assets.Scripts.com.game.module.Love
 
         private void DataUpdatedWithParam(object sender, int code, object param)
         {
-            if (sender == Singleton<LoveMode>.Instance && code == 13)
+            if (sender == Singleton<LoveMode>.Instance && code == LoveMode.UPDATE_INTIMATE_REWARD_SUCCED)
             {
                 // The claimed reward id arrives boxed as a byte. Unboxing fails if it was boxed as
                 // any other type.

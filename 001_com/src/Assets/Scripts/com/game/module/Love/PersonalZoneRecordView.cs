@@ -110,7 +110,7 @@ namespace Assets.Scripts.com.game.module.Love
         public override void DataUpdated(object sender, int code)
         {
             base.DataUpdated(sender, code);
-            if (sender == Singleton<LoveMode>.Instance && code == 20)
+            if (sender == Singleton<LoveMode>.Instance && code == LoveMode.UPDATE_ZONE_LOG)
             {
                 Singleton<WaitingView>.Instance.CloseView();
                 gameObject.SetActive(true);

@@ -598,7 +598,7 @@ namespace Assets.Scripts.com.game.module.Love
 
         public override void DataUpdated(object sender, int code)
         {
-            bool flag = sender == Singleton<LoveMode>.Instance && code == 1;
+            bool flag = sender == Singleton<LoveMode>.Instance && code == LoveMode.UPDATE_MESSAGE;
             if (flag)
             {
                 this.updateMsg();
