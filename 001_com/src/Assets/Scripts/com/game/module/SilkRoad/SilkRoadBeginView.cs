@@ -83,7 +83,7 @@ namespace Assets.Scripts.com.game.module.SilkRoad
 		{
 			// Only code 0 from SilkRoadMode is handled, and its param is assumed to be the role id
 			// as a ulong; another boxed type would throw on the cast.
-			if (sender == Singleton<SilkRoadMode>.Instance && code == 0)
+			if (sender == Singleton<SilkRoadMode>.Instance && code == SilkRoadMode.UPDATE_INFO)
 			{
 				this.updateInfo((ulong)param);
 			}
