@@ -57,7 +57,7 @@ namespace com.game.module.Activity
 		{
 			base.DataUpdated(sender, code);
 			// Code 19 from ActivityMode is the only update that redraws this view.
-			if (sender == Singleton<Com.Game.Module.Activity.ActivityMode>.Instance && code == 19)
+			if (sender == Singleton<Com.Game.Module.Activity.ActivityMode>.Instance && code == Com.Game.Module.Activity.ActivityMode.UPDATE_GIFT_RETURN)
 			{
 				this.update(Singleton<Com.Game.Module.Activity.ActivityMode>.Instance.ListGiftReturn);
 			}

@@ -114,7 +114,7 @@ namespace com.game.module.Activity
         {
             // Refreshes only for code 18 from ActivityMode; other update codes from the same mode
             // are ignored.
-            if (sender == Singleton<ActivityMode>.Instance && code == 18)
+            if (sender == Singleton<ActivityMode>.Instance && code == ActivityMode.UPDATE_LOGIN_REWARD_ID)
             {
                 updateReward();
             }

@@ -235,7 +235,7 @@ namespace com.game.module.HolidayCelebrations
         {
             // Code 100 is the ActivityMode login-limit update. A tab is only ever switched on
             // here, never off.
-            if (sender == Singleton<ActivityMode>.Instance && code == 100)
+            if (sender == Singleton<ActivityMode>.Instance && code == ActivityMode.UPDATE_LOGIN_LIMIT_TIME)
             {
                 if (Singleton<ActivityMode>.Instance.isOpenHolidayCelebrations)
                 {
