@@ -156,7 +156,7 @@ namespace Com.Game.Module.Guild
         public override void DataUpdated(object sender, int code)
         {
             // Only update code 3 from this model rebuilds the list.
-            if (sender == Singleton<GuildTreasureMode>.Instance && code == 3)
+            if (sender == Singleton<GuildTreasureMode>.Instance && code == GuildTreasureMode.UPDATE_RANK)
             {
                 updateItems();
             }
