@@ -176,7 +176,7 @@ namespace com.game.module.Mall
                 this.updateView();
                 CoroutineManager.StartCoroutine(this.Reset(), true);
             }
-            if (sender == Singleton<VIPModel>.Instance && code == 1)
+            if (sender == Singleton<VIPModel>.Instance && code == VIPModel.UPDATE_VIP_INFO)
             {
                 this.updateVipInfo();
             }
