@@ -19,9 +19,9 @@ namespace Proto
 		/// four-byte state.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			type = (byte)proto_util.readUByte(msdata);
-			objectId = (ulong)proto_util.readULong(msdata);
-			state = (uint)proto_util.readUInt(msdata);
+			type = proto_util.readUByte(msdata);
+			objectId = proto_util.readULong(msdata);
+			state = proto_util.readUInt(msdata);
 		}
 	}
 }

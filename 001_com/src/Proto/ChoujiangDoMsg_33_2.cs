@@ -27,9 +27,9 @@ namespace Proto
 		/// made in the constructor.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
-			type = (byte)proto_util.readUByte(msdata);
-			drawType = (byte)proto_util.readUByte(msdata);
+			code = proto_util.readUShort(msdata);
+			type = proto_util.readUByte(msdata);
+			drawType = proto_util.readUByte(msdata);
 			PCustomDataType.PGift.readLoop(msdata, reward);
 		}
 	}

@@ -21,9 +21,9 @@ namespace Proto
 		/// The code, goods id and amount are read in this order, at 2 + 4 + 4 bytes.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
-			goodsId = (uint)proto_util.readUInt(msdata);
-			num = (uint)proto_util.readUInt(msdata);
+			code = proto_util.readUShort(msdata);
+			goodsId = proto_util.readUInt(msdata);
+			num = proto_util.readUInt(msdata);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Proto
 		}
 
 		public void read(MemoryStream msdata){
-			state = (byte)proto_util.readUByte(msdata);
+			state = proto_util.readUByte(msdata);
 		}
 	}
 }

@@ -23,13 +23,13 @@ namespace Proto
 		/// must match the field types.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			goldFreeTimes = (ushort)proto_util.readUShort(msdata);
-			goldFreeCd = (uint)proto_util.readUInt(msdata);
-			diamFreeCd = (uint)proto_util.readUInt(msdata);
-			elfFreeTimes = (ushort)proto_util.readUShort(msdata);
-			elfFreeCd = (uint)proto_util.readUInt(msdata);
-			diamDiscountsDeadline = (uint)proto_util.readUInt(msdata);
-			imprintFreeCd = (uint)proto_util.readUInt(msdata);
+			goldFreeTimes = proto_util.readUShort(msdata);
+			goldFreeCd = proto_util.readUInt(msdata);
+			diamFreeCd = proto_util.readUInt(msdata);
+			elfFreeTimes = proto_util.readUShort(msdata);
+			elfFreeCd = proto_util.readUInt(msdata);
+			diamDiscountsDeadline = proto_util.readUInt(msdata);
+			imprintFreeCd = proto_util.readUInt(msdata);
 		}
 	}
 }

@@ -29,10 +29,10 @@ namespace Proto
 		/// Three uints and the string come before the rank list, and the list must be decoded last.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			sec = (uint)proto_util.readUInt(msdata);
-			diam = (uint)proto_util.readUInt(msdata);
-			wing = (uint)proto_util.readUInt(msdata);
-			oldFirst = (string)proto_util.readString(msdata);
+			sec = proto_util.readUInt(msdata);
+			diam = proto_util.readUInt(msdata);
+			wing = proto_util.readUInt(msdata);
+			oldFirst = proto_util.readString(msdata);
 			PCustomDataType.PDrawRank.readLoop(msdata, rankList);
 		}
 	}

@@ -16,7 +16,7 @@ namespace Proto
 		}
 
 		public void read(MemoryStream msdata){
-			score = (uint)proto_util.readUInt(msdata);
+			score = proto_util.readUInt(msdata);
 		}
 	}
 }

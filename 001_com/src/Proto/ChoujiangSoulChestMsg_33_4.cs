@@ -23,9 +23,9 @@ namespace Proto
 		/// The code, id and single-draw flag come before the reward list, which is decoded last.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
-			id = (uint)proto_util.readUInt(msdata);
-			singleDraw = (bool)proto_util.readBool(msdata);
+			code = proto_util.readUShort(msdata);
+			id = proto_util.readUInt(msdata);
+			singleDraw = proto_util.readBool(msdata);
 			PCustomDataType.PGift.readLoop(msdata, reward);
 		}
 	}

@@ -19,7 +19,7 @@ namespace Proto
 		}
 
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
+			code = proto_util.readUShort(msdata);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Proto
 		/// Reads one unsigned int from the stream's current position.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			devotion = (uint)proto_util.readUInt(msdata);
+			devotion = proto_util.readUInt(msdata);
 		}
 	}
 }

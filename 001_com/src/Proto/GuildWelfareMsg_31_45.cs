@@ -25,15 +25,15 @@ namespace Proto
 		/// </summary>
 		public void read(MemoryStream msdata){
 			// Six single-byte counters follow, each paired as a used count and its maximum.
-			canGetGift = (bool)proto_util.readBool(msdata);
-			giftCount = (byte)proto_util.readUByte(msdata);
-			giftCountMax = (byte)proto_util.readUByte(msdata);
-			boxCount = (byte)proto_util.readUByte(msdata);
-			boxCountMax = (byte)proto_util.readUByte(msdata);
-			stockCount = (byte)proto_util.readUByte(msdata);
-			stockCountMax = (byte)proto_util.readUByte(msdata);
+			canGetGift = proto_util.readBool(msdata);
+			giftCount = proto_util.readUByte(msdata);
+			giftCountMax = proto_util.readUByte(msdata);
+			boxCount = proto_util.readUByte(msdata);
+			boxCountMax = proto_util.readUByte(msdata);
+			stockCount = proto_util.readUByte(msdata);
+			stockCountMax = proto_util.readUByte(msdata);
 			// The salary comes last as a four-byte value, so it must stay after the byte fields.
-			salary = (uint)proto_util.readUInt(msdata);
+			salary = proto_util.readUInt(msdata);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Proto
 		/// The code is read as a four-byte uint, unlike the VIP replies, which use a ushort.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (uint)proto_util.readUInt(msdata);
+			code = proto_util.readUInt(msdata);
 		}
 	}
 }

@@ -156,7 +156,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_4(string info)
         {
             {
-                string m_info_hotfix = (string)info;
+                string m_info_hotfix = info;
                     if (null != __Hotfix0_write_76_4)
                 
                     {
@@ -211,7 +211,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_6(ulong roleId, uint id, string message)
         {
             {
-                string m_message_hotfix = (string)message;
+                string m_message_hotfix = message;
                     if (null != __Hotfix0_write_76_6)
                 
                     {
@@ -530,8 +530,8 @@ namespace Proto
         public static System.IO.MemoryStream write_76_22(string content, System.Collections.Generic.List<string> pictures)
         {
             {
-                string m_content_hotfix = (string)content;
-                System.Collections.Generic.List<string> m_pictures_hotfix = (System.Collections.Generic.List<string>)pictures;
+                string m_content_hotfix = content;
+                System.Collections.Generic.List<string> m_pictures_hotfix = pictures;
                     if (null != __Hotfix0_write_76_22)
                 
                     {
@@ -610,7 +610,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_25(uint momentId, string content)
         {
             {
-                string m_content_hotfix = (string)content;
+                string m_content_hotfix = content;
                     if (null != __Hotfix0_write_76_25)
                 
                     {
@@ -639,7 +639,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_26(uint commentId, string content)
         {
             {
-                string m_content_hotfix = (string)content;
+                string m_content_hotfix = content;
                     if (null != __Hotfix0_write_76_26)
                 
                     {
@@ -743,7 +743,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_30(uint momentId, byte reason, string content)
         {
             {
-                string m_content_hotfix = (string)content;
+                string m_content_hotfix = content;
                     if (null != __Hotfix0_write_76_30)
                 
                     {
@@ -769,7 +769,7 @@ namespace Proto
         public static System.IO.MemoryStream write_76_31(uint momentId, string content)
         {
             {
-                string m_content_hotfix = (string)content;
+                string m_content_hotfix = content;
                     if (null != __Hotfix0_write_76_31)
                 
                     {

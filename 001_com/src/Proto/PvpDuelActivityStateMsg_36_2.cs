@@ -17,8 +17,8 @@ namespace Proto
 		/// The state byte comes before the four-byte countdown end time.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			state = (byte)proto_util.readUByte(msdata);
-			countdownTime = (uint)proto_util.readUInt(msdata);
+			state = proto_util.readUByte(msdata);
+			countdownTime = proto_util.readUInt(msdata);
 		}
 	}
 }

@@ -28,14 +28,14 @@ namespace Proto
 		/// must match its field type.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			result = (byte)proto_util.readUByte(msdata);
-			times = (ushort)proto_util.readUShort(msdata);
-			winningStreak = (byte)proto_util.readUByte(msdata);
-			winningStreakScore = (uint)proto_util.readUInt(msdata);
-			dragonCard = (uint)proto_util.readUInt(msdata);
+			result = proto_util.readUByte(msdata);
+			times = proto_util.readUShort(msdata);
+			winningStreak = proto_util.readUByte(msdata);
+			winningStreakScore = proto_util.readUInt(msdata);
+			dragonCard = proto_util.readUInt(msdata);
 			// The score operation byte is read just before the score value it goes with.
-			scoreOperate = (byte)proto_util.readUByte(msdata);
-			score = (uint)proto_util.readUInt(msdata);
+			scoreOperate = proto_util.readUByte(msdata);
+			score = proto_util.readUInt(msdata);
 			PCustomDataType.PGoodsSimple.readLoop(msdata, itemReward);
 		}
 	}

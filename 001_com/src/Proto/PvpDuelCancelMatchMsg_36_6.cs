@@ -16,7 +16,7 @@ namespace Proto
 		/// 36 * 256 + 6 = 9222.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
+			code = proto_util.readUShort(msdata);
 		}
 	}
 }

@@ -15,8 +15,8 @@ namespace Proto
 
 		public void read(MemoryStream msdata){
 			// The wait time is always read, and it is 0 when matching fails.
-			code = (ushort)proto_util.readUShort(msdata);
-			waitTime = (ushort)proto_util.readUShort(msdata);
+			code = proto_util.readUShort(msdata);
+			waitTime = proto_util.readUShort(msdata);
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace Proto
 		/// is not 0.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
-			remianTime = (uint)proto_util.readUInt(msdata);
+			code = proto_util.readUShort(msdata);
+			remianTime = proto_util.readUInt(msdata);
 		}
 	}
 }

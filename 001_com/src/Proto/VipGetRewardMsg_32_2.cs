@@ -20,8 +20,8 @@ namespace Proto
 		/// A two-byte code is followed by a one-byte level, three bytes in all.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			code = (ushort)proto_util.readUShort(msdata);
-			vip = (byte)proto_util.readUByte(msdata);
+			code = proto_util.readUShort(msdata);
+			vip = proto_util.readUByte(msdata);
 		}
 	}
 }

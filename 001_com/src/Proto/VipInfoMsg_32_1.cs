@@ -26,8 +26,8 @@ namespace Proto
 		/// experience.
 		/// </summary>
 		public void read(MemoryStream msdata){
-			vip = (byte)proto_util.readUByte(msdata);
-			exp = (uint)proto_util.readUInt(msdata);
+			vip = proto_util.readUByte(msdata);
+			exp = proto_util.readUInt(msdata);
 			proto_util.readLoopUByte(msdata, lvl);
 		}
 	}

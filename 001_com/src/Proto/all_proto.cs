@@ -53,7 +53,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainStartMsg_91_16.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -98,7 +98,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainSilverCoinInfoMsg_91_2.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			num = proto_util.readUInt(msdata);
@@ -149,7 +149,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainWaitPacketMsg_91_9.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// round is an unsigned 16-bit value, roleId an unsigned 64-bit value, and name a
@@ -196,7 +196,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainSendRedPacketMsg_91_8.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// This reads only the 16-bit result code. Its meaning is decided by the handler.
@@ -243,7 +243,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainUpdateStateMsg_91_6.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -291,7 +291,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainSilverInfoMsg_91_2.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			num = proto_util.readUInt(msdata);
@@ -337,7 +337,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainPacketMsg_91_12.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// code comes first and silver second, taking 2 + 4 = 6 bytes from the stream.
@@ -388,7 +388,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainQuitMsg_91_12.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -462,7 +462,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainRoundResultMsg_91_13.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// The order is round, sender id, sender name, packet count, total amount, best-luck
@@ -533,7 +533,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainStaticMsg_91_14.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// The three ushort fields come before the two uint fields on the wire, which is 6
@@ -583,7 +583,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainSilverLackMsg_91_17.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// silver is the amount still missing, as an unsigned 32-bit value.
@@ -631,7 +631,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.ChainRoomListMsg_91_3.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			PCustomDataType.PChainRoom.readLoop(msdata, list);
@@ -677,7 +677,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.CrossBossInfoMsg_92_1.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			PCustomDataType.PCrossBoss.readLoop(msdata, list);
@@ -727,7 +727,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallStateMsg_94_1.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// Two one-byte fields are followed by a four-byte countdown, 6 bytes in all.
@@ -780,7 +780,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallBestImageMsg_94_2.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			round = proto_util.readUByte(msdata);
@@ -836,7 +836,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallFireworksInfoMsg_94_3.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			useTimes = proto_util.readUByte(msdata);
@@ -882,7 +882,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallFireworksEffectMsg_94_5.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			x = proto_util.readUShort(msdata);
@@ -927,7 +927,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallUseFireworksMsg_94_4.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -971,7 +971,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.BallRoundBeginCountdownMsg_94_6.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			time = proto_util.readUByte(msdata);
@@ -1022,7 +1022,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelInfoMsg_93_1.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			tenTimes = proto_util.readUByte(msdata);
@@ -1067,7 +1067,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelCrossCoinMsg_93_2.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			num = proto_util.readUInt(msdata);
@@ -1115,7 +1115,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelStateMsg_93_3.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			state = proto_util.readUByte(msdata);
@@ -1161,7 +1161,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelMatchMsg_93_4.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -1203,7 +1203,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelCancelMatchMsg_93_5.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
@@ -1253,7 +1253,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelMatchResultMsg_93_6.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			PCustomDataType.PMdMatchPlayer.readLoop(msdata, left);
@@ -1298,7 +1298,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelStartFightMsg_93_7.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			time = proto_util.readUInt(msdata);
@@ -1346,7 +1346,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelBattleResultMsg_93_8.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			// result is read before either list. It is a single unsigned byte.
@@ -1412,7 +1412,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.MultiDuelStatResultMsg_93_9.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			totalTimes = proto_util.readUShort(msdata);
@@ -1466,7 +1466,7 @@ namespace Proto
 			XLua.DelegateBridge tmp = Proto.GuildSlayAttackMsg_98_7.__Hotfix0_read;
 			if (tmp != null)
 			{
-				((XLua.DelegateBridge)tmp).__Gen_Delegate_Imp29(this,msdata);
+				tmp.__Gen_Delegate_Imp29(this,msdata);
 				return;
 			}
 			code = proto_util.readUShort(msdata);
