@@ -33,7 +33,7 @@ namespace PCustomDataType
         public void read(MemoryStream msdata)
         {
             this.trumpId = proto_util.readUInt(msdata);
-            this.star = (byte)proto_util.readUByte(msdata);
+            this.star = proto_util.readUByte(msdata);
             this.fightPoint = proto_util.readUInt(msdata);
             // Appends to the existing lists, so reading into a used instance keeps the old
             // entries.

@@ -43,12 +43,12 @@ namespace PCustomDataType
 		public void read(MemoryStream msdata)
 		{
 			adventureId = proto_util.readUInt(msdata);
-			status = (byte)proto_util.readUByte(msdata);
-			rewardState = (byte)proto_util.readUByte(msdata);
+			status = proto_util.readUByte(msdata);
+			rewardState = proto_util.readUByte(msdata);
 			roleId = proto_util.readULong(msdata);
 			level = proto_util.readUShort(msdata);
-			job = (byte)proto_util.readUByte(msdata);
-			sex = (byte)proto_util.readUByte(msdata);
+			job = proto_util.readUByte(msdata);
+			sex = proto_util.readUByte(msdata);
 			name = proto_util.readString(msdata);
 			guildId = proto_util.readUInt(msdata);
 			guildName = proto_util.readString(msdata);

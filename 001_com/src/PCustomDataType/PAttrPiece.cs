@@ -21,7 +21,7 @@ namespace PCustomDataType
 		/// </summary>
 		public void read(MemoryStream msdata)
 		{
-			type = (byte)proto_util.readUByte(msdata);
+			type = proto_util.readUByte(msdata);
 			val = proto_util.readULong(msdata);
 		}
 		

@@ -45,19 +45,19 @@ namespace PCustomDataType
 			id = proto_util.readUInt(msdata);
 			goodsId = proto_util.readUInt(msdata);
 			price = proto_util.readUInt(msdata);
-			status = (byte)proto_util.readUByte(msdata);
+			status = proto_util.readUByte(msdata);
 			remainTime = proto_util.readUInt(msdata);
 			attentionNum = proto_util.readUInt(msdata);
 			// isAttention uses the bool helpers on both sides and must stay in step with
 			// writeBool.
 			isAttention = proto_util.readBool(msdata);
-			transLvl = (byte)proto_util.readUByte(msdata);
-			transExp = (byte)proto_util.readUByte(msdata);
+			transLvl = proto_util.readUByte(msdata);
+			transExp = proto_util.readUByte(msdata);
 			durability = proto_util.readUShort(msdata);
 			// Appends to appraiseAttr, so reusing an instance keeps the old entries.
 			PEquipAppraise.readLoop(msdata , appraiseAttr);
-			elemType = (byte)proto_util.readUByte(msdata);
-			prefix = (byte)proto_util.readUByte(msdata);
+			elemType = proto_util.readUByte(msdata);
+			prefix = proto_util.readUByte(msdata);
 		}
 		
 	    public void write(MemoryStream msdata)

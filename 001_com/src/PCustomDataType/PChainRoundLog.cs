@@ -50,7 +50,7 @@ namespace PCustomDataType
             Proto.proto_util.writeShort(msdata, (short)p.Count);
             for (int i = 0; i < p.Count; ++i)
             {
-                ((PChainRoundLog)p[i]).write(msdata);
+                p[i].write(msdata);
             }
         }
 

@@ -53,7 +53,7 @@ namespace PCustomDataType
             Proto.proto_util.writeShort(msdata, (short)p.Count);
             for (int i = 0; i < p.Count; ++i)
             {
-                ((PChapterReward)p[i]).write(msdata);
+                p[i].write(msdata);
             }
         }
 
