@@ -451,7 +451,7 @@ namespace Com.Game.Module.Activity
                 // This returns every friend up to the end of the current page, not just that page.
                 // With FbInviteCurPage 2 it returns the first 20, or fewer if the list is shorter.
                 // A page below 1 makes the count negative and GetRange throws.
-                return InvitableFbfriends.GetRange(0, Math.Min((int)(FbInviteCurPage * 10), (int)InvitableFbfriends.Count));
+                return InvitableFbfriends.GetRange(0, Math.Min(FbInviteCurPage * 10, InvitableFbfriends.Count));
             }
         }
 

@@ -443,7 +443,7 @@ namespace Com.Game.Module.Activity
                     {
                         if (curTab == vo.Value)
                         {
-                            ActivityRewardView rewardView = (ActivityRewardView)viewDic[(int)vo.Key];
+                            ActivityRewardView rewardView = viewDic[(int)vo.Key];
                             // With no pending result, break leaves the tab loop and nothing is
                             // updated.
                             if (serverData == null)
@@ -910,7 +910,7 @@ namespace Com.Game.Module.Activity
                     descObj.SetActive(true);
                     descLabel.text = LanguageManager.GetWord("ActivityView_500");
                     descLabelDown.text = LanguageManager.GetWord("ActivityView_4000");
-                    ActivityRewardView zxView = (ActivityRewardView)viewDic[1000004];
+                    ActivityRewardView zxView = viewDic[1000004];
                     // The shared drag area is re-pointed at the selected panel's scroll view, so
                     // dragging the background scrolls the visible list.
                     scrollView.scrollView = zxView.view.GetComponent<UIScrollView>();
@@ -925,7 +925,7 @@ namespace Com.Game.Module.Activity
                     string desc = LanguageManager.GetWord("ActivityView_2800") + string.Format("[00FFFF]{0}[-]", TimeUtil.GetTimeYyyymmdd2(Singleton<ActivityMode>.Instance.ReturnLandingList[0].startTime) + LanguageManager.GetWord("ActivityView_2900") + TimeUtil.GetTimeYyyymmdd2(Singleton<ActivityMode>.Instance.ReturnLandingList[0].endTime) + "\n");
                     string leaveMessage = string.Format(LanguageManager.GetWord("ActivityView_3000"), string.Format("[00FFFF]{0}[-]", TimeUtil.GetTimeYyyymmdd2(Singleton<ActivityMode>.Instance.ReturnLandingList[0].leaveTime)), string.Format("[00FFFF]{0}[-]", Singleton<ActivityMode>.Instance.ReturnLandingList[0].leaveLvl));
                     descLabel.text = desc + leaveMessage + Singleton<ActivityMode>.Instance.ReturnLandingList[0].desc;
-                    ActivityRewardView hgView = (ActivityRewardView)viewDic[10000];
+                    ActivityRewardView hgView = viewDic[10000];
                     scrollView.scrollView = hgView.view.GetComponent<UIScrollView>();
                     MoveToNextCanGet(hgView);
                 }
@@ -935,7 +935,7 @@ namespace Com.Game.Module.Activity
                     descObj.SetActive(true);
                     descLabel.text = LanguageManager.GetWord("ActivityView_600");
                     descLabelDown.text = LanguageManager.GetWord("ActivityView_4100");
-                    ActivityRewardView djView = (ActivityRewardView)viewDic[1000003];
+                    ActivityRewardView djView = viewDic[1000003];
                     scrollView.scrollView = djView.view.GetComponent<UIScrollView>();
                     MoveToNextCanGet(djView);
                 }
@@ -944,7 +944,7 @@ namespace Com.Game.Module.Activity
                     gongGaoObj.SetActive(false);
                     descObj.SetActive(true);
                     descLabel.text = LanguageManager.GetWord("ActivityView_1100");
-                    ActivityRewardView zlView = (ActivityRewardView)viewDic[1000005];
+                    ActivityRewardView zlView = viewDic[1000005];
                     scrollView.scrollView = zlView.view.GetComponent<UIScrollView>();
                     MoveToNextCanGet(zlView);
                 }
@@ -980,7 +980,7 @@ namespace Com.Game.Module.Activity
                     gongGaoObj.SetActive(false);
                     descObj.SetActive(true);
                     descLabel.text = LanguageManager.GetWord("ActivityView_1500");
-                    ActivityRewardView bindView = (ActivityRewardView)viewDic[1000006];
+                    ActivityRewardView bindView = viewDic[1000006];
                     scrollView.scrollView = bindView.view.GetComponent<UIScrollView>();
                     scrollView.scrollView.ResetPosition();
                     // The bind tab has a single reward at index 0, and it is shown as claimable
@@ -994,7 +994,7 @@ namespace Com.Game.Module.Activity
                     gongGaoObj.SetActive(false);
                     descObj.SetActive(true);
                     descLabel.text = LanguageManager.GetWord("ActivityView_1600") + Singleton<ActivityMode>.Instance.InviteNum;
-                    ActivityRewardView inviteView = (ActivityRewardView)viewDic[1000010];
+                    ActivityRewardView inviteView = viewDic[1000010];
                     scrollView.scrollView = inviteView.view.GetComponent<UIScrollView>();
                     scrollView.scrollView.ResetPosition();
                     inviteView.InitItemList();
@@ -1063,7 +1063,7 @@ namespace Com.Game.Module.Activity
                             gongGaoObj.SetActive(false);
                             descObj.SetActive(true);
                             descLabel.text = Singleton<ActivityMode>.Instance.loginActivityList[vo.Key].desc;
-                            ActivityRewardView rewardView = (ActivityRewardView)viewDic[(int)vo.Key];
+                            ActivityRewardView rewardView = viewDic[(int)vo.Key];
                             scrollView.scrollView = rewardView.view.GetComponent<UIScrollView>();
                             MoveToNextCanGet(rewardView);
                             break;

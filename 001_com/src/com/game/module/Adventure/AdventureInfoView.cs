@@ -296,7 +296,7 @@ namespace Com.Game.Module.Adventure
             // Sweeping all remaining stages costs the per-stage price times (16 - CurIndex). For
             // example, CurIndex 3 at price 2 gives 13 * 2 = 26. This must match the figure shown
             // in _num1.
-            Sweep(1, (uint)priceVo.diam[0] * (16 - (uint)CurIndex));
+            Sweep(1, priceVo.diam[0] * (16 - (uint)CurIndex));
         }
 
         private void OpenSDNow(GameObject obj)

@@ -172,7 +172,7 @@ namespace com.game.module.BraveDuel
                         ItemContainer icon = index.AddMissingComponent<ItemContainer>();
                         icon.initContainer();
                         index.SetActive(true);
-                        icon.setGoods((uint)td[j][0], 0, true, 0);
+                        icon.setGoods(td[j][0], 0, true, 0);
                         icon.setItemCount(td[j][1], true);
                         icon.updateGoodsSprite();
                     }

@@ -591,7 +591,7 @@ namespace Com.Game.Module.Camp
             ElfNVo vo = new ElfNVo();
             vo.ModelLoadCallBack = LoadModelComplete;
             vo.m_ElfId = id;
-            elfNDisplay = (ElfNDisplay)DisplayCreater.CreateElfN(vo, false, false, 10704);
+            elfNDisplay = DisplayCreater.CreateElfN(vo, false, false, 10704);
 
         }
 

@@ -339,7 +339,7 @@ namespace Com.Game.Module.Closet
                 uint costCount = cacheCostGoods[(uint)sysData.id];
                 // SelectItem reads this field. clickSelectItem sets it back to 0, so a restored
                 // value never carries over to a manual click.
-                selectItemCount = (uint)(costCount>ownCount?(uint)ownCount:costCount);
+                selectItemCount = costCount>ownCount?(uint)ownCount:costCount;
                 SelectItem(go);
             }
         }

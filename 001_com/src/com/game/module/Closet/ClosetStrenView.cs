@@ -201,7 +201,7 @@ namespace Com.Game.Module.Closet
             txtEquipName.text = sysVo.name;
             // Config colors start at 1 while the colors array starts at 0, so color 1 maps to
             // index 0.
-            txtEquipName.color = ColorUtils.colors[(int)(sysVo.color - 1)];
+            txtEquipName.color = ColorUtils.colors[sysVo.color - 1];
             txtAttrBase.text = txtAttr1.text = VoUtils.GetRoleAttr((int)sysVo.att[0]) + "：" + baseAttrValue;
             //下一级属性
             bool isByLevel7 = v.strenLvl >= sysVo.str.Length;
@@ -262,7 +262,7 @@ namespace Com.Game.Module.Closet
                         return;
                     }
                         //检查金币
-                        if (!GoodsConst.isGoldEnough((uint)sysClosetStren.gold_re))
+                        if (!GoodsConst.isGoldEnough(sysClosetStren.gold_re))
                     {
                         return;
                     }

@@ -209,7 +209,7 @@ namespace com.game.module.Community {
             if (messageCurPage < messageMaxPage || messageMaxPage == 0) {
                 // The page is raised before the request, so a second call before the reply asks
                 // for the page after.
-                CommunityControl.Instance.GetMsg(roleId, (byte)++messageCurPage);
+                CommunityControl.Instance.GetMsg(roleId, ++messageCurPage);
             }
         }
         /// <summary>

@@ -86,7 +86,7 @@ namespace com.game.module.Constellation
             };
 
             FindInChild<UIWidgetContainer>("rule").onClick = delegate(GameObject e) {
-                RulesView.instance.ShowWindow((int)panelID);
+                RulesView.instance.ShowWindow(panelID);
             };
 
             //属性列表

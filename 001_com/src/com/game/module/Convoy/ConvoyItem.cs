@@ -97,7 +97,7 @@ namespace com.game.module.Convoy
                     }
                     else
                     {
-                        Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)refreshGoodsId);
+                        Singleton<GoodsGuideToGetView>.Instance.OpenTheView(refreshGoodsId);
                     }
                 }
                 else

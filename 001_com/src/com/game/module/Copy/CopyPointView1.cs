@@ -567,10 +567,10 @@ namespace Com.Game.Module.Copy
                         // s is the number of leading chapters that lack this difficulty and are
                         // therefore hidden. For example, jystart 14 with a first chapter of 10
                         // hides the first 4.
-                        s = (int)jystart - (int)sectionIdList[0];
+                        s = jystart - (int)sectionIdList[0];
                         break;
                     case CopyType.Hard:
-                        s = (int)knstart - (int)sectionIdList[0];
+                        s = knstart - (int)sectionIdList[0];
                         break;
                 }
                 var temp = (GameObject)null;
@@ -635,10 +635,10 @@ namespace Com.Game.Module.Copy
                         tid = 0;
                         break;
                     case CopyType.Elite:
-                        tid = (int)jystart - (int)sectionIdList[0];
+                        tid = jystart - (int)sectionIdList[0];
                         break;
                     case CopyType.Hard:
-                        tid = (int)knstart - (int)sectionIdList[0];
+                        tid = knstart - (int)sectionIdList[0];
                         break;
                 }
                 // The arrow position is the chapter's 1-based place among the visible entries. For

@@ -701,7 +701,7 @@ namespace Com.Game.Module.Dancer
 
         private void UpdateDancerAttr(uint ilvl = 0)
         {
-            Dictionary<PropertyConst, int> av = DancerAdvancetipsMode.AllAttr((uint)ilvl, m_AttrNames, m_AttrNum, m_AttrAddnum);
+            Dictionary<PropertyConst, int> av = DancerAdvancetipsMode.AllAttr(ilvl, m_AttrNames, m_AttrNum, m_AttrAddnum);
             // Only the owned-stage pass (ilvl 0) updates the fight point; previews leave it
             // unchanged.
             if (ilvl == 0)

@@ -681,7 +681,7 @@ namespace Com.Game.Module.Elf
                 roleNVo.m_ElfId = elfvo.elfId;
 
                 roleNVo.ModelLoadCallBack = LoadModelComplete;
-                m_elfNDisplay = (ElfNDisplay)DisplayCreater.CreateElfN(roleNVo, false, false, 10704);
+                m_elfNDisplay = DisplayCreater.CreateElfN(roleNVo, false, false, 10704);
             }
 
         }

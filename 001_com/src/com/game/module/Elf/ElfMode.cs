@@ -267,7 +267,7 @@ namespace Com.Game.Module.Elf
                 // add_star is indexed by star - 1, holding item id and amount needed for the next
                 // star. The star < 6 test stops lookups past the last row. A star of 0 would index
                 // -1.
-                if (elf.star < 6 && sysElfVo!=null && Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)sysElfVo.add_star[elf.star - 1][0]) >= sysElfVo.add_star[elf.star - 1][1])
+                if (elf.star < 6 && sysElfVo!=null && Singleton<GoodsMode>.Instance.getGoodsCountInBag(sysElfVo.add_star[elf.star - 1][0]) >= sysElfVo.add_star[elf.star - 1][1])
                 {
                     return true;
                 }
@@ -285,7 +285,7 @@ namespace Com.Game.Module.Elf
             SysElfVo sysElfVo = BaseDataMgr.instance.GetDataById<SysElfVo>(elf.elfId);
             // Unlike the team-wide overload there is no null check on the config row, so a missing
             // elfId throws here.
-            if (elf.star < 6 && Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)sysElfVo.add_star[elf.star - 1][0]) >= sysElfVo.add_star[elf.star - 1][1])
+            if (elf.star < 6 && Singleton<GoodsMode>.Instance.getGoodsCountInBag(sysElfVo.add_star[elf.star - 1][0]) >= sysElfVo.add_star[elf.star - 1][1])
             {
                 return true;
             }
@@ -1152,7 +1152,7 @@ namespace Com.Game.Module.Elf
                 return resultDic;
             }
 
-            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>((uint)pElfvo.elfId);
+            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>(pElfvo.elfId);
             if (elfvo == null)
             {
                 return resultDic;
@@ -1181,7 +1181,7 @@ namespace Com.Game.Module.Elf
                 return resultDic;
             }
 
-            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>((uint)pElfvo.elfId);
+            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>(pElfvo.elfId);
             if (elfvo == null)
             {
                 return resultDic;
@@ -1210,7 +1210,7 @@ namespace Com.Game.Module.Elf
                 return resultDic;
             }
 
-            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>((uint)pElfvo.elfId);
+            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>(pElfvo.elfId);
             if (elfvo == null)
             {
                 return resultDic;
@@ -1263,7 +1263,7 @@ namespace Com.Game.Module.Elf
                 return resultDic;
             }
 
-            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>((uint)pElfvo.elfId);
+            SysElfVo elfvo = BaseDataMgr.instance.GetDataById<SysElfVo>(pElfvo.elfId);
             if (elfvo == null)
             {
                 return resultDic;
@@ -1299,7 +1299,7 @@ namespace Com.Game.Module.Elf
             }
             foreach (PElfEquip pElfEquip in pElfvo.equipList)
             {
-                SysEquipVo sysEquipvo = BaseDataMgr.instance.getEquipVo((uint)pElfEquip.id);
+                SysEquipVo sysEquipvo = BaseDataMgr.instance.getEquipVo(pElfEquip.id);
 				Dictionary<PropertyConst, int> tmpDic = GoodsConst.GetSysEquipProperty(sysEquipvo);
                 foreach (KeyValuePair<PropertyConst, int> kv in tmpDic)
                 {

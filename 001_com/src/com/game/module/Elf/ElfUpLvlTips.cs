@@ -276,7 +276,7 @@ namespace Com.Game.Module.Elf
 
             // Converts the flattened level back to a level within the star. Reaching star*25 shows
             // 25 rather than 0, e.g. star 2 at 50 shows LV.25.
-            lvl = (uint)(lvl >= m_CurElfVo.star * 25 ? 25 : lvl % 25);
+            lvl = lvl >= m_CurElfVo.star * 25 ? 25 : lvl % 25;
             lab_lvlresult.text = string.Format("LV.{0}", lvl);
             // lvlAll now holds the in-star level, not the flattened one. The item click handler
             // tests it with % 25 to block adding more once the preview shows 25.

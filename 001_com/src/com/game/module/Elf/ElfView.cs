@@ -91,7 +91,7 @@ namespace Com.Game.Module.Elf
         {
             // The store entry point opens nothing unless the store panel passes its level-limit
             // check, and the check is told to report the failure.
-            if (OpenLevelLimitManager.CheckOpenState((int)Singleton<ElfStoreView>.Instance.panelID, true))
+            if (OpenLevelLimitManager.CheckOpenState(Singleton<ElfStoreView>.Instance.panelID, true))
             {
                 currentId = (int)NAVTYPE.NAV_ELFSTORE;
                 base.OpenView();

@@ -748,7 +748,7 @@ namespace com.game.module.Experience
                     }
                     else
                     {
-                        RulesView.instance.ShowWindow((int)type);
+                        RulesView.instance.ShowWindow(type);
                     }
                     break;
                case 181:
@@ -873,7 +873,7 @@ namespace com.game.module.Experience
             }
             else
             {
-                Singleton<CommonMode>.Instance.OpenPanel((int)type);
+                Singleton<CommonMode>.Instance.OpenPanel(type);
                 SysGuideLimitVo vo = BaseDataMgr.instance.GetDataById<SysGuideLimitVo>((uint)type);
                 SysNpcVo nvo = BaseDataMgr.instance.GetDataById<SysNpcVo>(vo.start_npc);
                 ushort ux = 0;
@@ -1280,9 +1280,9 @@ namespace com.game.module.Experience
         {
             if (CheckIsOver((uint)vo.id))
             {
-                return ((int)vo.order) + 100;
+                return vo.order + 100;
             }
-            return (int)vo.order;
+            return vo.order;
         }
 
         public bool hasHuoyueTask=false;

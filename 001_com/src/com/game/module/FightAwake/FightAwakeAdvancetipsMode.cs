@@ -139,7 +139,7 @@ namespace com.game.module.FightAwake
         public uint GetZhanli()
         {
             // Combat power always uses the current level's attributes.
-            return (uint)GoodsConst.CalcFightPoint(AllAttr(0));
+            return GoodsConst.CalcFightPoint(AllAttr(0));
         }
     }
 }

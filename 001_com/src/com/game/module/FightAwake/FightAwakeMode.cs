@@ -41,7 +41,7 @@ namespace com.game.module.FightAwake
         {
             // Stored as the absolute server time when the cooldown ends, e.g. cd 30 at timestamp
             // 1000 gives 1030.
-            FightSpiritCd = cd + (int)ServerTime.Instance.Timestamp;
+            FightSpiritCd = cd + ServerTime.Instance.Timestamp;
         }
 
         public void UpdateFightSpiritInfo(FightSpiritInfoMsg_108_1 info)

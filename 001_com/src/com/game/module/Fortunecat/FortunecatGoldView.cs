@@ -274,7 +274,7 @@ namespace com.game.module.Fortunecat
                     if (sum > 0)
                     {
                         needComma = true;
-                        message += string.Format(LanguageManager.GetWord("FortunecatGoldView_4000"), (int)sum);
+                        message += string.Format(LanguageManager.GetWord("FortunecatGoldView_4000"), sum);
                     }
 
                     if (needComma)

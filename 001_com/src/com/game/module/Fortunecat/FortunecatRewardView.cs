@@ -244,7 +244,7 @@ namespace com.game.module.Fortunecat
             // Blocks another "again" press until the server answer reopens the view through
             // OpenView.
             isAgain = false;
-            Singleton<FortunecatControl>.Instance.Send_79_6(Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].id, (byte)n);
+            Singleton<FortunecatControl>.Instance.Send_79_6(Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].id, n);
         }
         /// <summary>
         /// Counts down from 15, one step per second. Each tick stops the current task and starts a

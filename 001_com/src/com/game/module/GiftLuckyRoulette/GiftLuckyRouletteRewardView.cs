@@ -267,7 +267,7 @@ namespace com.game.module.GiftLuckyRoulette
 
 
                     uint id = reward[i].id;
-                    uint count = (uint)reward[i].count;
+                    uint count = reward[i].count;
                     bool isTrump = GoodsConst.IsTrump(id);
                     item.setTipsActive(!isTrump);
                     //设置物品类型

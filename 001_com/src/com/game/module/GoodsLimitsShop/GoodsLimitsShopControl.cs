@@ -55,7 +55,7 @@ namespace Com.Game.Module.GoodsLimitsShop
             // untouched.
             if (msg.code != 0)
             {
-                com.game.Public.Message.ErrorCodeManager.ShowError((ushort)msg.code);
+                com.game.Public.Message.ErrorCodeManager.ShowError(msg.code);
                 return;
             }
 

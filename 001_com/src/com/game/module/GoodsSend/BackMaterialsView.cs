@@ -175,7 +175,7 @@ namespace Com.Game.Module.GoodsSend
                 if (endTime > 0)
                 {
 
-                    time.text = "[675446]" + string.Format(LanguageManager.GetWord("BackMaterialsView_200"), ("[-]" + TimeUtil.GetTimeDdHhmmss2((int)endTime)));
+                    time.text = "[675446]" + string.Format(LanguageManager.GetWord("BackMaterialsView_200"), ("[-]" + TimeUtil.GetTimeDdHhmmss2(endTime)));
                 }
                 else
                 {
@@ -280,7 +280,7 @@ namespace Com.Game.Module.GoodsSend
 
                     loadRoleMode(index, modelContainer, roleSpin, 0, 0, 0);
                     // The mount grade is derived from the fixed star count for this mount.
-                    dicRoleMode[index].ChangeMount(MountId, (byte)MountMode.GetGradeFromStar(MountId, MountStar), 0, 0);
+                    dicRoleMode[index].ChangeMount(MountId, MountMode.GetGradeFromStar(MountId, MountStar), 0, 0);
 
 
                     SysMount sysMount = BaseDataMgr.instance.GetDataById<SysMount>(MountId);

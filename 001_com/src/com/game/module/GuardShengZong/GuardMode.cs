@@ -195,7 +195,7 @@ namespace Com.Game.Module.GuardShengZong
 				}
 				// The list is capped at the pages revealed so far. With curPageShow 2 it holds at
 				// most 12 entries, counting the teammate already chosen for this slot.
-				if (list.Count >= (int)(this.curPageShow * this.NUM_PER_PAGE))
+				if (list.Count >= (this.curPageShow * this.NUM_PER_PAGE))
 				{
 					break;
 				}
@@ -226,7 +226,7 @@ namespace Com.Game.Module.GuardShengZong
 			// A page is appended only when it follows directly on what is held. Page 3 is accepted
 			// only with 12 teammates already stored, so repeated or out-of-order pages are
 			// dropped.
-			if ((this.curPage - 1) * (int)this.NUM_PER_PAGE == this.allTeammates.Count)
+			if ((this.curPage - 1) * this.NUM_PER_PAGE == this.allTeammates.Count)
 			{
 				this.allTeammates.AddRange(teammates);
 				DataUpdate(UPDATE_GUARD_TEAMMATE_INFO);

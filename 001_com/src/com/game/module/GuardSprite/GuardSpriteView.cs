@@ -923,7 +923,7 @@ namespace com.game.module.GuardSprite
         private void onEquipClick(GameObject go)
         {
             // The tier sent is the browsed one, converted from zero-based to one-based.
-            Singleton<GuardSpriteControl>.Instance.request9((byte)((int)guardindex + 1));
+            Singleton<GuardSpriteControl>.Instance.request9((byte)(guardindex + 1));
         }
         private void loadRoleMode()
         {

@@ -48,7 +48,7 @@ namespace Com.Game.Module.Guild
             grid.onReposition = scrollView.ResetPosition;
 
             itemList = new List<GuildActivityItem>();
-            itemObj = ((Transform)grid.transform.Find("item")).gameObject;
+            itemObj = grid.transform.Find("item").gameObject;
 
             GuildActivityItem memberItem;
 

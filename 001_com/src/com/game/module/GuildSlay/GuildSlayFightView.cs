@@ -197,8 +197,8 @@ namespace com.game.module.GuildSlay
                     if (!gameObject) return;
 
                     obj = GameObject.Instantiate(obj) as GameObject;
-                    com.game.module.effect.CommonEffectControler.DoGameObject((GameObject)obj, UrlUtils.GetSkillEffectUrl(effectId[index - 1].ToString()));
-                    NGUITools.SetLayer((GameObject)obj, LayerMask.NameToLayer("TopUI"));
+                    com.game.module.effect.CommonEffectControler.DoGameObject(obj, UrlUtils.GetSkillEffectUrl(effectId[index - 1].ToString()));
+                    NGUITools.SetLayer(obj, LayerMask.NameToLayer("TopUI"));
                     obj.name = index.ToString();
                     (obj as GameObject).transform.parent = FindChild("start/mode").transform;
                     (obj as GameObject).transform.localPosition = new Vector3(0, 102, 0);

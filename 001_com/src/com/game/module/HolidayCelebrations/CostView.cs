@@ -91,7 +91,7 @@ namespace com.game.module.HolidayCelebrations
             vp_Timer.CancelAll("SetCostViewTimeValue");
             // Ticks once a second for as many ticks as seconds remain; if the end time has passed
             // the count is zero or negative.
-            vp_Timer.In(1, new vp_Timer.Callback(SetCostViewTimeValue), (int)data.endTime - (int)ServerTime.Instance.Timestamp, 1);
+            vp_Timer.In(1, new vp_Timer.Callback(SetCostViewTimeValue), (int)data.endTime - ServerTime.Instance.Timestamp, 1);
 
             // A minimum spend of zero means no threshold and hides the label.
             if (data.minPay != 0)
@@ -167,7 +167,7 @@ namespace com.game.module.HolidayCelebrations
             {
                 return;
             }
-            int temp_time = (int)data.endTime - (int)ServerTime.Instance.Timestamp;
+            int temp_time = (int)data.endTime - ServerTime.Instance.Timestamp;
             // Clamped so an ended event shows the finished text, not a negative duration.
             if (temp_time < 0)
             {

@@ -661,7 +661,7 @@ namespace com.game.module.Hotfix
                 LuaTable table = (LuaTable) sendObj;
                 foreach (Describe describe in descArray)
                 {
-                    WriteObject(describe.name, describe.type, (LuaTable) table, stream);
+                    WriteObject(describe.name, describe.type, table, stream);
                 }
             }
             return stream;

@@ -245,7 +245,7 @@ namespace com.game.module.JobDuel
 			// request is Page + 1. Once PageSum is known (above 0) and every page is loaded, no
 			// request is sent; for example Page 3 of PageSum 3 stops here.
 			if(Singleton<JobDuelMode>.Instance.PageSum > 0 && (Singleton<JobDuelMode>.Instance.Page >= Singleton<JobDuelMode>.Instance.PageSum))	return;
-			MemoryStream stream = Proto.Module_102.write_102_3((byte)job, (byte)section, (byte)(Singleton<JobDuelMode>.Instance.Page + 1));
+			MemoryStream stream = Proto.Module_102.write_102_3(job, section, (byte)(Singleton<JobDuelMode>.Instance.Page + 1));
 			AppNet.gameNet.send(stream);
 			// The waiting view is closed by the rank reply handler, so it opens only after a
 			// request has actually gone out; an early return above leaves it shut.
@@ -321,19 +321,19 @@ namespace com.game.module.JobDuel
 			// When the mode can serve the table for this job and section itself, no request is
 			// sent.
 			if(Singleton<JobDuelMode>.Instance.TryUpdateVsTable(job, section))	return;
-			MemoryStream stream = Proto.Module_102.write_102_12((byte)job, (byte)section);
+			MemoryStream stream = Proto.Module_102.write_102_12(job, section);
 			AppNet.gameNet.send(stream);
 		}
 
 		public void SeeTotalBet(byte job, byte section, byte type, byte index)
 		{
-			MemoryStream stream = Proto.Module_102.write_102_14((byte)job, (byte)section, (byte)type, (byte)index);
+			MemoryStream stream = Proto.Module_102.write_102_14(job, section, type, index);
 			AppNet.gameNet.send(stream);
 		}
 
 		public void Bet(byte job, byte section, byte type, byte index, ushort betTimes)
 		{
-			MemoryStream stream = Proto.Module_102.write_102_13((byte)job, (byte)section, (byte)type, (byte)index, betTimes);
+			MemoryStream stream = Proto.Module_102.write_102_13(job, section, type, index, betTimes);
 			AppNet.gameNet.send(stream);
 		}
 

@@ -253,7 +253,7 @@ namespace com.game.module.Mall
             else
             {
                 //当前VIP等级的下一级别VIP
-                SysVipInfoVo nextVipInfoVo = BaseDataMgr.instance.GetVIPInfoVo((uint)(myVipLv + 1));
+                SysVipInfoVo nextVipInfoVo = BaseDataMgr.instance.GetVIPInfoVo(myVipLv + 1);
                 // This is the remaining exp to the next level. It is shown as the recharge amount
                 // needed, e.g. 1000 - 300 gives 700.
                 uint needExp = (uint)(nextVipInfoVo.exp - myVipExp);

@@ -154,7 +154,7 @@ namespace com.game.module.Mount
                 item.setGoods(sysData.soul_id);
                 // rebirth_cost is indexed by the current level, so it needs an entry for every
                 // level that has a next one.
-                uint needItem = (uint)(arrAttNext != null? sysData.rebirth_cost[t]:0);
+                uint needItem = arrAttNext != null? sysData.rebirth_cost[t]:0;
                 item.setItemCount(needItem);
                 // Count turns red when the bag holds fewer soul items than the cost; at max level
                 // the cost is 0, so it stays white.

@@ -76,7 +76,7 @@ namespace Com.Game.Module.OffHook
                 fid = 1;
             }
             PCustomDataType.PKeyValue kv = FindExpAddItem(fid);
-            uint usedTime = (uint)(kv== null?0:kv.val);
+            uint usedTime = kv== null?0:kv.val;
             if (usedTime >= info.remainTime)
             {
                 return 0;
@@ -98,7 +98,7 @@ namespace Com.Game.Module.OffHook
                 fid = 1;
             }
             PCustomDataType.PKeyValue kv = FindExpAddItem(fid);
-           return (uint)(kv == null ? 0 : kv.val);
+           return kv == null ? 0 : kv.val;
         }
 
         /// <summary>

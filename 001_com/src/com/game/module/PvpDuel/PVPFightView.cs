@@ -205,9 +205,9 @@ namespace Com.Game.Module.PvpDuel
             }
             // Minutes are not capped at 59. For example, 125 seconds shows 02:05 and 3700 shows
             // 61:40.
-            int min = (int)leftTimestamp / 60;
+            int min = leftTimestamp / 60;
             string minStr = min < 10 ? ("0" + min) : min + "";
-            int sec = (int)leftTimestamp % 60;
+            int sec = leftTimestamp % 60;
             string secStr = sec < 10 ? ("0" + sec) : sec + "";
             remainTimeLabel.text = minStr + ":" + secStr;
 

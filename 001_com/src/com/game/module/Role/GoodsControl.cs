@@ -355,7 +355,7 @@ namespace Com.Game.Module.Role
                     for (int i = 0; i < netMsg.reward.Count; i++)
                     {
                         Singleton<CommonNewItemsAlertView>.Instance.addOneGoods(
-                            netMsg.reward[i].id, (uint)netMsg.reward[i].count, (byte)netMsg.reward[i].bind);
+                            netMsg.reward[i].id, netMsg.reward[i].count, netMsg.reward[i].bind);
                     }
                     if (netMsg.type == (byte)GoodsRewardType.LEVEL)
                     {

@@ -366,7 +366,7 @@ namespace Com.Game.Module.Role
         {
             foreach (PKeyValue64 item in msg.list)
             {
-                m_EquipFight[(uint)item.key] = item.val;
+                m_EquipFight[item.key] = item.val;
             }
             UpdateEquipReMind();
             DataUpdate(UPDATE_EQUIP_FIGHT);

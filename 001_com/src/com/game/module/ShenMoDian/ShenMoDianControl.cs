@@ -57,7 +57,7 @@ namespace com.game.module.ShenMoDian
 
             // Caps the floor at 50 before storing it. The cast to byte is safe because the value
             // cannot be larger than 50.
-            msg.layer = (byte)System.Math.Min(msg.layer,(byte)50);
+            msg.layer = System.Math.Min(msg.layer,(byte)50);
             Singleton<ShenMoDianMode>.Instance.UpdateChallengeInfo(msg);
 
             Singleton<ShenMoDianMode>.Instance.DataUpdate(ShenMoDianMode.UPDATE_INFO);

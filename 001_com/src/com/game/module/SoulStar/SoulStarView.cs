@@ -438,7 +438,7 @@ namespace com.game.module.SoulStar
             foreach (PCustomDataType.PEquipStarSoul starSoul in starSouls)
             {
                 int iconId = BaseDataMgr.instance.GetDataById<SysItemVo>((int)starSoul.goodsId).icon;
-                Soul_Button soul = addSoul(starSoul.pos, iconId, starSoul.smeltLvl, (byte)starSoul.carveColor);
+                Soul_Button soul = addSoul(starSoul.pos, iconId, starSoul.smeltLvl, starSoul.carveColor);
                 soul.id = starSoul.id;
             }
         }

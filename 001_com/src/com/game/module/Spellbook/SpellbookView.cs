@@ -1237,7 +1237,7 @@ namespace com.game.module.Spellbook
 			// expiry.
 			if (m_CurSpellbookAdvanceVo != null && m_CurSpellbookAdvanceVo.clear && m_CurSpellbookAdvanceInfo.bless != 0)
 			{
-				Singleton<AdvancewishvaluetipsView>.Instance.OpenView((int)m_CurSpellbookAdvanceInfo.bless, (int)m_CurSpellbookAdvanceVo.bless_value[m_CurSpellbookAdvanceInfo.star - 1], m_CurSpellbookAdvanceInfo.blessExpire, AdvancetipsView.Tipstype.Spellbook);
+				Singleton<AdvancewishvaluetipsView>.Instance.OpenView((int)m_CurSpellbookAdvanceInfo.bless, m_CurSpellbookAdvanceVo.bless_value[m_CurSpellbookAdvanceInfo.star - 1], m_CurSpellbookAdvanceInfo.blessExpire, AdvancetipsView.Tipstype.Spellbook);
 			}
 			base.Clear();
 		}

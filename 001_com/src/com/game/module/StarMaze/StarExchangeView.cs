@@ -123,8 +123,8 @@ namespace com.game.module.StarMaze
                 ItemContainer go = itemList.GetPoolItem<ItemContainer>(i);
                 go.initContainer();
                 // Goods id comes from key and the shown count from val.
-                go.setGoods((uint)pk.key, 0, true);
-                go.setItemCount((uint)pk.val, true);
+                go.setGoods(pk.key, 0, true);
+                go.setItemCount(pk.val, true);
                 go.updateGoodsSprite(true);             
             }
             // Reposition runs after all items are set so the grid lays them out once.

@@ -53,7 +53,7 @@ namespace com.game.module.StarMaze
             {
                 // Walks to the entry position on its map, then closes both views so the path is
                 // not hidden behind them.
-                AutoRoad.intance.moveTo(new RunPathVo((uint)mazeVO.mapid, mazeVO.x, mazeVO.y, mazeVO.id.ToString(), "tznpc", 1), null );
+                AutoRoad.intance.moveTo(new RunPathVo(mazeVO.mapid, mazeVO.x, mazeVO.y, mazeVO.id.ToString(), "tznpc", 1), null );
                 Singleton<ExperienceView>.Instance.CloseView();
                 Singleton<StarMazeActivityView>.Instance.CloseView();
             };

@@ -132,7 +132,7 @@ namespace com.game.module.Store
             {
                 if(MeVo.instance.Level >= contents[i].lvl)
                 {
-                    level = (int)contents[i].lvl;
+                    level = contents[i].lvl;
                 }
             }
             SysStoresVo storesVo = BaseDataMgr.instance.GetStoreVo((byte)shopType, (uint)level);

@@ -687,7 +687,7 @@ namespace com.game.module.Store
             this.shopItemInfo = shopInfo;
             // Remembering the 1-based slot lets a later money or data refresh reopen the detail
             // panel on this goods.
-            indexpos = (byte)containerIndex;//赋值 为了金钱 或者属性变化 重新刷新tips
+            indexpos = containerIndex;//赋值 为了金钱 或者属性变化 重新刷新tips
         }
 
         /// <summary>

@@ -227,7 +227,7 @@ namespace Com.Game.Module.SummonBoss
                 {
                     // The claimed reward type is added to rewardState rather than replacing it.
                     // Convert.ToByte throws OverflowException if the sum goes past 255.
-                    boss.rewardState = Convert.ToByte((int) (boss.rewardState + message.type));
+                    boss.rewardState = Convert.ToByte(boss.rewardState + message.type);
                     this.CureentRandomBossInfo = boss;
                     break;
                 }
@@ -261,13 +261,13 @@ namespace Com.Game.Module.SummonBoss
                     // When a bet hit the born boss, the consolation reward counts one bet fewer
                     // than the number of bosses bet on. For example, betRate 5 with 3 bosses bet
                     // gives 5 * 2 = 10.
-                    Singleton<CommonNewItemsAlertView>.Instance.addOneGoods(info.fail_reward, (uint) (boss.betRate * (Convert.ToUInt32(boss.betBoss.Count) - 1)), 0, 0);
+                    Singleton<CommonNewItemsAlertView>.Instance.addOneGoods(info.fail_reward, boss.betRate * (Convert.ToUInt32(boss.betBoss.Count) - 1), 0, 0);
                 }
                 else
                 {
                     // With no hit, every boss bet on counts toward the consolation reward. For
                     // example, betRate 5 with 3 bosses gives 15.
-                    Singleton<CommonNewItemsAlertView>.Instance.addOneGoods(info.fail_reward, (uint) (boss.betRate * Convert.ToUInt32(boss.betBoss.Count)), 0, 0);
+                    Singleton<CommonNewItemsAlertView>.Instance.addOneGoods(info.fail_reward, boss.betRate * Convert.ToUInt32(boss.betBoss.Count), 0, 0);
                 }
                 Singleton<CommonNewItemsAlertView>.Instance.addComplete(3);
             }

@@ -99,7 +99,7 @@ namespace com.game.module.Task
         public List<GuideSourceItemVO> GetGoodsData(uint type)
         {
             List<GuideSourceItemVO> dataList = new List<GuideSourceItemVO>();
-            voGuideList = BaseDataMgr.instance.GetDataById<SysGuideProduct>((uint)type);
+            voGuideList = BaseDataMgr.instance.GetDataById<SysGuideProduct>(type);
             if (voGuideList != null)
             {
                 string guize_to = voGuideList.guide_to;

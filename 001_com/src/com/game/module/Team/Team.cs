@@ -408,7 +408,7 @@ namespace com.game.module.Team
             {
                 content = string.Format(LanguageManager.GetWord("TeamCopyControl_500"), msg.teamId, msg.mapId, map.name, msg.fight);
             }
-            Singleton<Com.Game.Module.Chat.ChatMode>.Instance.AddMsg(msg.roleId, msg.name, msg.sex, msg.job, msg.lvl, msg.vip, content, (byte)msg.channel, msg.customIcon, true, msg.chatBeautify, msg.photoFrame, msg.chatBubble);
+            Singleton<Com.Game.Module.Chat.ChatMode>.Instance.AddMsg(msg.roleId, msg.name, msg.sex, msg.job, msg.lvl, msg.vip, content, msg.channel, msg.customIcon, true, msg.chatBeautify, msg.photoFrame, msg.chatBubble);
         }
 
         public void OnAutoJoin(bool autoJoin)

@@ -157,7 +157,7 @@ namespace com.game.module.Team
 			// to the later value.
 			LowValu = Singleton<TeamMode>.Instance.MyTeamInfo.minLvl;
 			HightValu = Singleton<TeamMode>.Instance.MyTeamInfo.maxLvl;
-			selectMapID = (uint)Singleton<TeamMode>.Instance.MyTeamInfo.mapId;
+			selectMapID = Singleton<TeamMode>.Instance.MyTeamInfo.mapId;
 			
 			UpdateMapList(Singleton<TeamMode>.Instance.GetTeampMapList(), true);
 		}

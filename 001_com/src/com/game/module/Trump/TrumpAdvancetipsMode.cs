@@ -172,12 +172,12 @@ namespace Com.Game.Module.Trump
                     // green added-value column instead.
                     if (lvl == Singleton<TrumpMode>.Instance.m_CurTrumpAdvanceInfo.lvl)
                     {
-                        m_AttrNum[num].text = VoUtils.GetAttrValue((uint)attrVaule.key, 0, (uint)oldAttrNum);
+                        m_AttrNum[num].text = VoUtils.GetAttrValue(attrVaule.key, 0, (uint)oldAttrNum);
                     }
                     else
                     {
                         m_AttrAddnum[num].text =
-                            string.Format("[09C600]{0}[-]", VoUtils.GetAttrValue((uint)attrVaule.key, 0, (uint)oldAttrNum));
+                            string.Format("[09C600]{0}[-]", VoUtils.GetAttrValue(attrVaule.key, 0, (uint)oldAttrNum));
                     }
                 }
 

@@ -653,7 +653,7 @@ namespace Com.Game.Module.Trump
             SetTrumpInfo(girdLeader, trumpVo, 0);
             TrumpVo leaderVo = trumpVo;
  
-	        UpdateTrumpGridLock((uint)(grouData == null ? 0 : grouData.mainId));
+	        UpdateTrumpGridLock(grouData == null ? 0 : grouData.mainId);
 
 	        var assists = grouData == null ? null : grouData.assistList;
 	        for (int i = 1; i <= 6; i++)
@@ -1025,7 +1025,7 @@ namespace Com.Game.Module.Trump
         {
             GameObject head = NGUITools.FindChild(petobj, "head");
             TeamItem team = NGUITools.AddMissingComponent<TeamItem>(petobj);
-            team.id = trump == null ? 0 : (uint)trump.pTrump.trumpId;
+            team.id = trump == null ? 0 : trump.pTrump.trumpId;
             team.pos = pos;
 
             UISprite headIconTex = NGUITools.FindInChild<UISprite>(petobj, "head/icon");
@@ -1156,7 +1156,7 @@ namespace Com.Game.Module.Trump
                 // A drag from a lineup slot is a swap: the source slot gets the target's creature.
                 // The position comes from the target's assist pair, or 0 when the target has no
                 // pair.
-                SetTrumpInfo(src.transform.gameObject, trumpVo, (uint)(tarPair == null ? 0 : tarPair.key));
+                SetTrumpInfo(src.transform.gameObject, trumpVo, tarPair == null ? 0 : tarPair.key);
 
                 //原来在辅助位上
                 if (srcPair != null)
@@ -1614,7 +1614,7 @@ namespace Com.Game.Module.Trump
 	        GameObject girdLeader = NGUITools.FindChild(left2Panel, "leader/pet");
 	        SetTrumpInfo(girdLeader, trumpVo, 0);
 	        TrumpVo leaderVo = trumpVo;
-	        UpdateTrumpGridLock((uint)(grouData == null ? 0 : grouData.mainId));
+	        UpdateTrumpGridLock(grouData == null ? 0 : grouData.mainId);
 
 	        var assists = grouData == null ? null : grouData.assistList;
 	        // Slots 1–6 are filled by assist position. Slots with no pair are cleared to empty.

@@ -1004,7 +1004,7 @@ namespace Com.Game.Module.Trump
             foreach (SysTipsVo item in sysTipsDict)
             {
                 TipVo tipVo = new TipVo();
-                tipVo.startLevel = (int)item.lvl;
+                tipVo.startLevel = item.lvl;
                 tipVo.petWords = item.content.Split(spl, StringSplitOptions.RemoveEmptyEntries);
                 tipVo.quoteStrings = item.tips.Split(spl, StringSplitOptions.RemoveEmptyEntries);
                 int[] interval = StringUtils.GetArrayStringToInt(item.interval);

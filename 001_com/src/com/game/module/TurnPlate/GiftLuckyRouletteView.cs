@@ -332,7 +332,7 @@ namespace com.game.module.TurnPlate
             {
                 // Rewards that map to a SysTrumpVo are logged by goodsid/num; all others by
                 // showid/shownum.
-                SysTrumpVo trumpVo = BaseDataMgr.instance.GetDataById<SysTrumpVo>((uint)rewardVO.showid);
+                SysTrumpVo trumpVo = BaseDataMgr.instance.GetDataById<SysTrumpVo>(rewardVO.showid);
                 if (trumpVo != null)
                 {
                     Singleton<GiftLuckyRouletteMode>.Instance.AddLog(MeVo.instance.Name, rewardVO.goodsid, rewardVO.num);
@@ -589,7 +589,7 @@ namespace com.game.module.TurnPlate
             btn_openOne.isEnabled = true;
             GiftLuckyRouletteOpenMsg_29_36 rewardVO = Singleton<GiftLuckyRouletteMode>.Instance.currReward;
 
-            SysTrumpVo trumpVo = BaseDataMgr.instance.GetDataById<SysTrumpVo>((uint)rewardVO.showid);
+            SysTrumpVo trumpVo = BaseDataMgr.instance.GetDataById<SysTrumpVo>(rewardVO.showid);
 
             if (trumpVo != null)
             {

@@ -943,7 +943,7 @@ namespace com.game.module.giftlottery
 			{
 				// Pressing shows the grand-prize tooltip at the press area, and releasing closes
 				// it.
-				Singleton<GoodsTipsView>.Instance.openViewByGoodsId((uint)Singleton<GiftLotteryMode>.Instance.GiftLotteryBasicInfoMsg.finalReward[0].key, 0, go.transform.position.x, go.transform.position.y);
+				Singleton<GoodsTipsView>.Instance.openViewByGoodsId(Singleton<GiftLotteryMode>.Instance.GiftLotteryBasicInfoMsg.finalReward[0].key, 0, go.transform.position.x, go.transform.position.y);
 			}
 			else
 			{

@@ -81,11 +81,11 @@ namespace com.game.module.muse
             {
                 // The page counter goes up before the request is sent, so the view asks for the
                 // next page. Without a muse ID, the list for the player's own ID is fetched.
-                MuseMode.Instance.RefreshFansList(MuseMode.Instance.museID, (ushort)(++MuseMode.Instance.fansPage));
+                MuseMode.Instance.RefreshFansList(MuseMode.Instance.museID, ++MuseMode.Instance.fansPage);
             }
             else
             {
-                MuseMode.Instance.RefreshFansList(MeVo.instance.Id, (ushort)(++MuseMode.Instance.fansPage));
+                MuseMode.Instance.RefreshFansList(MeVo.instance.Id, ++MuseMode.Instance.fansPage);
             }
         }
 

@@ -101,7 +101,7 @@ namespace com.game.module.muse
 
             PKeyValue key = new PKeyValue();
             key.key = id;
-            key.val = (uint)SubNum;
+            key.val = SubNum;
             List<PKeyValue> resourceList = new List<PKeyValue>();
             resourceList.Add(key);
             MuseMode.Instance.SendGift(museId, resourceList);
@@ -121,7 +121,7 @@ namespace com.game.module.muse
             havNum = GoodsMode.Instance.CountDic[id];
             // There is one slider step for each count from 0 to havNum, so 4 owned gives 5 steps.
             sli_zhi.numberOfSteps = havNum + 1;
-            icon.setGoods((uint)id);
+            icon.setGoods(id);
             icon.updateGoodsSprite(true);
             // A checked muse takes priority. Next, a muse ID of zero means the player's own ID and
             // name. Otherwise the current muse is used.

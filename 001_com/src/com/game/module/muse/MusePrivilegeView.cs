@@ -161,7 +161,7 @@ namespace com.game.module.muse
                     ItemContainer _item;
                     _item = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(NGUITools.FindChild(tmp, "grid"), j.ToString()));
                     _item.initContainer();
-                    _item.setGoods((uint)sysList[currentLvl - 1].rewark[i][j][0], 0, true);
+                    _item.setGoods(sysList[currentLvl - 1].rewark[i][j][0], 0, true);
                     _item.setItemCount(sysList[currentLvl - 1].rewark[i][j][1], true, false);
                     _item.updateGoodsSprite(true);
                 }

@@ -56,7 +56,7 @@ namespace com.game.module.siege
                 ItemContainer container = NGUITools.FindChild(rewardGrid.gameObject, i.ToString()).AddComponent<ItemContainer>();
                 container.initContainer();
                 container.setGoods(list[0].daily[i][0]);
-                container.setItemCount((uint)list[0].daily[i][1]);
+                container.setItemCount(list[0].daily[i][1]);
                 container.updateGoodsSprite();
             }
         }

@@ -246,7 +246,7 @@ namespace com.game.module.surpriseChest
                     grid_chest.FindChild(string.Format("{0}/remove", i)).SetActive(false);
 
                     item = NGUITools.AddMissingComponent<ItemContainer>(grid_chest.FindChild(string.Format("{0}/item", i))).initContainer();
-                    item.setGoods((uint)dic[i].goodsId, 0, true);
+                    item.setGoods(dic[i].goodsId, 0, true);
                     item.updateGoodsSprite();
 
                     lab_time = grid_chest.FindInChild<UILabel>(string.Format("{0}/time/time", i));
@@ -292,7 +292,7 @@ namespace com.game.module.surpriseChest
                     grid_chest.FindChild(string.Format("{0}/remove", i)).SetActive(false);
 
                     item = NGUITools.AddMissingComponent<ItemContainer>(grid_chest.FindChild(string.Format("{0}/item", i))).initContainer();
-                    item.setGoods((uint)dic[i].goodsId, 0, true);
+                    item.setGoods(dic[i].goodsId, 0, true);
                     item.updateGoodsSprite();
                     lab_timetips = grid_chest.FindInChild<UILabel>(string.Format("{0}/time/timetxt/txt", i));
                     NGUITools.SetActive(lab_timetips, false);
@@ -351,7 +351,7 @@ namespace com.game.module.surpriseChest
                     };
 
                     item = NGUITools.AddMissingComponent<ItemContainer>(grid_chest.FindChild(string.Format("{0}/item", i))).initContainer();
-                    item.setGoods((uint)dic[i].goodsId, 0, true);
+                    item.setGoods(dic[i].goodsId, 0, true);
                     item.updateGoodsSprite();
 
                     lab_timetips = grid_chest.FindInChild<UILabel>(string.Format("{0}/time/timetxt/txt", i));

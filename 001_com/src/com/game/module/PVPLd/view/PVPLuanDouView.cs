@@ -277,7 +277,7 @@ namespace com.game.module.PVPLd
 
                     if (obj1 != null)
                     {
-                        GameObject effect = UnityEngine.Object.Instantiate<GameObject>((GameObject)obj1);
+                        GameObject effect = UnityEngine.Object.Instantiate<GameObject>(obj1);
                         CommonEffectControler.DoGameObject(effect, url);
                         effect.SetActive(false);
                         effect.name = "effect";
