@@ -125,7 +125,7 @@ internal class DoubleMountView : BaseView<DoubleMountView>
         for (i = 0; i < mountList.Count; ++ i)
         {
             var md = mountList[i];
-            if (GameConfig.IsDisplayClose((uint)md.id, DisplayCloseType.Mount))
+            if (GameConfig.IsDisplayClose(md.id, DisplayCloseType.Mount))
             {
                 mountList.Remove(md);
                 --i;

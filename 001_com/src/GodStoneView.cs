@@ -374,7 +374,7 @@ public class GodStoneView:BaseView<GodStoneView>
 				// Progress is measured against the next stone's liveness, so this branch only runs
 				// below 50, where id+1 exists. With value 30 and liveness 120 the slider shows
 				// 0.25 and "30/120".
-				uint lv=BaseDataMgr.instance.GetDataById<SysGodStoneVo> ((uint)myVo.id+1).liveness;
+				uint lv=BaseDataMgr.instance.GetDataById<SysGodStoneVo> (myVo.id+1).liveness;
 				slider.value = (float)msg.value / lv;
 				slider.FindInChild<UILabel> ("num").text = msg.value + "/" + lv;
 				if (msg.value >= lv) {

@@ -115,7 +115,7 @@ public class LimitTimeChallengeBattleView : BaseView<LimitTimeChallengeBattleVie
         else
         {
             this.item.setGoods(sysUnlimitedChallenge.reward[0][0], 0u, true, 0);
-            this.item.setItemCount((uint)sysUnlimitedChallenge.reward[0][1], true, false);
+            this.item.setItemCount(sysUnlimitedChallenge.reward[0][1], true, false);
         }
         this.item.updateGoodsSprite(true);
         this.item.SetActive(true);

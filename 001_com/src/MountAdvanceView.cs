@@ -448,7 +448,7 @@ using XLua;
         }
         private void ShowStarEffect(byte newStar)
         {
-            int showStarIndex = (int)(newStar - 1);
+            int showStarIndex = newStar - 1;
             if (showStarIndex > 0)
             {
                 EffectMgr.Instance.CreateUIEffect("30063", this.stars[showStarIndex - 1].transform.position, null, true, null, false, false, true);
@@ -486,7 +486,7 @@ using XLua;
                 // In one-click mode the browsed index is left alone, so results arriving mid-loop
                 // do not move the carousel. Otherwise it snaps to the owned tier, whose index is
                 // the 1-based lvl minus 1.
-                this.CurViewMountIndex = (int)(this.CurMountInfo.lvl - 1);
+                this.CurViewMountIndex = this.CurMountInfo.lvl - 1;
             }
             this.CurSeclectMountLvl = this.CurMountInfo.lvl;
             this.CurMountSysVo = (SysMountAdvance)Singleton<MountAdvanceMode>.Instance.m_SysMountAdList[(uint)this.CurMountInfo.lvl];
@@ -1149,7 +1149,7 @@ using XLua;
             // with the current and maximum blessing and its expiry time.
             if (this.CurMountSysVo != null && this.CurMountSysVo.clear && this.CurMountInfo.bless != 0u)
             {
-                Singleton<AdvancewishvaluetipsView>.Instance.OpenView((int)this.CurMountInfo.bless, (int)this.CurMountSysVo.bless_value[Singleton<MountAdvanceMode>.Instance.m_CurMountInfo.star - 1], this.CurMountInfo.blessExpire, AdvancetipsView.Tipstype.Mount);
+                Singleton<AdvancewishvaluetipsView>.Instance.OpenView((int)this.CurMountInfo.bless, this.CurMountSysVo.bless_value[Singleton<MountAdvanceMode>.Instance.m_CurMountInfo.star - 1], this.CurMountInfo.blessExpire, AdvancetipsView.Tipstype.Mount);
             }
             base.Clear();
         }

@@ -298,11 +298,11 @@ public class MountSkillTipsView : BaseView<MountSkillTipsView>
             // click.
             if (openType == AdvancetipsView.Tipstype.Mount )
             {
-                Singleton<MountAdvanceControl>.Instance.request5((byte)pos);
+                Singleton<MountAdvanceControl>.Instance.request5(pos);
             }
             else if (openType ==AdvancetipsView.Tipstype.Dancer )
             {
-                Singleton<DancerControl>.Instance.Send_124_11((byte)pos);
+                Singleton<DancerControl>.Instance.Send_124_11(pos);
             }
           
         }

@@ -103,8 +103,8 @@ public class TeamCopyItem : MonoBehaviour
         IsOpen = false;
         // The && short-circuits. If the level check fails, preMapFinished never runs, so tip keeps
         // the level reason. The pre-map reason only shows once the level is enough.
-        if (Singleton<TeamCopyMode>.Instance.lvEnough((uint)info.id, out tip) &&
-            Singleton<TeamCopyMode>.Instance.preMapFinished((uint)info.id, out tip))
+        if (Singleton<TeamCopyMode>.Instance.lvEnough(info.id, out tip) &&
+            Singleton<TeamCopyMode>.Instance.preMapFinished(info.id, out tip))
         {
             IsOpen = true;
         }

@@ -26,7 +26,7 @@ namespace com.net
             // The first two bytes hold the command, high byte first.
             uint high = this.bodyBuffer[0];
             uint low = this.bodyBuffer[1];
-            return (uint) ((high << 8) + low);
+            return (high << 8) + low;
         }
 
         public byte[] GetBuffer()

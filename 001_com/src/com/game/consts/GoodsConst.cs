@@ -1449,7 +1449,7 @@ namespace com.game.consts
 
             // Luck power is added separately from the attribute score and is 0 when there is no
             // equip position.
-            uint luckFightPoint = (uint)((_pEquipPos == null) ? 0 : CalcLuckFightPoint(_pEquipPos.luck));
+            uint luckFightPoint = (_pEquipPos == null) ? 0 : CalcLuckFightPoint(_pEquipPos.luck);
             uint totalFightPoint = CalcEquipFightPoint(dict, _equipVo, lvl) + luckFightPoint;
             return totalFightPoint;
         }

@@ -293,7 +293,7 @@ namespace com.game.vo
 		public virtual uint CurMp
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.mp_cur); }
-			set { SetAttrById(PropertyConst.mp_cur, (uint)value); }
+			set { SetAttrById(PropertyConst.mp_cur, value); }
 		}
 
 		/// <summary>
@@ -339,7 +339,7 @@ namespace com.game.vo
 		public uint Mp
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.mp); }
-			set { SetAttrById(PropertyConst.mp, (uint)value); }
+			set { SetAttrById(PropertyConst.mp, value); }
 		}
 
 		/// <summary>
@@ -417,7 +417,7 @@ namespace com.game.vo
 		public uint AttPMax
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.att_p_max); }
-			set { SetAttrById(PropertyConst.att_p_max, (uint)value); }
+			set { SetAttrById(PropertyConst.att_p_max, value); }
 		}
 
 		/// <summary>
@@ -426,7 +426,7 @@ namespace com.game.vo
 		public uint AttPMin
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.att_p_min); }
-            set { SetAttrById(PropertyConst.att_p_min, (uint)value); }
+            set { SetAttrById(PropertyConst.att_p_min, value); }
 		}
 
 		/// <summary>
@@ -435,7 +435,7 @@ namespace com.game.vo
 		public uint AttMMax
 		{
             get { return (uint)GetAttrValueById(PropertyConst.att_m_max); }
-			set { SetAttrById(PropertyConst.att_m_max, (uint)value); }
+			set { SetAttrById(PropertyConst.att_m_max, value); }
 		}
 
 		/// <summary>
@@ -444,7 +444,7 @@ namespace com.game.vo
 		public uint AttMMin
 		{
             get { return (uint)GetAttrValueById(PropertyConst.att_m_min); }
-            set { SetAttrById(PropertyConst.att_m_min, (uint)value); }
+            set { SetAttrById(PropertyConst.att_m_min, value); }
 		}
 
 		/// <summary>
@@ -453,7 +453,7 @@ namespace com.game.vo
 		public uint Luck
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.luck); }
-            set { SetAttrById(PropertyConst.luck, (uint)value); }
+            set { SetAttrById(PropertyConst.luck, value); }
 		}
 
 		/// <summary>
@@ -462,7 +462,7 @@ namespace com.game.vo
 		public uint DefP
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.def_p); }
-            set { SetAttrById(PropertyConst.def_p, (uint)value); }
+            set { SetAttrById(PropertyConst.def_p, value); }
 		}
 
 		/// <summary>
@@ -471,7 +471,7 @@ namespace com.game.vo
 		public uint DefM
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.def_m); }
-            set { SetAttrById(PropertyConst.def_m, (uint)value); }
+            set { SetAttrById(PropertyConst.def_m, value); }
 		}
 
 		/// <summary>
@@ -480,7 +480,7 @@ namespace com.game.vo
 		public uint DefRe
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_re); }
-            set { SetAttrById(PropertyConst.def_re, (uint)value); }
+            set { SetAttrById(PropertyConst.def_re, value); }
 		}
 
 		/// <summary>
@@ -489,7 +489,7 @@ namespace com.game.vo
 		public uint Hit
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hit); }
-            set { SetAttrById(PropertyConst.hit, (uint)value); }
+            set { SetAttrById(PropertyConst.hit, value); }
 		}
 
 		/// <summary>
@@ -498,7 +498,7 @@ namespace com.game.vo
 		public uint Dodge
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.dodge); }
-            set { SetAttrById(PropertyConst.dodge, (uint)value); }
+            set { SetAttrById(PropertyConst.dodge, value); }
 		}
 
 		/// <summary>
@@ -507,7 +507,7 @@ namespace com.game.vo
 		public uint Crit
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.crit); }
-            set { SetAttrById(PropertyConst.crit, (uint)value); }
+            set { SetAttrById(PropertyConst.crit, value); }
 		}
 
 		/// <summary>
@@ -516,7 +516,7 @@ namespace com.game.vo
 		public uint Flex
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.flex); }
-            set { SetAttrById(PropertyConst.flex, (uint)value); }
+            set { SetAttrById(PropertyConst.flex, value); }
 		}
 
 		/// <summary>
@@ -525,7 +525,7 @@ namespace com.game.vo
 		public uint HurtReP
 		{
             get { return (uint)GetAttrValueById(PropertyConst.hurt_re_p); }
-            set { SetAttrById(PropertyConst.hurt_re_p, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_re_p, value); }
 		}
 
 		/// <summary>
@@ -534,7 +534,7 @@ namespace com.game.vo
 		public uint HurtReM
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_re_m); }
-			set { SetAttrById(PropertyConst.hurt_re_m, (uint)value); }
+			set { SetAttrById(PropertyConst.hurt_re_m, value); }
 		}
 
 		/// <summary>
@@ -543,7 +543,7 @@ namespace com.game.vo
 		public uint HurtRe
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_re); }
-            set { SetAttrById(PropertyConst.hurt_re, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_re, value); }
 		}
 
 		/// <summary>
@@ -552,7 +552,7 @@ namespace com.game.vo
 		public uint HurtAddPer
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_add); }
-			set { SetAttrById(PropertyConst.hurt_add, (uint)value); }
+			set { SetAttrById(PropertyConst.hurt_add, value); }
 		}
 
 
@@ -564,7 +564,7 @@ namespace com.game.vo
         public uint HurtAddPerP
 		{
             get { return (uint)GetAttrValueById(PropertyConst.hurt_add_p); }
-            set { SetAttrById(PropertyConst.hurt_add_p, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_add_p, value); }
 		}
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace com.game.vo
         public uint HurtAddPerM
 		{
             get { return (uint)GetAttrValueById(PropertyConst.hurt_add_m); }
-            set { SetAttrById(PropertyConst.hurt_add_m, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_add_m, value); }
 		}
 
 		public uint GetHurtAddPerByType(int attType)
@@ -602,7 +602,7 @@ namespace com.game.vo
         public uint HurtP
         {
             get { return (uint)GetAttrValueById(PropertyConst.hurt_p); }
-            set { SetAttrById(PropertyConst.hurt_p, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_p, value); }
         }
 
         /// <summary>
@@ -611,7 +611,7 @@ namespace com.game.vo
         public uint HurtM
         {
             get { return (uint)GetAttrValueById(PropertyConst.hurt_m); }
-            set { SetAttrById(PropertyConst.hurt_m, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_m, value); }
         }
 
         public uint GetHurtByType(int attType)
@@ -629,7 +629,7 @@ namespace com.game.vo
         public uint Hurt
         {
             get { return (uint)GetAttrValueById(PropertyConst.hurt); }
-            set { SetAttrById(PropertyConst.hurt, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt, value); }
         }
 
 		/// <summary>
@@ -638,7 +638,7 @@ namespace com.game.vo
 		public uint HurtFinal
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_final); }
-            set { SetAttrById(PropertyConst.hurt_final, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_final, value); }
 		}
 
 		/// <summary>
@@ -647,7 +647,7 @@ namespace com.game.vo
 		public uint Speed
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.speed); }
-            set { SetAttrById(PropertyConst.speed, (uint)value); }
+            set { SetAttrById(PropertyConst.speed, value); }
 		}
 
 		/// <summary>
@@ -656,7 +656,7 @@ namespace com.game.vo
 		public uint AttSpeed
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.att_speed); }
-            set { SetAttrById(PropertyConst.att_speed, (uint)value); }
+            set { SetAttrById(PropertyConst.att_speed, value); }
 		}
 
 		/// <summary>
@@ -665,7 +665,7 @@ namespace com.game.vo
 		public uint RatioFireWall
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.ratio_fire_wall); }
-            set { SetAttrById(PropertyConst.ratio_fire_wall, (uint)value); }
+            set { SetAttrById(PropertyConst.ratio_fire_wall, value); }
 		}
 
 		/// <summary>
@@ -674,7 +674,7 @@ namespace com.game.vo
 		public uint RatioThunder
 		{
             get { return (uint)GetAttrValueById(PropertyConst.ratio_thunder); }
-            set { SetAttrById(PropertyConst.ratio_thunder, (uint)value); }
+            set { SetAttrById(PropertyConst.ratio_thunder, value); }
 		}
 
 		/// <summary>
@@ -683,7 +683,7 @@ namespace com.game.vo
 		public uint RatioIceFrost
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.ratio_ice_frost); }
-            set { SetAttrById(PropertyConst.ratio_ice_frost, (uint)value); }
+            set { SetAttrById(PropertyConst.ratio_ice_frost, value); }
 		}
 
         #region 火雷冰的万分比
@@ -694,7 +694,7 @@ namespace com.game.vo
         public uint HurtFireWall
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_fire_wall); }
-            set { SetAttrById(PropertyConst.hurt_fire_wall, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_fire_wall, value); }
 		}
 
         /// <summary>
@@ -703,7 +703,7 @@ namespace com.game.vo
         public uint HurtThunder
 		{
             get { return (uint)GetAttrValueById(PropertyConst.hurt_thunder); }
-            set { SetAttrById(PropertyConst.hurt_thunder, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_thunder, value); }
 		}
 
         /// <summary>
@@ -712,7 +712,7 @@ namespace com.game.vo
         public uint HurtIceFrost
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurt_ice_frost); }
-            set { SetAttrById(PropertyConst.hurt_ice_frost, (uint)value); }
+            set { SetAttrById(PropertyConst.hurt_ice_frost, value); }
 		}
 	
 		/// <summary>
@@ -721,7 +721,7 @@ namespace com.game.vo
 		public uint CritHurt
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.crit_hurt); }
-            set { SetAttrById(PropertyConst.crit_hurt, (uint)value); }
+            set { SetAttrById(PropertyConst.crit_hurt, value); }
 		}
 
         #endregion
@@ -734,7 +734,7 @@ namespace com.game.vo
         public uint DefVertigo
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.def_vertigo); }
-            set { SetAttrById(PropertyConst.def_vertigo, (uint)value); }
+            set { SetAttrById(PropertyConst.def_vertigo, value); }
 		}		
 
 		/// <summary>
@@ -743,7 +743,7 @@ namespace com.game.vo
 		public uint Vertigo
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.vertigo); }
-            set { SetAttrById(PropertyConst.vertigo, (uint)value); }
+            set { SetAttrById(PropertyConst.vertigo, value); }
 		}
 
 		/// <summary>
@@ -752,7 +752,7 @@ namespace com.game.vo
 		public uint Silence
 		{
             get { return (uint)GetAttrValueById(PropertyConst.silence_attr); }
-            set { SetAttrById(PropertyConst.silence_attr, (uint)value); }
+            set { SetAttrById(PropertyConst.silence_attr, value); }
 		}
 
         /// <summary>
@@ -761,7 +761,7 @@ namespace com.game.vo
         public uint DefSilence
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_silence); }
-            set { SetAttrById(PropertyConst.def_silence, (uint)value); }
+            set { SetAttrById(PropertyConst.def_silence, value); }
 		}
 
         /// <summary>
@@ -770,7 +770,7 @@ namespace com.game.vo
         public uint Charm
 		{
             get { return (uint)GetAttrValueById(PropertyConst.charm); }
-            set { SetAttrById(PropertyConst.charm, (uint)value); }
+            set { SetAttrById(PropertyConst.charm, value); }
         }
 
         /// <summary>
@@ -779,7 +779,7 @@ namespace com.game.vo
         public uint DefCharm
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.def_charm); }
-            set { SetAttrById(PropertyConst.def_charm, (uint)value); }
+            set { SetAttrById(PropertyConst.def_charm, value); }
 		}
 
         /// <summary>
@@ -788,7 +788,7 @@ namespace com.game.vo
         public uint Freeze
 		{
             get { return (uint)GetAttrValueById(PropertyConst.freeze); }
-            set { SetAttrById(PropertyConst.freeze, (uint)value); }
+            set { SetAttrById(PropertyConst.freeze, value); }
 		}
 
         /// <summary>
@@ -797,7 +797,7 @@ namespace com.game.vo
         public uint DefFreeze
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_freeze); }
-            set { SetAttrById(PropertyConst.def_freeze, (uint)value); }
+            set { SetAttrById(PropertyConst.def_freeze, value); }
 		}
 
         /// <summary>
@@ -806,7 +806,7 @@ namespace com.game.vo
         public uint DefFireWall
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_fire_wall); }
-            set { SetAttrById(PropertyConst.def_fire_wall, (uint)value); }
+            set { SetAttrById(PropertyConst.def_fire_wall, value); }
 		}
 
         /// <summary>
@@ -815,7 +815,7 @@ namespace com.game.vo
         public uint DefThunder
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_thunder); }
-            set { SetAttrById(PropertyConst.def_thunder, (uint)value); }
+            set { SetAttrById(PropertyConst.def_thunder, value); }
 		}
 
         /// <summary>
@@ -824,7 +824,7 @@ namespace com.game.vo
         public uint DefIceFrost
 		{
             get { return (uint)GetAttrValueById(PropertyConst.def_ice_frost); }
-            set { SetAttrById(PropertyConst.def_ice_frost, (uint)value); }
+            set { SetAttrById(PropertyConst.def_ice_frost, value); }
         }
 
         #endregion
@@ -837,7 +837,7 @@ namespace com.game.vo
         public uint HurtReFireWall
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurtReFireWall); }
-            set { SetAttrById(PropertyConst.hurtReFireWall, (uint)value); }
+            set { SetAttrById(PropertyConst.hurtReFireWall, value); }
 		}
 
         /// <summary>
@@ -846,7 +846,7 @@ namespace com.game.vo
         public uint HurtReThunder
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.hurtReThunder); }
-            set { SetAttrById(PropertyConst.hurtReThunder, (uint)value); }
+            set { SetAttrById(PropertyConst.hurtReThunder, value); }
 		}
 
         /// <summary>
@@ -855,7 +855,7 @@ namespace com.game.vo
         public uint HurtReIceFrost
 		{
             get { return (uint)GetAttrValueById(PropertyConst.hurtReIceFrost); }
-            set { SetAttrById(PropertyConst.hurtReIceFrost, (uint)value); }
+            set { SetAttrById(PropertyConst.hurtReIceFrost, value); }
         }
 
         #endregion
@@ -875,7 +875,7 @@ namespace com.game.vo
         public uint Skill1CdRe
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.cd_reduce_1); }
-            set { SetAttrById(PropertyConst.cd_reduce_1, (uint)value); }
+            set { SetAttrById(PropertyConst.cd_reduce_1, value); }
 		}
 
         /// <summary>
@@ -884,7 +884,7 @@ namespace com.game.vo
         public uint Skill2CdRe
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.cd_reduce_2); }
-            set { SetAttrById(PropertyConst.cd_reduce_2, (uint)value); }
+            set { SetAttrById(PropertyConst.cd_reduce_2, value); }
 		}
 
         /// <summary>
@@ -893,7 +893,7 @@ namespace com.game.vo
         public uint Skill3CdRe
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.cd_reduce_3); }
-            set { SetAttrById(PropertyConst.cd_reduce_3, (uint)value); }
+            set { SetAttrById(PropertyConst.cd_reduce_3, value); }
 		}
 
         /// <summary>
@@ -902,7 +902,7 @@ namespace com.game.vo
         public uint Skill4CdRe
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.cd_reduce_4); }
-            set { SetAttrById(PropertyConst.cd_reduce_4, (uint)value); }
+            set { SetAttrById(PropertyConst.cd_reduce_4, value); }
 		}
 
         /// <summary>
@@ -925,7 +925,7 @@ namespace com.game.vo
 		public uint DefIgnore
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.def_ignore); }
-            set { SetAttrById(PropertyConst.def_ignore, (uint)value); }
+            set { SetAttrById(PropertyConst.def_ignore, value); }
 		}
 
 		/// <summary>
@@ -934,7 +934,7 @@ namespace com.game.vo
 		public uint MpRecover
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.mp_feedback); }
-            set { SetAttrById(PropertyConst.mp_feedback, (uint)value); }
+            set { SetAttrById(PropertyConst.mp_feedback, value); }
 		}
 
 		/// <summary>
@@ -943,7 +943,7 @@ namespace com.game.vo
 		public uint MpBurn
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.mp_burning); }
-            set { SetAttrById(PropertyConst.mp_burning, (uint)value); }
+            set { SetAttrById(PropertyConst.mp_burning, value); }
 		}
 
 		/// <summary>
@@ -952,7 +952,7 @@ namespace com.game.vo
 		public uint Revenge
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.revenge); }
-            set { SetAttrById(PropertyConst.revenge, (uint)value); }
+            set { SetAttrById(PropertyConst.revenge, value); }
 		}
 
 		/// <summary>
@@ -961,7 +961,7 @@ namespace com.game.vo
 		public uint Combo
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.combo); }
-            set { SetAttrById(PropertyConst.combo, (uint)value); }
+            set { SetAttrById(PropertyConst.combo, value); }
 		}
 
 		/// <summary>
@@ -970,7 +970,7 @@ namespace com.game.vo
 		public uint SkillHurtRate
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.skill_hurt_rate); }
-            set { SetAttrById(PropertyConst.skill_hurt_rate, (uint)value); }
+            set { SetAttrById(PropertyConst.skill_hurt_rate, value); }
 		}
 
 		/// <summary>
@@ -988,7 +988,7 @@ namespace com.game.vo
 		public uint Fatal
 		{
 			get { return (uint)GetAttrValueById(PropertyConst.fatal); }
-            set { SetAttrById(PropertyConst.fatal, (uint)value); }
+            set { SetAttrById(PropertyConst.fatal, value); }
 		}
 
         /// <summary>
@@ -997,7 +997,7 @@ namespace com.game.vo
         public uint DefFatal
         {
             get { return (uint)GetAttrValueById(PropertyConst.defFatal); }
-            set { SetAttrById(PropertyConst.defFatal, (uint)value); }
+            set { SetAttrById(PropertyConst.defFatal, value); }
         }
 
         /// <summary>
@@ -1319,27 +1319,27 @@ namespace com.game.vo
             HurtReThunder = attr.hurtReThunder;
             HurtReIceFrost = attr.hurtReIceFrost;
 
-            SetAttrById(PropertyConst.slow_def, (uint)attr.defSlow);
-            SetAttrById(PropertyConst.weak_def, (uint)attr.defWeak);
-            SetAttrById(PropertyConst.armorBreak_def, (uint)attr.defArmorBreak);
-            SetAttrById(PropertyConst.restrain_def, (uint)attr.defRestrain);
-            SetAttrById(PropertyConst.blind_def, (uint)attr.defBlind);
-            SetAttrById(PropertyConst.chain_def, (uint)attr.defChain);
-            SetAttrById(PropertyConst.distube_def, (uint)attr.defDistube);
-            SetAttrById(PropertyConst.pierce_def, (uint)attr.defPierce);
-            SetAttrById(PropertyConst.paralyze_def, (uint)attr.defParalyze);
-            SetAttrById(PropertyConst.sleep_def, (uint)attr.defSleep);
-            SetAttrById(PropertyConst.immobilize_def, (uint)attr.defImmobilize);
-            SetAttrById(PropertyConst.disarm_def, (uint)attr.defDisarm);
-            SetAttrById(PropertyConst.suppress_def, (uint)attr.defSuppress);
-            SetAttrById(PropertyConst.curse_def, (uint)attr.defCurse);
-            SetAttrById(PropertyConst.noHeal_def, (uint)attr.defNoHeal);
-            SetAttrById(PropertyConst.wound_def, (uint)attr.defWound);
-            SetAttrById(PropertyConst.spellBreak_def, (uint)attr.defSpellBreak);
-            SetAttrById(PropertyConst.seal_def, (uint)attr.defSeal);
-            SetAttrById(PropertyConst.cut_def, (uint)attr.defCut);
-            SetAttrById(PropertyConst.burn_def, (uint)attr.defBurn);
-            SetAttrById(PropertyConst.poison_def, (uint)attr.defPoison);
+            SetAttrById(PropertyConst.slow_def, attr.defSlow);
+            SetAttrById(PropertyConst.weak_def, attr.defWeak);
+            SetAttrById(PropertyConst.armorBreak_def, attr.defArmorBreak);
+            SetAttrById(PropertyConst.restrain_def, attr.defRestrain);
+            SetAttrById(PropertyConst.blind_def, attr.defBlind);
+            SetAttrById(PropertyConst.chain_def, attr.defChain);
+            SetAttrById(PropertyConst.distube_def, attr.defDistube);
+            SetAttrById(PropertyConst.pierce_def, attr.defPierce);
+            SetAttrById(PropertyConst.paralyze_def, attr.defParalyze);
+            SetAttrById(PropertyConst.sleep_def, attr.defSleep);
+            SetAttrById(PropertyConst.immobilize_def, attr.defImmobilize);
+            SetAttrById(PropertyConst.disarm_def, attr.defDisarm);
+            SetAttrById(PropertyConst.suppress_def, attr.defSuppress);
+            SetAttrById(PropertyConst.curse_def, attr.defCurse);
+            SetAttrById(PropertyConst.noHeal_def, attr.defNoHeal);
+            SetAttrById(PropertyConst.wound_def, attr.defWound);
+            SetAttrById(PropertyConst.spellBreak_def, attr.defSpellBreak);
+            SetAttrById(PropertyConst.seal_def, attr.defSeal);
+            SetAttrById(PropertyConst.cut_def, attr.defCut);
+            SetAttrById(PropertyConst.burn_def, attr.defBurn);
+            SetAttrById(PropertyConst.poison_def, attr.defPoison);
         }
 
         /// <summary>
@@ -1417,48 +1417,48 @@ namespace com.game.vo
             HurtReIceFrost = attr.hurtReIceFrost;
            
             
-            SetAttrById(PropertyConst.slow, (uint)attr.slow);
-            SetAttrById(PropertyConst.slow_def, (uint)attr.defSlow);
-            SetAttrById(PropertyConst.weak, (uint)attr.weak);
-            SetAttrById(PropertyConst.weak_def, (uint)attr.defWeak);
-            SetAttrById(PropertyConst.armorBreak, (uint)attr.armorBreak);
-            SetAttrById(PropertyConst.armorBreak_def, (uint)attr.defArmorBreak);
-            SetAttrById(PropertyConst.restrain, (uint)attr.restrain);
-            SetAttrById(PropertyConst.restrain_def, (uint)attr.defRestrain);
-            SetAttrById(PropertyConst.blind, (uint)attr.blind);
-            SetAttrById(PropertyConst.blind_def, (uint)attr.defBlind);
-            SetAttrById(PropertyConst.chain, (uint)attr.chain);
-            SetAttrById(PropertyConst.chain_def, (uint)attr.defChain);
-            SetAttrById(PropertyConst.distube, (uint)attr.distube);
-            SetAttrById(PropertyConst.distube_def, (uint)attr.defDistube);
-            SetAttrById(PropertyConst.pierce, (uint)attr.pierce);
-            SetAttrById(PropertyConst.pierce_def, (uint)attr.defPierce);
-            SetAttrById(PropertyConst.paralyze, (uint)attr.paralyze);
-            SetAttrById(PropertyConst.paralyze_def, (uint)attr.defParalyze);
-            SetAttrById(PropertyConst.sleep, (uint)attr.sleep);
-            SetAttrById(PropertyConst.sleep_def, (uint)attr.defSleep);
-            SetAttrById(PropertyConst.immobilize, (uint)attr.immobilize);
-            SetAttrById(PropertyConst.immobilize_def, (uint)attr.defImmobilize);
-            SetAttrById(PropertyConst.disarm, (uint)attr.disarm);
-            SetAttrById(PropertyConst.disarm_def, (uint)attr.defDisarm);
-            SetAttrById(PropertyConst.suppress, (uint)attr.suppress);
-            SetAttrById(PropertyConst.suppress_def, (uint)attr.defSuppress);
-            SetAttrById(PropertyConst.curse, (uint)attr.curse);
-            SetAttrById(PropertyConst.curse_def, (uint)attr.defCurse);
-            SetAttrById(PropertyConst.noHeal, (uint)attr.noHeal);
-            SetAttrById(PropertyConst.noHeal_def, (uint)attr.defNoHeal);
-            SetAttrById(PropertyConst.wound, (uint)attr.wound);
-            SetAttrById(PropertyConst.wound_def, (uint)attr.defWound);
-            SetAttrById(PropertyConst.spellBreak, (uint)attr.spellBreak);
-            SetAttrById(PropertyConst.spellBreak_def, (uint)attr.defSpellBreak);
-            SetAttrById(PropertyConst.seal, (uint)attr.seal);
-            SetAttrById(PropertyConst.seal_def, (uint)attr.defSeal);
-            SetAttrById(PropertyConst.cut, (uint)attr.cut);
-            SetAttrById(PropertyConst.cut_def, (uint)attr.defCut);
-            SetAttrById(PropertyConst.burn, (uint)attr.burn);
-            SetAttrById(PropertyConst.burn_def, (uint)attr.defBurn);
-            SetAttrById(PropertyConst.poison, (uint)attr.poison);
-            SetAttrById(PropertyConst.poison_def, (uint)attr.defPoison);
+            SetAttrById(PropertyConst.slow, attr.slow);
+            SetAttrById(PropertyConst.slow_def, attr.defSlow);
+            SetAttrById(PropertyConst.weak, attr.weak);
+            SetAttrById(PropertyConst.weak_def, attr.defWeak);
+            SetAttrById(PropertyConst.armorBreak, attr.armorBreak);
+            SetAttrById(PropertyConst.armorBreak_def, attr.defArmorBreak);
+            SetAttrById(PropertyConst.restrain, attr.restrain);
+            SetAttrById(PropertyConst.restrain_def, attr.defRestrain);
+            SetAttrById(PropertyConst.blind, attr.blind);
+            SetAttrById(PropertyConst.blind_def, attr.defBlind);
+            SetAttrById(PropertyConst.chain, attr.chain);
+            SetAttrById(PropertyConst.chain_def, attr.defChain);
+            SetAttrById(PropertyConst.distube, attr.distube);
+            SetAttrById(PropertyConst.distube_def, attr.defDistube);
+            SetAttrById(PropertyConst.pierce, attr.pierce);
+            SetAttrById(PropertyConst.pierce_def, attr.defPierce);
+            SetAttrById(PropertyConst.paralyze, attr.paralyze);
+            SetAttrById(PropertyConst.paralyze_def, attr.defParalyze);
+            SetAttrById(PropertyConst.sleep, attr.sleep);
+            SetAttrById(PropertyConst.sleep_def, attr.defSleep);
+            SetAttrById(PropertyConst.immobilize, attr.immobilize);
+            SetAttrById(PropertyConst.immobilize_def, attr.defImmobilize);
+            SetAttrById(PropertyConst.disarm, attr.disarm);
+            SetAttrById(PropertyConst.disarm_def, attr.defDisarm);
+            SetAttrById(PropertyConst.suppress, attr.suppress);
+            SetAttrById(PropertyConst.suppress_def, attr.defSuppress);
+            SetAttrById(PropertyConst.curse, attr.curse);
+            SetAttrById(PropertyConst.curse_def, attr.defCurse);
+            SetAttrById(PropertyConst.noHeal, attr.noHeal);
+            SetAttrById(PropertyConst.noHeal_def, attr.defNoHeal);
+            SetAttrById(PropertyConst.wound, attr.wound);
+            SetAttrById(PropertyConst.wound_def, attr.defWound);
+            SetAttrById(PropertyConst.spellBreak, attr.spellBreak);
+            SetAttrById(PropertyConst.spellBreak_def, attr.defSpellBreak);
+            SetAttrById(PropertyConst.seal, attr.seal);
+            SetAttrById(PropertyConst.seal_def, attr.defSeal);
+            SetAttrById(PropertyConst.cut, attr.cut);
+            SetAttrById(PropertyConst.cut_def, attr.defCut);
+            SetAttrById(PropertyConst.burn, attr.burn);
+            SetAttrById(PropertyConst.burn_def, attr.defBurn);
+            SetAttrById(PropertyConst.poison, attr.poison);
+            SetAttrById(PropertyConst.poison_def, attr.defPoison);
         }
 
         public void setAttrByDict(Dictionary<PropertyConst, int> dic)

@@ -20,7 +20,7 @@ namespace com.game.vo
                 // TaskID needs no manual reset.
                 if (convoyVo == null || TaskID != convoyVo.taskId)
                 {
-                    convoyVo = BaseDataMgr.instance.GetDataById<SysTaskConveyVo>((uint)TaskID);
+                    convoyVo = BaseDataMgr.instance.GetDataById<SysTaskConveyVo>(TaskID);
                 }
                 return convoyVo;
             }

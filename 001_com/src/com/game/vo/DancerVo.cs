@@ -64,7 +64,7 @@ namespace com.game.vo
         /// </summary>
         public static List<DancerNormalSkillVo> CreateDancerNormalSkillList(UInt32 dancerId)
         {
-            SysDancerAdvanceVo vo = BaseDataMgr.instance.GetSysDancerAdvance((uint)dancerId);
+            SysDancerAdvanceVo vo = BaseDataMgr.instance.GetSysDancerAdvance(dancerId);
             List<DancerNormalSkillVo> list = new List<DancerNormalSkillVo>();
             DancerNormalSkillVo skillvo = new DancerNormalSkillVo();
             skillvo.id = vo.talent_skill;

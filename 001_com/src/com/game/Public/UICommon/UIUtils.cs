@@ -35,7 +35,7 @@ namespace com.game.Public.UICommon
         {
             // Ceiling division: 10 items at 4 per group gives 2 + 1 = 3 groups. Zero items gives 0
             // groups, and a zero itemNumPerGroup throws.
-            int needGroupNum = (int)(itemNum / itemNumPerGroup) + (itemNum % itemNumPerGroup > 0 ? 1 : 0);
+            int needGroupNum = (itemNum / itemNumPerGroup) + (itemNum % itemNumPerGroup > 0 ? 1 : 0);
             int itemGroupsNum = itemGroups.childCount;
 
             // Groups and page dots are found by name "1", "2", ..., so the template children must

@@ -126,16 +126,16 @@ namespace com.game.Public.core
         {
             // Arithmetic is unchecked, so large values wrap; encode and decode wrap the same way,
             // so the match still holds.
-            UInt32 code1 = ((UInt32)(_value + BaseAttrMixer.RandomNumber2) << 4) + (UInt32)BaseAttrMixer.RandomNumber1;
-            UInt32 code2 = ((UInt32)(_value + BaseAttrMixer.RandomNumber1) << 2) + (UInt32)BaseAttrMixer.RandomNumber2;
+            UInt32 code1 = ((_value + BaseAttrMixer.RandomNumber2) << 4) + BaseAttrMixer.RandomNumber1;
+            UInt32 code2 = ((_value + BaseAttrMixer.RandomNumber1) << 2) + BaseAttrMixer.RandomNumber2;
 
             return (encodeValue1 == code1 && encodeValue2 == code2) || _value == 0;
         }
 
         protected override void EncodeValue()
         {
-            encodeValue1 = ((UInt32)(_value + BaseAttrMixer.RandomNumber2) << 4) + (UInt32)BaseAttrMixer.RandomNumber1;
-            encodeValue2 = ((UInt32)(_value + BaseAttrMixer.RandomNumber1) << 2) + (UInt32)BaseAttrMixer.RandomNumber2;
+            encodeValue1 = ((_value + BaseAttrMixer.RandomNumber2) << 4) + BaseAttrMixer.RandomNumber1;
+            encodeValue2 = ((_value + BaseAttrMixer.RandomNumber1) << 2) + BaseAttrMixer.RandomNumber2;
         }
 
         public UInt32 Value

@@ -1266,7 +1266,7 @@ namespace com.u3d.bases.controller
             }
             // Takes no more than the target's current MP, so MP never goes below zero; a zero
             // result means there was nothing to take.
-            int reduceMagic = Math.Min((int)specVo.intArg1, (int)enemyVo.CurMp);
+            int reduceMagic = Math.Min(specVo.intArg1, (int)enemyVo.CurMp);
             if (reduceMagic <= 0)
             {
                 return;

@@ -234,11 +234,11 @@ namespace com.u3d.bases.display.character
             // 100 is the display type shared with CreatePlayer.
             vo.Type = 100;
             AppMap.Instance.me = new MeDisplay();
-            ((MeDisplay)AppMap.Instance.me).SetVo(vo, true);
+            AppMap.Instance.me.SetVo(vo, true);
             AppMap.Instance.AddDisplay(AppMap.Instance.me);
             // The local player's object stays alive across scene loads, unlike other displays.
             UnityEngine.Object.DontDestroyOnLoad(AppMap.Instance.me.GoBase);
-            ((MeDisplay)AppMap.Instance.me).SetEffectRun();
+            AppMap.Instance.me.SetEffectRun();
         }
 
         public static void InitMeVoChange(MeVo vo)
@@ -374,7 +374,7 @@ namespace com.u3d.bases.display.character
             List<uint> buffList = new List<uint>();
             foreach (BuffData buffData in vo.Buffer)
             {
-                buffList.Add((uint)buffData.id);
+                buffList.Add(buffData.id);
             }
             return CheckChangeCard(vo, buffList, callback);
         }
@@ -1017,21 +1017,21 @@ namespace com.u3d.bases.display.character
 				{
 					RoleModel.CreateRole(1, 1001,0,0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
-						callback((RoleDisplay)RoleModel);
+						callback(RoleModel);
 					}),1,true, 0, false);
 				}
 				else if(vo.id == 10002)
 				{
 					RoleModel.CreateRole(2, 1002,0,0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
-						callback((RoleDisplay)RoleModel);
+						callback(RoleModel);
 					}),1,true, 0, false);
 				}
 				else if(vo.id == 10003)
 				{
 					RoleModel.CreateRole(3, 1003, 0, 0,0,0,0,new Com.Game.Module.Role.ModelControl(delegate (UnityEngine.GameObject o)
 					{
-						callback((RoleDisplay)RoleModel);
+						callback(RoleModel);
 					}),1,true, 0, false);
 				}
 

@@ -57,15 +57,15 @@ namespace com.u3d.bases.display.character
             playerVo.ModelID = sysRoleBaseInfo.Model;
             // Example: model 1001 gives "Model/Role/1001/Model/1001.assetbundle".
             playerVo.ClothUrl = "Model/Role/" + sysRoleBaseInfo.Model + "/Model/" + sysRoleBaseInfo.Model + ".assetbundle";
-            playerVo.WeaponId = (uint) monument.weapon;
-            playerVo.WeaponStar = (byte) monument.weaponStar;
-            playerVo.fashionId = (uint) monument.fashion;
-            playerVo.FashionStar = (byte) monument.fashionStar;
-            playerVo.WingId = (uint) monument.wing;
+            playerVo.WeaponId = monument.weapon;
+            playerVo.WeaponStar = monument.weaponStar;
+            playerVo.fashionId = monument.fashion;
+            playerVo.FashionStar = monument.fashionStar;
+            playerVo.WingId = monument.wing;
             // Level and awake values from the record go straight into the id and star fields, with
             // no conversion.
             playerVo.MaskId = (uint) monument.rebirthMaskLvl;
-            playerVo.WingStar = (byte) monument.wingAwakeLevel;
+            playerVo.WingStar = monument.wingAwakeLevel;
             playerVo.titleList = new System.Collections.Generic.List<uint>() {title};
             playerVo.sex = (int) monument.sex;
             playerVo.Id = monument.id;

@@ -192,7 +192,7 @@ namespace com.u3d.bases.display.character
                     this.Controller.ActionEventController.SkillController = this.Controller.SkillController;
                     com.u3d.bases.controller.MoveControllerBase moveControllerBase = go.AddComponent<com.u3d.bases.controller.MoveControllerBase>();
                     moveControllerBase.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
-                    this.Controller.MoveController = (com.u3d.bases.controller.MoveControllerBase) moveControllerBase;
+                    this.Controller.MoveController = moveControllerBase;
                     com.u3d.bases.controller.PetAiController petAiController = go.AddComponent<com.u3d.bases.controller.PetAiController>();
                     petAiController.MeController = (this.Controller as com.u3d.bases.display.controler.ActionControler);
                     this.Controller.AiController = (com.u3d.bases.controller.AiControllerBase) petAiController;

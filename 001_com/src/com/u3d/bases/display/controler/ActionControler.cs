@@ -714,8 +714,8 @@ namespace com.u3d.bases.display.controler
         {
             // The final waypoint is recorded so that a later single-point send to the same spot is
             // deduplicated. This needs a non-empty list.
-            this.curPath.x = (ushort)list[list.Count - 1].x;
-            this.curPath.y = (ushort)list[list.Count - 1].y;
+            this.curPath.x = list[list.Count - 1].x;
+            this.curPath.y = list[list.Count - 1].y;
             Singleton<MapMode>.Instance.SendRoleMovePath(list);
         }
 
@@ -726,12 +726,12 @@ namespace com.u3d.bases.display.controler
                 return;
             }
             // A repeat of the last sent point is skipped, except for (0,0), which is always sent.
-            if (this.curPath.x == (ushort)x && this.curPath.y == (ushort)y && ((ushort)x != 0 || (ushort)y != 0))
+            if (this.curPath.x == x && this.curPath.y == y && (x != 0 || y != 0))
             {
                 return;
             }
-            this.curPath.x = (ushort)x;
-            this.curPath.y = (ushort)y;
+            this.curPath.x = x;
+            this.curPath.y = y;
             Singleton<MapMode>.Instance.SendRoleMovePath(new PCustomDataType.PPath[]
             {
             this.curPath

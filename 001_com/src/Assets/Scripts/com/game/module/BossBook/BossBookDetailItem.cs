@@ -101,7 +101,7 @@ namespace Assets.Scripts.com.game.module.BossBook
             NGUITools.SetActive(this.maxLvTip, flag);
             this.curAttr.text = Singleton<BossBookMode>.Instance.GetAttrProStr(dataById.att, num2, "  ", "[5b3818]{0}[-]", "[FFFFFF]{0}[-]");
             this.itemCountGo.SetActive(!flag);
-            NGUITools.SetActive(this.hhhd, Singleton<BossBookMode>.Instance.IsFullToUp((uint) dataById.id));
+            NGUITools.SetActive(this.hhhd, Singleton<BossBookMode>.Instance.IsFullToUp(dataById.id));
             this.nextAttrGo.SetActive(!flag);
             this.nextLvLabelGo.SetActive(!flag);
             // The current-level row moves from y 106 to y 81 when the next-level rows are hidden,

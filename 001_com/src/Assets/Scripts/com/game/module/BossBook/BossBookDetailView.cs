@@ -215,7 +215,7 @@ namespace Assets.Scripts.com.game.module.BossBook
                 SysBossCard dataById = BaseDataMgr.instance.GetDataById<SysBossCard>(bossCards[i]);
                 if (!Singleton<BossBookMode>.Instance.IsMaxLevel(dataById))
                 {
-                    int goodsCountInBag = Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint) dataById.fragment, -1);
+                    int goodsCountInBag = Singleton<GoodsMode>.Instance.getGoodsCountInBag(dataById.fragment, -1);
                     if (goodsCountInBag > 0)
                     {
                         Singleton<BossBookMode>.Instance.request87_2(bossCards[i]);

@@ -262,7 +262,7 @@ namespace Assets.Scripts.com.game.module.BossBook
                     int num = Singleton<GoodsMode>.Instance.getGoodsCountInBag(cardvo.fragment);
                     if (num > 0)
                     {
-                        Singleton<BossBookMode>.Instance.request87_2((uint)cardvo.id);
+                        Singleton<BossBookMode>.Instance.request87_2(cardvo.id);
                     }
                 }
             }

@@ -80,7 +80,7 @@ public class SmeltUnbindView : BaseView<SmeltUnbindView>
                         // Stamping now + 0.5 plus the 0.5 check means a second request needs about
                         // 1 second, blocking double sends before the reply closes the view.
                         buttonTime = Time.time + 0.5f;
-                        Singleton<SmeltUnbindControl>.Instance.Send_14_50((byte)GoodsConst.GetGoodsRepos(pg), pg.id);
+                        Singleton<SmeltUnbindControl>.Instance.Send_14_50(GoodsConst.GetGoodsRepos(pg), pg.id);
                     }
                     
                 }

@@ -144,7 +144,7 @@ namespace Assets.Scripts.com.game.module.Flower
             {
                 // The page is advanced before the request is sent, so a second drag sends the
                 // following page rather than the same one again.
-                Singleton<FlowerControl>.Instance.request11(Singleton<FlowerMode>.Instance.logType, (byte)(++Singleton<FlowerMode>.Instance.page));
+                Singleton<FlowerControl>.Instance.request11(Singleton<FlowerMode>.Instance.logType, ++Singleton<FlowerMode>.Instance.page);
 
             }
         }

@@ -919,7 +919,7 @@ namespace Assets.Scripts.com.game.module.Map
 
             toggle.onStateChange = onTypeChange;
 
-            InitType(go, (TypeData)listType[index]);
+            InitType(go, listType[index]);
         }
 
         /// <summary>
@@ -933,7 +933,7 @@ namespace Assets.Scripts.com.game.module.Map
             {
                 isopenchildren = true;
                 int index = int.Parse(go.name);
-                TypeData td = (TypeData)listType[index];
+                TypeData td = listType[index];
                 curType = td.type;
                 curSubType = NO_TYPE;
                 updateSubType();

@@ -463,7 +463,7 @@ namespace Assets.Scripts.com.game.module.Tips
                 currentUseCount = 1;
                 // The number of combines possible. With 25 owned and 10 needed, this gives 2.
                 // needhaveCount of 0 throws.
-                curCanUseMaxCount = (int)(haveCount / needhaveCount);
+                curCanUseMaxCount = haveCount / needhaveCount;
                 CanMerge = curCanUseMaxCount > 0;
                 return true;
             }

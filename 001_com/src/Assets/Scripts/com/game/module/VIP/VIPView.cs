@@ -351,7 +351,7 @@ namespace Assets.Scripts.com.game.module.VIP
         {
             if (showGiftVo == null) return;
             ClearModel();
-            ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = false;
+            spin.GetComponent<BoxCollider>().enabled = false;
             initAnimator = false;
             RoleModel = new RoleDisplay();
             petModel = new PetDisplay();
@@ -379,7 +379,7 @@ namespace Assets.Scripts.com.game.module.VIP
                             return;
                         }
                         LoadRoleCallBack(go);
-                        ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = true;
+                        spin.GetComponent<BoxCollider>().enabled = true;
                         spin.target = go.transform;
                     }, 2, true);
                     break;
@@ -401,7 +401,7 @@ namespace Assets.Scripts.com.game.module.VIP
                             return;
                         }
                         LoadRoleCallBack(go);
-                        ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = true;
+                        spin.GetComponent<BoxCollider>().enabled = true;
                         spin.target = go.transform;
                     }, 2, true);
                     break;
@@ -425,7 +425,7 @@ namespace Assets.Scripts.com.game.module.VIP
                             return;
                         }
                         LoadRoleCallBack2(go);
-                        ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = true;
+                        spin.GetComponent<BoxCollider>().enabled = true;
                         spin.target = go.transform;
                     }, 1, true);
                     
@@ -448,7 +448,7 @@ namespace Assets.Scripts.com.game.module.VIP
                             return;
                         }
                         onTrumpModelLoadBack(go);
-                        ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = true;
+                        spin.GetComponent<BoxCollider>().enabled = true;
                         spin.target = go.GoBase.transform;
                     };
                     petModel = PetDisplay.CreatePet(trumpObj);
@@ -470,7 +470,7 @@ namespace Assets.Scripts.com.game.module.VIP
                             return;
                         }
                         OnElfModelLoadBack(go);
-                        ((BoxCollider)spin.GetComponent<BoxCollider>()).enabled = true;
+                        spin.GetComponent<BoxCollider>().enabled = true;
                         spin.target = go.GoBase.transform;
                     };
                     elfModel = DisplayCreater.CreateElfN(elfInfoVo, false, false, 10704);

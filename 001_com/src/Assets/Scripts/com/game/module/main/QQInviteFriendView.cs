@@ -125,7 +125,7 @@ namespace Assets.Scripts.com.game.module.main
                 go.SetActive(true);
                 var icon = NGUITools.AddMissingComponent<ItemContainer>(go).initContainer();
                 icon.setGoods( goods.id);
-                icon.setItemCount((uint)goods.count);
+                icon.setItemCount(goods.count);
 		        icon.SetBind(goods.bind);
                 icon.updateGoodsSprite();
             }

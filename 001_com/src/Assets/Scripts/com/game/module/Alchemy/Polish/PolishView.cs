@@ -1065,7 +1065,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
                 {
                     m_xilianObj.SetActive(false);
                     lab_txt.SetActive(true);
-                    lab_txt.text = string.Format(LanguageManager.GetWord("PolishView_2600"), Singleton<RoleRebornMode>.Instance.GetRebornAndLv((uint) akey.lvl), akey.star);
+                    lab_txt.text = string.Format(LanguageManager.GetWord("PolishView_2600"), Singleton<RoleRebornMode>.Instance.GetRebornAndLv(akey.lvl), akey.star);
                     btn_up.isEnabled = false;
                 }
                 else

@@ -53,7 +53,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
          var data = BaseDataMgr.instance.GetSysPurifyVoByStar(star);
          if (data != null)
          {
-            txt = (int)data.chance;
+            txt = data.chance;
          }
          return txt;
       }
@@ -112,7 +112,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
          var data = BaseDataMgr.instance.GetSysPurifyVoByStar(star);
          if (data != null)
          {
-            money = (int)data.gold;
+            money = data.gold;
          }
 
          return money;

@@ -148,7 +148,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
                     int ownCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag(templateId);
                     if (ownCount < num)
                     {
-                        Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)templateId);
+                        Singleton<GoodsGuideToGetView>.Instance.OpenTheView(templateId);
                         return;
                     }
                 }
@@ -179,7 +179,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
                         //所以，这里就变更为面板打开后再弹出打开所需材料界面
                         if (IsOpenGoodsGuideToGetView)
                         {
-                            Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)templateId);
+                            Singleton<GoodsGuideToGetView>.Instance.OpenTheView(templateId);
                         }
                         isDoingAuto = false;
                         setButton(false);

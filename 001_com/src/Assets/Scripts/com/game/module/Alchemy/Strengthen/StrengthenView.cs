@@ -295,7 +295,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
         {
             //更新强化球数量
             if (code == Singleton<GoodsMode>.Instance.UPDATE_GOODS && curSelectEquipPos != null
-                && Singleton<StrengthenMode>.Instance.IsUp(curSelectEquipPos) && !Singleton<StrengthenMode>.Instance.IsStrenMax((ushort)curSelectEquipPos.stren))
+                && Singleton<StrengthenMode>.Instance.IsUp(curSelectEquipPos) && !Singleton<StrengthenMode>.Instance.IsStrenMax(curSelectEquipPos.stren))
             {
                 updateUpgradeItems(curSelectEquipPos);
             }
@@ -465,7 +465,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
             equipIcon.SetBind(pGoods.bind);
             equipIcon.setEquipEffect(equipPos);
             equipIcon.setEquipPos(equipPos);
-            equipIcon.SetElement((byte)pEquip.elemType);
+            equipIcon.SetElement(pEquip.elemType);
             equipIcon.updateGoodsSprite(false);
 
             // The next-level icon works on a deep copy, so raising stren by one for the preview
@@ -476,7 +476,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
             nextEquipIcon.GoodsInfo = pGoods;
             nextEquipIcon.SetBind(pGoods.bind);
             nextEquipIcon.setEquipEffect(nextPos);
-            nextEquipIcon.SetElement((byte)pEquip.elemType);
+            nextEquipIcon.SetElement(pEquip.elemType);
             nextEquipIcon.updateGoodsSprite(false);
 
             string text = GoodsConst.GetEquipPropertyName((uint)vo.id, true) + "：";
@@ -631,7 +631,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                 return;
             }
             uint id = (uint)Singleton<StrengthenMode>.Instance.getUseId(curSelectEquipPos.stren);
-            int goodsCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)id, -1);
+            int goodsCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag(id, -1);
             ulong num = Singleton<StrengthenMode>.Instance.GetStrenItemCost(curSelectEquip, curSelectEquipPos);
 
             // The material check counts as short only when there is no strengthen-stone buff and
@@ -641,7 +641,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
 
             if (noitem && !Singleton<StrengthenMode>.Instance.AutoBuyItem)
             {
-                Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)id);
+                Singleton<GoodsGuideToGetView>.Instance.OpenTheView(id);
                 return;
             }
             if (Singleton<StrengthenMode>.Instance.AutoBuyItem)
@@ -695,7 +695,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
                 }
 
                 goodsId = (uint)Singleton<StrengthenMode>.Instance.getUseId(curSelectEquipPos.stren);
-                goodsCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)goodsId, -1);
+                goodsCount = Singleton<GoodsMode>.Instance.getGoodsCountInBag(goodsId, -1);
                 ulong num = Singleton<StrengthenMode>.Instance.GetStrenItemCost(curSelectEquip, curSelectEquipPos);
 
                 // With the strengthen-stone buff active, materials are never counted as short, so
@@ -704,7 +704,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Strengthen
 
                 if (noitem && !Singleton<StrengthenMode>.Instance.AutoBuyItem)
                 {
-                    Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)goodsId);
+                    Singleton<GoodsGuideToGetView>.Instance.OpenTheView(goodsId);
                     isAuto = false;
                 }
                 else if (Singleton<StrengthenMode>.Instance.AutoBuyItem&&noitem)

@@ -621,8 +621,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 //1.基础属性+技能属性 
                 for (int j = 0; j < winginfo.skillList.Count; j++)
                 {
-                    var skillvo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>((uint)winginfo.skillList[j].val);
-                    if (skillvo.key == (uint)att[i].key)
+                    var skillvo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>(winginfo.skillList[j].val);
+                    if (skillvo.key == att[i].key)
                     {
                         attrvalue = attrvalue + skillvo.value;
                     }
@@ -1356,7 +1356,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 //1.基础属性+技能属性 
                 for (int j = 0; j < winginfo.skillList.Count; j++)
                 {
-                    var skillvo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>((uint)winginfo.skillList[j].val);
+                    var skillvo = BaseDataMgr.instance.GetDataById<SysSkillBaseVo>(winginfo.skillList[j].val);
                     if (skillvo.key == att[i].key)
                     {
                         attrvalue = attrvalue + skillvo.value;

@@ -134,7 +134,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
             // sending a request.
             if (this.goodsnum <= 0)
             {
-                Singleton<GoodsGuideToGetView>.Instance.OpenTheView((uint)goodsId);
+                Singleton<GoodsGuideToGetView>.Instance.OpenTheView(goodsId);
             }
             else
             {

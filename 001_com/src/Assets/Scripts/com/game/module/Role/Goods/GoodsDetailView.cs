@@ -922,7 +922,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
             else
             {
                 Dictionary<uint, uint> dic = BaseDataMgr.instance.getCompositeRelations();
-                combimeGoodId = (uint)(dic.ContainsKey(goodsId) ? dic[goodsId] : 0);
+                combimeGoodId = dic.ContainsKey(goodsId) ? dic[goodsId] : 0;
                 if (combimeGoodId == 0)
                 {
                     return false;
@@ -988,7 +988,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                     if (showgoodsId > 0)
                     {
                         CloseView();
-                        EquiptTipsView.Instance.OpenViewById((uint)showgoodsId, EquiptTipsState.NoBtns, PopupRule.A_AutoRule);
+                        EquiptTipsView.Instance.OpenViewById(showgoodsId, EquiptTipsState.NoBtns, PopupRule.A_AutoRule);
                         
                     }
                 }
