@@ -29,7 +29,7 @@ namespace Com.Game.Module.Tips
 
         private UILabel m_text3;
 
-        private UILabel m_txet33;
+        private UILabel m_text33;
 
         private uint ElfId;
 
@@ -81,7 +81,7 @@ namespace Com.Game.Module.Tips
             m_text2 = this.FindInChild<UILabel>("attr/lab_text2");
             m_title3 = this.FindInChild<UILabel>("attr/lab_title3");
             m_text3 = this.FindInChild<UILabel>("attr/lab_text3");
-            m_txet33 = this.FindInChild<UILabel>("attr/lab_text33");
+            m_text33 = this.FindInChild<UILabel>("attr/lab_text33");
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace Com.Game.Module.Tips
         /// </summary>
         private void UpdateFuLinAttr()
         {
-            m_text3.text = (m_txet33.text = string.Empty);
+            m_text3.text = (m_text33.text = string.Empty);
             Dictionary<PropertyConst, int> dictionary = new Dictionary<PropertyConst, int>();
             // The souls come from the list on the creature, and each soul is looked up by its id
             // to get its own properties.
@@ -167,7 +167,7 @@ namespace Com.Game.Module.Tips
                 }
             }
             // Alternates entries between two columns. The first, third and fifth go to m_text3,
-            // and the second and fourth go to m_txet33, so five entries split 3 and 2.
+            // and the second and fourth go to m_text33, so five entries split 3 and 2.
             int num = 1;
             foreach (KeyValuePair<PropertyConst, int> item3 in dictionary)
             {
@@ -177,7 +177,7 @@ namespace Com.Game.Module.Tips
                 }
                 else
                 {
-                    m_txet33.text += string.Format("[675446]{0}:[-][291E1C]{1}[-]\n", VoUtils.GetRoleAttr((int)item3.Key), item3.Value);
+                    m_text33.text += string.Format("[675446]{0}:[-][291E1C]{1}[-]\n", VoUtils.GetRoleAttr((int)item3.Key), item3.Value);
                 }
             }
         }
