@@ -297,8 +297,7 @@ public class ApkUpdateManager
         {
             using (var jc = new AndroidJavaClass("com.tencent.msdk.api.WGPlatform"))
             {
-                string result = jc.CallStatic<string>("WGGetChannelId");
-                return result;
+                return jc.CallStatic<string>("WGGetChannelId");
             }
         }
 
@@ -311,8 +310,7 @@ public class ApkUpdateManager
         {
             using (var jc = new AndroidJavaClass("com.tencent.msdk.api.WGPlatform"))
             {
-                string result = jc.CallStatic<string>("WGGetRegisterChannelId");
-                return result;
+                return jc.CallStatic<string>("WGGetRegisterChannelId");
             }
         }
 

@@ -652,8 +652,7 @@ public class ClientUpdate  {
     private static string[] getLineString(string str)
     {
         char[] seps = new char[] { '\r', '\n' };
-        string[] lines = str.Split(seps, StringSplitOptions.RemoveEmptyEntries);
-        return lines;
+        return str.Split(seps, StringSplitOptions.RemoveEmptyEntries);
     }
 
     private static void setVersionString(string str, ref string apkVer, ref string assetVer)

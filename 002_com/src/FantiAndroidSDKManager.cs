@@ -202,8 +202,7 @@ public class FantiAndroidSDKManager : Assets.Plugins.SDKManager.SDKManager
                     if (SDKType == Assets.Plugins.SDKManager.SDKChannelConstants.SDK_JALREVIK ||
                     SDKType == Assets.Plugins.SDKManager.SDKChannelConstants.SDK_JALREVIK_TEST)
                     {
-                        int tresult = int.Parse(sResponse);
-                        initResult = tresult;
+                        initResult = int.Parse(sResponse);
 
                     }
 

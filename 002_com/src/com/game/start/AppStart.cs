@@ -65,8 +65,7 @@ namespace com.game.start
             {
                 using (var androidJavaClass = new AndroidJavaClass("com.syribex.game.GameActivity"))
                 {
-                    string operators = androidJavaClass.CallStatic<string>("getOperators");
-                    return operators;
+                    return androidJavaClass.CallStatic<string>("getOperators");
                 }
             }
             return string.Empty;
@@ -78,8 +77,7 @@ namespace com.game.start
             {
                 using (var androidJavaClass = new AndroidJavaClass("com.syribex.game.GameActivity"))
                 {
-                    string onCreateTime = androidJavaClass.CallStatic<string>("getOncreateTime");
-                    return onCreateTime;
+                    return androidJavaClass.CallStatic<string>("getOncreateTime");
                 }
             }
             return "0";
