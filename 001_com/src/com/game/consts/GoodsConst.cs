@@ -1346,8 +1346,7 @@ namespace com.game.consts
         {
             // Luck power is (AttMax - AttMin) / 10 * luck / 2. Example: spread 100 and luck 4
             // gives 10*4/2 = 20.
-            uint fightValue = (uint)(((MeVo.instance.AttMax - MeVo.instance.AttMin) / 10f) * luck / 2f);
-            return fightValue;
+            return (uint)(((MeVo.instance.AttMax - MeVo.instance.AttMin) / 10f) * luck / 2f);
         }
 
         /// <summary> 属性 </summary>

@@ -52,8 +52,7 @@ namespace com.game.manager
 			if (IsUnlimit()) {
 				return true;
 			}
-			bool ret = OpenLevelLimitManager.CheckOpenState(292, false);
-			return ret;
+			return OpenLevelLimitManager.CheckOpenState(292, false);
 		}
 		
 		private bool NeesShowTip()
@@ -392,8 +391,7 @@ namespace com.game.manager
 		
 		public int DownCount()
 		{
-			int size = totalCount - _downList.Count - ErrorCount();
-			return size;
+			return totalCount - _downList.Count - ErrorCount();
 		}
 		
 		public int ErrorCount()

@@ -204,8 +204,7 @@ namespace com.game.Public.UICommon
             Vector3 temp = c.WorldToViewportPoint(sceneTarget.position);
             // Maps viewport 0..1 to screen pixels centered on 0, so the middle of the screen gives
             // (0, 0). z keeps the distance from the camera and is negative behind it.
-            Vector3 uiPos = new Vector3((temp.x - 0.5f) * Screen.width, (temp.y - 0.5f) * Screen.height, temp.z);
-            return uiPos;
+            return new Vector3((temp.x - 0.5f) * Screen.width, (temp.y - 0.5f) * Screen.height, temp.z);
         }
 
         /// <summary>

@@ -25,8 +25,7 @@ namespace com.game.Public.core
                     // Rewind so Deserialize reads from the start of what was just written.
                     stream.Seek(0, SeekOrigin.Begin);
                     //反序列化成对象
-                    T copyObject = (T)formatter.Deserialize(stream);
-                    return copyObject;
+                    return (T)formatter.Deserialize(stream);
                 }
                 finally
                 {

@@ -94,8 +94,7 @@ namespace com.game.Public.core
             string device = SystemInfo.deviceModel;
             // The OS and device strings are URL-escaped because they can hold spaces or '&', which
             // would break the query string.
-            string result = "&server_id=" + Singleton<LoginMode>.Instance.serverId + "&role_id=" + MeVo.instance.Id + "&platform=" + Assets.Plugins.SDKManager.SDKType.GetValue() + "&os=" + WWW.EscapeURL(os) + "&device=" + WWW.EscapeURL(device);
-            return result;
+            return "&server_id=" + Singleton<LoginMode>.Instance.serverId + "&role_id=" + MeVo.instance.Id + "&platform=" + Assets.Plugins.SDKManager.SDKType.GetValue() + "&os=" + WWW.EscapeURL(os) + "&device=" + WWW.EscapeURL(device);
         }
 
         public static void Log(params object[] objs)
