@@ -159,8 +159,7 @@ namespace Com.Game.Module.Tips
             // to get its own properties.
             foreach (PElfSoul item in CurSelectPElfVo.list)
             {
-                PElf elfByID = Singleton<ElfMode>.Instance.GetElfByID(item.id);
-                Dictionary<PropertyConst, int> dictionary2 = ElfMode.ClaceElfProperty(elfByID);
+                Dictionary<PropertyConst, int> dictionary2 = ElfMode.ClaceElfProperty(Singleton<ElfMode>.Instance.GetElfByID(item.id));
                 foreach (KeyValuePair<PropertyConst, int> item2 in dictionary2)
                 {
                     ElfMode.AddProperty(dictionary, (uint)item2.Key, item2.Value);

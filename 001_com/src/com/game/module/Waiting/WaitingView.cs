@@ -61,10 +61,8 @@ namespace Com.Game.Module.Waiting
                 // Rotation advances per frame, not per second, so spin speed follows the frame
                 // rate; the two rings turn opposite ways about the same angle.
                 this._currentRotation += 5f;
-                Quaternion quaternion = Quaternion.AngleAxis(this._currentRotation, Vector3.forward);
-                this.nei.transform.rotation = quaternion;
-                Quaternion quaternion2 = Quaternion.AngleAxis(this._currentRotation, Vector3.back);
-                this.wai.transform.rotation = quaternion2;
+                this.nei.transform.rotation = Quaternion.AngleAxis(this._currentRotation, Vector3.forward);
+                this.wai.transform.rotation = Quaternion.AngleAxis(this._currentRotation, Vector3.back);
                 // lastOpenTime is set in HandleAfterOpenView, so the timeout counts from the
                 // latest open, e.g. opened at 5s with a 10s limit closes after 15s.
                 if ((Time.time - this.lastOpenTime) > this._autoCloseTime)

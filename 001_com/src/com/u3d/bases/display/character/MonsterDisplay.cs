@@ -542,13 +542,11 @@ namespace com.u3d.bases.display.character
                     // A Level of 0 falls back to lvl, giving e.g. "LV.12 Name".
                     if (vo.Level == 0)
                     {
-                        object[] objArray1 = new object[] { "LV.", vo.lvl, " ", vo.Name };
-                        label.text = string.Concat(objArray1);
+                        label.text = string.Concat(new object[] { "LV.", vo.lvl, " ", vo.Name });
                     }
                     else
                     {
-                        object[] objArray2 = new object[] { "LV.", vo.Level, " ", vo.Name };
-                        label.text = string.Concat(objArray2);
+                        label.text = string.Concat(new object[] { "LV.", vo.Level, " ", vo.Name });
                     }
                     ActionControler controler = base.Controller as ActionControler;
                     controler.GoHealth.SetActive(true);

@@ -296,8 +296,7 @@ namespace com.u3d.bases.display.controler
             // MoveTowards never overshoots Target, so the exact-match check in MoveForward can
             // eventually succeed. Height is reset to 0 on every step.
             Vector2 vector2 = Vector2.MoveTowards(vector, this.Target, Time.deltaTime * num2);
-            Vector3 vector3 = new Vector3(vector2.x, 0f, vector2.y);
-            base.transform.position = vector3;
+            base.transform.position = new Vector3(vector2.x, 0f, vector2.y);
         }
 
         public override void MoveTo(float x, float y, MoveEndCallback callback = null, bool isLookAt = false)

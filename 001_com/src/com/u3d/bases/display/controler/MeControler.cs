@@ -497,8 +497,7 @@ namespace com.u3d.bases.display.controler
                         this.isMove = false;
                         Vector2 vector = com.game.module.test.Singleton<com.game.module.map.MapControl>.Instance.MyCamera.MainCamera.WorldToScreenPoint(base.gameObject.transform.position);
                         Vector2 vector2 = this.touchPosition - vector;
-                        float angleByVector = Directions.GetAngleByVector2(vector2);
-                        base.SkillController.moveAngle = angleByVector;
+                        base.SkillController.moveAngle = Directions.GetAngleByVector2(vector2);
                         // On a double click, the skill is aimed from the hero's screen position
                         // toward the press.
                         base.SkillController.RequestUseSkill(8);

@@ -137,8 +137,7 @@ namespace Assets.Scripts.com.game.module.Tips {
 			foreach (global::com.game.vo.TrumpNormalSkillVo current in this.trumpVo.normalSkillList)
 			{
 				global::com.game.data.SysSkillBaseVo skillInfo = current.skillInfo;
-				string str2 = str;
-				str = str2 + skillInfo.name + "：\n" + skillInfo.desc + "\n";
+				str = str + skillInfo.name + "：\n" + skillInfo.desc + "\n";
 			}
 			this.txtSkillName.text = LanguageManager.GetWord("TrumpTipsView_100");
 			this.txtSkillDesc.text = str;
