@@ -1647,7 +1647,7 @@ namespace com.game.vo
             {
                 // Position is only updated for map types 1 and 4, scaled by a fixed factor with y
                 // set to 0; otherwise the last computed value, or zero, is returned.
-                if (BaseDataMgr.instance.GetMapVo(MeVo.instance.mapId).type == 1 || BaseDataMgr.instance.GetMapVo(MeVo.instance.mapId).type == 4)
+                if (BaseDataMgr.instance.GetMapVo(MeVo.instance.mapId).type == 1 || BaseDataMgr.instance.GetMapVo(MeVo.instance.mapId).type == MapType.SCENE)
                 {
                     float x = Controller.transform.position.x * 1.6070609f;
                     float z = Controller.transform.position.z * 1.6070609f;

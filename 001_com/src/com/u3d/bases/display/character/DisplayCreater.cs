@@ -384,7 +384,7 @@ namespace com.u3d.bases.display.character
             // Transform cards apply only on map types 1 and 9. On any other map, or before a map
             // is loaded, the player keeps the normal look unless a different change is already
             // active.
-            if (MapParser.Instance.MapVo == null || MapParser.Instance.MapVo.type != 1 && MapParser.Instance.MapVo.type != 9)
+            if (MapParser.Instance.MapVo == null || MapParser.Instance.MapVo.type != 1 && MapParser.Instance.MapVo.type != MapType.MAP_NEW_HOTSPRING)
             {
                 if (!vo.ChangedBody)
                 {

@@ -1236,7 +1236,7 @@ namespace com.u3d.bases.display.character
                 {
                     // The title only shows on type 4 maps or marriage maps, and never while
                     // meditating or while the base object is inactive.
-                    if (MapParser.Instance.MapVo.type != 4)
+                    if (MapParser.Instance.MapVo.type != MapType.SCENE)
                     {
                         val = false;
                     }

@@ -124,7 +124,7 @@ namespace com.u3d.bases.display.controler
             float num2;
             if (MapParser.Instance.MapVo.type != 1)
             {
-                if (((MapParser.Instance.MapVo.type != 4) && !MapParser.Instance.isRedTower) && !MapParser.Instance.IsGuildPromotionMap)
+                if (((MapParser.Instance.MapVo.type != MapType.SCENE) && !MapParser.Instance.isRedTower) && !MapParser.Instance.IsGuildPromotionMap)
                 {
                     this.CheckShowArrow();
                 }
