@@ -546,7 +546,7 @@ namespace com.u3d.bases.display.controler
 		public void DisposeHudView()
 		{
 			// The local player's own HUD is kept.
-			if(Me.GetVo().Type==100 && MeVo.instance.Id==Me.GetVo().Id)
+			if(Me.GetVo().Type==EntityType.EntityType_Player && MeVo.instance.Id==Me.GetVo().Id)
 			{
 				return;
 			}
