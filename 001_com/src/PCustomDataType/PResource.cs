@@ -89,9 +89,9 @@ namespace PCustomDataType
             this.write(s);
             // Rewind so read starts at the first written byte instead of the end of the stream.
             s.Position = 0L;
-            PResource local1 = new PResource();
-            local1.read(s);
-            return local1;
+            PResource copy = new PResource();
+            copy.read(s);
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResource> p)

@@ -81,9 +81,9 @@ namespace PCustomDataType
             MemoryStream s = new MemoryStream();
             this.write(s);
             s.Position = 0L;
-            PResourceRob local1 = new PResourceRob();
-            local1.read(s);
-            return local1;
+            PResourceRob copy = new PResourceRob();
+            copy.read(s);
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResourceRob> p)

@@ -75,9 +75,9 @@ namespace PCustomDataType
             this.write(s);
             // After write the position is at the end; rewind so read sees the data.
             s.Position = 0L;
-            PResourceRobItem local1 = new PResourceRobItem();
-            local1.read(s);
-            return local1;
+            PResourceRobItem copy = new PResourceRobItem();
+            copy.read(s);
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResourceRobItem> p)

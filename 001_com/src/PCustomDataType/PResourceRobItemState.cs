@@ -78,9 +78,9 @@ namespace PCustomDataType
             MemoryStream s = new MemoryStream();
             this.write(s);
             s.Position = 0L;
-            PResourceRobItemState local1 = new PResourceRobItemState();
-            local1.read(s);
-            return local1;
+            PResourceRobItemState copy = new PResourceRobItemState();
+            copy.read(s);
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResourceRobItemState> p)

@@ -78,9 +78,9 @@ namespace PCustomDataType
             this.write(s);
             // Rewind so read starts at id rather than at the end of the stream.
             s.Position = 0L;
-            PResourceRobItemStateInfo local1 = new PResourceRobItemStateInfo();
-            local1.read(s);
-            return local1;
+            PResourceRobItemStateInfo copy = new PResourceRobItemStateInfo();
+            copy.read(s);
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResourceRobItemStateInfo> p)

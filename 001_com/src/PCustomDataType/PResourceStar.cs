@@ -70,9 +70,9 @@ namespace PCustomDataType
             this.write(s);//将当前对象序列化保存到流中
             // Rewind to the start, or read would begin after the last written byte.
             s.Position = 0L;
-            PResourceStar local1 = new PResourceStar();
-            local1.read(s);//从流中读出来
-            return local1;
+            PResourceStar copy = new PResourceStar();
+            copy.read(s);//从流中读出来
+            return copy;
         }
 
         public static void readLoop(MemoryStream msdata, List<PResourceStar> p)
