@@ -393,8 +393,7 @@ namespace com.u3d.bases.display.controler
                         this._currentGuideBarrierPosition = this.GetCurrentGuideBarrierPhasePosition();
                         distance = Vector3.Distance(this._currentGuideBarrierPosition, base.transform.position);
                     }
-                    Vector3 vector3 = Vector3.Lerp(base.transform.position, this._currentGuideBarrierPosition, 2.5f / distance);
-                    this.TweenChange(vector3, this._currentGuideBarrierPosition);
+                    this.TweenChange(Vector3.Lerp(base.transform.position, this._currentGuideBarrierPosition, 2.5f / distance), this._currentGuideBarrierPosition);
                 }
                 else if (this.guideArrowGo)
                 {
@@ -513,8 +512,7 @@ namespace com.u3d.bases.display.controler
                     if ((sqrMagnitude > 20000f) && ((Time.time - this.time) < 0.2f))
                     {
                         this.isMove = false;
-                        float num2 = Directions.GetAngleByVector2(vector3);
-                        base.SkillController.moveAngle = num2;
+                        base.SkillController.moveAngle = Directions.GetAngleByVector2(vector3);
                         base.SkillController.RequestUseSkill(8);
                         return;
                     }
