@@ -90,8 +90,7 @@ public class ClimbTowerBattleView : BaseView<ClimbTowerBattleView>, BattleViewNo
 			// matches, slot "0" stays hidden.
 			if (sysMedal.through == (long)Singleton<ClimbTowerMode>.Instance.MapId)
 			{
-				GameObject gameObject = grid.gameObject;
-				ItemContainer itemContainer2 = NGUITools.FindInChild<ItemContainer>(gameObject, 0.ToString());
+				ItemContainer itemContainer2 = NGUITools.FindInChild<ItemContainer>(grid.gameObject, 0.ToString());
 				itemContainer2.setGoods(sysMedal.unikey, 0u, true);
 				itemContainer2.setItemCount((uint)sysMedal.star, false, true);
 				itemContainer2.SetBind(0);
@@ -107,10 +106,9 @@ public class ClimbTowerBattleView : BaseView<ClimbTowerBattleView>, BattleViewNo
 		// a job of 0 would index -1.
 		for (int i = 0; i < tower.show_item[MeVo.instance.job - 1].Length; i++)
 		{
-			GameObject gameObject2 = grid.gameObject;
 			// Slot i + 1 is reused if it exists; otherwise the template is cloned and named so
 			// later opens find it by name.
-			ItemContainer itemContainer = NGUITools.FindInChild<ItemContainer>(gameObject2, (i + 1).ToString());
+			ItemContainer itemContainer = NGUITools.FindInChild<ItemContainer>(grid.gameObject, (i + 1).ToString());
 			if (itemContainer == null)
 			{
 				itemContainer = NGUITools.AddChild<ItemContainer>(grid.gameObject, item).initContainer();

@@ -640,8 +640,7 @@ public class EngAndroidSDKManager : SDKManager
         {
             if (SDKType == "000064" || SDKType == "009999")
             {
-                int code = int.Parse(sResponse);
-                initResult = code;
+                initResult = int.Parse(sResponse);
             }
             if (_initCallback != null)
             {

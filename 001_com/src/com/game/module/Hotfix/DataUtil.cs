@@ -171,8 +171,7 @@ namespace com.game.module.Hotfix
                 // Each field is "name:type"; a string without a colon leaves no second part and
                 // throws here.
                 string[] strArray2 = list2[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                Describe describe = new Describe(strArray2[0], GetDataType(strArray2[1]));
-                descArr[i] = describe;
+                descArr[i] = new Describe(strArray2[0], GetDataType(strArray2[1]));
             }
         }
 
@@ -347,8 +346,7 @@ namespace com.game.module.Hotfix
             table = MyXLua.luaenv.NewTable();
             for (int i = 1; i <= num2; i++)
             {
-                object obj2 = ReadObject((DataType) num, stream);
-                table.Set<int, object>(i, obj2);
+                table.Set<int, object>(i, ReadObject((DataType) num, stream));
             }
             return table;
         }
