@@ -507,16 +507,16 @@ class DownloadHelp
 
     private void SaveLogFile(string msg)
     {
-        FileStream ksr = null;
+        FileStream fs = null;
         string fileName = ClientUpdate.persistentDataPath + "/log.txt";
         Encoding u = Encoding.UTF8;
         byte[] bytes = u.GetBytes(msg);
         try
         {
-            ksr = File.OpenWrite(fileName);
+            fs = File.OpenWrite(fileName);
 
-            ksr.Position = ksr.Length;
-            ksr.Write(bytes, 0, bytes.Length);
+            fs.Position = fs.Length;
+            fs.Write(bytes, 0, bytes.Length);
         }
         catch (Exception ex)
         {
@@ -524,9 +524,9 @@ class DownloadHelp
         }
         finally
         {
-            if (ksr != null)
+            if (fs != null)
             {
-                ksr.Close();
+                fs.Close();
             }
         }
     }
