@@ -124,7 +124,7 @@ namespace com.u3d.bases.display.controler
             float num2;
             if (MapParser.Instance.MapVo.type != 1)
             {
-                if (((MapParser.Instance.MapVo.type != 4) && !MapParser.Instance.isRedTower) && !MapParser.Instance.IsGuildPromotionMap)
+                if (((MapParser.Instance.MapVo.type != MapType.SCENE) && !MapParser.Instance.isRedTower) && !MapParser.Instance.IsGuildPromotionMap)
                 {
                     this.CheckShowArrow();
                 }
@@ -393,8 +393,7 @@ namespace com.u3d.bases.display.controler
                         this._currentGuideBarrierPosition = this.GetCurrentGuideBarrierPhasePosition();
                         distance = Vector3.Distance(this._currentGuideBarrierPosition, base.transform.position);
                     }
-                    Vector3 vector3 = Vector3.Lerp(base.transform.position, this._currentGuideBarrierPosition, 2.5f / distance);
-                    this.TweenChange(vector3, this._currentGuideBarrierPosition);
+                    this.TweenChange(Vector3.Lerp(base.transform.position, this._currentGuideBarrierPosition, 2.5f / distance), this._currentGuideBarrierPosition);
                 }
                 else if (this.guideArrowGo)
                 {
@@ -497,8 +496,7 @@ namespace com.u3d.bases.display.controler
                         this.isMove = false;
                         Vector2 vector = com.game.module.test.Singleton<com.game.module.map.MapControl>.Instance.MyCamera.MainCamera.WorldToScreenPoint(base.gameObject.transform.position);
                         Vector2 vector2 = this.touchPosition - vector;
-                        float angleByVector = Directions.GetAngleByVector2(vector2);
-                        base.SkillController.moveAngle = angleByVector;
+                        base.SkillController.moveAngle = Directions.GetAngleByVector2(vector2);
                         // On a double click, the skill is aimed from the hero's screen position
                         // toward the press.
                         base.SkillController.RequestUseSkill(8);
@@ -514,8 +512,7 @@ namespace com.u3d.bases.display.controler
                     if ((sqrMagnitude > 20000f) && ((Time.time - this.time) < 0.2f))
                     {
                         this.isMove = false;
-                        float num2 = Directions.GetAngleByVector2(vector3);
-                        base.SkillController.moveAngle = num2;
+                        base.SkillController.moveAngle = Directions.GetAngleByVector2(vector3);
                         base.SkillController.RequestUseSkill(8);
                         return;
                     }
