@@ -40,12 +40,12 @@ namespace Com.Game.Module.Elf
         /// <summary>
         /// Set from OpenView. It is true only when slot 1 is being edited.
         /// </summary>
-        bool deu;
+        bool m_IsFirstElf;
 
         public bool IsFirstElf
         {
-            get { return deu; }
-            set { deu = value; }
+            get { return m_IsFirstElf; }
+            set { m_IsFirstElf = value; }
         }
 
         ElfStoreScroll m_Scroll;

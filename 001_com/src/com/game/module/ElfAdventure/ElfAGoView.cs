@@ -167,8 +167,8 @@ namespace com.game.module.ElfAdventure
         }
 
         #region 排阵选择
-        bool diz;
-        public bool IsFirstElf { get { return diz; } set { diz = value; } }
+        bool m_IsFirstElf;
+        public bool IsFirstElf { get { return m_IsFirstElf; } set { m_IsFirstElf = value; } }
 
         uint m_CurPos;
 
