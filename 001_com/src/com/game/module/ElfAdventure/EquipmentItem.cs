@@ -13,7 +13,7 @@ namespace com.game.module.ElfAdventure
         private UISprite img;
         private UISprite spLock;
         private UILabel name;
-        private string nSt;
+        private string typeName;
         public EquipmentItem(GameObject obj, int type, int num, bool showNext)
         {
             gameObject = obj;
@@ -21,37 +21,37 @@ namespace com.game.module.ElfAdventure
             img = NGUITools.FindInChild<UISprite>(obj, "img");
             name = NGUITools.FindInChild<UILabel>(obj, "name");
             NGUITools.FindChild(obj, "next").SetActive(showNext);
-            // Stays empty for a type other than 1 to 4, as does nSt, so the tip and unlocked name
+            // Stays empty for a type other than 1 to 4, as does typeName, so the tip and unlocked name
             // are blank.
             string tipsdesc = string.Empty;
             if (type == 1)
             {
                 img.spriteName = "jinglingtanxin_tanxianliebiao";
-                nSt = LanguageManager.GetWord("ElfAdventureEquipment_100");
-                tipsdesc = nSt + LanguageManager.GetWord("ElfAdventureEquipment_200") + num;
+                typeName = LanguageManager.GetWord("ElfAdventureEquipment_100");
+                tipsdesc = typeName + LanguageManager.GetWord("ElfAdventureEquipment_200") + num;
             }
             else if (type == 2)
             {
                 img.spriteName = "jinglingtanxin_tanxianpinzhi";
-                nSt = LanguageManager.GetWord("ElfAdventureEquipment_300");
+                typeName = LanguageManager.GetWord("ElfAdventureEquipment_300");
                 // Uses the grade without a color tag, since the text is joined into the tip.
-                tipsdesc = nSt + LanguageManager.GetWord("ElfAdventureEquipment_400") + Singleton<ElfAdventureEquipment>.Instance.GetQlty(num, false);
+                tipsdesc = typeName + LanguageManager.GetWord("ElfAdventureEquipment_400") + Singleton<ElfAdventureEquipment>.Instance.GetQlty(num, false);
             }
             else if (type == 3)
             {
                 img.spriteName = "jinglingtanxin_tanxianduiwu";
-                nSt = LanguageManager.GetWord("ElfAdventureEquipment_500");
-                tipsdesc = nSt + LanguageManager.GetWord("ElfAdventureEquipment_600")+ num;
+                typeName = LanguageManager.GetWord("ElfAdventureEquipment_500");
+                tipsdesc = typeName + LanguageManager.GetWord("ElfAdventureEquipment_600")+ num;
             }
             else if (type == 4)
             {
                 img.spriteName = "jinglingtanxin_lueduocishu";
-                nSt = LanguageManager.GetWord("ElfAdventureEquipment_700");
-                tipsdesc = nSt + LanguageManager.GetWord("ElfAdventureEquipment_800")+ num;
+                typeName = LanguageManager.GetWord("ElfAdventureEquipment_700");
+                tipsdesc = typeName + LanguageManager.GetWord("ElfAdventureEquipment_800")+ num;
             }
             // Copied to locals so the click handler keeps the values fixed at build time.
             string tipsicon = img.spriteName;
-            string tipsname = nSt;
+            string tipsname = typeName;
             // The tip is shown on the panel singleton, so this item must live inside that panel.
             NGUITools.FindInChild<UIWidgetContainer>(obj, "bg").onClick = delegate (GameObject o) { Singleton<ElfAdventureEquipment>.Instance.SetTips(tipsname, tipsicon, tipsdesc); };
         }
@@ -63,7 +63,7 @@ namespace com.game.module.ElfAdventure
             if (isLock)
                 name.text = "Lv."+index + LanguageManager.GetWord("ElfAdventureEquipment_900");
             else
-                name.text = nSt;
+                name.text = typeName;
         }
     }
 }
