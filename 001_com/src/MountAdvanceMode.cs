@@ -52,7 +52,7 @@ public class MountAdvanceMode : BaseMode<MountAdvanceMode>
 
     private bool isShowTips;
 
-    private bool fov;
+    private bool _needReCheckTips;
 
     private bool _isShowQiPao;
 
@@ -76,11 +76,11 @@ public class MountAdvanceMode : BaseMode<MountAdvanceMode>
     {
         get
         {
-            return fov;
+            return _needReCheckTips;
         }
         set
         {
-            fov = value;
+            _needReCheckTips = value;
         }
     }
 

@@ -32,7 +32,7 @@ namespace com.game.module.Spellbook
         public const int UpdatePetEquip = 11;
         public Dictionary<uint, object> m_SysSpellbookAdList;
         public bool isFree = true;
-        bool gop;
+        bool _needReCheckActive;
         bool isShowActive;
         bool _isShowTips;
         bool _needReCheckTips = true;
@@ -43,8 +43,8 @@ namespace com.game.module.Spellbook
 
         public bool NeedReCheckActive
         {
-            get { return gop; }
-            set { gop = value; }
+            get { return _needReCheckActive; }
+            set { _needReCheckActive = value; }
         }
         /// <summary>
         /// Reading this resets NeedReCheckActive. The badge shows only while the advance level is 0
