@@ -1095,11 +1095,11 @@ namespace com.game.module.Alchemy.SimpleBag
         /// 当前表的数据列表。
         ///注意！！此列表在只在主要的刷新列表方法UpdateEquipList()内赋值！！
         /// </summary>
-        List<PGoods> bup;
+        List<PGoods> curList;
         public List<PGoods> CurList
         {
-            get { return bup; }
-            private set { bup = value; }
+            get { return curList; }
+            private set { curList = value; }
         }
 
         private SimpleBagState curState;

@@ -40,16 +40,16 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
             }
         }
         #region
-        private uint bsg;//存储唤力值珠的数量
+        private uint _wakan;//存储唤力值珠的数量
         public uint wakan
         {
             get
             {
-                return bsg;
+                return _wakan;
             }
             private set
             {
-                bsg = value;
+                _wakan = value;
             }
         }
 

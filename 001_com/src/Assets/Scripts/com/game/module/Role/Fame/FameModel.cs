@@ -19,16 +19,16 @@ namespace Assets.Scripts.com.game.module.Role.Fame
 	{
 		public readonly int FameLvlMax;
 
-		private uint	gev;
+		private uint	myPoint;
 		public uint MyPoint
 		{
 			get
 			{
-				return gev;
+				return myPoint;
 			}
 			set
 			{
-				gev = value;
+				myPoint = value;
 			}
 		}
 
