@@ -124,15 +124,13 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
           
             int t = GetPolishLvTotal();
 
-            Dictionary<PropertyConst , int > d = new Dictionary<PropertyConst, int>();
-            return d;
+            return new Dictionary<PropertyConst, int>();
         }
         public int GetPolishLvTotal()
         {
             List<PEquipPos> equipPos = Singleton<RoleMode>.Instance.equipPos;
 
-            int total = 0;
-            return total;
+            return 0;
         }
         private bool checkIsShengPin(PEquipPos equipPos)
         {

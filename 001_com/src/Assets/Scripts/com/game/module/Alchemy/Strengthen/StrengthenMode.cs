@@ -42,8 +42,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
         }
         int baseAttr = getStrenValue(vo);
         SysStrenthVo strenVo = BaseDataMgr.instance.GetDataById<SysStrenthVo>(strenLvl);
-        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos.pos);
-        return value;
+        return ComputeByStrengthFormular(baseAttr, strenLvl, equipPos.pos);
     }
 
     /// <summary>
@@ -60,8 +59,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
         strenLvl++;
         int baseAttr = getStrenValue(vo);
         SysStrenthVo strenVo = BaseDataMgr.instance.GetDataById<SysStrenthVo>(strenLvl);
-        int value = ComputeByStrengthFormular(baseAttr, strenLvl, equipPos == null ? (byte)pGoods.pos : equipPos.pos);
-        return value;
+        return ComputeByStrengthFormular(baseAttr, strenLvl, equipPos == null ? (byte)pGoods.pos : equipPos.pos);
     }
 
     /// <summary>
@@ -166,8 +164,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
     {
         // The result comes only from the table increment for this level and slot; baseAttr does
         // not change it.
-        int value = getStrenIncrement(strenLvl, pos);
-        return value;
+        return getStrenIncrement(strenLvl, pos);
     }
 
     /// <summary>
@@ -232,8 +229,7 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
     public Dictionary<PropertyConst, int> GetTargetProperty()
     {
         int all = GetStrengthLvTotal();
-        Dictionary<PropertyConst, int> dic = new Dictionary<PropertyConst, int>();
-        return dic;
+        return new Dictionary<PropertyConst, int>();
     }
     /// <summary>
     /// 获取强化金币消耗

@@ -188,8 +188,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
             PCustomDataType.PKeyValue value3 = new PCustomDataType.PKeyValue();
             value3.key = 9u;   //翅膀法防
 
-            List<PCustomDataType.PKeyValue> ret = new List<PCustomDataType.PKeyValue>() { value1, value2, value3 };
-            return ret;
+            return new List<PCustomDataType.PKeyValue>() { value1, value2, value3 };
         }
         public PCustomDataType.PGoods CreateSimpleWing(uint goodsId, uint lv = 0)
         {
