@@ -27,8 +27,7 @@ internal class MountAdvancetipsMode : AdvancetipsMode
     }
     public SysMountAdvance GetDataVo()
     {
-        SysMountAdvance vo = BaseDataMgr.instance.GetDataById<SysMountAdvance>((uint)m_CurMountInfo.lvl);
-        return vo;
+        return BaseDataMgr.instance.GetDataById<SysMountAdvance>((uint)m_CurMountInfo.lvl);
     }
 
     public int[][] Rewards()

@@ -1496,8 +1496,7 @@ namespace Com.Game.Module.Elf
                 }
             }
             uint vvalue = GoodsConst.CalcFightPoint(attrDicValue, VoUtils.getAttType((int)MeVo.instance.job), MeVo.instance.Level);
-            string result = vvalue.ToString();
-            return result;
+            return vvalue.ToString();
         }
 
         /// <summary>
@@ -1594,8 +1593,7 @@ namespace Com.Game.Module.Elf
                 }
             }
             uint vvalue = GoodsConst.CalcFightPoint(attrDicValue, VoUtils.getAttType((int)MeVo.instance.job), MeVo.instance.Level);
-            string result = vvalue.ToString();
-            return result;
+            return vvalue.ToString();
         }
     }
 }

@@ -634,8 +634,7 @@ namespace com.game.module.FightAwake
 
         private int comparison1(PCustomDataType.PImprint x, PCustomDataType.PImprint y)//排序
         {
-            int result = x.pos.CompareTo(y.pos);
-            return result;
+            return x.pos.CompareTo(y.pos);
         }
 
         /// <summary>

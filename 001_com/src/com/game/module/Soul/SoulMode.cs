@@ -374,8 +374,7 @@ namespace Com.Game.Module.Soul
         
         public uint GetSoulExp(PSoul p)
         {
-            uint result = 0U;
-            return result;
+            return 0U;
         }
         
         public Dictionary<PropertyConst, int> GetPSoulListAttrDic(List<PSoul> list)

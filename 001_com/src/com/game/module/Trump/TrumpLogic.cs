@@ -190,8 +190,7 @@ namespace Com.Game.Module.Trump
 
 		public static TrumpVo CreateTrumpVOByPTrumpSetInfo(PTrumpActive setInfo)
 		{
-			TrumpVo resultVo = GeneralActiveTrumpVo(setInfo);
-			return resultVo;
+			return GeneralActiveTrumpVo(setInfo);
 		}
 
 		public static SysTrumpStar GetSysTrumpStarByID(int id, int star)
