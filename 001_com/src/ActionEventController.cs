@@ -14,6 +14,7 @@ using System.Globalization;
 using com.game.Public.Confirm;
 using com.game.Public.Revive;
 using com.game.sound;
+using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.controller;
@@ -60,8 +61,8 @@ public class ActionEventController : MonoBehaviour
             var type = MeControler.GetMeVo().Type;
             // An NPC of type 200 that uses the role mode is treated as type 100 for the city-state
             // check.
-            if (type == 200 && MeControler.GetMeVo().NpcUseRoleMode)
-                type = 100;
+            if (type == EntityType.ET_NPC && MeControler.GetMeVo().NpcUseRoleMode)
+                type = EntityType.ET_PLAYER;
 
             // taoism is 2 when the character has changed body to a nonzero target type. Otherwise
             // it is 2 when the player has a FightSpirit. In all other cases it is 0. The value is
@@ -104,19 +105,19 @@ public class ActionEventController : MonoBehaviour
         // handled as a TrumpVo, and every other type goes through the hero path.
         BaseRoleVo roleVo = MeControler.GetMeVo();
 
-        if (roleVo.Type == 400)
+        if (roleVo.Type == EntityType.ET_MONSTER)
         {
             SysMonsterVo monsterVO = MeControler.GetMeVoByType<MonsterVo>().MonsterVO;
             // The kill counts for the copy's clear goal.
             com.game.module.copy.CopyClearManager.Instance.addCopyClearData(com.game.module.copy.CopyClearDataType.TYPE_KILL_MONSTER, (uint)monsterVO.id);
             MonsterMgr.Instance.RemoveMonster(roleVo.Id.ToString(CultureInfo.InvariantCulture));
         }
-        else if (roleVo.Type == 405)
+        else if (roleVo.Type == EntityType.ET_ESCORT)
         {
             PlayerVo playerVo = roleVo as PlayerVo;
             PlayerMgr.instance.removeFollow(playerVo.Id, playerVo.followMasterId);
         }
-        else if (roleVo.Type == 402)
+        else if (roleVo.Type == EntityType.ET_PET)
         {
             TrumpVo trump = roleVo as TrumpVo;
 

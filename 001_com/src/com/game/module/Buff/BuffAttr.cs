@@ -5,6 +5,7 @@ namespace Com.Game.Module.Buff
     using com.game.manager;
     using com.game.module.test;
     using com.game.vo;
+    using com.u3d.bases.display;
     using Assets.Scripts.com.game.module.StateLevel;
     using System;
     using System.Collections.Generic;
@@ -23,11 +24,11 @@ namespace Com.Game.Module.Buff
         public void CalcAttr(BaseRoleVo roleVo)
         {
             bool flag = false;
-            if (roleVo.Type == 400)
+            if (roleVo.Type == EntityType.ET_MONSTER)
             {
                 flag = com.game.module.test.Singleton<com.game.module.map.MapMode>.Instance.GetMonsterBaseAttr(roleVo as MonsterVo);
             }
-            else if (roleVo.Type == 402)
+            else if (roleVo.Type == EntityType.ET_PET)
             {
                 flag = com.game.module.test.Singleton<BuffMode>.Instance.GetTrumpBaseAttr(roleVo as TrumpVo);
             }

@@ -122,7 +122,7 @@ namespace Com.Game.Module.Buff {
 
         private void ReduceHpOther(BaseRoleVo roleVo, ActionDisplay actionDisplay, uint buff_id, ulong value) {
             // Halves buff 100004's damage on quality-3 monsters.
-            if (((roleVo.Type == 400) && (buff_id == 100004)) && ((roleVo as MonsterVo).MonsterVO.quality == 3)) {
+            if (((roleVo.Type == EntityType.ET_MONSTER) && (buff_id == 100004)) && ((roleVo as MonsterVo).MonsterVO.quality == 3)) {
                 value /= 2;
             }
             value = Math.Min(value, roleVo.CurHp);

@@ -453,7 +453,7 @@ namespace Com.Game.Module.Buff
 
             // The server is told about every buff on the local player. Other targets are only
             // reported when syncing is requested and the display type is 400 or 100.
-            if (MeVo.instance == roleVo || (needSyn && (actionDisplay.Type == 400 || actionDisplay.Type == 100)))
+            if (MeVo.instance == roleVo || (needSyn && (actionDisplay.Type == EntityType.ET_MONSTER || actionDisplay.Type == EntityType.ET_PLAYER)))
             {
                 byte objType = (byte)GameConst.GetObjType(actionDisplay.Type);
                 byte attObjType = 0;
@@ -512,7 +512,7 @@ namespace Com.Game.Module.Buff
             CheckSpecialBuff(roleVo, buffVo, pbuffData);
 
             // 复活同步灵兽Buff
-            if (needSyn && actionDisplay.Type == 402)
+            if (needSyn && actionDisplay.Type == EntityType.ET_PET)
             {
                 // Pet buffs applied with syncing are also sent with the pet's master id, 0 when
                 // there is no master.
@@ -536,7 +536,7 @@ namespace Com.Game.Module.Buff
                 // Removal is only sent for the local player. Display type 400 is sent as object
                 // type 1, anything else as 2.
                 byte objType = 2;
-                if (actionDisplay.Type == 400)
+                if (actionDisplay.Type == EntityType.ET_MONSTER)
                 {
                     objType = 1;
                 }

@@ -178,7 +178,7 @@ namespace com.game.module.map
             SysNpcVo vo = BaseDataMgr.instance.GetNpcVoById(npcDisplay.GetVo().Id); //自动创建的NPC id;
             // Type 201 displays carry an instance Id, so the config row is looked up by NpcId
             // instead.
-            if (npcDisplay.Type == 201)
+            if (npcDisplay.Type == DisplayType.NpcPerson)
             { //服务端出现的NPC
                 vo = BaseDataMgr.instance.GetNpcVoById(npcDisplay.GetMeVoByType<NpcVo>().NpcId); //服务端传过来的 动态的NPC数据结构；
             }

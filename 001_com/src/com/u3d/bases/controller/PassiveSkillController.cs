@@ -64,7 +64,7 @@ namespace com.u3d.bases.controller
 
             skillDic.Clear();
 
-            if (Me.Type == 100)
+            if (Me.Type == EntityType.ET_PLAYER)
             {
                 PlayerVo vo = Me.GetMeVoByType<PlayerVo>();
                 if (vo == null)
@@ -153,7 +153,7 @@ namespace com.u3d.bases.controller
                         skillDic.Add(elfSkillVO.spcID, action);
                     }
                 }
-            } else if (Me.Type == 402)
+            } else if (Me.Type == EntityType.ET_PET)
             {
                 TrumpVo vo = Me.GetMeVoByType<TrumpVo>();
                 if (vo == null)

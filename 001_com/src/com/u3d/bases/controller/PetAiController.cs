@@ -511,7 +511,7 @@ namespace com.u3d.bases.controller {
             foreach (ActionDisplay enemy in enemys)
             {
                 if (enemy.Controller == null) continue;
-                if (enemy.GetMeVoByType<BaseRoleVo>().CurHp == 0 || (MapParser.Instance.IsZiFuFight && enemy.Type == 100)) continue;
+                if (enemy.GetMeVoByType<BaseRoleVo>().CurHp == 0 || (MapParser.Instance.IsZiFuFight && enemy.Type == EntityType.ET_PLAYER)) continue;
                 count++;
 
                 Vector3 dis = enemy.Controller.transform.position - this.transform.position;

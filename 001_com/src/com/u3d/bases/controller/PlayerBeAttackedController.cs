@@ -61,7 +61,7 @@ namespace com.u3d.bases.controller
             StopCollect();
 
             actionVo.Target = meController.Me.GoBase;
-            if (meController.Me.Type != 405)
+            if (meController.Me.Type != EntityType.ET_ESCORT)
             {
                 ShowBeAttackedEffect(actionVo);
             }

@@ -1162,7 +1162,7 @@ namespace com.u3d.bases.controller
             AddSpecBuff(enemyDisplay, trumpVo, (int)TrumpSkillBuffTarget.ENEMY);
             AddSpecBuff(this._masterDisplay, trumpVo, (int)TrumpSkillBuffTarget.MASTER);
             // Stealing MP only works on player targets (Type 100).
-            if (enemyVo.Type == 100 && trumpVo.trumpSpecialEffects.ContainsKey((int)TrumpSpecialType.REDUCE_ENEMY_MAGIC))
+            if (enemyVo.Type == EntityType.ET_PLAYER && trumpVo.trumpSpecialEffects.ContainsKey((int)TrumpSpecialType.REDUCE_ENEMY_MAGIC))
             {
                 ReduceEnemyMagic(trumpVo.trumpSpecialEffects[(int)TrumpSpecialType.REDUCE_ENEMY_MAGIC][0], enemyDisplay, enemyVo);
             }
@@ -1274,7 +1274,7 @@ namespace com.u3d.bases.controller
             enemyVo.CurMp -= (uint)reduceMagic;
             
             HeadInfoItemManager.Instance.ShowHeadInfoByTarget(enemyDisplay, HeadInfoItemType.MP, "-" + reduceMagic, -1);
-            if (enemyVo.Type == 100)
+            if (enemyVo.Type == EntityType.ET_PLAYER)
             {
                 // The MP loss is only sent to the server for player targets (Type 100) on these
                 // PvP style maps; elsewhere it stays local.
@@ -1662,7 +1662,7 @@ namespace com.u3d.bases.controller
             {
                 // Monsters of type 400 with monsterId 910000 never receive poison damage; every
                 // other target, including non-monsters, can.
-                if (derVo.Type != 400 || (derVo as MonsterVo).monsterId != 910000)
+                if (derVo.Type != EntityType.ET_MONSTER || (derVo as MonsterVo).monsterId != 910000)
                 {
                     TrumpSpecialEffectVo tsef_add = trumpVo.trumpSpecialEffects[(int)TrumpSpecialType.POISON_HURT][0];
                     var pet = AppMap.Instance.GetPet(trumpVo.Id.ToString());

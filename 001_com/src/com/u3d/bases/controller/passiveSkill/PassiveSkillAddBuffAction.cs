@@ -84,7 +84,7 @@ namespace com.u3d.bases.controller.passiveSkill
                 // Target 3 buffs only the master of a type 402 attacker. Target 4 buffs both the
                 // master and the attacker.
                 case 3:
-                    if (attacker.Type == 402)
+                    if (attacker.Type == EntityType.ET_PET)
                     {
                         TrumpVo tv = attacker.GetMeVoByType<TrumpVo>();
                         if (tv != null)
@@ -98,7 +98,7 @@ namespace com.u3d.bases.controller.passiveSkill
                     }
                     break;
                 case 4:
-                    if (attacker.Type == 402)
+                    if (attacker.Type == EntityType.ET_PET)
                     {
                         TrumpVo tv = attacker.GetMeVoByType<TrumpVo>();
                         if (tv != null)
