@@ -233,7 +233,7 @@ public class ActionEventController : MonoBehaviour
                 {
                     // Maps of type 3 and subtype 7 show no fail view here. Those deaths are
                     // reported to AdventureControl below instead.
-                    if (!(MapParser.Instance.MapVo.type == 3 && MapParser.Instance.MapVo.subtype == 7))
+                    if (!(MapParser.Instance.MapVo.type == MapType.FAIRY_LAND && MapParser.Instance.MapVo.subtype == 7))
                     {
                         if (SpeechMgr.Instance.IsAssassinSpeech)
                         {
@@ -269,7 +269,7 @@ public class ActionEventController : MonoBehaviour
                 {
                     Singleton<Assets.Scripts.com.game.module.GuildRift.GuildRiftControl>.Instance.SendChallengeResult((byte)Com.Game.Module.Arena.ChallengeResult.Success);
                 }
-                if (MapParser.Instance.MapVo.type == 3 && MapParser.Instance.MapVo.subtype == 7)
+                if (MapParser.Instance.MapVo.type == MapType.FAIRY_LAND && MapParser.Instance.MapVo.subtype == 7)
                 {
                     Singleton<Com.Game.Module.Adventure.AdventureControl>.Instance.OneHeroDeath(MeControler.Me as PlayerDisplay);
                 }

@@ -74,7 +74,7 @@ namespace com.game.module.battle
         {
             // Opens only when the map type is 4 and calling is allowed; otherwise the view is
             // closed and false tells the caller it stayed shut.
-            if (MapParser.Instance.MapVo.type == 4 && Singleton<LoveMode>.Instance.CanUseCallLover())
+            if (MapParser.Instance.MapVo.type == MapType.SCENE && Singleton<LoveMode>.Instance.CanUseCallLover())
             {
                 OpenView();
                 return true;

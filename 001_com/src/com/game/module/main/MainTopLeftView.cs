@@ -1155,7 +1155,7 @@ namespace com.game.module.main
             }
             UpdatePetHp();
             // The trailer view opens only on type-4 maps with subtype 1 or 2.
-            if (MapParser.Instance.MapVo.type == 4)
+            if (MapParser.Instance.MapVo.type == MapType.SCENE)
             {
                 if (MapParser.Instance.MapVo.subtype == 1 ||
                      MapParser.Instance.MapVo.subtype == 2)

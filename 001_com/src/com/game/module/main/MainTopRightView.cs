@@ -414,7 +414,7 @@ namespace com.game.module.main
             {
                 this.showExit = false;
             }
-            else if ((mapVo.type == 4) && ((mapVo.subtype != 4) && (!MapParser.Instance.IsCampWarMap && (mapVo.subtype != 6) && !MapParser.Instance.IsDeepBoss)))
+            else if ((mapVo.type == MapType.SCENE) && ((mapVo.subtype != 4) && (!MapParser.Instance.IsCampWarMap && (mapVo.subtype != 6) && !MapParser.Instance.IsDeepBoss)))
             {
                 this.showExit = false;
             }
@@ -427,7 +427,7 @@ namespace com.game.module.main
             Vector3 localPosition = this.container.transform.localPosition;
             // The big-map button shows only on type 4 maps that are not leveling places, team
             // dungeons or dream-demon maps. On every other map it is hidden.
-            if ((MapParser.Instance.MapVo.type == 4) && (!MapParser.Instance.isLevelingPlace && (!MapParser.Instance.isTeamDungeon && !MapParser.Instance.isDreamDemon)))
+            if ((MapParser.Instance.MapVo.type == MapType.SCENE) && (!MapParser.Instance.isLevelingPlace && (!MapParser.Instance.isTeamDungeon && !MapParser.Instance.isDreamDemon)))
             {
                 this.btnMap1.SetActive(true);
             }
@@ -439,7 +439,7 @@ namespace com.game.module.main
             // One flag covers both type 4 maps and maps with a minimap, so both use the same X and
             // the same Y branch. A map with min_map 1 of any other type gets the same placement as
             // a type 4 map.
-            bool flag = (MapParser.Instance.MapVo.type == 4) || (MapParser.Instance.MapVo.min_map == 1);
+            bool flag = (MapParser.Instance.MapVo.type == MapType.SCENE) || (MapParser.Instance.MapVo.min_map == 1);
             // Exit button Y: -53 for dream-demon, leveling-place, deep-boss and wild-boss maps
             // with subtype 6; 23 for other maps that are type 4 or have min_map 1; 145 for all
             // remaining maps. The X is chosen on the next line.

@@ -256,7 +256,7 @@ namespace com.game.module.map
                     }
                     Com.Game.Module.Adventure.AdventureMode adventure = Singleton<Com.Game.Module.Adventure.AdventureMode>.Instance;
                     SysMapVo mapVo = MapParser.Instance.MapVo;
-                    if (mapVo != null && mapVo.type == 3 && mapVo.subtype == 7 && adventure.vsPlayerAttr != null)
+                    if (mapVo != null && mapVo.type == MapType.FAIRY_LAND && mapVo.subtype == 7 && adventure.vsPlayerAttr != null)
                     {
                         adventure.vsPlayerAttr.CreateCallBack = adventure.SetRobotAi;
                         PlayerMgr.instance.addPlayer(adventure.vsPlayerAttr);
