@@ -110,15 +110,15 @@ namespace Com.Game.Module.Buff {
         public void SendPetBuff(uint petId, ulong rid, uint buffId, uint buffLevel, BaseDisplay attDisplay) {
             byte num = 2;
             switch (attDisplay.Type) {
-                case 400:
+                case EntityType.ET_MONSTER:
                     num = 1;
                     break;
 
-                case 100:
+                case EntityType.ET_PLAYER:
                     num = 2;
                     break;
 
-                case 402:
+                case EntityType.ET_PET:
                     num = 3;
                     break;
             }
