@@ -1,3 +1,4 @@
+using com.game.consts;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.net;
@@ -37,7 +38,7 @@ namespace com.game.module.Constellation
       GoodsDeleteMsg_5_2 goodsDeleteMsg52 = new GoodsDeleteMsg_5_2();
       goodsDeleteMsg52.read(data.GetMemoryStream());
       // Deletions from other repos are ignored so they never remove entries from equipList.
-      if (goodsDeleteMsg52.repos != 9)
+      if (goodsDeleteMsg52.repos != GoodsConst.REPOS_CONSTELLATION)
         return;
       Singleton<ConstellationMode>.Instance.RemoveEquips(goodsDeleteMsg52.id);
     }
@@ -47,7 +48,7 @@ namespace com.game.module.Constellation
       GoodsInfoMsg_5_1 goodsInfoMsg51 = new GoodsInfoMsg_5_1();
       goodsInfoMsg51.read(data.GetMemoryStream());
       // Only repos 9 updates equipList; other goods info is left to other handlers.
-      if (goodsInfoMsg51.repos != 9)
+      if (goodsInfoMsg51.repos != GoodsConst.REPOS_CONSTELLATION)
         return;
       Singleton<ConstellationMode>.Instance.UpdateEquipsInfo(goodsInfoMsg51.goodsInfo);
     }

@@ -498,7 +498,7 @@ namespace Com.Game.Module.Role
             // This records the ids from the first non-empty main-bag list (repos 1). Changenum
             // moves to 2 only once something is recorded, so empty replies keep the capture open.
             // Later replies never add to HasGoodsInfo.
-            if (_netMsg.repos == 1 && Changenum == 1)
+            if (_netMsg.repos == GoodsConst.REPOS_BAG && Changenum == 1)
             {
 
                 for (int i = 0; i < _netMsg.goodsInfo.Count; i++)
@@ -514,7 +514,7 @@ namespace Com.Game.Module.Role
 
             // For repos 6, 16 and 2 this reads goodsInfo[0] with no count check. An empty list
             // from the server would throw here, before any later handling runs.
-            if (_netMsg.repos == 6 || _netMsg.repos == 16 || _netMsg.repos == 2)
+            if (_netMsg.repos == GoodsConst.REPOS_BAGEQUIP || _netMsg.repos == GoodsConst.REPOS_DragonSpirit || _netMsg.repos == GoodsConst.REPOS_EQUIP)
             {
 
                 Singleton<GoodsMode>.Instance.UpdataChangeElement(_netMsg.goodsInfo[0]);
@@ -525,7 +525,7 @@ namespace Com.Game.Module.Role
             }
             // Repos 1, 4, 5 and 6 all go into GoodsMode. Any other repos value, including 2, is
             // never stored through this branch.
-            if (_netMsg.repos == 1 || _netMsg.repos == 4 || _netMsg.repos == 6 || _netMsg.repos == 5)
+            if (_netMsg.repos == GoodsConst.REPOS_BAG || _netMsg.repos == GoodsConst.REPOS_DEBRIS || _netMsg.repos == GoodsConst.REPOS_BAGEQUIP || _netMsg.repos == GoodsConst.REPOS_BAGGEM)
             {
                 List<PGoods> list = _netMsg.goodsInfo;
                 Singleton<GoodsMode>.Instance.UpdateGoodsInfo(list);
@@ -563,49 +563,49 @@ namespace Com.Game.Module.Role
                     }
                 }
                 // Repos 6 runs both the general GoodsMode update above and these extra steps.
-                if (_netMsg.repos == 6)
+                if (_netMsg.repos == GoodsConst.REPOS_BAGEQUIP)
                 {
                     Singleton<DragonSpiritMode>.Instance.NeedReCheckTips = true;
                     Singleton<GoodsMode>.Instance.UpdateEquip();
                 }
             }
-            else if (_netMsg.repos == 11)
+            else if (_netMsg.repos == GoodsConst.REPOS_PETEQUIP)
             {
                 Singleton<TrumpEquipMode>.Instance.UpdateGoodsInfo(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 17)
+            else if (_netMsg.repos == GoodsConst.REPOS_Dancer)
             {
                 Singleton<DancerMode>.Instance.UpdateEquipInfo(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 12)
+            else if (_netMsg.repos == GoodsConst.REPOS_Wing)
             {
                 Singleton<Assets.Scripts.com.game.module.Alchemy.Wing.WingNewMode>.Instance.UpdataWingEquip(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 13)
+            else if (_netMsg.repos == GoodsConst.REPOS_Mount)
             {
                 Singleton<MountAdvanceMode>.Instance.UpdataWingEquip(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 14)
+            else if (_netMsg.repos == GoodsConst.REPOS_GuardSprite)
             {
                 Singleton<com.game.module.GuardSprite.GuardSpriteMode>.Instance.UpdataWingEquip(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 15)
+            else if (_netMsg.repos == GoodsConst.REPOS_ShenBing)
             {
                 Singleton<ShenBingMode>.Instance.UpdataWingEquip(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 18)
+            else if (_netMsg.repos == GoodsConst.REPOS_SPELLBOOK)
             {
                 Singleton<com.game.module.Spellbook.SpellbookMode>.Instance.UpdateEquipInfo(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 16)
+            else if (_netMsg.repos == GoodsConst.REPOS_DragonSpirit)
             {
                 Singleton<DragonSpiritMode>.Instance.UpdataDragonSpiritEquip(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 20)
+            else if (_netMsg.repos == GoodsConst.REPOS_SOUL)
             {
                 Singleton<com.game.module.SoulStar.SoulStarMode>.Instance.updateSoulList(_netMsg.goodsInfo);
             }
-            else if (_netMsg.repos == 19)
+            else if (_netMsg.repos == GoodsConst.REPOS_IMPRIT)
             {
                 Singleton<com.game.module.FightAwake.ImpressMode>.Instance.UpdateBagListInfo(_netMsg.goodsInfo);
             }
@@ -782,32 +782,32 @@ namespace Com.Game.Module.Role
             // The first chain handles per-module removal. It is separate from the second chain, so
             // repos 6 and the module values also fall through to GoodsMode.DeleteGoods below. Only
             // repos 3 is handled solely by the warehouse.
-            if (netMsg.repos == 6)
+            if (netMsg.repos == GoodsConst.REPOS_BAGEQUIP)
             {
                 Singleton<GoodsMode>.Instance.UpdateEquip();
                 Singleton<DragonSpiritMode>.Instance.NeedReCheckTips = true;
             }
-            else if (netMsg.repos == 16)
+            else if (netMsg.repos == GoodsConst.REPOS_DragonSpirit)
                 Singleton<DragonSpiritMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 11)
+            else if (netMsg.repos == GoodsConst.REPOS_PETEQUIP)
                 Singleton<TrumpEquipMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 17)
+            else if (netMsg.repos == GoodsConst.REPOS_Dancer)
                 Singleton<DancerMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 12)
+            else if (netMsg.repos == GoodsConst.REPOS_Wing)
                 Singleton<Assets.Scripts.com.game.module.Alchemy.Wing.WingNewMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 13)
+            else if (netMsg.repos == GoodsConst.REPOS_Mount)
                 Singleton<MountAdvanceMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 14)
+            else if (netMsg.repos == GoodsConst.REPOS_GuardSprite)
                 Singleton<com.game.module.GuardSprite.GuardSpriteMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 15)
+            else if (netMsg.repos == GoodsConst.REPOS_ShenBing)
                 Singleton<ShenBingMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 18)
+            else if (netMsg.repos == GoodsConst.REPOS_SPELLBOOK)
                 Singleton<com.game.module.Spellbook.SpellbookMode>.Instance.RemoveEquipInfo(netMsg.id);
-            else if (netMsg.repos == 20)
+            else if (netMsg.repos == GoodsConst.REPOS_SOUL)
                 Singleton<com.game.module.SoulStar.SoulStarMode>.Instance.deleteItems(netMsg.id);
-            else if (netMsg.repos == 19)
+            else if (netMsg.repos == GoodsConst.REPOS_IMPRIT)
                 Singleton<com.game.module.FightAwake.ImpressMode>.Instance.DeletBagList(netMsg.id);
-            if (netMsg.repos == 3)
+            if (netMsg.repos == GoodsConst.REPOS_STORE)
             {
                 Singleton<com.game.module.Warehouse.WarehouseMode>.Instance.DeleteGoods(netMsg.id);
             }
@@ -921,13 +921,13 @@ namespace Com.Game.Module.Role
             }
             // Only repos 1 updates the bag capacity and cooldown. Repos 3 updates the warehouse
             // count. Other values are ignored.
-            if (_netMsg.repos == 1)
+            if (_netMsg.repos == GoodsConst.REPOS_BAG)
             {
                 bagCD = _netMsg.bagCd;
                 Singleton<GoodsMode>.Instance.capacity = _netMsg.count;
                 Singleton<GoodsMode>.Instance.DataUpdate(Singleton<GoodsMode>.Instance.UPDATE_BAG_COUNT);
             }
-            else if (_netMsg.repos == 3)
+            else if (_netMsg.repos == GoodsConst.REPOS_STORE)
             {
                 Singleton<com.game.module.Warehouse.WarehouseMode>.Instance.UpdateWarehoseCount(_netMsg.count);
             }

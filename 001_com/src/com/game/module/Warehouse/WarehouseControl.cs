@@ -1,5 +1,6 @@
 namespace com.game.module.Warehouse
 {
+    using com.game.consts;
     using com.game.Public.Message;
     using com.game.module.test;
     using com.net;
@@ -47,7 +48,7 @@ namespace com.game.module.Warehouse
             _d.read(data.GetMemoryStream());
             // Only goods messages with repos 3 are applied to the warehouse; others are ignored
             // here.
-            if (_d.repos == 3)
+            if (_d.repos == GoodsConst.REPOS_STORE)
             {
                 Singleton<WarehouseMode>.Instance.UpdateGoodsInfo(_d.goodsInfo);
             }
