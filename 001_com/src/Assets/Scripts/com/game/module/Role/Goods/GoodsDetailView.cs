@@ -384,7 +384,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                 return;
             }
             //选择礼包界面
-            if (sysItemVo.type == 1 && sysItemVo.subtype == 9)
+            if (sysItemVo.type == GoodsConst.BAG_TYPE_1 && sysItemVo.subtype == GoodsConst.GOODS_SUBTYPE_9)
             {
                 SelectGiftView.Instance.RequestGiftContent((uint)sysItemVo.id,cureentGoods.id, sysItemVo.name);
                 CloseView();
