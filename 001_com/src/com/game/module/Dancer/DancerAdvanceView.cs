@@ -421,11 +421,11 @@ namespace Com.Game.Module.Dancer
             if (sender == Singleton<DancerMode>.Instance)
             {
                 // Codes 20 and 26 both rebuild the whole screen from the model's current info.
-                if (code == 20)
+                if (code == DancerMode.UPDATE_DANCER_ADVANCE_INFO)
                 {
                     UpdateMountInfo();
                 }
-                else if (code == 33)
+                else if (code == DancerMode.UPDATE_DANCER_NAME)
                 {
                     if (changeNameView.activeSelf)
                     {
@@ -441,20 +441,20 @@ namespace Com.Game.Module.Dancer
                         MessageManager.Show(LanguageManager.GetWord("DancerAdvanceView_1500"), MessageManager.ShowType.NORMAL);
                     }
                 }
-                else if (code == 32)
+                else if (code == DancerMode.UPDATE_DANCER_STOPAUTO)
                 {
                     OnStopClick(null);
                 }
-                else if (code == 30)
+                else if (code == DancerMode.UPDATE_DANCER_SKILL)
                 {
                     UpdateNormalSkill();
                     MountSkillTipsView.Instance.Update();
                 }
-                else if (code == 29)
+                else if (code == DancerMode.UPDATE_DANCER_OUT)
                 {
                     UpdateEquipBtn();
                 }
-                else if (code == 21)
+                else if (code == DancerMode.UPDATE_DANCER_ADVANCE)
                 {
                     // While auto mode is on, every upgrade result (code 21) starts the next
                     // attempt at once.
@@ -490,15 +490,15 @@ namespace Com.Game.Module.Dancer
                     }
                     UpdateGoodsNum();
                 }
-                else if (code == 22)
+                else if (code == DancerMode.UPDATE_DANCER_ADVANCE_TALENT)
                 {
                     Singleton<DancerControl>.Instance.Send_124_1();
                 }
-                else if (code == 26)
+                else if (code == DancerMode.UPDATE_DANCER_ADVANCE_GET_REWARD)
                 {
                     UpdateMountInfo();
                 }
-                else if (code == 27)
+                else if (code == DancerMode.UPDATE_DANCER_ADVANCE_EQUIP)
                 {
                     // The equipment picker gets the bag items for the last chosen slot, then it
                     // and the slot icons are refreshed.
@@ -507,7 +507,7 @@ namespace Com.Game.Module.Dancer
                     UpdateDancerAttr();
                     UpdateEquipInfo();
                 }
-                else if (code == 23)
+                else if (code == DancerMode.UPDATE_DANCER_ADVANCE_GROWUP)
                 {
                     Singleton<DancerControl>.Instance.Send_124_1();
                 }
