@@ -405,19 +405,19 @@ namespace com.game.module.Spellbook
 		{
 			if (sender == Singleton<SpellbookMode>.Instance)
 			{
-				if (code == 20)
+				if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_INFO)
 				{
 					UpdateMountInfo();
 				}
-				else if (code == 31)//中断一键飞升
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_STOPAUTO)//中断一键飞升
 				{
 					OnStopClick(null);
 				}
-				else if (code == 29)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_OUT)
 				{
 					UpdateEquipBtn();
 				}
-				else if (code == 21)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE)
 				{
 					// In auto mode every advance result fires the next attempt straight away. The
 					// loop only ends through OnStopClick or a level change.
@@ -450,26 +450,26 @@ namespace com.game.module.Spellbook
 
 					UpdateGoodsNum();
 				}
-				else if (code == 22)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_TALENT)
 				{
 					Singleton<SpellbookControl>.Instance.AdvanceInfo();
 				}
-				else if (code == 26)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_GET_REWARD)
 				{
 					UpdateMountInfo();
 				}
-				else if (code == 27)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_EQUIP)
 				{
 					Singleton<ChoiceequipView>.Instance.pGoods = GetEquip(equippos);
 					Singleton<ChoiceequipView>.Instance.Update();
 					UpdateSpellbookAttr();
 					UpdateEquipInfo();
 				}
-				else if (code == 23)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_GROWUP)
 				{
 					Singleton<SpellbookControl>.Instance.AdvanceInfo();
 				}
-				else if (code == 30)
+				else if (code == SpellbookMode.UPDATE_SPELLBOOK_SKILLUP)
 				{
 					UpdateSkillInfo();
 					UpdateSpellbookAttr();
