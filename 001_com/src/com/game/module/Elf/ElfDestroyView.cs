@@ -340,7 +340,7 @@ namespace Com.Game.Module.Elf
         public override void DataUpdated(object sender, int code)
         {
             // Code 12 from ElfMode marks the release as confirmed, and the view closes.
-            if (Singleton<ElfMode>.Instance == sender && code == 12)
+            if (Singleton<ElfMode>.Instance == sender && code == ElfMode.UPDATE_ELF_DESTROY)
             {
                 CloseView();
             }

@@ -394,11 +394,11 @@ namespace Com.Game.Module.Elf
             if (Singleton<ElfMode>.Instance == sender)
             {
                 // 14 is the capturable-list reply and 15 is the deploy-state change.
-                if (code == 14)
+                if (code == ElfMode.UPDATE_ELF_EARN_LIST)
                 {
                     UpdateEarn();
                 }
-                if (code == 15)
+                if (code == ElfMode.UPDATE_ELF_EARN_FIGURE)
                 {
                     if (Singleton<ElfMode>.Instance.elfID == m_CurElfID)
                     {

@@ -431,18 +431,18 @@ namespace Com.Game.Module.Elf
             {
                 // Codes 1 and 7 refresh both the store list and the team; 18 and 19 touch only the
                 // shared skill.
-                if (code == 1)
+                if (code == ElfMode.UPDATE_ELF_ELFLIST)
                 {
                     UpdateInfo();
                     UpdateElfList();
                 }
-                else if (code == 7)
+                else if (code == ElfMode.UPDATE_ELF_ACTICE)
                 {
                     UpdateInfo();
                     UpdateElfList();
                     
                 }
-                else if (code == 18 || code == 19)
+                else if (code == ElfMode.UPDATE_ELF_EARN_SkillList || code == ElfMode.UPDATE_ELF_EARN_SkillOn)
                 {
                     UpdateSkill();
                 }

@@ -672,20 +672,20 @@ namespace Com.Game.Module.Elf
 		{
 			if (Singleton<ElfMode>.Instance == sender)
 			{
-				if (code == 2)
+				if (code == ElfMode.UPDATE_ELF_STORE)
 				{
 					UpdateInfo();
 				}
-				else if (code == 4)
+				else if (code == ElfMode.UPDATE_ELF_ADVANCE)
 				{
 					UpdateElfInfo();
 				}
-				else if (code == 5)
+				else if (code == ElfMode.UPDATE_ELF_STAR)
 				{
 					UpdateElfInfo();
 					tog_star.value = true;
 				}
-				else if (code == 3)
+				else if (code == ElfMode.UPDATE_ELF_LVL)
 				{
 					if (atuojj)
 					{
@@ -695,27 +695,27 @@ namespace Com.Game.Module.Elf
 					}
 					UpdateElfInfo();
 				}
-				else if (code == 8)
+				else if (code == ElfMode.UPDATE_ELF_GENERATE)
 				{
 					UpdateInfo(isScroll: false);
 					UpdateElfInfo();
 				}
-				else if (code == 9)
+				else if (code == ElfMode.UPDATE_ELF_STORE_PART)
 				{
 					UpdateInfo(isScroll: false);
 				}
-				else if (code == 16)
+				else if (code == ElfMode.UPDATE_ELF_EARN_SOUL)
 				{
 					UpdateInfo(isScroll: false);
 					UpdateElfInfo();
 					tog_fulin.value = true;
 				}
-				else if (code == 17)
+				else if (code == ElfMode.UPDATE_ELF_EARN_COMBINE)
 				{
 					UpdateInfo(isScroll: false);
 					UpdateElfInfo();
 				}
-				else if (code == 15)
+				else if (code == ElfMode.UPDATE_ELF_EARN_FIGURE)
 				{
 					if (Singleton<ElfMode>.Instance.ID == m_CurSelectID)
 					{

@@ -437,11 +437,11 @@ namespace Com.Game.Module.Elf
             {
                 // Codes 4 and 5 from ElfMode both close the screen. Other codes and other senders
                 // are ignored.
-                if (code == 4)
+                if (code == ElfMode.UPDATE_ELF_ADVANCE)
                 {
                     CloseView();
                 }
-                else if (code == 5)
+                else if (code == ElfMode.UPDATE_ELF_STAR)
                 {
                     CloseView();
                 }
