@@ -192,23 +192,21 @@ public class MountGrowupTipsView : BaseView<MountGrowupTipsView>
         }
         else if (opentype == AdvancetipsView.Tipstype.Trump && sender == Singleton<TrumpMode>.Instance)
         {
-            // The Trump, Dancer and Spellbook branches all refresh on the literal code 23, while
-            // Mount uses its mode's own constant.
-            if (code == 23)
+            if (code == TrumpMode.UPDATE_TRUMP_ADVANCE_GROWUP)
             {
                 UpdateInfo();
             }
         }
         else if (opentype == AdvancetipsView.Tipstype.Dancer && sender == Singleton<DancerMode>.Instance)
         {
-            if (code == 23)
+            if (code == DancerMode.UPDATE_DANCER_ADVANCE_GROWUP)
             {
                 UpdateInfo();
             }
         }
         else if (opentype == AdvancetipsView.Tipstype.Spellbook && sender == Singleton<SpellbookMode>.Instance)
         {
-            if (code == 23)
+            if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_GROWUP)
             {
                 UpdateInfo();
             }

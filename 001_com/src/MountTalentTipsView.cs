@@ -112,8 +112,7 @@ using UnityEngine;
 
         public override void DataUpdated(object sender, int code)
         {
-            // Each open type reacts only to its own mode's sender. The mount mode uses its
-            // UPDATE_CODE_3 constant, while the other three compare against the literal code 22.
+            // Each open type reacts only to its own mode's sender and talent-update code.
             if (opentype == AdvancetipsView.Tipstype.Mount && sender == Singleton<MountAdvanceMode>.Instance)
             {
                 if (code == Singleton<MountAdvanceMode>.Instance.UPDATE_CODE_3)
@@ -123,21 +122,21 @@ using UnityEngine;
             }
             if (opentype == AdvancetipsView.Tipstype.Trump && sender == Singleton<TrumpMode>.Instance)
             {
-                if (code == 22)
+                if (code == TrumpMode.UPDATE_TRUMP_ADVANCE_TALENT)
                 {
                     UpdateViewInfo();
                 }
             }
             if (opentype == AdvancetipsView.Tipstype.Dancer && sender == Singleton<DancerMode>.Instance)
             {
-                if (code == 22)
+                if (code == DancerMode.UPDATE_DANCER_ADVANCE_TALENT)
                 {
                     UpdateViewInfo();
                 }
             }
             if (opentype == AdvancetipsView.Tipstype.Spellbook && sender == Singleton<SpellbookMode>.Instance)
             {
-                if (code == 22)
+                if (code == SpellbookMode.UPDATE_SPELLBOOK_ADVANCE_TALENT)
                 {
                     UpdateViewInfo();
                 }

@@ -486,7 +486,7 @@ namespace Com.Game.Module.Trump
             {
                 // Code 3 is the TrumpMode update that reloads the shown pet by id, so level-based
                 // slot hints follow the new data.
-                if (code == 3)
+                if (code == TrumpMode.UpdatedTrump)
                 {
                     currentTrump = Singleton<TrumpMode>.Instance.GetTrumpById((uint)currentTrump.Id);
                     updateAll();

@@ -385,12 +385,12 @@ namespace Com.Game.Module.Trump
             // TrumpMode code 1 and pet-goods changes rebuild the current tab. TrumpMode code 2
             // only refreshes the summon red dot. LingBaoGroupMode code 9001 rebuilds the group
             // view only while the group tab is on.
-            if ((sender == Singleton<TrumpMode>.Instance && code == 1) || (
+            if ((sender == Singleton<TrumpMode>.Instance && code == TrumpMode.TrumpList) || (
       sender == Singleton<GoodsMode>.Instance && code == Singleton<GoodsMode>.Instance.UPDATE_PET_GOODS))
             {
                 updateToggle(current);
             }
-            else if (sender == Singleton<TrumpMode>.Instance && code == 2)
+            else if (sender == Singleton<TrumpMode>.Instance && code == TrumpMode.NewTrump)
             {
                 tipsAllPet.SetActive(TrumpLogic.checkTrumpCanSummon(TrumpLogic.TitleType.All));
             }

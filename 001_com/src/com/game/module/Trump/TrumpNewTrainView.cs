@@ -243,7 +243,7 @@ namespace Com.Game.Module.Trump
 			if (sender == Singleton<TrumpMode>.Instance) {
 				// Only these two codes from the artifact model trigger a refresh of items and
 				// attributes. Other artifact updates are ignored here.
-				if (code == 25 || code == 7) {
+				if (code == TrumpMode.UPDATE_TRUMP_TRAIN || code == TrumpMode.UPDATE_REBORN) {
 					UpdateGoods ();
 					UpdateAttr ();
 				}

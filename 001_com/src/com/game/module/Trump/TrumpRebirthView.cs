@@ -172,7 +172,7 @@ namespace Com.Game.Module.Trump
                 // on currentTrumpVo having been set by OpenView.
                 currentTrumpVo = Singleton<TrumpMode>.Instance.GetTrumpById((uint)currentTrumpVo.Id);
                 // Codes 11 and 3 refresh the rebirth section.
-                if (code == 11 || code == 3)
+                if (code == TrumpMode.UpdateRebirthSkill || code == TrumpMode.UpdatedTrump)
                 {
                     SetRebirthButton();
                 }

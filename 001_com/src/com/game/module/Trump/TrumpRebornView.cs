@@ -96,7 +96,7 @@ namespace Com.Game.Module.Trump
         private void DataUpdated(System.Object sender, int code)
         {
             // Only code 7 from TrumpMode closes the view; other updates leave it open and stale.
-            if (sender == Singleton<TrumpMode>.Instance && code == 7)
+            if (sender == Singleton<TrumpMode>.Instance && code == TrumpMode.UPDATE_REBORN)
             {
                 this.CloseView();
             }

@@ -128,7 +128,7 @@ namespace Com.Game.Module.Trump
                 // The artifact is looked up again on every TrumpMode update, so later reads see
                 // fresh data.
                 this.currentTrumpVo = Singleton<TrumpMode>.Instance.GetTrumpById((uint)this.currentTrumpVo.Id);
-                if (code == 3)
+                if (code == TrumpMode.UpdatedTrump)
                 {
                     this.HandleAfterOpenView();
                 }

@@ -521,18 +521,18 @@ namespace Com.Game.Module.Main
             // rebuilds the list. Code 20 is accepted and ignored.
             if (sender == Singleton<TrumpMode>.Instance)
             {
-                if (code == 20)
+                if (code == TrumpMode.UPDATE_TRUMP_ADVANCE_INFO)
                 {
                 }
-                else if (code == 1)
+                else if (code == TrumpMode.TrumpList)
                 {
                     UpdateTrumpList();
                 }
-                else if (code == 24 || code == 25)
+                else if (code == TrumpMode.UPDATE_TRUMP_EVOLVE || code == TrumpMode.UPDATE_TRUMP_TRAIN)
                 {
                     UpdateTips();
                 }
-                if (code == 25)
+                if (code == TrumpMode.UPDATE_TRUMP_TRAIN)
                 {
                     UpdateTrumpList();
                 }
