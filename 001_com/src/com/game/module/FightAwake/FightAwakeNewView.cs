@@ -225,27 +225,27 @@ namespace com.game.module.FightAwake
             {
                 // Codes 1, 2, 3, 4, 5 and 7 refresh the dots only while this view's gameObject
                 // exists; any other ImpressMode code is ignored.
-                if (code == 1)
+                if (code == ImpressMode.UPDATE_EQUIP_IMPRESS)
                 {
                     if (gameObject != null)
                         UpdateHHHd();
                 }
-                else if (code == 3)
+                else if (code == ImpressMode.UPDATE_RESOLVE)
                 {
                     if (gameObject != null)
                         UpdateHHHd();
                 }
-                else if (code == 4)
+                else if (code == ImpressMode.UPDATE_CHIP)
                 {
                     if (gameObject != null)
                         UpdateHHHd();
                 }
-                else if (code == 5)
+                else if (code == ImpressMode.UPDATE_BUY)
                 {
                     if (gameObject != null)
                         UpdateHHHd();
                 }
-                else if (code == 2)
+                else if (code == ImpressMode.UPDATE_BAG_IMPRESS)
                 {
                     if (gameObject != null)
                         UpdateHHHd();

@@ -465,7 +465,7 @@ namespace com.game.module.FightAwake
             {
                 // Code 1 is a full info update. If the tier on the server has risen past the one
                 // held here, the view pages right so it follows the new tier.
-                if (code == 1)
+                if (code == FightAwakeMode.UPDATE_FIGHT_SPIRIT_INFO)
                 {
                     if (this.m_CurFightSpiritInfo != null && Singleton<FightAwakeMode>.Instance.m_CurFightSpiritInfo.lvl > this.m_CurFightSpiritInfo.lvl)
                     {
@@ -474,15 +474,15 @@ namespace com.game.module.FightAwake
 
                     this.UpdateMountInfo();
                 }
-                else if (code == 4)
+                else if (code == FightAwakeMode.UPDATE_FIGHT_SPIRIT_STOPAUTO)
                 {
                     this.OnStopClick(null);
                 }
-                else if (code == 3)
+                else if (code == FightAwakeMode.UPDATE_WORK)
                 {
                     this.UpdateEquipBtn();
                 }
-                else if (code == 5)
+                else if (code == FightAwakeMode.UPDATE_FIGHT_SPIRIT_ADVANCE)
                 {
                     if (this.m_IsAtuojj)
                     {
