@@ -199,7 +199,7 @@ namespace com.game.module.Identify
             else if (sender == Singleton<Assets.Scripts.com.game.module.Identify.IdentifyMode>.Instance)
             {
                 // Code 25 is the IdentifyMode update that refreshes the rolls shown here.
-                if (code == 25)
+                if (code == Assets.Scripts.com.game.module.Identify.IdentifyMode.UPDATE_APPRAISE_INFO)
                 {
                     setIdentifyInfo();
                 }

@@ -368,7 +368,7 @@ namespace Com.Game.Module.Mount
             // Code 3 is an upgrade result, and param carries the resulting star as a byte. In auto
             // mode the next request is sent after the local star is updated, using the same
             // mountId.
-            if (sender == Singleton<MountMode>.Instance && code == 3)
+            if (sender == Singleton<MountMode>.Instance && code == MountMode.UPDATE_STAR)
             {
                 // The effect has to be shown before the star assignment on the next line, because
                 // ShowStarEffect compares against the old star.

@@ -97,7 +97,7 @@ namespace com.game.module.Mount
         private void DataUpdatedWithParam(object sender, int code, object param)
         {
             // Code 4 from MountMode is the rebirth result; any other sender or code is ignored.
-            if (sender == Singleton<MountMode>.Instance && code == 4)
+            if (sender == Singleton<MountMode>.Instance && code == MountMode.UPDATE_REBORN)
             {
                 CloseView();
             }

@@ -160,7 +160,7 @@ namespace Assets.Scripts.com.game.module.Identify
             // Code 24 from IdentifyMode carries the id of an equipment with a new identify result.
             // Only the equipment now in the slot is refreshed from it, but the view is reset
             // either way.
-            if (sender == Singleton<IdentifyMode>.Instance && code == 24)
+            if (sender == Singleton<IdentifyMode>.Instance && code == IdentifyMode.UPDATE_IDENTIFY_SUCC)
             {
                 // The slot is reloaded by its own goods id and instance id, so curEquip takes the
                 // updated GoodsInfo and not the object picked from the bag.
@@ -254,7 +254,7 @@ namespace Assets.Scripts.com.game.module.Identify
             {
                 // Code 25 from IdentifyMode redraws the re-roll panel. SetAgainInfo does nothing
                 // outside again mode.
-                if (code == 25)
+                if (code == IdentifyMode.UPDATE_APPRAISE_INFO)
                 {
                     SetAgainInfo();
                 }
