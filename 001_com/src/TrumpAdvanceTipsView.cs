@@ -10,7 +10,7 @@ public class TrumpAdvanceTipsView : com.game.module.test.BaseView<TrumpAdvanceTi
 	private UILabel m_text22;
 	private UILabel m_title3;
 	private UILabel m_text3;
-	private UILabel m_txet33;
+	private UILabel m_text33;
 	private ulong sumPoint;
 	private ulong point;
 
@@ -109,7 +109,7 @@ public class TrumpAdvanceTipsView : com.game.module.test.BaseView<TrumpAdvanceTi
 		m_text22=FindInChild<UILabel>("attr/lab_text22");
 		m_title3=FindInChild<UILabel>("attr/lab_title3");
 		m_text3=FindInChild<UILabel>("attr/lab_text3");
-		m_txet33=FindInChild<UILabel>("attr/lab_text33");
+		m_text33=FindInChild<UILabel>("attr/lab_text33");
 	}
 	
 	public void OpenView(uint skillid,bool isNormal)
@@ -208,7 +208,7 @@ public class TrumpAdvanceTipsView : com.game.module.test.BaseView<TrumpAdvanceTi
 		temattr = Com.Game.Module.Trump.TrumpAdvancetipsMode.AllAttr (0, null, null, null);
 		point = com.game.consts.GoodsConst.CalcTrumpFightPoint(com.game.module.test.Singleton<Com.Game.Module.Trump.TrumpAdvanceView>.Instance.temattr, false);
 
-		m_txet33.text = LanguageManager.GetWord ("TrumpAdvanceTipsView_600") + sumPoint;
+		m_text33.text = LanguageManager.GetWord ("TrumpAdvanceTipsView_600") + sumPoint;
 		m_text3.text=LanguageManager.GetWord ("TrumpAdvanceTipsView_700")+point+LanguageManager.GetWord ("TrumpAdvanceTipsView_800")+ (point +sumPoint);
 	}
 
