@@ -15,7 +15,7 @@ namespace Tests.Dungeon
     /// (TaskModel.GetTaskTypeOpenLv: SysGuideLimitVo 141 for the silk road, 10000 + type for the others), as the HUD's
     /// task button opens the window, with the data folder's placeholder and tables.</summary>
     [Collection("Engine")]
-    public class SubviewsTaskTests
+    public class TaskCanTakeTabTests
     {
         [Fact]
         public void TheCanTakeTabListsTheTypesByTheirOpenLevelAndShowsTheLevel()

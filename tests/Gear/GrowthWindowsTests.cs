@@ -23,14 +23,14 @@ namespace Tests.Gear
     // The growth windows' jobs (compose, transfer, relics, wardrobe, battle spirit, spellbook, magic loops,
     // star souls, the mount's stars) through Main's dispatch and their own controllers and modes.
     [Collection("gear")]
-    public class Gear2Tests : IDisposable
+    public class GrowthWindowsTests : IDisposable
     {
         private readonly GearSent net = new GearSent();
         private readonly Main lastMain = AppNet.main;
         private readonly ISocket lastNet = AppNet.gameNet;
         private readonly Main main;
 
-        public Gear2Tests()
+        public GrowthWindowsTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

@@ -22,14 +22,14 @@ namespace Tests.Gear
     // The strong view's advance jobs (forging, mounts, wings, trumps, elves) through Main's dispatch
     // and their own controllers and modes.
     [Collection("gear")]
-    public class GearBTests : IDisposable
+    public class StrongAdvanceTests : IDisposable
     {
         private readonly GearSent net = new GearSent();
         private readonly Main lastMain = AppNet.main;
         private readonly ISocket lastNet = AppNet.gameNet;
         private readonly Main main;
 
-        public GearBTests()
+        public StrongAdvanceTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

@@ -18,12 +18,12 @@ namespace Tests.Shop
     /// (CommonMode.OpenPanel(388)) then opens Fortunecatview on it, built from the data folder's placeholder and text.
     /// </summary>
     [Collection("subviews-cat")]
-    public class SubviewsCatTests
+    public class FortuneCatDiamondTests
     {
         private static Main main;
         private readonly SentPackets net = new SentPackets();
 
-        public SubviewsCatTests()
+        public FortuneCatDiamondTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

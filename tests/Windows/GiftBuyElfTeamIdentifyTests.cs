@@ -21,11 +21,11 @@ namespace Tests.Windows
     /// placeholders: the gift buy window's count and buy, the elf adventure team's choice against the task's need.
     /// </summary>
     [Collection("windows-b")]
-    public class WbWindowTests
+    public class GiftBuyElfTeamIdentifyTests
     {
         private static Main main;
 
-        public WbWindowTests()
+        public GiftBuyElfTeamIdentifyTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

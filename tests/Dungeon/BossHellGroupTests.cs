@@ -13,7 +13,7 @@ namespace Tests.Dungeon
     /// <summary>The boss window's hell group (PANELS), opened as the HUD's button and the left tab open it, built from the
     /// data folder's placeholder and tables.</summary>
     [Collection("Engine")]
-    public class PanelsBossTests
+    public class BossHellGroupTests
     {
         static void Frames(System.Func<bool> done)
         {

@@ -15,7 +15,7 @@ namespace Tests.Social
     /// <summary>The love copy tab (TABLES) of a married player, opened as the love window opens it, with the data folder's
     /// placeholder and tables: the wave's monster and the reward the score reaches.</summary>
     [Collection("Engine")]
-    public class TablesLoveTests
+    public class LoveCopyTabTests
     {
         static void Frames(System.Func<bool> done)
         {

@@ -19,7 +19,7 @@ namespace Tests.Shop
     /// controller and mode, as the running program joins them; requests go to a socket that keeps what was sent.
     /// </summary>
     [Collection("Main")]
-    public class ShopBTests
+    public class TradeRouteRankingSettingsTests
     {
         class SentSocket : ISocket
         {
@@ -42,7 +42,7 @@ namespace Tests.Shop
 
         static readonly SentSocket socket = new SentSocket();
 
-        static ShopBTests()
+        static TradeRouteRankingSettingsTests()
         {
             // The views of the data folder (an earlier test may have pointed the engine elsewhere).
             Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../data/StreamingAssets"));

@@ -10,7 +10,7 @@ namespace Tests.Dungeon
 {
     /// <summary>The jobs of the copy list, the activity hall and its windows, the boss tabs and the team's lists, through Main's dispatch.</summary>
     [Collection("Engine")]
-    public class Dungeon2Tests
+    public class CopyActivityBossTeamTests
     {
         static void Tables([System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {

@@ -20,12 +20,12 @@ namespace Tests.World
     /// as the running program joins them, with the views built from the data folder's placeholders.
     /// </summary>
     [Collection("world")]
-    public class Hud2Tests
+    public class HudViewsServerChoiceTests
     {
         private static Main main;
         private readonly SentPackets net = new SentPackets();
 
-        public Hud2Tests()
+        public HudViewsServerChoiceTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

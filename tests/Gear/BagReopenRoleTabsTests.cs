@@ -15,11 +15,11 @@ namespace Tests.Gear
     /// and the role window's tabs each show their page alone; the views are built from the data folder's placeholders.
     /// </summary>
     [Collection("tabs-base")]
-    public class TabsBaseTests
+    public class BagReopenRoleTabsTests
     {
         private static Main main;
 
-        public TabsBaseTests()
+        public BagReopenRoleTabsTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;

@@ -17,12 +17,12 @@ namespace Tests.Social
     /// placeholders and tables, filled by 115_4 through Main's dispatch.
     /// </summary>
     [Collection("panels-camp")]
-    public class PanelsCampTests
+    public class CampRankTabTests
     {
         private static Main main;
         private readonly SentPackets net = new SentPackets();
 
-        public PanelsCampTests()
+        public CampRankTabTests()
         {
             main = AppNet.main ?? new GameObject("main").AddComponent<Main>();
             AppNet.main = main;
