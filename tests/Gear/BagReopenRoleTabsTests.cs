@@ -14,7 +14,7 @@ namespace Tests.Gear
     /// TABS: a window destroyed on close opens again as on its first open (the bag, as the HUD's bag button opens it),
     /// and the role window's tabs each show their page alone; the views are built from the data folder's placeholders.
     /// </summary>
-    [Collection("tabs-base")]
+    [Collection("gear-pages")]
     public class BagReopenRoleTabsTests
     {
         private static Main main;

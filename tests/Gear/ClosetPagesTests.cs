@@ -15,7 +15,7 @@ namespace Tests.Gear
     /// ROLE-PAGES: the closet's four tabs (one group in the placeholder) each show their page alone, the role window
     /// opening the closet as the "I want to be strong" list does (OpenCloset); built from the data folder's placeholders.
     /// </summary>
-    [Collection("tabs-base")]
+    [Collection("gear-pages")]
     public class ClosetPagesTests
     {
         private static readonly string[] Pages = { "huanhua", "qianghua", "fumo", "infuse" };

@@ -16,7 +16,7 @@ namespace Tests.Gear
     /// its goods, its second click takes them away) and sums the essence they give; the resolve sends the picked ids.
     /// The window is built from the data folder's placeholder and tables, the bag comes through Main's dispatch.
     /// </summary>
-    [Collection("tabs-base")]
+    [Collection("gear-pages")]
     public class ImprintPagesTests
     {
         private static Main main;

@@ -18,7 +18,7 @@ namespace Tests.Handlers
 {
     // HANDLERS-2: the replies of module 38 (pet quality, equipment, marks, rename), the wing and mount
     // skill upgrades, through Main's dispatch into what their views read; VoUtils.GetFactor on its table.
-    [Collection("handlers2")]
+    [Collection("gear-handlers")]
     public class GearHandlersTests : IDisposable
     {
         private readonly GearSent net = new GearSent();

@@ -17,7 +17,7 @@ namespace Tests.Shop
     /// SUBVIEWS: the fortune cat's diamond page. 29_120 through Main's dispatch opens the round; the HUD's gold button
     /// (CommonMode.OpenPanel(388)) then opens Fortunecatview on it, built from the data folder's placeholder and text.
     /// </summary>
-    [Collection("subviews-cat")]
+    [Collection("fortune-cat")]
     public class FortuneCatDiamondTests
     {
         private static Main main;

@@ -16,7 +16,7 @@ namespace Tests.Social
     /// PANELS: the camp's rank tab, opened as the HUD's camp button opens the window, built from the data folder's
     /// placeholders and tables, filled by 115_4 through Main's dispatch.
     /// </summary>
-    [Collection("panels-camp")]
+    [Collection("camp-rank")]
     public class CampRankTabTests
     {
         private static Main main;

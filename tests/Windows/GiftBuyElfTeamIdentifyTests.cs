@@ -20,7 +20,7 @@ namespace Tests.Windows
     /// WINDOWS-3's own rules of two windows reached through other windows, with the views built from the data folder's
     /// placeholders: the gift buy window's count and buy, the elf adventure team's choice against the task's need.
     /// </summary>
-    [Collection("windows-b")]
+    [Collection("gift-elf-identify")]
     public class GiftBuyElfTeamIdentifyTests
     {
         private static Main main;
