@@ -11,13 +11,13 @@ using Tests.World;
 using UnityEngine;
 using Xunit;
 
-namespace Tests.StandIn
+namespace Tests.EffectsTips
 {
     /// <summary>
     /// The HUD's tips button: the bottom bar (MainBottomView, its placeholder from the data folder) counts the tips under
     /// the bubble's grid while the bubble itself is hidden; the count is what the skill buttons (BattleSkillsView) read.
     /// </summary>
-    [Collection("standin")]
+    [Collection("tips")]
     public class TipsTests
     {
         private static Main main;

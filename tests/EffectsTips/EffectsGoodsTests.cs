@@ -15,7 +15,7 @@ using Tests.World;
 using UnityEngine;
 using Xunit;
 
-namespace Tests.StandIn
+namespace Tests.EffectsTips
 {
     /// <summary>
     /// An effect's length (the flowers' type 3 drop closes when effect 20045 has played) and the goods-gained popup
