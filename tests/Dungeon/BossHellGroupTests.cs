@@ -10,7 +10,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Dungeon
 {
-    /// <summary>The boss window's hell group (PANELS), opened as the HUD's button and the left tab open it, built from the
+    /// <summary>The boss window's hell group, opened as the HUD's button and the left tab open it, built from the
     /// data folder's placeholder and tables.</summary>
     [Collection("Engine")]
     public class BossHellGroupTests

@@ -15,7 +15,7 @@ using static Tests.Dungeon.Net;
 namespace Tests.Dungeon
 {
     /// <summary>
-    /// The way in for DUNGEON's tests: one Main that the jobs' controllers register with, and a
+    /// The way in for the dungeon tests: one Main that the jobs' controllers register with, and a
     /// game socket that keeps each request's module and command.
     /// </summary>
     static class Net

@@ -11,7 +11,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Dungeon
 {
-    /// <summary>The task window's can-take tab (SUBVIEWS): its rows ordered by their types' open levels
+    /// <summary>The task window's can-take tab: its rows ordered by their types' open levels
     /// (TaskModel.GetTaskTypeOpenLv: SysGuideLimitVo 141 for the silk road, 10000 + type for the others), as the HUD's
     /// task button opens the window, with the data folder's placeholder and tables.</summary>
     [Collection("Engine")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.Gear
 {
     /// <summary>
-    /// TABS: a window destroyed on close opens again as on its first open (the bag, as the HUD's bag button opens it),
+    /// A window destroyed on close opens again as on its first open (the bag, as the HUD's bag button opens it),
     /// and the role window's tabs each show their page alone; the views are built from the data folder's placeholders.
     /// </summary>
     [Collection("gear-pages")]

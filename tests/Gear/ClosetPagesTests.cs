@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Gear
 {
     /// <summary>
-    /// ROLE-PAGES: the closet's four tabs (one group in the placeholder) each show their page alone, the role window
+    /// The closet's four tabs (one group in the placeholder) each show their page alone, the role window
     /// opening the closet as the "I want to be strong" list does (OpenCloset); built from the data folder's placeholders.
     /// </summary>
     [Collection("gear-pages")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Gear
 {
     /// <summary>
-    /// POLISH-ELF: the elf window opened with no elf, as the strong view's elf row opens it (OpenElfStore), lands on its
+    /// The elf window opened with no elf, as the strong view's elf row opens it (OpenElfStore), lands on its
     /// map page; the page's elf list and skill list are built from the data folder's placeholder and tables.
     /// </summary>
     [Collection("elf-pages")]

@@ -64,7 +64,7 @@ namespace Tests.Gear
             AppNet.gameNet = net;
         }
 
-        // The other parts' tests find the game's Main and socket as they left them.
+        // The other tests find the game's Main and socket as they left them.
         public void Dispose()
         {
             AppNet.main = lastMain;

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Gear
 {
     /// <summary>
-    /// ROLE-PAGES: the imprint window's resolve page picks the imprint bag's goods by colour (a colour's tick adds
+    /// The imprint window's resolve page picks the imprint bag's goods by colour (a colour's tick adds
     /// its goods, its second click takes them away) and sums the essence they give; the resolve sends the picked ids.
     /// The window is built from the data folder's placeholder and tables, the bag comes through Main's dispatch.
     /// </summary>

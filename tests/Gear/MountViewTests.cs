@@ -11,7 +11,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Gear
 {
-    /// <summary>The mount window (MOUNT-MERCHANT) as the strong view's mount row opens it (guide 125), built from the data
+    /// <summary>The mount window as the strong view's mount row opens it (guide 125), built from the data
     /// folder's placeholder and its shipped tables: the single list holds every SysMount row, the wedding car's too.</summary>
     [Collection("Engine")]
     public class MountViewTests

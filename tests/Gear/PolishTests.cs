@@ -11,7 +11,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Gear
 {
-    /// <summary>The alchemy window's polish page (POLISH), opened on it as the window's own guide opens it, built from the
+    /// <summary>The alchemy window's polish page, opened on it as the window's own guide opens it, built from the
     /// data folder's placeholder and tables; the server's messages go through Main's dispatch.</summary>
     [Collection("Engine")]
     public class PolishTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.Gear
 {
     /// <summary>
-    /// ROLE-PAGES: the dragon vein's next point, a rule of its own: 5_42 names the last point lit, the page shows the
+    /// The dragon vein's next point, a rule of its own: 5_42 names the last point lit, the page shows the
     /// next row of SysDragonVeinVo under the next point; through Main's dispatch, the page opened from the dragon
     /// spirit's btn_change in the role window (the two pages share the DragonSpirit node).
     /// </summary>

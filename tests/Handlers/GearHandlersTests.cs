@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests.Handlers
 {
-    // HANDLERS-2: the replies of module 38 (pet quality, equipment, marks, rename), the wing and mount
+    // The replies of module 38 (pet quality, equipment, marks, rename), the wing and mount
     // skill upgrades, through Main's dispatch into what their views read; VoUtils.GetFactor on its table.
     [Collection("gear-handlers")]
     public class GearHandlersTests : IDisposable

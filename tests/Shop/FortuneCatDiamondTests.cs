@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Shop
 {
     /// <summary>
-    /// SUBVIEWS: the fortune cat's diamond page. 29_120 through Main's dispatch opens the round; the HUD's gold button
+    /// The fortune cat's diamond page. 29_120 through Main's dispatch opens the round; the HUD's gold button
     /// (CommonMode.OpenPanel(388)) then opens Fortunecatview on it, built from the data folder's placeholder and text.
     /// </summary>
     [Collection("fortune-cat")]

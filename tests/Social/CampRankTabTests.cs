@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.Social
 {
     /// <summary>
-    /// PANELS: the camp's rank tab, opened as the HUD's camp button opens the window, built from the data folder's
+    /// The camp's rank tab, opened as the HUD's camp button opens the window, built from the data folder's
     /// placeholders and tables, filled by 115_4 through Main's dispatch.
     /// </summary>
     [Collection("camp-rank")]

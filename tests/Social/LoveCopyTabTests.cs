@@ -12,7 +12,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Social
 {
-    /// <summary>The love copy tab (TABLES) of a married player, opened as the love window opens it, with the data folder's
+    /// <summary>The love copy tab of a married player, opened as the love window opens it, with the data folder's
     /// placeholder and tables: the wave's monster and the reward the score reaches.</summary>
     [Collection("Engine")]
     public class LoveCopyTabTests

@@ -10,7 +10,7 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Tables
 {
-    /// <summary>The god challenge's rewards (TABLES): 64_1 through Main's dispatch to the open ShenMoDianView, which shows
+    /// <summary>The god challenge's rewards: 64_1 through Main's dispatch to the open ShenMoDianView, which shows
     /// the SysChallengeGodVo row of the floor and the next one's, and no next reward after the last row.</summary>
     [Collection("Engine")]
     public class GodChallengeRewardsTests

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.Windows
 {
     /// <summary>
-    /// WINDOWS-3's own rules of two windows reached through other windows, with the views built from the data folder's
+    /// The rules of two windows reached through other windows, with the views built from the data folder's
     /// placeholders: the gift buy window's count and buy, the elf adventure team's choice against the task's need.
     /// </summary>
     [Collection("gift-elf-identify")]

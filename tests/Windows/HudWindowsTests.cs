@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.Windows
 {
     /// <summary>
-    /// The rules of the windows reached from the HUD (WINDOWS-3): a server message through Main's dispatch to the
+    /// The rules of the windows reached from the HUD: a server message through Main's dispatch to the
     /// controller and mode, and the view the code then opens, built from the data folder's placeholders.
     /// </summary>
     [Collection("windows-hud")]
