@@ -13,7 +13,7 @@ namespace Tests.Dungeon
     /// <summary>The boss window's hell group, opened as the HUD's button and the left tab open it, built from the
     /// data folder's placeholder and tables.</summary>
     [Collection("Engine")]
-    public class BossHellGroupTests
+    public class HellBossGroupTests
     {
         static void Frames(System.Func<bool> done)
         {

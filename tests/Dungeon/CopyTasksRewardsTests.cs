@@ -11,7 +11,7 @@ namespace Tests.Dungeon
 {
     /// <summary>The task tracker's copy and activity tasks, the task draw, the love preview, the rewards and pop-ups that come in, through Main's dispatch.</summary>
     [Collection("Engine")]
-    public class TaskTraceRewardsTests
+    public class CopyTasksRewardsTests
     {
         static void Tables([System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {
