@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using com.game;
 using com.game.module.login;
 using com.game.module.main;
@@ -172,6 +173,67 @@ namespace Tests.World
             });
             Assert.True(OtherInfoView.Instance.IsOpened);
             OtherInfoView.Instance.CloseView();
+        }
+
+        // The hp potion (100136) used from the goods popup or the goods tips on a blood map: once, and only below full hp
+        // and off its cooldown, which the use starts.
+        [Fact]
+        public void TheHpPotionUsedFromAGoodsWindowGoesOnceAndStartsItsCooldown()
+        {
+            SkillMode skills = SkillMode.Instance;
+            Assets.Scripts.com.game.module.Tips.GoodsMindUseView popup = Singleton<Assets.Scripts.com.game.module.Tips.GoodsMindUseView>.Instance;
+            Assets.Scripts.com.game.module.Role.Goods.GoodsDetailView tips = Singleton<Assets.Scripts.com.game.module.Role.Goods.GoodsDetailView>.Instance;
+            com.game.data.SysMapVo map = com.game.manager.BaseDataMgr.instance.GetMapVo(10001);
+            MeVo.instance.mapId = 10001;
+            map.is_blood = 1;
+            GoodsControl.Instance.ToString();
+            Action<uint> potions = count => Receive(5, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeShort(ms, 1); new PCustomDataType.PGoods { id = 940, goodsId = 100136, count = count }.write(ms); });
+            potions(1);
+            int level = MeVo.instance.Level;
+            ulong hp = MeVo.instance.Hp, curHp = MeVo.instance.CurHp;
+            MeVo.instance.Level = 1;
+            MeVo.instance.Hp = 100;
+            MeVo.instance.CurHp = 50;
+            try
+            {
+                foreach (bool fromPopup in new[] { true, false })
+                {
+                    Time.timeScale = 1000f; // past the cooldown of an earlier use
+                    while (skills.IsUseEatCDByGoodsID(100136))
+                    {
+                        System.Threading.Thread.Sleep(5);
+                        EngineLoop.Frame();
+                    }
+                    Time.timeScale = 1f;
+                    foreach (int expected in new[] { 1, 0 })
+                    {
+                        IView window = fromPopup ? (IView) popup : tips;
+                        if (fromPopup)
+                        {
+                            popup.OpenView(GoodsMode.Instance.GetPGoodsByGoodsId(100136));
+                        }
+                        else
+                        {
+                            tips.OpenView(GoodsMode.Instance.GetPGoodsByGoodsId(100136));
+                        }
+                        Frames(() => window.gameObject != null);
+                        net.sent.Clear();
+                        (fromPopup ? popup.FindInChild<Button>("anchor/btn_use") : tips.FindInChild<Button>("background/Grid/btn_use")).onClick(null);
+                        Assert.Equal(expected, net.sent.Count(p => p.AsSpan().SequenceEqual(Module_5.write_5_3(940, "").ToArray())));
+                        Assert.True(skills.IsUseEatCDByGoodsID(100136));
+                        Assert.False(window.IsOpened);
+                    }
+                }
+            }
+            finally
+            {
+                Time.timeScale = 1f;
+                map.is_blood = 0;
+                MeVo.instance.Hp = hp;
+                MeVo.instance.CurHp = curHp;
+                MeVo.instance.Level = level;
+                potions(0);
+            }
         }
 
         [Fact]

@@ -352,9 +352,9 @@ namespace Assets.Scripts.com.game.module.Tips
 
                                 if (!Singleton<SkillMode>.Instance.IsUseEatCDByGoodsID(cureentGoods.goodsId))
                                 {
-                                    // Uses only when Hp is below CurHp, and records the cooldown
-                                    // only on a real use.
-                                    if (MeVo.instance.Hp < MeVo.instance.CurHp)
+                                    // Uses only when CurHp is below Hp (not at full health), and
+                                    // records the cooldown only on a real use.
+                                    if (MeVo.instance.CurHp < MeVo.instance.Hp)
                                     {
                                         Singleton<GoodsControl>.Instance.UseGoods(cureentGoods.id);
                                         Singleton<WaitingView>.Instance.DelayOpenView(btnUse);
@@ -363,6 +363,7 @@ namespace Assets.Scripts.com.game.module.Tips
                                     }
                                 }
                                 CloseView();
+                                return;
                             }
                             else if (GoodsConst.IsAutoEatGoodsId(cureentGoods.goodsId))
                             {
@@ -378,6 +379,7 @@ namespace Assets.Scripts.com.game.module.Tips
                                     Singleton<SkillMode>.Instance.UseRecoverItem(cureentGoods.goodsId);
                                 }
                                 CloseView();
+                                return;
                             }
                             else if (sysItemVo.need_goods.Length >= 2)//消耗提示
                             {

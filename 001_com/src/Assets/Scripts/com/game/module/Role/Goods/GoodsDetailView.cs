@@ -496,7 +496,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                         else if (currentUseCount == 1)
                         {
                             // This item is blocked on maps with is_blood 0 and also respects its
-                            // eat cooldown. It is sent only when Hp is below CurHp, and the
+                            // eat cooldown. It is sent only when CurHp is below Hp, and the
                             // cooldown starts only after it is sent. The view closes in every case
                             // except the map block.
                             if (cureentGoods.goodsId == 100136)
@@ -508,7 +508,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                                 }
                                 if (SkillMode.Instance.IsUseEatCDByGoodsID(cureentGoods.goodsId) == false)
                                 {
-                                    if (MeVo.instance.Hp < MeVo.instance.CurHp)
+                                    if (MeVo.instance.CurHp < MeVo.instance.Hp)
                                     {
                                         GoodsControl.Instance.UseGoods(cureentGoods.id);
                                         WaitingView.Instance.DelayOpenView(btnUse);
