@@ -32,7 +32,8 @@ public enum DataType
 	/// </summary>
 	PTYPE = 100,
 	/// <summary>
-	/// LIST is 1073741824, which is 2^30, a single bit above every other value.
+	/// LIST is 16777216 (2^24), the step a list adds to its element's code: above every scalar
+	/// and custom type code, and small enough that a list of lists stays a positive int.
 	/// </summary>
-	LIST = 1073741824
+	LIST = 16777216
 }

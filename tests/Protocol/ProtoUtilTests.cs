@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using com.game.module.Hotfix;
 using PCustomDataType;
 using Proto;
+using XLua;
 using Xunit;
 
 namespace Tests.Protocol
@@ -48,6 +51,38 @@ namespace Tests.Protocol
             proto_util.readLoopString(ms, none);
             Assert.Empty(none);
             Assert.Equal(ms.Length, ms.Position);
+        }
+
+        // A script's message field declared as a list of lists: written as nested counted lists and read back
+        // as tables of tables, every byte taken.
+        [Fact]
+        public void AScriptsListOfListsFieldIsWrittenAndReadBack()
+        {
+            Dictionary<string, Describe[]> sendDesc = (Dictionary<string, Describe[]>) typeof(DataUtil).GetField("sendDesc", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            LuaEnv shipped = MyXLua.luaenv;
+            MyXLua.luaenv = shipped ?? new LuaEnv();
+            int type = DataUtil.GetDataType("List<List<uint>>");
+            sendDesc["200_1"] = new[] { new Describe("rows", type) };
+            try
+            {
+                LuaTable msg = new LuaTable();
+                msg.Set("rows", new List<object> { new List<object> { 1u, 2u }, new List<object> { 3u } });
+                MemoryStream ms = DataUtil.WriteSendMsg("200_1", msg);
+                Assert.Equal(new byte[] { 200, 1, 0, 2, 0, 2, 0, 0, 0, 1, 0, 0, 0, 2, 0, 1, 0, 0, 0, 3 }, ms.ToArray());
+                ms.Position = 2;
+                LuaTable rows = Assert.IsType<LuaTable>(DataUtil.ReadObject((DataType) type, ms));
+                LuaTable second;
+                object three;
+                rows.Get(2, out second);
+                second.Get(1, out three);
+                Assert.Equal(3u, three);
+                Assert.Equal(ms.Length, ms.Position);
+            }
+            finally
+            {
+                sendDesc.Remove("200_1");
+                MyXLua.luaenv = shipped;
+            }
         }
     }
 }

@@ -79,12 +79,13 @@ namespace com.game.module.Hotfix
                 case "uint[][][]":
                     return 0x17;
             }
-            // A "List<T>" type is encoded as 0x40000000 plus the code of T, so "List<int>" becomes
-            // 0x40000004; nesting adds the offset again.
+            // A "List<T>" type is encoded as 0x1000000 plus the code of T, so "List<int>" becomes
+            // 0x1000004; nesting adds the offset again ("List<List<int>>" is 0x2000004), which
+            // stays a positive int for up to 127 levels.
             if (type.StartsWith("List<"))
             {
                 str2 = type.Substring(5, type.Length - 6);
-                return (0x40000000 + GetDataType(str2));
+                return (0x1000000 + GetDataType(str2));
             }
             return -1;
         }
@@ -214,7 +215,7 @@ namespace com.game.module.Hotfix
         }
 
         /// <summary>
-        /// Codes below 100 are basic, from 0x40000000 up are lists, and the range between is custom
+        /// Codes below 100 are basic, from 0x1000000 up are lists, and the range between is custom
         /// types.
         /// </summary>
         public static object ReadObject(DataType type, MemoryStream stream)
@@ -223,7 +224,7 @@ namespace com.game.module.Hotfix
             {
                 return ReadBasicObject(type, stream);
             }
-            if ((int) type >= 0x40000000)
+            if ((int) type >= 0x1000000)
             {
                 return ReadListObject(type, stream);
             }
@@ -341,7 +342,7 @@ namespace com.game.module.Hotfix
         private static object ReadListObject(DataType type, MemoryStream stream)
         {
             LuaTable table;
-            int num = ((int) type) - 0x40000000;
+            int num = ((int) type) - 0x1000000;
             short num2 = proto_util.readShort(stream);
             table = MyXLua.luaenv.NewTable();
             for (int i = 1; i <= num2; i++)
@@ -626,16 +627,24 @@ namespace com.game.module.Hotfix
             }
             // Types with no write case and no list encoding are logged and skipped, so nothing is
             // written for that field.
-            if ((int) type < 0x40000000)
+            if ((int) type < 0x1000000)
             {
                 Debug.LogError("send协议异常");
                 return;
             }
-            int num8 = (int) type - 0x40000000;
+            int num8 = (int) type - 0x1000000;
             List<object> list8 = null;
-            // A list field must be read from a table; the count is written as a short, so more
-            // than 32767 elements would wrap.
-            table.Get<string, List<object>>(name, out list8);
+            // A list field is read from the table by name, or is the value itself when it is an
+            // element of an outer list; the count is written as a short, so more than 32767
+            // elements would wrap.
+            if (table != null)
+            {
+                table.Get<string, List<object>>(name, out list8);
+            }
+            else
+            {
+                list8 = (List<object>) obj;
+            }
             proto_util.writeShort(stream, (short) list8.Count);
             foreach (object obj2 in list8)
             {
