@@ -11,8 +11,7 @@ namespace Assets.Scripts.com.game.module.StateLevel
     public class StateLevelControl:BaseControl<StateLevelControl>
     {
         /// <summary>
-        /// Commands 11009 to 11011 reply to Module_43 messages 1 to 3. The 11009 reply is read but
-        /// not applied to the model.
+        /// Commands 11009 to 11011 reply to Module_43 messages 1 to 3.
         /// </summary>
         protected override void NetListener()
         {
