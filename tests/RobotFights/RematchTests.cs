@@ -12,6 +12,7 @@ using com.net;
 using com.u3d.bases.display.character;
 using Com.Game.Module.Arena;
 using Com.Game.Module.PvpDuel;
+using Com.Game.Module.Trump;
 using PCustomDataType;
 using Proto;
 using Tests.World;
@@ -21,8 +22,8 @@ using Xunit;
 namespace Tests.RobotFights
 {
     /// <summary>
-    /// The duel's re-match on coming back to the city, the PVP panel's hero bar, the arena's challenge closing its windows and
-    /// another player's elf and dancer, through Main's dispatch with the data folder's tables, map file and placeholders.
+    /// The duel's re-match on coming back to the city and its window's pet group, the PVP panel's hero bar, the arena's challenge
+    /// closing its windows and another player's elf and dancer, through Main's dispatch with the data folder's tables, map file and placeholders.
     /// </summary>
     [Collection("Main")]
     public class RematchTests : IDisposable
@@ -159,6 +160,16 @@ namespace Tests.RobotFights
             Assert.False(Sent(36, 5));
             Frames(() => Sent(36, 5));
             Assert.True(Sent(36, 5));
+        }
+
+        [Fact]
+        public void TheWindowOfTheDuelTakesAChangeOfThePetGroupWhileOpen()
+        {
+            Enter(10001);
+            Singleton<PVPDuelView>.Instance.OpenView();
+            Frames(() => Singleton<PVPDuelView>.Instance.gameObject != null);
+            // The group's update 7 fills the four companion slots from the normal group (no pet in it here).
+            Assert.Null(Record.Exception(() => Singleton<LingBaoGroupMode>.Instance.DataUpdate(7)));
         }
 
         [Fact]

@@ -455,7 +455,7 @@ namespace Com.Game.Module.PvpDuel
         private void ShowTrumpInfo()
         {
             trumpTotalfight = 0u;
-            LingBaoGroupVO groupVo = null;
+            LingBaoGroupVO groupVo = Singleton<LingBaoGroupMode>.Instance.groupDic[TRUMP_GROUP_TYPE.NORMAL];
             List<LingBaoGroupItemVO> items = groupVo.GetLingBaoVOList();
             for (int i = 0; i < FightTrumpObjs.Count; i++)
             {
