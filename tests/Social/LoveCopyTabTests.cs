@@ -12,8 +12,8 @@ using static Tests.Dungeon.Net;
 
 namespace Tests.Social
 {
-    /// <summary>The love copy tab of a married player, opened as the love window opens it, with the data folder's
-    /// placeholder and tables: the wave's monster and the reward the score reaches.</summary>
+    /// <summary>The love copy tab of a married player and the zone tab, opened as the love window opens them, with the
+    /// data folder's placeholders and tables: the wave's monster and the reward the score reaches, the zone's profile.</summary>
     [Collection("Engine")]
     public class LoveCopyTabTests
     {
@@ -63,6 +63,35 @@ namespace Tests.Social
             AppNet.main.enabled = true;
             // The friend list's first arrival is another test's (ChatFriendArenaTests): this one's goes.
             Singleton<FriendMode>.Instance.IsFriendListInit = false;
+        }
+
+        [Fact]
+        public void TheZoneShowsTheProfileOfTheInfoReply()
+        {
+            Setup();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<LoveControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            PersonalZoneView zone = PersonalZoneView.Instance;
+            zone.OpenView(new GameObject("LoveView").AddComponent<UIPanel>(), 6101);
+            Frames(() => zone.gameObject != null);
+            // ZoneInfoMsg_76_1: Hera, level 40, guild Dawn, popularity 7, flowers 3, note, gifts 5, the rest unset.
+            Receive(76, 1, ms =>
+            {
+                proto_util.writeULong(ms, 6101); proto_util.writeString(ms, "Hera"); proto_util.writeUShort(ms, 40);
+                proto_util.writeUByte(ms, 2); proto_util.writeUByte(ms, 2); proto_util.writeString(ms, "Dawn");
+                proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, 3); proto_util.writeString(ms, "Hello");
+                proto_util.writeUInt(ms, 5); proto_util.writeUByte(ms, 0); proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 1);
+                proto_util.writeUByte(ms, 0); proto_util.writeULong(ms, 0); proto_util.writeString(ms, "");
+            });
+            Transform view = zone.gameObject.transform;
+            Assert.Equal(new[] { "Hera", "40", "Dawn", "3", "7", "5" }, System.Array.ConvertAll(new[] { "name", "lv", "faction", "flower", "popularity", "gift" }, n => view.Find(n).GetComponent<UILabel>().text));
+            zone.CloseView();
+            AppNet.main.enabled = true;
         }
     }
 }

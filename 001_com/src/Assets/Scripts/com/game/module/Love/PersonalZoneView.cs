@@ -748,6 +748,12 @@ namespace Assets.Scripts.com.game.module.Love
         private void updateInfo(Proto.ZoneInfoMsg_76_1 msg)
         {
             this.zoneInfoMsg = msg;
+            this.labelName.text = msg.name;
+            this.labelLv.text = Singleton<global::com.game.module.RoleReborn.RoleRebornMode>.Instance.GetRebornAndLv((int)msg.lvl);
+            this.labelFaction.text = msg.guildName;
+            this.labelFlower.text = msg.flower.ToString();
+            this.updatePopularity(msg.hot);
+            this.updateGift(msg.giftNum);
             LoveMode.ZoneSex sex = (LoveMode.ZoneSex)msg.sex;
             // With no sign chosen yet a placeholder word is shown; otherwise curConstName indexes
             // the 12 entries.
