@@ -44,8 +44,7 @@ namespace Com.Game.Module.Guild
         private Button btnNextType;
         private Button btnPreType;
         /// <summary>
-        /// Only changed by the arrow buttons and SetText; none of the code here writes either field
-        /// from the guild's data.
+        /// Read from the guild's data as the view fills, then changed by the arrow buttons and SetText.
         /// </summary>
         private int curGuildType;
         private int curLevelLimit;
@@ -226,8 +225,11 @@ namespace Com.Game.Module.Guild
             GuildBasicInfoMsg_31_6 item = Singleton<GuildMode>.Instance.GetGuildItem(MeVo.instance.guildId);
             if (item != null && item.info != null)
             {
-                // Loading the notice overwrites any unsaved text in the input box.
+                // Loading the notice and the settings overwrites any unsaved text in the input box and
+                // any unsaved steps of the arrows. Auto-accept (1) is the type that lets anyone join.
                 inpMenxun.text = item.info.notice;
+                curLevelLimit = item.other.lvlLimit;
+                curGuildType = item.other.autoAcceptStudent == 1 ? ACCEPT_TYPE_ALL : ACCEPT_TYPE_NEED_AUTH;
                 SetText();
             }
         }
