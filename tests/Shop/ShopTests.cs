@@ -836,6 +836,42 @@ namespace Tests.Shop
             Assert.True(mode.ShowHHHdHolidayCelebrationsCrazy);
         }
 
+        // The holiday window's exchange tab (16_1: one exchange, then none left open): the row of the first list is
+        // hidden once no exchange remains, and does not stay with its old goods.
+        [Fact]
+        public void TheHolidayExchangeTabHidesItsRowsOnceNoExchangeIsLeft()
+        {
+            AppNet.gameNet = socket;
+            Com.Game.Module.Exchange.ExchangeControl.Instance.ToString();
+            ServerTime.Instance.Timestamp = 1700000000;
+            PCustomDataType.PExchange gift = new PCustomDataType.PExchange
+            {
+                id = 1, name = "Holiday gift", countdown = 3600, goodsId = 100004, num = 1, type = 1, sum = 5, count = 5,
+                costList = new List<PCustomDataType.PGoodsSimple> { new PCustomDataType.PGoodsSimple { id = 100302, count = 2 } },
+            };
+            Receive(16, 1, ms => PCustomDataType.PExchange.writeLoop(ms, new List<PCustomDataType.PExchange> { gift }));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            object view = Internal("com.game.module.HolidayCelebrations.HolidayCelebrationsView");
+            AppNet.main.enabled = false;   // the frames run the views, not Main's start
+            Call(view, "OpenView");
+            for (int i = 0; i < 200 && Get(view, "gameObject") == null; i++)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // the bundles are read in the background
+            }
+            AppNet.main.enabled = true;
+            com.game.module.HolidayCelebrations.CelebrationDuihuanView tab = (com.game.module.HolidayCelebrations.CelebrationDuihuanView)Get(view, "CelebrationDuihuanV");
+            tab.Show();
+            GameObject row = tab.grid.transform.Find("0").gameObject;
+            Assert.True(row.activeSelf);
+            Receive(16, 1, ms => PCustomDataType.PExchange.writeLoop(ms, new List<PCustomDataType.PExchange>()));   // none left open
+            Assert.False(row.activeSelf);
+            Call(view, "CloseView");
+        }
+
         [Fact]
         public void AShopsGoodsReachTheStoreInPlaceOrderAndARefusedBuyKeepsTheirCount()
         {

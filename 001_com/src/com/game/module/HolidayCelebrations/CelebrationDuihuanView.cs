@@ -102,8 +102,8 @@ namespace com.game.module.HolidayCelebrations
             if (ActExchanges == null)
                 return;
 
-            // With zero open exchanges the existing rows are left as they are and are not hidden.
-            if (ActExchanges.Count > 0)
+            // With zero open exchanges the rows built before are still walked, so the loop hides them.
+            if (ActExchanges.Count > 0 || grid.transform.childCount > 1)
             {
                 if (ActExchangeItemList == null)
                 {
