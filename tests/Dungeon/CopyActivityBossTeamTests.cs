@@ -3,6 +3,7 @@ using System.IO;
 using com.game.module.test;
 using PCustomDataType;
 using Proto;
+using UnityEngine;
 using Xunit;
 using static Tests.Dungeon.Net;
 
@@ -36,6 +37,29 @@ namespace Tests.Dungeon
             var daily = Singleton<Assets.Scripts.com.game.module.DungeonEnter.DailyDungeonMode>.Instance;
             Assert.Equal(2u, daily.remainExp);
             Assert.Equal(5u, daily.remainGold);
+        }
+
+        [Fact]
+        public void TheExpCopysPanelShowsTheGlobalExpBuffItOpensWith()
+        {
+            Setup();
+            Tables();
+            var me = com.game.vo.MeVo.instance;
+            uint mapId = me.mapId;
+            me.mapId = 20101;
+            // The global exp buff at level 2 on the hero, the inspiration not bought yet.
+            me.AddBuff(new Com.Game.Module.Buff.BuffData(new PBuff { id = 400100, type = 5, lvl = 2 }) { buffVo = new com.game.data.SysBuffVo { id = 400100, lvl = 2 } });
+            GameObject hud = (GameObject)Object.Instantiate(new WWW(Path.Combine(Application.streamingAssetsPath, "UI/Battle/BattleView.assetbundle")).assetBundle.mainAsset);
+            var panel = Singleton<Com.Game.Module.Copy.ExpCopyBattleView>.Instance;
+            panel.gameObject = hud.transform.Find("expCopy").gameObject;
+            panel.OpenView();
+            Assert.Equal("100%", panel.FindInChild<UILabel>("container/container/expadd/label").text);
+            Assert.Equal("0%", panel.FindInChild<UILabel>("container/container/guwu/label").text);
+            Assert.Contains("4_30", Socket.sent);
+            panel.CloseView();
+            me.removeBuff(400100);
+            me.mapId = mapId;
+            Object.Destroy(hud);
         }
 
         [Fact]

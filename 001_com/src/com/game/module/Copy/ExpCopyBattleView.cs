@@ -210,8 +210,9 @@ namespace Com.Game.Module.Copy
         }
 
         /// <summary>
-        /// Button effects and the buff tip are shown again on every open. The bonus labels show
-        /// "0%" only until the buff-info reply arrives through DataHandlerParm and overwrites them.
+        /// Button effects and the buff tip are shown again on every open. The exp label shows the
+        /// global exp buff; the inspiration label shows "0%" only until the buff-info reply arrives
+        /// through DataHandlerParm and overwrites it.
         /// </summary>
         protected override void HandleAfterOpenView()
         {
@@ -226,7 +227,7 @@ namespace Com.Game.Module.Copy
             }
             this.UpdateBuffList();
             MapControl.Instance.RequestGuWuInfo(MapParser.Instance.MapVo.id);
-            this.lab_expadd.text = this.lab_guwu.text = "0%";
+            this.lab_guwu.text = "0%";
             if ((TeamMode.Instance.MyTeamInfo != null) && (TeamMode.Instance.MyTeamInfo.mapId == MapParser.Instance.MapId))
             {
                 switch (TeamMode.Instance.MyTeamInfo.list.Count)
