@@ -164,6 +164,21 @@ namespace Tests.FightMaps
             Enter(10001);
         }
 
+        [Fact]
+        public void AtLevelFourTheSkillButtonsCheckStartsTheAutoFightGuideAfterItsWait()
+        {
+            com.game.module.Guide.GuideScriptManager guides = com.game.module.Guide.GuideScriptManager.Instance;
+            guides.SetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight, false);
+            MeVo.instance.Level = 4;
+            // The fight HUD's skill buttons check each frame; the guide starts on the first check 3 s after the first.
+            Frames(() =>
+            {
+                Singleton<com.game.module.Guide.GuideSkillOpen>.Instance.CheckShowGuide();
+                return guides.GetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight);
+            });
+            Assert.True(guides.GetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight));
+        }
+
         // The hero's normal attack (13_4: Slash) on the monster of monId beside him.
         static MonsterVo Hit(uint monId, ulong hp, ulong hpFull)
         {

@@ -222,7 +222,7 @@ namespace com.game.module.Guide
             }
             else if (MeVo.instance.Level >= 4 && MeVo.instance.Level <= 5
                 && !GuideScriptManager.Instance.GetGuideFlag(GuideType.GuideAutoFight)
-                && IsSkillOpen(2)
+                && IsSkillOpen(1)
                 && !GuideModel.Instance.IsShowGuide)
             {
                 // The first qualifying call starts a 3 second wait. Auto-fight begins on the first
