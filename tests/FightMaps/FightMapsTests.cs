@@ -165,6 +165,36 @@ namespace Tests.FightMaps
         }
 
         [Fact]
+        public void AGuideScriptRestartedWhileAButtonStepWaitsGoesOnFromItsFirstStep()
+        {
+            EngineLoop.Frame();   // Main's start, where no test ran it yet, puts its own view tree in place
+            Button first = new GameObject("guideFirst").AddComponent<Button>();
+            Button second = new GameObject("guideSecond").AddComponent<Button>();
+            first.transform.SetParent(com.game.module.ViewTree.go.transform, false);
+            second.transform.SetParent(com.game.module.ViewTree.go.transform, false);
+            // Its second step waits 0.3 s before it points at its button.
+            var script = new com.game.module.Guide.GuideScriptEntry();
+            script.ParseNode((XMLNode) XMLParser.Parse("<guide><script name=\"1\"><action type=\"BTN\" path=\"guideFirst\"/>"
+                + "<action type=\"BTN\" path=\"guideSecond\" delay=\"300\"/></script></guide>").GetNodeList("guide>0>script")[0]);
+            com.game.module.Guide.GuideScriptManager guides = com.game.module.Guide.GuideScriptManager.Instance;
+            script.Run();
+            Frames(() => guides.CurrentGuideButton == first);
+            UICamera.Notify(first.gameObject, "OnClick", null);
+            // Restarted while the second step waits: it points at its first step's button, and only that moves it on.
+            script.Stop();
+            script.Run();
+            float waited = Time.time + 0.6f;
+            Frames(() => Time.time >= waited);
+            Assert.Same(first, guides.CurrentGuideButton);
+            UICamera.Notify(first.gameObject, "OnClick", null);
+            Frames(() => guides.CurrentGuideButton == second);
+            Assert.Same(second, guides.CurrentGuideButton);
+            script.Stop();
+            UnityEngine.Object.Destroy(first.gameObject);
+            UnityEngine.Object.Destroy(second.gameObject);
+        }
+
+        [Fact]
         public void AtLevelFourTheSkillButtonsCheckStartsTheAutoFightGuideAfterItsWait()
         {
             com.game.module.Guide.GuideScriptManager guides = com.game.module.Guide.GuideScriptManager.Instance;

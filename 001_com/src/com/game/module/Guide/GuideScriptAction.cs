@@ -16,6 +16,12 @@ namespace com.game.module.Guide
     {
         private vp_Timer.Callback runEnd;
 
+        /// <summary>
+        /// Counts the runs of this step; the script's Stop counts one more, so a search or delay
+        /// begun before it ends without showing or wiring anything.
+        /// </summary>
+        public int runCount;
+
         public abstract void ParseNode(XMLNode node);
 
         public static GuideScriptAction Create(GuideScriptActionType type, vp_Timer.Callback runEnd)
@@ -116,7 +122,7 @@ namespace com.game.module.Guide
 
         public override void Run()
         {
-            CoroutineManager.StartCoroutine(OpenGuide());
+            CoroutineManager.StartCoroutine(OpenGuide(++runCount));
         }
 
         public override void AutoRun()
@@ -132,7 +138,7 @@ namespace com.game.module.Guide
         /// Closes the current tip before searching, so the old highlight never stays on screen
         /// while the next target loads.
         /// </summary>
-        private IEnumerator OpenGuide()
+        private IEnumerator OpenGuide(int run)
         {
             Singleton<GuideView>.Instance.CloseView();
 
@@ -170,8 +176,8 @@ namespace com.game.module.Guide
             PkStartCountdownControl.SetGameControl(true);
 
             // The Unity bool check catches an object destroyed during the delay, which a plain
-            // null check would miss.
-            if (!gameObject)
+            // null check would miss. A run that a stop or a later run has passed ends here too.
+            if (!gameObject || run != runCount)
             {
                 yield break;
             }

@@ -56,6 +56,9 @@ namespace com.game.module.Guide {
 
         public void Stop() {
             isRun = false;
+            // A step still searching for its button or waiting out its delay then wires nothing.
+            if(index >= 0 && index < actions.Count)
+                actions[index].runCount++;
             if(cTask != null) {
                 CoroutineManager.StopCoroutine(cTask);
                 cTask = null;
