@@ -164,6 +164,51 @@ namespace Tests.FightMaps
             Enter(10001);
         }
 
+        [Fact]
+        public void AGuideScriptRestartedWhileAButtonStepWaitsGoesOnFromItsFirstStep()
+        {
+            EngineLoop.Frame();   // Main's start, where no test ran it yet, puts its own view tree in place
+            Button first = new GameObject("guideFirst").AddComponent<Button>();
+            Button second = new GameObject("guideSecond").AddComponent<Button>();
+            first.transform.SetParent(com.game.module.ViewTree.go.transform, false);
+            second.transform.SetParent(com.game.module.ViewTree.go.transform, false);
+            // Its second step waits 0.3 s before it points at its button.
+            var script = new com.game.module.Guide.GuideScriptEntry();
+            script.ParseNode((XMLNode) XMLParser.Parse("<guide><script name=\"1\"><action type=\"BTN\" path=\"guideFirst\"/>"
+                + "<action type=\"BTN\" path=\"guideSecond\" delay=\"300\"/></script></guide>").GetNodeList("guide>0>script")[0]);
+            com.game.module.Guide.GuideScriptManager guides = com.game.module.Guide.GuideScriptManager.Instance;
+            script.Run();
+            Frames(() => guides.CurrentGuideButton == first);
+            UICamera.Notify(first.gameObject, "OnClick", null);
+            // Restarted while the second step waits: it points at its first step's button, and only that moves it on.
+            script.Stop();
+            script.Run();
+            float waited = Time.time + 0.6f;
+            Frames(() => Time.time >= waited);
+            Assert.Same(first, guides.CurrentGuideButton);
+            UICamera.Notify(first.gameObject, "OnClick", null);
+            Frames(() => guides.CurrentGuideButton == second);
+            Assert.Same(second, guides.CurrentGuideButton);
+            script.Stop();
+            UnityEngine.Object.Destroy(first.gameObject);
+            UnityEngine.Object.Destroy(second.gameObject);
+        }
+
+        [Fact]
+        public void AtLevelFourTheSkillButtonsCheckStartsTheAutoFightGuideAfterItsWait()
+        {
+            com.game.module.Guide.GuideScriptManager guides = com.game.module.Guide.GuideScriptManager.Instance;
+            guides.SetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight, false);
+            MeVo.instance.Level = 4;
+            // The fight HUD's skill buttons check each frame; the guide starts on the first check 3 s after the first.
+            Frames(() =>
+            {
+                Singleton<com.game.module.Guide.GuideSkillOpen>.Instance.CheckShowGuide();
+                return guides.GetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight);
+            });
+            Assert.True(guides.GetGuideFlag(com.game.module.Guide.GuideType.GuideAutoFight));
+        }
+
         // The hero's normal attack (13_4: Slash) on the monster of monId beside him.
         static MonsterVo Hit(uint monId, ulong hp, ulong hpFull)
         {
