@@ -5,6 +5,7 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.consts;
+using com.game.module.RoleReborn;
 
 namespace Assets.Scripts.com.game.module.Love
 {
@@ -749,7 +750,7 @@ namespace Assets.Scripts.com.game.module.Love
         {
             this.zoneInfoMsg = msg;
             this.labelName.text = msg.name;
-            this.labelLv.text = Singleton<global::com.game.module.RoleReborn.RoleRebornMode>.Instance.GetRebornAndLv((int)msg.lvl);
+            this.labelLv.text = Singleton<RoleRebornMode>.Instance.GetRebornAndLv((int)msg.lvl);
             this.labelFaction.text = msg.guildName;
             this.labelFlower.text = msg.flower.ToString();
             this.updatePopularity(msg.hot);
