@@ -916,9 +916,9 @@ public class MountMode : BaseMode<MountMode>
                 if (data.transLvl > 0)
                 {
                     uint[] mountLimit = sysMount.rebirth_limit[data.transLvl - 1];
-                    // Only the first limit is compared for each talent, because of the break.
-                    // Every talent is checked against rebirth_limit[transLvl - 1][0].
-                    for (int j = 0; j < mountLimit.Length; j++)
+                    // Talent i is compared with its own cap, rebirth_limit[transLvl - 1][i], as
+                    // GetAtt and the train page read it; the break ends the loop after that one.
+                    for (int j = i; j < mountLimit.Length; j++)
                     {
                         uint limit = mountLimit[j];
                         res = limit != talentTmp[i].val ? true : false;

@@ -383,6 +383,24 @@ namespace Tests.Gear
             Assert.Equal(1, Singleton<MountMode>.Instance.getPMount(301).transLvl);
         }
 
+        // A reborn mount's training has room while a talent is below its own cap (SysMount 301's first
+        // rebirth row: 250, 120, 120, 180) and none once each talent stands at its cap.
+        [Fact]
+        public void A_reborn_mounts_training_room_compares_each_talent_with_its_own_cap()
+        {
+            Fresh<MountControl>();
+            PMount horse = new PMount { id = 301, mountId = 301, grade = 1, lvl = 10, star = 1, transLvl = 1 };
+            horse.talent.Add(new PKeyValue { key = 1, val = 250 });
+            horse.talent.Add(new PKeyValue { key = 8, val = 120 });
+            horse.talent.Add(new PKeyValue { key = 9, val = 120 });
+            horse.talent.Add(new PKeyValue { key = 33, val = 180 });
+            Receive(66, 1, ms => { proto_util.writeShort(ms, 1); horse.write(ms); });
+            Assert.False(Singleton<MountMode>.Instance.chaeckTrainIsMax(301));
+            horse.talent[3].val = 170;
+            Receive(66, 1, ms => { proto_util.writeShort(ms, 1); horse.write(ms); });
+            Assert.True(Singleton<MountMode>.Instance.chaeckTrainIsMax(301));
+        }
+
         // The owned trumps (38_1) hold the rebirth level the train page reads; a rebirth (38_7) raises
         // it, a refusal leaves it.
         [Fact]
