@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using com.game;
 using com.game.manager;
@@ -209,6 +210,41 @@ namespace Tests.Fight
                 MeVo.instance.job = shippedJob;
                 MeVo.instance.mapId = shippedMap;
                 AppNet.gameNet = shippedNet;
+            }
+        }
+
+        // A Field Slime whose AI rolls its skills by weight (ai 2: 9001 at 30, 9002 at 70) keeps those weights when its AI
+        // is turned off and on again: Start runs again from OnEnable.
+        [Fact]
+        public void AProbabilityMonstersSkillWeightsStayAsTheyWereWhenItsAiIsEnabledAgain()
+        {
+            LoadShippedData();
+            uint shippedMap = MeVo.instance.mapId;
+            MeVo.instance.mapId = 10001;
+            SysMonsterVo row = (SysMonsterVo)typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(BaseDataMgr.instance.GetDataById<SysMonsterVo>(20001), null);
+            row.ai = (int)MonsterAiController.MonsterAi.AI_PROBABILITY;
+            row.skill_ids = "[[9001,30],[9002,70]]";
+            MonsterVo slime = new MonsterVo { Id = 904, Type = 400, MonsterVO = row, X = 0f, Y = 1f };
+            slime.Hp = slime.CurHp = 1000;
+            MonsterDisplay monster = MonsterDisplay.CreateMonster(slime);
+            AppMap.Instance.monsterList.Add(monster);
+            try
+            {
+                FieldInfo weights = typeof(MonsterAiController).GetField("_probability", BindingFlags.NonPublic | BindingFlags.Instance);
+                Frames(() => monster.Controller != null && monster.Controller.AiController != null && weights.GetValue(monster.Controller.AiController) != null);
+                MonsterAiController ai = (MonsterAiController)monster.Controller.AiController;
+                Assert.Equal(new[] { 30, 100 }, (int[])weights.GetValue(ai));
+                ai.enabled = false;
+                ai.enabled = true;
+                Assert.Equal(new[] { 30, 100 }, (int[])weights.GetValue(ai));
+            }
+            finally
+            {
+                AppMap.Instance.monsterList.Remove(monster);
+                monster.GoBase.SetActive(false);
+                UnityEngine.Object.Destroy(monster.GoBase);
+                MeVo.instance.mapId = shippedMap;
             }
         }
 

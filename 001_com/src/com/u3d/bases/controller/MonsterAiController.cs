@@ -213,11 +213,11 @@ namespace com.u3d.bases.controller
                 // 100. An entry with no comma throws on tmp2[1].
                 String[] tmp = StringUtils.GetValueListFromString1(_meEnemyVo.MonsterVO.skill_ids);
                 _probability = new int[tmp.Length];
+                // Start runs again through OnEnable, so the total starts from zero each time.
+                _totalProbability = 0;
                 for (int i = 0; i < tmp.Length; i++)
                 {
                     String[] tmp2 = StringUtils.GetValueListFromString(tmp[i], ',');
-                    // _totalProbability is never reset here, so running Start again through
-                    // OnEnable keeps adding onto the previous total.
                     _totalProbability = _totalProbability + Int32.Parse(tmp2[1]);
                     _probability[i] = _totalProbability;
                 }
