@@ -400,7 +400,7 @@ class DownloadHelp
 
         try
         {
-            string host = StrUrl.Replace("http://", string.Empty).Split('/')[0];
+            string host = new Uri(StrUrl).Host;
             Debug.LogWarning("host:" + host);
             IPAddress ip = Dns.GetHostAddresses(host)[0];
             
