@@ -425,6 +425,10 @@ class DownloadHelp
             {
                 byte[] rh = new byte[1];
                 int read = sok.Receive(rh, 1, SocketFlags.None);
+                if (read == 0)
+                {
+                    throw new IOException("connection closed in the response headers");
+                }
                 char c = (char)rh[0];
                 sb.Append(c);
                 string all = sb.ToString();
