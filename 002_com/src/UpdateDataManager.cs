@@ -489,6 +489,10 @@ class DownloadHelp
                 }
 
                 reads = sok.Receive(bs);
+                if (reads == 0)
+                {
+                    throw new IOException("connection closed after " + readed + " of " + contentFullLeng + " bytes");
+                }
 
             }
             while (reads >= 0 && isRun);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -86,8 +88,9 @@ namespace Tests.Start
             }
         }
 
-        /// <summary>Runs the start until AppStart.appStart's loadMain has read the code bundle.</summary>
-        private void RunStart()
+        /// <summary>Runs the start until AppStart.appStart's loadMain has read the code bundle; the player
+        /// presses the update tip's first button (retry) whenever it shows.</summary>
+        private void RunStart(string sdkType = "900000")
         {
             GameObject go = new GameObject("AppStart");
             AppStart appStart = go.AddComponent<AppStart>();
@@ -98,8 +101,9 @@ namespace Tests.Start
                 Application.RegisterLogCallback(Capture);
                 if (frame == 1)
                 {
-                    appStart.SetSDKType("900000");
+                    appStart.SetSDKType(sdkType);
                 }
+                UICamera.Notify(GameObject.Find("AppStart/uiroot(Clone)/viewtree/LoadingView(Clone)/tip/tanchuang1/btn_one"), "OnClick", null);
             }
             UnityEngine.Object.DestroyImmediate(go);
         }
@@ -137,8 +141,61 @@ namespace Tests.Start
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
 
+        [Fact]
+        public void DataPackageCutOffByTheServerIsFetchedAgainAndUnpacked()
+        {
+            MemoryStream zip = new MemoryStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            using (StreamWriter writer = new StreamWriter(archive.CreateEntry("Design/data.txt", CompressionLevel.NoCompression).Open()))
+            {
+                writer.Write(new string('d', 4000));
+            }
+            byte[] package = zip.ToArray();
+            string head = "HTTP/1.1 200 OK\r\nContent-Length: " + package.Length + "\r\n\r\n";
+            // The package server closes the first connection inside the headers, the second inside the
+            // body, and sends the rest on the third.
+            byte[][] answers =
+            {
+                Encoding.ASCII.GetBytes(head.Substring(0, 20)),
+                Encoding.ASCII.GetBytes(head).Concat(package.Take(2048)).ToArray(),
+                Encoding.ASCII.GetBytes("HTTP/1.1 206 Partial Content\r\nContent-Length: " + (package.Length - 2048) + "\r\n\r\n").Concat(package.Skip(2048)).ToArray(),
+            };
+            List<string> requests = new List<string>();
+            TcpListener packages = new TcpListener(IPAddress.Loopback, 7510);
+            packages.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    foreach (byte[] answer in answers)
+                    {
+                        using (TcpClient client = packages.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            StringBuilder request = new StringBuilder();
+                            while (!request.ToString().EndsWith("\r\n\r\n")) request.Append((char)stream.ReadByte());
+                            lock (requests) requests.Add(request.ToString());
+                            stream.Write(answer, 0, answer.Length);
+                        }
+                    }
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+            lock (served)
+            {
+                served["/update_002001.xml"] = Encoding.UTF8.GetBytes("<root assetVersion=\"v1.1\" pkg_url=\"\" dir=\"res\" announce=\"\">" +
+                    "<data version=\"1\" url=\"http://127.0.0.1:7510/update.zip\" size=\"" + package.Length + "\"/></root>");
+            }
+            RunStart("002001");
+            packages.Stop();
+            Assert.Equal(new string('d', 4000), Persistent("Design/data.txt"));
+            Assert.Contains("Range:bytes=2048-", requests.Last());
+            Assert.True(Logged("txt size:"), "appStart was not called back");
+        }
+
         public void Dispose()
         {
+            typeof(UpdateDataManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             server.Close();
             Application.RegisterLogCallback(null);
             Directory.Delete(root, true);
