@@ -449,6 +449,7 @@ class DownloadHelp
                             break;
                         default:
                             SaveLogFile("head error:" + all_upper + "\n");
+                            writeFile.Close();
                             err = all_upper;
                             return;
                     }

@@ -152,10 +152,11 @@ namespace Tests.Start
             }
             byte[] package = zip.ToArray();
             string head = "HTTP/1.1 200 OK\r\nContent-Length: " + package.Length + "\r\n\r\n";
-            // The package server closes the first connection inside the headers, the second inside the
-            // body, and sends the rest on the third.
+            // The package server answers the first request with an error, closes the second connection
+            // inside the headers and the third inside the body, and sends the rest on the fourth.
             byte[][] answers =
             {
+                Encoding.ASCII.GetBytes("HTTP/1.1 503 Service Unavailable\r\nContent-Length: 0\r\n\r\n"),
                 Encoding.ASCII.GetBytes(head.Substring(0, 20)),
                 Encoding.ASCII.GetBytes(head).Concat(package.Take(2048)).ToArray(),
                 Encoding.ASCII.GetBytes("HTTP/1.1 206 Partial Content\r\nContent-Length: " + (package.Length - 2048) + "\r\n\r\n").Concat(package.Skip(2048)).ToArray(),
