@@ -400,7 +400,7 @@ class DownloadHelp
 
         try
         {
-            string host = StrUrl.Replace("http://", string.Empty).Split('/')[0];
+            string host = new Uri(StrUrl).Host;
             Debug.LogWarning("host:" + host);
             IPAddress ip = Dns.GetHostAddresses(host)[0];
             
@@ -425,6 +425,10 @@ class DownloadHelp
             {
                 byte[] rh = new byte[1];
                 int read = sok.Receive(rh, 1, SocketFlags.None);
+                if (read == 0)
+                {
+                    throw new IOException("connection closed in the response headers");
+                }
                 char c = (char)rh[0];
                 sb.Append(c);
                 string all = sb.ToString();
@@ -445,6 +449,7 @@ class DownloadHelp
                             break;
                         default:
                             SaveLogFile("head error:" + all_upper + "\n");
+                            writeFile.Close();
                             err = all_upper;
                             return;
                     }
@@ -485,6 +490,10 @@ class DownloadHelp
                 }
 
                 reads = sok.Receive(bs);
+                if (reads == 0)
+                {
+                    throw new IOException("connection closed after " + readed + " of " + contentFullLeng + " bytes");
+                }
 
             }
             while (reads >= 0 && isRun);
