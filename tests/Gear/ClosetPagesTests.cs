@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using com.game;
 using com.game.module.test;
 using Com.Game.Module.Closet;
 using Com.Game.Module.Role;
 using com.net;
+using PCustomDataType;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -80,6 +82,60 @@ namespace Tests.Gear
                 Frames(2);
                 Shows(panel, tab == "guanzhu" ? "infuse" : tab);
             }
+            RoleView.Instance.CloseView();
+            Frames(1);
+        }
+
+        private static void Dispatch(byte module, byte sub, Action<MemoryStream> body)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUByte(ms, module);
+            proto_util.writeUByte(ms, sub);
+            body(ms);
+            byte[] bytes = ms.ToArray();
+            NetData data = new NetData(bytes.Length);
+            Array.Copy(bytes, data.GetBuffer(), bytes.Length);
+            AppNet.main.Dispatch(data);
+        }
+
+        // The enchant page with one lock (2 shards needed) and 3 Enchant Shards: the shard picks 2,
+        // its remove button gives one back, and the shard clicked again fills the need, 2 of 3.
+        [Fact]
+        public void TheEnchantShardPickedAgainAfterARemoveFillsTheNeed()
+        {
+            Singleton<ClosetControl>.Instance.ToString();
+            GoodsControl.Instance.ToString();
+            Dispatch(72, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 0);
+                PWardrobe robe = new PWardrobe { id = 50001, type = 2, isEquip = true, strenLvl = 1, strenExp = 5 };
+                for (byte i = 1; i <= 4; i++)
+                {
+                    robe.enchantAttr.Add(new PWardrobeEnchant { type = i, val = 100, color = 2 });
+                }
+                PWardrobe.writeLoop(ms, new List<PWardrobe> { robe });
+            });
+            Dispatch(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                PGoods.writeLoop(ms, new List<PGoods> { new PGoods { id = 915, goodsId = 100086, pos = 1, count = 3 } });
+            });
+
+            ViewManager.CloseAllView();
+            RoleView.Instance.OpenCloset(ClosetSubViewType.huanhua);
+            for (int i = 0; i < 200 && RoleView.Instance.gameObject == null; i++) Frames(1);
+            Frames(2);
+            System.Threading.Thread.Sleep(600); // the closet takes a robe's click half a second after the last one
+            Frames(1);
+            Transform panel = RoleView.Instance.transform.Find("Closet/1/panel");
+            foreach (string path in new[] { "left/body/ScrollView/Grid/50001", "function/fumo", "fumo/fumo/1/lock",
+                "fumo/ScrollView/Grid/100086", "fumo/ScrollView/Grid/100086/btn_d", "fumo/ScrollView/Grid/100086" })
+            {
+                UICamera.Notify(panel.Find(path).gameObject, "OnClick", null);
+                Frames(2);
+            }
+            Assert.Equal("2/3", panel.Find("fumo/ScrollView/Grid/100086/item/num").GetComponent<UILabel>().text);
+            Assert.Equal("2/2", panel.Find("fumo/bottom/slider/label").GetComponent<UILabel>().text);
             RoleView.Instance.CloseView();
             Frames(1);
         }

@@ -366,10 +366,11 @@ namespace Com.Game.Module.Closet
             ItemContainer ic = NGUITools.FindInChild<ItemContainer>(go, "item");
             uint goodsId = uint.Parse(go.name);
             uint ownCount = (uint)Singleton<GoodsMode>.Instance.getGoodsCountInBag(goodsId);//拥有碎片数量
-            uint costItemCount = GetCostCount();//已选择碎片数量
+            uint costItemCount = GetCostCount() - (costGoodsDic.ContainsKey(goodsId) ? costGoodsDic[goodsId] : 0u);//其他碎片已选择数量
             uint fumoNeedCount = GetFumoNeedItemCount();//附魔需要碎片数量
             // Take everything the player owns, or only what is still missing when that is less.
-            // For example, with 3 needed, 1 already chosen and 5 owned, this picks 2. A nonzero
+            // For example, with 3 needed, 1 already chosen of other fragments and 5 owned, this
+            // picks 2. This fragment's own earlier pick is replaced, not counted. A nonzero
             // selectItemCount from a cached restore overrides this.
             uint selectCnt = costItemCount + ownCount <= fumoNeedCount ? ownCount : (fumoNeedCount - costItemCount);
             if (selectItemCount > 0)
