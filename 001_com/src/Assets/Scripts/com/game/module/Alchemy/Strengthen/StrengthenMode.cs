@@ -140,11 +140,11 @@ internal class StrengthenMode : BaseMode<StrengthenMode>
 
         uint strenLvl = equipPos == null ? 0u : equipPos.stren;
         int bak = 0;
-        // At level 0 the current value is the base stat itself, so the gain is the level-1
-        // increment minus the base stat.
+        // At level 0 nothing is added yet (GetStrenProperty gives 0), so the gain is the whole
+        // level-1 increment.
         if (strenLvl == 0)
         {
-            bak = baseAttr;
+            bak = 0;
         }
         else
         {
