@@ -136,11 +136,9 @@ namespace com.game.module.Warehouse
 
         protected override void OnAddCompleteEx(BagItemView cell)
         {
-            // This dereferences cell.item before the null check below, so a cell without an item
-            // throws here.
-            cell.item.equipTipsModeClick = false;
             if (cell.item != null && cell.item.GoodsInfo != null)
             {
+                cell.item.equipTipsModeClick = false;
                 // While storing, press handling is cleared so a click only triggers OnItemClick.
                 // Otherwise the item opens its tip popup.
                 if (isSaveMode)
