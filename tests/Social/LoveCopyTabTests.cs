@@ -13,7 +13,7 @@ using static Tests.Dungeon.Net;
 namespace Tests.Social
 {
     /// <summary>The love copy tab of a married player and the zone tab, opened as the love window opens them, with the
-    /// data folder's placeholders and tables: the wave's monster and the reward the score reaches, the zone's profile.</summary>
+    /// data folder's placeholders and tables: the wave's monster and the reward the score reaches, the faith tab, the zone's profile.</summary>
     [Collection("Engine")]
     public class LoveCopyTabTests
     {
@@ -63,6 +63,28 @@ namespace Tests.Social
             AppNet.main.enabled = true;
             // The friend list's first arrival is another test's (ChatFriendArenaTests): this one's goes.
             Singleton<FriendMode>.Instance.IsFriendListInit = false;
+        }
+
+        [Fact]
+        public void TheFaithTabShowsItsPanelAndAsksForTheFaith()
+        {
+            Setup();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<LoveControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            MarryLifeView window = MarryLifeView.Instance;
+            window.OpenDetailView(MarryLifeView.NAVIGATION_TYPE.NAV_Xinyang);
+            Frames(() => window.gameObject != null);
+            Socket.sent.Clear();
+            EngineLoop.Frame();
+            Assert.Equal("信仰", window.gameObject.transform.Find("title").GetComponent<UILabel>().text);
+            Assert.True(window.gameObject.transform.Find("right/xinyang").gameObject.activeSelf);
+            Assert.Contains("77_30", Socket.sent);
+            window.CloseView();
+            AppNet.main.enabled = true;
         }
 
         [Fact]

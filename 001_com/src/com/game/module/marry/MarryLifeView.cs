@@ -144,6 +144,9 @@ namespace com.game.module.marry
             loveTaskView = new LoveTaskView();
             loveTaskView.buildView(FindChild("right/task"));
             loveTaskView.Hide();
+            loveFaithView = new LoveFaithView();
+            loveFaithView.buildView(FindChild("right/xinyang"));
+            loveFaithView.Hide();
 
             Singleton<LoveCopyView>.Instance.gameObject = FindChild("right/copy");
             Singleton<LoveCopyView>.Instance.gameObject.SetActive(false);
@@ -248,6 +251,10 @@ namespace com.game.module.marry
             {
                 loveTaskView.Hide();
             }
+            if (loveFaithView != null)
+            {
+                loveFaithView.Hide();
+            }
             Singleton<LoveCopyView>.Instance.CloseView();
             Singleton<LoveCourseView>.Instance.CloseView();
             Singleton<LoveRingView>.Instance.CloseView();
@@ -311,10 +318,6 @@ namespace com.game.module.marry
             lastChoose = UIToggle.current;
 
         }
-        /// <summary>
-        /// loveFaithView is never assigned in Init, so this handler depends on it being set
-        /// elsewhere before the faith tab fires.
-        /// </summary>
         private void onXinyang(bool state)
         {
 
