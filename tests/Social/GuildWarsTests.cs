@@ -82,6 +82,38 @@ namespace Tests.Social
             view.CloseView();
         }
 
+        // Three score goals (50, 100, 200) give each bar one; the last bar ends 300 past 200.
+        [Fact]
+        public void TheLastScoreBarEndsPastItsLastGoal()
+        {
+            Assert.NotNull(Singleton<com.game.module.GuildBattle.GuildBattleControl>.Instance);
+            string design = UnityEngine.Application.streamingAssetsPath + "/Design/";
+            LanguageManager.SetUp(System.IO.File.ReadAllText(design + "zh.assetbundle"));
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+            Dictionary<uint, object> goals = com.game.manager.BaseDataMgr.instance.GetDicByType<com.game.data.SysGuildGoalReward>();
+            goals.Remove(300);
+            goals.Remove(500);
+            goals.Remove(800);
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            com.game.module.GuildBattle.GuildPreBattleView view = Singleton<com.game.module.GuildBattle.GuildPreBattleView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            Receive(55, 7, ms => { proto_util.writeUInt(ms, 250); proto_util.writeShort(ms, 0); });
+            UnityEngine.Transform bars = view.gameObject.transform;
+            Assert.Equal(1f, bars.Find("bar_count2").GetComponent<UIProgressBar>().value);
+            // 200 to 500 runs from the first step (0.068) to the second (0.361): 250 is a sixth of it.
+            Assert.Equal(0.068f + (0.361f - 0.068f) / 6, bars.Find("bar_count3").GetComponent<UIProgressBar>().value, 3);
+            view.CloseView();
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+        }
+
         [Fact]
         public void GuildInfoWithAnErrorCodeLeavesTheGuildUnknown()
         {

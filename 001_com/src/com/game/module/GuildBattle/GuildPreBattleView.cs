@@ -283,8 +283,8 @@ namespace com.game.module.GuildBattle
 
             // The goal list is cut into three equal runs, one per bar; with 10 goals partCount is
             // 3, so goals 0-2 feed bar1, 3-5 feed bar2 and 6-9 feed bar3, and any remainder lands
-            // in the last run. Fewer than three goals make partCount 0 and the reads below go out
-            // of range.
+            // in the last run. Fewer than three goals make partCount 0 and leave them all to the
+            // last run; with no goal the reads below go out of range.
             int partCount = listReward.Count / 3;
             // Each run gets one extra slot for the threshold that closes it, so a bar fills
             // completely exactly when the next bar's first goal is reached.
@@ -312,10 +312,10 @@ namespace com.game.module.GuildBattle
             // continuous.
             part0[partCount] = part1[0];
             part1[partCount] = part2[0];
-            // The last bar has no following run, so its end is placed 300 past a goal near the end
-            // of its run; for example, with partCount 3 and part2 holding 900, 1000, 1100, the end
-            // is 1000 + 300 = 1300.
-            part2[part2.Length - 1] = part2[part2.Length - 3] + 300;
+            // The last bar has no following run, so its end is placed 300 past its last goal; for
+            // example, with partCount 3 and part2 holding 900, 1000, 1100, the end is 1100 + 300 =
+            // 1400.
+            part2[part2.Length - 1] = part2[part2.Length - 2] + 300;
 
             // val1 and val2 are the first goals of the second and third runs, the scores at which
             // bar2 and bar3 begin to move.
