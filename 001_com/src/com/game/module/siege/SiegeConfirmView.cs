@@ -73,11 +73,11 @@ namespace com.game.module.siege
                 // offered as 3. With full health this gives 0 and the slider has a single step.
                 badgeNum = num > (uint)num ? (uint)num + 1 : (uint)num;
             }
-            // One slider step per badge plus the zero position, so 3 badges gives steps 0, 1/3,
-            // 2/3 and 1.
-            this.slider.numberOfSteps = (int)badgeNum +1;
             isReair = false; 
             OpenView();
+            // One slider step per badge plus the zero position, so 3 badges gives steps 0, 1/3,
+            // 2/3 and 1. Set after the open, whose first call runs Init and finds the slider.
+            this.slider.numberOfSteps = (int)badgeNum +1;
             // Any caller other than the attack button opens repair mode, which swaps the OK
             // handler from BtnCommit to BtnRepair.
             if (go.name != "btn_attack")
