@@ -161,6 +161,42 @@ namespace Tests.Social
             Assert.Equal((int)Notify.GuildBattleMedalUpdate, heard);
         }
 
+        // An attack on a flag at full health offers every badge held; only a repair is capped by the missing health.
+        [Fact]
+        public void AnAttackOnAFullFlagOffersEveryBadge()
+        {
+            Assert.NotNull(Singleton<SiegeControl>.Instance);
+            Assert.NotNull(Singleton<GuildControl>.Instance);
+            string design = UnityEngine.Application.streamingAssetsPath + "/Design/";
+            LanguageManager.SetUp(System.IO.File.ReadAllText(design + "zh.assetbundle"));
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+            MeVo.instance.guildId = 7;
+            Receive(31, 6, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                new PGuildBase { id = 7, name = "Dawn" }.write(ms);
+                new PGuildOtherInfo().write(ms);
+            });
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            SiegeView view = Singleton<SiegeView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            Receive(116, 4, ms => { proto_util.writeString(ms, "Iron"); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 10000); proto_util.writeUInt(ms, 10000); });
+            Receive(116, 5, ms => proto_util.writeUInt(ms, 5));
+            Singleton<SiegeConfirmView>.Instance.ShowView(view.gameObject.transform.Find("attackView/btn_attack").gameObject);
+            UnityEngine.EngineLoop.Frame();
+            Assert.Equal("0/5", view.gameObject.transform.Find("repairView/subNum").GetComponent<UILabel>().text);
+            Singleton<SiegeConfirmView>.Instance.CloseView();
+            view.CloseView();
+        }
+
         [Fact]
         public void TheSiegeStateAndSidesReachTheModeAndAResentSideReplacesItsEntry()
         {

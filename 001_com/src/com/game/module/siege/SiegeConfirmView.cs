@@ -60,9 +60,10 @@ namespace com.game.module.siege
         {
             flagHpFull = SiegeMode.Instance.flagHpFull;
             flagHp = SiegeMode.Instance.flagHp;
-            // Cap the donation so each badge counts as 10% of flag health: with 70% health left,
-            // missing share 0.3 allows up to 3 badges, so holding 5 offers only 3.
-            if (1 - ((float)flagHp / flagHpFull) >= (float)SiegeMode.Instance.badgeNum / 10)
+            // An attack may give every badge held. A repair is capped so each badge counts as 10%
+            // of flag health: with 70% health left, missing share 0.3 allows up to 3 badges, so
+            // holding 5 offers only 3.
+            if (go.name == "btn_attack" || 1 - ((float)flagHp / flagHpFull) >= (float)SiegeMode.Instance.badgeNum / 10)
             {
                 badgeNum = SiegeMode.Instance.badgeNum;
             }
