@@ -507,7 +507,7 @@ namespace com.game.module.ShenMoDian {
 				hotfix.__Gen_Delegate_Imp15(this, item, trump);
 			} else {
 				TrumpContainer component = NGUITools.FindChild(item, "trump").GetComponent<TrumpContainer>();
-				TrumpVo trumpVo = null;
+				TrumpVo trumpVo = Com.Game.Module.Trump.TrumpLogic.CreateTrumpVOByPTrumpSetInfo(trump);
 				component.setTrumpVO(trumpVo, false);
 				component.setTipsData(trumpVo);
 				// Pet HP sliders are hidden on cleared floors, which relies on isPass being set in
