@@ -112,6 +112,23 @@ namespace Tests.Social
             });
             Transform view = zone.gameObject.transform;
             Assert.Equal(new[] { "Hera", "40", "Dawn", "3", "7", "5" }, System.Array.ConvertAll(new[] { "name", "lv", "faction", "flower", "popularity", "gift" }, n => view.Find(n).GetComponent<UILabel>().text));
+            Assert.Equal(new[] { "单身", "暂无伴侣" }, new[] { view.Find("titleName").GetComponent<UILabel>().text, view.Find("title").GetComponent<UILabel>().text });
+
+            // Ian's profile, his partner Jane (6103): the title names her and takes the player to her zone.
+            Receive(76, 1, ms =>
+            {
+                proto_util.writeULong(ms, 6102); proto_util.writeString(ms, "Ian"); proto_util.writeUShort(ms, 40);
+                proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 1); proto_util.writeString(ms, "Dawn");
+                proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, 3); proto_util.writeString(ms, "Hello");
+                proto_util.writeUInt(ms, 5); proto_util.writeUByte(ms, 0); proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 1);
+                proto_util.writeUByte(ms, 0); proto_util.writeULong(ms, 6103); proto_util.writeString(ms, "Jane");
+            });
+            Assert.Equal(new[] { "恋人", "Jane" }, new[] { view.Find("titleName").GetComponent<UILabel>().text, view.Find("title").GetComponent<UILabel>().text });
+            Singleton<LoveMode>.Instance.UpdateMsg(new System.Collections.Generic.List<PZoneMessage>()); // no message: the zone shows
+            UICamera.Notify(view.Find("title").gameObject, "OnClick", null);
+            Assert.True(com.game.module.Love.LoveView.Instance.IsOpened);
+            com.game.module.Love.LoveView.Instance.CloseView();
             zone.CloseView();
             AppNet.main.enabled = true;
         }

@@ -780,6 +780,10 @@ namespace Assets.Scripts.com.game.module.Love
             }
 
             this.curSex = sex;
+            // The reply names the partner but not whether they married: the player's own state is
+            // known, another player's partner is called a lover.
+            this.loveId = msg.loveId;
+            this.loveState = (byte)(msg.loveId == 0uL ? LoveState.NoLover : msg.roleId == MeVo.instance.Id ? MeVo.instance.loveState : LoveState.Love);
             LoveState loveState = (LoveState)this.loveState;
             bool flag12 = loveState == LoveState.NoLover;
             if (flag12)
@@ -790,6 +794,7 @@ namespace Assets.Scripts.com.game.module.Love
             else
             {
                 this.labelTitleName.text = Singleton<LoveMode>.Instance.GetLoveCallName(loveState);
+                this.labelTitle.text = msg.loveName;
             }
 
             this.updateSign(msg.note);
