@@ -165,8 +165,9 @@ namespace Com.Game.Module.Guild
         }
 
         /// <summary>
-        /// Only re-clamps and redisplays the current values. The success message is shown to anyone
-        /// with permission, even when the guild record is missing.
+        /// Re-clamps the current values and sends them as the guild's settings (31_17), then shows
+        /// the success message. 31_17 holds only the auto-accept flag, so review and forbidden
+        /// both go as 0. Nothing is sent or shown while the guild record is missing.
         /// </summary>
         private void ModifySetOnClick(GameObject go)
         {
@@ -176,8 +177,11 @@ namespace Com.Game.Module.Guild
                 if (item != null && item.info != null)
                 {
                     SetText();
+                    item.other.lvlLimit = (byte)curLevelLimit;
+                    item.other.autoAcceptStudent = (byte)(curGuildType == ACCEPT_TYPE_ALL ? 1 : 0);
+                    Singleton<GuildMode>.Instance.ModifySetting(item.other.lvlLimit, item.other.autoAcceptStudent);
+                    MessageManager.Show(LanguageManager.GetWord("GuildManageView_100"), MessageManager.ShowType.NORMAL);
                 }
-                MessageManager.Show(LanguageManager.GetWord("GuildManageView_100"), MessageManager.ShowType.NORMAL);
             }
             else
             {
