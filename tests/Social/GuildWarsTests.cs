@@ -82,6 +82,38 @@ namespace Tests.Social
             view.CloseView();
         }
 
+        // Three score goals (50, 100, 200) give each bar one; the last bar ends 300 past 200.
+        [Fact]
+        public void TheLastScoreBarEndsPastItsLastGoal()
+        {
+            Assert.NotNull(Singleton<com.game.module.GuildBattle.GuildBattleControl>.Instance);
+            string design = UnityEngine.Application.streamingAssetsPath + "/Design/";
+            LanguageManager.SetUp(System.IO.File.ReadAllText(design + "zh.assetbundle"));
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+            Dictionary<uint, object> goals = com.game.manager.BaseDataMgr.instance.GetDicByType<com.game.data.SysGuildGoalReward>();
+            goals.Remove(300);
+            goals.Remove(500);
+            goals.Remove(800);
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            com.game.module.GuildBattle.GuildPreBattleView view = Singleton<com.game.module.GuildBattle.GuildPreBattleView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            Receive(55, 7, ms => { proto_util.writeUInt(ms, 250); proto_util.writeShort(ms, 0); });
+            UnityEngine.Transform bars = view.gameObject.transform;
+            Assert.Equal(1f, bars.Find("bar_count2").GetComponent<UIProgressBar>().value);
+            // 200 to 500 runs from the first step (0.068) to the second (0.361): 250 is a sixth of it.
+            Assert.Equal(0.068f + (0.361f - 0.068f) / 6, bars.Find("bar_count3").GetComponent<UIProgressBar>().value, 3);
+            view.CloseView();
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+        }
+
         [Fact]
         public void GuildInfoWithAnErrorCodeLeavesTheGuildUnknown()
         {
@@ -127,6 +159,42 @@ namespace Tests.Social
             SiegeMode.Instance.dataUpdated -= handler;
             Assert.Equal(4u, SiegeMode.Instance.badgeNum);
             Assert.Equal((int)Notify.GuildBattleMedalUpdate, heard);
+        }
+
+        // An attack on a flag at full health offers every badge held; only a repair is capped by the missing health.
+        [Fact]
+        public void AnAttackOnAFullFlagOffersEveryBadge()
+        {
+            Assert.NotNull(Singleton<SiegeControl>.Instance);
+            Assert.NotNull(Singleton<GuildControl>.Instance);
+            string design = UnityEngine.Application.streamingAssetsPath + "/Design/";
+            LanguageManager.SetUp(System.IO.File.ReadAllText(design + "zh.assetbundle"));
+            com.game.manager.BaseDataMgr.instance.LoadData(System.IO.File.ReadAllBytes(design + "SysData.bytes"));
+            MeVo.instance.guildId = 7;
+            Receive(31, 6, ms =>
+            {
+                proto_util.writeUShort(ms, 0);
+                new PGuildBase { id = 7, name = "Dawn" }.write(ms);
+                new PGuildOtherInfo().write(ms);
+            });
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new UnityEngine.GameObject("viewtree");
+            }
+            SiegeView view = Singleton<SiegeView>.Instance;
+            view.OpenView();
+            for (int i = 0; i < 200 && view.gameObject == null; i++)
+            {
+                UnityEngine.EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5); // the bundle is read in the background
+            }
+            Receive(116, 4, ms => { proto_util.writeString(ms, "Iron"); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 10000); proto_util.writeUInt(ms, 10000); });
+            Receive(116, 5, ms => proto_util.writeUInt(ms, 5));
+            Singleton<SiegeConfirmView>.Instance.ShowView(view.gameObject.transform.Find("attackView/btn_attack").gameObject);
+            UnityEngine.EngineLoop.Frame();
+            Assert.Equal("0/5", view.gameObject.transform.Find("repairView/subNum").GetComponent<UILabel>().text);
+            Singleton<SiegeConfirmView>.Instance.CloseView();
+            view.CloseView();
         }
 
         [Fact]

@@ -13,7 +13,7 @@ using static Tests.Dungeon.Net;
 namespace Tests.Social
 {
     /// <summary>The love copy tab of a married player and the zone tab, opened as the love window opens them, with the
-    /// data folder's placeholders and tables: the wave's monster and the reward the score reaches, the zone's profile.</summary>
+    /// data folder's placeholders and tables: the wave's monster and the reward the score reaches, the faith tab, the zone's profile.</summary>
     [Collection("Engine")]
     public class LoveCopyTabTests
     {
@@ -66,6 +66,28 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void TheFaithTabShowsItsPanelAndAsksForTheFaith()
+        {
+            Setup();
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Singleton<LoveControl>.Instance.ToString();
+            AppNet.main.enabled = false;
+            MarryLifeView window = MarryLifeView.Instance;
+            window.OpenDetailView(MarryLifeView.NAVIGATION_TYPE.NAV_Xinyang);
+            Frames(() => window.gameObject != null);
+            Socket.sent.Clear();
+            EngineLoop.Frame();
+            Assert.Equal("信仰", window.gameObject.transform.Find("title").GetComponent<UILabel>().text);
+            Assert.True(window.gameObject.transform.Find("right/xinyang").gameObject.activeSelf);
+            Assert.Contains("77_30", Socket.sent);
+            window.CloseView();
+            AppNet.main.enabled = true;
+        }
+
+        [Fact]
         public void TheZoneShowsTheProfileOfTheInfoReply()
         {
             Setup();
@@ -90,6 +112,23 @@ namespace Tests.Social
             });
             Transform view = zone.gameObject.transform;
             Assert.Equal(new[] { "Hera", "40", "Dawn", "3", "7", "5" }, System.Array.ConvertAll(new[] { "name", "lv", "faction", "flower", "popularity", "gift" }, n => view.Find(n).GetComponent<UILabel>().text));
+            Assert.Equal(new[] { "单身", "暂无伴侣" }, new[] { view.Find("titleName").GetComponent<UILabel>().text, view.Find("title").GetComponent<UILabel>().text });
+
+            // Ian's profile, his partner Jane (6103): the title names her and takes the player to her zone.
+            Receive(76, 1, ms =>
+            {
+                proto_util.writeULong(ms, 6102); proto_util.writeString(ms, "Ian"); proto_util.writeUShort(ms, 40);
+                proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 1); proto_util.writeString(ms, "Dawn");
+                proto_util.writeUInt(ms, 7); proto_util.writeUInt(ms, 3); proto_util.writeString(ms, "Hello");
+                proto_util.writeUInt(ms, 5); proto_util.writeUByte(ms, 0); proto_util.writeString(ms, "");
+                proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 0); proto_util.writeUInt(ms, 1);
+                proto_util.writeUByte(ms, 0); proto_util.writeULong(ms, 6103); proto_util.writeString(ms, "Jane");
+            });
+            Assert.Equal(new[] { "恋人", "Jane" }, new[] { view.Find("titleName").GetComponent<UILabel>().text, view.Find("title").GetComponent<UILabel>().text });
+            Singleton<LoveMode>.Instance.UpdateMsg(new System.Collections.Generic.List<PZoneMessage>()); // no message: the zone shows
+            UICamera.Notify(view.Find("title").gameObject, "OnClick", null);
+            Assert.True(com.game.module.Love.LoveView.Instance.IsOpened);
+            com.game.module.Love.LoveView.Instance.CloseView();
             zone.CloseView();
             AppNet.main.enabled = true;
         }

@@ -60,9 +60,10 @@ namespace com.game.module.siege
         {
             flagHpFull = SiegeMode.Instance.flagHpFull;
             flagHp = SiegeMode.Instance.flagHp;
-            // Cap the donation so each badge counts as 10% of flag health: with 70% health left,
-            // missing share 0.3 allows up to 3 badges, so holding 5 offers only 3.
-            if (1 - ((float)flagHp / flagHpFull) >= (float)SiegeMode.Instance.badgeNum / 10)
+            // An attack may give every badge held. A repair is capped so each badge counts as 10%
+            // of flag health: with 70% health left, missing share 0.3 allows up to 3 badges, so
+            // holding 5 offers only 3.
+            if (go.name == "btn_attack" || 1 - ((float)flagHp / flagHpFull) >= (float)SiegeMode.Instance.badgeNum / 10)
             {
                 badgeNum = SiegeMode.Instance.badgeNum;
             }
@@ -73,11 +74,11 @@ namespace com.game.module.siege
                 // offered as 3. With full health this gives 0 and the slider has a single step.
                 badgeNum = num > (uint)num ? (uint)num + 1 : (uint)num;
             }
-            // One slider step per badge plus the zero position, so 3 badges gives steps 0, 1/3,
-            // 2/3 and 1.
-            this.slider.numberOfSteps = (int)badgeNum +1;
             isReair = false; 
             OpenView();
+            // One slider step per badge plus the zero position, so 3 badges gives steps 0, 1/3,
+            // 2/3 and 1. Set after the open, whose first call runs Init and finds the slider.
+            this.slider.numberOfSteps = (int)badgeNum +1;
             // Any caller other than the attack button opens repair mode, which swaps the OK
             // handler from BtnCommit to BtnRepair.
             if (go.name != "btn_attack")
