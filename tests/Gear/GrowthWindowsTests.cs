@@ -406,6 +406,32 @@ namespace Tests.Gear
             Assert.Equal(1, mode.GetTrumpByTrumpId(30001).pTrump.transLvl);
         }
 
+        // The trump exp window opened with no pill in the bag chooses none; holding a pill still opens
+        // its tips.
+        [Fact]
+        public void Trump_exp_window_holding_a_pill_with_none_chosen_opens_its_tips()
+        {
+            Application.streamingAssetsPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../data/StreamingAssets"));
+            LanguageManager.SetUp(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Design/zh.assetbundle")));
+            if (com.game.module.ViewTree.go == null)
+            {
+                com.game.module.ViewTree.go = new GameObject("viewtree");
+            }
+            Com.Game.Module.Trump.TrumpExpView view = Singleton<Com.Game.Module.Trump.TrumpExpView>.Instance;
+            Assets.Scripts.com.game.module.Tips.GoodsTipsView tips = Singleton<Assets.Scripts.com.game.module.Tips.GoodsTipsView>.Instance;
+            // Both windows are read beforehand, so they open in place.
+            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(view.url, null, null, true, false);
+            com.game.manager.AssetManager.Instance.LoadAsset<GameObject>(tips.url, null, null, true, false);
+            Fresh<GoodsMode>();
+            view.Show(0, Com.Game.Module.Trump.TrumpExpViewOpenType.BY_TRUMPID);
+            // What the pill's hold button calls once the press has been held.
+            Com.Game.Module.Trump.SimpleRepeatButton hold = view.transform.Find("window/GoodsScrollView/Grid/0").GetComponent<Com.Game.Module.Trump.SimpleRepeatButton>();
+            hold.onRepeatPress(hold.gameObject);
+            Assert.True(tips.IsOpened);
+            tips.CloseView();
+            view.CloseView();
+        }
+
         // Linking an elf to a soul slot sends 110_16 and asks for the store again; a done reply tells
         // the views (the upgrade window closes on it), a refusal does not.
         [Fact]

@@ -379,9 +379,9 @@ namespace Com.Game.Module.Trump
         /// </summary>
         void onGoodsPress(GameObject go, System.Object data)
         {
-            // The tooltip is placed at the selected item's position, not at the pressed one, so a
-            // selection must exist before a long press.
-            Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.B_ManualRule, curItemContianer.transform.position.x, curItemContianer.transform.position.y);
+            // The tooltip is placed at the pressed item's position, whether or not an item is
+            // selected.
+            Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.B_ManualRule, go.transform.position.x, go.transform.position.y);
         }
 
 
