@@ -406,6 +406,23 @@ namespace Tests.Gear
             Assert.Equal(1, mode.GetTrumpByTrumpId(30001).pTrump.transLvl);
         }
 
+        // A trump shared to chat (38_21) comes back as a chat line of the sharer that names the trump.
+        [Fact]
+        public void Trump_shared_to_chat_shows_its_name_in_the_chat_line()
+        {
+            Fresh<Com.Game.Module.Trump.TrumpControl>();
+            Receive(38, 21, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeULong(ms, 7); proto_util.writeString(ms, "sharer");
+                proto_util.writeULong(ms, 700); proto_util.writeUByte(ms, 1); proto_util.writeUByte(ms, 1);
+                proto_util.writeUShort(ms, 30); proto_util.writeUByte(ms, 0); proto_util.writeUInt(ms, 1);
+                proto_util.writeUInt(ms, 30002); proto_util.writeUByte(ms, 1); proto_util.writeString(ms, "");
+                proto_util.writeUByte(ms, 0); proto_util.writeUShort(ms, 0); proto_util.writeUShort(ms, 0);
+            });
+            Com.Game.Module.Chat.ChatVo line = Singleton<Com.Game.Module.Chat.ChatMode>.Instance.recMsgList.FindLast(v => v.senderId == 7);
+            Assert.Contains("Fire Fox", line.content);
+        }
+
         // The trump exp window opened with no pill in the bag chooses none; holding a pill still opens
         // its tips.
         [Fact]

@@ -429,8 +429,9 @@ namespace Com.Game.Module.Trump
             if (m.code == 0)
             {
                 var sysTrump = com.game.manager.BaseDataMgr.instance.GetDataById<SysTrumpVo>(m.trumpId);
-                // On success the showcase is added to chat under the sender's role, name, look and
-                // chat decoration fields from the reply.
+                msg = string.Format(com.game.consts.GoodsConst.ConvertColorFormat(sysTrump.qlty, true), sysTrump.name);
+                // On success the showcase, the trump's name in its quality colour, is added to chat
+                // under the sender's role, name, look and chat decoration fields from the reply.
                 Singleton<ChatMode>.Instance.AddMsg(m.roleId, m.name, m.sex, m.job, m.lvl, m.vip, msg, m.chatType, m.customIcon,
                     true, m.chatBeautify, m.photoFrame, m.chatBubble);
             }
