@@ -47,8 +47,7 @@ namespace Tests.Tables
             return rewards.itemList.Where(go => go.activeSelf).Select(go => go.transform.Find("num").GetComponent<UILabel>().text).ToArray();
         }
 
-        [Fact]
-        public void AFloorShowsItsRowsRewardsAndTheNextFloorsNoneAfterTheLastRow()
+        static ShenMoDianView OpenView()
         {
             Setup();
             com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
@@ -62,6 +61,13 @@ namespace Tests.Tables
             view.OpenView();
             Frames(() => view.gameObject != null);
             EngineLoop.Frame();
+            return view;
+        }
+
+        [Fact]
+        public void AFloorShowsItsRowsRewardsAndTheNextFloorsNoneAfterTheLastRow()
+        {
+            ShenMoDianView view = OpenView();
 
             Floor(12);
             Assert.Equal(new[] { "2", "12000" }, Counts(view.curr_reward));
@@ -76,18 +82,7 @@ namespace Tests.Tables
         [Fact]
         public void TheDefendersTrumpsFillThePetSlots()
         {
-            Setup();
-            com.game.manager.BaseDataMgr.instance.LoadData(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Design/SysData.bytes")));
-            if (com.game.module.ViewTree.go == null)
-            {
-                com.game.module.ViewTree.go = new GameObject("viewtree");
-            }
-            Singleton<ShenMoDianControl>.Instance.ToString();
-            AppNet.main.enabled = false;
-            ShenMoDianView view = Singleton<ShenMoDianView>.Instance;
-            view.OpenView();
-            Frames(() => view.gameObject != null);
-            EngineLoop.Frame();
+            ShenMoDianView view = OpenView();
 
             // ChallengeGodInfoMsg_64_1: floor 3, a defender (Gorn, 400 hp) with the trump Little Dragon (30001), no first killer.
             PCustomDataType.PChallengeGodRole gorn = new PCustomDataType.PChallengeGodRole { serverId = 2 };
