@@ -162,8 +162,9 @@ namespace Tests.Start
                 Encoding.ASCII.GetBytes("HTTP/1.1 206 Partial Content\r\nContent-Length: " + (package.Length - 2048) + "\r\n\r\n").Concat(package.Skip(2048)).ToArray(),
             };
             List<string> requests = new List<string>();
-            TcpListener packages = new TcpListener(IPAddress.Loopback, 7510);
+            TcpListener packages = new TcpListener(IPAddress.Loopback, 0);
             packages.Start();
+            int port = ((IPEndPoint)packages.LocalEndpoint).Port;
             new Thread(() =>
             {
                 try
@@ -185,7 +186,7 @@ namespace Tests.Start
             lock (served)
             {
                 served["/update_002001.xml"] = Encoding.UTF8.GetBytes("<root assetVersion=\"v1.1\" pkg_url=\"\" dir=\"res\" announce=\"\">" +
-                    "<data version=\"1\" url=\"http://127.0.0.1:7510/update.zip\" size=\"" + package.Length + "\"/></root>");
+                    "<data version=\"1\" url=\"http://127.0.0.1:" + port + "/update.zip\" size=\"" + package.Length + "\"/></root>");
             }
             RunStart("002001");
             packages.Stop();
