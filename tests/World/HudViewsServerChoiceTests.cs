@@ -236,6 +236,39 @@ namespace Tests.World
             }
         }
 
+        // The popup shown for 3 Gem Shards that combine (cost 1: a Gem of 3), closed, then shown for a Starter
+        // Gift Pack: its use sends the pack's use (5_3), not the shards' combine (5_8).
+        [Fact]
+        public void TheUseOfAnItemShownAfterACombinableOneUsesIt()
+        {
+            Assets.Scripts.com.game.module.Tips.GoodsMindUseView popup = Singleton<Assets.Scripts.com.game.module.Tips.GoodsMindUseView>.Instance;
+            com.game.data.SysItemVo shard = com.game.manager.BaseDataMgr.instance.getGoodsVo(100003);
+            GoodsControl.Instance.ToString();
+            Action<ushort, ushort> bag = (shards, packs) => Receive(5, 1, ms => { proto_util.writeUByte(ms, 1); proto_util.writeShort(ms, 2); new PCustomDataType.PGoods { id = 941, goodsId = 100003, count = shards }.write(ms); new PCustomDataType.PGoods { id = 942, goodsId = 100902, count = packs }.write(ms); });
+            bag(3, 1);
+            int level = MeVo.instance.Level;
+            MeVo.instance.Level = 1;
+            shard.cost = 1;
+            try
+            {
+                popup.OpenView(GoodsMode.Instance.GetPGoodsByGoodsId(100003));
+                Frames(() => popup.gameObject != null);
+                popup.CloseView();
+                popup.OpenView(GoodsMode.Instance.GetPGoodsByGoodsId(100902));
+                Frames(() => popup.gameObject != null);
+                net.sent.Clear();
+                popup.FindInChild<Button>("anchor/btn_use").onClick(null);
+                Assert.Equal(Module_5.write_5_3(942, "").ToArray(), Assert.Single(net.sent));
+            }
+            finally
+            {
+                shard.cost = 0;
+                MeVo.instance.Level = level;
+                popup.CloseView();
+                bag(0, 0);
+            }
+        }
+
         [Fact]
         public void TheChosenServerGoesOnTheLoginAndTheLoginGoesThere()
         {

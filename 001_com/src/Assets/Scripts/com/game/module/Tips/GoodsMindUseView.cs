@@ -424,6 +424,8 @@ namespace Assets.Scripts.com.game.module.Tips
         private bool CheckIsMerge(PGoods goods)
         {
             uint goodsId = goods.goodsId;
+            combimeGoodId = 0;
+            CanMerge = false;
             if (sysItemVo.cost != 1)
             {
                 return false;
