@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using com.game;
 using com.game.module.test;
 using Com.Game.Module.Closet;
@@ -98,10 +99,9 @@ namespace Tests.Gear
             AppNet.main.Dispatch(data);
         }
 
-        // The enchant page with one lock (2 shards needed) and 3 Enchant Shards: the shard picks 2,
-        // its remove button gives one back, and the shard clicked again fills the need, 2 of 3.
-        [Fact]
-        public void TheEnchantShardPickedAgainAfterARemoveFillsTheNeed()
+        // The robe with four enchant attributes and 3 Enchant Shards in the bag, its enchant page opened and the
+        // paths clicked in turn.
+        private static Transform EnchantPage(params string[] paths)
         {
             Singleton<ClosetControl>.Instance.ToString();
             GoodsControl.Instance.ToString();
@@ -128,14 +128,41 @@ namespace Tests.Gear
             System.Threading.Thread.Sleep(600); // the closet takes a robe's click half a second after the last one
             Frames(1);
             Transform panel = RoleView.Instance.transform.Find("Closet/1/panel");
-            foreach (string path in new[] { "left/body/ScrollView/Grid/50001", "function/fumo", "fumo/fumo/1/lock",
-                "fumo/ScrollView/Grid/100086", "fumo/ScrollView/Grid/100086/btn_d", "fumo/ScrollView/Grid/100086" })
+            foreach (string path in new[] { "left/body/ScrollView/Grid/50001", "function/fumo" }.Concat(paths))
             {
                 UICamera.Notify(panel.Find(path).gameObject, "OnClick", null);
                 Frames(2);
             }
+            return panel;
+        }
+
+        // The enchant page with one lock (2 shards needed) and 3 Enchant Shards: the shard picks 2,
+        // its remove button gives one back, and the shard clicked again fills the need, 2 of 3.
+        [Fact]
+        public void TheEnchantShardPickedAgainAfterARemoveFillsTheNeed()
+        {
+            Transform panel = EnchantPage("fumo/fumo/1/lock", "fumo/ScrollView/Grid/100086",
+                "fumo/ScrollView/Grid/100086/btn_d", "fumo/ScrollView/Grid/100086");
             Assert.Equal("2/3", panel.Find("fumo/ScrollView/Grid/100086/item/num").GetComponent<UILabel>().text);
             Assert.Equal("2/2", panel.Find("fumo/bottom/slider/label").GetComponent<UILabel>().text);
+            RoleView.Instance.CloseView();
+            Frames(1);
+        }
+
+        // Two of 3 shards picked (one lock), then a fourth shard comes into the bag (5_1): the row still shows
+        // the pick the enchant request sends, 2 of 4, with its remove button.
+        [Fact]
+        public void AShardComingIntoTheBagKeepsThePickOnItsRow()
+        {
+            Transform panel = EnchantPage("fumo/fumo/1/lock", "fumo/ScrollView/Grid/100086");
+            Dispatch(5, 1, ms =>
+            {
+                proto_util.writeUByte(ms, 1);
+                PGoods.writeLoop(ms, new List<PGoods> { new PGoods { id = 915, goodsId = 100086, pos = 1, count = 4 } });
+            });
+            Frames(2);
+            Assert.Equal("2/4", panel.Find("fumo/ScrollView/Grid/100086/item/num").GetComponent<UILabel>().text);
+            Assert.True(panel.Find("fumo/ScrollView/Grid/100086/btn_d").gameObject.activeSelf);
             RoleView.Instance.CloseView();
             Frames(1);
         }

@@ -225,7 +225,14 @@ namespace Com.Game.Module.Closet
             else if (sender == Singleton<GoodsMode>.Instance && code == Singleton<GoodsMode>.Instance.UPDATE_GOODS)
             {//碎片更新
                 if (IsOpened)
-                    ShowGrid();
+                {
+                    // As on an enchant update, the picks are re-selected, capped to the new bag.
+                    var x = costGoodsDic;
+                    slider.value = 0;
+                    costGoodsDic = new Dictionary<uint,uint>();
+                    ShowGrid(true,x);
+                    ShowSlider();
+                }
             }
         }
 
