@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using com.game;
 using com.game.manager;
 using com.game.data;
@@ -246,6 +247,55 @@ namespace Tests.Fight
                 UnityEngine.Object.Destroy(monster.GoBase);
                 MeVo.instance.mapId = shippedMap;
             }
+        }
+
+        // Field Slimes made as the map makes them in copy 20001 (not synced), each from its own copy of the row that change
+        // sets, at the given world x and z; check runs once their AI has started.
+        static void Slimes(Action<SysMonsterVo, int> change, Vector2[] at, Action<MonsterDisplay[], MonsterAiController[]> check)
+        {
+            LoadShippedData();
+            uint shippedMap = MeVo.instance.mapId;
+            MeVo.instance.mapId = 20001;
+            MonsterDisplay[] monsters = new MonsterDisplay[at.Length];
+            try
+            {
+                for (int i = 0; i < at.Length; i++)
+                {
+                    SysMonsterVo row = (SysMonsterVo)typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(BaseDataMgr.instance.GetDataById<SysMonsterVo>(20001), null);
+                    change(row, i);
+                    MonsterVo vo = new MonsterVo { Id = 905u + (uint)i, Type = 400, MonsterVO = row, X = at[i].x, Y = at[i].y };
+                    vo.Hp = vo.CurHp = 1000;
+                    monsters[i] = MonsterDisplay.CreateMonster(vo);
+                    AppMap.Instance.monsterList.Add(monsters[i]);
+                }
+                Frames(() => Array.TrueForAll(monsters, m => m.Controller != null && m.Controller.AiController != null));
+                EngineLoop.Frame();
+                check(monsters, Array.ConvertAll(monsters, m => (MonsterAiController)m.Controller.AiController));
+            }
+            finally
+            {
+                foreach (MonsterDisplay m in monsters)
+                {
+                    if (m == null) continue;
+                    AppMap.Instance.monsterList.Remove(m);
+                    m.GoBase.SetActive(false);
+                    UnityEngine.Object.Destroy(m.GoBase);
+                }
+                MeVo.instance.mapId = shippedMap;
+            }
+        }
+
+        // A slime's hurt drop group of no hp fraction ([[0,100012,1,10000]]): the hp it loses rolls nothing, and the check ends.
+        [Fact]
+        public void AHurtDropGroupOfNoHpFractionRollsNothing()
+        {
+            Slimes((row, i) => row.goods_normal = "[[0,100012,1,10000]]", new Vector2[1], (monsters, ais) =>
+            {
+                monsters[0].GetMeVoByType<MonsterVo>().CurHp = 900;
+                Assert.True(Task.Run(ais[0].CheckHurtDrop).Wait(3000));
+                Assert.Empty(ais[0].GetDropItems());
+            });
         }
 
         [Fact]

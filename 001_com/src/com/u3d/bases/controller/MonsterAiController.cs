@@ -268,8 +268,8 @@ namespace com.u3d.bases.controller
                 {
                     lastHps[i] = (long)_meEnemyVo.Hp;
                     // HP that must be lost before each roll. Example: a value of 2500 on a 40000
-                    // HP monster means a roll every 10000 HP lost. A value of 0 gives a threshold
-                    // of 0, and the while loop in CheckHurtDropOne would then never end.
+                    // HP monster means a roll every 10000 HP lost. A value of 0, or HP so small
+                    // that the threshold truncates to 0, gives a threshold of 0: no roll then.
                     dropHps[i] = (long)(drops[i * readSize] * lastHps[i]/10000.0);
                     dropIds[i] = drops[i * readSize + 1];
                     dropNums[i] = drops[i * readSize + 2];
@@ -347,11 +347,11 @@ namespace com.u3d.bases.controller
         /// <summary>
         /// A single large hit can cross several thresholds, so the loop rolls once per threshold
         /// crossed. Example: a threshold of 10000 and 25000 HP lost gives two rolls, and the
-        /// remaining 5000 carries over to the next call.
+        /// remaining 5000 carries over to the next call. A threshold of 0 never rolls.
         /// </summary>
         private void CheckHurtDropOne(int index, List<PKeyValue> drops)
         {
-            while (lastHps[index] - (long)_meEnemyVo.CurHp >= dropHps[index])
+            while (dropHps[index] > 0 && lastHps[index] - (long)_meEnemyVo.CurHp >= dropHps[index])
             {
                 lastHps[index] -= dropHps[index];
                 int tmpNum = MathUtils.Random();
