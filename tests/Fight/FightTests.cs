@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -284,6 +285,23 @@ namespace Tests.Fight
                 }
                 MeVo.instance.mapId = shippedMap;
             }
+        }
+
+        // A slime taken off (as MonsterMgr's cache does) during its one-second turn before a skill, and put back: the turn's
+        // wait ended with it, and its AI runs again instead of waiting on it for ever.
+        [Fact]
+        public void AMonsterDisabledDuringItsTurnBeforeASkillRunsItsAiWhenEnabledAgain()
+        {
+            Slimes((row, i) => { }, new Vector2[1], (monsters, ais) =>
+            {
+                MethodInfo turn = typeof(MonsterAiController).GetMethod("TurningArroundRequestUseSkill", BindingFlags.NonPublic | BindingFlags.Instance);
+                ais[0]._isTurningArround = true;
+                ais[0].StartCoroutine((IEnumerator)turn.Invoke(ais[0], new object[] { monsters[0].Controller.SkillController, 0 }));
+                monsters[0].GoBase.SetActive(false);
+                EngineLoop.Frame();
+                monsters[0].GoBase.SetActive(true);
+                Assert.False(ais[0]._isTurningArround);
+            });
         }
 
         // A slime's hurt drop group of no hp fraction ([[0,100012,1,10000]]): the hp it loses rolls nothing, and the check ends.

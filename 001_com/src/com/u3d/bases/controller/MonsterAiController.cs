@@ -161,6 +161,8 @@ namespace com.u3d.bases.controller
             _attackMovePro = _meEnemyVo.MonsterVO.attackMovePro / 10000.0f;
             _lastAccuracyTime = 0;
             _currentStatus = MonsterStatus.STATUS_CRUISE;
+            // Start runs again through OnEnable, and a disable stops a turn's wait before it clears this.
+            _isTurningArround = false;
 
             _angrySpeed = _meEnemyVo.MonsterVO.angry_speed;
             _angryLast = _meEnemyVo.MonsterVO.angry_last / 1000.0f;
@@ -1675,8 +1677,8 @@ namespace com.u3d.bases.controller
         }
 
         /// <summary>
-        /// _isTurningArround blocks Update until this finishes. The skill fires even if the monster
-        /// died during the wait.
+        /// _isTurningArround blocks Update until this finishes, or until Start runs again after a
+        /// disable stopped it. The skill fires even if the monster died during the wait.
         /// </summary>
         private IEnumerator TurningArroundRequestUseSkill(SkillController skillController, int skillType)
         {
