@@ -316,6 +316,27 @@ namespace Tests.Fight
             });
         }
 
+        // Two patrolling slimes (type 9), each at the centre of its own circle (boom "x,z,radius" in tiles): each walks its own.
+        [Fact]
+        public void EachPatrollingMonsterWalksItsOwnCircle()
+        {
+            string[] booms = { "10,10,5", "40,40,5" };
+            const float tile = Assets.Scripts.com.game.utils.Tile.TileConstant.TILE_SIZE;
+            Vector2[] centres = { new Vector2(10 * tile, 10 * tile), new Vector2(40 * tile, 40 * tile) };
+            Slimes((row, i) => { row.type = 9; row.boom = booms[i]; }, centres, (monsters, ais) =>
+            {
+                BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+                FieldInfo circle = typeof(MonsterAiController).GetField("listCirclePos", any);
+                FieldInfo index = typeof(MonsterAiController).GetField("index", any);
+                Frames(() => Array.TrueForAll(ais, ai => (int)index.GetValue(ai) != int.MaxValue));
+                for (int i = 0; i < 2; i++)
+                {
+                    Vector3 next = ((List<Vector3>)circle.GetValue(ais[i]))[(int)index.GetValue(ais[i])];
+                    Assert.InRange(Vector2.Distance(new Vector2(next.x, next.z), centres[i]), 5 * tile - 0.01f, 5 * tile + 0.01f);
+                }
+            });
+        }
+
         [Fact]
         public void TheHitTakesItsDamageOffTheMonsterInItsCoverAndReportsIt()
         {

@@ -398,14 +398,13 @@ namespace com.u3d.bases.controller
         #region 巡逻路径初始化代码
 
         /// <summary>
-        /// These static fields are shared by every instance. The first monster to patrol builds the
-        /// circle from its own boom config, and every later patrolling monster reuses that same
-        /// circle.
+        /// Each patrolling monster builds its circle from its own boom config the first time it
+        /// patrols.
         /// </summary>
-        private static float radius = 10;
-        private static Vector3 center = new Vector3(0, 0, 0);
-        private static bool isInited = false;
-        private static List<Vector3> listCirclePos;
+        private float radius = 10;
+        private Vector3 center = new Vector3(0, 0, 0);
+        private bool isInited = false;
+        private List<Vector3> listCirclePos;
         private int index = int.MaxValue;
 
         /// <summary>
