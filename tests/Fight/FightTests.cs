@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using com.game;
 using com.game.manager;
 using com.game.data;
@@ -246,6 +248,93 @@ namespace Tests.Fight
                 UnityEngine.Object.Destroy(monster.GoBase);
                 MeVo.instance.mapId = shippedMap;
             }
+        }
+
+        // Field Slimes made as the map makes them in copy 20001 (not synced), each from its own copy of the row that change
+        // sets, at the given world x and z; check runs once their AI has started.
+        static void Slimes(Action<SysMonsterVo, int> change, Vector2[] at, Action<MonsterDisplay[], MonsterAiController[]> check)
+        {
+            LoadShippedData();
+            uint shippedMap = MeVo.instance.mapId;
+            MeVo.instance.mapId = 20001;
+            MonsterDisplay[] monsters = new MonsterDisplay[at.Length];
+            try
+            {
+                for (int i = 0; i < at.Length; i++)
+                {
+                    SysMonsterVo row = (SysMonsterVo)typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(BaseDataMgr.instance.GetDataById<SysMonsterVo>(20001), null);
+                    change(row, i);
+                    MonsterVo vo = new MonsterVo { Id = 905u + (uint)i, Type = 400, MonsterVO = row, X = at[i].x, Y = at[i].y };
+                    vo.Hp = vo.CurHp = 1000;
+                    monsters[i] = MonsterDisplay.CreateMonster(vo);
+                    AppMap.Instance.monsterList.Add(monsters[i]);
+                }
+                Frames(() => Array.TrueForAll(monsters, m => m.Controller != null && m.Controller.AiController != null));
+                EngineLoop.Frame();
+                check(monsters, Array.ConvertAll(monsters, m => (MonsterAiController)m.Controller.AiController));
+            }
+            finally
+            {
+                foreach (MonsterDisplay m in monsters)
+                {
+                    if (m == null) continue;
+                    AppMap.Instance.monsterList.Remove(m);
+                    m.GoBase.SetActive(false);
+                    UnityEngine.Object.Destroy(m.GoBase);
+                }
+                MeVo.instance.mapId = shippedMap;
+            }
+        }
+
+        // A slime taken off (as MonsterMgr's cache does) during its one-second turn before a skill, and put back: the turn's
+        // wait ended with it, and its AI runs again instead of waiting on it for ever.
+        [Fact]
+        public void AMonsterDisabledDuringItsTurnBeforeASkillRunsItsAiWhenEnabledAgain()
+        {
+            Slimes((row, i) => { }, new Vector2[1], (monsters, ais) =>
+            {
+                MethodInfo turn = typeof(MonsterAiController).GetMethod("TurningArroundRequestUseSkill", BindingFlags.NonPublic | BindingFlags.Instance);
+                ais[0]._isTurningArround = true;
+                ais[0].StartCoroutine((IEnumerator)turn.Invoke(ais[0], new object[] { monsters[0].Controller.SkillController, 0 }));
+                monsters[0].GoBase.SetActive(false);
+                EngineLoop.Frame();
+                monsters[0].GoBase.SetActive(true);
+                Assert.False(ais[0]._isTurningArround);
+            });
+        }
+
+        // A slime's hurt drop group of no hp fraction ([[0,100012,1,10000]]): the hp it loses rolls nothing, and the check ends.
+        [Fact]
+        public void AHurtDropGroupOfNoHpFractionRollsNothing()
+        {
+            Slimes((row, i) => row.goods_normal = "[[0,100012,1,10000]]", new Vector2[1], (monsters, ais) =>
+            {
+                monsters[0].GetMeVoByType<MonsterVo>().CurHp = 900;
+                Assert.True(Task.Run(ais[0].CheckHurtDrop).Wait(3000));
+                Assert.Empty(ais[0].GetDropItems());
+            });
+        }
+
+        // Two patrolling slimes (type 9), each at the centre of its own circle (boom "x,z,radius" in tiles): each walks its own.
+        [Fact]
+        public void EachPatrollingMonsterWalksItsOwnCircle()
+        {
+            string[] booms = { "10,10,5", "40,40,5" };
+            const float tile = Assets.Scripts.com.game.utils.Tile.TileConstant.TILE_SIZE;
+            Vector2[] centres = { new Vector2(10 * tile, 10 * tile), new Vector2(40 * tile, 40 * tile) };
+            Slimes((row, i) => { row.type = 9; row.boom = booms[i]; }, centres, (monsters, ais) =>
+            {
+                BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+                FieldInfo circle = typeof(MonsterAiController).GetField("listCirclePos", any);
+                FieldInfo index = typeof(MonsterAiController).GetField("index", any);
+                Frames(() => Array.TrueForAll(ais, ai => (int)index.GetValue(ai) != int.MaxValue));
+                for (int i = 0; i < 2; i++)
+                {
+                    Vector3 next = ((List<Vector3>)circle.GetValue(ais[i]))[(int)index.GetValue(ais[i])];
+                    Assert.InRange(Vector2.Distance(new Vector2(next.x, next.z), centres[i]), 5 * tile - 0.01f, 5 * tile + 0.01f);
+                }
+            });
         }
 
         [Fact]

@@ -161,6 +161,8 @@ namespace com.u3d.bases.controller
             _attackMovePro = _meEnemyVo.MonsterVO.attackMovePro / 10000.0f;
             _lastAccuracyTime = 0;
             _currentStatus = MonsterStatus.STATUS_CRUISE;
+            // Start runs again through OnEnable, and a disable stops a turn's wait before it clears this.
+            _isTurningArround = false;
 
             _angrySpeed = _meEnemyVo.MonsterVO.angry_speed;
             _angryLast = _meEnemyVo.MonsterVO.angry_last / 1000.0f;
@@ -268,8 +270,8 @@ namespace com.u3d.bases.controller
                 {
                     lastHps[i] = (long)_meEnemyVo.Hp;
                     // HP that must be lost before each roll. Example: a value of 2500 on a 40000
-                    // HP monster means a roll every 10000 HP lost. A value of 0 gives a threshold
-                    // of 0, and the while loop in CheckHurtDropOne would then never end.
+                    // HP monster means a roll every 10000 HP lost. A value of 0, or HP so small
+                    // that the threshold truncates to 0, gives a threshold of 0: no roll then.
                     dropHps[i] = (long)(drops[i * readSize] * lastHps[i]/10000.0);
                     dropIds[i] = drops[i * readSize + 1];
                     dropNums[i] = drops[i * readSize + 2];
@@ -347,11 +349,11 @@ namespace com.u3d.bases.controller
         /// <summary>
         /// A single large hit can cross several thresholds, so the loop rolls once per threshold
         /// crossed. Example: a threshold of 10000 and 25000 HP lost gives two rolls, and the
-        /// remaining 5000 carries over to the next call.
+        /// remaining 5000 carries over to the next call. A threshold of 0 never rolls.
         /// </summary>
         private void CheckHurtDropOne(int index, List<PKeyValue> drops)
         {
-            while (lastHps[index] - (long)_meEnemyVo.CurHp >= dropHps[index])
+            while (dropHps[index] > 0 && lastHps[index] - (long)_meEnemyVo.CurHp >= dropHps[index])
             {
                 lastHps[index] -= dropHps[index];
                 int tmpNum = MathUtils.Random();
@@ -396,14 +398,13 @@ namespace com.u3d.bases.controller
         #region 巡逻路径初始化代码
 
         /// <summary>
-        /// These static fields are shared by every instance. The first monster to patrol builds the
-        /// circle from its own boom config, and every later patrolling monster reuses that same
-        /// circle.
+        /// Each patrolling monster builds its circle from its own boom config the first time it
+        /// patrols.
         /// </summary>
-        private static float radius = 10;
-        private static Vector3 center = new Vector3(0, 0, 0);
-        private static bool isInited = false;
-        private static List<Vector3> listCirclePos;
+        private float radius = 10;
+        private Vector3 center = new Vector3(0, 0, 0);
+        private bool isInited = false;
+        private List<Vector3> listCirclePos;
         private int index = int.MaxValue;
 
         /// <summary>
@@ -1675,8 +1676,8 @@ namespace com.u3d.bases.controller
         }
 
         /// <summary>
-        /// _isTurningArround blocks Update until this finishes. The skill fires even if the monster
-        /// died during the wait.
+        /// _isTurningArround blocks Update until this finishes, or until Start runs again after a
+        /// disable stopped it. The skill fires even if the monster died during the wait.
         /// </summary>
         private IEnumerator TurningArroundRequestUseSkill(SkillController skillController, int skillType)
         {
