@@ -579,9 +579,8 @@ public class MountMode : BaseMode<MountMode>
             if (MountList[i].mountId == id)
             {
                 // Besides returning the mount, this makes it the current mount and reloads
-                // listTrain, MountLvl and MountExp from it. Every red-dot check that calls
-                // IsTrainCan or IsEvolveCan therefore leaves CurrentMountInfo on the last mount
-                // checked.
+                // listTrain, MountLvl and MountExp from it, so it is called for the selected mount
+                // only; the red-dot checks and the mount list find theirs in MountList.
                 CurrentMountInfo = MountList[i];
                 listTrain = CurrentMountInfo.talentTmp;
                 MountLvl = CurrentMountInfo.lvl;
@@ -904,7 +903,7 @@ public class MountMode : BaseMode<MountMode>
     public bool chaeckTrainIsMax( uint mountId )
     {
         bool res = false;
-        PMount data = MountMode.Instance.getPMount(mountId);
+        PMount data = MountMode.Instance.MountList.Find(o => o.mountId == mountId);
         if (data != null)
         {
             SysMount sysMount = BaseDataMgr.instance.GetDataById<SysMount>(mountId);
@@ -951,7 +950,7 @@ public class MountMode : BaseMode<MountMode>
 
     public bool IsEvolveCan(uint mountId)
     {
-        var data = getPMount(mountId);
+        var data = MountList.Find(o => o.mountId == mountId);
         // Evolving requires grade below 3, star below MOUNT_STAR_MAX and feature 345 open. Cost is
         // goods[0] as item id and goods[1] as count.
         if (data != null && 
@@ -977,7 +976,7 @@ public class MountMode : BaseMode<MountMode>
 
     public bool IsTrainCan(uint mountId)
     {
-        var data = getPMount(mountId);
+        var data = MountList.Find(o => o.mountId == mountId);
         if (data != null && OpenLevelLimitManager.CheckOpenState(346))
         {
             SysMount sm = BaseDataMgr.instance.GetDataById<SysMount>(data.mountId);

@@ -401,6 +401,25 @@ namespace Tests.Gear
             Assert.True(Singleton<MountMode>.Instance.chaeckTrainIsMax(301));
         }
 
+        // A manual training's result (66_5) waits on the trained mount until saved (66_6); another mount's
+        // evolve (66_7) in between checks every mount's red dot, and the save still clears the trained one's.
+        [Fact]
+        public void Saving_a_mounts_training_clears_its_pending_result_after_the_red_dots_are_checked()
+        {
+            Fresh<MountControl>();
+            PMount horse = new PMount { id = 301, mountId = 301, grade = 1, lvl = 10, star = 1 };
+            PMount wolf = new PMount { id = 302, mountId = 302, lvl = 10, star = 1 };
+            Receive(66, 1, ms => { proto_util.writeShort(ms, 2); horse.write(ms); wolf.write(ms); });
+            Receive(66, 5, ms =>
+            {
+                proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 301); proto_util.writeBool(ms, false);
+                proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 112); proto_util.writeShort(ms, 0);
+            });
+            Receive(66, 7, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 302); proto_util.writeUByte(ms, 2); proto_util.writeUInt(ms, 0); });
+            Receive(66, 6, ms => { proto_util.writeUShort(ms, 0); proto_util.writeUInt(ms, 301); proto_util.writeShort(ms, 1); proto_util.writeUInt(ms, 1); proto_util.writeUInt(ms, 212); });
+            Assert.Empty(Singleton<MountMode>.Instance.MountList.Find(m => m.mountId == 301).talentTmp);
+        }
+
         // The owned trumps (38_1) hold the rebirth level the train page reads; a rebirth (38_7) raises
         // it, a refusal leaves it.
         [Fact]

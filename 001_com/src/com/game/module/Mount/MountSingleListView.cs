@@ -205,7 +205,7 @@ namespace Com.Game.Module.Mount
 
                 if (md.hav)
                 {
-                    PCustomDataType.PMount pm = com.game.module.test.Singleton<MountMode>.Instance.getPMount(sm.id);
+                    PCustomDataType.PMount pm = com.game.module.test.Singleton<MountMode>.Instance.MountList.Find((PCustomDataType.PMount o) => { return o.mountId == sm.id; });
 
                     for (int i = 0; i < md.attrs.Length; i++)
                     {
