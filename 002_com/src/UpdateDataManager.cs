@@ -41,6 +41,7 @@ public class UpdateDataManager : MonoBehaviour {
     private UPDATE_PROGRESS_TYPE UpdateProgress = UPDATE_PROGRESS_TYPE.COMPLETE;
 
     private float extractProgress = 0f;
+    private bool unzipDone = false;
 
     //下载进度
     DownloadHelp dl;
@@ -161,6 +162,12 @@ public class UpdateDataManager : MonoBehaviour {
         {
             float percent = ((int)(extractProgress * 10000) / 100f);
             UpdateView.Instance.SetDataInfo(LanguageManager.GetWord("UpdateDataManager_100", percent.ToString()) , extractProgress);
+            if (unzipDone)
+            {
+                //更新数据版本（PlayerPrefs只能在主线程调用）
+                PlayerPrefs.SetString(DataVersion, this.LocalApkVersion);
+                UpdateProgress = UPDATE_PROGRESS_TYPE.COMPLETE;
+            }
         }
     }
 
@@ -214,10 +221,8 @@ public class UpdateDataManager : MonoBehaviour {
         //解压完毕后即可删除下载的压缩包
         File.Delete(LocalUpdateZipPath);
 
-        //更新数据版本
-        PlayerPrefs.SetString(DataVersion, this.LocalApkVersion);
-
-        UpdateProgress = UPDATE_PROGRESS_TYPE.COMPLETE;
+        //数据版本由主线程在Update中保存
+        unzipDone = true;
 
 
     }

@@ -191,6 +191,7 @@ namespace Tests.Start
             RunStart("002001");
             packages.Stop();
             Assert.Equal(new string('d', 4000), Persistent("Design/data.txt"));
+            Assert.Equal("1", PlayerPrefs.GetString("SplitDataVersion"));
             Assert.Contains("Range:bytes=2048-", requests.Last());
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
