@@ -449,6 +449,8 @@ class DownloadHelp
                     switch (rs)
                     {
                         case "200":
+                            lStartPos = 0;
+                            writeFile.SetLength(0);
                             break;
                         case "206"://断点续传
                             break;

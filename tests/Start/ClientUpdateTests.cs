@@ -141,8 +141,8 @@ namespace Tests.Start
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
 
-        [Fact]
-        public void DataPackageCutOffByTheServerIsFetchedAgainAndUnpacked()
+        /// <summary>The data package: one entry, Design/data.txt, stored as it is.</summary>
+        private static byte[] DataPackage()
         {
             MemoryStream zip = new MemoryStream();
             using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
@@ -150,18 +150,13 @@ namespace Tests.Start
             {
                 writer.Write(new string('d', 4000));
             }
-            byte[] package = zip.ToArray();
-            string head = "HTTP/1.1 200 OK\r\nContent-Length: " + package.Length + "\r\n\r\n";
-            // The package server answers the first request with an error, closes the second connection
-            // inside the headers and the third inside the body, and sends the rest on the fourth.
-            byte[][] answers =
-            {
-                Encoding.ASCII.GetBytes("HTTP/1.1 503 Service Unavailable\r\nContent-Length: 0\r\n\r\n"),
-                Encoding.ASCII.GetBytes(head.Substring(0, 20)),
-                Encoding.ASCII.GetBytes(head).Concat(package.Take(2048)).ToArray(),
-                Encoding.ASCII.GetBytes("HTTP/1.1 206 Partial Content\r\nContent-Length: " + (package.Length - 2048) + "\r\n\r\n").Concat(package.Skip(2048)).ToArray(),
-            };
-            List<string> requests = new List<string>();
+            return zip.ToArray();
+        }
+
+        /// <summary>Lists the data package of apk version 1 for channel 002001 and serves it on a free port: each
+        /// connection gets the next answer, then is closed; the requests are kept.</summary>
+        private TcpListener ServePackage(int size, List<string> requests, params byte[][] answers)
+        {
             TcpListener packages = new TcpListener(IPAddress.Loopback, 0);
             packages.Start();
             int port = ((IPEndPoint)packages.LocalEndpoint).Port;
@@ -186,13 +181,45 @@ namespace Tests.Start
             lock (served)
             {
                 served["/update_002001.xml"] = Encoding.UTF8.GetBytes("<root assetVersion=\"v1.1\" pkg_url=\"\" dir=\"res\" announce=\"\">" +
-                    "<data version=\"1\" url=\"http://127.0.0.1:" + port + "/update.zip\" size=\"" + package.Length + "\"/></root>");
+                    "<data version=\"1\" url=\"http://127.0.0.1:" + port + "/update.zip\" size=\"" + size + "\"/></root>");
             }
+            return packages;
+        }
+
+        [Fact]
+        public void DataPackageCutOffByTheServerIsFetchedAgainAndUnpacked()
+        {
+            byte[] package = DataPackage();
+            string head = "HTTP/1.1 200 OK\r\nContent-Length: " + package.Length + "\r\n\r\n";
+            // The package server answers the first request with an error, closes the second connection
+            // inside the headers and the third inside the body, and sends the rest on the fourth.
+            List<string> requests = new List<string>();
+            TcpListener packages = ServePackage(package.Length, requests,
+                Encoding.ASCII.GetBytes("HTTP/1.1 503 Service Unavailable\r\nContent-Length: 0\r\n\r\n"),
+                Encoding.ASCII.GetBytes(head.Substring(0, 20)),
+                Encoding.ASCII.GetBytes(head).Concat(package.Take(2048)).ToArray(),
+                Encoding.ASCII.GetBytes("HTTP/1.1 206 Partial Content\r\nContent-Length: " + (package.Length - 2048) + "\r\n\r\n").Concat(package.Skip(2048)).ToArray());
             RunStart("002001");
             packages.Stop();
             Assert.Equal(new string('d', 4000), Persistent("Design/data.txt"));
             Assert.Equal("1", PlayerPrefs.GetString("SplitDataVersion"));
             Assert.Contains("Range:bytes=2048-", requests.Last());
+            Assert.True(Logged("txt size:"), "appStart was not called back");
+        }
+
+        [Fact]
+        public void DataPackageSentWholeForARangeIsUnpackedFromItsStart()
+        {
+            byte[] package = DataPackage();
+            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + package.Length + "\r\n\r\n");
+            // The package server closes the first connection inside the body; on the second it ignores the
+            // range asked for and sends the whole package again.
+            List<string> requests = new List<string>();
+            TcpListener packages = ServePackage(package.Length, requests, head.Concat(package.Take(2048)).ToArray(), head.Concat(package).ToArray());
+            RunStart("002001");
+            packages.Stop();
+            Assert.Contains("Range:bytes=2048-", requests.Last());
+            Assert.Equal(new string('d', 4000), Persistent("Design/data.txt"));
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
 
