@@ -457,6 +457,7 @@ class DownloadHelp
                         default:
                             SaveLogFile("head error:" + all_upper + "\n");
                             writeFile.Close();
+                            sok.Close();
                             err = all_upper;
                             return;
                     }

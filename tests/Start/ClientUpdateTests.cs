@@ -154,7 +154,8 @@ namespace Tests.Start
         }
 
         /// <summary>Lists the data package of apk version 1 for channel 002001 and serves it on a free port: each
-        /// connection gets the next answer, then is closed; the requests are kept.</summary>
+        /// connection gets the next answer, then is closed; the requests are kept. After an error answer (503)
+        /// the server waits up to two seconds for the client to close the connection.</summary>
         private TcpListener ServePackage(int size, List<string> requests, params byte[][] answers)
         {
             TcpListener packages = new TcpListener(IPAddress.Loopback, 0);
@@ -173,6 +174,7 @@ namespace Tests.Start
                             while (!request.ToString().EndsWith("\r\n\r\n")) request.Append((char)stream.ReadByte());
                             lock (requests) requests.Add(request.ToString());
                             stream.Write(answer, 0, answer.Length);
+                            if (Encoding.ASCII.GetString(answer).StartsWith("HTTP/1.1 503")) errorReplyClosed = client.Client.Poll(2000000, SelectMode.SelectRead);
                         }
                     }
                 }
@@ -185,6 +187,8 @@ namespace Tests.Start
             }
             return packages;
         }
+
+        private bool errorReplyClosed;
 
         [Fact]
         public void DataPackageCutOffByTheServerIsFetchedAgainAndUnpacked()
@@ -204,6 +208,7 @@ namespace Tests.Start
             Assert.Equal(new string('d', 4000), Persistent("Design/data.txt"));
             Assert.Equal("1", PlayerPrefs.GetString("SplitDataVersion"));
             Assert.Contains("Range:bytes=2048-", requests.Last());
+            Assert.True(errorReplyClosed, "the client left the connection of the error answer open");
             Assert.True(Logged("txt size:"), "appStart was not called back");
         }
 
