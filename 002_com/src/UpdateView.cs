@@ -197,8 +197,9 @@ public class UpdateView {
         _tipObj.SetActive(false);
         if(oneCallBack != null)
         {
-            oneCallBack();
+            EventDelegate.Callback callBack = oneCallBack;
             oneCallBack = null;
+            callBack();
         }
     }
 
@@ -207,8 +208,9 @@ public class UpdateView {
         _tipObj.SetActive(false);
         if(twoCallBack != null)
         {
-            twoCallBack();
+            EventDelegate.Callback callBack = twoCallBack;
             twoCallBack = null;
+            callBack();
         }
         
     }
